@@ -1,0 +1,36 @@
+namespace ZALNERO.ABRIS.ABRISLogic
+{
+    /// <summary>
+    /// Abstract base for screening tests; subclasses must assign testType, since this class never
+    /// sets it.
+    /// </summary>
+    public abstract class Test
+    {
+        protected ABRIS.ABRISCommon.TestType testType;
+        protected Common.GeneralSuiteAndModuleInterface.EarSide earSide;
+        
+        public ABRIS.ABRISCommon.TestType TestType
+        {
+            get
+            {
+                return testType;
+            }
+        }
+
+        /// <summary>
+        /// Virtual so a test kind can restrict or react to ear changes.
+        /// </summary>
+        public virtual Common.GeneralSuiteAndModuleInterface.EarSide EarSide
+        {
+            get
+            {
+                return earSide;
+            }
+            set
+            {
+                earSide = value;
+            }
+        }
+        
+    }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using ZenveNo.UI;
+using ZALNERO.DPOAE.Data.DPSettings;
+
+namespace ZALNERO.DPOAE.DPSettingsUI
+{
+    public class ShowHideProtocolsDialog : GradientForm
+    {
+        private readonly Dictionary<Common.GeneralSuiteAndModuleInterface.RegionCode, String> dictionary;
+        private bool hasChanged = false;
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.ListView protocolView;
+        private ZenveNo.UI.Button cancelButton;
+        private ZenveNo.UI.Button okButton;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+
+        public ShowHideProtocolsDialog()
+        {
+            dictionary = new Dictionary<Common.GeneralSuiteAndModuleInterface.RegionCode, string>(11);
+
+            InitializeComponent();
+            // Must run before LoadProtocols, which looks up group names here.
+            InitDictionary();
+            // Hooked only at Load so the Checked values set while loading in the constructor are
+            // not counted as a user change. Toggling an item and back still counts as one.
+            this.Load += (s, a) => protocolView.ItemChecked += (e, x) => hasChanged = true;
+            LoadProtocols();
+        }
+
+        private void LoadProtocols()
+        {
+            // Read protocols, sort by region code.
+            foreach (var proc in
+                ProtocolSettingsCollection.Instance().GetGroupedProtocolList())
+            {
+                // One group per region; a region code missing from the dictionary throws
+                // KeyNotFoundException here.
+                var group = new ListViewGroup(dictionary[proc.Key]);
+                protocolView.Groups.Add(group);
+
+                foreach (var x in proc.Value)
+                {
+                    // Checked means shown; Tag keeps the settings object that okButton_Click casts
+                    // back to read its Guid.
+                    var item = new ListViewItem(x.Key.Name, group)
+                    {
+                        Checked = x.Value,
+                        Tag = x.Key
+                    };
+                    protocolView.Items.Add(item);
+                }
+            }
+        }
+
+        private void InitDictionary()
+        {
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.DK, Common.UI.Properties.Keywords.DK);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.France, Common.UI.Properties.Keywords.France);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Germany, Common.UI.Properties.Keywords.Germany);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.NonDefined, Common.UI.Properties.Keywords.All);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Southamerica, Common.UI.Properties.Keywords.Spain);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Spain, Common.UI.Properties.Keywords.Spain);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.UK, Common.UI.Properties.Keywords.UK);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.UserDefined, Common.UI.Properties.Keywords.UserDefined);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.US, Common.UI.Properties.Keywords.US);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Europe, Common.UI.Properties.Keywords.Europe);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.NorthAmerica, Common.UI.Properties.Keywords.NorthAmerica);
+            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.AU, Common.UI.Properties.Keywords.AU);
+        }
+
+        /// <summary>
+        /// The button's DialogResult is OK, so the form closes with OK unless it is set to Cancel
+        /// below.
+        /// </summary>
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            if (!hasChanged)
+            {
+                // the user didn't change anything.
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
+            }
+            // Read from the view and set it in the collection
+            ProtocolSettingsCollection.Instance().GlobalProtocolSettings.HiddenProtocols.Clear();
+            foreach (ListViewItem listViewItem in protocolView.Items)
+                if (!listViewItem.Checked)
+                    ProtocolSettingsCollection.Instance().GlobalProtocolSettings.HiddenProtocols.Add(((ProtocolSettings)listViewItem.Tag).Guid.ToString());
+
+            // Save it to file
+            ProtocolSettingsCollection.Instance().Save();
+            ProtocolSettingsCollection.Instance().Reload();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager Resources = new System.ComponentModel.ComponentResourceManager(typeof(ZALNERO.DPOAE.DPSettingsUI.ShowHideProtocolsDialog));
+            this.protocolView = new System.Windows.Forms.ListView();
+            this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+            this.cancelButton = new ZenveNo.UI.Button();
+            this.okButton = new ZenveNo.UI.Button();
+            this.SuspendLayout();
+            // 
+            // protocolView
+            // 
+            this.protocolView.CheckBoxes = true;
+            this.protocolView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeader1});
+            this.protocolView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            Resources.ApplyResources(this.protocolView, "protocolView");
+            this.protocolView.Name = "protocolView";
+            this.protocolView.UseCompatibleStateImageBehavior = false;
+            this.protocolView.View = System.Windows.Forms.View.Details;
+            // 
+            // columnHeader1
+            // 
+            Resources.ApplyResources(this.columnHeader1, "columnHeader1");
+            // 
+            // cancelButton
+            // 
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.ImageTransparentColor = System.Drawing.Color.Empty;
+            Resources.ApplyResources(this.cancelButton, "cancelButton");
+            this.cancelButton.Name = "cancelButton";
+            // 
+            // okButton
+            // 
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.ImageTransparentColor = System.Drawing.Color.Empty;
+            Resources.ApplyResources(this.okButton, "okButton");
+            this.okButton.Name = "okButton";
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
+            // 
+            // ShowHideProtocolsDialog
+            // 
+            this.AcceptButton = this.okButton;
+            Resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.cancelButton;
+            this.Controls.Add(this.okButton);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.protocolView);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "ShowHideProtocolsDialog";
+            this.ShowInTaskbar = false;
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using ZenveNo.Presentation.AUD;
+using ZALNERO.AUD.AUDData.Logic;
+
+namespace ZALNERO.AUD.AUDTestUIPrint
+{
+    /// <summary>
+    /// Selectors for symbol kind, table layout and display mode in print views.
+    /// </summary>
+    public enum Symbols { Undefined, Tone, Speech }
+    public enum TableType {Undefined, WR, SRT, WR_US, SRT_US }
+    public enum SISImode { Undefined, Graph, Table, WRcurve }
+}

@@ -1,0 +1,61 @@
+using ZenveNo.AudiogramSuiteAndModuleInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+
+namespace ZALNERO.AUD.TestUI
+{
+	/// <summary>
+	/// A fixed description of an MLD threshold: both ears, BC, unaided, heard, masked and
+	/// BSA-masked, free field. The speech type is Invalid, and the properties have no setters, so
+	/// it cannot change.
+	/// </summary>
+	public class MldThresholdInformation : Common.GeneralSuiteAndModuleInterface.IThresholdInfo
+    {
+		#region IThresholdInfo Members
+
+		public TestType TestType
+		{
+			get { return TestType.MLD; }
+		}
+
+		public EarSide EarSide
+		{
+			get { return EarSide.BE; }
+		}
+
+		public ConductionTypes Conduction
+		{
+			get { return ConductionTypes.BC; }
+		}
+
+		public THCondidtion IsAided
+		{
+			get { return THCondidtion.Unaided; }
+		}
+
+		public ThresholdStatus HeardStatus
+		{
+			get { return ThresholdStatus.Heard; }
+		}
+
+		public bool IsMasked
+		{
+			get { return true; }
+		}
+
+        public bool IsBSAMasked
+        {
+            get { return true; }
+        }
+
+        public SpeechMeasurementTypes SpeechMeasurementType {
+            get { return SpeechMeasurementTypes.Invalid; }
+        }
+
+		public SubMeasurementTypes SubMeasurementType
+		{
+			get { return SubMeasurementTypes.FreeField; }
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,19 @@
+namespace REMCommon
+{
+  /// <summary>
+  /// Explicit numbers identify each shortcut.
+  /// </summary>
+  public enum ShortcutType
+  {
+    StartStop = 0,
+    EarSide = 1,
+    CombinedScreen = 2,
+    RunContinous = 3,
+    SingleFrequency = 4,
+    SimpleAdvanced = 5,
+    ReverseCoords = 6,
+    GotoActualSession = 7,
+    Overlay = 8,
+    FreezeCurve = 9
+  }
+}

@@ -1,0 +1,81 @@
+using System.Xml.Serialization;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+
+namespace REMCommon
+{
+  /// <summary>
+  /// Values are explicit and 0 has no member, so default(StimulusType) has no name.
+  /// </summary>
+  public enum StimulusType
+  {
+    Custom = -2,
+    UNDEF = -1,
+    WarbleTone = 1,
+    PureTone = 2,
+    RandomNoise = 3,
+    PseudoRandomNoise = 4,
+    Chirp = 5,
+    WNBandLimited = 6,
+    ICRAurgnmn = 7,
+    ICRAurgnmr = 8,
+    ICRAurgnml = 9,
+    ICRA3bsmnfn = 10,
+    ICRA3bsmnmn = 11,
+    ICRA2pb1f1mn = 12,
+    ICRA6pbn = 13,
+    ICRA6pbr = 14,
+    ICRA6pbl = 15,
+    SpeechDialog = 16,
+    SpeechFemale = 17,
+    SpeechMale = 18,
+    SoundFile = 19,
+    LiveVoice = 20,
+    ISTS = 21,
+    PinkNoise = 22,
+    NarrowBandNoise = 23,
+    SpeechFemaleDE = 24,
+    SpeechFemaleUK = 25,
+    SpeechFemaleUS = 26,
+    SpeechFemaleFR = 27,
+    SpeechFemaleIT = 28,
+    SpeechFemaleJA = 29,
+    SpeechFemaleNL = 30,
+    SpeechFemaleDA = 31,
+    SpeechFemaleES = 32,
+    SpeechMaleDE = 33,
+    SpeechMaleUK = 34,
+    SpeechMaleUS = 35,
+    SpeechMaleFR = 36,
+    SpeechMaleIT = 37,
+    SpeechMaleJA = 38,
+    SpeechMaleNL = 39,
+    SpeechMaleDA = 40,
+    SpeechMaleES = 41,
+    SpeechNoise = 42,
+    Chicks = 43,
+    Contrabass = 44,
+    Flute = 45,
+    IFFMdouble = 46,
+    IFnoise = 47,
+    JazzMusic = 48,
+    Keyboard = 49,
+    Leaves = 50,
+    LoudAirplane = 51,
+    LoudConstruction = 52,
+    LoudTraffic = 53,
+    LoudTrain = 54,
+    MusicClassic = 55,
+    MusicJazz = 56,
+    Newspaper = 57,
+    Party = 58,
+    RunningWater = 59,
+    SoftBirds = 60,
+    SoftFan = 61,
+    ThunderDistant = 62,
+    ThunderNear = 63,
+    Waves = 64,
+    IFFM = 65
+
+  }
+
+}

@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ZenveNo.CollectionsTools
+{
+    public class IaCollections
+    {
+        /// <summary>
+        /// Binary search on a list sorted ascending; returns the element nearest to value. An empty
+        /// list throws on the first index access. On a tie between two neighbours the lower one
+        /// wins.
+        /// </summary>
+        public static double FindClosest(IList<double> list, double value)
+        {
+            int nbVals = list.Count;
+            int index = nbVals/2;
+            int step = index;
+            while (step > 1)
+            {
+                step /= 2;
+                if (list[index] < value)
+                    index += step;
+                else
+                    index -= step;
+            }
+            // The halving loop can stop one slot off, so step once toward value before the
+            // neighbour comparison.
+            if (list[index] < value)
+                index++;
+            else
+                index--;
+            // Clamp after the extra step so a value beyond either end still yields the first or
+            // last element.
+            if (index >= nbVals)
+                index = nbVals - 1;
+            if (index < 0)
+                index = 0;
+            if (value == list[index])
+                return list[index];
+            if (value > list[index])
+            {
+                if (index >= nbVals-1)
+                    return list[nbVals-1];
+                if (value - list[index] > list[index+1] - value)
+                    index++;
+            }
+            else
+            {
+                if (index <= 0)
+                    return list[0];
+                if (list[index] - value > value - list[index-1])
+                    index--;
+            }
+            return list[index]; 
+        }
+    }
+}

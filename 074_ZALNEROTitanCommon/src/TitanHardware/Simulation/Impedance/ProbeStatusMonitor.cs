@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using ZenveNo.GeneralHardware;
+using ZenveNo.GeneralHardware.Auxiliary;
+using ZALNERO.Titan.Common.Simulated;
+
+namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
+{
+    internal sealed class ProbeStatusMonitor : ZenveNo.GeneralHardware.Auxiliary.IProbeStatusMonitor
+    {
+	    volatile bool probeConnected;
+
+	    volatile bool started;
+	    volatile Thread monitorThread;
+
+	    private readonly SimulatedHardware hardware;
+
+	    public ProbeStatusMonitor(SimulatedHardware hardware)
+	    {
+	        this.hardware = hardware;
+		    started = false;
+		    probeConnected = false;
+		    Type = ZenveNo.GeneralHardware.Auxiliary.ProbeStatusType.PROBE;
+	    }
+
+	    public double Level { get; set; }
+
+	    public ProbeStatus ProbeStatus { get; private set; }
+
+	    private event ProbeStatusDelegate probeStatusEvent;
+
+        public event ProbeStatusDelegate ProbeStatusEvent
+        {
+            add
+            {
+                // Adding a handler that is already in the invocation list does nothing, so each
+                // distinct handler is raised at most once per status change.
+                if (probeStatusEvent == null || !ContainsDelegate(probeStatusEvent.GetInvocationList(), value))
+                    probeStatusEvent += value;
+            }
+
+            remove
+            {
+                probeStatusEvent -= value;
+            }
+        }
+
+        private static bool ContainsDelegate(IEnumerable<Delegate> list, Delegate value)
+        {
+            return list.Contains(value);
+        }
+
+	    public bool IsRunning { get; private set; }
+
+	    public void Start()
+	    {
+		    // Starting requires the simulated hardware to report a connection; otherwise it throws
+		    // before any state changes.
+		    if (!hardware.Connected)
+                throw new HardwareNotConnectedException();
+
+		    // The lock makes two concurrent Start calls create only one monitor thread; the second
+		    // returns early.
+		    lock (this)
+		    {
+			    if (started)
+				    return;
+
+			    started = true;
+		    }
+		    IsRunning = true;
+            monitorThread = new Thread(MonitorThread) { Name = "Probe Status Monitor thread" };
+			monitorThread.Start();
+	    }
+
+	    public void Stop()
+	    {
+		    lock (this)
+		    {
+			    started = false;
+		    }
+		    IsRunning = false;
+		    // Join waits for the loop to exit, at most one sleep of 100 ms after the flag is
+		    // cleared.
+		    if (monitorThread != null)
+			    monitorThread.Join();
+	    }
+
+	    public ZenveNo.GeneralHardware.Auxiliary.ProbeStatusType Type { get; set; }
+
+	    private void MonitorThread()
+	    {
+		    // The flag is checked again under the lock because Stop can clear it during the sleep;
+		    // without the recheck one more status would be raised after Stop returned.
+		    while (started)
+		    {
+			    lock (this)
+			    {
+				    if (!started)
+					    break;
+
+				    InvokeProbeStatus(ProbeStatus.PimaSTART);
+				
+				    if (!probeConnected)
+				    {
+					    // Set before raising so the connected status is reported only once per
+					    // monitor instance; Stop and a later Start do not reset it.
+					    probeConnected = true;
+					    InvokeProbeStatus(ProbeStatus.PimaCONNECTED);
+				    }
+			    }
+
+			    Thread.Sleep(100);
+		    }
+
+		    monitorThread = null;
+	    }
+
+	    public event ShoulderBoxStatusDelegate ShoulderBoxStatusEvent;
+
+	    public bool ProbeConnected
+	    {
+		    get
+		    {
+			    return true;
+		    }
+	    }
+
+	    public bool ShoulderBoxConnected
+	    {
+            get
+            {
+                return true;
+            }
+	    }
+
+        public ShoulderBoxStatus ShoulderBoxStatus
+        {
+            get
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+        }
+
+	    public int Frequency { get; set; }
+
+        public event ProbeDataReadyDelegate ProbeDataReady;
+
+	    private void InvokeProbeStatus(ProbeStatus status)
+	    {
+		    // The property is updated before handlers run so they read the status being reported.
+		    ProbeStatus = status;
+
+		    if (probeStatusEvent != null)
+			    probeStatusEvent(status);
+	    }
+    }
+}
