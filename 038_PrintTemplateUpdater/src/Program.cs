@@ -8,7 +8,7 @@ namespace PrintTemplateUpdater
     {
         static void Main(string[] args)
         {
-            string filepath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Interacoustics\Print Wizard\Templates\User.xml";
+            string filepath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Evrovex\Print Wizard\Templates\User.xml";
             // No saved template means nothing to migrate, so exit quietly.
             if (File.Exists(filepath) == false)
             {
@@ -19,7 +19,7 @@ namespace PrintTemplateUpdater
             List<String> contents = new List<string>();
             foreach (string line in File.ReadLines(filepath))
             {
-                contents.Add(line.Replace("IA.Titan.Suite.Impedance.ImpTestUIPrint", "IA.IMP.ImpTestUIPrint"));
+                contents.Add(line.Replace("ZALNERO.Titan.Suite.Impedance.ImpTestUIPrint", "ZALNERO.IMP.ImpTestUIPrint"));
             }
             File.WriteAllLines(filepath, contents);
         }
