@@ -48,7 +48,7 @@ namespace ZALNERO.ABRIS.HUD
 
         private static readonly Color upperColor = Color.FromArgb(210, 225, 228);
         private static readonly Color lowerColor = Color.FromArgb(170, 197, 203);
-        private static readonly Color defaultForeColor = Common.UI.Colors.GreenDarkB;
+        private static readonly Color defaultForeColor = ZenveNo.UI.Colors.GreenDarkB;
 
         private static readonly Color whiteTransparent = Color.FromArgb(80, 255, 255, 255);
         private static readonly Color blackTransparent = Color.FromArgb(60, 0, 0, 0);
@@ -376,11 +376,11 @@ namespace ZALNERO.ABRIS.HUD
         {
             Color arrowColor = CalcColor(buttonLeftOver, buttonLeftDown, buttonLeftEnabled);
 
-            Common.UI.Shapes.DrawArrow(g, arrowLeftRect, ArrowDirection.Up, arrowColor);
+            ZenveNo.UI.Shapes.DrawArrow(g, arrowLeftRect, ArrowDirection.Up, arrowColor);
 
             arrowColor = CalcColor(buttonRightOver, buttonRightDown, buttonRightEnabled);
 
-            Common.UI.Shapes.DrawArrow(g, arrowRightRect, ArrowDirection.Down, arrowColor);
+            ZenveNo.UI.Shapes.DrawArrow(g, arrowRightRect, ArrowDirection.Down, arrowColor);
         }
 
         private void PaintChecks(Graphics g)
@@ -413,8 +413,8 @@ namespace ZALNERO.ABRIS.HUD
         {
             // Rebuilt on every resize. Before the first resize, buttonPath is the empty path from
             // the field initializer.
-            buttonPath = Common.UI.Shapes.GetRectanglePath(
-                this.ClientRectangle, Common.UI.Corners.UpperRight | Common.UI.Corners.LowerLeft, 3);
+            buttonPath = ZenveNo.UI.Shapes.GetRectanglePath(
+                this.ClientRectangle, ZenveNo.UI.Corners.UpperRight | ZenveNo.UI.Corners.LowerLeft, 3);
 
             // Arrow box is 7 x 8, centred in the left half. For 73 x 57: x = 73/2/2 - 3 = 15 and y
             // = 57/2 - 4 = 24.
@@ -435,7 +435,7 @@ namespace ZALNERO.ABRIS.HUD
         {
             // Precedence: disabled, then pressed, then hover, then normal. A disabled half never
             // shows hover or press colours.
-            if (!enabled) return Common.UI.Colors.GreenMedium;
+            if (!enabled) return ZenveNo.UI.Colors.GreenMedium;
             if (down) return Color.DarkOrange;
             if (over) return Color.Orange;
             else return defaultForeColor;

@@ -7,7 +7,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
     public abstract class Test
     {
         protected ABRIS.ABRISCommon.TestType testType;
-        protected Common.GeneralSuiteAndModuleInterface.EarSide earSide;
+        protected ZenveNo.GeneralSuiteAndModuleInterface.EarSide earSide;
         
         public ABRIS.ABRISCommon.TestType TestType
         {
@@ -20,7 +20,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
         /// <summary>
         /// Virtual so a test kind can restrict or react to ear changes.
         /// </summary>
-        public virtual Common.GeneralSuiteAndModuleInterface.EarSide EarSide
+        public virtual ZenveNo.GeneralSuiteAndModuleInterface.EarSide EarSide
         {
             get
             {

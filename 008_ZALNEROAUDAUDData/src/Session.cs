@@ -35,7 +35,7 @@ namespace ZALNERO.AUD.AUDData
         /// Lazy load a session
         /// </summary>
         /// <param name="session"></param>
-        public Session(Common.DatabaseInterface.ISession session)
+        public Session(ZenveNo.DatabaseInterface.ISession session)
         {
             // With a null database session every field keeps its default, and dataInitalized stays
             // false, so the first EnsureLoaded call throws from Load when it reaches
@@ -195,8 +195,8 @@ namespace ZALNERO.AUD.AUDData
 
         }
 
-        private Common.DatabaseInterface.ISession dbSession;
-        public Common.DatabaseInterface.ISession DbSession 
+        private ZenveNo.DatabaseInterface.ISession dbSession;
+        public ZenveNo.DatabaseInterface.ISession DbSession 
         {
             get
             {
@@ -260,7 +260,7 @@ namespace ZALNERO.AUD.AUDData
         /// <summary>
         /// Saves the session data to an ISession object
         /// </summary>
-        public void SaveToISession(Common.DatabaseInterface.ISession session, bool saveSettings, Protocol overrideProtocol)
+        public void SaveToISession(ZenveNo.DatabaseInterface.ISession session, bool saveSettings, Protocol overrideProtocol)
         {
             EnsureLoaded();
 
@@ -387,7 +387,7 @@ namespace ZALNERO.AUD.AUDData
             }
         }
 
-        public void Load(Common.GeneralHardware.DeviceSync.IXmlSession xmlSession)
+        public void Load(ZenveNo.GeneralHardware.DeviceSync.IXmlSession xmlSession)
         {
 
         }
@@ -519,7 +519,7 @@ namespace ZALNERO.AUD.AUDData
         }
         #endregion
 
-        public void Update(XmlDocument temporaryXmlDoc, Common.DatabaseInterface.ISession destinationISession)
+        public void Update(XmlDocument temporaryXmlDoc, ZenveNo.DatabaseInterface.ISession destinationISession)
         {
             Save(temporaryXmlDoc, destinationISession);
         }

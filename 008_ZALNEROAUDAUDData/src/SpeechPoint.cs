@@ -5,8 +5,8 @@ namespace ZALNERO.AUD.AUDData
     using System.Linq;
     using System.Xml;
 
-    using Common.AudiogramSuiteAndModuleInterface;
-    using Common.XmlTools;
+    using ZenveNo.AudiogramSuiteAndModuleInterface;
+    using ZenveNo.XmlTools;
 
     /// <summary>
     /// A speech Point, it holds all information about the intensity the test was done at, 

@@ -10,7 +10,7 @@ using ZenveNo.XmlTools;
 using GeneralHardware;
 using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
-using Common.StdModuleInterface.SettingsDataInterface;
+using ZenveNo.StdModuleInterface.SettingsDataInterface;
 
 namespace ZALNERO.AUD.SettingsData
 {

@@ -119,7 +119,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		public void Save()
 		{
-			var spl = new Common.UI.Splash(mainForm, Common.UI.CalibrationUi.Properties.Resources.SavingCalibration);
+			var spl = new ZenveNo.UI.Splash(mainForm, ZenveNo.UI.CalibrationUi.Properties.Resources.SavingCalibration);
 
 			spl.Show();
 
@@ -149,7 +149,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 				spl.Close();
 
-				var r = Common.UI.MessageBox.Show(builder.ToString(), Properties.Resources.ErrorSaving, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+				var r = ZenveNo.UI.MessageBox.Show(builder.ToString(), Properties.Resources.ErrorSaving, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
 
 				if (r == DialogResult.Retry)
 				{
@@ -161,7 +161,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 			spl.Close();
 
-			Common.UI.MessageBox.Show(Common.UI.CalibrationUi.Properties.Resources.ValuesWrittenSuccessfully, Common.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
+			ZenveNo.UI.MessageBox.Show(ZenveNo.UI.CalibrationUi.Properties.Resources.ValuesWrittenSuccessfully, ZenveNo.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
 		}
 
 		public void Reload()
@@ -172,7 +172,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			}
 			catch(CommandFailedException)
 			{
-				Common.UI.MessageBox.Show(Properties.Resources.ErrorReloadMessage, Properties.Resources.ErrorReloadHeading);
+				ZenveNo.UI.MessageBox.Show(Properties.Resources.ErrorReloadMessage, Properties.Resources.ErrorReloadHeading);
 			}
 		}
 
@@ -193,13 +193,13 @@ namespace ZALNERO.Titan.CalibrationTitan
 			}
 			catch (TimeoutException)
 			{
-				Common.UI.MessageBox.Show("While trying to connect to the titan a timeout oucured.");
+				ZenveNo.UI.MessageBox.Show("While trying to connect to the titan a timeout oucured.");
 
 				connected = false;
 			}
 			catch (CommandFailedException te)
 			{
-				Common.UI.MessageBox.Show(ErrorCodeTranslator.Translate(te.ErrorCode));
+				ZenveNo.UI.MessageBox.Show(ErrorCodeTranslator.Translate(te.ErrorCode));
 
 				connected = false;
 			}
@@ -225,7 +225,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 					{
 					}
 
-					Common.UI.MessageBox.Show(
+					ZenveNo.UI.MessageBox.Show(
 						"The DSP in the Titan did not boot in calibration mode try to upload new firmware an connect again.");
 
 					connected = false;
@@ -243,7 +243,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 					{
 					}
 
-					Common.UI.MessageBox.Show("While trying to boot the titan in calibration mode a time out oucured.");
+					ZenveNo.UI.MessageBox.Show("While trying to boot the titan in calibration mode a time out oucured.");
 
 					connected = false;
 				}
@@ -309,7 +309,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 			labelApplicationVersion.Text = version.ToString(4);
 
-			var toolTip = new Common.UI.ToolTip
+			var toolTip = new ZenveNo.UI.ToolTip
 			{
 				AutoPopDelay = 5000
 			};
@@ -333,8 +333,8 @@ namespace ZALNERO.Titan.CalibrationTitan
 			{
 				ReadValues();
 
-				Common.UI.MessageBox.Show(Common.UI.CalibrationUi.Properties.Resources.ValuesReadSuccessfully,
-					Common.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
+				ZenveNo.UI.MessageBox.Show(ZenveNo.UI.CalibrationUi.Properties.Resources.ValuesReadSuccessfully,
+					ZenveNo.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
 			}
 		}
 
@@ -357,8 +357,8 @@ namespace ZALNERO.Titan.CalibrationTitan
 				}
 				catch(Exception)
 				{
-					Common.UI.MessageBox.Show(Common.UI.CalibrationUi.Properties.Resources.InvalidFileFormat,
-						Common.UI.CalibrationUi.Properties.Resources.InvalidFileFormatHeader);
+					ZenveNo.UI.MessageBox.Show(ZenveNo.UI.CalibrationUi.Properties.Resources.InvalidFileFormat,
+						ZenveNo.UI.CalibrationUi.Properties.Resources.InvalidFileFormatHeader);
 				}
 			}
 		}
@@ -480,27 +480,27 @@ namespace ZALNERO.Titan.CalibrationTitan
 		private void InitializeComponent()
 		{
 			var resources = new System.ComponentModel.ComponentResourceManager(typeof(MainControl));
-			this.buttonConnect = new Common.UI.Button();
-			this.buttonWriteHw = new Common.UI.Button();
-			this.buttonReadHw = new Common.UI.Button();
-			this.buttonImport = new Common.UI.Button();
-			this.buttonSave = new Common.UI.Button();
-			this.buttonChangePassword = new Common.UI.Button();
-			this.labelApplicationVersionTitle = new Common.UI.Label();
-			this.groupBoxVersions = new Common.UI.GroupBox();
-			this.labelApplicationVersion = new Common.UI.Label();
-			this.labelFirmwareVersion = new Common.UI.Label();
-			this.labelHardwareVersion = new Common.UI.Label();
-			this.groupBoxCalibrationInformation = new Common.UI.GroupBox();
-			this.dateTimePickerNextCalibrationDate = new Common.UI.DateTimePicker();
-			this.textBoxContact = new Common.UI.TextBox();
-			this.label3 = new Common.UI.Label();
-			this.labelNextCalibrationDate = new Common.UI.Label();
-			this.labelLastCalibrationDate = new Common.UI.Label();
-			this.groupBox3 = new Common.UI.GroupBox();
-			this.groupBoxHardwareType = new Common.UI.GroupBox();
-			this.radioButtonSimulatedHardware = new Common.UI.RadioButton();
-			this.radioButtonTitanHardware = new Common.UI.RadioButton();
+			this.buttonConnect = new ZenveNo.UI.Button();
+			this.buttonWriteHw = new ZenveNo.UI.Button();
+			this.buttonReadHw = new ZenveNo.UI.Button();
+			this.buttonImport = new ZenveNo.UI.Button();
+			this.buttonSave = new ZenveNo.UI.Button();
+			this.buttonChangePassword = new ZenveNo.UI.Button();
+			this.labelApplicationVersionTitle = new ZenveNo.UI.Label();
+			this.groupBoxVersions = new ZenveNo.UI.GroupBox();
+			this.labelApplicationVersion = new ZenveNo.UI.Label();
+			this.labelFirmwareVersion = new ZenveNo.UI.Label();
+			this.labelHardwareVersion = new ZenveNo.UI.Label();
+			this.groupBoxCalibrationInformation = new ZenveNo.UI.GroupBox();
+			this.dateTimePickerNextCalibrationDate = new ZenveNo.UI.DateTimePicker();
+			this.textBoxContact = new ZenveNo.UI.TextBox();
+			this.label3 = new ZenveNo.UI.Label();
+			this.labelNextCalibrationDate = new ZenveNo.UI.Label();
+			this.labelLastCalibrationDate = new ZenveNo.UI.Label();
+			this.groupBox3 = new ZenveNo.UI.GroupBox();
+			this.groupBoxHardwareType = new ZenveNo.UI.GroupBox();
+			this.radioButtonSimulatedHardware = new ZenveNo.UI.RadioButton();
+			this.radioButtonTitanHardware = new ZenveNo.UI.RadioButton();
 			this.groupBoxVersions.SuspendLayout();
 			this.groupBoxCalibrationInformation.SuspendLayout();
 			this.groupBox3.SuspendLayout();
@@ -559,7 +559,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxVersions
 			// 
-			this.groupBoxVersions.CaptionFormat = Common.UI.Wrap.DoNotWrap;
+			this.groupBoxVersions.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
 			this.groupBoxVersions.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxVersions.Controls.Add(this.labelApplicationVersion);
 			this.groupBoxVersions.Controls.Add(this.labelFirmwareVersion);
@@ -596,7 +596,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxCalibrationInformation
 			// 
-			this.groupBoxCalibrationInformation.CaptionFormat = Common.UI.Wrap.DoNotWrap;
+			this.groupBoxCalibrationInformation.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
 			this.groupBoxCalibrationInformation.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxCalibrationInformation.Controls.Add(this.dateTimePickerNextCalibrationDate);
 			this.groupBoxCalibrationInformation.Controls.Add(this.textBoxContact);
@@ -655,7 +655,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBox3
 			// 
-			this.groupBox3.CaptionFormat = Common.UI.Wrap.DoNotWrap;
+			this.groupBox3.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
 			this.groupBox3.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBox3.Controls.Add(this.buttonConnect);
 			this.groupBox3.Controls.Add(this.buttonWriteHw);
@@ -670,7 +670,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxHardwareType
 			// 
-			this.groupBoxHardwareType.CaptionFormat = Common.UI.Wrap.DoNotWrap;
+			this.groupBoxHardwareType.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
 			this.groupBoxHardwareType.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxHardwareType.Controls.Add(this.radioButtonSimulatedHardware);
 			this.groupBoxHardwareType.Controls.Add(this.radioButtonTitanHardware);
@@ -722,26 +722,26 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		#endregion
 		private System.ComponentModel.IContainer components;
-		private Common.UI.Button buttonConnect;
-		private Common.UI.Button buttonWriteHw;
-		private Common.UI.Button buttonReadHw;
-		private Common.UI.Button buttonImport;
-		private Common.UI.Button buttonSave;
-		private Common.UI.Button buttonChangePassword;
-		private Common.UI.Label labelApplicationVersionTitle;
-		private Common.UI.GroupBox groupBoxVersions;
-		private Common.UI.Label labelFirmwareVersion;
-		private Common.UI.Label labelHardwareVersion;
-		private Common.UI.GroupBox groupBoxCalibrationInformation;
-		private Common.UI.Label label3;
-		private Common.UI.Label labelNextCalibrationDate;
-		private Common.UI.Label labelLastCalibrationDate;
-		private Common.UI.TextBox textBoxContact;
-		private Common.UI.GroupBox groupBox3;
-		private Common.UI.Label labelApplicationVersion;
-		private Common.UI.GroupBox groupBoxHardwareType;
-		private Common.UI.RadioButton radioButtonSimulatedHardware;
-		private Common.UI.RadioButton radioButtonTitanHardware;
-		private Common.UI.DateTimePicker dateTimePickerNextCalibrationDate;
+		private ZenveNo.UI.Button buttonConnect;
+		private ZenveNo.UI.Button buttonWriteHw;
+		private ZenveNo.UI.Button buttonReadHw;
+		private ZenveNo.UI.Button buttonImport;
+		private ZenveNo.UI.Button buttonSave;
+		private ZenveNo.UI.Button buttonChangePassword;
+		private ZenveNo.UI.Label labelApplicationVersionTitle;
+		private ZenveNo.UI.GroupBox groupBoxVersions;
+		private ZenveNo.UI.Label labelFirmwareVersion;
+		private ZenveNo.UI.Label labelHardwareVersion;
+		private ZenveNo.UI.GroupBox groupBoxCalibrationInformation;
+		private ZenveNo.UI.Label label3;
+		private ZenveNo.UI.Label labelNextCalibrationDate;
+		private ZenveNo.UI.Label labelLastCalibrationDate;
+		private ZenveNo.UI.TextBox textBoxContact;
+		private ZenveNo.UI.GroupBox groupBox3;
+		private ZenveNo.UI.Label labelApplicationVersion;
+		private ZenveNo.UI.GroupBox groupBoxHardwareType;
+		private ZenveNo.UI.RadioButton radioButtonSimulatedHardware;
+		private ZenveNo.UI.RadioButton radioButtonTitanHardware;
+		private ZenveNo.UI.DateTimePicker dateTimePickerNextCalibrationDate;
 	}
 }

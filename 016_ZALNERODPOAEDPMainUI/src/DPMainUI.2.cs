@@ -1,7 +1,7 @@
 namespace ZALNERO.DPOAE.DPMainUI
 {
     using ZenveNo.GeneralSuiteAndModuleInterface;
-    using GUserControl = Common.UI.GradientUserControl;
+    using GUserControl = ZenveNo.UI.GradientUserControl;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -608,7 +608,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             {
                 if (ManuallyAddedPoints)
                 {
-                    DialogResult qresult = Common.UI.MessageBox.Show(
+                    DialogResult qresult = ZenveNo.UI.MessageBox.Show(
                         this,
                         global::ZALNERO.DPOAE.DPMainUI.Properties.Resources.AddedPointsDeletion,
                         DPStatic.MessageCaption,
@@ -719,7 +719,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // so recorded results keep their protocol.
             if (!dpSessionManager.IsSelectedCurrent() || dpSessionManager.AnyTestHasData())
             {
-                Common.UI.MessageBox.Show(this, global::ZALNERO.DPOAE.DPMainUI.Properties.Resources.CurrentSessionNoData, DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ZenveNo.UI.MessageBox.Show(this, global::ZALNERO.DPOAE.DPMainUI.Properties.Resources.CurrentSessionNoData, DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 

@@ -40,7 +40,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // is the user asked to save, discard or cancel.
             if ((dpSessionManager.AnyTestHasData()) && (dpSessionManager.IsSelectedCurrent()) && (!logicManager.IsSimulated))
             {
-                result = Common.UI.MessageBox.Show(this,
+                result = ZenveNo.UI.MessageBox.Show(this,
                     Resources.SaveAllDataMessage, DPStatic.MessageCaption,
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
                 if (result == DialogResult.Yes)
@@ -237,7 +237,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                         }
                         catch
                         {
-                            Common.UI.MessageBox.Show(
+                            ZenveNo.UI.MessageBox.Show(
                                 this,
                                 Resources.String_UnableToReadPDF,
                                 DPStatic.MessageCaption,
@@ -624,7 +624,7 @@ namespace ZALNERO.DPOAE.DPMainUI
         {
             errorProvider1.SetError(radioButtonPeak, string.Empty);
 
-            Common.UI.RadioButton button = sender as Common.UI.RadioButton;
+            ZenveNo.UI.RadioButton button = sender as ZenveNo.UI.RadioButton;
 
             if (button == null)
             {

@@ -173,16 +173,16 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
     #endregion
 
-    private Common.UI.Slider sliderRatio;
-    private Common.UI.Label labelRatio;
-    private Common.UI.Label labelRatioValue;
-    private Common.UI.Label labelRelation;
-    private Common.UI.Label labelRelationValue;
-    private Common.UI.Slider sliderRelation;
-    private Common.UI.Label labelTolerance;
+    private ZenveNo.UI.Slider sliderRatio;
+    private ZenveNo.UI.Label labelRatio;
+    private ZenveNo.UI.Label labelRatioValue;
+    private ZenveNo.UI.Label labelRelation;
+    private ZenveNo.UI.Label labelRelationValue;
+    private ZenveNo.UI.Slider sliderRelation;
+    private ZenveNo.UI.Label labelTolerance;
     private System.Windows.Forms.NumericUpDown numericUpDownTolerance;
     private System.Windows.Forms.ToolTip toolTip1;
-    private Common.UI.Label label1;
-    private Common.UI.CheckBox checkBoxAmbientPressure;
+    private ZenveNo.UI.Label label1;
+    private ZenveNo.UI.CheckBox checkBoxAmbientPressure;
   }
 }

@@ -162,16 +162,16 @@ namespace ZALNERO.DPOAE.DPSettingsUI
     }
 
     #endregion
-    private Common.UI.Label labelStartFrequency;
-    private Common.UI.TextBox textBoxStartFrequency;
-    private Common.UI.Label labelStopFrequency;
-    private Common.UI.TextBox textBoxStopFrequency;
-    private Common.UI.Button buttonGenerate;
-    private Common.UI.CheckBox checkBoxLogarithmic;
-    private Common.UI.Label labelFrequencies;
+    private ZenveNo.UI.Label labelStartFrequency;
+    private ZenveNo.UI.TextBox textBoxStartFrequency;
+    private ZenveNo.UI.Label labelStopFrequency;
+    private ZenveNo.UI.TextBox textBoxStopFrequency;
+    private ZenveNo.UI.Button buttonGenerate;
+    private ZenveNo.UI.CheckBox checkBoxLogarithmic;
+    private ZenveNo.UI.Label labelFrequencies;
     private System.Windows.Forms.NumericUpDown numericUpDownFrequencies;
-    private Common.UI.ToolTip toolTip1;
-    private Common.UI.Button buttonCancel;
+    private ZenveNo.UI.ToolTip toolTip1;
+    private ZenveNo.UI.Button buttonCancel;
     private System.Windows.Forms.ErrorProvider errorProvider1;
   }
 }

@@ -10,7 +10,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 {
     public class ShowHideProtocolsDialog : GradientForm
     {
-        private readonly Dictionary<Common.GeneralSuiteAndModuleInterface.RegionCode, String> dictionary;
+        private readonly Dictionary<ZenveNo.GeneralSuiteAndModuleInterface.RegionCode, String> dictionary;
         private bool hasChanged = false;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ListView protocolView;
@@ -20,7 +20,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         public ShowHideProtocolsDialog()
         {
-            dictionary = new Dictionary<Common.GeneralSuiteAndModuleInterface.RegionCode, string>(11);
+            dictionary = new Dictionary<ZenveNo.GeneralSuiteAndModuleInterface.RegionCode, string>(11);
 
             InitializeComponent();
             // Must run before LoadProtocols, which looks up group names here.
@@ -58,18 +58,18 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         private void InitDictionary()
         {
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.DK, Common.UI.Properties.Keywords.DK);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.France, Common.UI.Properties.Keywords.France);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Germany, Common.UI.Properties.Keywords.Germany);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.NonDefined, Common.UI.Properties.Keywords.All);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Southamerica, Common.UI.Properties.Keywords.Spain);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Spain, Common.UI.Properties.Keywords.Spain);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.UK, Common.UI.Properties.Keywords.UK);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.UserDefined, Common.UI.Properties.Keywords.UserDefined);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.US, Common.UI.Properties.Keywords.US);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.Europe, Common.UI.Properties.Keywords.Europe);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.NorthAmerica, Common.UI.Properties.Keywords.NorthAmerica);
-            dictionary.Add(Common.GeneralSuiteAndModuleInterface.RegionCode.AU, Common.UI.Properties.Keywords.AU);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.DK, ZenveNo.UI.Properties.Keywords.DK);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.France, ZenveNo.UI.Properties.Keywords.France);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Germany, ZenveNo.UI.Properties.Keywords.Germany);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.NonDefined, ZenveNo.UI.Properties.Keywords.All);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Southamerica, ZenveNo.UI.Properties.Keywords.Spain);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Spain, ZenveNo.UI.Properties.Keywords.Spain);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.UK, ZenveNo.UI.Properties.Keywords.UK);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.UserDefined, ZenveNo.UI.Properties.Keywords.UserDefined);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.US, ZenveNo.UI.Properties.Keywords.US);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Europe, ZenveNo.UI.Properties.Keywords.Europe);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.NorthAmerica, ZenveNo.UI.Properties.Keywords.NorthAmerica);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.AU, ZenveNo.UI.Properties.Keywords.AU);
         }
 
         /// <summary>

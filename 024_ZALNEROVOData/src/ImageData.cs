@@ -64,7 +64,7 @@ namespace ZALNERO.VO.Data
             type = "ImageData";
         }
 
-        public ImageData(Common.GeneralSuiteAndModuleInterface.EarSide earside, Image image)
+        public ImageData(ZenveNo.GeneralSuiteAndModuleInterface.EarSide earside, Image image)
             : base()
         {
             type = "ImageData";

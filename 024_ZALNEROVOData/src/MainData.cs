@@ -83,12 +83,12 @@ namespace ZALNERO.VO.Data
 		/// <summary>
 		/// Reads all the sessions that are passed
 		/// </summary>		
-        public void ReadSessions(IEnumerable<Common.DatabaseInterface.ISession> iSessions) {
+        public void ReadSessions(IEnumerable<ZenveNo.DatabaseInterface.ISession> iSessions) {
 
             // Clears the list first, so the history holds only the sessions passed in.
             this.listHistoricalSessionData.Clear();
             
-            foreach (Common.DatabaseInterface.ISession iSession in iSessions) 
+            foreach (ZenveNo.DatabaseInterface.ISession iSession in iSessions) 
             {
                 SessionData data = new SessionData(null);
                 // Only the dates are loaded for historical sessions, not their full content.
@@ -100,7 +100,7 @@ namespace ZALNERO.VO.Data
         /// <summary>
         /// Save/add a new session to the database. We must either call Save or SaveSession to make the data persistant.
         /// </summary>		
-        public bool SaveSession(SessionData session, Common.DatabaseInterface.ISession theSession) {
+        public bool SaveSession(SessionData session, ZenveNo.DatabaseInterface.ISession theSession) {
 
             XmlDocument doc = XmlHelper.CreateDocument("Session");
             // Save writes into theSession; the document is just a scratch container.
@@ -115,14 +115,14 @@ namespace ZALNERO.VO.Data
         /// <summary>
         /// Saves the session into the supplied ISession for export.
         /// </summary>
-        public bool ExportSession(SessionData session, Common.DatabaseInterface.ISession theSession)
+        public bool ExportSession(SessionData session, ZenveNo.DatabaseInterface.ISession theSession)
         {
             XmlDocument doc = XmlHelper.CreateDocument("Session");
             session.Save(doc, theSession);
             return true;
         }
 
-        public void GetISessions(IList<SessionData> sessionList, IList<Common.DatabaseInterface.ISession> iSessionList)
+        public void GetISessions(IList<SessionData> sessionList, IList<ZenveNo.DatabaseInterface.ISession> iSessionList)
         {
             // The two lists are paired by index, so their counts must match.
             if (sessionList.Count == iSessionList.Count)
@@ -141,7 +141,7 @@ namespace ZALNERO.VO.Data
             }
         }
 
-        public void GetISession(SessionData session, Common.DatabaseInterface.ISession iSession)
+        public void GetISession(SessionData session, ZenveNo.DatabaseInterface.ISession iSession)
         {
             XmlDocument doc = XmlHelper.CreateDocument("Session");
             session.Save(doc, iSession);

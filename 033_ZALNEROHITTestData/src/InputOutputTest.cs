@@ -63,7 +63,7 @@ namespace ZALNERO.HIT.TestData
             kneePoint = int.MaxValue;
 
             // loop through all X,Y measurement points
-            foreach (Common.GeneralSuiteAndModuleInterface.XYPoint xyPoint in MeasurementData)
+            foreach (ZenveNo.GeneralSuiteAndModuleInterface.XYPoint xyPoint in MeasurementData)
             {
                 // index is one past the position of xyPoint, so MeasurementData[index - 1] is the
                 // current point and MeasurementData[index] is the next one.

@@ -230,7 +230,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 
             var settings = new StreamReader(this.GetISession.Settings);
 
-            var protocolSettings = Common.Logic.Tools.Serializer<ProtocolSession>.LoadFromString(settings.ReadToEnd(), true);
+            var protocolSettings = ZenveNo.Logic.Tools.Serializer<ProtocolSession>.LoadFromString(settings.ReadToEnd(), true);
 
             this.Settings.Clear();
             this.Settings.Add(protocolSettings);
@@ -244,7 +244,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
                 test.Data.Position = 0;
                 var data = new StreamReader(test.Data);
 
-                var record = Common.Logic.Tools.Serializer<TestRecord>.LoadFromString(data.ReadToEnd(), true);
+                var record = ZenveNo.Logic.Tools.Serializer<TestRecord>.LoadFromString(data.ReadToEnd(), true);
                 
                 this.Test.Add(record);
             }

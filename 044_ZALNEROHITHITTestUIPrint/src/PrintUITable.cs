@@ -340,7 +340,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
         {
             Point pivot = new Point(0, 0);
             int moved = 0;
-            Common.PrintWizard.ElementInstance.Item item = new ElementInstance.Item
+            ZenveNo.PrintWizard.ElementInstance.Item item = new ElementInstance.Item
             {
                 Guid = this.id,
                 EarSide = (int)this.ElementSettings.EarSide,
@@ -350,14 +350,14 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 Columns = (int)this.ElementSettings.SelectedColumns,
                 Overflow = true
             };
-            Common.PrintWizard.ElementInstance.Item previous = Common.PrintWizard.ElementInstance.FindPredecessor(item);
+            ZenveNo.PrintWizard.ElementInstance.Item previous = ZenveNo.PrintWizard.ElementInstance.FindPredecessor(item);
 
             ///Cancels the method if the item was moved to the new page
             if (this.ElementSettings.InstanceId > 1)
             {
                 if (previous == null || previous.Overflow == false)
                 {
-                    Common.PrintWizard.ElementInstance.AddItem(item);
+                    ZenveNo.PrintWizard.ElementInstance.AddItem(item);
                     return;
                 }
             }
@@ -408,7 +408,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 }
             }
             ///To add the item to the database
-            Common.PrintWizard.ElementInstance.AddItem(item);
+            ZenveNo.PrintWizard.ElementInstance.AddItem(item);
         }
 
         /// <summary>

@@ -7,16 +7,16 @@ namespace ZALNERO.TEOAE.TETestUIPrint
     using System.Drawing.Text;
     using System.Globalization;
     using System.Windows.Forms;
-    using Common.DatabaseInterface;
-    using Common.GeneralSuiteAndModuleInterface;
-    using Common.Logic.Tools;
-    using Common.PrintWizard;
-    using Common.UI;
+    using ZenveNo.DatabaseInterface;
+    using ZenveNo.GeneralSuiteAndModuleInterface;
+    using ZenveNo.Logic.Tools;
+    using ZenveNo.PrintWizard;
+    using ZenveNo.UI;
     using GeneralHardware.TEOAE;
     using TECommon;
     using TETestData;
     using UI;
-    using UserControl = Common.UI.UserControl;
+    using UserControl = ZenveNo.UI.UserControl;
 
     /// <summary>
     /// Class of band table print element.
@@ -299,7 +299,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             {
                 // Only labels and picture boxes are drawn. Other controls, such as panels, add
                 // only their offsets through their children's positions.
-                if (child is Common.UI.Label || child is PictureBox)
+                if (child is ZenveNo.UI.Label || child is PictureBox)
                 {
                     // A child's Location is relative to its direct parent. Offsetting by the print
                     // origin alone is right only for direct children of bandTable.
@@ -307,12 +307,12 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                     childLocation.Offset(rect.Location);
                     var childRectangle = new Rectangle(childLocation, child.Size);
                     childRectangle.Inflate(child.Margin.Left, child.Margin.Left);
-                    if (child is Common.UI.Label)
+                    if (child is ZenveNo.UI.Label)
                     {
                         // Bold if either the label or this element is bold. A new Font is built on
                         // every draw.
                         var font = new Font(child.Font, child.Font.Bold || Font.Bold ? Font.Style | FontStyle.Bold : Font.Style);
-                        Shapes.DrawText(content, new Rectangle(childLocation, child.Size), child.Text, font, ((Common.UI.Label)child).TextAlign, child.ForeColor, HotkeyPrefix.None);
+                        Shapes.DrawText(content, new Rectangle(childLocation, child.Size), child.Text, font, ((ZenveNo.UI.Label)child).TextAlign, child.ForeColor, HotkeyPrefix.None);
                     }
                     else if (child is PictureBox)
                     {

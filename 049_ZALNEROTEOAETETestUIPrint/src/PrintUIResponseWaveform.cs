@@ -4,11 +4,11 @@ namespace ZALNERO.TEOAE.TETestUIPrint
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
-    using Common.DatabaseInterface;
-    using Common.GeneralSuiteAndModuleInterface;
-    using Common.IaGraph;
-    using Common.PrintWizard;
-    using Common.UI;
+    using ZenveNo.DatabaseInterface;
+    using ZenveNo.GeneralSuiteAndModuleInterface;
+    using ZenveNo.IaGraph;
+    using ZenveNo.PrintWizard;
+    using ZenveNo.UI;
     using TECommonTestUI;
     using TETestData;
 

@@ -46,9 +46,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         {            
             Point d;            
 
-            // Every child control must be a Common.UI.Label, because the foreach casts each one
+            // Every child control must be a ZenveNo.UI.Label, because the foreach casts each one
             // and any other control type would throw.
-            foreach ( Common.UI.Label l in Controls )
+            foreach ( ZenveNo.UI.Label l in Controls )
             {
                 // Position is the label's offset plus this control's location plus the report
                 // bounds. For example, a label at (10,5), this control at (100,200) and bounds at

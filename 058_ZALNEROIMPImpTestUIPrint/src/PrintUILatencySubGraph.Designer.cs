@@ -32,7 +32,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
             chart.TabIndex = 0;
 
-            if (testDataLine.earSide == Common.GeneralSuiteAndModuleInterface.EarSide.Right)
+            if (testDataLine.earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right)
             {
                 chart.TitleText = Properties.Resources.LatencyText + " " + Properties.Resources.Right;
             }
@@ -107,7 +107,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             LineCurve curve = chart.NewCurve<LineCurve>();
             curve.CoordinateSystem = cs1;
             curve.DataList = testDataLine.ResultData.DataList;
-            if (testDataLine.earSide == Common.GeneralSuiteAndModuleInterface.EarSide.Right)
+            if (testDataLine.earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right)
             {
                 curve.Color = System.Drawing.Color.Red;
             }

@@ -29,10 +29,10 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PrintUITympLabels));
-			this.volumeLabel = new Common.UI.Label();
-			this.pressureLabel = new Common.UI.Label();
-			this.gradientLabel = new Common.UI.Label();
-			this.complianceLable = new Common.UI.Label();
+			this.volumeLabel = new ZenveNo.UI.Label();
+			this.pressureLabel = new ZenveNo.UI.Label();
+			this.gradientLabel = new ZenveNo.UI.Label();
+			this.complianceLable = new ZenveNo.UI.Label();
 			this.SuspendLayout();
 			// 
 			// volumeLabel
@@ -40,7 +40,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			resources.ApplyResources(this.volumeLabel, "volumeLabel");
 			this.volumeLabel.ForeColor = System.Drawing.Color.Black;
 			this.volumeLabel.Name = "volumeLabel";
-			this.volumeLabel.PaintType = Common.UI.Label.PaintTypes.Transparent;
+			this.volumeLabel.PaintType = ZenveNo.UI.Label.PaintTypes.Transparent;
 			this.volumeLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
 			this.volumeLabel.Margin = new System.Windows.Forms.Padding(0);
 			// 
@@ -49,7 +49,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			resources.ApplyResources(this.pressureLabel, "pressureLabel");
 			this.pressureLabel.ForeColor = System.Drawing.Color.Black;
 			this.pressureLabel.Name = "pressureLabel";
-			this.pressureLabel.PaintType = Common.UI.Label.PaintTypes.Transparent;
+			this.pressureLabel.PaintType = ZenveNo.UI.Label.PaintTypes.Transparent;
 			this.pressureLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
 			this.pressureLabel.Margin = new System.Windows.Forms.Padding(0);
 			// 
@@ -58,7 +58,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			resources.ApplyResources(this.gradientLabel, "gradientLabel");
 			this.gradientLabel.ForeColor = System.Drawing.Color.Black;
 			this.gradientLabel.Name = "gradientLabel";
-			this.gradientLabel.PaintType = Common.UI.Label.PaintTypes.Transparent;
+			this.gradientLabel.PaintType = ZenveNo.UI.Label.PaintTypes.Transparent;
 			this.gradientLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
 			this.gradientLabel.Margin = new System.Windows.Forms.Padding(0);
 			// 
@@ -67,7 +67,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			resources.ApplyResources(this.complianceLable, "complianceLable");
 			this.complianceLable.ForeColor = System.Drawing.Color.Black;
 			this.complianceLable.Name = "complianceLable";
-			this.complianceLable.PaintType = Common.UI.Label.PaintTypes.Transparent;
+			this.complianceLable.PaintType = ZenveNo.UI.Label.PaintTypes.Transparent;
 			this.complianceLable.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
 			this.complianceLable.Margin = new System.Windows.Forms.Padding(0);
 			// 
@@ -88,9 +88,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
 		#endregion
 
-		private Common.UI.Label volumeLabel;
-		private Common.UI.Label pressureLabel;
-		private Common.UI.Label gradientLabel;
-		private Common.UI.Label complianceLable;
+		private ZenveNo.UI.Label volumeLabel;
+		private ZenveNo.UI.Label pressureLabel;
+		private ZenveNo.UI.Label gradientLabel;
+		private ZenveNo.UI.Label complianceLable;
 	}
 }

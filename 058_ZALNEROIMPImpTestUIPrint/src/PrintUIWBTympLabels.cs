@@ -77,8 +77,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			resizeFields(null, null);
 			Point p;
 			
-			// Every child control must be a Common.UI.Label, or this cast throws.
-			foreach (Common.UI.Label c in Controls)
+			// Every child control must be a ZenveNo.UI.Label, or this cast throws.
+			foreach (ZenveNo.UI.Label c in Controls)
 			{
 				// Compliance and gradient are left off the page while hidden.
 				if(c.Visible)
@@ -88,7 +88,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 					// control at (0,200) and bounds at (50,50) give (60,253).
 					p.Offset(this.Location);
 					p.Offset(bounds.Location);
-					Common.UI.Shapes.DrawText(content, new Rectangle(p, c.Size), c.Text, c.Font, c.TextAlign, c.ForeColor, HotkeyPrefix.Show, true);
+					ZenveNo.UI.Shapes.DrawText(content, new Rectangle(p, c.Size), c.Text, c.Font, c.TextAlign, c.ForeColor, HotkeyPrefix.Show, true);
 				}
 			}
 		}

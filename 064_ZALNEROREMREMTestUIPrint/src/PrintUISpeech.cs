@@ -10,7 +10,7 @@ namespace ZALNERO.REM.REMTestUIPrint
     /// <summary>
     /// Summary description for PrintUISpeech
     /// </summary>
-    public class PrintUISpeech : PrintElementBase, Common.PrintWizard.IPrintable
+    public class PrintUISpeech : PrintElementBase, ZenveNo.PrintWizard.IPrintable
     {
         private const string defaultType = "default";
         private const string selectTypes = "SelectTypes";
@@ -32,13 +32,13 @@ namespace ZALNERO.REM.REMTestUIPrint
         {
             PrintName = printElementName;
             PrintDisplayName = ZALNERO.REM.REMTestUIPrint.Properties.Resources.REMSpeech;
-            SetPrintTypes = new Common.PrintWizard.PageElementTypeCollection(
+            SetPrintTypes = new ZenveNo.PrintWizard.PageElementTypeCollection(
                                     new[]
                                         {
-                                            new Common.PrintWizard.PageElementType(defaultType, ZALNERO.REM.REMTestUIPrint.Properties.Resources.REMSpeech, true),
-                                            new Common.PrintWizard.PageElementType(selectTypes, ZALNERO.REM.REMTestUIPrint.Properties.Resources.SelectTypes, false),
-                                            new Common.PrintWizard.PageElementType(rotateText, ZALNERO.REM.REMTestUIPrint.Properties.Resources.Rotate, false),
-                                            new Common.PrintWizard.PageElementType(printBorder, ZALNERO.REM.REMTestUIPrint.Properties.Resources.Border, false),  
+                                            new ZenveNo.PrintWizard.PageElementType(defaultType, ZALNERO.REM.REMTestUIPrint.Properties.Resources.REMSpeech, true),
+                                            new ZenveNo.PrintWizard.PageElementType(selectTypes, ZALNERO.REM.REMTestUIPrint.Properties.Resources.SelectTypes, false),
+                                            new ZenveNo.PrintWizard.PageElementType(rotateText, ZALNERO.REM.REMTestUIPrint.Properties.Resources.Rotate, false),
+                                            new ZenveNo.PrintWizard.PageElementType(printBorder, ZALNERO.REM.REMTestUIPrint.Properties.Resources.Border, false),  
                                         }
                                     );
             // Setting base.PrintType directly avoids the new PrintType setter, whose cases would
@@ -81,28 +81,28 @@ namespace ZALNERO.REM.REMTestUIPrint
             // sampleImages[i] uses listBitmaps[i]. Positions are in chart units, Hz on X and dB on
             // Y.
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[0], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[0].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(250, 85);
+            sampleImages[0].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(250, 85);
             sampleImages[0].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[1], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[1].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(1250, 10);
+            sampleImages[1].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(1250, 10);
             sampleImages[1].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[2], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[2].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(4000, 125);
+            sampleImages[2].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(4000, 125);
             sampleImages[2].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[3], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[3].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(200, 115);
+            sampleImages[3].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(200, 115);
             sampleImages[3].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[4], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[4].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(4490, 31.7);
+            sampleImages[4].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(4490, 31.7);
             sampleImages[4].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[5], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[5].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(281, 56);
+            sampleImages[5].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(281, 56);
             sampleImages[5].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[6], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[6].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(5000, 32.3);
+            sampleImages[6].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(5000, 32.3);
             sampleImages[6].CoordinateSystem = coordinateSystem;
             sampleImages.Add(chart.NewBitmapMarker(listBitmaps[7], false, false, ContentAlignment.MiddleCenter));
-            sampleImages[7].Position = new Common.GeneralSuiteAndModuleInterface.XYPoint(354, 65);
+            sampleImages[7].Position = new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(354, 65);
             sampleImages[7].CoordinateSystem = coordinateSystem;
         }
 
@@ -132,7 +132,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     {
                         // Binaural keeps tests from both ears. Any other setting keeps only tests
                         // whose EarSide matches exactly.
-                        if (ElementSettings.EarSide == Common.GeneralSuiteAndModuleInterface.EarSide.Binaural)
+                        if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Binaural)
                         {
                             TestDataList.Add(data);
                         }
@@ -155,7 +155,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 // This repeats the ear filter of PopulateTestData. Each kept test yields one item
                 // for Aided and one for UnAided. With both set it yields two, and with neither it
                 // yields none.
-                if (ElementSettings.EarSide == Common.GeneralSuiteAndModuleInterface.EarSide.Binaural)
+                if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Binaural)
                 {
                     if (ElementSettings.Aided)
                     {
@@ -305,10 +305,10 @@ namespace ZALNERO.REM.REMTestUIPrint
             curveShading.CoordinateSystem = coordinateSystem;
             // X starts at 100, below the axis minimum of 115, and Y spans the full 0–130 range, so
             // the band covers the whole plot. Both colours are transparent.
-            curveShading.DataList.Add(new Common.GeneralSuiteAndModuleInterface.XYPoint(100, 0));
-            curveShading.DataList.Add(new Common.GeneralSuiteAndModuleInterface.XYPoint(8000, 0));
-            curveShading.DataList2.Add(new Common.GeneralSuiteAndModuleInterface.XYPoint(100, 130));
-            curveShading.DataList2.Add(new Common.GeneralSuiteAndModuleInterface.XYPoint(8000, 130));
+            curveShading.DataList.Add(new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(100, 0));
+            curveShading.DataList.Add(new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(8000, 0));
+            curveShading.DataList2.Add(new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(100, 130));
+            curveShading.DataList2.Add(new ZenveNo.GeneralSuiteAndModuleInterface.XYPoint(8000, 130));
             curveShading.Color2 = Color.Transparent;
             curveShading.Color = Color.Transparent;
             chart.AddCurve(-5, curveShading);
@@ -373,7 +373,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         /// <summary>
         /// Gets/Sets type of print element
         /// </summary>
-        public new Common.PrintWizard.PageElementType PrintType
+        public new ZenveNo.PrintWizard.PageElementType PrintType
         {
             get
             {
@@ -415,7 +415,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         /// <param name="content"></param>
         /// <param name="controlRef"></param>
         /// <param name="designMode"></param>
-        public new void Print(Graphics content, Common.PrintWizard.IControl controlRef, bool designMode)
+        public new void Print(Graphics content, ZenveNo.PrintWizard.IControl controlRef, bool designMode)
         {
             if (InvokeRequired)
             {
@@ -430,7 +430,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             // Truncate drops fractions, so a bound of 10.7 becomes 10. Rotate may change drawLoc
             // through ref, and everything below draws into the rotated rectangle.
             var drawLoc = Rectangle.Truncate(controlRef.PrintBounds);
-            Common.UI.Shapes.Rotate(content, ref drawLoc, ElementSettings.Rotation);
+            ZenveNo.UI.Shapes.Rotate(content, ref drawLoc, ElementSettings.Rotation);
             if (designMode == true)
             {
                 PrintForDesigMode(content, drawLoc);

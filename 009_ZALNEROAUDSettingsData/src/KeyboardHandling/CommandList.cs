@@ -1,7 +1,7 @@
 using ZALNERO.AUD.AUDCommon.Enums;
 using ZenveNo.XmlTools;
 using System.Diagnostics.CodeAnalysis;
-using Common.StdModuleInterface.SettingsDataInterface;
+using ZenveNo.StdModuleInterface.SettingsDataInterface;
 
 namespace ZALNERO.AUD.SettingsData.KeyboardHandling
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace ZALNERO.DPOAE.DPTestUIPrint.UI
 {
-    public partial class EarSideSelector : Common.UI.GradientForm
+    public partial class EarSideSelector : ZenveNo.UI.GradientForm
     {
         private EarSide earSide;
 

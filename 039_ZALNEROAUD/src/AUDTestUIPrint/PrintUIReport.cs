@@ -52,10 +52,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			PrintName = PrintElementName;
 			PrintDisplayName = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.AUDReport;
 			// Types controll how the object will print.
-			SetPrintTypes = new Common.PrintWizard.PageElementTypeCollection(new Common.PrintWizard.PageElementType[] {
-					new Common.PrintWizard.PageElementType(DefaultType, Properties.Resources.AUDReport, true),
-					new Common.PrintWizard.PageElementType(RotateText, Properties.Resources.Rotate, false),
-                    new Common.PrintWizard.PageElementType(PrintBorder, Properties.Resources.ToggleBorder, false) });
+			SetPrintTypes = new ZenveNo.PrintWizard.PageElementTypeCollection(new ZenveNo.PrintWizard.PageElementType[] {
+					new ZenveNo.PrintWizard.PageElementType(DefaultType, Properties.Resources.AUDReport, true),
+					new ZenveNo.PrintWizard.PageElementType(RotateText, Properties.Resources.Rotate, false),
+                    new ZenveNo.PrintWizard.PageElementType(PrintBorder, Properties.Resources.ToggleBorder, false) });
 			// The default type is the first in the array.
 			base.PrintType = GetPrintTypes[0];
 		}
@@ -64,7 +64,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 		/// Test constructor.
 		/// </summary>
 		/// <param name="currentSessions"></param>
-		public PrintUIReport(System.Collections.Generic.IEnumerable<Common.DatabaseInterface.ISession> currentSessions) :
+		public PrintUIReport(System.Collections.Generic.IEnumerable<ZenveNo.DatabaseInterface.ISession> currentSessions) :
 			this()
 		{
 			imageTimer.Interval = 100;
@@ -74,7 +74,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			{
 				foreach (var ses in currentSessions)
 				{
-					if (ses != null && ses.Module == Common.GeneralSuiteAndModuleInterface.MasterModule.AUD)
+					if (ses != null && ses.Module == ZenveNo.GeneralSuiteAndModuleInterface.MasterModule.AUD)
 					{
 	                    session = new AUDData.Session(ses);
 						break;
@@ -270,7 +270,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 		/// <param name="content"></param>
         /// <param name="controlRef"></param>
         /// <param name="designMode"></param>
-        public void Print(Graphics content, Common.PrintWizard.IControl controlRef, bool designMode)
+        public void Print(Graphics content, ZenveNo.PrintWizard.IControl controlRef, bool designMode)
 		{
 			content.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 			content.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -374,7 +374,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 					// no buffer or the size changed; CanLoad is then cleared until the next tick.
 					if (buffer == null || OldHeigth != rect.Height || OldWidth != rect.Width)
 					{
-						new Common.PrintWizard.XamlToImage(rect.Height, rect.Width, content.DpiX, content.DpiY, System.Windows.Media.PixelFormats.Pbgra32, Xaml, ref buffer);
+						new ZenveNo.PrintWizard.XamlToImage(rect.Height, rect.Width, content.DpiX, content.DpiY, System.Windows.Media.PixelFormats.Pbgra32, Xaml, ref buffer);
 						OldHeigth = rect.Height;
 						OldWidth = rect.Width;
 						CanLoad = false;

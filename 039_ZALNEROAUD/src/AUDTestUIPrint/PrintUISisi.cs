@@ -33,7 +33,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 		/// For use with design UI where PrintName may need to be fixed.
 		/// </summary>
 		/// <param name="currentSessions"></param>
-		public PrintUISISI(System.Collections.Generic.IEnumerable<Common.DatabaseInterface.ISession> currentSessions) :
+		public PrintUISISI(System.Collections.Generic.IEnumerable<ZenveNo.DatabaseInterface.ISession> currentSessions) :
 			this()
 		{
 			// this() has already set names, types and settings; the child controls and data exist

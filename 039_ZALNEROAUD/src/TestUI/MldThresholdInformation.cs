@@ -8,7 +8,7 @@ namespace ZALNERO.AUD.TestUI
 	/// BSA-masked, free field. The speech type is Invalid, and the properties have no setters, so
 	/// it cannot change.
 	/// </summary>
-	public class MldThresholdInformation : Common.GeneralSuiteAndModuleInterface.IThresholdInfo
+	public class MldThresholdInformation : ZenveNo.GeneralSuiteAndModuleInterface.IThresholdInfo
     {
 		#region IThresholdInfo Members
 

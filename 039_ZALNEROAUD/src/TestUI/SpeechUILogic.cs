@@ -538,7 +538,7 @@ namespace ZALNERO.AUD.TestUI
                 {
                     if (bNotOffsetBC == false)
                     {
-                        if (data.EarSide == Common.GeneralSuiteAndModuleInterface.EarSide.Right)
+                        if (data.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right)
                         {
                             ca = ContentAlignment.MiddleRight;
                         }

@@ -87,7 +87,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (suiteControl.PrintToFileEnable)
                 printButton.Image = printToFileSettings.PrintIcon;
             else
-                printButton.Image = Common.UI.Properties.Resources.Print_24x24;
+                printButton.Image = ZenveNo.UI.Properties.Resources.Print_24x24;
 
             Invalidate();
         }

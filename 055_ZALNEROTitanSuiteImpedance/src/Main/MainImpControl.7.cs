@@ -517,7 +517,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 else
                 {
-                    printButton.Image = Common.UI.Properties.Resources.Print_24x24;
+                    printButton.Image = ZenveNo.UI.Properties.Resources.Print_24x24;
                 }
             }
         }

@@ -131,7 +131,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                     // A fresh session is built from the current protocol and filled by Save, so
                     // the export reflects the on-screen results rather than a stored session.
-                    ZenveNo.DatabaseInterface.ISession isess = ieh.NewSession(logicManager.CurrentProtocolName, Common.DatabaseInterface.ModuleId.Impedance);
+                    ZenveNo.DatabaseInterface.ISession isess = ieh.NewSession(logicManager.CurrentProtocolName, ZenveNo.DatabaseInterface.ModuleId.Impedance);
 
                     logicManager.Save(isess);
 
@@ -144,7 +144,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         // Rewinds the exported stream before copying; a stream left at its end
                         // would copy nothing.
                         strm.Position = 0;
-                        Common.Logic.Tools.IO.StreamTools.Copy(strm, fs);
+                        ZenveNo.Logic.Tools.IO.StreamTools.Copy(strm, fs);
                         fs.Close();
                     }
                 }

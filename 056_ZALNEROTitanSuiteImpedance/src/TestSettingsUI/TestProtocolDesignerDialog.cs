@@ -1238,7 +1238,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             currentProtocol.IsNew = true;
             currentProtocol.GUID = Guid.NewGuid().ToString();
             currentProtocol.ReadOnly = false;
-            currentProtocol.Marked = Common.GeneralSuiteAndModuleInterface.RegionCode.Auto;
+            currentProtocol.Marked = ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Auto;
             currentProtocol.FactorySetting = false;
 
             deleteButton.Enabled = exportButton.Enabled = false;

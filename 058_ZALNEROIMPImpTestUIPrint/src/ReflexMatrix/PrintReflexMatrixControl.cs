@@ -27,8 +27,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
         private System.ComponentModel.IContainer components;
 
-        private readonly Common.UI.Label lastCornerLabel = new Common.UI.Label();
-        private readonly List<Common.UI.Label> levelLabelList = new List<Common.UI.Label>();
+        private readonly ZenveNo.UI.Label lastCornerLabel = new ZenveNo.UI.Label();
+        private readonly List<ZenveNo.UI.Label> levelLabelList = new List<ZenveNo.UI.Label>();
         private LabelMatrix labelMatrix;
         private readonly Color GraphColor = Color.White;
         private bool displayAs_0_15;
@@ -39,7 +39,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         private List<int> levelList = new List<int>();
 
         List<Titan.Suite.Impedance.Enums.Output> outputList;
-        private readonly List<Common.UI.Label> StimulusLabelList = new List<Common.UI.Label>();
+        private readonly List<ZenveNo.UI.Label> StimulusLabelList = new List<ZenveNo.UI.Label>();
         private readonly List<string> StimulusLabelListNormalFormat = new List<string>();
         private readonly List<string> StimulusLabelListSmallFormat = new List<string>();
 
@@ -261,7 +261,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                 int py = totalHeight + r * graphHeight;
                 int px = totalWidh + 2;
  
-                Common.UI.Label label = StimulusLabelList[r];
+                ZenveNo.UI.Label label = StimulusLabelList[r];
                 label.Location = new Point(px, py + 2);
                 label.Size = new Size(stimulusLabelDefaultWidth - 3, graphHeight - 3);
                 // Below 400 pixels of row height the short form is used. It carries the
@@ -275,7 +275,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                     label.Text = StimulusLabelListNormalFormat[r].Trim();
                 }
 
-                Common.UI.Shapes.DrawText(dc, new Rectangle(label.Location, label.Size),
+                ZenveNo.UI.Shapes.DrawText(dc, new Rectangle(label.Location, label.Size),
                       label.Text, label.Font, ((System.Windows.Forms.Label)label).TextAlign, Color.Black, System.Drawing.Text.HotkeyPrefix.Show, true);
             }
 
@@ -286,39 +286,39 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                 // its own cell column.
                 int py = totalHeight + this.GraphMatrix.GetNumberOfRows() * graphHeight;
                 int px = totalWidh + stimulusLabelDefaultWidth + r * graphWidh;
-                Common.UI.Label vcLabel = this.levelLabelList[r];
+                ZenveNo.UI.Label vcLabel = this.levelLabelList[r];
                 vcLabel.Location = new Point(px, py + 2);
                 vcLabel.Size = new Size(graphWidh - 3, levelLabelDefaultHeight - 3);
                 vcLabel.TextAlign = ContentAlignment.MiddleCenter;
-                Common.UI.Shapes.DrawText(dc, new Rectangle(vcLabel.Location, vcLabel.Size),
+                ZenveNo.UI.Shapes.DrawText(dc, new Rectangle(vcLabel.Location, vcLabel.Size),
                       vcLabel.Text, vcLabel.Font, vcLabel.TextAlign, vcLabel.ForeColor, System.Drawing.Text.HotkeyPrefix.Show, true);
             }
 
             // The corner under the stimulus column carries the unit of the level axis.
             lastCornerLabel.Location = new Point(totalWidh + 3, totalHeight + (graphHeight * StimulusLabelList.Count + 2));
             lastCornerLabel.Size = new Size(stimulusLabelDefaultWidth - 3, levelLabelDefaultHeight - 3);
-            lastCornerLabel.BackColor = Common.UI.Colors.GreenLight;
+            lastCornerLabel.BackColor = ZenveNo.UI.Colors.GreenLight;
             lastCornerLabel.TabStop = false;
-            lastCornerLabel.Font = Common.UI.Fonts.Normal;
+            lastCornerLabel.Font = ZenveNo.UI.Fonts.Normal;
             lastCornerLabel.Text = Properties.Resources.DbHL;
             lastCornerLabel.FlatStyle = FlatStyle.Flat;
-            Common.UI.Shapes.DrawText(dc, new Rectangle(lastCornerLabel.Location, lastCornerLabel.Size),
+            ZenveNo.UI.Shapes.DrawText(dc, new Rectangle(lastCornerLabel.Location, lastCornerLabel.Size),
                       lastCornerLabel.Text, lastCornerLabel.Font, lastCornerLabel.TextAlign, lastCornerLabel.ForeColor, System.Drawing.Text.HotkeyPrefix.Show, true);
 
 
-            Size titleSize = TextRenderer.MeasureText(title, Common.UI.Fonts.Header5);
+            Size titleSize = TextRenderer.MeasureText(title, ZenveNo.UI.Fonts.Header5);
             // titleX centers the title over the stimulus column plus cells. It is measured from
             // totalWidh, so it is relative to the centered grid and not to rect.
             int titleX = (stimulusLabelDefaultWidth + (graphWidh * GraphMatrix.GetNumberOfColumns()) - titleSize.Width) / 2;
 
-            if (this.EarSide == Common.GeneralSuiteAndModuleInterface.EarSide.Right)
+            if (this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right)
             {
-                Common.UI.Shapes.DrawText(dc, new Rectangle(totalWidh + 3 + titleX, location.Y + 2, this.Size.Width, 15), title, Common.UI.Fonts.Header5,
+                ZenveNo.UI.Shapes.DrawText(dc, new Rectangle(totalWidh + 3 + titleX, location.Y + 2, this.Size.Width, 15), title, ZenveNo.UI.Fonts.Header5,
                     ContentAlignment.TopLeft, Color.Black, System.Drawing.Text.HotkeyPrefix.Show, true);
             }
             else
             {
-                Common.UI.Shapes.DrawText(dc, new Rectangle(totalWidh + 3 + titleX, location.Y + 2, this.Size.Width, 15), title, Common.UI.Fonts.Header5,
+                ZenveNo.UI.Shapes.DrawText(dc, new Rectangle(totalWidh + 3 + titleX, location.Y + 2, this.Size.Width, 15), title, ZenveNo.UI.Fonts.Header5,
                     ContentAlignment.TopLeft, Color.Black, System.Drawing.Text.HotkeyPrefix.Show, true);
             }
         }
@@ -494,7 +494,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         /// </summary>
         private void InitGraph(int ro, int co)
         {
-            Common.IaGraph.Chart graph = this.GraphMatrix.GetGraphControl(ro, co);
+            ZenveNo.IaGraph.Chart graph = this.GraphMatrix.GetGraphControl(ro, co);
 
             graph.BorderStyle = System.Windows.Forms.BorderStyle.None;
             graph.AutoSize = false;
@@ -510,7 +510,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
             graph.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 
-            Common.IaGraph.LineCurve c = graph.NewCurve<Common.IaGraph.LineCurve>();
+            ZenveNo.IaGraph.LineCurve c = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
             graph.AddCurve(c);
 
             c.CoordinateSystem = graph.NewCoordinateSystem();
@@ -578,11 +578,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             // because textCurveMatrix is only created then.
             if (this.ShowMeanNumberOnGraph && this.textCurveMatrix != null)
             {
-                Common.IaGraph.TextCurve textCurve = graph.NewCurve<Common.IaGraph.TextCurve>();
+                ZenveNo.IaGraph.TextCurve textCurve = graph.NewCurve<ZenveNo.IaGraph.TextCurve>();
                 // A single blank placeholder entry is added so that UpdateReflexCurves can
                 // overwrite entry 0 with the formatted mean.
                 textCurve.TextLabels.Add(" ");
-                textCurve.Font = Common.UI.Fonts.Normal;
+                textCurve.Font = ZenveNo.UI.Fonts.Normal;
                 textCurve.CoordinateSystem = graph.NewCoordinateSystem();
                 // The text shares the reflex curve's axis objects, so its data position uses the
                 // same value scale.
@@ -616,7 +616,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
                 }
 
-                textCurve.TextBoxStyle = Common.IaGraph.TextBoxStyle.Outlined;
+                textCurve.TextBoxStyle = ZenveNo.IaGraph.TextBoxStyle.Outlined;
 
                 this.textCurveMatrix.AddCurve(textCurve, ro, co);
 
@@ -625,7 +625,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
             // The stimulus curve shares the reflex axes. Its data is filled per cell in
             // UpdateReflexCurves.
-            Common.IaGraph.LineCurve c2 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
+            ZenveNo.IaGraph.LineCurve c2 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
             c2.CoordinateSystem = graph.NewCoordinateSystem();
             c2.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
             c2.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
@@ -634,7 +634,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             this.stimulusMatrix.AddCurve(c2, ro, co);
             graph.AddCurve(c2);
 
-            Common.IaGraph.LineCurve c3 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
+            ZenveNo.IaGraph.LineCurve c3 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
             c3.CoordinateSystem = graph.NewCoordinateSystem();
             c3.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
             c3.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
@@ -687,7 +687,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         {
 
             Color earColor;
-            if (this.EarSide == Common.GeneralSuiteAndModuleInterface.EarSide.Left)
+            if (this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left)
             {
                 earColor = Color.Blue;
             }
@@ -752,7 +752,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
                         if (this.ShowMeanNumberOnGraph == true && this.textCurveMatrix != null)
                         {
-                            Common.IaGraph.TextCurve textCurve = this.textCurveMatrix.GetCurve(ro, co);
+                            ZenveNo.IaGraph.TextCurve textCurve = this.textCurveMatrix.GetCurve(ro, co);
                             // A mean of -1 or NaN means there is no value. The text then keeps its
                             // previous content, which is a blank at first.
                             if (textCurve != null &&
@@ -848,7 +848,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         /// lines are cleared first, so the custom labels added afterwards do not stack on earlier
         /// ones. The stimulus curve is reattached to the reflex axes.
         /// </summary>
-        private void ChangeGraphDisplayMode(Common.IaGraph.Chart c, Common.IaGraph.LineCurve reflexCurve, Common.IaGraph.LineCurve stimulusCurve)
+        private void ChangeGraphDisplayMode(ZenveNo.IaGraph.Chart c, ZenveNo.IaGraph.LineCurve reflexCurve, ZenveNo.IaGraph.LineCurve stimulusCurve)
         {
 
             if((c!=null) && reflexCurve!=null)
@@ -884,7 +884,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         /// Chooses the Y range by direction, scale and probe tone. 226 Hz uses ml units; other
         /// frequencies use mmho with a doubled range. For example, the 0.25 scale becomes 0.5 mmho.
         /// </summary>
-        private void ChangeGraphDisplayMode(Common.IaGraph.LineCurve reflexCurve)
+        private void ChangeGraphDisplayMode(ZenveNo.IaGraph.LineCurve reflexCurve)
         {
             {
                 if (this.displayPositive == false)

@@ -29,13 +29,13 @@ namespace ZALNERO.IMP.ImpTestUIPrint.UI
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZoomSelector));
-			this.radioButtonNone = new Common.UI.RadioButton();
-			this.radioButtonAuto = new Common.UI.RadioButton();
-			this.radioButtonScreen = new Common.UI.RadioButton();
-			this.radioButtonFixed = new Common.UI.RadioButton();
-			this.comboBoxZoomFactor = new Common.UI.ComboBox();
-			this.buttonOk = new Common.UI.Button();
-			this.buttonCancel = new Common.UI.Button();
+			this.radioButtonNone = new ZenveNo.UI.RadioButton();
+			this.radioButtonAuto = new ZenveNo.UI.RadioButton();
+			this.radioButtonScreen = new ZenveNo.UI.RadioButton();
+			this.radioButtonFixed = new ZenveNo.UI.RadioButton();
+			this.comboBoxZoomFactor = new ZenveNo.UI.ComboBox();
+			this.buttonOk = new ZenveNo.UI.Button();
+			this.buttonCancel = new ZenveNo.UI.Button();
 			this.SuspendLayout();
 			// 
 			// radioButtonNone
@@ -113,12 +113,12 @@ namespace ZALNERO.IMP.ImpTestUIPrint.UI
 
 		#endregion
 
-		private Common.UI.RadioButton radioButtonNone;
-		private Common.UI.RadioButton radioButtonAuto;
-		private Common.UI.RadioButton radioButtonScreen;
-		private Common.UI.RadioButton radioButtonFixed;
-		private Common.UI.ComboBox comboBoxZoomFactor;
-		private Common.UI.Button buttonOk;
-		private Common.UI.Button buttonCancel;
+		private ZenveNo.UI.RadioButton radioButtonNone;
+		private ZenveNo.UI.RadioButton radioButtonAuto;
+		private ZenveNo.UI.RadioButton radioButtonScreen;
+		private ZenveNo.UI.RadioButton radioButtonFixed;
+		private ZenveNo.UI.ComboBox comboBoxZoomFactor;
+		private ZenveNo.UI.Button buttonOk;
+		private ZenveNo.UI.Button buttonCancel;
 	}
 }

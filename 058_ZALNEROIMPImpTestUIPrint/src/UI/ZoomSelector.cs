@@ -7,7 +7,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.UI
 	/// <summary>
 	/// Dialog for selecting how to fit graf on screen
 	/// </summary>
-	public partial class ZoomSelector : Common.UI.GradientForm
+	public partial class ZoomSelector : ZenveNo.UI.GradientForm
 	{
 		/// <summary>
 		/// current ZoomFactor

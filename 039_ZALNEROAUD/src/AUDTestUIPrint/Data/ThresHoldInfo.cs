@@ -6,7 +6,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint.Data
 	/// <summary>
 	/// Holds one set of IThresholdInfo values; every property is a plain get/set with no checks.
 	/// </summary>
-	internal class ThresHoldInfo : Common.GeneralSuiteAndModuleInterface.IThresholdInfo
+	internal class ThresHoldInfo : ZenveNo.GeneralSuiteAndModuleInterface.IThresholdInfo
     {
         private TestType testType;
 		private EarSide earSide;

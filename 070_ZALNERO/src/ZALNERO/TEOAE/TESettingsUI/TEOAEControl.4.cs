@@ -6,7 +6,7 @@ using System.Globalization;
 namespace ZALNERO.TEOAE.TESettingsUI
 {
     using global::TESettingsUI;
-    using Common.UI;
+    using ZenveNo.UI;
     using TECommon;
     using ZALNERO.TEOAE.TETestData;
     using ZALNERO.TEOAE.TECommon.Extensions;

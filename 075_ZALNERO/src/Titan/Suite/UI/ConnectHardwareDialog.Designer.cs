@@ -19,15 +19,15 @@ namespace ZALNERO.Titan.Suite.UI
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnectHardwareDialog));
-            this.buttonSimulation = new Common.UI.Button();
-            this.label1 = new Common.UI.Label();
+            this.buttonSimulation = new ZenveNo.UI.Button();
+            this.label1 = new ZenveNo.UI.Label();
             this.tableLayoutPanelDetectedHardware = new System.Windows.Forms.TableLayoutPanel();
-            this.buttonHw = new Common.UI.Button();
-            this.labelConnectTo = new Common.UI.Label();
-            this.progressIndicator = new Common.UI.ProgressIndicator();
-            this.buttonSearch = new Common.UI.Button();
+            this.buttonHw = new ZenveNo.UI.Button();
+            this.labelConnectTo = new ZenveNo.UI.Label();
+            this.progressIndicator = new ZenveNo.UI.ProgressIndicator();
+            this.buttonSearch = new ZenveNo.UI.Button();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.tableLayoutPanel1 = new Common.UI.TableLayoutPanel();
+            this.tableLayoutPanel1 = new ZenveNo.UI.TableLayoutPanel();
             this.tableLayoutPanelDetectedHardware.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
@@ -125,14 +125,14 @@ namespace ZALNERO.Titan.Suite.UI
 
         #endregion
 
-        private Common.UI.Button buttonSimulation;
-        private Common.UI.Label label1;
+        private ZenveNo.UI.Button buttonSimulation;
+        private ZenveNo.UI.Label label1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelDetectedHardware;
-        private Common.UI.Label labelConnectTo;
+        private ZenveNo.UI.Label labelConnectTo;
         private System.Windows.Forms.Timer timer1;
-        private Common.UI.ProgressIndicator progressIndicator;
-        private Common.UI.Button buttonSearch;
-        private Common.UI.Button buttonHw;
-        private Common.UI.TableLayoutPanel tableLayoutPanel1;
+        private ZenveNo.UI.ProgressIndicator progressIndicator;
+        private ZenveNo.UI.Button buttonSearch;
+        private ZenveNo.UI.Button buttonHw;
+        private ZenveNo.UI.TableLayoutPanel tableLayoutPanel1;
     }
 }

@@ -9,7 +9,7 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace ZALNERO.Titan.Suite.UI
 {
-    public partial class ConnectHardwareDialog : Common.UI.GradientForm
+    public partial class ConnectHardwareDialog : ZenveNo.UI.GradientForm
     {
         /// <summary>
         /// Not referenced in this class.
@@ -65,7 +65,7 @@ namespace ZALNERO.Titan.Suite.UI
                 return;
             }
             
-            var btn = new Common.UI.Button();
+            var btn = new ZenveNo.UI.Button();
             btn.Tag = serial;
             btn.Anchor = AnchorStyles.Top;
             btn.Text = name;
@@ -92,7 +92,7 @@ namespace ZALNERO.Titan.Suite.UI
             // fails.
             timer1.Enabled = false;
 
-            long serial = (long)((Common.UI.Button)sender).Tag;
+            long serial = (long)((ZenveNo.UI.Button)sender).Tag;
             btManager.AbortDiscover();
             // Called directly so the search button and progress indicator reset without waiting
             // for the manager's event.
@@ -107,7 +107,7 @@ namespace ZALNERO.Titan.Suite.UI
                 return;
             }
 
-            ((Common.UI.Button)sender).Enabled = false;
+            ((ZenveNo.UI.Button)sender).Enabled = false;
             timer1.Enabled = true;
         }
 

@@ -253,7 +253,7 @@ namespace ZALNERO.Titan.Suite.UI
      
         void AddBlackLabel(string text, AnchorStyles anchor, bool isPatient)
         {
-            ZenveNo.UI.Label label = CreateLabel(text, anchor, Common.UI.Label.PaintTypes.Black);
+            ZenveNo.UI.Label label = CreateLabel(text, anchor, ZenveNo.UI.Label.PaintTypes.Black);
             if (isPatient)
                 label.Font = patientFont;
             masterControls.Add(label);

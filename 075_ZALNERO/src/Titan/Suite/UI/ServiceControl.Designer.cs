@@ -34,26 +34,26 @@ namespace ZALNERO.Titan.Suite.UI
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ServiceControl));
-            Common.UI.Label label1;
-            Common.UI.MenuGroupBox grouper1;
-            Common.UI.MenuGroupBox menuGroupBox1;
-            this.comboBoxProtocols = new Common.UI.ComboBox();
-            this.jumptoActual = new Common.UI.IconButton();
-            this.comboBoxHistorical = new Common.UI.ComboBox();
+            ZenveNo.UI.Label label1;
+            ZenveNo.UI.MenuGroupBox grouper1;
+            ZenveNo.UI.MenuGroupBox menuGroupBox1;
+            this.comboBoxProtocols = new ZenveNo.UI.ComboBox();
+            this.jumptoActual = new ZenveNo.UI.IconButton();
+            this.comboBoxHistorical = new ZenveNo.UI.ComboBox();
             this.contentFrame = new ZenveNo.UI.ContentFrame();
-            this.listHwProtocols = new Common.UI.ListView();
+            this.listHwProtocols = new ZenveNo.UI.ListView();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-            this.button7 = new Common.UI.Button();
-            this.button8 = new Common.UI.Button();
-            this.groupBox10 = new Common.UI.GroupBox();
-            this.roundButtonTransferPatients = new Common.UI.RoundButton();
-            this.roundButtonSync = new Common.UI.RoundButton();
-            this.menuGroupBoxModeSelector = new Common.UI.MenuGroupBox();
-            this.labelQuickStart = new Common.UI.Label();
-            this.roundButtonQuickStart = new Common.UI.RoundButton();
-            this.labelSessionDownload = new Common.UI.Label();
-            this.labelClientUpload = new Common.UI.Label();
-            this.menuStripExtender1 = new Common.UI.MenuStripExtender(this.components);
+            this.button7 = new ZenveNo.UI.Button();
+            this.button8 = new ZenveNo.UI.Button();
+            this.groupBox10 = new ZenveNo.UI.GroupBox();
+            this.roundButtonTransferPatients = new ZenveNo.UI.RoundButton();
+            this.roundButtonSync = new ZenveNo.UI.RoundButton();
+            this.menuGroupBoxModeSelector = new ZenveNo.UI.MenuGroupBox();
+            this.labelQuickStart = new ZenveNo.UI.Label();
+            this.roundButtonQuickStart = new ZenveNo.UI.RoundButton();
+            this.labelSessionDownload = new ZenveNo.UI.Label();
+            this.labelClientUpload = new ZenveNo.UI.Label();
+            this.menuStripExtender1 = new ZenveNo.UI.MenuStripExtender(this.components);
             this.menuToolStripMenuItemMain = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemSetup = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemHardwareProtocols = new System.Windows.Forms.ToolStripMenuItem();
@@ -66,18 +66,18 @@ namespace ZALNERO.Titan.Suite.UI
             this.instructionsForUseToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.additionalInformationToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip = new System.Windows.Forms.MenuStrip();
-            this.menuGroupBox3 = new Common.UI.MenuGroupBox();
-            this.menuGroupBoxQuickTransfer = new Common.UI.MenuGroupBox();
-            this.flowPanelQuickTRansfer = new Common.UI.FlowPanel();
-            this.panel1 = new Common.UI.Panel();
-            this.roundButtonQuickTransfer = new Common.UI.RoundButton();
-            this.labelQuick = new Common.UI.Label();
-            this.flowPanel1 = new Common.UI.FlowPanel();
-            this.panelCombined = new Common.UI.Panel();
-            this.earSelectionButton = new Common.UI.RoundButton();
-            label1 = new Common.UI.Label();
-            grouper1 = new Common.UI.MenuGroupBox();
-            menuGroupBox1 = new Common.UI.MenuGroupBox();
+            this.menuGroupBox3 = new ZenveNo.UI.MenuGroupBox();
+            this.menuGroupBoxQuickTransfer = new ZenveNo.UI.MenuGroupBox();
+            this.flowPanelQuickTRansfer = new ZenveNo.UI.FlowPanel();
+            this.panel1 = new ZenveNo.UI.Panel();
+            this.roundButtonQuickTransfer = new ZenveNo.UI.RoundButton();
+            this.labelQuick = new ZenveNo.UI.Label();
+            this.flowPanel1 = new ZenveNo.UI.FlowPanel();
+            this.panelCombined = new ZenveNo.UI.Panel();
+            this.earSelectionButton = new ZenveNo.UI.RoundButton();
+            label1 = new ZenveNo.UI.Label();
+            grouper1 = new ZenveNo.UI.MenuGroupBox();
+            menuGroupBox1 = new ZenveNo.UI.MenuGroupBox();
             grouper1.SuspendLayout();
             menuGroupBox1.SuspendLayout();
             this.menuGroupBoxModeSelector.SuspendLayout();
@@ -104,9 +104,9 @@ namespace ZALNERO.Titan.Suite.UI
             // 
             grouper1.CanToggle = false;
             grouper1.CaptionAlignment = System.Drawing.StringAlignment.Center;
-            grouper1.CaptionFormatFlag = Common.UI.MenuGroupBox.FormatFlag.LeftIsNear;
+            grouper1.CaptionFormatFlag = ZenveNo.UI.MenuGroupBox.FormatFlag.LeftIsNear;
             grouper1.CaptionHeight = 32;
-            grouper1.CaptionStyle = Common.UI.MenuGroupBox.CaptionStyleEnum.Button;
+            grouper1.CaptionStyle = ZenveNo.UI.MenuGroupBox.CaptionStyleEnum.Button;
             grouper1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             grouper1.Controls.Add(this.comboBoxProtocols);
             resources.ApplyResources(grouper1, "grouper1");
@@ -126,9 +126,9 @@ namespace ZALNERO.Titan.Suite.UI
             // 
             menuGroupBox1.CanToggle = false;
             menuGroupBox1.CaptionAlignment = System.Drawing.StringAlignment.Center;
-            menuGroupBox1.CaptionFormatFlag = Common.UI.MenuGroupBox.FormatFlag.LeftIsNear;
+            menuGroupBox1.CaptionFormatFlag = ZenveNo.UI.MenuGroupBox.FormatFlag.LeftIsNear;
             menuGroupBox1.CaptionHeight = 32;
-            menuGroupBox1.CaptionStyle = Common.UI.MenuGroupBox.CaptionStyleEnum.Button;
+            menuGroupBox1.CaptionStyle = ZenveNo.UI.MenuGroupBox.CaptionStyleEnum.Button;
             menuGroupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             menuGroupBox1.Controls.Add(this.jumptoActual);
             menuGroupBox1.Controls.Add(this.comboBoxHistorical);
@@ -190,7 +190,7 @@ namespace ZALNERO.Titan.Suite.UI
             // 
             // groupBox10
             // 
-            this.groupBox10.CaptionFormat = Common.UI.Wrap.None;
+            this.groupBox10.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox10.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             resources.ApplyResources(this.groupBox10, "groupBox10");
             this.groupBox10.Name = "groupBox10";
@@ -220,8 +220,8 @@ namespace ZALNERO.Titan.Suite.UI
             // 
             this.menuGroupBoxModeSelector.CanToggle = false;
             this.menuGroupBoxModeSelector.CaptionAlignment = System.Drawing.StringAlignment.Center;
-            this.menuGroupBoxModeSelector.CaptionFormatFlag = Common.UI.MenuGroupBox.FormatFlag.LeftIsNear;
-            this.menuGroupBoxModeSelector.CaptionStyle = Common.UI.MenuGroupBox.CaptionStyleEnum.Button;
+            this.menuGroupBoxModeSelector.CaptionFormatFlag = ZenveNo.UI.MenuGroupBox.FormatFlag.LeftIsNear;
+            this.menuGroupBoxModeSelector.CaptionStyle = ZenveNo.UI.MenuGroupBox.CaptionStyleEnum.Button;
             this.menuGroupBoxModeSelector.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.menuGroupBoxModeSelector.Controls.Add(this.labelQuickStart);
             this.menuGroupBoxModeSelector.Controls.Add(this.roundButtonQuickStart);
@@ -401,13 +401,13 @@ namespace ZALNERO.Titan.Suite.UI
             // 
             this.menuGroupBox3.CanToggle = false;
             this.menuGroupBox3.CaptionAlignment = System.Drawing.StringAlignment.Center;
-            this.menuGroupBox3.CaptionFormatFlag = Common.UI.MenuGroupBox.FormatFlag.LeftIsNear;
+            this.menuGroupBox3.CaptionFormatFlag = ZenveNo.UI.MenuGroupBox.FormatFlag.LeftIsNear;
             this.menuGroupBox3.CaptionHeight = 32;
-            this.menuGroupBox3.CaptionStyle = Common.UI.MenuGroupBox.CaptionStyleEnum.Button;
+            this.menuGroupBox3.CaptionStyle = ZenveNo.UI.MenuGroupBox.CaptionStyleEnum.Button;
             this.menuGroupBox3.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.menuGroupBox3.Controls.Add(this.menuStrip);
             resources.ApplyResources(this.menuGroupBox3, "menuGroupBox3");
-            this.menuGroupBox3.RoundedCorners = ((Common.UI.Corners)((Common.UI.Corners.BottomLeft | Common.UI.Corners.BottomRight)));
+            this.menuGroupBox3.RoundedCorners = ((ZenveNo.UI.Corners)((ZenveNo.UI.Corners.BottomLeft | ZenveNo.UI.Corners.BottomRight)));
             this.menuGroupBox3.ForeColor = System.Drawing.Color.White;
             this.menuGroupBox3.HideControlsInCaption = false;
             this.menuGroupBox3.Name = "menuGroupBox3";
@@ -417,8 +417,8 @@ namespace ZALNERO.Titan.Suite.UI
             resources.ApplyResources(this.menuGroupBoxQuickTransfer, "menuGroupBoxQuickTransfer");
             this.menuGroupBoxQuickTransfer.CanToggle = false;
             this.menuGroupBoxQuickTransfer.CaptionAlignment = System.Drawing.StringAlignment.Center;
-            this.menuGroupBoxQuickTransfer.CaptionFormatFlag = Common.UI.MenuGroupBox.FormatFlag.LeftIsNear;
-            this.menuGroupBoxQuickTransfer.CaptionStyle = Common.UI.MenuGroupBox.CaptionStyleEnum.Button;
+            this.menuGroupBoxQuickTransfer.CaptionFormatFlag = ZenveNo.UI.MenuGroupBox.FormatFlag.LeftIsNear;
+            this.menuGroupBoxQuickTransfer.CaptionStyle = ZenveNo.UI.MenuGroupBox.CaptionStyleEnum.Button;
             this.menuGroupBoxQuickTransfer.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.menuGroupBoxQuickTransfer.Controls.Add(this.flowPanelQuickTRansfer);
             this.menuGroupBoxQuickTransfer.ForeColor = System.Drawing.Color.White;
@@ -518,15 +518,15 @@ namespace ZALNERO.Titan.Suite.UI
         private ZenveNo.UI.ContentFrame contentFrame;
         private ListView listHwProtocols;
         private System.Windows.Forms.ColumnHeader columnHeader3;
-        private Common.UI.Button button7;
-        private Common.UI.Button button8;
-        private Common.UI.GroupBox groupBox10;
+        private ZenveNo.UI.Button button7;
+        private ZenveNo.UI.Button button8;
+        private ZenveNo.UI.GroupBox groupBox10;
         private RoundButton roundButtonTransferPatients;
         private RoundButton roundButtonSync;
-        private Common.UI.MenuGroupBox menuGroupBoxModeSelector;
+        private ZenveNo.UI.MenuGroupBox menuGroupBoxModeSelector;
         private ZenveNo.UI.Label labelSessionDownload;
         private ZenveNo.UI.Label labelClientUpload;
-        private Common.UI.MenuStripExtender menuStripExtender1;
+        private ZenveNo.UI.MenuStripExtender menuStripExtender1;
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem menuToolStripMenuItemMain;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemSetup;
@@ -535,22 +535,22 @@ namespace ZALNERO.Titan.Suite.UI
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemAbout;
         private ZenveNo.UI.MenuGroupBox menuGroupBox3;
         private Label labelQuickStart;
-        private Common.UI.RoundButton roundButtonQuickStart;
+        private ZenveNo.UI.RoundButton roundButtonQuickStart;
         private System.Windows.Forms.ToolStripMenuItem selectedLanguageToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem setTimeOnHardwareToolStripMenuItem;
         private ZenveNo.UI.MenuGroupBox menuGroupBoxQuickTransfer;
         private RoundButton roundButtonQuickTransfer;
-        private Common.UI.FlowPanel flowPanelQuickTRansfer;
-        private Common.UI.Panel panel1;
+        private ZenveNo.UI.FlowPanel flowPanelQuickTRansfer;
+        private ZenveNo.UI.Panel panel1;
         private Label labelQuick;
         private System.Windows.Forms.ToolStripMenuItem instructionsForUseToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem additionalInformationToolStripMenuItem1;
-        protected Common.UI.ComboBox comboBoxProtocols;
-        protected Common.UI.IconButton jumptoActual;
-        protected Common.UI.ComboBox comboBoxHistorical;
+        protected ZenveNo.UI.ComboBox comboBoxProtocols;
+        protected ZenveNo.UI.IconButton jumptoActual;
+        protected ZenveNo.UI.ComboBox comboBoxHistorical;
         private ZenveNo.UI.FlowPanel flowPanel1;
         private ZenveNo.UI.Panel panelCombined;
-        protected Common.UI.RoundButton earSelectionButton;
+        protected ZenveNo.UI.RoundButton earSelectionButton;
         private System.Windows.Forms.ToolStripMenuItem startupScreenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem forcedSavingToolStripMenuItem;
     }

@@ -241,7 +241,7 @@ namespace ZALNERO.Titan.Suite.UI
         /// <summary>
         /// Selects the first protocol, or sets SelectedItem to null when the module has none.
         /// </summary>
-        private static void ReadModuleProtocols(IModule module, Common.UI.ComboBox control)
+        private static void ReadModuleProtocols(IModule module, ZenveNo.UI.ComboBox control)
         {
             CombinedProtocol firstProtocol = null;
 

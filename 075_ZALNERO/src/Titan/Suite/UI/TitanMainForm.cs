@@ -16,12 +16,12 @@ namespace ZALNERO.Titan.Suite.UI
     /// Suite main window hosted by the database shell. It wraps SuiteMainControl and forwards
     /// lifecycle calls to it.
     /// </summary>
-    public class TitanMainForm : Common.UI.GradientForm, IDatabaseModule
+    public class TitanMainForm : ZenveNo.UI.GradientForm, IDatabaseModule
     {
         #region private fields
         private IDatabase database;
         private System.CrossAppDomainDelegate formClosing;
-        private readonly Common.UI.Splash splash;
+        private readonly ZenveNo.UI.Splash splash;
         private SuiteMainControl suiteControl;
         private System.ComponentModel.IContainer components;
         #endregion
@@ -44,11 +44,11 @@ namespace ZALNERO.Titan.Suite.UI
             {
                 VersionDirectory = "Debug";
             }
-            ZenveNo.CrashReportIA.CrashReportIA CrashReportIA = new Common.CrashReportIA.CrashReportIA();
+            ZenveNo.CrashReportIA.CrashReportIA CrashReportIA = new ZenveNo.CrashReportIA.CrashReportIA();
             CrashReportIA.EnableCrashReport(Resources.SuiteName + " " + VersionDirectory);
 
             // CrashReport Logger Initialization End
-            splash = new Common.UI.Splash(this, Resources.Loading);
+            splash = new ZenveNo.UI.Splash(this, Resources.Loading);
             splash.Show();
            
             suiteControl = new SuiteMainControl(config, creator, hardwarecreator);

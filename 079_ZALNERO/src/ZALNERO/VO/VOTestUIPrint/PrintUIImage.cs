@@ -9,9 +9,9 @@ namespace ZALNERO.VO.VOTestUIPrint
     using System.Globalization;
     using Data;
     using BasicPrint.UI;
-    using Common.DatabaseInterface;
-    using Common.PrintWizard;
-    using Common.UI;
+    using ZenveNo.DatabaseInterface;
+    using ZenveNo.PrintWizard;
+    using ZenveNo.UI;
     using UI;
     using global::VOTestUIPrint.Properties;
 
