@@ -414,7 +414,7 @@ namespace ZALNERO.ABRIS.HUD
             // Rebuilt on every resize. Before the first resize, buttonPath is the empty path from
             // the field initializer.
             buttonPath = ZenveNo.UI.Shapes.GetRectanglePath(
-                this.ClientRectangle, ZenveNo.UI.Corners.UpperRight | ZenveNo.UI.Corners.LowerLeft, 3);
+                this.ClientRectangle, ZenveNo.UI.Corners.TopRight | ZenveNo.UI.Corners.BottomLeft, 3);
 
             // Arrow box is 7 x 8, centred in the left half. For 73 x 57: x = 73/2/2 - 3 = 15 and y
             // = 57/2 - 4 = 24.

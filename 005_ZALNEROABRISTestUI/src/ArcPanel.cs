@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using ZenveNo.UI;
+using Panel = ZenveNo.UI.Panel;
 
 
 namespace ZALNERO.ABRIS.TestUI

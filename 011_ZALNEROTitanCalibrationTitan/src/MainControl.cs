@@ -559,7 +559,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxVersions
 			// 
-			this.groupBoxVersions.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
+			this.groupBoxVersions.CaptionFormat = ZenveNo.UI.Wrap.None;
 			this.groupBoxVersions.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxVersions.Controls.Add(this.labelApplicationVersion);
 			this.groupBoxVersions.Controls.Add(this.labelFirmwareVersion);
@@ -596,7 +596,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxCalibrationInformation
 			// 
-			this.groupBoxCalibrationInformation.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
+			this.groupBoxCalibrationInformation.CaptionFormat = ZenveNo.UI.Wrap.None;
 			this.groupBoxCalibrationInformation.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxCalibrationInformation.Controls.Add(this.dateTimePickerNextCalibrationDate);
 			this.groupBoxCalibrationInformation.Controls.Add(this.textBoxContact);
@@ -655,7 +655,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBox3
 			// 
-			this.groupBox3.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
+			this.groupBox3.CaptionFormat = ZenveNo.UI.Wrap.None;
 			this.groupBox3.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBox3.Controls.Add(this.buttonConnect);
 			this.groupBox3.Controls.Add(this.buttonWriteHw);
@@ -670,7 +670,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			// 
 			// groupBoxHardwareType
 			// 
-			this.groupBoxHardwareType.CaptionFormat = ZenveNo.UI.Wrap.DoNotWrap;
+			this.groupBoxHardwareType.CaptionFormat = ZenveNo.UI.Wrap.None;
 			this.groupBoxHardwareType.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.groupBoxHardwareType.Controls.Add(this.radioButtonSimulatedHardware);
 			this.groupBoxHardwareType.Controls.Add(this.radioButtonTitanHardware);

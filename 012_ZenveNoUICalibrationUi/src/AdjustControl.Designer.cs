@@ -28,7 +28,7 @@ namespace ZenveNo.UI.CalibrationUi
         /// </summary>
         private void InitializeComponent()
         {
-            this.sliderAdjust = new ZenveNo.UI.CalibrationUi.Slider();
+            this.sliderAdjust = new ZenveNo.UI.Slider();
             this.vScrollBar = new VScrollBar();
             this.label = new Label();
             this.panel = new Panel();
@@ -85,7 +85,7 @@ namespace ZenveNo.UI.CalibrationUi
             this.panel.Location = new System.Drawing.Point(0, 0);
             this.panel.Margin = new System.Windows.Forms.Padding(0);
             this.panel.Name = "panel";
-            this.panel.RoundCorners = ZenveNo.UI.CalibrationUi.Corners.TopLeft | ZenveNo.UI.CalibrationUi.Corners.BottomLeft | ZenveNo.UI.CalibrationUi.Corners.TopRight | ZenveNo.UI.CalibrationUi.Corners.BottomRight;
+            this.panel.RoundCorners = ZenveNo.UI.Corners.TopLeft | ZenveNo.UI.Corners.BottomLeft | ZenveNo.UI.Corners.TopRight | ZenveNo.UI.Corners.BottomRight;
             this.panel.Size = new System.Drawing.Size(248, 38);
             this.panel.TabIndex = 11;
             this.panel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panel_MouseDown);

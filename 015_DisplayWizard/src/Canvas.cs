@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenveNo.UI;
+using TabPage = ZenveNo.UI.TabPage;
 using DisplayWizard.Properties;
 using DisplayWizard.Interfaces;
 
@@ -281,7 +282,7 @@ namespace DisplayWizard
             // panelContent
             // 
             this.panelContent.BackColor = System.Drawing.Color.White;
-            this.panelContent.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panelContent.BorderStyle = ZenveNo.UI.Panel.Style.FixedSingle;
             resources.ApplyResources(this.panelContent, "panelContent");
             this.panelContent.Name = "panelContent";
             this.panelContent.Resize += new System.EventHandler(this.panelContent_Resize);

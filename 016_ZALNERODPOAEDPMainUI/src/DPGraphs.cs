@@ -12,6 +12,7 @@ using ZALNERO.DPOAE.DPTestLogic.Interfaces;
 using ZenveNo.IaGraph;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZenveNo.UI;
+using MessageBox = ZenveNo.UI.MessageBox;
 using Graphics = System.Drawing.Graphics;
 using Point = System.Drawing.Point;
 using TestUIResources = ZALNERO.DPOAE.UI.DPTestUI.Properties.Resources;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZenveNo.UI;
-using ZenveNo.UI.Interface;
 
 using ZenveNo;
 

@@ -46,11 +46,11 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
             // and down, so it shows only at the lower right.
             shadow.Inflate(-4, -4);
             shadow.Offset(2, 2);
-            Shapes.DrawRectangle(graphics, shadow, Corners.Radius30, 5, Colors.Shadow);
+            Shapes.DrawRectangle(graphics, shadow, Corners.All, 5, Colors.Shadow);
 
             Rectangle background = new Rectangle(new Point(0, 0), size);
             background.Inflate(-4, -4);
-            Shapes.DrawRectangle(graphics, background, Corners.Radius30, 5, backgroundColor);
+            Shapes.DrawRectangle(graphics, background, Corners.All, 5, backgroundColor);
             // White text over the coloured box, without the shadow offset.
             TextRenderer.DrawText(graphics, text, font, background, Color.White, flags);
             return bitmap; 
@@ -93,7 +93,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
             // of and beside the background, which only inflates and offsets by 10 and 4.
             shadow.Inflate(5 * 2, 2 * 2);
             shadow.Offset(7 * 2, 4 * 2);
-            Shapes.DrawRectangle(graphics, shadow, Corners.Radius30, 5, Color.FromArgb(60, Color.Black));
+            Shapes.DrawRectangle(graphics, shadow, Corners.All, 5, Color.FromArgb(60, Color.Black));
         }
 
         private static void DrawBackground(Graphics graphics, Size size, Color color) {

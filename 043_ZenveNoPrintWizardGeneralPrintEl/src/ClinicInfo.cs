@@ -7,6 +7,7 @@ using ZenveNo.PrintWizard.GeneralPrintElements.UI;
 using Microsoft.Win32;
 using System.Drawing.Drawing2D;
 using ZenveNo.UI;
+using ListView = System.Windows.Forms.ListView;
 using ZenveNo.UI.Logic;
 using ZenveNo.DatabaseInterface;
 
@@ -183,7 +184,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
         {
             // The value 5 sets the rounding of the corners; it is used only when RoundedCorners is
             // on.
-            using (GraphicsPath path = Shapes.GetRectanglePath(bounds, ElementSettings.RoundedCorners ? Corners.AllCorners : Corners.NoCorners, 5))
+            using (GraphicsPath path = Shapes.GetRectanglePath(bounds, ElementSettings.RoundedCorners ? Corners.All : Corners.None, 5))
             {
                 g.DrawPath(Pens.Black, path);
             }

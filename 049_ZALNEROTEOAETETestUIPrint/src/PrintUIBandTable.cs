@@ -16,7 +16,6 @@ namespace ZALNERO.TEOAE.TETestUIPrint
     using TECommon;
     using TETestData;
     using UI;
-    using UserControl = ZenveNo.UI.UserControl;
 
     /// <summary>
     /// Class of band table print element.

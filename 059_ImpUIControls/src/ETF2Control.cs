@@ -781,8 +781,8 @@ namespace ImpUIControls
             Corners c, d;
             if (labelLines == 0)
             {
-                c = Corners.LEFT_TOP | Corners.LEFT_BOTTOM;
-                d = Corners.RIGHT_TOP | Corners.RIGHT_BOTTOM;		// erste Messung  -> bunte Ecken
+                c = Corners.TopLeft | Corners.BottomLeft;
+                d = Corners.TopRight | Corners.BottomRight;		// erste Messung  -> bunte Ecken
             }
 			else
 			{
@@ -793,31 +793,31 @@ namespace ImpUIControls
                 // the top ones. This way the rounded bottom edge always belongs to the newest row.
                 if (labelLines == 1)
                 {						// zweite Messung ->
-                    l1.RoundCorners = l2.RoundCorners = Corners.LEFT_TOP;		// obere ecken der ersten -> bunt
+                    l1.RoundCorners = l2.RoundCorners = Corners.TopLeft;		// obere ecken der ersten -> bunt
                     l1 = (ZenveNo.UI.Label)panel1.Controls[j + 2];
                     l2 = (ZenveNo.UI.Label)panel5.Controls[j + 2];						// oben rechts -->weiß
-                    l1.RoundCorners = l2.RoundCorners = Corners.RIGHT_TOP;
+                    l1.RoundCorners = l2.RoundCorners = Corners.TopRight;
                 }
                 else
                 {							// dritte Messung -> recht, rechteckig
-                    l1.RoundCorners = l2.RoundCorners = Corners.NONE;			// oben rechts der letzten -> rechteck
+                    l1.RoundCorners = l2.RoundCorners = Corners.None;			// oben rechts der letzten -> rechteck
                     l1 = (ZenveNo.UI.Label)panel1.Controls[j + 2];
                     l2 = (ZenveNo.UI.Label)panel5.Controls[j + 2];
-                    l1.RoundCorners = l2.RoundCorners = Corners.NONE;		// alle Ecken weiß
+                    l1.RoundCorners = l2.RoundCorners = Corners.None;		// alle Ecken weiß
                 }
                 // Every row after the first gets rounded bottom corners only, because it is the
                 // lowest row for now.
-                c = Corners.LEFT_BOTTOM;		// dadurch alle gerundet weiß
-                d = Corners.RIGHT_BOTTOM;			// alle weiß
+                c = Corners.BottomLeft;		// dadurch alle gerundet weiß
+                d = Corners.BottomRight;			// alle weiß
 			}
             ZenveNo.UI.Label lb0 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, c);
             ZenveNo.UI.Label lb1, lb2;
-            lb1 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.NONE);
+            lb1 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.None);
             lb2 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, d);
 
             ZenveNo.UI.Label lb3 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, c);
             ZenveNo.UI.Label lb4, lb5;
-            lb4 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.NONE);
+            lb4 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.None);
             lb5 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, d);
 
             int labelY2 = labelLines * slabelHeight;

@@ -429,7 +429,7 @@ namespace ImpUIControls
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.Word;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.Normal;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Controls.Add(this.iconButton1);
             resources.ApplyResources(this.groupBox1, "groupBox1");

@@ -482,7 +482,7 @@ namespace ImpUIControls
 			this.PresurreLabel2.Name = "PresurreLabel2";
 			this.PresurreLabel2.PaintType = ZenveNo.UI.Label.PaintTypes.Background;
 			this.PresurreLabel2.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.PresurreLabel2.RoundCorners = ZenveNo.UI.Corners.LowerLeft;
+			this.PresurreLabel2.RoundCorners = ZenveNo.UI.Corners.BottomLeft;
 			this.PresurreLabel2.Trim = false;
 			// 
 			// LatencyLabel2
@@ -493,7 +493,7 @@ namespace ImpUIControls
 			this.LatencyLabel2.Name = "LatencyLabel2";
 			this.LatencyLabel2.PaintType = ZenveNo.UI.Label.PaintTypes.Background;
 			this.LatencyLabel2.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.LatencyLabel2.RoundCorners = ZenveNo.UI.Corners.LowerRight;
+			this.LatencyLabel2.RoundCorners = ZenveNo.UI.Corners.BottomRight;
 			this.LatencyLabel2.Trim = false;
 			// 
 			// StimulusLabelText2
@@ -554,7 +554,7 @@ namespace ImpUIControls
 			this.labelLevelTextt2.Name = "labelLevelTextt2";
 			this.labelLevelTextt2.PaintType = ZenveNo.UI.Label.PaintTypes.ForegorundAndBackground;
 			this.labelLevelTextt2.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.labelLevelTextt2.RoundCorners = ZenveNo.UI.Corners.UpperLeft;
+			this.labelLevelTextt2.RoundCorners = ZenveNo.UI.Corners.TopLeft;
 			this.labelLevelTextt2.Trim = false;
 			// 
 			// labelPressureLeft2
@@ -606,7 +606,7 @@ namespace ImpUIControls
 			this.LatencyValueLabel.Name = "LatencyValueLabel";
 			this.LatencyValueLabel.PaintType = ZenveNo.UI.Label.PaintTypes.ForegorundAndBackground;
 			this.LatencyValueLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.LatencyValueLabel.RoundCorners = ZenveNo.UI.Corners.LowerRight;
+			this.LatencyValueLabel.RoundCorners = ZenveNo.UI.Corners.BottomRight;
 			this.LatencyValueLabel.Trim = false;
 			this.LatencyValueLabel.Click += new System.EventHandler(this.LatencyValueLabel_Click);
 			// 
@@ -649,7 +649,7 @@ namespace ImpUIControls
 			this.PressureLabel.Name = "PressureLabel";
 			this.PressureLabel.PaintType = ZenveNo.UI.Label.PaintTypes.ForegorundAndBackground;
 			this.PressureLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.PressureLabel.RoundCorners = ZenveNo.UI.Corners.LowerLeft;
+			this.PressureLabel.RoundCorners = ZenveNo.UI.Corners.BottomLeft;
 			this.PressureLabel.Trim = false;
 			// 
 			// PressureText
@@ -670,7 +670,7 @@ namespace ImpUIControls
 			this.leveText.Name = "leveText";
 			this.leveText.PaintType = ZenveNo.UI.Label.PaintTypes.ForegorundAndBackground;
 			this.leveText.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.leveText.RoundCorners = ZenveNo.UI.Corners.UpperLeft;
+			this.leveText.RoundCorners = ZenveNo.UI.Corners.TopLeft;
 			this.leveText.Trim = false;
 			// 
 			// levelLabel
@@ -697,7 +697,7 @@ namespace ImpUIControls
 			this.label2.Name = "label2";
 			this.label2.PaintType = ZenveNo.UI.Label.PaintTypes.Background;
 			this.label2.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.label2.RoundCorners = ZenveNo.UI.Corners.LowerLeft;
+			this.label2.RoundCorners = ZenveNo.UI.Corners.BottomLeft;
 			this.label2.Trim = false;
 			// 
 			// label5
@@ -708,7 +708,7 @@ namespace ImpUIControls
 			this.label5.Name = "label5";
 			this.label5.PaintType = ZenveNo.UI.Label.PaintTypes.Background;
 			this.label5.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-			this.label5.RoundCorners = ZenveNo.UI.Corners.LowerRight;
+			this.label5.RoundCorners = ZenveNo.UI.Corners.BottomRight;
 			this.label5.Trim = false;
 			// 
 			// LatencyTemplateControl

@@ -31,7 +31,7 @@ namespace ImpUIControls
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.No;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox1.Location = new System.Drawing.Point(0, 0);

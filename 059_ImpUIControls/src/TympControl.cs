@@ -17,6 +17,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ImpUIControls.Properties;
 using ImpUIControls.Tymp;
 using Label = ZenveNo.UI.Label;
+using Panel = System.Windows.Forms.Panel;
 
 namespace ImpUIControls
 {

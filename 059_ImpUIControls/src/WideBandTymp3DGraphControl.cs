@@ -143,8 +143,8 @@ namespace ImpUIControls
             sliderSingleFrequency.BackColor = panel1.BackColor;
             sliderSinglePressure.BackColor = panel1.BackColor;
 
-            sliderSingleFrequency.PaintType = ZenveNo.UI.Slider.PaintTypes.customPainting;
-            sliderSinglePressure.PaintType = ZenveNo.UI.Slider.PaintTypes.customPainting;
+            sliderSingleFrequency.PaintType = ZenveNo.UI.Slider.PaintTypes.Custom;
+            sliderSinglePressure.PaintType = ZenveNo.UI.Slider.PaintTypes.Custom;
 
             // Placeholder range until data arrives. SetupSliders then sets the index range of the
             // actual samples.
@@ -2366,7 +2366,7 @@ namespace ImpUIControls
             this.sliderSinglePressure.ForeColor = System.Drawing.Color.White;
             this.sliderSinglePressure.LargeChange = 2;
             this.sliderSinglePressure.Name = "sliderSinglePressure";
-            this.sliderSinglePressure.PaintType = ZenveNo.UI.Slider.PaintTypes.customPainting;
+            this.sliderSinglePressure.PaintType = ZenveNo.UI.Slider.PaintTypes.Custom;
             this.sliderSinglePressure.TabStop = true;
             this.sliderSinglePressure.ValueChanged += new System.EventHandler(this.sliderSinglePressure_ValueChanged);
             // 

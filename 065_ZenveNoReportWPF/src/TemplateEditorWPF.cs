@@ -9,6 +9,7 @@ using System.IO;
 using TextEditor;
 
 using ZenveNo.UI;
+using Button = System.Windows.Forms.Button;
 using ZenveNo.ReportWPF.Properties;
 
 #endregion

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using ZenveNo.UI;
+using RichTextBox = System.Windows.Controls.RichTextBox;
 using TextEditor.Properties;
 
 namespace TextEditor

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using ZenveNo.UI;
+using RichTextBox = System.Windows.Controls.RichTextBox;
 using TextEditor.Properties;
 
 namespace TextEditor

@@ -45,7 +45,7 @@ namespace AudUIControls
             // 
             // groupBoxFontSize
             // 
-            this.groupBoxFontSize.CaptionFormat = ZenveNo.UI.Wrap.Yes;
+            this.groupBoxFontSize.CaptionFormat = ZenveNo.UI.Wrap.Normal;
             this.groupBoxFontSize.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBoxFontSize.Controls.Add(this.numericUpDownDisplaySize);
             this.groupBoxFontSize.Controls.Add(this.label2);
@@ -112,7 +112,7 @@ namespace AudUIControls
             this.panel2.Controls.Add(this.flowLayoutPanelItems);
             resources.ApplyResources(this.panel2, "panel2");
             this.panel2.Name = "panel2";
-            this.panel2.RoundCorners = ZenveNo.UI.Corners.AllRounded;
+            this.panel2.RoundCorners = ZenveNo.UI.Corners.All;
             // 
             // PhonemesSoundOverlay
             // 

@@ -4,6 +4,7 @@ using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.Auxiliary.Calibration;
 using ZenveNo.Logic.Tools;
 using ZenveNo.UI;
+using MessageBox = ZenveNo.UI.MessageBox;
 using ZenveNo.UI.CalibrationUi;
 
 namespace ZALNERO.Titan.CalibrationTitan.General

@@ -1,7 +1,6 @@
 using Label = ZenveNo.UI.Label;
 using GroupBox = ZenveNo.UI.GroupBox;
 using Panel = ZenveNo.UI.Panel;
-using MessageBoxExpress = ZenveNo.UI.MessageBoxExpress;
 
 namespace ZALNERO.Titan.CalibrationTitan.Test {
 
@@ -50,7 +49,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Test {
       // groupBox1
       // 
       resources.ApplyResources(this.groupBox1, "groupBox1");
-      this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.Both;
+      this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.Normal;
       this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
       this.groupBox1.Controls.Add(this.panel1);
       this.groupBox1.MinimumSize = new System.Drawing.Size(0, 0);
@@ -66,7 +65,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Test {
       // groupBox2
       // 
       resources.ApplyResources(this.groupBox2, "groupBox2");
-      this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.Both;
+      this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.Normal;
       this.groupBox2.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
       this.groupBox2.Controls.Add(this.label3);
       this.groupBox2.Controls.Add(this.label2);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Label = ZenveNo.UI.Label;
 using GroupBox = ZenveNo.UI.GroupBox;
 using Panel = ZenveNo.UI.Panel;
-using MessageBoxExpress = ZenveNo.UI.MessageBoxExpress;
 
 namespace ZALNERO.Titan.CalibrationTitan.Test {
   public class ElectrodeImpedanceTest : UserControlBase, ICalibrationControl {

@@ -30,11 +30,11 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
         {
             this.buttonCancel = new Button();
             this.buttonOK = new Button();
-            this.flowPanel1 = new ZenveNo.UI.CalibrationUi.FlowPanel();
+            this.flowPanel1 = new ZenveNo.UI.FlowPanel();
             this.radioButtonPhone = new RadioButton();
             this.radioButtonInsert = new RadioButton();
             this.radioButtonBone = new RadioButton();
-            this.label1 = new ZenveNo.UI.CalibrationUi.Label();
+            this.label1 = new ZenveNo.UI.Label();
             this.flowPanel1.SuspendLayout();
             this.SuspendLayout();
             // 

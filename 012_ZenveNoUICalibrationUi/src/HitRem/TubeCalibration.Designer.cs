@@ -1,6 +1,5 @@
 namespace ZenveNo.UI.CalibrationUi.HitRem
 {
-    using ZenveNo.UI.CommonControls;
 
     public partial class TubeCalibration
     {

@@ -8,7 +8,6 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
     using ZenveNo.GeneralHardware.HitRem.Calibration;
     using ZenveNo.Logic.Tools;
     using ZenveNo.UI.CalibrationUi.Properties;
-    using ZenveNo.UI.CommonControls;
 
     /// <summary>
     /// Interface control of the tube transducer calibration

@@ -1,6 +1,5 @@
 namespace ZenveNo.UI.CalibrationUi.Impedance
 {
-    using ZenveNo.UI.CommonControls;
 
     public partial class PuretoneTest
     {

@@ -34,22 +34,22 @@ namespace ZenveNo.UI.CalibrationUi.Test
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox2 = new ZenveNo.UI.CommonControls.GroupBox();
-            this.label2 = new ZenveNo.UI.CommonControls.Label();
-            this.label1 = new ZenveNo.UI.CommonControls.Label();
-            this.statusLedRight = new ZenveNo.UI.CommonControls.StatusLED();
-            this.statusLedLeft = new ZenveNo.UI.CommonControls.StatusLED();
-            this.groupBox1 = new ZenveNo.UI.CommonControls.GroupBox();
-            this.buttonCalibrate = new ZenveNo.UI.CommonControls.Button();
-            this.listBoxKeyboardEvents = new ZenveNo.UI.CommonControls.ListBox();
-            this.labelFirmwareversion = new ZenveNo.UI.CommonControls.Label();
+            this.groupBox2 = new ZenveNo.UI.GroupBox();
+            this.label2 = new ZenveNo.UI.Label();
+            this.label1 = new ZenveNo.UI.Label();
+            this.statusLedRight = new ZenveNo.UI.StatusLED();
+            this.statusLedLeft = new ZenveNo.UI.StatusLED();
+            this.groupBox1 = new ZenveNo.UI.GroupBox();
+            this.buttonCalibrate = new ZenveNo.UI.Button();
+            this.listBoxKeyboardEvents = new ZenveNo.UI.ListBox();
+            this.labelFirmwareversion = new ZenveNo.UI.Label();
             this.groupBox2.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
             // 
             // groupBox2
             // 
-            this.groupBox2.CaptionFormat = ZenveNo.UI.CommonControls.GroupBox.Wrap.None;
+            this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox2.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox2.Controls.Add(this.label2);
             this.groupBox2.Controls.Add(this.label1);
@@ -99,7 +99,7 @@ namespace ZenveNo.UI.CalibrationUi.Test
             this.statusLedLeft.Location = new System.Drawing.Point(154, 42);
             this.statusLedLeft.Name = "statusLedLeft";
             this.statusLedLeft.Size = new System.Drawing.Size(46, 18);
-            this.statusLedLeft.StatusColor = ZenveNo.UI.CommonControls.StatusLED.StatusColors.Green;
+            this.statusLedLeft.StatusColor = ZenveNo.UI.StatusLED.StatusColors.Green;
             this.statusLedLeft.TabIndex = 0;
             this.statusLedLeft.Text = "statusLED1";
             this.statusLedLeft.Visible = false;
@@ -109,7 +109,7 @@ namespace ZenveNo.UI.CalibrationUi.Test
             this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox1.CaptionFormat = ZenveNo.UI.CommonControls.GroupBox.Wrap.None;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Controls.Add(this.buttonCalibrate);
             this.groupBox1.Controls.Add(this.listBoxKeyboardEvents);
@@ -177,14 +177,14 @@ namespace ZenveNo.UI.CalibrationUi.Test
 
         #endregion
 
-        private ZenveNo.UI.CommonControls.Label labelFirmwareversion;
-        private ZenveNo.UI.CommonControls.GroupBox groupBox1;
-        private ZenveNo.UI.CommonControls.GroupBox groupBox2;
-        private ZenveNo.UI.CommonControls.Label label2;
-        private ZenveNo.UI.CommonControls.Label label1;
-        private UI.CommonControls.StatusLED statusLedRight;
-        private UI.CommonControls.StatusLED statusLedLeft;
-        private ZenveNo.UI.CommonControls.Button buttonCalibrate;
-        private ZenveNo.UI.CommonControls.ListBox listBoxKeyboardEvents;
+        private ZenveNo.UI.Label labelFirmwareversion;
+        private ZenveNo.UI.GroupBox groupBox1;
+        private ZenveNo.UI.GroupBox groupBox2;
+        private ZenveNo.UI.Label label2;
+        private ZenveNo.UI.Label label1;
+        private UI.StatusLED statusLedRight;
+        private UI.StatusLED statusLedLeft;
+        private ZenveNo.UI.Button buttonCalibrate;
+        private ZenveNo.UI.ListBox listBoxKeyboardEvents;
     }
 }

@@ -29,11 +29,11 @@ namespace ZenveNo.UI.CalibrationUi.Test
         private void InitializeComponent()
         {
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
-            this.panel1 = new ZenveNo.UI.CommonControls.Panel();
-            this.comboBoxInput = new ZenveNo.UI.CommonControls.ComboBox();
-            this.checkBoxFft = new ZenveNo.UI.CommonControls.CheckBox();
-            this.adjustControlLevel = new ZenveNo.UI.CommonControls.AdjustControl();
-            this.meterControlVu = new ZenveNo.UI.CommonControls.MeterControl();
+            this.panel1 = new ZenveNo.UI.Panel();
+            this.comboBoxInput = new ZenveNo.UI.ComboBox();
+            this.checkBoxFft = new ZenveNo.UI.CheckBox();
+            this.adjustControlLevel = new ZenveNo.UI.CalibrationUi.AdjustControl();
+            this.meterControlVu = new ZenveNo.UI.CalibrationUi.MeterControl();
             this.flowLayoutPanel1.SuspendLayout();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
@@ -149,11 +149,11 @@ namespace ZenveNo.UI.CalibrationUi.Test
         #endregion
 
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private ZenveNo.UI.CommonControls.ComboBox comboBoxInput;
-        private ZenveNo.UI.CommonControls.AdjustControl adjustControlLevel;
-        private ZenveNo.UI.CommonControls.MeterControl meterControlVu;
-        private ZenveNo.UI.CommonControls.Panel panel1;
-        private ZenveNo.UI.CommonControls.CheckBox checkBoxFft;
+        private ZenveNo.UI.ComboBox comboBoxInput;
+        private ZenveNo.UI.CalibrationUi.AdjustControl adjustControlLevel;
+        private ZenveNo.UI.CalibrationUi.MeterControl meterControlVu;
+        private ZenveNo.UI.Panel panel1;
+        private ZenveNo.UI.CheckBox checkBoxFft;
 
     }
 }

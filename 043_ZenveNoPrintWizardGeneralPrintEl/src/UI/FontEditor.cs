@@ -3,7 +3,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using ZenveNo.UI;
-using ZenveNo.UI.Events;
 
 namespace ZenveNo.PrintWizard.GeneralPrintElements.UI
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using ZenveNo.UI;
 using System.Windows.Forms;
-using ZenveNo.UI.Events;
 namespace ZenveNo.PrintWizard.GeneralPrintElements.UI
 {
     /// <summary>

@@ -46,7 +46,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.UI
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.ALL_TEXT;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.Normal;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Controls.Add(this.checkBoxTEOAE);
             this.groupBox1.Controls.Add(this.checkBoxVIOT);

@@ -19,7 +19,6 @@ using ZenveNo.ModuleControlInterface;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.UI;
-using ZenveNo.UI.ControlSettings;
 
 using System.Xml.Serialization;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControls;

@@ -15,7 +15,6 @@ using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.ModuleControlInterface.Contracts;
 using ZenveNo.UI;
-using ZenveNo.UI.Enums;
 using ZenveNo.GeneralHardware.Auxiliary;
 
 using ZALNERO.Titan.Suite.Impedance.Enums;

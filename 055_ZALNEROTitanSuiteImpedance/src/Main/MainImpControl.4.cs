@@ -21,7 +21,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.PrintWizard;
-using ZenveNo.UI.StatusLED;
+using ZenveNo.UI;
 
 using ImpCommon;
 using ImpConfig;
@@ -825,38 +825,38 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     // be told apart by the LED.
                     if (this.logicManager.Earside == EarSide.RIGHTEAR)
                     {
-                        this.statusLED1.StatusColor = StatusLED.StatusColors.GREENBLINK;
+                        this.statusLED1.StatusColor = StatusLED.StatusColors.GreenBlink;
                     }
                     else
                     {
-                        this.statusLED1.StatusColor = StatusLED.StatusColors.GREEN;
+                        this.statusLED1.StatusColor = StatusLED.StatusColors.Green;
                     }
                     this.labelProbeStatus.Text = Resources.str_Open;
                     return;
 
                 case ProbeStatus.PROBE_BLOCKED:
-                    this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
+                    this.statusLED1.StatusColor = StatusLED.StatusColors.Red;
                     this.labelProbeStatus.Text = Resources.srt_Blocking;
                     return;
 
                 case ProbeStatus.PROBE_SOFTLEAK:
-                    this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
+                    this.statusLED1.StatusColor = StatusLED.StatusColors.Red;
                     this.labelProbeStatus.Text = Resources.str_Leaking;
                     return;
 
                 case ProbeStatus.INEAR:
                 case ProbeStatus.INEAR_SEALED:
-                    this.statusLED1.StatusColor = StatusLED.StatusColors.BLUE;
+                    this.statusLED1.StatusColor = StatusLED.StatusColors.Blue;
                     this.labelProbeStatus.Text = Resources.str_InEar;
                     return;
 
                 case ProbeStatus.PROBE_NOTFOUND:
-                    this.statusLED1.StatusColor = StatusLED.StatusColors.GRAY;
+                    this.statusLED1.StatusColor = StatusLED.StatusColors.Gray;
                     this.labelProbeStatus.Text = Resources.str_NoProbe;
                     return;
 
                 case ProbeStatus.PROBE_AMBIENT_NOISE:
-                    this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
+                    this.statusLED1.StatusColor = StatusLED.StatusColors.Red;
                     this.labelProbeStatus.Text = Resources.str_TooNoisy;
                     return;
 
@@ -865,11 +865,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 default:
                     if (this.logicManager.Earside == EarSide.RIGHTEAR)
                     {
-                        this.statusLED1.StatusColor = StatusLED.StatusColors.GREENBLINK;
+                        this.statusLED1.StatusColor = StatusLED.StatusColors.GreenBlink;
                     }
                     else
                     {
-                        this.statusLED1.StatusColor = StatusLED.StatusColors.GREEN;
+                        this.statusLED1.StatusColor = StatusLED.StatusColors.Green;
                     }
                     this.labelProbeStatus.Text = Resources.str_Open;
                     return;

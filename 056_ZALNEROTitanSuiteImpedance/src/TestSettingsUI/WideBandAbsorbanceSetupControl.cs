@@ -75,7 +75,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // 
             // groupBoxAnalysis
             // 
-            this.groupBoxAnalysis.CaptionFormat = ZenveNo.UI.Wrap.Yes;
+            this.groupBoxAnalysis.CaptionFormat = ZenveNo.UI.Wrap.Normal;
             this.groupBoxAnalysis.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBoxAnalysis.Controls.Add(this.comboBoxDefaultAge);
             this.groupBoxAnalysis.Controls.Add(this.labeldefaultAge);
@@ -142,7 +142,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // 
             // groupBoxNormativeData
             // 
-            this.groupBoxNormativeData.CaptionFormat = ZenveNo.UI.Wrap.Yes;
+            this.groupBoxNormativeData.CaptionFormat = ZenveNo.UI.Wrap.Normal;
             this.groupBoxNormativeData.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBoxNormativeData.Controls.Add(this.checkBoxShowWBAExamples);
             this.groupBoxNormativeData.Controls.Add(this.checkBoxcheckBoxShowNormDataFor_5_95_Range);

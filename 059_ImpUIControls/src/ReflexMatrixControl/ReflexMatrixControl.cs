@@ -8,6 +8,8 @@ using Drawing = System.Drawing;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 using ZenveNo.UI;
+using Button = System.Windows.Forms.Button;
+using Label = ZenveNo.UI.Label;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;

@@ -119,7 +119,7 @@ namespace ImpUIControls.ReflexMatrixControl
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.SingleLineClip;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Controls.Add(this.reflexMatrixControl1);
             this.groupBox1.Controls.Add(this.minusButton);

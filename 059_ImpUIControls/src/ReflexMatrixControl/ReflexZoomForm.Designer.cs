@@ -105,7 +105,7 @@ namespace ImpUIControls.ReflexMatrixControl
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.NoWrap;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             resources.ApplyResources(this.groupBox1, "groupBox1");
             this.groupBox1.MinimumSize = new System.Drawing.Size(0, 0);

@@ -7,6 +7,7 @@ using System.Globalization;
 using ZALNERO.TEOAE.TECommon;
 using TESettingsUI;
 using ZALNERO.TEOAE.TETestData;
+using ZenveNo.UI;
 namespace ZALNERO.TEOAE.TESettingsUI
 {
     /// <summary>

@@ -178,7 +178,7 @@ namespace ZALNERO.Titan.Suite.UI
             // groupBox2
             // 
             resources.ApplyResources(this.groupBox2, "groupBox2");
-            this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.NoWrap;
+            this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox2.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox2.Controls.Add(this.tableLayoutPanelClientInfo);
             this.groupBox2.MinimumSize = new System.Drawing.Size(0, 0);

@@ -195,7 +195,7 @@ namespace ZALNERO.VO.VOTestUIPrint.UI
             // 
             // groupBoxEar
             // 
-            this.groupBoxEar.CaptionFormat = ZenveNo.UI.Wrap.NoWrap;
+            this.groupBoxEar.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBoxEar.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBoxEar.Controls.Add(this.radioButtonRight);
             this.groupBoxEar.Controls.Add(this.radioButtonLeft);
@@ -242,7 +242,7 @@ namespace ZALNERO.VO.VOTestUIPrint.UI
             // 
             // groupBox2
             // 
-            this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.NoWrap;
+            this.groupBox2.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox2.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox2.Controls.Add(this.label1);
             this.groupBox2.Controls.Add(this.textBoxHeader);
@@ -264,7 +264,7 @@ namespace ZALNERO.VO.VOTestUIPrint.UI
             // 
             // groupBox1
             // 
-            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.NoWrap;
+            this.groupBox1.CaptionFormat = ZenveNo.UI.Wrap.None;
             this.groupBox1.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.groupBox1.Controls.Add(this.numericImageCount);
             this.groupBox1.Controls.Add(this.label5);
