@@ -2061,7 +2061,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             IPrintWizard printWizard = TestManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
             printWizard.TemplateId = currentProtocol.printTemplateID;
-            printWizard.Print(PrintMode.Preview);
+            printWizard.Print(PrintMode.SelectTemplate);
 
             // The protocol is marked dirty only if the wizard changed the template.
             if (currentProtocol.printTemplateID != printWizard.TemplateId)

@@ -12,7 +12,6 @@ using System.Drawing.Text;
 using ZALNERO.ABRIS.ABRISTestData;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.PrintWizard;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.UI;
 using System.Windows.Media;
 using System.Drawing.Drawing2D;

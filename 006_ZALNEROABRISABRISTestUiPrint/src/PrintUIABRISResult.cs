@@ -9,7 +9,6 @@ using System.Drawing;
 using ZenveNo.PrintWizard;
 using ZALNERO.ABRIS.ABRISTestData;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.StdModuleInterface;
 using ZALNERO.ABRIS.ABRISUIControls;
 using ZenveNo.UI;
 using ZenveNo.IaGraph;

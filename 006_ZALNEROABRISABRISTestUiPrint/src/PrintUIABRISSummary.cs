@@ -7,7 +7,6 @@ using System.Drawing;
 using ZenveNo.PrintWizard;
 using ZALNERO.ABRIS.ABRISTestData;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.StdModuleInterface;
 using ZALNERO.ABRIS.ABRISUIControls;
 using ZenveNo.UI;
 using System.Drawing.Text;

@@ -14,7 +14,6 @@ using ZenveNo.XmlTools;
 using GeneralHardware;
 using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
-using ZenveNo.StdModuleInterface.SettingsDataInterface;
 
 namespace ZALNERO.AUD.SettingsData
 {

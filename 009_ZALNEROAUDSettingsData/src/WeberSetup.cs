@@ -7,7 +7,6 @@ using ZALNERO.AUD.AUDCommon.Enums;
 using ZALNERO.AUD.SettingsData.KeyboardHandling;
 using ZenveNo.AudiogramSuiteAndModuleInterface;
 using System.Diagnostics.CodeAnalysis;
-using ZenveNo.StdModuleInterface.SettingsDataInterface;
 
 namespace ZALNERO.AUD.SettingsData
 {

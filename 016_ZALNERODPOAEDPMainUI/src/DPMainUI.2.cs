@@ -42,9 +42,6 @@ namespace ZALNERO.DPOAE.DPMainUI
     using ZALNERO.DPOAE.DPUserGuide.UserGuide;
     using ZALNERO.DPOAE.DPUserGuide.UserGuide.Settings;
     using ZALNERO.DPOAE.ReportDesign;
-    using ModuleControlInterface;
-    using PrintWizardInterface;
-    using PrintTemplate = ZenveNo.PrintWizard.PrintTemplate;
 
     /// <summary>
     /// DPOAE Module
@@ -469,7 +466,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                     this.Save();
                     return true;
                 case Keys.Control | Keys.P:
-                    Print(PrintMode.PrintOnly);
+                    Print(PrintMode.Printer);
                     return true;
                 case Keys.Control | Keys.N:
                     this.Close();

@@ -150,17 +150,17 @@ namespace ZALNERO.DPOAE.DPMainUI
 
         private void printTemplateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.PrintTemplate);
+            Print(PrintMode.PrintLayout);
         }
 
         private void printToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.PrintDialog);
+            Print(PrintMode.Printer);
         }
 
         private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.Preview);
+            Print(PrintMode.PrintPreview);
         }
 
         private void printToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
@@ -203,7 +203,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
                 // Print to file applies only to a plain Print. Template, dialog and preview
                 // printing always go to the wizard.
-                if ((suiteControl.PrintToFileEnable) && (mode == PrintMode.Print))
+                if ((suiteControl.PrintToFileEnable) && (mode == PrintMode.SilentPrint))
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
@@ -218,7 +218,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
                     // With the internal database the file name uses the first name instead of the
                     // last name. Trim removes the leading space when there is no Id.
-                    if (suiteControl.Database.DatabaseType == DatabaseType.Internal)
+                    if (suiteControl.Database.DatabaseType == DatabaseType.DiskDatabase)
                     {
                         clientName = sessionId + " " + currentClient.FirstName;
                     }
@@ -449,7 +449,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 return;
             }
 
-            Print(PrintMode.Print);
+            Print(PrintMode.SilentPrint);
         }
 
         private void progressIndicatorTest_Click(object sender, EventArgs e)

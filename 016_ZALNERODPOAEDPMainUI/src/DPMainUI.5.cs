@@ -62,7 +62,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                         // A new database session is created and filled from the session manager,
                         // and then that session is exported. The exported data is therefore what
                         // is currently held in memory.
-                        var session = db.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DpOae2032);
+                        var session = db.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DPOAE);
                         DpSessionManager.Instance().SaveISession(session);
                         var stream = db.ExportCurrentSession(session);
 

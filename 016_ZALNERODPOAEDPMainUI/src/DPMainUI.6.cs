@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.StdModuleInterface.ModuleInterface;
 using ZenveNo.UI;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
@@ -23,7 +22,6 @@ using ZALNERO.GeneralPrintElements;
 using ZALNERO.NET.Debug;
 using ZALNERO.NET.PrintCommon;
 using ZALNERO.PrintWizardInterface;
-using HistogramRecord = ZenveNo.StdModuleInterface.ModuleInterface.HistogramRecord;
 using MessageBox = ZenveNo.UI.MessageBox;
 using ZALNERO.Titan.SuiteControls;
 
@@ -145,7 +143,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 foreach (ZALNERO.DPOAE.Data.DPTestData.Session ses in dpSessionManager.SessionList)
                 {
                     sessionnr++;
-                    if ((ses.Created == selectedSessionQueryValue.CreateDate) && (selectedSessionQueryValue.Module == HistogramRecord.Module))
+                    if ((ses.Created == selectedSessionQueryValue.CreateDate) && (selectedSessionQueryValue.Module == ModuleId.DPOAE))
                     {
                         isFound = true;
                         break;
@@ -657,12 +655,12 @@ namespace ZALNERO.DPOAE.DPMainUI
             if (sessionListControl1.SelectedIndex == 0) return false;
 
             // If no dongle then always false.
-            if (suiteControl.Database.DatabaseType == DatabaseType.None || suiteControl.Database.DatabaseType == DatabaseType.File) return false; 
+            if (suiteControl.Database.DatabaseType == DatabaseType.None || suiteControl.Database.DatabaseType == DatabaseType.RemoteDatabase) return false; 
 
             // If standalone, no internet check is done. So, a newly loaded previously created record with a
             // date older than today will still be available when making new measurements. This to support usage inside a production environment.
             // Also for 3i, protection of reports based on day is skipped.
-            if (suiteControl.Database.DatabaseType == DatabaseType.Akse3I)
+            if (suiteControl.Database.DatabaseType == DatabaseType.DiskDatabase)
             {
                 // Read-only unless created today, comparing the date part of local time. A session
                 // created yesterday gives true. GetISession must be set for this database type.

@@ -667,7 +667,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             // is nothing to save, so the dialog stays clean.
             interf.TemplateId = id;
 
-            interf.Print(PrintMode.DesignPreview);
+            interf.Print(PrintMode.SelectTemplate);
 
             // see if it changed
             if (id == interf.TemplateId)

@@ -109,7 +109,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                 {
                     // Every DPOAE session is loaded in turn; with several, the last one ends up in
                     // dpSession.
-                    if (session.Module == ZenveNo.DatabaseInterface.Module.CODE.DPOAE)
+                    if (session.Module == ModuleId.DPOAE)
                     {
                         this.dpSession = new Session(session);
                         this.LoadSession();

@@ -4,7 +4,6 @@ using ZALNERO.HIT.SettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using CommonTools;
 using ZALNERO.HIT.HITCommon;
-using ZenveNo.StdModuleInterface;
 using Properties = ZALNERO.HIT.HITCommon.Properties;
 
 namespace ZALNERO.HIT.TestData

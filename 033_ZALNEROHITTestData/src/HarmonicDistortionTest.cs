@@ -7,7 +7,6 @@ using ZenveNo.UsbAudio;
 using ZALNERO.HIT.HITCommon;
 using ZALNERO.HIT.HITCommon.Properties;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.XmlTools;
 using ZenveNo.CommonTools;
 

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Drawing;
 using System.IO;
 
-using ZenveNo.StdModuleInterface;
 using ZALNERO.TEOAE.TECommon;
 using ZenveNo.XmlTools;
 

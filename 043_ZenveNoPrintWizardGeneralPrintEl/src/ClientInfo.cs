@@ -41,9 +41,9 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
             if (db != null)
             {
                 client = db.CurrentClient;
-                // Whether the database is of type SA is checked again in AddFields, where it
-                // blanks the birth date value.
-                standAloneDatabase = db.DatabaseType == DatabaseType.SA;
+                // Whether the database is the standalone DiskDatabase is checked again in AddFields,
+                // where it blanks the birth date value.
+                standAloneDatabase = db.DatabaseType == DatabaseType.DiskDatabase;
             }
             // The fields are built only after the client is known, because the parameterless
             // constructor leaves it null.
@@ -293,7 +293,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
                         }
                         sf.Field.Font = new System.Drawing.Font(TextFont, System.Drawing.FontStyle.Bold);
                         sf.Value.Font = this.TextFont;
-                        // For a database of type SA, the birth date label is still shown but its
+                        // For the standalone DiskDatabase, the birth date label is still shown but its
                         // value is left blank.
                         if (standAloneDatabase && p.Name.ToLower() == "birthdate")
                         {

@@ -209,7 +209,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements {
                 ModuleId lastModule = 0;
                 foreach (ISession s in sessionList) {
                     try {
-                        if (s.Module == ModuleId.NIM_PC) {           // Quickfix til release. Filtrerer altsÃ¥ alle NIM-tests og protokoller til. Sletter den bare i metoden her.
+                        if (s.Module == ModuleId.VO) {           // Quickfix til release. Filtrerer altsÃ¥ alle NIM-tests og protokoller til. Sletter den bare i metoden her.
                             continue;
                         }
                         // The ModuleId name is parsed into the Modules flag enum and tested
@@ -250,25 +250,25 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements {
             if (strs.Length < 10)
                 return "";
             switch (id) {
-                case ModuleId.AudiogramsAirBone:
+                case ModuleId.AUD:
                     return strs[0];
-                case ModuleId.AudiogramsBoneOnly:
+                case ModuleId.IMP:
                     return strs[1];
-                case ModuleId.AudiogramsSpeech:
+                case ModuleId.TEOAE:
                     return strs[2];
-                case ModuleId.VNG:
+                case ModuleId.DPOAE:
                     return strs[3];
-                case ModuleId.Tympanometry:
+                case ModuleId.HIT:
                     return strs[4];
-                case ModuleId.ENoG:
+                case ModuleId.REM:
                     return strs[5];
-                case ModuleId.LNI:
+                case ModuleId.VNG:
                     return strs[6];
-                case ModuleId.VEMP:
+                case ModuleId.VF:
                     return strs[8];
-                case ModuleId.VO:
+                case ModuleId.ABRIS:
                     return strs[9];
-                case ModuleId.NIM_PC:
+                case ModuleId.VO:
                     return strs[10];
                 default:
                     return "";

@@ -197,25 +197,25 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 			// line index.
 			switch (id)
 			{
-				case ModuleId.ReviewManager:
+				case ModuleId.ABRIS:
 					return modules[9];
-				case ModuleId.Relativity:
+				case ModuleId.AUD:
 					return modules[0];
-				case ModuleId.OcrManager:
+				case ModuleId.DPOAE:
                     return modules[3];
-				case ModuleId.Redaction:
+				case ModuleId.HIT:
                     return modules[4];
-				case ModuleId.Pdf:
+				case ModuleId.IMP:
                     return modules[1];
-				case ModuleId.PreCode:
+				case ModuleId.REM:
                     return modules[5];
-				case ModuleId.Concordance:
+				case ModuleId.TEOAE:
                     return modules[2];
-				case ModuleId.RelativityBatchmaker:
+				case ModuleId.VF:
                     return modules[8];
-				case ModuleId.LatentDoc:
+				case ModuleId.VNG:
                     return modules[6];
-				case ModuleId.UniversalPrintDriver:
+				case ModuleId.VO:
                     return modules[10];
 				default:
 					return "";

@@ -131,7 +131,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             if (currentSessions != null)
                 foreach (ISession session in currentSessions)
                 {
-                    if (session != null && session.Module == Modules.HIT)
+                    if (session != null && session.Module == ModuleId.HIT)
                     {
                         sessionData = new SessionData(session);
                         SessionCount++;

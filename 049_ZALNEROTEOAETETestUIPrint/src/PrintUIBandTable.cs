@@ -86,7 +86,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
         {
             foreach (var session in sessions)
             {
-                if (session.Module == ModuleIdentifier.Te)
+                if (session.Module == ModuleId.TEOAE)
                 {
                     teSession = new TESession(session);
                     break;

@@ -76,7 +76,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             // and the chart keeps its constructor defaults.
             foreach (ISession session in sessions)
             {
-                if (session.Module == Module.TEOAE)
+                if (session.Module == ModuleId.TEOAE)
                 {
                     teSession = new TESession(session);
                     break;

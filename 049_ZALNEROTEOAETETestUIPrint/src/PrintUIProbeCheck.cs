@@ -87,7 +87,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint {
             // Only the first session of the TE module is used and later ones are skipped; when
             // none match, teSession stays null and nothing is filled in.
             foreach (var session in sessions)
-                if (session.Module == Modules.Te) {
+                if (session.Module == ModuleId.TEOAE) {
                     this.teSession = new TESession(session);
                     break;
                 }

@@ -76,7 +76,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             // none the chart stays empty because PopulateSessions returns early.
             foreach (var session in sessions)
             {
-                if (session.Module == ModuleIdentifier.Te)
+                if (session.Module == ModuleId.TEOAE)
                 {
                     teSession = new TESession(session);
                     break;

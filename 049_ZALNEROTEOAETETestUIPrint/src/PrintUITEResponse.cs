@@ -77,7 +77,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
         {
             foreach (var session in sessions)
             {
-                if (session.Module == ZenveNo.Classes.Module.TEOAE)
+                if (session.Module == ModuleId.TEOAE)
                 {
                     // The first TEOAE session becomes the primary one. Each later TEOAE session
                     // replaces the overlay, so only the last one is kept for comparison.

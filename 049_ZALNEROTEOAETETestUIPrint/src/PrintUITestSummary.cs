@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using ZenveNo;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.IaConfiguration;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 
@@ -65,7 +64,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 			// still passed to PopulateSessions.
 			foreach (ISession currentSession in currentSessions)
 			{
-				if (currentSession.Module == Module.TEOAE)
+				if (currentSession.Module == ModuleId.TEOAE)
 				{
 					teSession = new TESession(currentSession);
 					break;

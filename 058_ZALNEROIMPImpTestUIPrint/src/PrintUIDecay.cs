@@ -319,7 +319,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 foreach (ISession session in Isessions)
                 {
                     //Generate XML Doc based on the session.
-                    if (session.Module == SuiteAndModules.Impedance)
+                    if (session.Module == ModuleId.IMP)
                     {
                         Xdoc = new XmlDocument();
                         // Stops the parser from resolving external resources named in the stored

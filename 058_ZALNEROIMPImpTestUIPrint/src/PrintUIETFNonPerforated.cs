@@ -232,7 +232,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       {
         foreach (ZenveNo.DatabaseInterface.ISession session in Isessions)
         {
-          if (session.Module == ZenveNo.DatabaseInterface.Module.Impedance)
+          if (session.Module == ZenveNo.DatabaseInterface.ModuleId.IMP)
           {
             XmlDocument doc = new XmlDocument();
             // Keeps the document from resolving external resources while loading test XML.

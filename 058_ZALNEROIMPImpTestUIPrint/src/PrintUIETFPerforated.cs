@@ -256,7 +256,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 foreach (ISession session in Isessions)
                 {
-                    if (session.Module == Module.Impedance)
+                    if (session.Module == ModuleId.IMP)
                     {
                         // One document is reused, and each LoadXml replaces its previous content.
                         var xdoc = new XmlDocument();

@@ -252,7 +252,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		private void PopulateSessions(IEnumerable<ISession> Isessions) {
 			if(Isessions!=null) {
 				foreach(ISession session in Isessions) {
-					if(session.Module == ModuleMask.Impedance) {
+					if(session.Module == ModuleId.IMP) {
 						var xmlDocument = new XmlDocument();
 						foreach(ITest test in session.Tests) {
 							var reader = new StreamReader(test.Data);

@@ -378,7 +378,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 foreach (ISession session in Isessions)
                 {
-                    if (session.Module == Modules.IMP)
+                    if (session.Module == ModuleId.IMP)
                     {
                         testDataList.Clear();
                         XmlDocument document = new XmlDocument();

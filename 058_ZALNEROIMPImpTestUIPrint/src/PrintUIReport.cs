@@ -82,7 +82,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 {
                     foreach (ISession currentSession in currentSessions)
                     {
-                        if (currentSession.Module == Modules.IMP)
+                        if (currentSession.Module == ModuleId.IMP)
                         {
                             XmlDocument document = new XmlDocument();
                             document.XmlResolver = null;

@@ -318,7 +318,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             {
                 foreach (ISession session in Isessions)
                 {
-                    if (session.Module == Modules.Imp)
+                    if (session.Module == ModuleId.IMP)
                     {
                         // XmlResolver is set to null so external entities in stored test data are
                         // not resolved.

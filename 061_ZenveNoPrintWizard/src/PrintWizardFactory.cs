@@ -87,7 +87,7 @@ namespace ZenveNo.PrintWizard
                         }
                         break;
 
-                    case DatabaseType.GSI:
+                    case DatabaseType.ServerDatabase:
                         CreatePrintWizard();
                         break;
 

@@ -7,7 +7,6 @@ namespace ZALNERO.REM.REMTestUIPrint
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZenveNo.PrintWizard;
     using ZenveNo.DatabaseInterface;
-    using ZenveNo.StdModuleInterface;
     using ZenveNo.UI;
     using ZALNERO.REM.REMTestUIPrint.UI;
     using ZALNERO.REM.TestData;

@@ -6,6 +6,7 @@ namespace ZALNERO.Titan.SuiteData {
 
   using ZenveNo.CommonTools.CollectionTools;
   using ZenveNo.GeneralHardware.DeviceSync;
+  using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
   using ZenveNo.XmlTools;
 
   /// <summary>
@@ -87,7 +88,7 @@ namespace ZALNERO.Titan.SuiteData {
       get { return virtualMode; }
     }
 
-    public ZenveNo.GeneralHardware.DeviceSync.ModuleId ModuleID {
+    public ZenveNo.DatabaseInterface.ModuleId ModuleID {
       get { return moduleid; }
     }
     #endregion Public Properties    
@@ -97,7 +98,7 @@ namespace ZALNERO.Titan.SuiteData {
 
     private readonly bool virtualMode;
 
-    private ZenveNo.GeneralHardware.DeviceSync.ModuleId moduleid;
+    private ZenveNo.DatabaseInterface.ModuleId moduleid;
     #endregion Private Members
 
     #region Public Members

@@ -12,7 +12,7 @@ namespace ZALNERO.Titan.SuiteData
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZenveNo.ModuleControlInterface;
     using ZenveNo.XmlTools;
-    using ZenveNo.Configuration;
+    using Configuration;
 
     public class MainData
     {
@@ -205,7 +205,7 @@ namespace ZALNERO.Titan.SuiteData
 
         public IEnumerable<CombinedProtocol> GetModuleProtocols(ModuleId id)
         {
-            if (id == ModuleId.SUITE)
+            if (id == ModuleId.Titan)
             {
                 return this.CombinedProtocols;
             }
@@ -246,7 +246,7 @@ namespace ZALNERO.Titan.SuiteData
                 if (File.Exists(this.LocalDataDirectory + "SuiteSettings.xml"))
                 {
                     xmlDoc.Load(this.LocalDataDirectory + "SuiteSettings.xml");
-                    this.startupModuleId = XmlHelper.ReadValue<ModuleId>(xmlDoc.DocumentElement, "StartupModule", ModuleId.NONE);
+                    this.startupModuleId = XmlHelper.ReadValue<ModuleId>(xmlDoc.DocumentElement, "StartupModule", ModuleId.None);
                     this.clientDataDirectory = XmlHelper.ReadValue(xmlDoc.DocumentElement, "StandAloneDatabaseSettings/ClientDataFolder", "");
                 }
                 else
@@ -256,7 +256,7 @@ namespace ZALNERO.Titan.SuiteData
             }
             catch (Exception)
             {
-                this.startupModuleId = ModuleId.NONE;
+                this.startupModuleId = ModuleId.None;
             }
 
             this.documentElement = this.xmlDoc.DocumentElement;

@@ -3,6 +3,7 @@ namespace ZALNERO.Titan.SuiteData {
   using System.Collections.Generic;
 
   using ZenveNo.GeneralHardware.DeviceSync;
+  using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
   using ZenveNo.ModuleControlInterface;
 
   /// <summary>

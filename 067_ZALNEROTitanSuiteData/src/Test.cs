@@ -17,8 +17,8 @@ namespace ZALNERO.Titan.SuiteData {
 
     public Test(XmlElement root, Func<Guid, int> indexProvider) {
       Name = root.InnerText;
-      // Missing attributes fall back to ModuleId.Unknown and an empty GUID.
-      ModuleId = XmlHelper.ReadValue(root, "@ModuleId", ModuleId.Unknown);
+      // Missing attributes fall back to ModuleId.None and an empty GUID.
+      ModuleId = XmlHelper.ReadValue(root, "@ModuleId", ZenveNo.DatabaseInterface.ModuleId.None);
       protocolGuid = XmlHelper.ReadValue(root, "@Protocol", Guid.Empty);
       // The index is not stored in XML; it comes from the caller in load order, as in
       // CombinedProtocol.
@@ -42,7 +42,7 @@ namespace ZALNERO.Titan.SuiteData {
     /// <summary>
     /// Адрес модуля, в котором находится протокол.
     /// </summary>
-    public ZenveNo.GeneralHardware.DeviceSync.ModuleId ModuleId { get; private set; }
+    public ZenveNo.DatabaseInterface.ModuleId ModuleId { get; private set; }
     /// <summary>
     /// Ссылка на модуль, в котором записан данный протокол. Параметр не сериализуется, и может быть загружен только из станции
     /// </summary>

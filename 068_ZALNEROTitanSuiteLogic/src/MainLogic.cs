@@ -16,7 +16,6 @@ using ZenveNo.License;
 using ZenveNo.License.Enumerators;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.PrintWizard;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Tools;
 using ZenveNo.XmlTools;
@@ -120,10 +119,10 @@ namespace ZALNERO.Titan.Suite.Logic
                 switch (moduleId)
                 {
                     case ModuleId.Combined:
-                    case ModuleId.Memo:
-                    case ModuleId.OAE:
+                    case ModuleId.IMP:
+                    case ModuleId.DPOAE:
                     case ModuleId.TEOAE:
-                    case ModuleId.MS:
+                    case ModuleId.ABRIS:
                         foreach (IModule mod in modules)
                         {
                             if (mod.ModuleId == moduleId)
@@ -584,8 +583,8 @@ namespace ZALNERO.Titan.Suite.Logic
                 switch (id)
                 {
                     case ModuleId.TEOAE: return MeasurementGroup.TEOAE;
-                    case ModuleId.OAE: return MeasurementGroup.OAE;
-                    case ModuleId.MS: return MeasurementGroup.MS;
+                    case ModuleId.DPOAE: return MeasurementGroup.OAE;
+                    case ModuleId.ABRIS: return MeasurementGroup.MS;
                     default: return MeasurementGroup.Memo;
                 }
             }
@@ -880,7 +879,7 @@ namespace ZALNERO.Titan.Suite.Logic
         {
             // Unlike the ModuleId overload, this one has no null check on Hardware or the license
             // interface.
-            return Hardware.GetInterface<ILicense>().IsLicensedGeneral(programType, GeneralTypes.Undefined);
+            return Hardware.GetInterface<ILicense>().IsLicensedGeneral(programType, GeneralTypes.None);
         }
 
         public bool IsLicensed(ModuleId moduleId)
@@ -890,20 +889,20 @@ namespace ZALNERO.Titan.Suite.Logic
                 return false;
             }
             
-            return Hardware.GetInterface<ILicense>().IsLicensedGeneral(Convert(moduleId), GeneralTypes.Undefined);
+            return Hardware.GetInterface<ILicense>().IsLicensedGeneral(Convert(moduleId), GeneralTypes.None);
         }
 
         private GeneralTypes Convert(ModuleId moduleId)
         {
             switch (moduleId)
             {
-                case ModuleId.Memo: return GeneralTypes.Memo_Guard;
-                case ModuleId.MS: return GeneralTypes.MS;
-                case ModuleId.OAE: return GeneralTypes.OAE;
+                case ModuleId.IMP: return GeneralTypes.Impedance;
+                case ModuleId.ABRIS: return GeneralTypes.ABRIS;
+                case ModuleId.DPOAE: return GeneralTypes.DPOaeProduct;
                 case ModuleId.TEOAE: return GeneralTypes.TEOAE;
             }
 
-            return GeneralTypes.Undefined;
+            return GeneralTypes.None;
         }
 
         /// <summary>
@@ -913,9 +912,9 @@ namespace ZALNERO.Titan.Suite.Logic
         {
             switch (moduleId)
             {
-                case ModuleId.Memo: return MeasurementGroup.Memo;
-                case ModuleId.MS: return MeasurementGroup.MS;
-                case ModuleId.OAE: return MeasurementGroup.OAE;
+                case ModuleId.IMP: return MeasurementGroup.Memo;
+                case ModuleId.ABRIS: return MeasurementGroup.MS;
+                case ModuleId.DPOAE: return MeasurementGroup.OAE;
                 case ModuleId.TEOAE: return MeasurementGroup.TEOAE;
             }
 
@@ -1083,10 +1082,10 @@ namespace ZALNERO.Titan.Suite.Logic
                 XmlElement config = XmlHelper.SelectSingleNode(doc.DocumentElement, "Setup");
                 XmlElement root = XmlHelper.SelectSingleNode(config, "Protocol");
                 // A missing attribute falls back to None, which counts as not TEOAE.
-                ZenveNo.GeneralHardware.DeviceSync.ModuleId moduleId = XmlHelper.GetAttribute(root, "ModuleId", ZenveNo.GeneralHardware.DeviceSync.ModuleId.None);
+                ZenveNo.DatabaseInterface.ModuleId moduleId = XmlHelper.GetAttribute(root, "ModuleId", ZenveNo.DatabaseInterface.ModuleId.None);
                 
                 st.Close();
-                if (moduleId == ZenveNo.GeneralHardware.DeviceSync.ModuleId.TEOAE)
+                if (moduleId == ZenveNo.DatabaseInterface.ModuleId.TEOAE)
                 {
                     
                     return true;
@@ -1127,7 +1126,7 @@ namespace ZALNERO.Titan.Suite.Logic
 
                 combinedProto.Load();
                 int count = 0;
-                foreach (CombinedProtocol cProto in mainData.GetModuleProtocols(ZenveNo.GeneralHardware.DeviceSync.ModuleId.TEOAE))
+                foreach (CombinedProtocol cProto in mainData.GetModuleProtocols(ZenveNo.DatabaseInterface.ModuleId.TEOAE))
                 {
                     // count++ compares the old value, so with six or more protocols the sixth one
                     // breaks the loop. With exactly five, all five are added.
@@ -1137,7 +1136,7 @@ namespace ZALNERO.Titan.Suite.Logic
                     }
                     // The combined protocol is created with ModuleId.None, so its module is set
                     // only by the protocols and tests added below.
-                    ICombinedProtocol protocol = combinedProto.NewCombinedProtocol(cProto.Name, ZenveNo.GeneralHardware.DeviceSync.ModuleId.None);
+                    ICombinedProtocol protocol = combinedProto.NewCombinedProtocol(cProto.Name, ZenveNo.DatabaseInterface.ModuleId.None);
 
                     foreach (var proto in cProto.Protocols)
                     {

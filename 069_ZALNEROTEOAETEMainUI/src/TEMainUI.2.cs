@@ -113,7 +113,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             // a new recording.
             if (suiteControl.Database.CurrentClient.CurrentSession != null
                 && suiteControl.Database.CurrentClient.CurrentSession.Module
-                == ModuleId.TE)
+                == ModuleId.TEOAE)
             {
                 testManager.IsHistoric = true;
             }
@@ -258,7 +258,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                     {
                         name = TEStatics.FilterProtocolname(testManager.DataManagerObj.CurrentSession.ProtocolSettings.Name);
                     }
-                    currentSession = exports.NewSession(name, ModuleId.TE);
+                    currentSession = exports.NewSession(name, ModuleId.TEOAE);
                     testManager.SaveCurrentSession(currentSession, false);
                 }
                 // When an overlay session is set, it is returned second, after the current
@@ -293,7 +293,7 @@ namespace ZALNERO.TEOAE.TEMainUI
         {
             // A null session is accepted and prepares data. Only a session for another module is
             // ignored.
-            if (session != null && session.ModuleId != ModuleId.TE)
+            if (session != null && session.ModuleId != ModuleId.TEOAE)
             {
                 return;
             }
@@ -388,7 +388,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             }
 
             // The session name is the fixed prefix plus the protocol that is currently loaded.
-            ISession currentSession = client.NewSession(TEConstants.sessionPreName + testManager.SettingHolderObj.CurrentProtocol.Name, ModuleId.TE, createDate);
+            ISession currentSession = client.NewSession(TEConstants.sessionPreName + testManager.SettingHolderObj.CurrentProtocol.Name, ModuleId.TEOAE, createDate);
             testManager.SaveCurrentSession(currentSession, true);
 
             testManager.DataManagerObj.CurrentSession.Clear(EarSide.Both);
@@ -628,7 +628,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                     SaveSession();
                     return true;
                 case Keys.P | Keys.Control:
-                    Print(PrintMode.Direct);
+                    Print(PrintMode.SilentPrint);
                     return true;
                 case Keys.N | Keys.Control:
                     Clear();
@@ -872,7 +872,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             try
             {
                 IExportHelpers exports = suiteControl.Database.GetInterface<IExportHelpers>();
-                ISession fakesession = exports.NewSession(TEStatics.FilterProtocolname(testManager.DataManagerObj.CurrentSession.ProtocolSettings.Name), ModuleId.TE);
+                ISession fakesession = exports.NewSession(TEStatics.FilterProtocolname(testManager.DataManagerObj.CurrentSession.ProtocolSettings.Name), ModuleId.TEOAE);
                 TESession tesession = testManager.DataManagerObj.CurrentSession;
                 if (testManager.IsHistoric)
                 {
@@ -904,17 +904,17 @@ namespace ZALNERO.TEOAE.TEMainUI
 
         private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.Preview);
+            Print(PrintMode.PrintPreview);
         }
 
         private void printTemplateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.Template);
+            Print(PrintMode.PrintLayout);
         }
 
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Print(PrintMode.Print);
+            Print(PrintMode.Printer);
         }
 
         private void Print(PrintMode mode)
@@ -950,7 +950,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                 }
                 // Print-to-file is used only for direct printing, which is the Ctrl+P shortcut.
                 // Menu print, preview and template always go to the wizard.
-                if (suiteControl.PrintToFileEnable && mode == PrintMode.Direct)
+                if (suiteControl.PrintToFileEnable && mode == PrintMode.SilentPrint)
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     string subjectId = string.Empty;
@@ -962,7 +962,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                     string subjectname = subjectId + " " + currentClient.LastName;
                     // For this database type, the first name is used instead of the last name in
                     // the file name. The name is trimmed, so an empty Id leaves no leading space.
-                    if (suiteControl.Database.DatabaseType == DatabaseType.NonIA)
+                    if (suiteControl.Database.DatabaseType == DatabaseType.DiskDatabase)
                     {
                         subjectname = subjectId + " " + currentClient.FirstName;
                     }

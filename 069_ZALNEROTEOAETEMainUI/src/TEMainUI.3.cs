@@ -11,7 +11,6 @@ using ZenveNo.GeneralPrintElements;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.Logic.Tools;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.UI;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TEConfig;
@@ -253,21 +252,21 @@ namespace ZALNERO.TEOAE.TEMainUI
             if (!testManager.IsHistoric)
                 return false;
 
-            // For None and MSSQLServer databases, stored reports stay editable.
-            if (suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.None || suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.MSSQLServer)
+            // For None and RemoteDatabase databases, stored reports stay editable.
+            if (suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.None || suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.RemoteDatabase)
                 return false;
 
-            if (suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.Portable)
+            if (suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.DiskDatabase)
             {
                 DateTime sessionTime = testManager.DataManagerObj.LoadedSession.ISession.CreateDate;
                 DateTime sessionDate = sessionTime.Date;
-                // On a Portable database, a session stays editable only on the local calendar day
+                // On a DiskDatabase, a session stays editable only on the local calendar day
                 // it was created.
                 if (sessionDate.Equals(DateTime.Now.Date))
                     return false;
             }
 
-            // Any other database type, or an older Portable session, is read-only.
+            // Any other database type, or an older DiskDatabase session, is read-only.
             return true;
         }
 

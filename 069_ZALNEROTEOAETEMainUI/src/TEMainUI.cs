@@ -787,9 +787,9 @@ namespace ZALNERO.TEOAE.TEMainUI
             }
             else
             {
-                if (currentClient.Gender == Gender.M)
+                if (currentClient.Gender == Gender.Male)
                     TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.MALE;
-                else if (currentClient.Gender == Gender.F)
+                else if (currentClient.Gender == Gender.Female)
                     TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.FEMALE;
             }
             echoView1.SetNormCategory(TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory);

@@ -1,4 +1,4 @@
-using ZenveNo.GeneralHardware.DeviceSync;
+using ZenveNo.DatabaseInterface;
 using Configuration;
 using ZALNERO.Titan.Suite.Impedance.Main;
 using ZALNERO.DPOAE.DPMainUI;
@@ -15,10 +15,10 @@ namespace TitanConfiguration
             // module throws ArgumentException.
             switch(moduleId)
 	        {
-                case ModuleId.SuiteSingleModeTymp: return new MainImpControl(config);
-                case ModuleId.SuiteSingleModeABRIS: return new ABRISMainUI(config);
-                case ModuleId.SuiteSingleModeDP: return new DPMainUI(config);
-                case ModuleId.SuiteSingleModeTE: return new TEMainUI(config);
+                case ModuleId.IMP: return new MainImpControl(config);
+                case ModuleId.ABRIS: return new ABRISMainUI(config);
+                case ModuleId.DPOAE: return new DPMainUI(config);
+                case ModuleId.TEOAE: return new TEMainUI(config);
                 // The id's name is put into the message so the failing value can be identified.
                 default: throw new System.ArgumentException(moduleId + " is unknown module");
 	        }

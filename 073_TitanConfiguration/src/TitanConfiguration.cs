@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using ZenveNo.GeneralHardware.DeviceSync;
+using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware;
 using Configuration;
 
@@ -16,10 +16,10 @@ namespace TitanConfiguration
             // The order of these yields is the order in which the modules are listed.
             get
             {
-                yield return ModuleId.SuiteSingleModeTymp;
-                yield return ModuleId.SuiteSingleModeABRIS;
-                yield return ModuleId.SuiteSingleModeDP;
-                yield return ModuleId.SuiteSingleModeTE;
+                yield return ModuleId.IMP;
+                yield return ModuleId.ABRIS;
+                yield return ModuleId.DPOAE;
+                yield return ModuleId.TEOAE;
             }
         }
 

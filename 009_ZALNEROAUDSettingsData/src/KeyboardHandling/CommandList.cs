@@ -1,7 +1,6 @@
 using ZALNERO.AUD.AUDCommon.Enums;
 using ZenveNo.XmlTools;
 using System.Diagnostics.CodeAnalysis;
-using ZenveNo.StdModuleInterface.SettingsDataInterface;
 
 namespace ZALNERO.AUD.SettingsData.KeyboardHandling
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.HardwareCalibration;
-using ZenveNo.Presentation.SuiteAndModuleInterface;
-using ZenveNo.Presentation.Types;
 
 namespace ZenveNo.UI.CalibrationUi.Hardware
 {

@@ -1,4 +1,3 @@
-using ZenveNo.Presentation.SuiteAndModuleInterface;
 
 namespace ZenveNo.UI.CalibrationUi.Hardware
 {

@@ -7,8 +7,6 @@ using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Audiometer;
 using ZenveNo.GeneralHardware.HitRem;
 using ZenveNo.GeneralHardware.HitRem.Calibration;
-using ZenveNo.Presentation.SuiteAndModuleInterface;
-using ZenveNo.Presentation.Types;
 
 namespace ZenveNo.UI.CalibrationUi.Hardware
 {

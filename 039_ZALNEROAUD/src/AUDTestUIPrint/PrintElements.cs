@@ -112,7 +112,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 {
                     ISession isession = currentSessions[i];
                     // Takes the first AUD session only; examiners of later sessions are ignored.
-                    if (isession.Module == ZenveNo.GeneralSuiteAndModuleInterface.ModuleType.AUD)
+                    if (isession.Module == ModuleId.AUD)
                     {
                         session = new ZALNERO.AUD.AUDData.Session(isession);
                         break;

@@ -74,7 +74,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			{
 				foreach (var ses in currentSessions)
 				{
-					if (ses != null && ses.Module == ZenveNo.GeneralSuiteAndModuleInterface.MasterModule.AUD)
+					if (ses != null && ses.Module == ZenveNo.DatabaseInterface.ModuleId.AUD)
 					{
 	                    session = new AUDData.Session(ses);
 						break;

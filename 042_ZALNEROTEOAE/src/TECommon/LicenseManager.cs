@@ -145,17 +145,17 @@ namespace ZALNERO.TEOAE.TECommon
             this.hasPressurizedLicense = license.IsLicensedGeneral(GeneralTypes.TEOAE, GeneralTypes.TEOAE_PRESSURIZED);
             this.hasPCControlledLicense = license.IsLicensedGeneral(GeneralTypes.TEOAE, GeneralTypes.TEOAE_PC_CONTROLLED);
 
-            // Clinical intensity is only re-read for GSI64 and GSI68 hardware; on any other
+            // Clinical intensity is only re-read for Partner64 and Partner68 hardware; on any other
             // hardware the flag keeps its earlier value, true at start.
-            if (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.GSI64)
-                this.hasClinicalIntensityLicense = (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.GSI64) &&
-                    license.IsLicensed(Types.GSI, Types.GSI_CLINICAL_INTENSITY);
+            if (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.Partner64)
+                this.hasClinicalIntensityLicense = (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.Partner64) &&
+                    license.IsLicensed(Types.Partner, Types.PARTNER_CLINICAL_INTENSITY);
 
-            // GSI68 checks a different license type than GSI64, although both are read under the
-            // GSI group.
-            if (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.GSI68)
-                this.hasClinicalIntensityLicense = (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.GSI68) &&
-                    license.IsLicensed(Types.GSI, Types.ILPA_CLINICAL_INTENSITY);
+            // Partner68 checks a different license type than Partner64, although both are read under the
+            // Partner group.
+            if (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.Partner68)
+                this.hasClinicalIntensityLicense = (TEConfig.TEConfig.Configuration.HardwareID == Configuration.HardwareId.Partner68) &&
+                    license.IsLicensed(Types.Partner, Types.ILPA_CLINICAL_INTENSITY);
         }
 
         /// <summary>

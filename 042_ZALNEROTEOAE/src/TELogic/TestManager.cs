@@ -28,7 +28,6 @@ using System.Threading;
 
 using System.Xml.Schema;
 
-using Configuration=TEConfig.TEConfig.Configuration;
 using ISession = ZenveNo.DatabaseInterface.ISession;
 using System.Drawing;
 
@@ -1018,7 +1017,7 @@ namespace ZALNERO.TEOAE.TELogic
             set
             {
                 earSide = value;
-                if (teMeasurement != null && Configuration.HasOnlineMode)
+                if (teMeasurement != null && TEConfig.TEConfig.Configuration.HasOnlineMode)
                 {
                     if (earSide == EarSide.LeftEar)
                     {
@@ -1156,7 +1155,7 @@ namespace ZALNERO.TEOAE.TELogic
         {
             moduleActive = true;
            
-            if (teMeasurement != null && Configuration.HasOnlineMode)
+            if (teMeasurement != null && TEConfig.TEConfig.Configuration.HasOnlineMode)
             {
                  teMeasurement.Activate();
                  if (earSide == EarSide.LeftEar)
@@ -1195,7 +1194,7 @@ namespace ZALNERO.TEOAE.TELogic
         public bool DeActivate()
         {
             moduleActive = false;
-            if (teMeasurement != null && Configuration.HasOnlineMode)
+            if (teMeasurement != null && TEConfig.TEConfig.Configuration.HasOnlineMode)
             {
                  teMeasurement.DeActivate();
             }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
 
-using ZenveNo.Database;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpErrorLogs;
@@ -153,7 +152,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             logicManager.GetProtocolSetup(protocolName, protocol);
         }
 
-        public void PrepareSyncData(ISession session)
+        public void PrepareSyncData(ZenveNo.GeneralHardware.DeviceSync.ISession session)
         {
             // The local save happens only once per session; later sync calls skip it until
             // isActualSessionSaved is reset elsewhere.
@@ -166,7 +165,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             logicManager.PrepareSyncData(session);
         }
 
-        public void PrepareOnlineSession(ISession session)
+        public void PrepareOnlineSession(ZenveNo.GeneralHardware.DeviceSync.ISession session)
         {
             // Unlike PrepareSyncData, an online session always saves locally first and then
             // reloads settings.
@@ -191,7 +190,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // so it is not saved twice.
             if (TestDataManager.Instance().HasData())
             {
-                ISession session = client.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.Impedance, createDate);
+                ZenveNo.DatabaseInterface.ISession session = client.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.IMP, createDate);
                 logicManager.Save(session);
                 session.Save();
 

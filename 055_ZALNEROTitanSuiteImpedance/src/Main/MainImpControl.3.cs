@@ -7,13 +7,11 @@ using ZenveNo.Logic;
 using ZenveNo.Logic.Tools;
 using ZenveNo.CommonTools;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.DatabaseInterface.SessionData;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.ModuleControlInterface.Contracts;
 using ZenveNo.UI;
 using ZenveNo.UI.Enums;
 using ZenveNo.GeneralHardware.Auxiliary;
@@ -460,7 +458,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 								// Yes saves into a new session named from the session prefix and
 								// the protocol name, then reloads the protocol so the manual
 								// changes are dropped.
-								ISession session = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.Impedance);
+								ISession session = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.IMP);
 								logicManager.Save(session);
 								SafeSave(session);
 								LoadCurrentSettingsFromLogicManager();

@@ -521,7 +521,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     // For this database type the file name uses the first name in place of the
                     // last name. Example: Id "17" with first name "Ann" gives "17 Ann". Trim drops
                     // the leading space when there is no Id.
-                    if (this.suiteControl.Database.DatabaseType == DatabaseType.MarkIII)
+                    if (this.suiteControl.Database.DatabaseType == DatabaseType.DiskDatabase)
                     {
                         defaultFilename = text + " " + this.currentClient.FirstName;
                     }
@@ -543,7 +543,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 else
                 {
-                    iPrintWizard.Print(PrintMode.ShowPrintDialog);
+                    iPrintWizard.Print(PrintMode.Printer);
                 }
                 // The print wizard may leave the graphs stale, so every test control is redrawn.
                 InvalidateAllControls();
@@ -598,7 +598,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 };
                 iPrintWizard.CurrentSessionsList = SessionConverter.ToStringArray(session_list);
                 iPrintWizard.TemplateId = this.logicManager.CurrentSettings.PrintTempletId;
-                iPrintWizard.Print(PrintMode.ShowPrintPage);
+                iPrintWizard.Print(PrintMode.Printer);
                 this.InvalidateAllControls();
             }
         }
@@ -615,7 +615,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 iPrintWizard.CurrentSessionsList = SessionConverter.ToStringArray(sessionList);
                 iPrintWizard.TemplateId = this.logicManager.CurrentSettings.PrintTempletId;
-                iPrintWizard.Print(PrintMode.ShowPreviewWindow);           
+                iPrintWizard.Print(PrintMode.PrintPreview);           
                 this.InvalidateAllControls();
             }
         }
@@ -649,7 +649,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 iPrintWizard.CurrentSessionsList = SessionConverter.ToStringArray(sessionList);
                 iPrintWizard.TemplateId = this.logicManager.CurrentSettings.PrintTempletId;
-                iPrintWizard.Print(PrintMode.ShowPrintLayoutPage);
+                iPrintWizard.Print(PrintMode.PrintLayout);
                 this.InvalidateAllControls();
             }
         }

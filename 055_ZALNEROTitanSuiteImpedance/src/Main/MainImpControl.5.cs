@@ -11,7 +11,6 @@ using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using ZALNERO.Titan.Suite.Impedance.ManualSettings;
 using ImpCommon;
 using ImpUIControls;
-using IConfiguration;
 using ImpSettingsUI;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
@@ -101,7 +100,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                     // Saving creates a new session named from the session prefix
                                     // plus the current protocol name, e.g. prefix "S_" and
                                     // protocol "Std" give "S_Std".
-                                    ISession iSession = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.Impedance);
+                                    ISession iSession = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.IMP);
                                     logicManager.Save(iSession);
                                     SafeSave(iSession);
                                     // The report is cleared after saving so it is not carried into

@@ -227,7 +227,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // The new session is named from a fixed prefix plus the current protocol name. After
             // saving, the last used protocol is reloaded (if any exist) to reset the screen, and
             // the report text is cleared for the next session.
-            ISession session = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.UPA);
+            ISession session = suiteControl.Database.CurrentClient.NewSession(ImpConstants.sessionPreName + logicManager.CurrentProtocolName, ModuleId.IMP);
             logicManager.Save(session);
             SafeSave(session);
             if (0 < protocolComboBox.Items.Count)

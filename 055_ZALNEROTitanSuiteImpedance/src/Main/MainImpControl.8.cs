@@ -131,7 +131,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                     // A fresh session is built from the current protocol and filled by Save, so
                     // the export reflects the on-screen results rather than a stored session.
-                    ZenveNo.DatabaseInterface.ISession isess = ieh.NewSession(logicManager.CurrentProtocolName, ZenveNo.DatabaseInterface.ModuleId.Impedance);
+                    ZenveNo.DatabaseInterface.ISession isess = ieh.NewSession(logicManager.CurrentProtocolName, ZenveNo.DatabaseInterface.ModuleId.IMP);
 
                     logicManager.Save(isess);
 
@@ -395,15 +395,15 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if(sessionComboBox.SelectedIndex == 0)//New report
                 return false;
 
-            if (this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.Suite)
+            if (this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.None)
                 return false;
 
-            if(this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.Patient)
+            if(this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.RemoteDatabase)
                 return false; //May be edited - unsigned sessions
 
-            // Client sessions stay editable only on the calendar day their session was created;
+            // DiskDatabase sessions stay editable only on the calendar day their session was created;
             // any later day makes them read-only.
-            if (this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.Client)
+            if (this.suiteControl.Database.DatabaseType == ZenveNo.DatabaseInterface.DatabaseType.DiskDatabase)
             { //only from same day (only local device)
                 DateTime softwareLoadDate = Titan.Suite.Impedance.ImpTestData.TestDataManager.Instance().iSession.CreateDate;
                 // Only the date parts are compared, so a session created at 23:50 becomes

@@ -19,7 +19,6 @@ using ZenveNo.UI;
 using IArch = IA.ArchLogic.ImpedanceArchLogic;
 using IConfig = Configuration;
 using ZenveNo.UI.UIElements.ImpScreening;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
@@ -285,9 +284,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             comboBoxAgeSelection.Items.Clear();
             AgeCategory ageCat = logicManager.GetClientAgeCategory();
             toolTip1.SetToolTip(comboBoxAgeSelection, Properties.Resources.AgeSelection);
-            // The protocol's age category overrides the client's only for the actual database.
+            // The protocol's age category overrides the client's only for the DiskDatabase.
             // Otherwise the client's own category is kept.
-            if (null != suiteControl && suiteControl.Database.DatabaseType == DatabaseType.Actual)
+            if (null != suiteControl && suiteControl.Database.DatabaseType == DatabaseType.DiskDatabase)
             {
                 if (null != logicManager.CurrentSettings)
                 {
@@ -351,7 +350,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
         public ModuleId ModuleId
         {
-            get { return ModuleId.IMPControl; }
+            get { return ModuleId.IMP; }
         }
 
         public string ModuleName

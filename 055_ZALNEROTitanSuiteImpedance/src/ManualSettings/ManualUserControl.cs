@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ImpUIControls;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZenveNo.StdModuleInterface;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Common_controls;
 using ZenveNo.GeneralSuiteAndModuleInterface;

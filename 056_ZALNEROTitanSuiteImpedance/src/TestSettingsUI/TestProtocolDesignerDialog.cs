@@ -1843,7 +1843,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // The wizard starts on the protocol's template, and whatever template it ends on is
             // written back.
             PrintWizard.TemplateId = currentProtocol.PrintTempletId;
-            PrintWizard.Print( PrintMode.TitanWithSoftLink);
+            PrintWizard.Print( PrintMode.SelectTemplate);
 
             currentProtocol.PrintTempletId = PrintWizard.TemplateId;
 

@@ -5,7 +5,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ImpCommon;
 using GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.Properties;
-using ZenveNo.StdModuleInterface.Data.Common;
 using ZenveNo.GeneralHardware.Impedance.WBT;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using System;

@@ -179,7 +179,7 @@ namespace ZenveNo.PrintWizard
 
                 // Reads sessions for every module of the current client; needs
                 // Database.CurrentClient to be non-null.
-                SessionManager manager = new SessionManager(strategy, data.Database.CurrentClient.GetSessions(ModuleId.ModuleUnknown));
+                SessionManager manager = new SessionManager(strategy, data.Database.CurrentClient.GetSessions(ModuleId.Invalid));
                 // The first current session's create date is the reference date for the Nearest
                 // and Exact rules; with none, SessionDate stays unset.
                 if (data.CurrentISessionsList != null && data.CurrentISessionsList.Length > 0 && data.CurrentISessionsList[0] != null)

@@ -105,7 +105,7 @@ namespace ZenveNo.PrintWizard
 
 			PageSettings settings = ev.PageSettings;
 			PageSettingsCache settingsCache;
-			if (printMode == PrintMode.Print)
+			if (printMode == PrintMode.Printer)
 			{
 				settingsCache = new PageSettingsCache(settings);
 				//If the range of pages to print are specified

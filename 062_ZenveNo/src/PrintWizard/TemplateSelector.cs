@@ -176,7 +176,7 @@ namespace ZenveNo.PrintWizard
             {
                 string templateId = TemplateManager.GetId((XmlElement)listViewTemplates.SelectedItems[0].Tag);
 
-                Print(PrintMode.PrintDirect, templateId);
+                Print(PrintMode.Printer, templateId);
                 // The selector closes after Print returns, whether or not the print dialog was
                 // confirmed.
                 Close();
@@ -689,7 +689,7 @@ namespace ZenveNo.PrintWizard
 
             switch (printMode)
             {
-                case PrintMode.PrintDirect:
+                case PrintMode.Printer:
                     // initialize the dialog with the default printer settings and document to print
                     printDialog.Document = printDocument;
                     // Closed before the modal print dialog opens, so it does not stay over it.

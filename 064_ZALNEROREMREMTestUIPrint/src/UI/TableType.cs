@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.StdModuleInterface;
 using ZenveNo.UI;
 using REMCommon;
 using REMSettingsData;

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using ZenveNo.License;
+using Enumerators = ZenveNo.License.Enumerators;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Tools;
 

@@ -121,7 +121,7 @@ namespace ZenveNo.MiaDatabase
 
 		#region ISession Members
 
-		public string Name { get { return moduleId == ModuleId.OmusTest ? "Unknown" : name; } }
+		public string Name { get { return moduleId == ModuleId.Screener ? "Unknown" : name; } }
 		public ModuleId Module { get { return moduleId; } }
 		public string ModuleVersion { get { return moduleVersion; } }
 		public string Platform { get { return platform; } }
@@ -310,13 +310,13 @@ namespace ZenveNo.MiaDatabase
 		{
 			switch (miaSession.RecordingSoftware)
 			{
-				case "AC440": return ModuleId.OtodynamicsAOAE;
-				case "HIT440": return ModuleId.AmplitudeDispersion;
-				case "REM440": return ModuleId.OtodynamicsRemote;
-				case "DPOAE": return ModuleId.OtodynamicsDPOAE;
-				case "TEOAE": return ModuleId.OtodynamicsTEOAE;
-				case "ABRIS": return ModuleId.IntelligentHearingSystems;
-				case "OTOREAD": return ModuleId.OmusTest;
+				case "AC440": return ModuleId.AUD;
+				case "HIT440": return ModuleId.HIT;
+				case "REM440": return ModuleId.REM;
+				case "DPOAE": return ModuleId.DPOAE;
+				case "TEOAE": return ModuleId.TEOAE;
+				case "ABRIS": return ModuleId.ABRIS;
+				case "OTOREAD": return ModuleId.Screener;
 				default: return ModuleId.None;
 			}
 		}
@@ -377,7 +377,7 @@ namespace ZenveNo.MiaDatabase
 			string[] xmlData;
 			// OmusTest data separates its parts by line breaks. Other modules use "@%", and with
 			// "@%" an empty part still counts, so "a@%" gives two parts.
-			if (moduleId == ZenveNo.DatabaseInterface.ModuleId.OmusTest)
+			if (moduleId == ZenveNo.DatabaseInterface.ModuleId.Screener)
 				xmlData = trimmed.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 			else
 				xmlData = trimmed.Split(new string[] { "@%" }, StringSplitOptions.None);

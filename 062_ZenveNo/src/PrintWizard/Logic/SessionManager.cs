@@ -139,7 +139,7 @@ namespace ZenveNo.PrintWizard.Logic
 			}
 
 			// A null sessions array gives an empty list, so the inverse then returns every module
-			// except INVALID and All.
+			// except Invalid and All.
 			if (!inverse)
 			{
 				return module.ToArray();
@@ -150,9 +150,9 @@ namespace ZenveNo.PrintWizard.Logic
 				ArrayList modules = new ArrayList(Enum.GetValues(typeof(ModuleId)));
 				foreach (ModuleId m in modules)
 				{
-					// INVALID and All are not real modules and are never part of the inverse
+					// Invalid and All are not real modules and are never part of the inverse
 					// result.
-					if ((m != ModuleId.INVALID) && (m != ModuleId.All) && (!(module.Contains(m))))
+					if ((m != ModuleId.Invalid) && (m != ModuleId.All) && (!(module.Contains(m))))
 					{
 						invertedModules.Add(m);
 					}

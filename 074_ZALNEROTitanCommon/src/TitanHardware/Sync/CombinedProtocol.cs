@@ -5,6 +5,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
     using System.IO;
     using System.Xml;
     using ZenveNo.GeneralHardware.DeviceSync;
+    using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
     using ZenveNo.XmlTools;
 
     /// <summary>

@@ -2,6 +2,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 {
     using System.Collections.Generic;
     using ZenveNo.GeneralHardware.DeviceSync;
+    using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 
     /// <summary>
     /// Holds the list of combined protocols.

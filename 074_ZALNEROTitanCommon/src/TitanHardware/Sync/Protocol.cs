@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZenveNo.XmlTools;
 using System.Xml;
 using ZenveNo.GeneralHardware;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using System.Xml;
 

@@ -3,6 +3,7 @@ using System.IO;
 using System;
 using System.Text;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZenveNo.XmlTools;
 using System.Xml;
 using ZenveNo.Compress;

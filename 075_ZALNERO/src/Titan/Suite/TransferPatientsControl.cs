@@ -6,7 +6,6 @@ using ZenveNo.ModuleControlInterface;
 using ZALNERO.Titan.Suite.Logic.Patients;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.ModuleControlInterface.Status;
 using ZenveNo.GeneralModuleInterface.FileTransfer;
 using SuiteControls;
 using ZALNERO.Titan.Suite.UI;

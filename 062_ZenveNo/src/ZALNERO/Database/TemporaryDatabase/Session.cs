@@ -17,7 +17,7 @@ namespace ZALNERO.Database.TemporaryDatabase
         private string firmwareVersion = "";
         private readonly DateTime createDate = new DateTime();
         private DateTime lastModifiedDate = new DateTime();
-        private readonly ModuleId module = ModuleId.ModuleUnknown;
+        private readonly ModuleId module = ModuleId.None;
         private string moduleVersion = "";
         private readonly MemoryStream settingsStream = new MemoryStream();
         private readonly List<ITest> tests = new List<ITest>();

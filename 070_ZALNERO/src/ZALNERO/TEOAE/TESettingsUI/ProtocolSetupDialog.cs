@@ -374,7 +374,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             string oldPrintTemplateGuid = currentProtocol.printTemplateID;
 
             PW.TemplateId = oldPrintTemplateGuid;
-            PW.Print(PrintMode.References);
+            PW.Print(PrintMode.SelectTemplate);
 
             // If the template is unchanged, there is nothing to mark dirty.
             if (oldPrintTemplateGuid == PW.TemplateId)

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 
 using ZALNERO.Titan.SuiteData;
 using ZALNERO.Titan.Suite.Logic;
@@ -47,7 +48,7 @@ namespace ZALNERO.Titan.Suite.UI
             foreach (ZenveNo.ModuleControlInterface.IModule module in mainData.Modules)
 			{
                 // Modules with an undefined id get no group.
-                if (module.ModuleId != ZenveNo.DatabaseInterface.ModuleId.Undefined)
+                if (module.ModuleId != ZenveNo.DatabaseInterface.ModuleId.None)
 				{
 					ListViewGroup group = new ListViewGroup(module.ModuleName);
 					listProtocols.Groups.Add(group);
@@ -121,7 +122,7 @@ namespace ZALNERO.Titan.Suite.UI
 					if (result == DialogResult.No)
 						continue;
 				}
-				ICombinedProtocol cp = combinedProtocols.NewCombinedProtocol(p.Name, ModuleId.Undefined);
+				ICombinedProtocol cp = combinedProtocols.NewCombinedProtocol(p.Name, ModuleId.None);
                 foreach (ZALNERO.Titan.SuiteData.Protocol dataProtocol in p.Protocols)
 				{
 					ZenveNo.ModuleControlInterface.IModule module = dataProtocol.Module;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZALNERO.Titan.Suite.Configuration;
 
 namespace ZALNERO.Titan.Suite.UI
 {

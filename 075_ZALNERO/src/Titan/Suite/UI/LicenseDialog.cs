@@ -69,7 +69,7 @@ namespace ZALNERO.Titan.Suite.UI
                 ILicense iLicense = (ILicense)this.hardware.GetInterface<ILicense>();
                 iLicense.IsLicensedGeneral(GeneralTypes.Impedance, GeneralTypes.None);
                 this.textBoxCurrentImp.Text = iLicense.GetLicenseKey();
-                iLicense.IsLicensedGeneral(GeneralTypes.DP, GeneralTypes.None);
+                iLicense.IsLicensedGeneral(GeneralTypes.DPOaeProduct, GeneralTypes.None);
                 this.textBoxCurrentDP.Text = iLicense.GetLicenseKey();
                 iLicense.IsLicensedGeneral(GeneralTypes.ABRIS, GeneralTypes.None);
                 this.textBoxCurrentABRIS.Text = iLicense.GetLicenseKey();
@@ -115,7 +115,7 @@ namespace ZALNERO.Titan.Suite.UI
                 return;
 
             ILicense iLicense = (ILicense)this.hardware.GetInterface<ILicense>();
-            iLicense.IsLicensedGeneral(GeneralTypes.DP, GeneralTypes.None);
+            iLicense.IsLicensedGeneral(GeneralTypes.DPOaeProduct, GeneralTypes.None);
             if (iLicense.SetLicenseKey(this.textBoxNewDP.Text))
             {
                 this.textBoxCurrentDP.Text = iLicense.GetLicenseKey();

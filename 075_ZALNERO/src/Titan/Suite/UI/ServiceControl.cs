@@ -5,6 +5,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenveNo.DatabaseInterface;
+using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.DeviceSync;

@@ -15,7 +15,7 @@ namespace ZALNERO.Titan.Suite.UI
         /// <summary>
         /// Newly selected module id (0 - main module)
         /// </summary>
-        private ModuleId newModuleId = ModuleId.NONE;
+        private ModuleId newModuleId = ModuleId.None;
         private System.ComponentModel.IContainer components = (System.ComponentModel.IContainer) null;
         private ZenveNo.UI.RadioButton radioButtonMain;
         private ZenveNo.UI.RadioButton radioButtonImp;
@@ -46,11 +46,11 @@ namespace ZALNERO.Titan.Suite.UI
         /// kept is the one written by the last event raised.
         /// </summary>
         private void radioButtonMain_CheckedChanged(object sender, EventArgs e) {
-            this.newModuleId = ModuleId.NONE;
+            this.newModuleId = ModuleId.None;
         }
 
         private void radioButtonImp_CheckedChanged(object sender, EventArgs e) {
-            this.newModuleId = ModuleId.ImportTester;
+            this.newModuleId = ModuleId.IMP;
         }
 
         private void radioButtonAbris_CheckedChanged(object sender, EventArgs e) {
@@ -58,11 +58,11 @@ namespace ZALNERO.Titan.Suite.UI
         }
 
         private void radioButtonDp_CheckedChanged(object sender, EventArgs e) {
-            this.newModuleId = ModuleId.DesignProtect;
+            this.newModuleId = ModuleId.DPOAE;
         }
 
         private void radioButtonTe_CheckedChanged(object sender, EventArgs e) {
-            this.newModuleId = ModuleId.TitanEditor;
+            this.newModuleId = ModuleId.TEOAE;
         }
 
         private void buttonOK_Click(object sender, EventArgs e) {
@@ -88,16 +88,16 @@ namespace ZALNERO.Titan.Suite.UI
                 newModuleId = value;
                 switch (newModuleId)
                 {
-                    case ModuleId.NONE:                        
+                    case ModuleId.None:                        
                         radioButtonMain.Checked = true;
                         break;
-                    case ModuleId.ImportTester:
+                    case ModuleId.IMP:
                         radioButtonImp.Checked = true;
                         break;
-                    case ModuleId.TitanEditor:
+                    case ModuleId.TEOAE:
                         radioButtonTe.Checked = true;
                         break;
-                    case ModuleId.DesignProtect:
+                    case ModuleId.DPOAE:
                         radioButtonDp.Checked = true;
                         break;
                     case ModuleId.ABRIS:

@@ -85,7 +85,7 @@ namespace ZALNERO.Titan.Suite.UI
             // selection used when MainLogic reports a null module.
             mainControlWrapper = AddControlModule(this.serviceControl);
 
-            foreach (ZenveNo.GeneralHardware.DeviceSync.ModuleId id in suiteConfiguration.AvailableModuleIds)
+            foreach (ZenveNo.DatabaseInterface.ModuleId id in suiteConfiguration.AvailableModuleIds)
             {
                 ZenveNo.ModuleControlInterface.IModule module = moduleCreator.CreateModule(id, suiteConfiguration);
                 modules.Add(module);
@@ -242,12 +242,12 @@ namespace ZALNERO.Titan.Suite.UI
                 //only get the ones we're licensed for
                 tabPanelModules.Items.Clear();
                 tabPanelModules.Items.Add(wrapperDictionary[serviceControl]); //always have service
-                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.TeoaeModule))
-                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Teoae)]);
-                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.DpoaeModule))
-                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Dpoae)]);
-                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.TympModule))
-                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Tymp)]);
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.TEOAE))
+                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.TEOAE)]);
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.DPOaeProduct))
+                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.DPOAE)]);
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.Impedance))
+                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.IMP)]);
                 if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.CombinedOverlayModule))
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Combined)]);
                 tabPanelModules.Invalidate(true);

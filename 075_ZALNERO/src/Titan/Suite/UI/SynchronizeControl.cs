@@ -19,7 +19,7 @@ namespace ZALNERO.Titan.Suite.UI
     using CheckBox = ZenveNo.UI.CheckBox;
     using GroupBox = ZenveNo.UI.GroupBox;
     using Label = ZenveNo.UI.Label;
-    using ModuleId = ZenveNo.GeneralHardware.DeviceSync.ModuleId;
+    using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
     using VScrollBar = ZenveNo.UI.VScrollBar;
 
     /// <summary>
@@ -142,7 +142,7 @@ namespace ZALNERO.Titan.Suite.UI
             this.moduleDictionary.Clear();
             foreach (var module in mainLogic.Modules)
             {
-                if (module.ModuleId != ModuleId.Empty)
+                if (module.ModuleId != ModuleId.None)
                 {
                     this.moduleDictionary.Add(module.ModuleId, module.ModuleSync);
                 }
@@ -224,7 +224,7 @@ namespace ZALNERO.Titan.Suite.UI
                 }
                 else
                 {
-                    if (this.database.DatabaseType == DatabaseType.Sqlite)
+                    if (this.database.DatabaseType == DatabaseType.ServerDatabase)
                     {
                         current.DatabaseClient = this.clientSearcher.AllPatients[0];
                     }

@@ -178,7 +178,7 @@ namespace ZALNERO.Titan.Suite.UI
                     formClosing();
                 // When hosted as a module, the window is hidden instead of closed so the shell can
                 // show it again.
-                if (database.DatabaseType == DatabaseType.DATABASE_AS_MODULE)
+                if (database.DatabaseType == DatabaseType.RemoteDatabase)
                 {
                     Hide();
                     e.Cancel = true;

@@ -49,7 +49,7 @@ namespace ZALNERO.Titan.Suite.UI
         /// </summary>
         /// <param name="hardware"></param>
         /// <param name="config"></param>
-        public TitanSuiteAboutBox(IGeneralHardware hardware, ZALNERO.Titan.Suite.Configuration.IConfiguration config)
+        public TitanSuiteAboutBox(IGeneralHardware hardware, Configuration.IConfiguration config)
         {
             // Required for Windows Form Designer support
             InitializeComponent();

@@ -112,7 +112,7 @@ namespace ZALNERO.VO.VOTestUIPrint
                 foreach (ISession session in currentSessions)
                 {
                     // Only VO sessions count; sessionData keeps the last one found.
-                    if (session != null && session.Module == Modules.VO)
+                    if (session != null && session.Module == ModuleId.VO)
                     {
                         sessionData = new SessionData(session);
                         sessionCount++;

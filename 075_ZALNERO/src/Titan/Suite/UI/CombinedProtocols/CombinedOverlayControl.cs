@@ -194,7 +194,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
 
 		private void OnPrint(object sender, EventArgs e)
 		{
-			mainLogic.Print(PrintMode.Report, combinedLogic.CurrentProtocol.PrintTempletId);
+			mainLogic.Print(PrintMode.Printer, combinedLogic.CurrentProtocol.PrintTempletId);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZALNERO.Titan.SuiteData;
 
 namespace ZALNERO.Titan.Suite.UI.CombinedProtocols

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI;
@@ -82,7 +83,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
     {
       foreach (IModule module in mainData.Modules)
       {
-        if (module.ModuleId == ZenveNo.DatabaseInterface.ModuleId.invalid)
+        if (module.ModuleId == ZenveNo.DatabaseInterface.ModuleId.None)
           continue;
 
         ProtocolSelectControl protocolSelect = GetProtocolControl(module.ModuleId);
@@ -264,7 +265,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       combinedLogic.Master = null;
 
       // The blank name is replaced by the combo text when Apply runs.
-      CombinedProtocol combprot = new CombinedProtocol("", ModuleId.invalid);
+      CombinedProtocol combprot = new CombinedProtocol("", ModuleId.None);
       comboBoxCombinedProtocols.Items.Add(combprot);
       comboBoxCombinedProtocols.SelectedItem = combprot;
 
@@ -327,13 +328,13 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
     {
       switch (moduleId)
       {
-        case ZenveNo.DatabaseInterface.ModuleId.imp:
+        case ZenveNo.DatabaseInterface.ModuleId.IMP:
           return protocolsImp;
-        case ZenveNo.DatabaseInterface.ModuleId.dpoae:
+        case ZenveNo.DatabaseInterface.ModuleId.DPOAE:
           return protocolsDpoae;
-        case ZenveNo.DatabaseInterface.ModuleId.abrs:
+        case ZenveNo.DatabaseInterface.ModuleId.ABRIS:
           return protocolsAbris;
-        case ZenveNo.DatabaseInterface.ModuleId.teoae:
+        case ZenveNo.DatabaseInterface.ModuleId.TEOAE:
           return protocolsTeoae;
         default:
           return null;
@@ -511,7 +512,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       // The template id round-trips: the wizard opens on the stored template, and the one chosen
       // there is written back.
       printWizard.TemplateId = combinedLogic.PrintTempletId;
-      printWizard.Print(PrintMode.ToPrinter);
+      printWizard.Print(PrintMode.SelectTemplate);
       combinedLogic.PrintTempletId = printWizard.TemplateId;
     }
 
@@ -729,7 +730,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       this.protocolsImp.Location = new System.Drawing.Point(3, 3);
       this.protocolsImp.MaximumSize = new System.Drawing.Size(1000, 54);
       this.protocolsImp.MinimumSize = new System.Drawing.Size(300, 54);
-      this.protocolsImp.ModuleId = ModuleId.imp;
+      this.protocolsImp.ModuleId = ModuleId.IMP;
       this.protocolsImp.Name = "protocolsImp";
       this.protocolsImp.Size = new System.Drawing.Size(314, 54);
       this.protocolsImp.TabIndex = 0;
@@ -744,7 +745,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       this.protocolsTeoae.Location = new System.Drawing.Point(3, 183);
       this.protocolsTeoae.MaximumSize = new System.Drawing.Size(1000, 54);
       this.protocolsTeoae.MinimumSize = new System.Drawing.Size(300, 54);
-      this.protocolsTeoae.ModuleId = ModuleId.teoae;
+      this.protocolsTeoae.ModuleId = ModuleId.TEOAE;
       this.protocolsTeoae.Name = "protocolsTeoae";
       this.protocolsTeoae.Size = new System.Drawing.Size(314, 54);
       this.protocolsTeoae.TabIndex = 3;
@@ -759,7 +760,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       this.protocolsAbris.Location = new System.Drawing.Point(3, 123);
       this.protocolsAbris.MaximumSize = new System.Drawing.Size(1000, 54);
       this.protocolsAbris.MinimumSize = new System.Drawing.Size(300, 54);
-      this.protocolsAbris.ModuleId = ModuleId.abrs;
+      this.protocolsAbris.ModuleId = ModuleId.ABRIS;
       this.protocolsAbris.Name = "protocolsAbris";
       this.protocolsAbris.Size = new System.Drawing.Size(314, 54);
       this.protocolsAbris.TabIndex = 2;
@@ -774,7 +775,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
       this.protocolsDpoae.Location = new System.Drawing.Point(3, 63);
       this.protocolsDpoae.MaximumSize = new System.Drawing.Size(1000, 54);
       this.protocolsDpoae.MinimumSize = new System.Drawing.Size(300, 54);
-      this.protocolsDpoae.ModuleId = ModuleId.dpoae;
+      this.protocolsDpoae.ModuleId = ModuleId.DPOAE;
       this.protocolsDpoae.Name = "protocolsDpoae";
       this.protocolsDpoae.Size = new System.Drawing.Size(314, 54);
       this.protocolsDpoae.TabIndex = 1;

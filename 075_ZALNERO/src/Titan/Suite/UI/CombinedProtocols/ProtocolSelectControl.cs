@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenveNo.GeneralHardware.DeviceSync;
+using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZALNERO.Titan.SuiteData;
 
 namespace ZALNERO.Titan.Suite.UI.CombinedProtocols

@@ -1,0 +1,9 @@
+namespace ZenveNo.DatabaseInterface
+{
+    public enum Gender
+    {
+        Unknown = 0,
+        Male,
+        Female
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZenveNo.DatabaseInterface
+{
+    /// <summary>
+    /// A user (examiner) of the database.
+    /// </summary>
+    public interface IUser
+    {
+    }
+}
