@@ -11,7 +11,6 @@ using ZALNERO.AUD.AUDCommon;
 using ZALNERO.AUD.SharedStructs;
 using ZenveNo.AudiogramSuiteAndModuleInterface;
 using ZenveNo.XmlTools;
-using GeneralHardware;
 using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
 using ZenveNo.StdModuleInterface.SettingsDataInterface;

@@ -7,7 +7,6 @@ using ZALNERO.AUD.AUDCommon.Enums;
 using ZALNERO.AUD.SettingsData.Periphery;
 using ZenveNo.AudiogramSuiteAndModuleInterface;
 using ZenveNo.XmlTools;
-using GeneralHardware;
 using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
 using ZenveNo.StdModuleInterface.SettingsDataInterface;

@@ -7,7 +7,7 @@ using System.Xml;
 using ZenveNo.CommonTools.VersionTools;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZenveNo.GeneralHardware.Calibration;
+using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZenveNo.GeneralHardware.HardwareCalibration;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;

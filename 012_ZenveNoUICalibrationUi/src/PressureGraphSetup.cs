@@ -6,7 +6,6 @@ namespace ZenveNo.UI.CalibrationUi
     using ZenveNo.IaGraph;
     using ZenveNo.GeneralSuiteAndModuleInterface;
 
-    using ZenveNo.GeneralHardware.HitRem.Impedance;
     using ZenveNo.GeneralHardware.HitRem;
     
 

@@ -11,6 +11,7 @@ using ZenveNo.UI;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
+using ProbeStatus = ZALNERO.DPOAE.DPCommon.ProbeStatus;
 using ZALNERO.DPOAE.DPMainUI.Properties;
 using ZALNERO.DPOAE.DPTestLogic;
 using ZALNERO.DPOAE.DPUserGuide;

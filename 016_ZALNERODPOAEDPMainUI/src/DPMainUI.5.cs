@@ -20,6 +20,7 @@ using ZenveNo.UI;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
+using ProbeStatus = ZALNERO.DPOAE.DPCommon.ProbeStatus;
 using ZALNERO.DPOAE.DPOAEReport;
 using ZALNERO.DPOAE.DPSettingsUI;
 using ZALNERO.DPOAE.DPTestLogic;

@@ -12,7 +12,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
     using ZenveNo.Logic.Tools;
     using ZenveNo.PrintWizard;
     using ZenveNo.UI;
-    using GeneralHardware.TEOAE;
+    using ZenveNo.GeneralHardware.TEOAE;
     using TECommon;
     using TETestData;
     using UI;

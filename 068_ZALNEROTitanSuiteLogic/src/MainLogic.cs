@@ -19,6 +19,7 @@ using ZenveNo.PrintWizard;
 using ZenveNo.StdModuleInterface;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Tools;
+using ZenveNo.IoTools;
 using ZenveNo.XmlTools;
 
 using ZALNERO.Titan.SuiteData;

@@ -930,13 +930,13 @@ namespace ZALNERO.TEOAE.TEMainUI
                     this.testManager.Hardware = null;
                     this.labelInstrumentImage.BackgroundImage = TEConfig.TEConfig.Configuration.HardwareImageDisconnected;
                 }
-                else if (hardware.ConnectionType == ConnectionType.SIM)
+                else if (hardware.ConnectionType == ConnectionType.Simulated)
                 {
                     this.testManager.Hardware = hardware;
                     this.labelInstrumentImage.BackgroundImage = TEConfig.TEConfig.Configuration.HardwareImageSimulation;
                     // This is always true in this branch. Simulation skips the probe checks in
                     // StartTest.
-                    testManager.IsSimulated = (hardware.ConnectionType == ConnectionType.SIM);
+                    testManager.IsSimulated = (hardware.ConnectionType == ConnectionType.Simulated);
                     testManager.CreatePrintNormDataSettings();
 
                     // The flag marks the save prompt as part of the switch to simulation, and the

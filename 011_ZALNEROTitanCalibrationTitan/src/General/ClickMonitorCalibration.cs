@@ -32,8 +32,8 @@ namespace ZALNERO.Titan.CalibrationTitan.General
             RegisterAutoSelectComboBoxes(adjustControlDamping, comboBoxSignal);
 
 			// Index 0 must stay Off, because Activate selects index 0.
-			comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.Off));
-			comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.Burst));
+			comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.MicrophoneReference));
+			comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.Click));
 		}
 
 		public void Activate(IGeneralHardware hardware)
@@ -144,7 +144,7 @@ namespace ZALNERO.Titan.CalibrationTitan.General
 			}
 
 			// Gain can only be calculated while a test signal is playing.
-			buttonCalculateGain.Enabled = (selectedValue != SignalType.Off);
+			buttonCalculateGain.Enabled = (selectedValue != SignalType.MicrophoneReference);
 		}
 
 		private void adjustControlDamping_ValueChanged(object sender, System.EventArgs e)

@@ -74,7 +74,7 @@ namespace ZALNERO.Titan.CalibrationTitan.General
     private void AddTransducerTypes(System.Windows.Forms.ComboBox comboBox, OutputTransducer outputTransducer)
     {
       // Unknown is put first so every box offers a "not set" entry ahead of the supported types.
-      comboBox.SetEnumWrappers(setup.GetSupportedTransducerTypes(outputTransducer).Prepend(TransducerType.Unknown));
+      comboBox.SetEnumWrappers(setup.GetSupportedTransducerTypes(outputTransducer).Prepend(TransducerType.None));
     }
 
     private void Setup_ProbeShoulderBoxStatusChanged(bool probeStatusOn, bool shoulderBoxStatusOn)
@@ -269,12 +269,12 @@ namespace ZALNERO.Titan.CalibrationTitan.General
 
       CableType cableType = (CableType)(EnumWrapper<CableType>)this.comboBoxCableType.SelectedItem;
 
-      TransducerType contraEar = TransducerType.Unknown;
+      TransducerType contraEar = TransducerType.None;
       CheckTransducerType(this.comboBoxContra.GetSelectedEnumWrapperItem<TransducerType>(), ref contraEar);
       // Only the first known value is kept: the contra selection wins, then the stereo headset,
       // then pure tone. For example, contra None with headset TDH39 passes TDH39.
       CheckTransducerType(this.comboBoxStereoHeadset.GetSelectedEnumWrapperItem<TransducerType>(), ref contraEar);
-      CheckTransducerType(TransducerType.PureTone, ref contraEar); //always pure tone for probe
+      CheckTransducerType(TransducerType.Probe, ref contraEar); //always pure tone for probe
 
       setup.ProgramCableType(cableType, contraEar);
 
@@ -285,7 +285,7 @@ namespace ZALNERO.Titan.CalibrationTitan.General
 
     private static void CheckTransducerType(TransducerType? selected, ref TransducerType transducerType)
     {
-      if (transducerType == TransducerType.Unknown && selected.HasValue)
+      if (transducerType == TransducerType.None && selected.HasValue)
         transducerType = selected.Value;      
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZenveNo.GeneralHardware;
-using ZenveNo.GeneralHardware.Calibration;
+using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZenveNo.UI.CalibrationUi;
 
 namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous

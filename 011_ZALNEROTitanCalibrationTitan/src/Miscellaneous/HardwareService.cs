@@ -57,9 +57,9 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
             // Serial and shoulder-box editing appear only in service mode.
             this.groupBoxChangeSerial.Visible = serviceMode;
             this.groupBoxSholderBoxType.Visible = serviceMode;
-            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.Unknown);
-            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.OriginalProbeShoulderBox);
-            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.Titan48ChannelsProbeShoulderBox);
+            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.Undefined);
+            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.Impedance);
+            this.comboBoxShoulderBoxType.Items.Add(ShoulderBoxStatus.Interface);
         }
 
         /// <summary>

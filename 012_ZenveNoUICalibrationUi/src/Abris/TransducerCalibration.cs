@@ -46,7 +46,7 @@ namespace ZenveNo.UI.CalibrationUi.Abris
          setup = hardware.GetInterface<IAbrisSetup>();
          // Calibration only goes ahead with the probe in phantom ZALNERO. Otherwise activation
          // throws.
-         if (shoulderBoxStatus.ShoulderBoxStatus != ShoulderBoxStatus.ProbeInPhantomIA)
+         if (shoulderBoxStatus.ShoulderBoxStatus != ShoulderBoxStatus.Abr)
          {
             throw new NotSupportedException();
          }
@@ -123,19 +123,19 @@ namespace ZenveNo.UI.CalibrationUi.Abris
          // Transducer types not listed here leave the instruction text unchanged.
          switch (transducer)
          {
-            case TransducerType.Probe1:
-            case TransducerType.ShoulderBox:
+            case TransducerType.TDH39:
+            case TransducerType.DD45:
                instructionsControl.Text = string.Format(instructionText, Resources.Coupler318_1);
                break;
-            case TransducerType.Blob:
-            case TransducerType.ProbeDirect:
-            case TransducerType.ProbeSerienPuls:
+            case TransducerType.EarTone3A:
+            case TransducerType.CIR55:
+            case TransducerType.EarCupSanibel:
                instructionsControl.Text = string.Format(instructionText, Resources.Coupler711);
                break;
          }
 
          // A 1000 Hz sine always comes first, so the list is never empty.
-         comboBoxSignal.Items.Add(new SignalWrapper(SignalType.Sine, 1000));
+         comboBoxSignal.Items.Add(new SignalWrapper(SignalType.Tone, 1000));
          foreach (CalibrationInfo calibrationInfo in abrisStandard.GetCalibrationInfos(transducer, outputTransducer))
          {
             comboBoxSignal.Items.Add(new SignalWrapper(calibrationInfo.Signal, calibrationInfo.Frequency));

@@ -229,7 +229,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 			foreach (OutputTransducer output in setup.SupportedOutputs)
 			{
 				// Outputs with an undefined transducer type are never offered.
-				if (setup.GetTransducerSetup(output).TransducerType == TransducerType.NotDefined)
+				if (setup.GetTransducerSetup(output).TransducerType == TransducerType.Undefined)
 				{
 					continue;
 				}
@@ -447,7 +447,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 			double hl;
 			double spl;
 
-			if (standard.CalibrationMethod == LevelMode.HL)
+			if (standard.CalibrationMethod == LevelMode.Hl)
 			{
 				spl = measurement.CalibrationLevel;
 				// Example: with 70 dB SPL and an HlSplConversion of 7.5, the HL shown is 62.5.

@@ -18,7 +18,7 @@ namespace ZenveNo.UI.CalibrationUi.Dpoae
     private IDpoaeSetup setup;
     private IProbeShoulderBoxStatus probeShoulderBoxStatus;
     private TransducerType transducerType;
-    private OutputTransducer outputTransducer = OutputTransducer.Probe;
+    private OutputTransducer outputTransducer = OutputTransducer.IpsilateralGenerator;
     private readonly string storedMicFormat;
 
     public TransducerCalibration()
@@ -192,11 +192,11 @@ namespace ZenveNo.UI.CalibrationUi.Dpoae
     {
       switch (errorRange)
       {
-        case (ErrorRange.WithInNorm):
+        case (ErrorRange.None):
           return Properties.Resources.ValueWithInNorm;
-        case (ErrorRange.BellowNorm):
+        case (ErrorRange.Low):
           return Properties.Resources.ValueBelowNorm;
-        case (ErrorRange.AboveNorm):
+        case (ErrorRange.High):
           return Properties.Resources.ValueAboveNorm;
         default:
           throw new ArgumentException();
@@ -213,9 +213,9 @@ namespace ZenveNo.UI.CalibrationUi.Dpoae
     {
       switch (erroRange)
       {
-        case (ErrorRange.BellowNorm):
+        case (ErrorRange.Low):
           return Properties.Resources.WarningGainIsToLow;
-        case (ErrorRange.AboveNorm):
+        case (ErrorRange.High):
           return Properties.Resources.WarningGainIsToHigh;
         // There is no WithInNorm message, so a within-norm gain event throws here.
         default:
@@ -244,7 +244,7 @@ namespace ZenveNo.UI.CalibrationUi.Dpoae
       foreach (OutputTransducer output in setup.SupportedOutputs)
       {
         TransducerType transducerType = setup[output];
-        if (transducerType != TransducerType.None)
+        if (transducerType != TransducerType.Undefined)
           comboBoxOutput.Items.Add(
             new EnumWrapper<OutputTransducer>(output));
       }

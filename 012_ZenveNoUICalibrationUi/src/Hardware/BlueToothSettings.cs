@@ -33,7 +33,7 @@ namespace ZenveNo.UI.CalibrationUi.Hardware
                 comboBoxBaudRate.SelectedItem = bluetoothSetup.BaudRate;
                 // The module is set to Pinged while this screen is active; Deactivate sets it back
                 // to Off.
-                bluetoothSetup.BluetoothStatus = BluetoothStatus.Pinged;
+                bluetoothSetup.BluetoothStatus = BluetoothStatus.CommandMode;
             }
         }
 
@@ -41,7 +41,7 @@ namespace ZenveNo.UI.CalibrationUi.Hardware
         {
             if (bluetoothSetup != null)
             {
-                bluetoothSetup.BluetoothStatus = BluetoothStatus.Off;
+                bluetoothSetup.BluetoothStatus = BluetoothStatus.DataMode;
             }
             base.Deactivate();
         }

@@ -163,9 +163,9 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 		{
 			switch (errorRange)
 			{
-				case ErrorRange.InRange: return Resources.ValueWithInNorm;
-				case ErrorRange.OutOfRangeMin: return Resources.ValueBelowNorm;
-				case ErrorRange.OutOfRangeMax: return Resources.ValueAboveNorm;
+				case ErrorRange.None: return Resources.ValueWithInNorm;
+				case ErrorRange.Low: return Resources.ValueBelowNorm;
+				case ErrorRange.High: return Resources.ValueAboveNorm;
 				default: throw new ArgumentException();
 			}
 		}
@@ -179,10 +179,10 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 				var warningText = "";
 				switch (errorRagne)
 				{
-					case ErrorRange.OutOfRangeMin: warningText = Resources.WarningGainIsToLow; break;
+					case ErrorRange.Low: warningText = Resources.WarningGainIsToLow; break;
 					// no warning if value is in range
-					case ErrorRange.InRange: return;
-					case ErrorRange.OutOfRangeMax: warningText = Resources.WarningGainIsToHigh; break;
+					case ErrorRange.None: return;
+					case ErrorRange.High: warningText = Resources.WarningGainIsToHigh; break;
 				}
 
 				// show warning

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Impedance.Calibration;
+using SignalType = ZenveNo.GeneralHardware.Impedance.Calibration.SignalType;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.Logic.Tools;
 
@@ -19,7 +20,7 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
             EnumWrapper<OutputTransducer>.SetResourceManager(Properties.Resources.ResourceManager);
         }
 
-        OutputTransducer outputTransducer = OutputTransducer.LeftProbe;
+        OutputTransducer outputTransducer = OutputTransducer.Probe;
 
         private ITransducerCalibration measurement;
         private IImpedanceStandard standard;

@@ -34,7 +34,7 @@ namespace ZenveNo.UI.CalibrationUi.TEOAE
             storedMicFormat = labelStoredMic.Text;
             RegisterAutoSelectComboBoxes(adjustControlDamping, comboBoxSignal);
 
-            comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.NbOn));
+            comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.ReferenceMeasurement));
             comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.Offset));
             comboBoxSignal.Items.Add(new EnumWrapper<SignalType>(SignalType.White));
         }
@@ -128,7 +128,7 @@ namespace ZenveNo.UI.CalibrationUi.TEOAE
                 // Suppresses adjustControlDamping_ValueChanged, so loading the stored value
                 // neither writes it back nor raises ValuesChanged.
                 updating = true;
-                adjustControlDamping.Minimum = signal == SignalType.NbOn ? 45 : 30;
+                adjustControlDamping.Minimum = signal == SignalType.ReferenceMeasurement ? 45 : 30;
                 adjustControlDamping.Value = teoaeCalibration.CalibrationValue;
                 updating = false;
                 labelCalibrationLevel.Text = string.Format(calibrationLevelText, teoaeCalibration.CalibrationLevel);
@@ -148,7 +148,7 @@ namespace ZenveNo.UI.CalibrationUi.TEOAE
             }
             // Gain calculation, and with it the store warning, is available for every signal
             // except NbOn.
-            buttonCalculateGain.Enabled = signal != SignalType.NbOn;
+            buttonCalculateGain.Enabled = signal != SignalType.ReferenceMeasurement;
         }
 
         private void adjustControlDamping_ValueChanged(object sender, EventArgs e)
@@ -188,9 +188,9 @@ namespace ZenveNo.UI.CalibrationUi.TEOAE
         {
             switch (errorRange)
             {
-                case ErrorRange.UpperRange:
+                case ErrorRange.High:
                     return Resources.WarningGainIsToLow;
-                case ErrorRange.LowerRange:
+                case ErrorRange.Low:
                     return Resources.WarningGainIsToHigh;
                 default:
                     // Any new ErrorRange member needs its own case, or this throws.

@@ -6,7 +6,6 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralHardware.TEOAE;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.TEOAE;
 
 namespace ZALNERO.TEOAE.TELogic
 {
@@ -106,8 +105,8 @@ namespace ZALNERO.TEOAE.TELogic
         {
             // The device ear is deliberately swapped when forwarded: a LEFT report goes on as
             // Right and a RIGHT report as Left.
-            if (side == Ear.LEFT) tm.onTEOAESync(EarSide.Right,sdata,bdata,edata);
-            if (side == Ear.RIGHT) tm.onTEOAESync(EarSide.Left,sdata,bdata,edata);
+            if (side == Ear.Left) tm.onTEOAESync(EarSide.Right,sdata,bdata,edata);
+            if (side == Ear.Right) tm.onTEOAESync(EarSide.Left,sdata,bdata,edata);
         }
     }
 }

@@ -1564,7 +1564,7 @@ namespace ZALNERO.TEOAE.TELogic
         public EarSide ConvertSuiteEarSideToTEEarSide(ZenveNo.GeneralHardware.DeviceSync.Side s)
         {            
             switch (s) { 
-                case ZenveNo.GeneralHardware.DeviceSync.Side.RightLeft : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BothEars;
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Both : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BothEars;
                 case ZenveNo.GeneralHardware.DeviceSync.Side.Left : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LeftEar;
                 case ZenveNo.GeneralHardware.DeviceSync.Side.Right : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar;
             }
@@ -1622,9 +1622,9 @@ namespace ZALNERO.TEOAE.TELogic
             hwMeas.RecordingWindowsStart = ts.RecordingWindowStart;
             hwMeas.RecordingWindowsEnd = ts.RecordingWindowEnd;
             hwMeas.StimulusLevel = ts.StimulusLevel;
-            hwMeas.StimulusPolarity = ts.StimulusPolarity;
+            hwMeas.StimulusPolarity = (ZenveNo.GeneralHardware.TEOAE.StimulusPolarity)ts.StimulusPolarity;
             hwMeas.StimulusTolerance = ts.StimulusTolerance;
-            hwMeas.StimulusType = ts.Stimulustype;
+            hwMeas.StimulusType = (ZenveNo.GeneralHardware.TEOAE.StimulusType)ts.Stimulustype;
             hwMeas.WaveReproducabilityStart = ts.WaveReproducabilityStart;
             hwMeas.WaveReproducabilityEnd = ts.WaveReproducabilityEnd;
             hwMeas.MinTotalOAE = ts.MinTotalOAE;
@@ -1633,7 +1633,7 @@ namespace ZALNERO.TEOAE.TELogic
                 hwMeas.MinTotalOAE = IntValues.INT16_OFF;
             }
             hwMeas.MinOAE = ts.MinOAE;
-            hwMeas.Masking = ts.Masking;
+            hwMeas.Masking = (ZenveNo.GeneralHardware.TEOAE.MaskingSignal)ts.Masking;
             hwMeas.HiPassFilter = ts.HiPassCutOff;            
             hwMeas.PassReferEnabled = ts.PassReferEnable;
             hwMeas.StopCriteriaEnabled = ts.EnableStopCriteria;

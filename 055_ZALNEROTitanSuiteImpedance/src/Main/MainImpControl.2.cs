@@ -18,6 +18,7 @@ using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.DatabaseInterface;
+using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZenveNo.UI;
 using ZenveNo.UI.ControlSettings;
 
@@ -153,7 +154,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             logicManager.GetProtocolSetup(protocolName, protocol);
         }
 
-        public void PrepareSyncData(ISession session)
+        public void PrepareSyncData(ZenveNo.GeneralHardware.DeviceSync.ISession session)
         {
             // The local save happens only once per session; later sync calls skip it until
             // isActualSessionSaved is reset elsewhere.
@@ -166,7 +167,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             logicManager.PrepareSyncData(session);
         }
 
-        public void PrepareOnlineSession(ISession session)
+        public void PrepareOnlineSession(ZenveNo.GeneralHardware.DeviceSync.ISession session)
         {
             // Unlike PrepareSyncData, an online session always saves locally first and then
             // reloads settings.
@@ -702,7 +703,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // A pressed probe or a too-loud stimulus lets the shoulder box start a test, but only
             // when the module is active.
-            if (this.probe_Status == ProbeStatus.PressedLeft || this.probe_Status == ProbeStatus.PressedRight || this.probe_Status == ProbeStatus.StimulusLeftTooLoud || this.probe_Status == ProbeStatus.StimulusRightTooLoud)
+            if (this.probe_Status == ProbeStatus.ProbeTipInEar || this.probe_Status == ProbeStatus.Measuring || this.probe_Status == ProbeStatus.StimulusLevelTooHigh || this.probe_Status == ProbeStatus.BackgroundNoiseTooHigh)
             {
                 if (this.icloseDialog == null)
                 {
@@ -717,7 +718,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     icloseDialog.CloseDialog();
                 }
             }
-            else if (this.probe_Status == ProbeStatus.NoHeadphoneConnected && !logicManager.IsRunnig())
+            else if (this.probe_Status == ProbeStatus.NotConnected && !logicManager.IsRunnig())
             {
                 if (this.icloseDialog == null)
                 {
@@ -728,7 +729,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     icloseDialog.CloseDialog();
                 }
             }
-            else if (this.probe_Status == ProbeStatus.NoHeadphoneConnected && logicManager.IsRunnig() == true && isActivated == true)
+            else if (this.probe_Status == ProbeStatus.NotConnected && logicManager.IsRunnig() == true && isActivated == true)
             {
                 startButton_Click(null, null);
             }
@@ -757,7 +758,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     this.probeStatusMonitor.ProbeStatusEvent += new ProbeStatusDelegate(MainImpControl_ProbeStatusEvent);
                     // The monitor is configured and started only after the handler is attached, so
                     // no status event is missed.
-                    this.probeStatusMonitor.Type = ProbeStatusType.ProbeStatusEveryDegree;
+                    this.probeStatusMonitor.Type = ProbeStatusType.Standard;
                     this.probeStatusMonitor.Start();
                 }
             }

@@ -321,7 +321,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 return;
 			
 			// Manual mode needs a connected probe; without one, the UI switches back to automatic.
-			if(probe_Status == ProbeStatus.ProbeNotConnected)
+			if(probe_Status == ProbeStatus.NotConnected)
             {
 				ImpConstants.IMPMessageBox(this, Properties.Resources.err_ProbeNotConnected,
 				                           MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -913,7 +913,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			// The ear is sent only when a receiver is set and the hardware is known and connected;
 			// a timeout is ignored.
 			if (SetTestEarOnHW != null && logicManager.HasGeneralHardware())
-				if (logicManager.GetIGeneralHardware().ConnectionType != ZenveNo.GeneralHardware.ConnectionType.Unknown)
+				if (logicManager.GetIGeneralHardware().ConnectionType != ZenveNo.GeneralHardware.ConnectionType.None)
 					if (logicManager.IsConnected()) {
 						try // Temporary for removal of TimeoutException - May 2016
 						{

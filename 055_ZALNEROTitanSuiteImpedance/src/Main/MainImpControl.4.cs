@@ -776,7 +776,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 });
                 return;
             }
-            if (probeStatus == ProbeStatus.PROBE_NOT_CALIBRATED)
+            if (probeStatus == ProbeStatus.ProbeTypeDisagree)
             {
                 ImpConstants.IMPMessageBox(this, Resources.str_ProbeNotCalibrated, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // Clearing the test index disables start until a calibrated probe reports again.
@@ -786,7 +786,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
             // Settings are reloaded on READY only when no combined test is running and no test has
             // just finished, so results on screen are not overwritten.
-            if (probeStatus == ProbeStatus.PROBE_READY
+            if (probeStatus == ProbeStatus.DetectingStimulus
                 && logicManager.CombinedProtocol == false
                 && logicManager.TestState != TitanTestState.COMBINED_TEST_RUNNING
                 && this.onTestDone == false)
@@ -799,11 +799,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // value.
             this.probe_Status = probeStatus;
             this.UpdateProbeStatusUIElements(probeStatus);
-            if (probeStatus == ProbeStatus.PROBE_NOTFOUND && this.logicManager.IsRunnig())
+            if (probeStatus == ProbeStatus.NotConnected && this.logicManager.IsRunnig())
             {
                 this.logicManager.StopAllTests();
             }
-            if (this.probe_Status == ProbeStatus.PROBE_NOTFOUND)
+            if (this.probe_Status == ProbeStatus.NotConnected)
             {
                 // Losing the probe marks the hardware maximum to be re-read.
                 // CheckNewHWMaximalAvailable reacts to this before test setup opens.
@@ -820,7 +820,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             ProbeStatus probeStatus2 = probeStatus;
             switch (probeStatus2)
             {
-                case ProbeStatus.PROBE_OPEN:
+                case ProbeStatus.DetectingStimulus:
                     // The right ear blinks green and the left shows steady green, so the side can
                     // be told apart by the LED.
                     if (this.logicManager.Earside == EarSide.RIGHTEAR)
@@ -834,28 +834,28 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     this.labelProbeStatus.Text = Resources.str_Open;
                     return;
 
-                case ProbeStatus.PROBE_BLOCKED:
+                case ProbeStatus.ProbeTipBlocked:
                     this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
                     this.labelProbeStatus.Text = Resources.srt_Blocking;
                     return;
 
-                case ProbeStatus.PROBE_SOFTLEAK:
+                case ProbeStatus.ProbeTipLeaking:
                     this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
                     this.labelProbeStatus.Text = Resources.str_Leaking;
                     return;
 
-                case ProbeStatus.INEAR:
-                case ProbeStatus.INEAR_SEALED:
+                case ProbeStatus.ProbeTipInEar:
+                case ProbeStatus.Measuring:
                     this.statusLED1.StatusColor = StatusLED.StatusColors.BLUE;
                     this.labelProbeStatus.Text = Resources.str_InEar;
                     return;
 
-                case ProbeStatus.PROBE_NOTFOUND:
+                case ProbeStatus.NotConnected:
                     this.statusLED1.StatusColor = StatusLED.StatusColors.GRAY;
                     this.labelProbeStatus.Text = Resources.str_NoProbe;
                     return;
 
-                case ProbeStatus.PROBE_AMBIENT_NOISE:
+                case ProbeStatus.BackgroundNoiseTooHigh:
                     this.statusLED1.StatusColor = StatusLED.StatusColors.RED;
                     this.labelProbeStatus.Text = Resources.str_TooNoisy;
                     return;

@@ -339,7 +339,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                         // Code 3 means the front-end is missing; the message depends on whether a
                         // transducer or a shoulder box is expected.
-                        if (shoulderBoxStatus == ShoulderBoxStatus.Transducer)
+                        if (shoulderBoxStatus == ShoulderBoxStatus.Interface)
                         {
                             return Resources.err_TransducerNotConnected;
                         }
@@ -527,7 +527,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // Blocks the calling thread for half a second between switching the LED and
                 // restarting the monitor in manual tympanometry mode.
                 Thread.Sleep(500);
-                this.probeStatusMonitor.Type = ProbeStatusType.manualTympanometry;
+                this.probeStatusMonitor.Type = ProbeStatusType.Standard;
                 this.probeStatusMonitor.Start();
             }
         }

@@ -18,8 +18,6 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware;
-using ZenveNo.GeneralHardware.Define;
-using ZenveNo.GeneralHardware.Defines;
 using ZALNERO.Titan.Suite.Impedance.ImpHardware;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ImpConfig;

@@ -27,10 +27,6 @@ using ZenveNo.PrintWizard.PrintCommon;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
 using ZenveNo.PrintWizard.PrintElements;
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZenveNo.GeneralHardware.Auxiliary.EtsFunctions;
-using ZenveNo.GeneralHardware.CAA;
-using ZenveNo.GeneralHardware.CAA.Wrappers.Calibration;
-using ZenveNo.GeneralHardware.Constants;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.Help;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -125,7 +121,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         private bool onTestDone = false;
         protected bool loadingSessionDone = true;
 
-        private ShoulderBoxStatus shoulderBoxStatus = ShoulderBoxStatus.NotConnected;
+        private ShoulderBoxStatus shoulderBoxStatus = ShoulderBoxStatus.Disconnected;
 
         PrintToFileSettings printToFileSettings = new PrintToFileSettings();
         
@@ -560,10 +556,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     {
                         // Simulation hardware shows the disconnected image. Before switching, the
                         // user is asked whether to save actual data.
-                        if (hardware.ConnectionType == ZenveNo.GeneralHardware.ConnectionType.Simulation)
+                        if (hardware.ConnectionType == ZenveNo.GeneralHardware.ConnectionType.Simulated)
                         {
                             logicManager.SetHardware(hardware);
-                            logicManager.UseSimulation = hardware.ConnectionType == ZenveNo.GeneralHardware.ConnectionType.Simulation ? true : false;
+                            logicManager.UseSimulation = hardware.ConnectionType == ZenveNo.GeneralHardware.ConnectionType.Simulated ? true : false;
 
                             tableLayoutPicturePanel.BackgroundImage = Properties.Resources.Disconnected_200x100;
                             SaveDataBeforeChangingToSimulation();

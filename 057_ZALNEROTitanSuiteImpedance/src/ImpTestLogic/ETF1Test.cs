@@ -94,7 +94,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 testMeasurement.EarVolumeMeasurement += new TympEarVolumeDelegate(hwMeas_EarVolumeMeasurementFromSyncData);                    
                 testMeasurement.EndMeasurement += new EndMeasurementDelegate(EndMeasurementFromSyncData);
 
-                testMeasurement.TympType = TympType.eETF;
+                testMeasurement.TympType = TympType.ETFNonPerforated;
                 testMeasurement.StartPressure = testSettings.StartPressure;
                 testMeasurement.StopPressure = testSettings.StopPressure;
                 testMeasurement.ProbeFrequency = 226;

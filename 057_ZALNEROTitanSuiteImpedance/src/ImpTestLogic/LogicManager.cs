@@ -126,7 +126,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if( hardware != null )
             {
-                if( hardware.ConnectionType != ConnectionType.NONE )
+                if( hardware.ConnectionType != ConnectionType.None )
                 {
                     LicenseHolder.Instance().InitLicenseManager( hardware );
                 }
@@ -1111,7 +1111,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             else
             {
-                return ConnectionType.NONE;
+                return ConnectionType.None;
             }
         }
 
@@ -1547,13 +1547,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             switch( eSide )
             {
-                case ZenveNo.GeneralHardware.DeviceSync.Side.NONE:
+                case ZenveNo.GeneralHardware.DeviceSync.Side.None:
                     return EarSide.NONE;
-                case ZenveNo.GeneralHardware.DeviceSync.Side.LEFT:
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Left:
                     return EarSide.LeftEar;
-                case ZenveNo.GeneralHardware.DeviceSync.Side.RIGHT:
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Right:
                     return EarSide.RightEar;
-                case ZenveNo.GeneralHardware.DeviceSync.Side.BOTH:
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Both:
                     return EarSide.BothEars;
                 default:
                     return EarSide.NONE;

@@ -3,13 +3,12 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ImpCommon;
-using GeneralHardware;
+using ZenveNo.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZenveNo.StdModuleInterface.Data.Common;
 using ZenveNo.GeneralHardware.Impedance.WBT;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using System;
-using ZenveNo.GeneralHardware.Impedance.Tymp;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

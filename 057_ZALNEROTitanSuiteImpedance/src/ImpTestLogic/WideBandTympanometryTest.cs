@@ -208,20 +208,20 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             switch (pumpSpeed)
             {
                 case PumpSpeed.PumpSpeedSlow:
-                    return TympPumpSpeed.PumpSpeedSlow;
+                    return TympPumpSpeed.Slow;
 
                 case PumpSpeed.PumpSpeedMedium:
-                    return TympPumpSpeed.PumpSpeedMedium;
+                    return TympPumpSpeed.Medium;
 
                 case PumpSpeed.PumpSpeedFast:
-                    return TympPumpSpeed.PumpSpeedFast;
+                    return TympPumpSpeed.Fast;
 
                 case PumpSpeed.PumpSpeedFast2:
-                    return TympPumpSpeed.PumpSpeedHighSpeed;
+                    return TympPumpSpeed.Maximum;
 
                 // Unlisted pump speeds fall back to the very slow device speed.
                 default:
-                    return TympPumpSpeed.PumpSpeedVerySlow;
+                    return TympPumpSpeed.Slow;
             }
         }
 

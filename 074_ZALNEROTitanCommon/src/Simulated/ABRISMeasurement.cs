@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Common.Simulated
         private bool runningTest;
         private double rejectionlevel;
         private double attenuatorfactor = 1;
-        private SignalType stimulitype = SignalType.ClickLag;
+        private SignalType stimulitype = SignalType.STG6_Barn;
         private bool showOutputAsCurve = true;
         private bool showNoiseAsCurve = true;
         private int timeout;
@@ -226,8 +226,8 @@ namespace ZALNERO.Titan.Common.Simulated
 
         private string filepath = "";
 
-        private TransducerType transducerLeft = TransducerType.Unknown;
-        private TransducerType transducerRight = TransducerType.Unknown;
+        private TransducerType transducerLeft = TransducerType.None;
+        private TransducerType transducerRight = TransducerType.None;
 
         public TransducerType TransducerRight
         {
@@ -404,10 +404,10 @@ namespace ZALNERO.Titan.Common.Simulated
                 {
                     // Probe checks are simulated only when one of the ears uses a TAT035
                     // transducer.
-                    if (transducerLeft != TransducerType.TAT035 && transducerRight != TransducerType.TAT035) return;
+                    if (transducerLeft != TransducerType.Probe && transducerRight != TransducerType.Probe) return;
 
                     onMessage(ABRISMessageType.ElectrodeCheck, "Probe check...");
-                    ABRISProbeStatus status = ABRISProbeStatus.Ok;
+                    ABRISProbeStatus status = ABRISProbeStatus.OK;
 
                     int num = Convert.ToInt16(commands);
 
@@ -424,8 +424,8 @@ namespace ZALNERO.Titan.Common.Simulated
                             break;
                         case 16: status = ABRISProbeStatus.UnexpectedProbeLeft; break;
                         case 32: status = ABRISProbeStatus.UnexpectedProbeRight; break;
-                        case 64: status = ABRISProbeStatus.Ok; break; // burn-in probe
-                        case 128: status = ABRISProbeStatus.Ok; break; // probe check probe
+                        case 64: status = ABRISProbeStatus.OK; break; // burn-in probe
+                        case 128: status = ABRISProbeStatus.OK; break; // probe check probe
                     }
                     onProbeCheck(status, "");
                     // This waits about one second but stops early once StopRawData clears
@@ -547,7 +547,7 @@ namespace ZALNERO.Titan.Common.Simulated
 
                     // Only these stimulus types carry separate Hi and Lo levels. Other types use a
                     // single level and mark the Lo value as ABRISNULL.
-                    if (stimulitype == SignalType.ClickAG || stimulitype == SignalType.NarrowBand)
+                    if (stimulitype == SignalType.STG6_Kvinna || stimulitype == SignalType.NB)
                     {
                         // Both
                         stim1HI = Convert.ToInt16(param[1]);
@@ -557,7 +557,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     int stim2HI = Convert.ToInt16(param[4]);
                     int stim2LO = ABRISNULL;
 
-                    if (stimulitype == SignalType.ClickAG || stimulitype == SignalType.NarrowBand)
+                    if (stimulitype == SignalType.STG6_Kvinna || stimulitype == SignalType.NB)
                     {
                         // Both
                         stim2HI = Convert.ToInt16(param[3]);
@@ -573,7 +573,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     // side, both ears are reported, right first.
                     if (earside == EarSide.Left)
                     {
-                        if (transducerLeft == TransducerType.TAT035)
+                        if (transducerLeft == TransducerType.Probe)
                         {
                             ShowReadyData(stim2HI, stim2LO, residual, EarSide.Left);
                         }
@@ -624,27 +624,27 @@ namespace ZALNERO.Titan.Common.Simulated
                 // refilled for the left ear. Receivers must copy it if they keep it.
                 if (earside != EarSide.Left)
                 {
-                    if (passRightHi == 1) result.Hi_or_both = TestResult.Pass;
-                    else if (manualStop) result.Hi_or_both = TestResult.Stopped;
-                    else result.Hi_or_both = TestResult.Fail;
+                    if (passRightHi == 1) result.Hi_or_both = TestResult.OK;
+                    else if (manualStop) result.Hi_or_both = TestResult.Interupted;
+                    else result.Hi_or_both = TestResult.Warning;
 
-                    if (passRightLo == -1) result.Lo = TestResult.NotTested;
-                    else if (passRightLo == 1) result.Lo = TestResult.Pass;
-                    else if (manualStop) result.Lo = TestResult.Stopped;
-                    else result.Lo = TestResult.Fail;
+                    if (passRightLo == -1) result.Lo = TestResult.None;
+                    else if (passRightLo == 1) result.Lo = TestResult.OK;
+                    else if (manualStop) result.Lo = TestResult.Interupted;
+                    else result.Lo = TestResult.Warning;
 
                     if (onEndTest != null) onEndTest(result, (int)EarSide.Right);
                 }
                 if (earside != EarSide.Right)
                 {
-                    if (passLeftHi == 1) result.Hi_or_both = TestResult.Pass;
-                    else if (manualStop) result.Hi_or_both = TestResult.Stopped;
-                    else result.Hi_or_both = TestResult.Fail;
+                    if (passLeftHi == 1) result.Hi_or_both = TestResult.OK;
+                    else if (manualStop) result.Hi_or_both = TestResult.Interupted;
+                    else result.Hi_or_both = TestResult.Warning;
 
-                    if (passLeftLo == -1) result.Lo = TestResult.NotTested;
-                    else if (passLeftLo == 1) result.Lo = TestResult.Pass;
-                    else if (manualStop) result.Lo = TestResult.Stopped;
-                    else result.Lo = TestResult.Fail;
+                    if (passLeftLo == -1) result.Lo = TestResult.None;
+                    else if (passLeftLo == 1) result.Lo = TestResult.OK;
+                    else if (manualStop) result.Lo = TestResult.Interupted;
+                    else result.Lo = TestResult.Warning;
 
                     if (onEndTest != null) onEndTest(result, (int)EarSide.Left);
                 }
@@ -687,21 +687,21 @@ namespace ZALNERO.Titan.Common.Simulated
             if (side == EarSide.Right) { realHi = passRightHi; realLo = passRightLo; }
 
             readyData.side = (int)side;
-            readyData.results.Hi_or_both = TestResult.InProgress;
+            readyData.results.Hi_or_both = TestResult.Unknown;
 
             // With a second value present, the first value drives the Lo flags and the second
             // drives the Hi flags. Without it, the first value alone drives Hi and Lo is reported
             // as not tested.
             if (stim2 != ABRISNULL)
             {
-                readyData.results.Lo = TestResult.InProgress;
+                readyData.results.Lo = TestResult.Unknown;
 
                 passLo = GetPass(stim1, currentTime, passLo);
                 passHi = GetPass(stim2, currentTime, passHi);
             }
             else
             {
-                readyData.results.Lo = TestResult.NotTested;
+                readyData.results.Lo = TestResult.None;
                 passHi = GetPass(stim1, currentTime, passHi);
             }
             // A side that has already passed is not sent again, because GetPass keeps returning 1
@@ -709,8 +709,8 @@ namespace ZALNERO.Titan.Common.Simulated
             if (passHi == 1 && realHi == 1) updateHi = false;  // No need to send new data
             if (passLo == 1 && realLo == 1) updateLo = false;  // No need to send new data
 
-            if (passHi == 1) readyData.results.Hi_or_both = TestResult.Pass;
-            if (passLo == 1) readyData.results.Lo = TestResult.Pass;
+            if (passHi == 1) readyData.results.Hi_or_both = TestResult.OK;
+            if (passLo == 1) readyData.results.Lo = TestResult.OK;
 
             readyData.residual = resNoise; // Residual
             readyData.globalTestTime = currentTime;

@@ -49,7 +49,7 @@ namespace ZALNERO.Titan.Common.Simulated
 
         private readonly Interpolation interpolation;
         private Random random;
-        private TympPumpSpeed pumpSpeed = TympPumpSpeed.Normal;
+        private TympPumpSpeed pumpSpeed = TympPumpSpeed.Medium;
         private double pauseTime = 3;
 
         private double resolution = 10;

@@ -7,7 +7,6 @@ using ZenveNo.GeneralHardware.HardwareCalibration;
 using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZenveNo.GeneralHardware.OAE;
 using ZALNERO.Titan.Common.TitanHardware.Calibration;
-using ZenveNo.GeneralHardware.Calibration;
 using ZALNERO.Titan.Common.TitanHardware.ABRIS;
 using ZALNERO.Titan.Common.TitanHardware.Auxiliary;
 using ZALNERO.Titan.Common.TitanHardware.Impedance;

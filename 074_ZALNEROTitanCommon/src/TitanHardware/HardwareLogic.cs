@@ -1,5 +1,4 @@
 using ZenveNo.UsbCommunication;
-using ZenveNo.BlueToothCommunication;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Bluetooth;
 

@@ -1,6 +1,5 @@
 using ZenveNo.GeneralHardware;
 using ZenveNo.StandardCommunication;
-using ZenveNo.StandardCommunication.Types;
 
 namespace ZALNERO.Titan.Common.TitanHardware {
     /// <summary>

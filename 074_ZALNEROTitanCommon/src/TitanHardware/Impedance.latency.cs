@@ -4,7 +4,6 @@ using System.IO;
 using ZenveNo.CommonTools;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;
-using ZenveNo.StandardCommunication.Displays;
 
 
 namespace ZALNERO.Titan.Common.TitanHardware {

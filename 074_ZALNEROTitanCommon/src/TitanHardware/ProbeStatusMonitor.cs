@@ -80,7 +80,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
     public bool ShoulderBoxConnected
     {
-      get { return !(shoulderBoxStatus == ShoulderBoxStatus.None); }
+      get { return !(shoulderBoxStatus == ShoulderBoxStatus.Disconnected); }
     }
 
     public ShoulderBoxStatus ShoulderBoxStatus

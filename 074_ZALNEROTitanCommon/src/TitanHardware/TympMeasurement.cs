@@ -271,7 +271,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 stopPressure = value;
             }
         }
-        private TympPumpSpeed pumpSpeed = TympPumpSpeed.Speed200;
+        private TympPumpSpeed pumpSpeed = TympPumpSpeed.Medium;
         public TympPumpSpeed PumpSpeed
         {
             get { return pumpSpeed; }

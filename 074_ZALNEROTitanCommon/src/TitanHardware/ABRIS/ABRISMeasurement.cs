@@ -72,12 +72,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
         private ShoulderBoxStatus shoulderboxStatus;
         private ShortExtensionCableStatus cableStatus;
 
-        private TransducerType transducerProbeType = TransducerType.Undefined;
-        private TransducerType transducerContraType = TransducerType.Undefined;
-        private TransducerType transducerHeadsetType = TransducerType.Undefined;
+        private TransducerType transducerProbeType = TransducerType.None;
+        private TransducerType transducerContraType = TransducerType.None;
+        private TransducerType transducerHeadsetType = TransducerType.None;
 
-        private TransducerType transducerLeft = TransducerType.Undefined;
-        private TransducerType transducerRight = TransducerType.Undefined;
+        private TransducerType transducerLeft = TransducerType.None;
+        private TransducerType transducerRight = TransducerType.None;
         private int currentTime = 0;
 
         private int passLeftHi = -1;
@@ -197,7 +197,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
             ShoulderBoxStatus newBoxStatus = calibrationSetup.ShoulderBoxStatus;
             if (shoulderboxStatus != newBoxStatus)
             {
-                if (newBoxStatus == ShoulderBoxStatus.PreAmpOn)
+                if (newBoxStatus == ShoulderBoxStatus.Abr)
                 {
                     DoStartRawData();
                     onMessage(ABRISMessageType.StartMeasurement, "");
@@ -215,7 +215,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
                 return;
 
             //Sound is not playing
-            if (shoulderboxStatus != ShoulderBoxStatus.PreAmpOn && onError != null)
+            if (shoulderboxStatus != ShoulderBoxStatus.Abr && onError != null)
             {
                 onMessage(ABRISMessageType.ErrorInfo,
                     ZALNERO.Titan.Common.TitanHardware.Properties.Resources.String_ConnectPreAmp);
@@ -384,7 +384,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
             // After every test the EEG monitor restarts, and the probe monitor also restarts when
             // a probe was detected.
             bool changedTransducer = false;
-            if (transducerProbeType != TransducerType.Undefined)
+            if (transducerProbeType != TransducerType.None)
                 changedTransducer = true;
             SendABRISMonitorCommand(true, changedTransducer);
         }
@@ -463,7 +463,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
             //Ready data
             if (earside == EarSide.Left)
             {
-                if (transducerLeft == TransducerType.T50)
+                if (transducerLeft == TransducerType.Probe)
                     ShowReadyData(stim1Neg, stim2Neg, resNoise, EarSide.Left);
                 else
                     ShowReadyData(stim1Imp, stim2Imp, resNoise, EarSide.Left);
@@ -474,7 +474,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
             }
             else //Both earside
             {
-                if (transducerLeft == TransducerType.T50 && transducerRight == TransducerType.T50)
+                if (transducerLeft == TransducerType.Probe && transducerRight == TransducerType.Probe)
                 {
                     //To be shure we have not done the test on both sides
                     earside = prevEarside;
@@ -662,7 +662,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
 
             // Both ears with a probe on each side cannot be measured, so the class falls back to
             // the last single ear.
-            if (earside == EarSide.Both && transducerLeft == TransducerType.T50 && transducerRight == TransducerType.T50)
+            if (earside == EarSide.Both && transducerLeft == TransducerType.Probe && transducerRight == TransducerType.Probe)
             {
                 earside = prevEarside;
             }
@@ -781,9 +781,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
             get
             {
                 int index = -1;
-                if (transducerLeft == TransducerType.T50 || transducerRight == TransducerType.T50)
+                if (transducerLeft == TransducerType.Probe || transducerRight == TransducerType.Probe)
                 {
-                    if (transducerContraType == TransducerType.Undefined)
+                    if (transducerContraType == TransducerType.None)
                     {
                         index = 0;
                     }
@@ -791,7 +791,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
                 if (index == -1 && this.earside == EarSide.Both)
                 {
                     //Same transducer
-                    if (transducerLeft == TransducerType.T51H || transducerLeft == TransducerType.TipInsert || transducerLeft == TransducerType.T51T)
+                    if (transducerLeft == TransducerType.EarCupSanibel || transducerLeft == TransducerType.EarTone3A || transducerLeft == TransducerType.TDH39)
                     {
                         if (transducerLeft == transducerRight)
                         {
@@ -801,14 +801,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
                 }
                 if (index == -1 && this.earside == EarSide.Left)
                 {
-                    if (transducerLeft == TransducerType.T51H || transducerLeft == TransducerType.TipInsert || transducerLeft == TransducerType.T51T)
+                    if (transducerLeft == TransducerType.EarCupSanibel || transducerLeft == TransducerType.EarTone3A || transducerLeft == TransducerType.TDH39)
                     {
                         index = 5;
                     }
                 }
                 if (index == -1 && this.earside == EarSide.Right)
                 {
-                    if (transducerRight == TransducerType.T51H || transducerRight == TransducerType.TipInsert || transducerRight == TransducerType.T51T)
+                    if (transducerRight == TransducerType.EarCupSanibel || transducerRight == TransducerType.EarTone3A || transducerRight == TransducerType.TDH39)
                     {
                         index = 6;
                     }
@@ -940,7 +940,7 @@ Image img, int showpassrefer)
                 SendGetABRISHWConfig(tHardware.Communication, false);
                 // Without the pre-amp, transducer reading is handed to the event thread, which
                 // retries after a delay.
-                if (shoulderboxStatus != ShoulderBoxStatus.PreAmpOn && onMessage != null)
+                if (shoulderboxStatus != ShoulderBoxStatus.Abr && onMessage != null)
                 {
                     eventType = EventType.Boot;
                     eventReady.Set();
@@ -1142,10 +1142,10 @@ Image img, int showpassrefer)
                     prevEarside = earside;
                 this.earside = (EarSide)value;
 
-                if (transducerProbeType != TransducerType.Undefined)
+                if (transducerProbeType != TransducerType.None)
                 {
-                    transducerLeft = TransducerType.Undefined;
-                    transducerRight = TransducerType.Undefined;
+                    transducerLeft = TransducerType.None;
+                    transducerRight = TransducerType.None;
 
                     // With a probe present, Both is set back to the previous single ear through
                     // this same property. The nested call sends the ear command as well, so the
@@ -1153,9 +1153,9 @@ Image img, int showpassrefer)
                     if (this.earside == EarSide.Both)
                         Earside = (int)prevEarside;
                     if (this.earside == EarSide.Left)
-                        transducerLeft = TransducerType.T50;
+                        transducerLeft = TransducerType.Probe;
                     if (this.earside == EarSide.Right)
-                        transducerRight = TransducerType.T50;
+                        transducerRight = TransducerType.Probe;
 
                     if (onTransducerChangeEvent != null && !runningTest && !waitForTransducerChoise)
                     {
@@ -1369,19 +1369,19 @@ Image img, int showpassrefer)
             switch (hEnum)
             {
                 case HwTransducerType.IowProbe:
-                    return TransducerType.T50;
+                    return TransducerType.Probe;
                 case HwTransducerType.TDH39:
                 case HwTransducerType.DD45:
-                    return TransducerType.T51T;
+                    return TransducerType.TDH39;
                 case HwTransducerType.CIR55:
-                    return TransducerType.T51ER;
+                    return TransducerType.CIR55;
                 case HwTransducerType.EarTone3A:
                 case HwTransducerType.EarTone5A:
-                    return TransducerType.TipInsert;
+                    return TransducerType.EarTone3A;
                 case HwTransducerType.EarCupSanibel:
-                    return TransducerType.T51H;
+                    return TransducerType.EarCupSanibel;
                 default:
-                    return TransducerType.Undefined;
+                    return TransducerType.None;
             }
         }
 
@@ -1406,16 +1406,16 @@ Image img, int showpassrefer)
                 string message = "";
                 if (forceChoiseIfNeeded)
                 {
-                    transducerLeft = TransducerType.Undefined;
-                    transducerRight = TransducerType.Undefined;
+                    transducerLeft = TransducerType.None;
+                    transducerRight = TransducerType.None;
                 }
-                if (transducerProbeType != TransducerType.Undefined && transducerHeadsetType != TransducerType.Undefined)
+                if (transducerProbeType != TransducerType.None && transducerHeadsetType != TransducerType.None)
                 {
                     if (!forceChoiseIfNeeded)
                         if (transducerLeft != transducerHeadsetType || transducerRight != transducerHeadsetType)
                             if (transducerLeft != transducerProbeType && transducerRight != transducerProbeType ||
-                                (transducerLeft != TransducerType.Undefined &&
-                                 transducerRight != TransducerType.Undefined))
+                                (transducerLeft != TransducerType.None &&
+                                 transducerRight != TransducerType.None))
                             {
                                 forceChoiseIfNeeded = true;
                             }
@@ -1430,7 +1430,7 @@ Image img, int showpassrefer)
                     }
                 }
                 else
-                if (transducerHeadsetType != TransducerType.Undefined)
+                if (transducerHeadsetType != TransducerType.None)
                 {
                     transducerLeft = transducerHeadsetType;
                     transducerRight = transducerHeadsetType;
@@ -1440,7 +1440,7 @@ Image img, int showpassrefer)
                     else if (earside == EarSide.Both)
                         earside = prevEarside;
                 }
-                else if (transducerProbeType != TransducerType.Undefined)
+                else if (transducerProbeType != TransducerType.None)
                 {
                     // A probe can test only one ear, so Both falls back to the last single ear.
                     if (earside == EarSide.Both && prevEarside != EarSide.Both)
@@ -1448,12 +1448,12 @@ Image img, int showpassrefer)
                         Earside = (int)prevEarside;
                     }
                     if (earside == EarSide.Left)
-                        transducerLeft = TransducerType.T50;
+                        transducerLeft = TransducerType.Probe;
                     if (earside == EarSide.Right)
-                        transducerRight = TransducerType.T50;
+                        transducerRight = TransducerType.Probe;
                 }
 
-                if (transducerRight == TransducerType.Undefined && transducerLeft == TransducerType.Undefined)
+                if (transducerRight == TransducerType.None && transducerLeft == TransducerType.None)
                 {
                     message = ZALNERO.Titan.Common.TitanHardware.Properties.Resources.String_ConnectTransducer;
                 }
@@ -1494,27 +1494,27 @@ Image img, int showpassrefer)
 
                 if (transducerProbeType != transducerLeft && transducerProbeType != transducerRight)
                 {
-                    transducerProbeType = TransducerType.Undefined;
+                    transducerProbeType = TransducerType.None;
                 }
                 if (transducerContraType != transducerLeft && transducerContraType != transducerRight)
                 {
-                    transducerContraType = TransducerType.Undefined;
+                    transducerContraType = TransducerType.None;
                 }
                 if (transducerHeadsetType != transducerLeft && transducerHeadsetType != transducerRight)
                 {
-                    transducerHeadsetType = TransducerType.Undefined;
+                    transducerHeadsetType = TransducerType.None;
                 }
-                if (transducerLeft != TransducerType.Undefined && transducerRight != TransducerType.Undefined)
+                if (transducerLeft != TransducerType.None && transducerRight != TransducerType.None)
                 {
                     if (transducerLeft != transducerRight)
                     {
-                        if (transducerHeadsetType != TransducerType.Undefined)
-                            if (transducerContraType == TransducerType.Undefined)
+                        if (transducerHeadsetType != TransducerType.None)
+                            if (transducerContraType == TransducerType.None)
                                 throw new Exception("Wrong transducer configuration");
                     }
                 }
                 bool changedTransducer = false;
-                if (transducerProbeType != TransducerType.Undefined)
+                if (transducerProbeType != TransducerType.None)
                     changedTransducer = true;
 
                 // A running monitor is switched off before it is started again with the new
@@ -1646,8 +1646,8 @@ Image img, int showpassrefer)
             {
                 //Both
                 case (char)0:
-                    this.TransducerLeft = TransducerType.T50;
-                    this.TransducerRight = TransducerType.T50;
+                    this.TransducerLeft = TransducerType.Probe;
+                    this.TransducerRight = TransducerType.Probe;
                     break;
                 //Right
                 case (char)1:
@@ -1662,20 +1662,20 @@ Image img, int showpassrefer)
                     switch (resulttype)
                     {
                         case 2:
-                            this.TransducerLeft = TransducerType.T51T;
-                            this.TransducerRight = TransducerType.T51T;
+                            this.TransducerLeft = TransducerType.TDH39;
+                            this.TransducerRight = TransducerType.TDH39;
                             break;
                         case 8:
-                            this.TransducerLeft = TransducerType.TipInsert;
-                            this.TransducerRight = TransducerType.TipInsert;
+                            this.TransducerLeft = TransducerType.EarTone3A;
+                            this.TransducerRight = TransducerType.EarTone3A;
                             break;
                         case 16:
-                            this.TransducerLeft = TransducerType.TipInsert;
-                            this.TransducerRight = TransducerType.TipInsert;
+                            this.TransducerLeft = TransducerType.EarTone3A;
+                            this.TransducerRight = TransducerType.EarTone3A;
                             break;
                         case 128:
-                            this.TransducerLeft = TransducerType.T51H;
-                            this.TransducerRight = TransducerType.T51H;
+                            this.TransducerLeft = TransducerType.EarCupSanibel;
+                            this.TransducerRight = TransducerType.EarCupSanibel;
                             break;
                         case 256:
                             this.TransducerLeft = TransducerType.Other;
@@ -1743,21 +1743,21 @@ Image img, int showpassrefer)
                     currentTime = timeInSeconds / 10;
                     if (earside == EarSide.Left)
                     {
-                        if (transducerLeft == TransducerType.T50)
+                        if (transducerLeft == TransducerType.Probe)
                             ShowReadyData(stim1Imp_450a, stim2Imp_1000a, resultadjust, EarSide.Left);
                         else
                             ShowReadyData(stim1_450a, stim2_1000a, resultadjust, EarSide.Left);
                     }
                     else if (earside == EarSide.Right)
                     {
-                        if (this.transducerRight != TransducerType.T50 && this.transducerContraType != TransducerType.Undefined)
+                        if (this.transducerRight != TransducerType.Probe && this.transducerContraType != TransducerType.None)
                             ShowReadyData(stim1_450a, stim2_1000a, resultadjust, EarSide.Right);
                         else
                             ShowReadyData(stim1Imp_450a, stim2Imp_1000a, resultadjust, EarSide.Right);
                     }
                     else //Both earside
                     {
-                        if (transducerLeft == TransducerType.T50 && transducerRight == TransducerType.T50)
+                        if (transducerLeft == TransducerType.Probe && transducerRight == TransducerType.Probe)
                         {
                             //To be shure we have not done the test on both sides
                             earside = prevEarside;
@@ -1970,7 +1970,7 @@ Image img, int showpassrefer)
                     {
                         param.ReadInt16();
                         ShoulderBoxStatus obs = (ShoulderBoxStatus)param.ReadInt16();
-                        if (obs == ShoulderBoxStatus.PreAmpOn && obs != shoulderboxStatus)
+                        if (obs == ShoulderBoxStatus.Abr && obs != shoulderboxStatus)
                         {
                             onMessage(ABRISMessageType.StartMeasurement, "");
                         }
@@ -1984,7 +1984,7 @@ Image img, int showpassrefer)
                         transducerProbeType = GetTransducerFromHardwareEnum(probe);
                         transducerContraType = GetTransducerFromHardwareEnum(contra);
                         transducerHeadsetType = GetTransducerFromHardwareEnum(headset);
-                        if (shoulderboxStatus != ShoulderBoxStatus.PreAmpOn && onError != null)
+                        if (shoulderboxStatus != ShoulderBoxStatus.Abr && onError != null)
                         {
                             onMessage(ABRISMessageType.ErrorInfo,
                                 ZALNERO.Titan.Common.TitanHardware.Properties.Resources.String_ConnectPreAmp);
@@ -2107,9 +2107,9 @@ Image img, int showpassrefer)
                     earside = 2;
                 else //Both ears
                 {
-                    if (transducerLeft == TransducerType.T50)
+                    if (transducerLeft == TransducerType.Probe)
                         earside = 2;
-                    else if (transducerRight == TransducerType.T50)
+                    else if (transducerRight == TransducerType.Probe)
                         earside = 1;
                 }
 
@@ -2136,8 +2136,8 @@ Image img, int showpassrefer)
 
         private void ClearEventParams()
         {
-            param1 = TransducerType.Undefined;
-            param2 = TransducerType.Undefined;
+            param1 = TransducerType.None;
+            param2 = TransducerType.None;
             param3 = "";
             param4 = new List<TransducerChoiceEnum>();
             param5 = earside;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.Auxiliary.Calibration;
 using ZenveNo.GeneralHardware.Common;
@@ -66,12 +67,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 			// Each bound raises its own event, and only when a handler is attached.
 			if (gain < normMin && ProbeMichrophoneGainOutOfRange != null)
 			{
-				ProbeMichrophoneGainOutOfRange(ErrorRange.Min, normMin);
+				ProbeMichrophoneGainOutOfRange(ErrorRange.Low, normMin);
 			}
 			double normMax = calibrationNorms.GetProbeMicrophoneGainNormMax();
 			if (gain > normMax && ProbeMichrophoneGainOutOfRange != null)
 			{
-				ProbeMichrophoneGainOutOfRange(ErrorRange.Max, normMax);
+				ProbeMichrophoneGainOutOfRange(ErrorRange.High, normMax);
 			}
 		}
 
@@ -111,7 +112,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 			// The receiver is registered before the device is switched on, so gain events sent
 			// right after start are not missed.
 			comm.SetEventReceiver((ushort) MeasurementEvent.ClickMicrophoneProbe, MicrophoneGainMeasured);
-			transducerType = calibrationSetup[OutputTransducer.ProbeClickMonitor];
+			transducerType = calibrationSetup[OutputTransducer.Probe];
 			if (signal == SignalType.MicrophoneReference)
 			{
 				StartReference();
@@ -219,9 +220,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 			{
 				case TransducerType.None:
 					return HwTransducerType.Undefined;
-				case TransducerType.InsertIowaProbe:
+				case TransducerType.Probe:
 					return HwTransducerType.IowProbe;
-				case TransducerType.ClickMonitorIowaProbe:
+				case TransducerType.IowaProbe:
 					return HwTransducerType.IowaProbe;
 				default:
 					throw new ArgumentException();

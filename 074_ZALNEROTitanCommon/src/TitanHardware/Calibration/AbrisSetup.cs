@@ -61,11 +61,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             switch (outputTransducer)
             {
                 case OutputTransducer.ProbeCh2:
-                    return ZenveNo.GeneralHardware.Common.OutputTransducer.InsertProbes;
+                    return ZenveNo.GeneralHardware.Common.OutputTransducer.Probe;
                 case OutputTransducer.Headset1Left:
-                    return ZenveNo.GeneralHardware.Common.OutputTransducer.HeadsetAntimeridian;
+                    return ZenveNo.GeneralHardware.Common.OutputTransducer.StereoHeadset;
                 case OutputTransducer.Headset1Right:
-                    return ZenveNo.GeneralHardware.Common.OutputTransducer.HeadsetMeridian;
+                    return ZenveNo.GeneralHardware.Common.OutputTransducer.MaskingHeadset;
                 default:
                     throw new NotSupportedException("Transducer not supported by impedance: " + outputTransducer);
             }
@@ -75,11 +75,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             switch (outputTransducer)
             {
-                case ZenveNo.GeneralHardware.Common.OutputTransducer.InsertProbes:
+                case ZenveNo.GeneralHardware.Common.OutputTransducer.Probe:
                     return OutputTransducer.ProbeCh2;
-                case ZenveNo.GeneralHardware.Common.OutputTransducer.HeadsetAntimeridian:
+                case ZenveNo.GeneralHardware.Common.OutputTransducer.StereoHeadset:
                     return OutputTransducer.Headset1Left;
-                case ZenveNo.GeneralHardware.Common.OutputTransducer.HeadsetMeridian:
+                case ZenveNo.GeneralHardware.Common.OutputTransducer.MaskingHeadset:
                     return OutputTransducer.Headset1Right;
                 default:
                     // Unknown outputs map to None so that the batch Apply can skip them instead of
@@ -171,9 +171,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             switch (transducerType)
             {
-                case ZenveNo.GeneralHardware.Common.TransducerType.InsertIowaProbe:
+                case ZenveNo.GeneralHardware.Common.TransducerType.Probe:
                     return((ZenveNo.GeneralHardware.ABRIS.TransducerType)TransducerTypeIA.IoP);
-                case ZenveNo.GeneralHardware.Common.TransducerType.ClickMonitorIowaProbe:
+                case ZenveNo.GeneralHardware.Common.TransducerType.IowaProbe:
                     return((ZenveNo.GeneralHardware.ABRIS.TransducerType)TransducerTypeIA.IoWP_Probe);
                 case ZenveNo.GeneralHardware.Common.TransducerType.TDH39:
                     return ZenveNo.GeneralHardware.ABRIS.TransducerType.TDH39;

@@ -275,9 +275,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     switch (calibrationSetup.CableType)
                     {
                         // Cable errors are ignored for these cable types.
-                        case CableType.CableD20ML2ML:
-                        case CableType.TwoIndependentCablesD20ML:
-                        case CableType.TwoIndependentCablesD20MLCalibrationD20ML:
+                        case CableType.Disconnected:
+                        case CableType.Unknown:
+                        case CableType.ProbeOnly:
                             break;
 
                         default:

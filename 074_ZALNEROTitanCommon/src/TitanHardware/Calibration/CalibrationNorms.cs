@@ -9,6 +9,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
     using ZenveNo.GeneralHardware.OAE.Calibration;
     using ZenveNo.GeneralHardware.Auxiliary.Calibration;
     using ZenveNo.GeneralHardware.TEOAE.Calibration;
+    using SignalType = ZenveNo.GeneralHardware.TEOAE.Calibration.SignalType;
 
     /// <summary>
     /// Min and max calibration limits for impedance, OAE, auxiliary and TEOAE, loaded once from XML

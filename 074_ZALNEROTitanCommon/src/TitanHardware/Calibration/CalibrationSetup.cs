@@ -8,11 +8,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
     using ZenveNo.GeneralHardware.Auxiliary;
     using ZenveNo.GeneralHardware.Common;
     using ZenveNo.GeneralHardware.Common.Calibration;
-    using ZenveNo.GeneralHardware.Impedance.Calibration;
-    using ZenveNo.GeneralHardware.ABRIS.Calibration;
-    using ZenveNo.GeneralHardware.ABRIS.Calibration.Implementation;
-    using ZenveNo.GeneralHardware.OAE.Calibration;
-    using ZenveNo.GeneralHardware.OAE.Calibration.Implementation;
+    using IImpedanceSetup = ZenveNo.GeneralHardware.Impedance.Calibration.IImpedanceSetup;
+    using IAbrisSetup = ZenveNo.GeneralHardware.ABRIS.Calibration.IAbrisSetup;
+    using IDpoaeSetup = ZenveNo.GeneralHardware.OAE.Calibration.IDpoaeSetup;
     using ZenveNo.StandardCommunication;
     using ZenveNo.XmlTools;
     using ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration;
@@ -55,7 +53,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         /// Ordiometric hardware transducer type for transducer in the TPH channel
         /// </summary>
         private HwTransducerType headsetTranducerType= HwTransducerType.Unknown;
-        private CableType cableType= CableType.Undefined;
+        private CableType cableType= CableType.Unknown;
 
         private readonly ImpedanceSetup impedanceSetup;
 
@@ -196,10 +194,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             get
             {
                 yield return OutputTransducer.Probe;
-                yield return OutputTransducer.Chassis;
-                yield return OutputTransducer.Contra;
-                yield return OutputTransducer.Headset;
-                yield return OutputTransducer.Inc;
+                yield return OutputTransducer.Pressure;
+                yield return OutputTransducer.ContraEar;
+                yield return OutputTransducer.StereoHeadset;
+                yield return OutputTransducer.MaskingHeadset;
             }
         }
 
@@ -307,7 +305,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     "The current shoulder box does not support cable programming.");
             }
 
-            if (cableType == CableType.Unsupported)
+            if (cableType == CableType.ProbeOnly)
             {
                 throw new NotSupportedException(
                     "The cable cannot be set to unsupported mode.");
@@ -358,13 +356,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             switch (hwTransducerType)
             {
                 case HwTransducerType.IowProbe:
-                    return TransducerType.IowProbe;
+                    return TransducerType.Probe;
                 case HwTransducerType.IowaProbe:
                     return TransducerType.IowaProbe;
                 case HwTransducerType.TDH39:
-                    return TransducerType.Tdh39P;
+                    return TransducerType.TDH39;
                 case HwTransducerType.CIR55:
-                    return TransducerType.Cir;
+                    return TransducerType.CIR55;
                 // A hardware EarTone3A maps to TDH39T for non-ABR outputs and to EarTone3A only
                 // when abrType is true. The reverse conversion maps both back to EarTone3A, so the
                 // round trip is not one-to-one.
@@ -397,13 +395,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 case TransducerType.None:
                     return HwTransducerType.Undefined;
-                case TransducerType.IowProbe:
+                case TransducerType.Probe:
                     return HwTransducerType.IowProbe;
                 case TransducerType.IowaProbe:
                     return HwTransducerType.IowaProbe;
-                case TransducerType.Tdh39P:
+                case TransducerType.TDH39:
                     return HwTransducerType.TDH39;
-                case TransducerType.Cir:
+                case TransducerType.CIR55:
                     return HwTransducerType.CIR55;
                 case TransducerType.TDH39T:
                 case TransducerType.EarTone3A:
@@ -497,24 +495,24 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 if ((short)this.contraTranducerType != 0)
                 {
-                    this.cableType = CableType.A;
+                    this.cableType = CableType.Bone;
                 }
                 else if ((short)this.headsetTranducerType != 0)
                 {
-                    this.cableType = CableType.B;
+                    this.cableType = CableType.Headset;
                 }
                 else if (contraControlLocked)
                 {
-                    this.cableType = CableType.NotConnected;
+                    this.cableType = CableType.Disconnected;
                 }
                 else
                 {
-                    this.cableType = CableType.Unsupported;
+                    this.cableType = CableType.ProbeOnly;
                 }
             }
             else
             {
-                this.cableType = CableType.Undefined;
+                this.cableType = CableType.Unknown;
             }
 
             // Listeners receive plain booleans: probe present when the status is nonzero, shoulder
@@ -549,7 +547,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 return;
             }
 
-            this.outputTypes[OutputTransducer.Contra] = ReadNextType(
+            this.outputTypes[OutputTransducer.ContraEar] = ReadNextType(
                 ref pars,
                 false);
 
@@ -562,22 +560,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 ref pars,
                 true);
 
-            this.outputTypes[OutputTransducer.Headset] = headsetTransducerType;
+            this.outputTypes[OutputTransducer.StereoHeadset] = headsetTransducerType;
 
-            // OutputTransducer.Chassis is not sent by the hardware
-            this.outputTypes[OutputTransducer.Inc] = headsetTransducerType;
+            // OutputTransducer.Pressure is not sent by the hardware
+            this.outputTypes[OutputTransducer.MaskingHeadset] = headsetTransducerType;
         }
 
         private void SetOutputTypes(HwTransducerType probeTranducerType, HwTransducerType contraTranducerType, HwTransducerType headsetTranducerType)
         {
             this.outputTypes[OutputTransducer.Probe] = ConvertTransducerType(probeTranducerType, false);
             // Chassis takes the probe's transducer type.
-            this.outputTypes[OutputTransducer.Chassis] = ConvertTransducerType(probeTranducerType, false);
-            this.outputTypes[OutputTransducer.Contra] = ConvertTransducerType(contraTranducerType, false);
+            this.outputTypes[OutputTransducer.Pressure] = ConvertTransducerType(probeTranducerType, false);
+            this.outputTypes[OutputTransducer.ContraEar] = ConvertTransducerType(contraTranducerType, false);
             // Only the headset and Inc paths use the ABR mapping, so EarTone3A stays EarTone3A
             // there.
-            this.outputTypes[OutputTransducer.Headset] = ConvertTransducerType(headsetTranducerType, true);
-            this.outputTypes[OutputTransducer.Inc] = ConvertTransducerType(headsetTranducerType, true);
+            this.outputTypes[OutputTransducer.StereoHeadset] = ConvertTransducerType(headsetTranducerType, true);
+            this.outputTypes[OutputTransducer.MaskingHeadset] = ConvertTransducerType(headsetTranducerType, true);
         }
     }
 }

@@ -70,7 +70,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 case OutputTransducer.IpsilateralGenerator:
                 case OutputTransducer.IpsilateralBiasTone:
-                    return HwTransducer.Ipsi;
+                    return HwTransducer.Probe;
 
                 // Contralateral is grouped with the default branch, so it throws instead of being
                 // silently mapped.
@@ -86,7 +86,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             switch (transducerType)
             {
-                case CommonTransducerType.IowProbe:
+                case CommonTransducerType.Probe:
                     return TransducerType.Default;
                 case CommonTransducerType.IowaProbe:
                     return TransducerType.Eclipsa;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZenveNo.GeneralHardware.Impedance.Calibration;
+using SignalType = ZenveNo.GeneralHardware.Impedance.Calibration.SignalType;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;
@@ -59,8 +60,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             // Signal groups 1, 2 and 4 take tone, noise, and the remaining signal types; each
             // group goes out as its own command.
             SetDefaultCalibrations(type, calibrationInfos, 1, SignalType.Tone);
-            SetDefaultCalibrations(type, calibrationInfos, 2, SignalType.Noise);
-            SetDefaultCalibrations(type, calibrationInfos, 4, SignalType.R3, SignalType.Fail, SignalType.Unknown);
+            SetDefaultCalibrations(type, calibrationInfos, 2, SignalType.NarrowBandNoise);
+            SetDefaultCalibrations(type, calibrationInfos, 4, SignalType.LowPass, SignalType.HighPass, SignalType.Wideband);
         }
 
         public void Apply(OutputTransducer outputTransducer) {
@@ -75,7 +76,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 case OutputTransducer.Probe:
                     return ZenveNo.GeneralHardware.Common.OutputTransducer.Probe;
                 case OutputTransducer.ContraPhone:
-                    return ZenveNo.GeneralHardware.Common.OutputTransducer.ContraPhone;
+                    return ZenveNo.GeneralHardware.Common.OutputTransducer.ContraEar;
                 default:
                     throw new NotSupportedException("Transducer not supported by impedance: " + outputTransducer);
             }
@@ -89,7 +90,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             switch (outputTransducer) {
                 case ZenveNo.GeneralHardware.Common.OutputTransducer.Probe:
                     return OutputTransducer.Probe;
-                case ZenveNo.GeneralHardware.Common.OutputTransducer.ContraPhone:
+                case ZenveNo.GeneralHardware.Common.OutputTransducer.ContraEar:
                     return OutputTransducer.ContraPhone;
                 default:
                     return OutputTransducer.Undefined;
@@ -190,8 +191,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
 
         private void SendValues(OutputTransducer output, CalibrationInfo[] calibrationInfos) {
             SendValues(output, calibrationInfos, 1, SignalType.Tone);
-            SendValues(output, calibrationInfos, 2, SignalType.Noise);
-            SendValues(output, calibrationInfos, 4, SignalType.R3, SignalType.Fail, SignalType.Unknown);
+            SendValues(output, calibrationInfos, 2, SignalType.NarrowBandNoise);
+            SendValues(output, calibrationInfos, 4, SignalType.LowPass, SignalType.HighPass, SignalType.Wideband);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             // Sensor 2 is read when the shoulder box is on, sensor 1 otherwise; the handler below
             // keeps this current as the box is switched.
-            this.currentSensor = ss.ShoulderBoxStatus == ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxStatus.Off ? 1 : 2;
+            this.currentSensor = ss.ShoulderBoxStatus == ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxStatus.Disconnected ? 1 : 2;
 
             this.comm = hardware.Communication;
         }

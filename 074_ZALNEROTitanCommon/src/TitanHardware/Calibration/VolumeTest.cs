@@ -86,21 +86,21 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.TestEnd:
                     return;
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.Blocked:
-                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.Blocked;
+                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTipBlocked;
                     break;
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.InEar:
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.Testing:
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.Seal:
-                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.RearBlocked;
+                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTipInEar;
                     break;
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.Pumpleaking:
-                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.PumpLeaking;
+                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTipLeaking;
                     break;
                 case ZALNERO.Titan.Common.TitanHardware.ProbeStatus.EarWax:
-                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.EarwaxBlocked;
+                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTipCloggged;
                     break;
                 default:
-                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.OK;
+                    probeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.Unknown;
                     break;
             }
             EarVolumeMeasurement(phase, volume, probeStatus);

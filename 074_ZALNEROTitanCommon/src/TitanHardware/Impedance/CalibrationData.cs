@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZenveNo.GeneralHardware.Calibration;
+using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZenveNo.StandardCommunication;
 using ZenveNo.XmlTools;
 using ZenveNo.GeneralHardware.Common.Calibration;
@@ -34,7 +34,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         public void GetMainboardCalibrationData(string path)
         {
             XmlDocument xmlDocument = ZenveNo.XmlTools.XmlHelper.CreateDocument("TitanCalibrationData");
-            Read(xmlDocument, UnitType.Mainboard, Command.GetMainboardCalibrationBulkData);
+            Read(xmlDocument, UnitType.TitanMainUnit, Command.GetMainboardCalibrationBulkData);
             xmlDocument.Save(path);
         }
 
@@ -55,7 +55,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         public void GetPreAmpTransducerCalibrationData(string path)
         {
             XmlDocument xmlDocument = ZenveNo.XmlTools.XmlHelper.CreateDocument("TitanCalibrationData");
-            Read(xmlDocument, UnitType.ABrisCable, Command.GetPreAmpTransducerCalibrationBulkData);
+            Read(xmlDocument, UnitType.Cable, Command.GetPreAmpTransducerCalibrationBulkData);
             xmlDocument.Save(path);
         }
 
@@ -67,7 +67,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(path);
 
-            Write(xmlDocument, UnitType.Mainboard, Command.SetMainboardCalibrationBulkData, Command.Ping);
+            Write(xmlDocument, UnitType.TitanMainUnit, Command.SetMainboardCalibrationBulkData, Command.Ping);
             // The cached calibration setup is reloaded so it matches the memory just written.
             hardware.GetInterface<ICalibrationSetup>().Reload();
         }
@@ -95,7 +95,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(path);
-            Write(xmlDocument, UnitType.ABrisCable, Command.SetPreAmpTransducerCalibrationBulkData, Command.EndPreAmpTransducerBulkTransmission);
+            Write(xmlDocument, UnitType.Cable, Command.SetPreAmpTransducerCalibrationBulkData, Command.EndPreAmpTransducerBulkTransmission);
             hardware.GetInterface<ICalibrationSetup>().Reload();
         }
 
@@ -106,10 +106,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         public void GetAllCalibrationData(string path)
         {
             XmlDocument xmlDocument = ZenveNo.XmlTools.XmlHelper.CreateDocument("TitanCalibrationData");
-            Read(xmlDocument, UnitType.Mainboard, Command.GetMainboardCalibrationBulkData);
+            Read(xmlDocument, UnitType.TitanMainUnit, Command.GetMainboardCalibrationBulkData);
             Read(xmlDocument, UnitType.ShoulderBox, Command.GetShoulderboxCalibrationBulkData);
             Read(xmlDocument, UnitType.Probe, Command.GetProbeCalibrationBulkData);
-            Read(xmlDocument, UnitType.ABrisCable, Command.GetPreAmpTransducerCalibrationBulkData);
+            Read(xmlDocument, UnitType.Cable, Command.GetPreAmpTransducerCalibrationBulkData);
             xmlDocument.Save(path);
         }
 
@@ -122,10 +122,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
             xmlDocument.Load(path);
-            Write(xmlDocument, UnitType.Mainboard, Command.SetMainboardCalibrationBulkData, Command.Ping);
+            Write(xmlDocument, UnitType.TitanMainUnit, Command.SetMainboardCalibrationBulkData, Command.Ping);
             Write(xmlDocument, UnitType.ShoulderBox, Command.SetShoulderBoxCalibrationBulkData, Command.EndShoulderboxBulkTransmission);
             Write(xmlDocument, UnitType.Probe, Command.SetProbeCalibrationBulkData, Command.Ping);
-            Write(xmlDocument, UnitType.ABrisCable, Command.SetPreAmpTransducerCalibrationBulkData, Command.EndPreAmpTransducerBulkTransmission);
+            Write(xmlDocument, UnitType.Cable, Command.SetPreAmpTransducerCalibrationBulkData, Command.EndPreAmpTransducerBulkTransmission);
             hardware.GetInterface<ICalibrationSetup>().Reload();
         }
 
@@ -234,15 +234,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                     return probeShoulderBoxStatus.ProbeStatusOn;
 
                 case UnitType.ShoulderBox:
-                    return probeShoulderBoxStatus.ShoulderBoxStatus != ShoulderBoxStatus.None;
+                    return probeShoulderBoxStatus.ShoulderBoxStatus != ShoulderBoxStatus.Disconnected;
 
-                case UnitType.Mainboard:
+                case UnitType.TitanMainUnit:
                     return true;
 
-                case UnitType.ABrisCable:
+                case UnitType.Cable:
                     // The pre-amp/transducer block is handled for every cable type except ESib and
                     // BoneSib.
-                    return calibrationSetup.CableType != ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxType.ESib && calibrationSetup.CableType != ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxType.BoneSib;
+                    return calibrationSetup.CableType != ZenveNo.GeneralHardware.Auxiliary.CableType.Headset && calibrationSetup.CableType != ZenveNo.GeneralHardware.Auxiliary.CableType.Bone;
 
                 default:
                     throw new ArgumentException();

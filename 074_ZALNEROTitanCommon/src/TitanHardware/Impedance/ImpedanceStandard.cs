@@ -1,5 +1,4 @@
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance {
-   using ZenveNo.GeneralHardware.Impedance;
    using ZenveNo.GeneralHardware.Impedance.Calibration;
    using ZenveNo.XmlTools;
    using System;

@@ -231,7 +231,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 {
                     Parameters par = new Parameters();
                     // Fastest is sent as 0x08 rather than as its enum value.
-                    if (pumpSpeed == TympPumpSpeed.Fastest)
+                    if (pumpSpeed == TympPumpSpeed.Maximum)
                         par.Write((short)0x08);
                     else
                         par.Write((short)pumpSpeed);
@@ -371,7 +371,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         private double minPressure = -600;
         private double maxPressure = 300;
         private double desiredPressure;
-        private TympPumpSpeed pumpSpeed = TympPumpSpeed.NormalUnused;
+        private TympPumpSpeed pumpSpeed = TympPumpSpeed.Medium;
 
         private double resolution = 10;
 

@@ -31,16 +31,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         {
             this.shoulderBoxStatus = shoulderBoxStatus;
 
-            if(shoulderBoxStatus == ShoulderBoxStatus.NoShoulderBox)
+            if(shoulderBoxStatus == ShoulderBoxStatus.Undefined)
             {
-                if (shoulderBoxStatus != ShoulderBoxStatus.NotConnected)
+                if (shoulderBoxStatus != ShoulderBoxStatus.Disconnected)
                 {
                     shoulderBoxDisconnected = false;
                     if (NewMaximalsAvailebel != null)
                         NewMaximalsAvailebel(this.shoulderBoxStatus);
                 }
                 else
-                    shoulderBoxDisconnected = shoulderBoxStatus == ShoulderBoxStatus.NotConnected;
+                    shoulderBoxDisconnected = shoulderBoxStatus == ShoulderBoxStatus.Disconnected;
             }
             else
             {
@@ -48,7 +48,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 // connected statuses do not.
                 if (shoulderBoxDisconnected)
                 {
-                    if (shoulderBoxStatus != ShoulderBoxStatus.NotConnected)
+                    if (shoulderBoxStatus != ShoulderBoxStatus.Disconnected)
                     {
                         shoulderBoxDisconnected = false;
                         if (NewMaximalsAvailebel != null)
@@ -56,7 +56,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                     }
                 }
                 else
-                    shoulderBoxDisconnected = shoulderBoxStatus == ShoulderBoxStatus.NotConnected;
+                    shoulderBoxDisconnected = shoulderBoxStatus == ShoulderBoxStatus.Disconnected;
             }
         }
 
@@ -68,7 +68,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         {
             if (probeDisconnected == true)
             {
-                if (probeStatus != ProbeStatus.DisconnectedOrOldHardware)
+                if (probeStatus != ProbeStatus.NotConnected)
                 {
                     probeDisconnected = false;
                     if (NewMaximalsAvailebel!= null)
@@ -77,7 +77,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             }
             else
             {
-                if (probeStatus == ProbeStatus.DisconnectedOrOldHardware)
+                if (probeStatus == ProbeStatus.NotConnected)
                     probeDisconnected = true;
             }
         }
@@ -234,6 +234,6 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         private bool probeDisconnected;
         private bool shoulderBoxDisconnected;
 
-        private ShoulderBoxStatus shoulderBoxStatus = ShoulderBoxStatus.Unknown;
+        private ShoulderBoxStatus shoulderBoxStatus = ShoulderBoxStatus.Undefined;
     }
 }

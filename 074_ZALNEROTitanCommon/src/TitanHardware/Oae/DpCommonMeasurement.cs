@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.OAE;
+using ZALNERO.DPOAE.DPCommon;
 using ZenveNo.StandardCommunication;
 using MathNet.Numerics;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZenveNo.GeneralHardware.Auxiliary.Measurements;
 using ZenveNo.StandardCommunication;
 using System.Collections.Concurrent;
 

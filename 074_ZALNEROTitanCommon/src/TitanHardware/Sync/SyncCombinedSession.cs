@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using ZenveNo.XmlTools;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Sync

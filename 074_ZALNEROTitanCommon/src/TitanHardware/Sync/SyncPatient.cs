@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
-using UsbCommunication;
 using System.Xml;
 using ZenveNo.XmlTools;
 using ZenveNo.IoTools;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using System.Xml;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Sync

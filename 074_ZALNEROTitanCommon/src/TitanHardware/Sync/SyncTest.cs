@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using ZenveNo.GeneralHardware;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Sync

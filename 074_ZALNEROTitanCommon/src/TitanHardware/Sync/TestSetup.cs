@@ -1,7 +1,6 @@
 using System.IO;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Sync
 {

@@ -6,7 +6,6 @@ using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.XmlTools;
 using System.Xml;
 using ZenveNo.Compress;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using ZenveNo.GeneralHardware;
 using ZenveNo.IoTools;
 

@@ -345,7 +345,7 @@ namespace ZALNERO.Titan.Suite
                 case 1:
                     return Match.FirstName;
                 case 2:
-                    return Match.BirthDate;
+                    return Match.Birthdate;
                 case 3:
                     return Match.Address;
                 case 4:

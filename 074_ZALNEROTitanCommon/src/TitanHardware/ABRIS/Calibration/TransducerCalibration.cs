@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
         private readonly IAbrisStandard standard;
 
         double referenceLevel = 115;
-        OutputTransducer output = OutputTransducer.Speaker;
+        OutputTransducer output = OutputTransducer.ProbeCh2;
         TransducerType transducerType = (TransducerType)(-1);
 
         SignalType signal = SignalType.Click;

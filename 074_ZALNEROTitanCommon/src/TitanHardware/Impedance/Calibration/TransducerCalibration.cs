@@ -1,6 +1,4 @@
 using System;
-
-using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZALNERO.Titan.Common.TitanHardware.Calibration;
 using ZenveNo.GeneralHardware;
@@ -29,7 +27,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             : base(hardware)
         {
             this.Frequency = 125;
-            this.Signal = SignalType.Continuous;
+            this.Signal = SignalType.NarrowBandNoise;
             this.setup = hardware.GetInterface<IImpedanceSetup>();
             this.standard = hardware.GetInterface<IImpedanceStandard>();
         }
@@ -243,12 +241,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             switch (this.Signal)
             {
-                case SignalType.Continuous:
+                case SignalType.NarrowBandNoise:
                 case SignalType.Tone:
                     return (short)Frequency;
-                case SignalType.Chirp: return 2; //speced value for Chirp
-                case SignalType.Noise: return 4;  //speced value for Noise
-                case SignalType.Pulse: return 1; //speced value for Pulse
+                case SignalType.LowPass: return 2; //speced value for Chirp
+                case SignalType.HighPass: return 4;  //speced value for Noise
+                case SignalType.Wideband: return 1; //speced value for Pulse
             }
             throw new ArgumentException();
         }
@@ -260,12 +258,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             switch (this.Signal)
             {
-                case SignalType.Continuous: return (ushort)Commands.SetTransducerAMP0dBContinuous;
+                case SignalType.NarrowBandNoise: return (ushort)Commands.SetTransducerAMP0dBContinuous;
                 case SignalType.Tone: return (ushort)Commands.SetTransducerAMP0dBTones;
                 
-                case SignalType.Chirp :
-                case SignalType.Noise :
-                case SignalType.Pulse :
+                case SignalType.LowPass :
+                case SignalType.HighPass :
+                case SignalType.Wideband :
                     return (ushort)Commands.SetTransducerAMP0dBSignals;
             }
             throw new ArgumentException();

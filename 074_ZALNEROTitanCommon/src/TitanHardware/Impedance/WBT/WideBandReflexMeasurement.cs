@@ -5,6 +5,9 @@ using ZenveNo.StandardCommunication;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Impedance.WBT;
+using ReflexType = ZenveNo.GeneralHardware.Impedance.WBT.ReflexType;
+using ReflexStartDelegate = ZenveNo.GeneralHardware.Impedance.WBT.ReflexStartDelegate;
+using EndOfSubReflexDelegate = ZenveNo.GeneralHardware.Impedance.WBT.EndOfSubReflexDelegate;
 using ZALNERO.Titan.Common.TitanHardware.Measurement.Impedance;
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 {

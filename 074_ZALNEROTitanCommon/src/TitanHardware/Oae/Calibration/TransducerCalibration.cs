@@ -160,13 +160,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 			double min = calibrationNorms.GetProbeMicrophoneGainNormMin(frequency);
 			if (gain < min && ProbeMichrophoneGainOutOfRange != null)
 			{
-				ProbeMichrophoneGainOutOfRange(ErrorRange.TooLoow, min);
+				ProbeMichrophoneGainOutOfRange(ErrorRange.Low, min);
 			}
 
 			double maxGain = calibrationNorms.GetProbeMicrophoneGainNormMax(frequency);
 			if (gain > maxGain && ProbeMichrophoneGainOutOfRange != null)
 			{
-				ProbeMichrophoneGainOutOfRange(ErrorRange.TooHigh, maxGain);
+				ProbeMichrophoneGainOutOfRange(ErrorRange.High, maxGain);
 			}
 			
 		}

@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.OAE;
+using ZALNERO.DPOAE.DPCommon;
 using ZenveNo.StandardCommunication;
 using ZALNERO.Titan.Common.TitanHardware.Oae;
 using MathNet.Numerics;

@@ -1,7 +1,6 @@
 using System;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.OAE;
-using ZenveNo.GeneralHardware.Oae;
 using ZALNERO.Titan.Common.TitanHardware.Oae;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE

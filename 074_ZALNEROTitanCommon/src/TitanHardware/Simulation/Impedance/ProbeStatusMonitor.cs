@@ -8,6 +8,8 @@ using ZALNERO.Titan.Common.Simulated;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 {
+    using ProbeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus;
+
     internal sealed class ProbeStatusMonitor : ZenveNo.GeneralHardware.Auxiliary.IProbeStatusMonitor
     {
 	    volatile bool probeConnected;
@@ -22,7 +24,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 	        this.hardware = hardware;
 		    started = false;
 		    probeConnected = false;
-		    Type = ZenveNo.GeneralHardware.Auxiliary.ProbeStatusType.PROBE;
+		    Type = ZenveNo.GeneralHardware.Auxiliary.ProbeStatusType.Standard;
 	    }
 
 	    public double Level { get; set; }
@@ -101,14 +103,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 				    if (!started)
 					    break;
 
-				    InvokeProbeStatus(ProbeStatus.PimaSTART);
+				    InvokeProbeStatus(ProbeStatus.DetectingStimulus);
 				
 				    if (!probeConnected)
 				    {
 					    // Set before raising so the connected status is reported only once per
 					    // monitor instance; Stop and a later Start do not reset it.
 					    probeConnected = true;
-					    InvokeProbeStatus(ProbeStatus.PimaCONNECTED);
+					    InvokeProbeStatus(ProbeStatus.ProbeTipInEar);
 				    }
 			    }
 

@@ -31,7 +31,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
         /// <summary>
         ///  Tympanometry type parameter.
         /// </summary>
-        private TympType tympType = TympType.TympPressure;
+        private TympType tympType = TympType.Tympanometry;
         /// <summary>
         ///  Start pressure of the dummy measurement.
         /// </summary>

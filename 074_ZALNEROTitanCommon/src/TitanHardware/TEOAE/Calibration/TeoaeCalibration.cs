@@ -65,13 +65,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE.Calibration
 			// attached. It carries the violated limit.
 			if (gain < minGain)
 				if (m_OnProbeMichrophoneResultRange != null)
-					m_OnProbeMichrophoneResultRange(ErrorRange.OutOfLowRange,
+					m_OnProbeMichrophoneResultRange(ErrorRange.Low,
 								minGain);
 
 			double maxGain = calibrationNorms.GetProbeMicrophoneGainNormMax(signal);
 			if (gain > maxGain)
 				if (m_OnProbeMichrophoneResultRange != null)
-					m_OnProbeMichrophoneResultRange(ErrorRange.OutOfHighRange,
+					m_OnProbeMichrophoneResultRange(ErrorRange.High,
 								maxGain);
 		}
 
@@ -137,7 +137,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE.Calibration
 			comm.SetEventReceiver(TeoaeReferenceGainCommand, MicrophoneGainMeasured);
 			// The transducer must be set before any command, because SendCommand converts it and
 			// throws on unmapped types.
-			transducerType = calibrationSetup[OutputTransducer.InsertEarphone];
+			transducerType = calibrationSetup[OutputTransducer.Probe];
 
 			if (signal == SignalType.ReferenceMeasurement)
 				StartReference();
@@ -228,9 +228,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE.Calibration
 		{
 			switch (transducerType)
 			{
-				case TransducerType.Undefined:
+				case TransducerType.None:
 					return HwTransducerType.Undefined;
-				case TransducerType.IowProbe:
+				case TransducerType.Probe:
 					return HwTransducerType.IowProbe;
 				case TransducerType.IowaProbe:
 					return HwTransducerType.IowaProbe;

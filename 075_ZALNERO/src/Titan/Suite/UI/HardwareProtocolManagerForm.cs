@@ -31,7 +31,7 @@ namespace ZALNERO.Titan.Suite.UI
             // Without a connection, adding, removing and OK are disabled, and only Cancel can
             // close the dialog.
             buttonRemove.Enabled = buttonAdd.Enabled = buttonOK.Enabled
-                = !(mainLogic.Hardware.ConnectionType == ConnectionType.ConnectionType_None);
+                = !(mainLogic.Hardware.ConnectionType == ConnectionType.None);
 		}
 		#endregion
 

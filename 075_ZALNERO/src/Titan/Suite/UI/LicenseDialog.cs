@@ -8,7 +8,6 @@ using ZenveNo.UI;
 using ZenveNo.License;
 using ZenveNo.License.Enumerators;
 using ZenveNo.GeneralHardware;
-using ZenveNo.GeneralHardware.Enumerators;
 using ZenveNo.Logger.Enumerators;
 using ZenveNo.Logger;
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.DatabaseInterface;
+using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZALNERO.Titan.Suite.UI.Properties;
 
 namespace ZALNERO.Titan.Suite.UI

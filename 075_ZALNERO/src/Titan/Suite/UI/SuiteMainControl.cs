@@ -506,7 +506,7 @@ namespace ZALNERO.Titan.Suite.UI
         private bool CheckFirmwareVersion(ZenveNo.GeneralHardware.IGeneralHardware currentHardware)
         {              
             //only connected hardware with a serial number can be upgraded
-            if (!currentHardware.Connected || currentHardware.ConnectionType != ZenveNo.GeneralHardware.ConnectionType.USB)
+            if (!currentHardware.Connected || currentHardware.ConnectionType != ZenveNo.GeneralHardware.ConnectionType.Usb)
                 return false;
             
             // Read before Disconnect below, because the upload reopens the device by this serial.

@@ -234,7 +234,7 @@ namespace ZALNERO.Titan.Suite.UI
                         // DatabaseClient null, and syncing will then ask through
                         // UnknownPatientForm.
                         var clientResults = this.clientSearcher.Search(hardwareClient.UniqueId.ToString(),
-                                                                       Match.ExactTitaniumId);
+                                                                       Match.UniqueId);
                         if (clientResults.Length == 1)
                         {
                             current.DatabaseClient = clientResults[0];

@@ -1,0 +1,4 @@
+namespace ZenveNo.GeneralHardware.Audiometer.Calibration
+{
+    public delegate void PlugChangedDelegate(OutputTransducer output);
+}

@@ -1,0 +1,9 @@
+namespace ZenveNo.GeneralHardware.Auxiliary
+{
+    public enum LedState
+    {
+        Off,
+        On,
+        Flashing,
+    }
+}

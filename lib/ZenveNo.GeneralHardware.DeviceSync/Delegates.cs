@@ -1,0 +1,4 @@
+namespace ZenveNo.GeneralHardware.DeviceSync
+{
+    public delegate void DataTransferDelegate();
+}

@@ -1,0 +1,4 @@
+namespace ZenveNo.GeneralHardware.HardwareCalibration
+{
+    public delegate void NewFftDelegate(double[][] measuredLevels);
+}

@@ -1,0 +1,9 @@
+namespace ZenveNo.GeneralHardware.HardwareCalibration
+{
+    /// <summary>
+    /// An output of the device, reached without calibration.
+    /// </summary>
+    public enum DirectOutputTransducer
+    {
+    }
+}

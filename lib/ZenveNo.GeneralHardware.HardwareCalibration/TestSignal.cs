@@ -1,0 +1,10 @@
+namespace ZenveNo.GeneralHardware.HardwareCalibration
+{
+    /// <summary>
+    /// The signals of the attenuator test.
+    /// </summary>
+    public enum TestSignal
+    {
+        PureTone,
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZenveNo.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// The outcome of a volume calibration.
+    /// </summary>
+    public enum CalibrationResult
+    {
+    }
+}

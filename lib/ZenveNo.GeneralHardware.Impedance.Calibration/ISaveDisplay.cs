@@ -1,0 +1,10 @@
+namespace ZenveNo.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// Saves the device's screen.
+    /// </summary>
+    public interface ISaveDisplay
+    {
+        void Save();
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace ZenveNo.GeneralHardware.Impedance.Calibration
+{
+    /// <summary>
+    /// Calibration of the volume measurement in cavities of known size.
+    /// </summary>
+    public interface IVolumeCalibration : IMeasurement
+    {
+        int Frequency { get; set; }
+
+        event VolumeCalibrationResultDelegate VolumeCalibrationResult;
+    }
+}

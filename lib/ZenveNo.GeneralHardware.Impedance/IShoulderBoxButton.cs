@@ -1,0 +1,10 @@
+namespace ZenveNo.GeneralHardware.Impedance
+{
+    /// <summary>
+    /// The button on the shoulder box.
+    /// </summary>
+    public interface IShoulderBoxButton
+    {
+        event ShoulderBoxButtonPushedDeletage ShoulderBoxButtonPushed;
+    }
+}
