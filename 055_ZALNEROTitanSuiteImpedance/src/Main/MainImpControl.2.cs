@@ -20,7 +20,6 @@ using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.DatabaseInterface;
 using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZenveNo.UI;
-using ZenveNo.UI.ControlSettings;
 
 using System.Xml.Serialization;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControls;
