@@ -18,6 +18,7 @@ using ZenveNo.ModuleControlInterface;
 using ZenveNo.PrintWizard;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Tools;
+using ZenveNo.IoTools;
 using ZenveNo.XmlTools;
 
 using ZALNERO.Titan.SuiteData;

@@ -17,6 +17,7 @@ using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.DatabaseInterface;
+using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZenveNo.UI;
 
 using System.Xml.Serialization;
@@ -700,7 +701,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // A pressed probe or a too-loud stimulus lets the shoulder box start a test, but only
             // when the module is active.
-            if (this.probe_Status == ProbeStatus.PressedLeft || this.probe_Status == ProbeStatus.PressedRight || this.probe_Status == ProbeStatus.StimulusLeftTooLoud || this.probe_Status == ProbeStatus.StimulusRightTooLoud)
+            if (this.probe_Status == ProbeStatus.ProbeTipInEar || this.probe_Status == ProbeStatus.Measuring || this.probe_Status == ProbeStatus.StimulusLevelTooHigh || this.probe_Status == ProbeStatus.BackgroundNoiseTooHigh)
             {
                 if (this.icloseDialog == null)
                 {
@@ -715,7 +716,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     icloseDialog.CloseDialog();
                 }
             }
-            else if (this.probe_Status == ProbeStatus.NoHeadphoneConnected && !logicManager.IsRunnig())
+            else if (this.probe_Status == ProbeStatus.NotConnected && !logicManager.IsRunnig())
             {
                 if (this.icloseDialog == null)
                 {
@@ -726,7 +727,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     icloseDialog.CloseDialog();
                 }
             }
-            else if (this.probe_Status == ProbeStatus.NoHeadphoneConnected && logicManager.IsRunnig() == true && isActivated == true)
+            else if (this.probe_Status == ProbeStatus.NotConnected && logicManager.IsRunnig() == true && isActivated == true)
             {
                 startButton_Click(null, null);
             }
@@ -755,7 +756,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     this.probeStatusMonitor.ProbeStatusEvent += new ProbeStatusDelegate(MainImpControl_ProbeStatusEvent);
                     // The monitor is configured and started only after the handler is attached, so
                     // no status event is missed.
-                    this.probeStatusMonitor.Type = ProbeStatusType.ProbeStatusEveryDegree;
+                    this.probeStatusMonitor.Type = ProbeStatusType.Standard;
                     this.probeStatusMonitor.Start();
                 }
             }

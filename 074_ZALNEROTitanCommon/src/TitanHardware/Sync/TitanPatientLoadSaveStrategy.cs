@@ -7,7 +7,6 @@ using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZenveNo.XmlTools;
 using System.Xml;
 using ZenveNo.Compress;
-using ZenveNo.GeneralHardware.DeviceSync.Xml;
 using ZenveNo.GeneralHardware;
 using ZenveNo.IoTools;
 

@@ -9,8 +9,6 @@ using ISession = ZenveNo.DatabaseInterface.ISession;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralHardware.GsmInterface;
-using ZenveNo.GeneralHardware.RfIDPen;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.Jaw;
 using ZenveNo.License.Enumerators;
