@@ -1,11 +1,9 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZenveNo.Collections;
 using ZenveNo.UI;
 using ZenveNo;
 using ZenveNo.XmlTools;
-using CommonTools;
 
 namespace DisplayWizard
 {

@@ -25,7 +25,6 @@ namespace ZALNERO.DPOAE.DPMainUI
     using ZenveNo.StdModuleClasses.ControlInterfaces.Setup;
     using ZenveNo.StdModuleClasses.ControlInterfaces.Tools;
     using ZenveNo.StdModuleClasses.IMMitt;
-    using ZenveNo.Tools;
     using ZenveNo.UI;
     using ZenveNo.XmlTools;
     using ZALNERO.DPOAE.Data.DPSettings;

@@ -11,7 +11,6 @@ using System.Xml.XPath;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.Logic.Statistics;
 using ZenveNo.Logic.Tools;
 using ZenveNo.Logic.Tools.IO;
 using ZenveNo.ModuleControlInterface;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using ZALNERO.HIT.HITCommon;
-using CommonTools;
 using ZALNERO.HIT.SettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.XmlTools;

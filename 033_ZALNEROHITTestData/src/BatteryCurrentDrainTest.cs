@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZALNERO.HIT.SettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using CommonTools;
 using ZALNERO.HIT.HITCommon;
 using ZenveNo.StdModuleInterface;
 using Properties = ZALNERO.HIT.HITCommon.Properties;

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-using ZenveNo.Settings;
 using ZenveNo.PrintWizard.GeneralPrintElements.UI;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
 using ZenveNo.PrintWizard.GeneralPrintElements.Logic;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using ZenveNo;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.IaConfiguration;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 

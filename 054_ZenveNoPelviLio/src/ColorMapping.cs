@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using ZenveNo.CommonTools.MathTools;
+using ZenveNo.MathTools;
 using System.Windows.Media.Media3D;
 
 namespace ZenveNo.PelviLio

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ZenveNo.Performance;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;

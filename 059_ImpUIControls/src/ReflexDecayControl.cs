@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using DisplayWizard;
 using ZenveNo.UI;
-using ZenveNo.GraphicsEngine;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DisplayWizard;
 using ZenveNo.Debug;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.Sound;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;

@@ -4,7 +4,6 @@ using System.Linq;
 
 using ZenveNo.XmlTools;
 using System.Xml;
-using ZenveNo.Plugin;
 using System.Xml.XPath;
 
 namespace ZALNERO.REM.SettingsData

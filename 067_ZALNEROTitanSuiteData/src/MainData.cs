@@ -8,7 +8,6 @@ namespace ZALNERO.Titan.SuiteData
 
     using ZenveNo.DatabaseInterface;
     using ZenveNo.GeneralHardware.DeviceSync;
-    using ZenveNo.GeneralHardwareTools;
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZenveNo.ModuleControlInterface;
     using ZenveNo.XmlTools;

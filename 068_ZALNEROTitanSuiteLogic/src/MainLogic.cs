@@ -1074,7 +1074,7 @@ namespace ZALNERO.Titan.Suite.Logic
                 test.Position = 0;
                 XmlDocument doc = new XmlDocument();
                 MemoryStream mem = new MemoryStream();
-                ICompressor compressor = CompressorFactory.GetCompressor(CompressionMethod.GZip);
+                ICompressor compressor = CompressorFactory.GetCompressor(CompressionMethod.Gzip);
                 compressor.Decompress(test, mem);
                 mem.Position = 0;
                 doc.Load(mem);

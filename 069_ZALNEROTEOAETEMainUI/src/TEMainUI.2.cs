@@ -28,7 +28,6 @@ namespace ZALNERO.TEOAE.TEMainUI
     using ZenveNo.PrintWizard.GeneralPrintElements.Data;
     using ZenveNo.Report;
     using ZenveNo.ReportWPF;
-    using ZenveNo.Settings;
     using ZenveNo.UI;
 
     using ZALNERO.TEOAE.TECommon;

@@ -13,7 +13,6 @@ using TEConfig;
 using ZenveNo.UI;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TESettingsUI;
-using CommonTools;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.TEOAE;
 

@@ -13,7 +13,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 
 using ZenveNo;
-using ZenveNo.AppConfigHelper;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;

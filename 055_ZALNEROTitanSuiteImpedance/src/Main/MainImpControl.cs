@@ -32,7 +32,6 @@ using ZenveNo.GeneralHardware.CAA;
 using ZenveNo.GeneralHardware.CAA.Wrappers.Calibration;
 using ZenveNo.GeneralHardware.Constants;
 using ZenveNo.GeneralHardware.Impedance;
-using ZenveNo.Help;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using ZALNERO.AUD.AUDCommon;
 using ZALNERO.AUD.AUDData;
-using ZenveNo.ColorSettings;
 using ZenveNo;
 
 namespace ZALNERO.AUD.AUDTestUIPrint.Data

@@ -8,6 +8,7 @@ using ZenveNo.Compress;
 using ZenveNo.XmlTools;
 using System.Xml;
 using System.Globalization;
+using ZenveNo.Remoting;
 
 namespace ZenveNo.MiaDatabase
 {

@@ -4,6 +4,7 @@ using ZenveNo.DatabaseInterface;
 using System.IO;
 using ZenveNo.MIA2;
 using ZenveNo.Compress;
+using ZenveNo.Remoting;
 
 namespace ZenveNo.MiaDatabase
 {

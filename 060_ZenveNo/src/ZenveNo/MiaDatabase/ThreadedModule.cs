@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using System.Drawing;
+using ZenveNo.Remoting;
 
 namespace ZenveNo.MiaDatabase
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using MathNet.Numerics;
 using MathNet.Numerics.Transformations;
-using DataStruct;
 using NonlinearOptimization;
 using System.Reflection;
 

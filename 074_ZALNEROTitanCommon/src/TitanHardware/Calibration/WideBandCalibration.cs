@@ -6,6 +6,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
    using ZenveNo.StandardCommunication;
    using System;
    using System.IO;
+   using MathNet.Numerics;
 
    /// <summary>Represents the wideband reflectance calibration measurement.</summary>
    internal class WideBandCalibration : MeasurementBase, IWideBandCalibration {

@@ -6,11 +6,7 @@ using ZenveNo.GeneralHardware.TEOAE;
 using ZenveNo.StandardCommunication;
 using System.ComponentModel;
 using System.Threading;
-using MathNet.Numerics.Iridium.Providers.FourierTransform;
 using System.IO;
-using CommonTools;
-using CommunicationTools;
-using XmlHelper;
 using System.Timers;
 
 namespace ZALNERO.Titan.Common.TitanHardware.TEOAE

@@ -10,6 +10,10 @@ namespace ZenveNo.IoTools
     /// </summary>
 	internal class PartialStream : Stream
     {
+		private Stream baseStream;
+		private long startPosition;
+		private long length;
+
         /// <summary>
         /// The base stream from which the partial stream is read.
         /// </summary>

@@ -11,7 +11,6 @@ using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.GeneralHardware.GsmInterface;
 using ZenveNo.GeneralHardware.RfIDPen;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.Jaw;
 using ZenveNo.License.Enumerators;
 using ZenveNo.License;
 using ZenveNo.Logic.Tools;

@@ -1,0 +1,19 @@
+using System;
+
+namespace ZenveNo.CommonTools.VersionTools
+{
+    /// <summary>
+    /// Helpers for assembly versions numbered by the compiler ("1.0.*").
+    /// </summary>
+    public static class VersionExtensions
+    {
+        /// <summary>
+        /// The build time such a version encodes: the build number counts the days since
+        /// 1 January 2000, the revision half the seconds since midnight (local time).
+        /// </summary>
+        public static DateTime GetDatetimeFromVersion(this Version version)
+        {
+            return new DateTime(2000, 1, 1).AddDays(version.Build).AddSeconds(2.0 * version.Revision);
+        }
+    }
+}

@@ -1,0 +1,165 @@
+using System.IO;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using ZenveNo.XmlTools;
+
+namespace ZenveNo.Logic.Tools
+{
+    /// <summary>
+    /// XML serialization (XmlSerializer) of T: the static members read and write any T; a settings
+    /// class deriving from Serializer of itself also saves itself to the file it came from,
+    /// checks itself against its schema and clones itself.
+    /// </summary>
+    public class Serializer<T>
+    {
+        /// <summary>
+        /// The file this object was loaded from or last saved to.
+        /// </summary>
+        [XmlIgnore]
+        public string Filename { get; set; }
+
+        /// <summary>
+        /// The path of the XSD schema IsValid checks against.
+        /// </summary>
+        [XmlIgnore]
+        public string Schemaname { get; set; }
+
+        /// <summary>
+        /// Reads a T from an XML file.
+        /// </summary>
+        public static T Load(string fileName)
+        {
+            T result;
+            using (Stream stream = File.OpenRead(fileName))
+            {
+                result = (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+            }
+
+            Serializer<T> serializer = result as Serializer<T>;
+            if (serializer != null)
+            {
+                serializer.Filename = fileName;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Reads a T from an XML file.
+        /// </summary>
+        public static T Load(FileInfo file)
+        {
+            return Load(file.FullName);
+        }
+
+        /// <summary>
+        /// Reads a T from XML text.
+        /// </summary>
+        public static T LoadFromString(string xml)
+        {
+            return LoadFromString(xml, false);
+        }
+
+        /// <summary>
+        /// Reads a T from XML text; with utf8 the text is read as UTF-8 bytes (the form GetXml
+        /// with utf8 writes, declaring encoding="utf-8"), else as characters.
+        /// </summary>
+        public static T LoadFromString(string xml, bool utf8)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            if (utf8)
+            {
+                using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+                {
+                    return (T)serializer.Deserialize(stream);
+                }
+            }
+
+            using (StringReader reader = new StringReader(xml))
+            {
+                return (T)serializer.Deserialize(reader);
+            }
+        }
+
+        /// <summary>
+        /// The object as XML text.
+        /// </summary>
+        public static string GetXml(T value)
+        {
+            return GetXml(value, false);
+        }
+
+        /// <summary>
+        /// The object as XML text; with utf8 it is written as UTF-8 (declaring encoding="utf-8"),
+        /// else as characters (declaring utf-16).
+        /// </summary>
+        public static string GetXml(T value, bool utf8)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            if (utf8)
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    using (XmlWriter writer = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true }))
+                    {
+                        serializer.Serialize(writer, value);
+                    }
+
+                    return Encoding.UTF8.GetString(stream.ToArray());
+                }
+            }
+
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Saves the object to the file it came from.
+        /// </summary>
+        public void Save()
+        {
+            Save(Filename);
+        }
+
+        /// <summary>
+        /// Saves the object to the file, which becomes its Filename.
+        /// </summary>
+        public void Save(string fileName)
+        {
+            using (XmlWriter writer = XmlWriter.Create(fileName, new XmlWriterSettings { Encoding = Encoding.UTF8, Indent = true }))
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, this);
+            }
+
+            Filename = fileName;
+        }
+
+        /// <summary>
+        /// True when the object's XML is valid against the schema Schemaname names.
+        /// </summary>
+        public bool IsValid()
+        {
+            return XmlValidator.ValidateFragment(this, Schemaname);
+        }
+
+        /// <summary>
+        /// A deep copy, made through the object's XML.
+        /// </summary>
+        public T Clone()
+        {
+            T copy = LoadFromString(GetXml((T)(object)this));
+            Serializer<T> serializer = copy as Serializer<T>;
+            if (serializer != null)
+            {
+                serializer.Filename = Filename;
+                serializer.Schemaname = Schemaname;
+            }
+
+            return copy;
+        }
+    }
+}
