@@ -27,7 +27,6 @@ using ZenveNo.PrintWizard.GeneralPrintElements.Data;
 using ZenveNo.PrintWizard.PrintElements;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.Impedance;
-using ZenveNo.Help;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;

@@ -10,7 +10,6 @@ using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.Jaw;
 using ZenveNo.License.Enumerators;
 using ZenveNo.License;
 using ZenveNo.Logic.Tools;
