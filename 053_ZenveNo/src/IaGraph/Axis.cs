@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
 
 namespace ZenveNo.IaGraph
 {
@@ -144,7 +143,7 @@ namespace ZenveNo.IaGraph
                 // built for the old type is not reused.
                 if (value != logarithmic) scale.Init(0, 1, 1, 0);// Force a reset
                 logarithmic = value;
-                scale.ScaleType = logarithmic ? ScaleType.Logarithmic : ScaleType.Normal;
+                scale.ScaleType = logarithmic ? ScaleType.Logaritmic : ScaleType.Normal;
             }
         }
 
@@ -916,7 +915,7 @@ namespace ZenveNo.IaGraph
                         drawingStrategy.DrawText(ticFont, unitsText, ContentAlignment.TopLeft, touse, Color.Black);
                         unitLocation = touse;
                     }
-                    else if (unitTextPlacement == UnitTextPlacement.InCornerOpposite)
+                    else if (unitTextPlacement == UnitTextPlacement.InsideCoordinate)
                     {
                         touse = drawingStrategy.MeasureString(ticFont, unitsText, alignment);
                         switch (UnitTextCorner)
@@ -930,7 +929,7 @@ namespace ZenveNo.IaGraph
                                 touse.Y = realAxisLocation - touse.Height - 4;
                                 break;
                             case UnitTextCorner.BottomLeft:
-                            case UnitTextCorner.Dynamic:
+                            case UnitTextCorner.Undef:
                             default:
                                 touse.X = maxPos - touse.Width - unitsTextPaddingX;
                                 touse.Y = realAxisLocation - touse.Height - ticTextOffsetTotal;
@@ -1005,7 +1004,7 @@ namespace ZenveNo.IaGraph
                             drawingStrategy.DrawText(ticFont, unitsText, ContentAlignment.TopLeft, touse, Color.Black);
                             unitLocation = touse;
                         }
-                        else if (unitTextPlacement == UnitTextPlacement.InCornerOpposite)
+                        else if (unitTextPlacement == UnitTextPlacement.InsideCoordinate)
                         {
                             touse = drawingStrategy.MeasureString(ticFont, unitsText, alignment);
                             switch (UnitTextCorner)
@@ -1022,7 +1021,7 @@ namespace ZenveNo.IaGraph
                                     touse.X += realTextLocation - ticTextOffsetTotal - touse.Width - textOffset - (unitsTextPaddingY + 1);
                                     touse.Y += minPos + touse.Height - 5;
                                     break;
-                                case UnitTextCorner.Dynamic:
+                                case UnitTextCorner.Undef:
                                 default:
                                     if (RealTextPlacementSide == Placement.Left)
                                         touse.X += realTextLocation - ticTextOffsetTotal + touse.Width + textOffset + axisDistance;

@@ -531,7 +531,7 @@ namespace ZenveNo.IaGraph
 		/// <summary>
 		/// Fonts are cached by family, size and style rather than by Font instance.
 		/// </summary>
-		public FontWrapper NewFontWrapper(Font masterFont)
+		public FontWrapper NewFontWrapper(System.Drawing.Font masterFont)
 		{
 			FontIdentifier fontId = new FontIdentifier(masterFont);
 			FontWrapper fontWrapper;

@@ -28,7 +28,7 @@ namespace ZenveNo.IaGraph
                     lineWidth = value;
                     // A new line object is created only when the width really changes, since the
                     // width is fixed when the line is built.
-                    CreateLine(this.Chart.DxDevice);
+                    CreateLine(Chart.DxDevice);
                 }
             }
             get { return lineWidth; }
@@ -147,7 +147,7 @@ namespace ZenveNo.IaGraph
                 // A vertical marker spans the plot from top to bottom at the screen X of its
                 // position. The higher fill runs from the marker to the right edge and the lower
                 // fill from the marker to the left edge.
-                if (lineMakerType == LineMarkerType.Vertical)
+                if (lineMakerType == LineMarkerType.MoveableX)
                 {
                     // Only X is converted here; the Y ends come straight from coordRect, so a
                     // vertical marker ignores position.Y.

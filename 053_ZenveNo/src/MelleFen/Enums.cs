@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 
-namespace ZenveNo.MelleFen
+namespace ZenveNo.IaGraph
 {
 	public enum Key
 	{

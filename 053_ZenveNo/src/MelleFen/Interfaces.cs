@@ -1,9 +1,8 @@
 using System;
 using System.Drawing;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using Microsoft.DirectX.Direct3D;
 
-namespace ZenveNo.MelleFen
+namespace ZenveNo.IaGraph
 {
 	/// <summary>
 	/// Callbacks with no arguments, used to request a repaint and to report a change of device.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 
-namespace ZenveNo.MelleFen
+namespace ZenveNo.IaGraph
 {
 	/// <summary>
 	/// Maps data values on one axis to pixel positions and back, linearly or in decades of log10,

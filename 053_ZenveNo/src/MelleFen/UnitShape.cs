@@ -2,7 +2,7 @@ using System;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
-namespace ZenveNo.MelleFen
+namespace ZenveNo.IaGraph
 {
 	/// <summary>
 	/// Builds marker outlines centred on the origin with radius 1, as vertex and index arrays in
