@@ -79,7 +79,7 @@ namespace ZenveNo.PelviLio
 
         private void UpdateScale()
         {
-            Scale.ScaleType = Logarithmic ? ScaleType.Logarithmic : ScaleType.Linear;
+            Scale.ScaleType = Logarithmic ? ScaleType.Logaritmic : ScaleType.Normal;
             // The scale maps min..max onto the unit length, offset by half its length, which gives
             // -0.5..0.5 for a unit-length axis.
             Scale.Init(min, max, unitLength, -unitLength/2);
@@ -98,18 +98,18 @@ namespace ZenveNo.PelviLio
         {
             switch (mode)
             {
-                case ViewingMode.XY:
+                case ViewingMode.aIso:
                     // Only the top-down view clears the appended grid lines immediately. The other
                     // modes just record the mode, and the next label update rebuilds the lines.
                     Vmode = VievingMode.LookingDown;
                     Resetlines();
                     break;
                 
-                case ViewingMode.XZ:
+                case ViewingMode.Bottom:
                     Vmode = VievingMode.SingleX;
                     break;
                 
-                case ViewingMode.YZ:
+                case ViewingMode.Top:
                     Vmode = VievingMode.SingleY;
                     break;
                 default:

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
-using Convert3D = ZenveNo.PelviLio.Tools3D.Convert3D;
+using Convert3D = ZenveNo.PelviLio.Convert3D;
 using System.Windows.Media.Animation;
 using System.Timers;
 using System.Windows.Controls;

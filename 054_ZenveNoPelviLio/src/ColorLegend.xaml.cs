@@ -1,6 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Controls.DataVisualization.Charting;
 
 namespace ZenveNo.PelviLio
 {
@@ -10,6 +10,10 @@ namespace ZenveNo.PelviLio
     public partial class ColorLegend : UserControl
     {
         public static ColorLegend instance;
+
+        private double legendMaximum;
+        private double legendMinimum;
+        private double legendInterval;
 
         public ColorLegend()
         {
@@ -40,17 +44,39 @@ namespace ZenveNo.PelviLio
 
         /// <summary>
         /// Axis labels run from minimum at the bottom to maximum at the top, matching the legend
-        /// image, whose last mapped colour is its top row. UpdateLayout re-measures the axis right
-        /// away, so new limits show before the next layout pass.
+        /// image, whose last mapped colour is its top row; the label is the axis title beside them.
         /// </summary>
         public void SetLegendBar(double maximum, double minimum, double interval, string label)
         {
-            LegendBar.Orientation = System.Windows.Controls.DataVisualization.Charting.AxisOrientation.Y;
-            LegendBar.Maximum = maximum;
-            LegendBar.Minimum = minimum;
-            LegendBar.Interval = interval;
-            LegendBar.Title = label;
-            LegendBar.UpdateLayout();
+            legendMaximum = maximum;
+            legendMinimum = minimum;
+            legendInterval = interval;
+            legendTitle.Text = label;
+            PlaceTicks();
+        }
+
+        /// <summary>
+        /// One tick label every interval from minimum to maximum, each at the height of its value
+        /// on the legend image; nothing while the range or the interval is empty.
+        /// </summary>
+        private void PlaceTicks()
+        {
+            legendTicks.Children.Clear();
+            if (legendInterval <= 0 || legendMaximum == legendMinimum)
+                return;
+            double height = legendTicks.ActualHeight;
+            for (double value = legendMinimum; value <= legendMaximum + legendInterval / 1000; value += legendInterval)
+            {
+                TextBlock tick = new TextBlock { Text = "- " + value };
+                tick.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+                Canvas.SetTop(tick, (legendMaximum - value) / (legendMaximum - legendMinimum) * height - tick.DesiredSize.Height / 2);
+                legendTicks.Children.Add(tick);
+            }
+        }
+
+        private void legendTicks_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            PlaceTicks();
         }
         #endregion
     }

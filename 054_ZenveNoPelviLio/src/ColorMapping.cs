@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using ZenveNo.CommonTools.MathTools;
+using ZenveNo.MathTools;
 using System.Windows.Media.Media3D;
 
 namespace ZenveNo.PelviLio
@@ -270,7 +270,7 @@ namespace ZenveNo.PelviLio
             if (mappedColorsChanged)
             {
                 //Cycle through all bytes, change them to be suitable for 
-                foreach (Color c in mappedColors.Reverse())
+                foreach (Color c in Enumerable.Reverse(mappedColors))
                 {
                     reversedColorBytes[asdf * stride] = c.B;
                     reversedColorBytes[asdf * stride + 1] = c.G;

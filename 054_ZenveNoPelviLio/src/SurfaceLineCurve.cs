@@ -3,8 +3,6 @@ using ZenveNo.PelviLio;
 using System.Windows.Media.Media3D;
 using System.Collections.Generic;
 using System.Windows.Media;
-using GS.Tool;
-using GS.Object;
 using ZenveNo.PelviLio.Tools3D;
 using System.Linq;
 
