@@ -6,6 +6,7 @@ using System.Windows.Media.Media3D;
 using System.Linq;
 using System;
 using ZenveNo.GeneralSuiteAndModuleInterface;
+using VievingMode = ZenveNo.GeneralSuiteAndModuleInterface.ViewingMode;
 
 namespace ZenveNo.PelviLio
 {

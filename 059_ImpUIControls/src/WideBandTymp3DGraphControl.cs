@@ -2,6 +2,7 @@ using DisplayWizard;
 using ZenveNo.GeneralHardware.ABRIS;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PelviLio;
+using ViewingMode = ZenveNo.PelviLio.ViewingMode;
 using ZenveNo.Logic.Tools;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
@@ -175,8 +176,8 @@ namespace ImpUIControls
 
         private bool handlingLargeRotation = false;
         private bool gridAdded = false;
-        private ViewingMode nextViewingMode = ViewingMode.none;
-        private ViewingMode currentViewingMode = ViewingMode.none;
+        private ViewingMode nextViewingMode = ViewingMode.Iso;
+        private ViewingMode currentViewingMode = ViewingMode.Iso;
         void chart3dControl1_RotationDone()
         {
             // The second half of a switch between two preset views. The chart first rotated back
@@ -209,7 +210,7 @@ namespace ImpUIControls
             }
         }
 
-        ViewingMode viewMode = ViewingMode.none;
+        ViewingMode viewMode = ViewingMode.Iso;
         double spinAngle = 0;
         double flipAngle = 0;
         double zoomValue = 0;
@@ -762,7 +763,7 @@ namespace ImpUIControls
                 || xData.Length == 0)
                 return;
             // Returns the chart to the free view before the final surface is built.
-            chart3dControl1.SetViewingMode(ViewingMode.none);
+            chart3dControl1.SetViewingMode(ViewingMode.Iso);
             chart3dControl1.SuspendUpdate();
 
             // The surface is rebuilt from the selected data set. Update3DGraph reallocates the
@@ -1237,7 +1238,7 @@ namespace ImpUIControls
                     // Animation steps go to 0 so changed settings jump to the free view at once.
                     // They are then restored to 100 for later rotations.
                     chart3dControl1.SetAnimationSteps(0);
-                    chart3dControl1.SetViewingMode(ViewingMode.none);
+                    chart3dControl1.SetViewingMode(ViewingMode.Iso);
                     chart3dControl1.SetAnimationSteps(100);
                     checkBoxFrequencyView.Checked = false;
                     checkBoxPressureView.Checked = false;
@@ -1637,7 +1638,7 @@ namespace ImpUIControls
             }
             // In a preset view, a user toggle becomes the value RotationDone restores. Toggles
             // made by the view handlers are excluded by handlingCheckChanged.
-            if (currentViewingMode != ViewingMode.none && !handlingCheckChanged)
+            if (currentViewingMode != ViewingMode.Iso && !handlingCheckChanged)
             {
                 previouslySinglePressure = checkBoxSinglePressure.Checked;
             }
@@ -1703,7 +1704,7 @@ namespace ImpUIControls
             }
             // Same rule as for the pressure line: only user toggles made during a preset view
             // update the value restored afterwards.
-            if (currentViewingMode != ViewingMode.none && !handlingCheckChanged)
+            if (currentViewingMode != ViewingMode.Iso && !handlingCheckChanged)
             {
                 previouslySingleFrequency = checkBoxSingleFrequency.Checked;
             }
@@ -1779,21 +1780,21 @@ namespace ImpUIControls
                 previouslySinglePressure = checkBoxSinglePressure.Checked;
                 checkBoxSinglePressure.Checked = true;
                 checkBoxPressureView.Checked = false;
-                if (currentViewingMode == ViewingMode.none)
+                if (currentViewingMode == ViewingMode.Iso)
                 {
 
                     previouslySingleFrequency = checkBoxSingleFrequency.Checked;
-                    currentViewingMode = ViewingMode.frequencyView;
+                    currentViewingMode = ViewingMode.Bottom;
                     checkBoxSingleFrequency.Checked = previouslySingleFrequency;
-                    chart3dControl1.SetViewingMode(ViewingMode.frequencyView);
+                    chart3dControl1.SetViewingMode(ViewingMode.Bottom);
                 }
             else
                 {
                     // Going straight from one preset view to another is done in two rotations.
-                    // This one goes back to none, and RotationDone then starts nextViewingMode.
+                    // This one goes back to Iso, and RotationDone then starts nextViewingMode.
                     handlingLargeRotation = true;
-                    nextViewingMode = ViewingMode.frequencyView;
-                    chart3dControl1.SetViewingMode(ViewingMode.none);
+                    nextViewingMode = ViewingMode.Bottom;
+                    chart3dControl1.SetViewingMode(ViewingMode.Iso);
                 }
             }
             else
@@ -1801,9 +1802,9 @@ namespace ImpUIControls
                 // The uncheck path also runs when the other view handler clears this box. It
                 // returns early there because of the guard, which is why the peer handler resets
                 // this view's flag itself.
-                currentViewingMode = ViewingMode.none;
+                currentViewingMode = ViewingMode.Iso;
                 frequencyView = false;
-                chart3dControl1.SetViewingMode(ViewingMode.none);
+                chart3dControl1.SetViewingMode(ViewingMode.Iso);
             }
             handlingCheckChanged = false;
         }
@@ -1831,25 +1832,25 @@ namespace ImpUIControls
                 previouslySingleFrequency = checkBoxSingleFrequency.Checked;
                 checkBoxSingleFrequency.Checked = true;
                 checkBoxFrequencyView.Checked = false;
-                if (currentViewingMode == ViewingMode.none)
+                if (currentViewingMode == ViewingMode.Iso)
                 {
                     previouslySinglePressure = checkBoxSinglePressure.Checked;
-                    currentViewingMode = ViewingMode.pressureView;
-                    chart3dControl1.SetViewingMode(ViewingMode.pressureView);
+                    currentViewingMode = ViewingMode.Top;
+                    chart3dControl1.SetViewingMode(ViewingMode.Top);
                     checkBoxSinglePressure.Checked = previouslySinglePressure;
                 }
                 else
                 {
                     handlingLargeRotation = true;
-                    nextViewingMode = ViewingMode.pressureView;
-                    chart3dControl1.SetViewingMode(ViewingMode.none);
+                    nextViewingMode = ViewingMode.Top;
+                    chart3dControl1.SetViewingMode(ViewingMode.Iso);
                 }
             }
             else
             {
-                currentViewingMode = ViewingMode.none;
+                currentViewingMode = ViewingMode.Iso;
                 pressureView = false;
-                chart3dControl1.SetViewingMode(ViewingMode.none);
+                chart3dControl1.SetViewingMode(ViewingMode.Iso);
 
             }
             handlingCheckChanged = false;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ZenveNo.GeneralHardware.Audiometer;
-using IaGraph;
 
 namespace ZenveNo.UI.CalibrationUi.Audiometer
 {
