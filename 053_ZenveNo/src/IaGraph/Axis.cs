@@ -356,6 +356,14 @@ namespace ZenveNo.IaGraph
         {
             SetAutoGrid(min, max, intervals, lineStyle, width, defaultGridColor);
         }
+
+        /// <summary>
+        /// Continuous grid lines of width 1 over the axis range, in the last colour set.
+        /// </summary>
+        public void SetAutoGrid(Int32 intervals)
+        {
+            SetAutoGrid(min, max, intervals, LineStyle.Continuous, 1.0f, gridColor);
+        }
         #endregion
 
         /// <summary>
