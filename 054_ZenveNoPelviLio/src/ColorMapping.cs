@@ -270,7 +270,7 @@ namespace ZenveNo.PelviLio
             if (mappedColorsChanged)
             {
                 //Cycle through all bytes, change them to be suitable for 
-                foreach (Color c in mappedColors.Reverse())
+                foreach (Color c in Enumerable.Reverse(mappedColors))
                 {
                     reversedColorBytes[asdf * stride] = c.B;
                     reversedColorBytes[asdf * stride + 1] = c.G;
