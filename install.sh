@@ -5,3 +5,14 @@
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
 data=/usr/share    # Mono's CommonApplicationData
+
+# 032 symbol editor: the shipped symbol set (XML, converted to .iasymbin at the first start) and the
+# selection file, in the program data folder's Common\Symbols, as SymbolManager reads them. A
+# re-install puts the shipped set back (its converted copy is dropped); the user's choice of set stays.
+symbols="$data/Evrovex/Common/Symbols"
+mkdir -p "$symbols"
+for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
+    cp "$f" "$symbols/"
+    rm -f "$symbols/$(basename "$f" .iasym).iasymbin"
+done
+[ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"

@@ -38,4 +38,44 @@ namespace ZenveNo.SymbolEditor.Data
         NotHeard = 4,
         NoReaction = 5,
     }
+
+    /// <summary>
+    /// Kind of level a threshold is stored under. Each value is one digit of the symbol key.
+    /// </summary>
+    public enum ParaLevel
+    {
+        HL = 0,
+        MLC = 1,
+        ULC = 2,
+        TT = 3,
+        WR1 = 4,
+        WR2 = 5,
+        WR3 = 6,
+        Undefined = 7,
+    }
+
+    public enum ParaMasked
+    {
+        Unmasked = 0,
+        Masked = 1,
+        BSA = 2,
+    }
+
+    /// <summary>
+    /// The fixed MLD and Weber keys of SymbolManager.CreateKey carry 1 here: not aided.
+    /// </summary>
+    public enum ParaAided
+    {
+        Aided = 0,
+        NotAided = 1,
+    }
+
+    /// <summary>
+    /// The fixed MLD and Weber keys of SymbolManager.CreateKey carry 1 here: heard.
+    /// </summary>
+    public enum ParaHeard
+    {
+        NotHeard = 0,
+        Heard = 1,
+    }
 }

@@ -261,12 +261,12 @@ namespace ZenveNo.SymbolEditor.Data
         /// <returns></returns>
         private static ParaHeard GetParaHeard(IThresholdInfo thresholdInfo)
         {
-            // Only Normal counts as heard. NotTestable and every other status map to NotHeard.
+            // Only Heard counts as heard. CouldNotTest and every other status map to NotHeard.
             switch (thresholdInfo.HeardStatus)
             {
-                case AudiogramSuiteAndModuleInterface.ThresholdStatus.Normal:
+                case AudiogramSuiteAndModuleInterface.ThresholdStatus.Heard:
                     return ParaHeard.Heard;
-                case AudiogramSuiteAndModuleInterface.ThresholdStatus.NotTestable:
+                case AudiogramSuiteAndModuleInterface.ThresholdStatus.CouldNotTest:
                     return ParaHeard.NotHeard;
                 default:
                     return ParaHeard.NotHeard;
@@ -329,17 +329,17 @@ namespace ZenveNo.SymbolEditor.Data
         private static ParaLevel GetParaLevel(IThresholdInfo thresholdInfo)
         {
             // An Unknown sub type means the level is taken from the speech measurement type alone.
-            if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.Unknown)
+            if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.Undefined)
             {
                 switch (thresholdInfo.SpeechMeasurementType)
                 {
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Unknown:
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.ManualInput:
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Reversals:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Undefined:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.SRT:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR1:
                         return ParaLevel.WR1;
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.AbsoluteLevel:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR2:
                         return ParaLevel.WR2;
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.AbsoluteLevelUCL:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR3:
                         return ParaLevel.WR3;
                     default:
                         return ParaLevel.Undefined;
@@ -347,34 +347,34 @@ namespace ZenveNo.SymbolEditor.Data
             }
             else
             {
-                // With a known sub type, Unknown or ManualInput speech uses the sub type.
-                // Reversals keeps MLC or ULC, otherwise it becomes WR1.
+                // With a known sub type, Undefined or SRT speech uses the sub type.
+                // WR1 keeps MLC or ULC, otherwise it stays WR1.
                 switch (thresholdInfo.SpeechMeasurementType)
                 {
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Unknown:
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.ManualInput:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Undefined:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.SRT:
                         switch (thresholdInfo.SubMeasurementType)
                         {
-                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.Normal:
+                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.HL:
                                 return ParaLevel.HL;
-                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.MaskingLevelCurve:
+                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.MCL:
                                 return ParaLevel.MLC;
-                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.ULCMasking:
+                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.UCL:
                                 return ParaLevel.ULC;
-                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.TempThres:
+                            case AudiogramSuiteAndModuleInterface.SubMeasurementTypes.TT:
                                 return ParaLevel.TT;
                             default:
                                 return ParaLevel.Undefined;
                         }
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.Reversals:
-                        if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.MaskingLevelCurve)
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR1:
+                        if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.MCL)
                             return ParaLevel.MLC;
-                        else if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.ULCMasking)
+                        else if (thresholdInfo.SubMeasurementType == AudiogramSuiteAndModuleInterface.SubMeasurementTypes.UCL)
                             return ParaLevel.ULC;
                         return ParaLevel.WR1;
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.AbsoluteLevel:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR2:
                         return ParaLevel.WR2;
-                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.AbsoluteLevelUCL:
+                    case AudiogramSuiteAndModuleInterface.SpeechMeasurementTypes.WR3:
                         return ParaLevel.WR3;
                 }
 
@@ -396,13 +396,13 @@ namespace ZenveNo.SymbolEditor.Data
             // Any other conduction throws.
             switch (thresholdInfo.Conduction)
             {
-                case AudiogramSuiteAndModuleInterface.ConductionTypes.Air:
+                case AudiogramSuiteAndModuleInterface.ConductionTypes.AC:
                     return ParaTrans.AC;
-                case AudiogramSuiteAndModuleInterface.ConductionTypes.Bone:
+                case AudiogramSuiteAndModuleInterface.ConductionTypes.BC:
                     return ParaTrans.BC;
-                case AudiogramSuiteAndModuleInterface.ConductionTypes.Field:
+                case AudiogramSuiteAndModuleInterface.ConductionTypes.FF:
                     return ParaTrans.FF;
-                case AudiogramSuiteAndModuleInterface.ConductionTypes.Inserts:
+                case AudiogramSuiteAndModuleInterface.ConductionTypes.IP:
                     return ParaTrans.IP;
                 default:
                     throw new System.ArgumentOutOfRangeException("thresholdInfo");
@@ -425,15 +425,15 @@ namespace ZenveNo.SymbolEditor.Data
             {
                 switch (thresholdInfo.HeardStatus)
                 {
-                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.NotTestable:
+                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.CouldNotTest:
                         return ParaWeber.NotHeard;
                     case AudiogramSuiteAndModuleInterface.ThresholdStatus.NoReaction:
                         return ParaWeber.NoReaction;
-                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.Center:
+                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.HeardCenter:
                         return ParaWeber.Center;
-                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.Right:
+                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.HeardRight:
                         return ParaWeber.Right;
-                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.Left:
+                    case AudiogramSuiteAndModuleInterface.ThresholdStatus.HeardLeft:
                         return ParaWeber.Left;
                     default:
                         return ParaWeber.Right;
@@ -450,12 +450,11 @@ namespace ZenveNo.SymbolEditor.Data
         private static ParaType GetParaType(IThresholdInfo thresholdInfo)
         {
 
-            // Pure, Speech and Mixed tests share one symbol type.
+            // Tone and Speech tests share one symbol type.
             switch (thresholdInfo.TestType)
             {
-                case AudiogramSuiteAndModuleInterface.TestType.Pure:
+                case AudiogramSuiteAndModuleInterface.TestType.Tone:
                 case AudiogramSuiteAndModuleInterface.TestType.Speech:
-                case AudiogramSuiteAndModuleInterface.TestType.Mixed:
                     return ParaType.ToneSpeech;
                 case AudiogramSuiteAndModuleInterface.TestType.MLD:
                     return ParaType.MLD;
