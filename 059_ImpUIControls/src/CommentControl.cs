@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 using DisplayWizard;
-using ImpTestData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Report_controls;
 using ZALNERO.Titan.Suite.Impedance.Settings_controls;
 using ZALNERO.Titan.Suite.Impedance.Enums;

@@ -7,7 +7,7 @@ namespace ImpUIControls
     using ZALNERO.Titan.Suite.Impedance;
     using ZALNERO.Titan.Suite.Impedance.ImpTestData;
     using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-    using ImpCommon;
+    using ZALNERO.Titan.Suite.Impedance.ImpCommon;
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using DisplayWizard;
     using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;

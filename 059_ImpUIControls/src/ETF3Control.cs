@@ -12,7 +12,7 @@ using ZenveNo.IaGraph;
 using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Properties;
 
 namespace ImpUIControls

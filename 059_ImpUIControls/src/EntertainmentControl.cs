@@ -5,7 +5,7 @@ using System.Drawing;
 using AxWMPLib;
 using WMPLib;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 
 namespace ImpUIControls

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using System.Drawing;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Properties;
 
 namespace ImpUIControls

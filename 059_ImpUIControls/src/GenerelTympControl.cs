@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 using ZALNERO.Titan.Suite.Impedance.Common_controls;

@@ -15,7 +15,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControls.Properties;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpCommon.Enums;
 
 namespace ImpUIControls

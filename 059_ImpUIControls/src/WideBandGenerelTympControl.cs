@@ -15,7 +15,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Tymp;
 
 namespace ImpUIControls

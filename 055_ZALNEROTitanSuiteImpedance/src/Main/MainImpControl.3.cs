@@ -29,7 +29,7 @@ using ImpUIControls.ReflexMatrixControl;
 using ImpUIControls.InformationTable;
 using ImpUIControls.LiteMatrixControl;
 using ImpUIControls.BekessyUserControl;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {

@@ -23,7 +23,7 @@ using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI.StatusLED;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpConfig;
 using ImpUIControls;
 using ZenveNo.Licensing;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpCommon.Utilities.PathHolder;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ManualSettings;

@@ -9,7 +9,7 @@ using ImpEnum = ZALNERO.Titan.Suite.Impedance.Enums;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance.ControlMessage;
 using ZenveNo.ModuleControlInterface;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 using ZALNERO.Titan.Suite.Impedance.DisplayQueue;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;

@@ -9,7 +9,7 @@ using ProtocolSettings = ZALNERO.Titan.Suite.Impedance.ImpSettingsData.ProtocolS
 using TestSettings = ZALNERO.Titan.Suite.Impedance.ImpSettingsData.TestSettings;
 using ProtocolSettingsHolder = ZALNERO.Titan.Suite.Impedance.ImpSettingsData.ProtocolSettingsHolder;
 using Common = ZenveNo.StdModuleInterface.Common;
-using ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ImpCommon.utils;
 using CreateSettingsWindow = ZALNERO.Titan.Suite.Impedance.ImpSettingsUI.CreateProtocolWindow;
 using LogicManager = ZALNERO.Titan.Suite.Impedance.ImpTestLogic.LogicManager;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNoControls;
 using ZenveNo.UI;
 

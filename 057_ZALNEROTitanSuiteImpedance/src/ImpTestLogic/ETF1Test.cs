@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -21,7 +21,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private bool IsStopped = false; 
         public ETF1Test()
         {
-            testType = TestType.ETF1;    
+            testType = TestType.Etf1;    
         }
         public override void InitTest()
         {
@@ -127,7 +127,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             
             // The data line must be chosen before events arrive, since every handler writes into
             // testDataLine.
-            if(earSide == EarSide.eLeft)
+            if(earSide == EarSide.Left)
                 testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
             else
                 testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
@@ -149,11 +149,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             catch (MeasurementRunningException e)
             {
-                MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.eCritical, e);
+                MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, e);
             }
             catch (HardwareErrorException e)
             {
-                MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.eCritical, e);
+                MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, e);
             }
             catch (CommandFailedException e) // S2E-839 assert of Dispose
             {                
@@ -164,7 +164,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     Error error = new Error();
                     error.exception = e;
-                    error.messagePriority = MessagePriority.eCritical;
+                    error.messagePriority = MessagePriority.Critical;
                     if (((uint)e.ErrorCode == 0x02020008u)) //S2E-516  - valve error 
                     {
                         error.errorCode = 3;
@@ -177,7 +177,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 }
                 else
-                    MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.eCritical, e, (int)e.ErrorCode);
+                    MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, e, (int)e.ErrorCode);
             }
         }
 
@@ -196,7 +196,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 testData = td;
 
-                if(earSide == EarSide.eLeft)
+                if(earSide == EarSide.Left)
                     testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[0];
                 else
                     testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[0];
@@ -210,7 +210,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     ts = new ETF1Settings();
                 testData = td;
                 testData.SetTestSettings(ts);
-                if (earSide == EarSide.eLeft)
+                if (earSide == EarSide.Left)
                     testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[0];
                 else
                     testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[0];
@@ -246,7 +246,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // after the test is done.
             if (subIndex < 3)
             {
-                if (earSide == EarSide.eLeft)
+                if (earSide == EarSide.Left)
                     testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
                 else
                     testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
@@ -258,11 +258,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 catch (MeasurementRunningException e)
                 {
-                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.eCritical, e);
+                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, e);
                 }
                 catch (HardwareErrorException e)
                 {
-                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.eCritical, e);
+                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, e);
                 }
             }
         }
@@ -396,7 +396,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 if (subIndex == 3)
                     subIndex = 0;
 
-                if (earSide == EarSide.eLeft)
+                if (earSide == EarSide.Left)
                     testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
                 else
                     testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
@@ -434,7 +434,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (testData != null && testSettings != null)
             {
-                if (earSide == EarSide.eLeft)
+                if (earSide == EarSide.Left)
                     testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[0];
                 else
                     testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[0];

@@ -9,7 +9,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
@@ -32,7 +32,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         public ETF2Test()
         {
-            testType = TestType.ETFperforated;
+            testType = TestType.Etf2;
             testDataLineLeft = new ETF2TestDataLine();
             testDataLineRight = new ETF2TestDataLine();
 
@@ -139,7 +139,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         public override void RunTest()
         {
-            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Ignored))
+            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Stoped))
             {
                 // Reapplied on every run so settings changed between runs take effect.
                 InitMeasurement();
@@ -176,7 +176,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         public override void ContinueTest()
         {
-            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Ignored))
+            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Stoped))
             {
                 try
                 {
@@ -184,11 +184,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 catch (MeasurementRunningException ex)
                 {
-                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.UserClosing, ex);
+                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, ex);
                 }
                 catch (HardwareErrorException ex)
                 {
-                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.UserClosing, ex);
+                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, ex);
                 }
                 catch (CommandFailedException ex)
                 {
@@ -199,7 +199,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     {
                         Error error = new Error();
                         error.exception = ex;
-                        error.messagePriority = MessagePriority.UserClosing;
+                        error.messagePriority = MessagePriority.Critical;
                         if (ex.ErrorCode == 0x2020008)
                         {
                             error.errorCode = 3;
@@ -214,7 +214,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     {
                         // Other command failures go out as a generic message carrying the raw
                         // code.
-                        MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.UserClosing, ex, (int)(ex.ErrorCode));
+                        MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, ex, (int)(ex.ErrorCode));
                     }
                 }
             }

@@ -8,7 +8,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
@@ -33,7 +33,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             // Plain TestDataLine is used because this test records only compliance against time,
             // with no open or close points.
-            testType = TestType.ETFtube;
+            testType = TestType.Etf3;
             testDataLineLeft = new TestDataLine();
             testDataLineRight = new TestDataLine();
             testDataLineLeft.earSide = EarSide.Left;
@@ -135,7 +135,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         public override void RunTest()
         {
-            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Ignored))
+            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Stoped))
             {
                 InitMeasurement();
 
@@ -163,7 +163,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         }
         public override void ContinueTest()
         {
-            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Ignored))
+            if ((measurement != null) && (!measurement.Running) && (testState != TitanTestState.Stoped))
             {
                 try
                 {
@@ -171,11 +171,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 catch (MeasurementRunningException ex)
                 {
-                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.UserClosing, ex);
+                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, ex);
                 }
                 catch (HardwareErrorException ex)
                 {
-                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.UserClosing, ex);
+                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, ex);
                 }
                 catch (CommandFailedException ex)
                 {
@@ -185,7 +185,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     {
                         Error error = new Error();
                         error.exception = ex;
-                        error.messagePriority = MessagePriority.UserClosing;
+                        error.messagePriority = MessagePriority.Critical;
                         if (ex.ErrorCode == 0x2020008)
                         {
                             error.errorCode = 3;
@@ -198,7 +198,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     }
                     else
                     {
-                        MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.UserClosing, ex, (int)(ex.ErrorCode));
+                        MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, ex, (int)(ex.ErrorCode));
                     }
                 }
             }

@@ -8,7 +8,7 @@ using System.Xml;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.GeneralHardware;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.ModuleControlInterface;
@@ -54,7 +54,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         private int currentSettingsIndex = -1;
 
-        private EarSide earSide = EarSide.RightEar;
+        private EarSide earSide = EarSide.Right;
         private TitanTestState testState;
         private TitanSettingState settingState;
         private TitanViewState viewState;
@@ -559,7 +559,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // Any failure, such as a null report or null currentSettings, is reported at low
                 // priority and not rethrown. The historic session then stays as it was, or is only
                 // partly written.
-                MessageHandler.Instance().Report( "Unable to save report", MessagePriority.Low, e );
+                MessageHandler.Instance().Report( "Unable to save report", MessagePriority.Info, e );
             }
         }
 
@@ -1445,9 +1445,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             earSide = ConvertSuiteEarSideToImpEarSide( session.Side );
             // The test system is built for one ear only, so a session for both ears starts on the
             // left ear.
-            if( earSide == EarSide.BothEars )
+            if( earSide == EarSide.Both )
             {
-                earSide = EarSide.LeftEar;
+                earSide = EarSide.Left;
             }
 
             systemCreator.CreateSystem( ref tempSet , ref testManager , ref testDataManager );
@@ -1548,15 +1548,15 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             switch( eSide )
             {
                 case ZenveNo.GeneralHardware.DeviceSync.Side.NONE:
-                    return EarSide.NONE;
+                    return EarSide.Undefined;
                 case ZenveNo.GeneralHardware.DeviceSync.Side.LEFT:
-                    return EarSide.LeftEar;
+                    return EarSide.Left;
                 case ZenveNo.GeneralHardware.DeviceSync.Side.RIGHT:
-                    return EarSide.RightEar;
+                    return EarSide.Right;
                 case ZenveNo.GeneralHardware.DeviceSync.Side.BOTH:
-                    return EarSide.BothEars;
+                    return EarSide.Both;
                 default:
-                    return EarSide.NONE;
+                    return EarSide.Undefined;
             }
         }
         #endregion

@@ -60,19 +60,19 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 catch (MeasurementRunningException mre)
                 {
                     ImpCommon.MessageHandler.Instance().Report(
-                        Properties.Resources.str_MeasurementRunning, Enums.MessagePriority.High, mre);
+                        Properties.Resources.str_MeasurementRunning, Enums.MessagePriority.Critical, mre);
                 }
                 catch (HardwareErrorException hee)
                 {
                     ImpCommon.MessageHandler.Instance().Report(
-                        Properties.Resources.str_HardwareError, Enums.MessagePriority.High, hee);
+                        Properties.Resources.str_HardwareError, Enums.MessagePriority.Critical, hee);
                 }
                 catch (GeneralHardwareException ghe)
                 {
                     // Generic hardware failures use the unknown-error text plus an extra argument
                     // of 1 that the other two reports do not pass.
                     ImpCommon.MessageHandler.Instance().Report(
-                        Properties.Resources.str_Unknow_Error, Enums.MessagePriority.High, ghe, 1);
+                        Properties.Resources.str_Unknow_Error, Enums.MessagePriority.Critical, ghe, 1);
                 }
             }
         }

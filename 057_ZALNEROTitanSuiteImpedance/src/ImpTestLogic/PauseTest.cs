@@ -12,8 +12,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
     {
         public PauseTest()
         {
-            // Uses the EvokedLatencyOAE test type, since no dedicated pause type is assigned here.
-            testType = TestType.EvokedLatencyOAE;
+            testType = TestType.Pause;
         }
 
         public override string ToString()

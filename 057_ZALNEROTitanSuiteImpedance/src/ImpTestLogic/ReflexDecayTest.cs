@@ -9,7 +9,7 @@ using ZALNERO.Titan.Suite.Impedance.Database;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         public ReflexDecayTest()
         {
-            testType = ZALNERO.Titan.Suite.Impedance.Enums.TestType.ReflexDecayTest;
+            testType = ZALNERO.Titan.Suite.Impedance.Enums.TestType.ReflexDecay;
             this.IsFirstTime = true;
             levelList = new System.Collections.Generic.List<int>(5);
             this.controlIndexToClear = -1;
@@ -60,7 +60,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
            
             hwMeas.Duration = testSettings.TestDuration * 1000;
 
-            if (earSide == EarSide.ET_Left)
+            if (earSide == EarSide.Left)
                 hwMeas.TestPressure = LogicManager.Instance().neutralTympLeft;
             else
                 hwMeas.TestPressure = LogicManager.Instance().neutralTympRight;
@@ -128,7 +128,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public double GetTestPressure()
         {
             double pressure = 0;
-            if (earSide == EarSide.ET_Left)
+            if (earSide == EarSide.Left)
                 pressure = LogicManager.Instance().neutralTympLeft;
             else
                 pressure = LogicManager.Instance().neutralTympRight;
@@ -245,7 +245,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     }
                     else
                     {
-                        if (testState == TitanTestState.Stopped)
+                        if (testState == TitanTestState.Stoped)
                         {
                             // When stopped, the counter is stepped back before TestDone is
                             // reported, so the index passed is one less than the sub-test that
@@ -298,7 +298,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             newReflexTest.RtTestId = testIndex;
             newReflexTest.Earside = earSide;
 
-            if (EarSide == EarSide.ET_Left)
+            if (EarSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).ResultData.AddXYPoint(new XYPoint(time, impedance));
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).ResultData.AddXYPoint(new XYPoint(time, impedance));
@@ -306,7 +306,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             newReflexTest.SetReflexXYPoint(time, impedance);
             if (time <= testSettings.TestDuration * 1000)
             {
-                if (EarSide == EarSide.ET_Left)
+                if (EarSide == EarSide.Left)
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(time, 0));
                 else
                     (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(time, 0));
@@ -321,7 +321,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // 10 s gives a cap at 10000) instead of extending it.
                 if (time <= testSettings.TestDuration * 1000 + 100)
                 {
-                    if (EarSide == EarSide.ET_Left)
+                    if (EarSide == EarSide.Left)
                         (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(testSettings.TestDuration * 1000, 0));
                     else
                         (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(testSettings.TestDuration * 1000, 0));
@@ -333,7 +333,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // synced measurement ends.
             if (IsFirstTime)
             {
-                if (EarSide == EarSide.ET_Left)
+                if (EarSide == EarSide.Left)
                 {
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).Level = (int)stimulusLevel;
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).Pressure = (int)hwMeas.TestPressure;
@@ -374,7 +374,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (measurementCounter == -1)
                 return;
 
-            if (earSide == EarSide.ET_Left)
+            if (earSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).DecayValue = decay;
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).DecayValue = decay;
@@ -444,7 +444,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // write to the last data line of this row.
             AddNewReflexDecayTestDataLine();
 
-            if ((measurement != null) && (measurement.Running == false) && (testState != TitanTestState.Stopped) && (testObserver != null))
+            if ((measurement != null) && (measurement.Running == false) && (testState != TitanTestState.Stoped) && (testObserver != null))
             {
                 if (0 < measurementCounter)
                     testObserver.SubTestStart(measurementCounter);
@@ -487,7 +487,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     int reflexValue = LogicManager.Instance().GetDetectedReflex(earSide, 
                         testSettings.SubReflexSettingsList[measurementCounter].Output, 
                         testSettings.SubReflexSettingsList[measurementCounter].Stimulus, 
-                        TestStopCriteria.Reflex_ThresholdFound, 5, 80);
+                        TestStopCriteria.Repeatability, 5, 80);
                     if (reflexValue != -1)
                     {
                         if (testSettings.ManualIntensitySelection == false)
@@ -560,7 +560,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 (rtdl as ReflexTestDataLine).Output = testSettings.SubReflexSettingsList[measurementCounter].Output;
                 (rtdl as ReflexTestDataLine).Level = 80;
             }
-            if (EarSide == EarSide.ET_Left)
+            if (EarSide == EarSide.Left)
             {
                 reflexMatrixDataLeft.GetTestData(measurementCounter, 0).ClearSideData(EarSide);
                 reflexMatrixDataLeft.GetTestData(measurementCounter, 0).AddTestDataLine(rtdl);
@@ -755,7 +755,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 int reflexValue = LogicManager.Instance().GetDetectedReflex(earSide,
                         testSettings.SubReflexSettingsList[measurementCounter].Output,
                         testSettings.SubReflexSettingsList[measurementCounter].Stimulus,
-                        TestStopCriteria.Reflex_ThresholdFound, 5, 80);
+                        TestStopCriteria.Repeatability, 5, 80);
                 if (reflexValue != -1)
                     return reflexValue;
                 else
@@ -797,8 +797,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // One matrix row per sub-test and one column per ear side are created, so the counter
             // is a row index for both ears.
             numberOfRow = testSettings.SubReflexSettingsList.Count;
-            (testData as ReflexTestData).ReflexMatrixDataLeft.InitNewMatrix(numberOfRow, 1, TestType.ReflexDecayTest, EarSide.ET_Left);
-            (testData as ReflexTestData).ReflexMatrixDataRight.InitNewMatrix(numberOfRow, 1, TestType.ReflexDecayTest, EarSide.ET_Right);
+            (testData as ReflexTestData).ReflexMatrixDataLeft.InitNewMatrix(numberOfRow, 1, TestType.ReflexDecay, EarSide.Left);
+            (testData as ReflexTestData).ReflexMatrixDataRight.InitNewMatrix(numberOfRow, 1, TestType.ReflexDecay, EarSide.Right);
 
             reflexMatrixDataLeft = (testData as ReflexTestData).ReflexMatrixDataLeft;
             reflexMatrixDataRight = (testData as ReflexTestData).ReflexMatrixDataRight;
@@ -861,14 +861,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         public void hwMeas_NewMeasurementFromSyncData(double decay)
         {
-            if (earSide == EarSide.ET_Left)
+            if (earSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).DecayValue = decay;
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).DecayValue = decay;
         }
         void hwMeasurement_ReflexStart(double level, double pressure)
         {
-            if (earSide == EarSide.ET_Left)
+            if (earSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).TestPressure = pressure;
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).TestPressure = pressure;
@@ -879,7 +879,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // Samples with impedance 32700 are dropped during replay and are not plotted.
             if (impedance == 32700)
                 return;
-            if (EarSide == EarSide.ET_Left)
+            if (EarSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).ResultData.AddXYPoint(new XYPoint(time, impedance));
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).ResultData.AddXYPoint(new XYPoint(time, impedance));
@@ -887,14 +887,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (time <= testSettings.TestDuration * 1000)
             {
-                if (EarSide == EarSide.ET_Left)
+                if (EarSide == EarSide.Left)
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(time, 0));
                 else
                     (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(time, 0));
             }
             else if (time <= testSettings.TestDuration * 1000 + 100)
             {
-                if (EarSide == EarSide.ET_Left)
+                if (EarSide == EarSide.Left)
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(testSettings.TestDuration * 1000, 0));
                 else
                     (reflexMatrixDataRight.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexTestDataLine).AddStimulusXYPoint(new XYPoint(testSettings.TestDuration * 1000, 0));
@@ -902,7 +902,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (IsFirstTime)
             {
-                if (EarSide == EarSide.ET_Left)
+                if (EarSide == EarSide.Left)
                 {
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).Level = (int)stimulusLevel;
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, 0).GetLastDataLine() as ReflexDecayTestDataLine).Pressure = (int)hwMeas.TestPressure;
@@ -944,7 +944,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 (rtdl as ReflexTestDataLine).Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
                 (rtdl as ReflexTestDataLine).Output = testSettings.SubReflexSettingsList[i].Output;
-                if (earSide == EarSide.ET_Left)
+                if (earSide == EarSide.Left)
                 {
                     reflexMatrixDataLeft.GetTestData(i, 0).ClearSideData(EarSide);
                     reflexMatrixDataLeft.GetTestData(i, 0).AddTestDataLine(rtdl);

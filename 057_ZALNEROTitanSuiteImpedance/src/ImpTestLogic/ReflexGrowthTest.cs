@@ -9,7 +9,7 @@ using ZenveNo.GeneralHardware;
 using System.Windows.Forms;
 using ZenveNo.StandardCommunication;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using System.Xml;
 
@@ -359,7 +359,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 // Detected reflexes are added to the shared LogicManager list only when the probe
                 // tone is notProbeTone. The level is left unset if the column is out of range.
-                if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency == Enums.ProbeToneFrequency.notProbeTone)
+                if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency == Enums.ProbeToneFrequency.F226)
                 {
                     DetectedReflexInfo dri = new DetectedReflexInfo();
                     dri.EarSide = earSide;
@@ -580,7 +580,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 // If the test is NOT_READY, the counter is stepped back. RunTest's increment then
                 // retries this same sub-test instead of skipping it.
-                if (testState != TitanTestState.NOT_READY)
+                if (testState != TitanTestState.Stoped)
                 {
                     this.testObserver.SubTestDone(this.measurementCounter);
                 }
@@ -646,7 +646,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             this.InitMeasurement();
 
-            if (this.measurement != null && !this.measurement.Running && this.testState != TitanTestState.NOT_READY)
+            if (this.measurement != null && !this.measurement.Running && this.testState != TitanTestState.Stoped)
             {
                 // Each run starts every column of this row from a fresh data line. The data line
                 // takes the current level, output, stimulus and pressure, and this side's old data
@@ -752,7 +752,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 Output output = testSettings.SubReflexSettingsList[measurementCounter].Output;
                 Stimulus stimulus = testSettings.SubReflexSettingsList[measurementCounter].Stimulus;
 
-                if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency != ProbeToneFrequency.notProbeTone && !LicenseHolder.Instance().HasLicenseToHighProbeTone)
+                if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency != ProbeToneFrequency.F226 && !LicenseHolder.Instance().HasLicenseToHighProbeTone)
                 {
                     return SendError(1004);
                 }
@@ -1104,7 +1104,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 MessageHandler.Instance().Report(err);
                 return;
             }
-            else if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency != ProbeToneFrequency.notProbeTone && !LicenseHolder.Instance().HasLicenseToHighProbeTone)
+            else if (testSettings.ReflexAdvancedSettings.ProbeToneFrequency != ProbeToneFrequency.F226 && !LicenseHolder.Instance().HasLicenseToHighProbeTone)
             {
                 Error err = new Error();
                 err.messagePriority = MessagePriority.Critical;

@@ -5,6 +5,7 @@ using ZenveNo.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using System.Xml;
 
@@ -329,7 +330,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     }
                     else
                     {
-                        if (this.testState != TitanTestState.Idle)
+                        if (this.testState != TitanTestState.Stoped)
                         {
                             this.testObserver.SubTestDone(this.measurementCounter);
                         }
@@ -524,7 +525,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             // send the next sub test to pipeline
             if (0 <= this.measurementCounter && this.measurementCounter < this.testSettings.SubReflexSettingsList.Count &&
-                this.testSettings.SubReflexSettingsList[this.measurementCounter].Output != Output.Ipsilateral && !LicenseHolder.Instance().HasLicenseToReflexContra)
+                this.testSettings.SubReflexSettingsList[this.measurementCounter].Output != Output.Ipsi && !LicenseHolder.Instance().HasLicenseToReflexContra)
             {
                 // we don't have the license to test reflex latency - show message box
                 ImpCommon.Error err = new ImpCommon.Error();
@@ -562,7 +563,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // StartTest is raised only for row 0 and SubTestStart for later rows. Both are
             // suppressed while the test is idle or the hardware is already running.
             if (this.measurement != null && !this.measurement.Running &&
-                this.testState != TitanTestState.Idle && this.testObserver != null)
+                this.testState != TitanTestState.Stoped && this.testObserver != null)
             {
                 if (0 < this.measurementCounter)
                 {
@@ -657,7 +658,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 int maxLevel = 0;
 
 
-                if (this.testSettings.SubReflexSettingsList[this.measurementCounter].Output == Output.Ipsilateral)
+                if (this.testSettings.SubReflexSettingsList[this.measurementCounter].Output == Output.Ipsi)
                 {
                     maxLevel = StimulusDictionary.GetMaxIpsiLevel(testSettings.SubReflexSettingsList[this.measurementCounter].Stimulus);
                 }

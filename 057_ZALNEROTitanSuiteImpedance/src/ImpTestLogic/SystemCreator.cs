@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
@@ -181,7 +181,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     // false otherwise. Later tests keep their saved flag.
                     if (firstTestInProtocol)
                     {
-                        if (pSettings.TitanSettingState == TitanSettingState.Manual)
+                        if (pSettings.TitanSettingState == TitanSettingState.Active)
                             aTestSetting.AutoRun = true;
                         else
                             aTestSetting.AutoRun = false;
@@ -201,11 +201,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     testSetup = protocol.AddTest((int)aTestSetting.Testtype);
                     // Pause tests and tests with no measurement list are registered with an empty
                     // array, so every test still gets a setup entry.
-                    if (list == null || aTestSetting.Testtype == TestType.PauseTest)
+                    if (list == null || aTestSetting.Testtype == TestType.Pause)
                     {
                         testSetup.SetHardwareMeasurements(new IMeasurement[0]);
                     }
-                    else if (aTestSetting.Testtype != TestType.PauseTest)
+                    else if (aTestSetting.Testtype != TestType.Pause)
                     {
                         // The list is copied into an array because SetHardwareMeasurements takes
                         // an array.
@@ -242,7 +242,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 pSettings.SaveToXML(protocolXML);
                 if (!IsScreenTest)
                 {
-                    MessageHandler.Instance().Report(warningLicenseAlert, MessagePriority.Medium, null);
+                    MessageHandler.Instance().Report(warningLicenseAlert, MessagePriority.Warning, null);
                 }
             }
         }

@@ -1,7 +1,7 @@
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
     using System.Collections.Generic;
-    using ImpCommon;
+    using ZALNERO.Titan.Suite.Impedance.ImpCommon;
     using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
     using ZALNERO.Titan.Suite.Impedance.ImpTestData;
     using ZenveNo.GeneralHardware;
@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private int rtTestId;
         private int row;
         private int col;
-        private TestType testType = TestType.Reflex;
+        private TestType testType = TestType.ReflexGrowth;
         private double reflexxData = -1;
         private double reflexyData = -1;
         private double stimulusXData = -1;

@@ -5,7 +5,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if (testIndex < 0 || testList.Count <= testIndex)
             {
-                return TitanTestState.TestIdle;
+                return TitanTestState.Stoped;
             }
 
             if (LicenseHolder.Instance().HasLicense(testList[testIndex].GetTestSettingsType()))
@@ -132,7 +132,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                         else
                         {
                             Error actualErrorReport = new Error();
-                            actualErrorReport.messagePriority = MessagePriority.Low;
+                            actualErrorReport.messagePriority = MessagePriority.Info;
                             actualErrorReport.errorCode = (int)ErrorCode.NoTympanometryLicense;
                             MessageHandler.Instance().Report(actualErrorReport);
                         }
@@ -147,17 +147,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 // The state is read once, right after the start call, not tracked afterwards.
                 if (isRunning)
-                    return TitanTestState.TestRunning;
+                    return TitanTestState.Playing;
                 else
-                    return TitanTestState.TestIdle;
+                    return TitanTestState.Stoped;
             }
             else
             {
                 Error actualErrorReport = new Error();
-                actualErrorReport.messagePriority = MessagePriority.Low;
+                actualErrorReport.messagePriority = MessagePriority.Info;
                 actualErrorReport.errorCode = (int)ErrorCode.NoLicense;
                 MessageHandler.Instance().Report(actualErrorReport);
-                return TitanTestState.TestIdle;
+                return TitanTestState.Stoped;
             }
         }
 
@@ -178,7 +178,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 		public void EndOfTest(int testID)
 		{
 			// it could be a just came event, trying to finish the test after he stopped it. 
-			if (testState != TitanTestState.TestRunning)
+			if (testState != TitanTestState.Playing)
 				return;
 
 			// The finished test is taken out of the auto-run list so FindNextTest moves past it.

@@ -5,7 +5,7 @@ using ZenveNo.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 using ModuleControlInterface = ZenveNo.ModuleControlInterface;
 using IMP = ZenveNo.GeneralSuiteAndModuleInterface.IMP;
@@ -194,27 +194,27 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					return new TympanometryTest();
                 case TestType.ReflexGrowth:
                 // Both reflex growth types share one test class.
-                case TestType.ReflexGrowthART:
+                case TestType.ReflexThreshold:
 					return new ReflexGrowthTest();
 				case TestType.ReflexDecay:
 					return new ReflexDecayTest();
 				case TestType.ReflexLatency:
 					return new ReflexLatencyTest();
-				case TestType.ForceEventTimingETF1:
+				case TestType.Etf1:
 					return new ETF1Test();
-				case TestType.ForceEventTimingETF2:
+				case TestType.Etf2:
 					return new ETF2Test();
-				case TestType.ForceEventTimingETF3:
+				case TestType.Etf3:
 					return new ETF3Test();
                 case TestType.SweptProbeTone:
                     return new SweptProbeToneTest();
-				case TestType.PauseTest:
+				case TestType.Pause:
 					return new PauseTest();
-				case TestType.WTympanometry:
+				case TestType.WideBandTympanometry:
 					return new WideBandTympanometryTest();
-				case TestType.WBandAbsorbance:
+				case TestType.WideBandAbsorbance:
 					return new WideBandAbsorbanceTest();
-				case TestType.WBandReflex:
+				case TestType.WideBandReflex:
 					return new WideBandReflexTest();
 				case TestType.ClassificationPredictors:
 					return new ClassificationPredictorsTest();
@@ -283,9 +283,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 					// The last value read is kept for the current ear side. Both fields start as
 					// NaN until the first read.
-					if (earSide == EarSide.LeftEar)
+					if (earSide == EarSide.Left)
 						leftNeutralPressure = npres;
-					if (earSide == EarSide.RightEar)
+					if (earSide == EarSide.Right)
 						rightNeutralPressure = npres;
 
 					return npres;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Globalization;
 using Microsoft.Win32;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZenveNo.GeneralHardware;
@@ -12,7 +12,6 @@ using ZenveNo.GeneralHardware.Impedance.WBT;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.StandardCommunication;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.WBT;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
@@ -39,7 +38,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public WideBandAbsorbanceTest()
             : base()
         {
-            this.testType = Enums.TestType.WideBandAbsorbanceMeasurement;
+            this.testType = Enums.TestType.WideBandAbsorbance;
         }
 
         /* Public Methods */
@@ -67,7 +66,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     // At peak pressure the test runs at the neutral tympanogram pressure stored
                     // for the current ear side. Otherwise it runs at 0.
-                    if (TestManager.Instance().EarSide == EarSide.EarSideLeft)
+                    if (TestManager.Instance().EarSide == EarSide.Left)
                         testPressure = LogicManager.Instance().neutralTympLeft;
                     else
                         testPressure = LogicManager.Instance().neutralTympRight;
@@ -514,11 +513,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             catch (MeasurementRunningException mre)
             {
-                ImpCommon.MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.HighSevere, mre);
+                ImpCommon.MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, mre);
             }
             catch (HardwareErrorException ex)
             {
-                ImpCommon.MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.HighSevere, ex);
+                ImpCommon.MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, ex);
             }
             catch (CommandFailedException ex)
             {
@@ -529,7 +528,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     Error error = new Error();
                     error.exception = ex;
-                    error.messagePriority = Enums.MessagePriority.HighSevere;
+                    error.messagePriority = Enums.MessagePriority.Critical;
                     if (ex.ErrorCode == (uint)Error.ReportCodes.WIDE_BAND_PROBE_SN_MISMATCH)
                     {
                         error.errorCode = (int)Codes.PROBE_SN_MISMATCH;
@@ -545,7 +544,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     Error error = new Error();
                     error.exception = ex;
-                    error.messagePriority = Enums.MessagePriority.HighSevere;
+                    error.messagePriority = Enums.MessagePriority.Critical;
 
                     error.errorCode = (int)Codes.BAD_PRESSURE_TEST;
 
@@ -553,7 +552,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 else
                 {
-                    ImpCommon.MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.HighSevere, ex, (int)ex.ErrorCode);
+                    ImpCommon.MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, ex, (int)ex.ErrorCode);
                 }
 
             }
@@ -609,7 +608,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 if (this.testSettings.RunTestAtPeakPressure)
                 {
-                    if (TestManager.Instance().EarSide == EarSide.EarSideLeft)
+                    if (TestManager.Instance().EarSide == EarSide.Left)
                         testPressure = LogicManager.Instance().neutralTympLeft;
                     else
                         testPressure = LogicManager.Instance().neutralTympRight;

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ImpCommon;
-using GeneralHardware;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ZenveNo.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZenveNo.StdModuleInterface.Data.Common;
 using ZenveNo.GeneralHardware.Impedance.WBT;
@@ -46,7 +46,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         private ZALNERO.Titan.Suite.Impedance.Enums.Output manualOut = (Enums.Output)(-1);
         private ZALNERO.Titan.Suite.Impedance.Enums.Stimulus manualStim = (Enums.Stimulus)(-1);
-        private EarSide manualEarSide = EarSide.TYMP_LEFT;
+        private EarSide manualEarSide = EarSide.Left;
         private bool isFirstTime;
         private int ColIndex;
         private int manualRow;
@@ -60,7 +60,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         public WideBandReflexTest()
         {
-            testType = Enums.TestType.WIDEBAND;
+            testType = Enums.TestType.WideBandReflex;
             levelList = new List<int>(5);
             IsStartCalled = false;
         }
@@ -88,7 +88,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // Levels come from the per-side settings, while stimulus, output and signal type
                 // come from testSettings. By default all three fields refer to the same object
                 // (see SetTestSettings).
-                if (earSide == EarSide.TYMP_LEFT)
+                if (earSide == EarSide.Left)
                 {
                     // Outside growth mode MaxLevel equals StartLevel and LevelStep is 0, so the
                     // row plays its start level only. In growth mode the hardware steps from
@@ -139,16 +139,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 // Only these three age categories are sent as LessThanOrEqualSeven; every other
                 // category is sent as GreaterThanSeven.
-                if (testSettings.AgeCategory == AgeCategory.OLDER_CHILD_6_11_MONTHS
+                if (testSettings.AgeCategory == AgeCategory.Infant7m24m
 
-                    || testSettings.AgeCategory == AgeCategory.CHILD_3_5_YEARS
-                    || testSettings.AgeCategory == AgeCategory.CHILD_6_11_YEARS)
+                    || testSettings.AgeCategory == AgeCategory.Child1
+                    || testSettings.AgeCategory == AgeCategory.Child2)
                 {
-                    hwMeas.ClientAge = Age.LessThanOrEqualSeven;
+                    hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.LessThanOrEqualSeven;
                 }
                 else
                 {
-                    hwMeas.ClientAge = Age.GreaterThanSeven;
+                    hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.GreaterThanSeven;
                 }
                 // The pressure is stored back in the settings because manual runs and
                 // PrepareSyncDataChangeSide read TestPressure instead of recomputing it.
@@ -168,13 +168,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             switch (testType)
             {
-                case TestType.INSERTION_LOSS:
+                case TestType.ReflexGrowth:
                     return ReflexType.Growth;
 
-                case TestType.WIDEBAND:
+                case TestType.WideBandReflex:
                     return ReflexType.Growth;
 
-                case TestType.WIDEBAND_REFLEX_CONTRA:
+                case TestType.ReflexThreshold:
                     return ReflexType.Ipsi;
 
                 default:
@@ -229,7 +229,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             WideBandReflexTestDataLine testLine = null;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
             {
                 testLine = (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
             }
@@ -309,7 +309,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 _hwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
                 _hwMeas.AutoStart = testSettings.AutoRun;
 
-                if (earSide == EarSide.TYMP_LEFT)
+                if (earSide == EarSide.Left)
                 {
                     if (!testSettings.IsReflexGrowthMode)
                     {
@@ -351,16 +351,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 _hwMeas.StopMode = ConvertStopModeHWEnum(testSettings.Stopcriteria);
                 _hwMeas.SignalType = ConvertStimulusTypeToWBRhwEnum(testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
 
-                if (testSettings.AgeCategory == AgeCategory.OLDER_CHILD_6_11_MONTHS
+                if (testSettings.AgeCategory == AgeCategory.Infant7m24m
 
-                    || testSettings.AgeCategory == AgeCategory.CHILD_3_5_YEARS
-                    || testSettings.AgeCategory == AgeCategory.CHILD_6_11_YEARS)
+                    || testSettings.AgeCategory == AgeCategory.Child1
+                    || testSettings.AgeCategory == AgeCategory.Child2)
                 {
-                    _hwMeas.ClientAge = Age.LessThanOrEqualSeven;
+                    _hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.LessThanOrEqualSeven;
                 }
                 else
                 {
-                    _hwMeas.ClientAge = Age.GreaterThanSeven;
+                    _hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.GreaterThanSeven;
                 }
 
                 measurements.Add(_hwMeas);
@@ -385,7 +385,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 if (testObserver != null && 0 <= manualRow && 0 <= manualCol)
                 {
                     testObserver.ClearControl(manualRow, manualCol);
-                    if (manualEarSide == EarSide.TYMP_LEFT)
+                    if (manualEarSide == EarSide.Left)
                     {
                         (reflexMatrixDataLeft.GetTestData(manualRow, manualCol).GetLastDataLine() as WideBandReflexTestDataLine).ClearAllData();
                         (reflexMatrixDataLeft.GetTestData(manualRow, manualCol).GetLastDataLine() as WideBandReflexTestDataLine).Pressure = pressure;
@@ -409,7 +409,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (testObserver != null && 0 <= measurementCounter && 0 <= ColIndex)
             {
                 testObserver.ClearControl(measurementCounter, ColIndex);
-                if (EarSide == EarSide.TYMP_LEFT)
+                if (EarSide == EarSide.Left)
                 {
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ClearAllData();
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).Pressure = pressure;
@@ -447,18 +447,18 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // Set before the message is built, so both this message and the next sub reflex's
             // first signal packet carry IsFirstTime true.
             isFirstTime = true;
-            var rlm = ReflexLabalMode.NoReflex;
+            var rlm = ReflexLabalMode.undifined;
             DetectedReflexInfo detectedReflexInfo;
 
             // NoReflex is never kept: a missed reflex is labelled Untestable and a found one
             // Testable.
             if (!reflexDetected)
             {
-                rlm = ReflexLabalMode.Untestable;
+                rlm = ReflexLabalMode.noReflex;
             }
             else
             {
-                rlm = ReflexLabalMode.Testable;
+                rlm = ReflexLabalMode.reflex;
 
                 detectedReflexInfo = new DetectedReflexInfo();
 
@@ -479,7 +479,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 LogicManager.Instance().AddDetectedReflex(detectedReflexInfo);
             }
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
             {
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
             }
@@ -531,7 +531,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // SubTestDone reports the row just measured. When testing has stopped, the counter
                 // is stepped back so the increment in the next RunTest lands on this same row
                 // again.
-                if (testState != TitanTestState.Not_Testing)
+                if (testState != TitanTestState.Stoped)
                     testObserver.SubTestDone(measurementCounter);
                 else
                     measurementCounter--;
@@ -561,7 +561,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             WideBandReflexTestDataLine testLine = null;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
             {
                 testLine = (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
             }
@@ -636,7 +636,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         public override TestSettings GetTestSettings(EarSide side)
         {
-            if (side == EarSide.TYMP_LEFT)
+            if (side == EarSide.Left)
                 return leftTestSettings as TestSettings;
             else
                 return rightTestSettings as TestSettings;
@@ -714,7 +714,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // handlers are positions in that list.
                 numberOfRow = testSettings.SubReflexSettingsList.Count;
 
-                Enums.ProbeToneFrequency ptf = Enums.ProbeToneFrequency.PTF_226HZ;
+                Enums.ProbeToneFrequency ptf = Enums.ProbeToneFrequency.F226;
                 (testData as WideBandReflexTestData).ReflexMatrixDataLeft.InitNewMatrix(numberOfRow, numberOfCol, levelList, stimuliList, outputList, ptf);
                 (testData as WideBandReflexTestData).ReflexMatrixDataRight.InitNewMatrix(numberOfRow, numberOfCol, levelList, stimuliList, outputList, ptf);
                 reflexMatrixDataLeft = (testData as WideBandReflexTestData).ReflexMatrixDataLeft;
@@ -733,7 +733,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             measurementCounter++;
             bool autoRunFound = false;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
             {
                 for (int i = measurementCounter; i < leftTestSettings.SubReflexSettingsList.Count; i++)
                 {
@@ -777,7 +777,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             // Cells are reset and the hardware started only while a test is active and no
             // measurement is running. Otherwise the row is configured but nothing runs.
-            if (measurement != null && !measurement.Running && testState != TitanTestState.Not_Testing)
+            if (measurement != null && !measurement.Running && testState != TitanTestState.Stoped)
             {
 
                 // Every column of the current row gets a fresh data line on the current side, so a
@@ -788,7 +788,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     WideBandReflexTestDataLine testLine = new WideBandReflexTestDataLine();
                     testLine.earSide = EarSide;
 
-                    if (EarSide == EarSide.TYMP_LEFT)
+                    if (EarSide == EarSide.Left)
                     {
                         testLine.Level = levelList[i];
                         testLine.Output = testSettings.SubReflexSettingsList[measurementCounter].Output;
@@ -833,11 +833,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 catch (MeasurementRunningException mre)
                 {
-                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Immediate, mre);
+                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, mre);
                 }
                 catch (HardwareErrorException hee)
                 {
-                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Immediate, hee);
+                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, hee);
                 }
                 catch (ZenveNo.StandardCommunication.CommandFailedException ex)
                 {
@@ -848,7 +848,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                         case 0x0704:
                             var error = new ImpCommon.Error();
                             error.exception = ex;
-                            error.messagePriority = MessagePriority.Immediate;
+                            error.messagePriority = MessagePriority.Critical;
                             switch (ex.ErrorCode)
                             {
                                 case 0x02030008: // CommonErrorDefs.IA_CONTRA_NOT_ALLOWED
@@ -864,7 +864,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                             MessageHandler.Instance().Report(error);
                             break;
                         default:
-                            MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Immediate, ex, (int)ex.ErrorCode);
+                            MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, ex, (int)ex.ErrorCode);
                             break;
                     }
                 }
@@ -888,7 +888,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 Enums.Stimulus stimulus = testSettings.SubReflexSettingsList[measurementCounter].Stimulus;
 
                 // attempt to use contra stimulus when contra license is missing
-                if (output != Enums.Output.IPSILATERAL && !LicenseHolder.Instance().HasLicenseToReflexContra)
+                if (output != Enums.Output.Ipsi && !LicenseHolder.Instance().HasLicenseToReflexContra)
                 {
                     return SendError((int)TitanSuiteError.ReflexContraNotLicensed);
                 }
@@ -900,7 +900,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     // When the stimulus has a maximum level of 0 on this output, the more specific
                     // "unavailable" error is reported instead of the generic level error.
-                    if (output == Output.IPSILATERAL)
+                    if (output == Output.Ipsi)
                     {
                         if (StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
                             return SendError((int)TitanSuiteError.IpsiUnavailableAtStimulus);
@@ -916,7 +916,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     // The stop level is checked the same way, and only after the start level has
                     // passed.
-                    if (output == Output.IPSILATERAL)
+                    if (output == Output.Ipsi)
                     {
                         if (StimulusDictionary.GetMaxIpsiLevel(stimulus) == 0)
                             return SendError((int)TitanSuiteError.IpsiUnavailableAtStimulus);
@@ -940,7 +940,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private bool SendError(int errorCode)
         {
             ImpCommon.Error error = new ImpCommon.Error();
-            error.messagePriority = MessagePriority.Immediate;
+            error.messagePriority = MessagePriority.Critical;
             error.errorCode = errorCode;
 
             MessageHandler.Instance().Report(error);
@@ -1056,7 +1056,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // and when measuring is over it initiates according to measurementCounter instead
             if (hwMeas != null && measurement.Running)
                 return;
-            if (mfti.ManualEarSide == EarSide.TYMP_LEFT)
+            if (mfti.ManualEarSide == EarSide.Left)
             {
                 // The row is range-checked against testSettings, which is the same list as this
                 // side's unless a side setter replaced it.
@@ -1089,7 +1089,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public double GetTestPressure()
         {
             double testPressure = 0;
-            if (earSide == EarSide.TYMP_LEFT)
+            if (earSide == EarSide.Left)
             {
                 testPressure = LogicManager.Instance().neutralTympLeft + testSettings.WbreflexAdvancedSettings.PeakPressureOffset;
             }
@@ -1134,19 +1134,19 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public void RunManualTest(int row, int col, ZALNERO.Titan.Suite.Impedance.Enums.Stimulus stim, ZALNERO.Titan.Suite.Impedance.Enums.Output manualOutput, int startLevel, ZenveNo.GeneralSuiteAndModuleInterface.EarSide ManualEside)
         {
             // tests if license for WBR is available
-            if (!LicenseHolder.Instance().HasLicense(Enums.TestType.WIDEBAND))
+            if (!LicenseHolder.Instance().HasLicense(Enums.TestType.WideBandReflex))
             {
                 var error = new ImpCommon.Error();
-                error.messagePriority = MessagePriority.Immediate;
+                error.messagePriority = MessagePriority.Critical;
                 error.errorCode = (int)TitanSuiteError.ReflexUnderlyingModuleMissing;
                 MessageHandler.Instance().Report(error);
                 return;
             }
 
-            if (manualOutput != Enums.Output.IPSILATERAL && !LicenseHolder.Instance().HasLicenseToReflexContra)
+            if (manualOutput != Enums.Output.Ipsi && !LicenseHolder.Instance().HasLicenseToReflexContra)
             {
                 var error = new ImpCommon.Error();
-                error.messagePriority = MessagePriority.Immediate;
+                error.messagePriority = MessagePriority.Critical;
                 error.errorCode = (int)TitanSuiteError.ReflexContraNotLicensed;
                 MessageHandler.Instance().Report(error);
                 return;
@@ -1197,16 +1197,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             hwMeas.MaxLevel = startLevel;
             hwMeas.LevelStep = 1;
 
-            if (testSettings.AgeCategory == AgeCategory.OLDER_CHILD_6_11_MONTHS
+            if (testSettings.AgeCategory == AgeCategory.Infant7m24m
 
-                    || testSettings.AgeCategory == AgeCategory.CHILD_3_5_YEARS
-                    || testSettings.AgeCategory == AgeCategory.CHILD_6_11_YEARS)
+                    || testSettings.AgeCategory == AgeCategory.Child1
+                    || testSettings.AgeCategory == AgeCategory.Child2)
             {
-                hwMeas.ClientAge = Age.LessThanOrEqualSeven;
+                hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.LessThanOrEqualSeven;
             }
             else
             {
-                hwMeas.ClientAge = Age.GreaterThanSeven;
+                hwMeas.ClientAge = ZenveNo.GeneralHardware.Impedance.WBT.Age.GreaterThanSeven;
             }
 
             hwMeas.Pressure = GetTestPressureToManualTestOnly();
@@ -1223,11 +1223,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             manualRTDL.Output = manualOutput;
             manualRTDL.Stimulus = stim;
             manualRTDL.Pressure = GetTestPressureToManualTestOnly();
-            manualRTDL.ProbeToneFrequency = Enums.ProbeToneFrequency.PTF_226HZ;
+            manualRTDL.ProbeToneFrequency = Enums.ProbeToneFrequency.F226;
 
 
             WideBandReflexMatrixData wideBandReflexMatrixData;
-            if (manualEarSide == EarSide.TYMP_LEFT)
+            if (manualEarSide == EarSide.Left)
             {
                 wideBandReflexMatrixData = ((WideBandReflexTestData)TestDataManager.Instance().GetTestData(testIndex)).ReflexMatrixDataLeft;
             }
@@ -1253,11 +1253,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 catch (MeasurementRunningException mre)
                 {
-                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Immediate, mre);
+                    MessageHandler.Instance().Report(Resources.str_MeasurementRunning, MessagePriority.Critical, mre);
                 }
                 catch (HardwareErrorException hee)
                 {
-                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Immediate, hee);
+                    MessageHandler.Instance().Report(Resources.str_HardwareError, MessagePriority.Critical, hee);
                 }
                 catch (ZenveNo.StandardCommunication.CommandFailedException ex)
                 {
@@ -1266,7 +1266,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                         case 0x0704:
                             var error = new ImpCommon.Error();
                             error.exception = ex;
-                            error.messagePriority = MessagePriority.Immediate;
+                            error.messagePriority = MessagePriority.Critical;
                             switch (ex.ErrorCode)
                             {
                                 case 0x02030008: // CommonErrorDefs.IA_CONTRA_NOT_ALLOWED
@@ -1282,7 +1282,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                             MessageHandler.Instance().Report(error);
                             break;
                         default:
-                            MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Immediate, ex, (int)ex.ErrorCode);
+                            MessageHandler.Instance().Report(Resources.str_Unknow_Error, MessagePriority.Critical, ex, (int)ex.ErrorCode);
                             break;
                     }
                 }
@@ -1410,7 +1410,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (testObserver != null && 0 <= manualRow && 0 <= manualCol)
             {
                 testObserver.ClearControl(manualRow, manualCol);
-                if (EarSide == EarSide.TYMP_LEFT)
+                if (EarSide == EarSide.Left)
                 {
                     (reflexMatrixDataLeft.GetTestData(manualRow, manualCol).GetLastDataLine() as WideBandReflexTestDataLine).ClearAllData();
                 }
@@ -1430,16 +1430,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (!isManualMode)
                 return;
 
-            var rlm = ReflexLabalMode.NoReflex; ;
+            var rlm = ReflexLabalMode.undifined; ;
             if (!reflexDetected)
             {
-                rlm = ReflexLabalMode.Untestable;
+                rlm = ReflexLabalMode.noReflex;
             }
             else
             {
-                rlm = ReflexLabalMode.Testable;
+                rlm = ReflexLabalMode.reflex;
             }
-            if (manualEarSide == EarSide.TYMP_LEFT)
+            if (manualEarSide == EarSide.Left)
             {
                 (reflexMatrixDataLeft.GetTestData(manualRow, manualCol).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
             }
@@ -1563,7 +1563,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             WideBandReflexTestDataLine testLine = null;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
                 testLine = (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
             else
                 testLine = (reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
@@ -1598,7 +1598,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (colIndex != -1)
             {
-                if (EarSide == EarSide.TYMP_LEFT)
+                if (EarSide == EarSide.Left)
                     (reflexMatrixDataLeft.GetTestData(measurementCounter, colIndex).GetLastDataLine() as WideBandReflexTestDataLine).Pressure = pressure;
                 else
                     (reflexMatrixDataRight.GetTestData(measurementCounter, colIndex).GetLastDataLine() as WideBandReflexTestDataLine).Pressure = pressure;
@@ -1611,15 +1611,15 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         /// </summary>
         private void EndOfSubReflexFromSyncData(bool reflexDetected, double meanOfArea, double deviation)
         {
-            var rlm = ReflexLabalMode.NoReflex;
+            var rlm = ReflexLabalMode.undifined;
             if (measurementCounter == -1)
                 measurementCounter = 0;
             if (!reflexDetected)
-                rlm = ReflexLabalMode.Untestable;
+                rlm = ReflexLabalMode.noReflex;
             else
-                rlm = ReflexLabalMode.Testable;
+                rlm = ReflexLabalMode.reflex;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
             else
                 (reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
@@ -1642,7 +1642,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             WideBandReflexTestDataLine testLine = null;
 
-            if (EarSide == EarSide.TYMP_LEFT)
+            if (EarSide == EarSide.Left)
                 testLine = (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
             else
                 testLine = (reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine);
@@ -1680,13 +1680,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     WideBandReflexTestDataLine testLine = new WideBandReflexTestDataLine();
                     testLine.earSide = EarSide;
 
-                    if (earSide == EarSide.TYMP_LEFT)
+                    if (earSide == EarSide.Left)
                     {
                         testLine.Level = levelList[j];
                         testLine.Output = testSettings.SubReflexSettingsList[i].Output;
                         testLine.Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
 
-                        testLine.ProbeToneFrequency = Enums.ProbeToneFrequency.PTF_226HZ;
+                        testLine.ProbeToneFrequency = Enums.ProbeToneFrequency.F226;
                         testLine.Pressure = testSettings.TestPressure;
 
                         reflexMatrixDataLeft.GetTestData(i, j).ClearSideData(EarSide);
@@ -1698,7 +1698,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                         testLine.Output = testSettings.SubReflexSettingsList[i].Output;
                         testLine.Stimulus = testSettings.SubReflexSettingsList[i].Stimulus;
 
-                        testLine.ProbeToneFrequency = Enums.ProbeToneFrequency.PTF_226HZ;
+                        testLine.ProbeToneFrequency = Enums.ProbeToneFrequency.F226;
                         testLine.Pressure = testSettings.TestPressure;
 
                         reflexMatrixDataRight.GetTestData(i, j).ClearSideData(EarSide);

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.Properties;
-using ZALNERO.Titan.Suite.Impedance.WBT;
 using ZenveNo.GeneralHardware.Impedance.WBT;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware;
@@ -88,7 +87,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             }
             // This overrides the assignment made earlier in this method. Without the 3DT curve
             // license, curve saving stays off even when the settings request it.
-            if (LicenseHolder.Instance().HasLicense(TestType.WideBandTympanometry3DTCurve))
+            if (LicenseHolder.Instance().HasLicense(TestType.ResearchData))
                 this.hwMeas.SaveCurve = testSettings.Save3DTCurve;
             else
                 this.hwMeas.SaveCurve = false;
@@ -152,28 +151,28 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             switch (tympFrequency)
             {
-                case WBTSingleTympFrequency.TympFrequency_226_and_678_and_rest:
+                case WBTSingleTympFrequency.WBTAdultAbsorbance:
                     return WideBandTympFrequency.WBT_TympanometryFrequency2;
 
-                case WBTSingleTympFrequency.TympFrequency_226_rest:
+                case WBTSingleTympFrequency.WBTF226:
                     return WideBandTympFrequency.WBT_TympanometryFrequency1;
 
-                case WBTSingleTympFrequency.TympFrequency_678:
+                case WBTSingleTympFrequency.WBTF678:
                     return WideBandTympFrequency.WBT_TympanometryFrequency6;
 
-                case WBTSingleTympFrequency.TympFrequency_800:
+                case WBTSingleTympFrequency.WBTF800:
                     return WideBandTympFrequency.WBT_TympanometryFrequency8;
 
-                case WBTSingleTympFrequency.TympFrequenc_1000:
+                case WBTSingleTympFrequency.WBTF1000:
                     return WideBandTympFrequency.WBT_TympanometryFrequency10;
 
-                case WBTSingleTympFrequency.TympFrequenc_1000_and_rest:
+                case WBTSingleTympFrequency.WBTChildAbsorbance:
                     return WideBandTympFrequency.WBT_TympanometryFrequency11;
 
                 // The resonance setting maps to a different device frequency set by age: infants
                 // under the 0–2 age categories get the same value as 1000 Hz and rest, and
                 // everyone else gets the same value as 226 Hz, 678 Hz and rest.
-                case WBTSingleTympFrequency.TympFrequency_Resonance_Frequency:
+                case WBTSingleTympFrequency.ResonanceFrequency:
                     {
                         AgeCategory age = LogicManager.Instance().GetClientAgeCategory();
                         switch (age)
@@ -396,7 +395,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 wbtTestData.LastResultData().ClearData();
                 // The observer is notified while the lock is held, so UI code that calls back into
                 // this lock from another thread could block.
-                testObserver.DataReady();
+                testObserver.DataReady(0);
             }
         }
 
@@ -465,13 +464,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // Bulk data points and suspended updates skip the UI refresh. The refresh happens
             // outside the lock so the observer does not hold it.
             if (!suspendUpdate && !data.BulkData)
-                testObserver.DataReady();
+                testObserver.DataReady(0);
         }
 
         private void SaveResearchData()
         {
 
-            if (testSettings.Save3DTCurve && LicenseHolder.Instance().HasLicense(TestType.WideBandTympanometry3DTCurve))
+            if (testSettings.Save3DTCurve && LicenseHolder.Instance().HasLicense(TestType.ResearchData))
             {
                 String folder = testSettings.SaveDirectory;
                 if (!Directory.Exists(folder))
@@ -605,7 +604,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 // Only the gradient that matches the configured gradient type is written, under a
                 // single field name. The type is written on the line before it, so a reader can
                 // tell which of the two it is.
-                if (res.WbtValues226Hz.Gradient == Gradient.PressureGradient)
+                if (res.WbtValues226Hz.Gradient == Gradient.Pressure)
                     sw.WriteLine(fileName + ".GRADIENT_226_Hz = " + res.WbtValues226Hz.PressureGradient.ToString(ci) + ";");
                 else
                     sw.WriteLine(fileName + ".GRADIENT_226_Hz = " + res.WbtValues226Hz.VolumeGradient.ToString(ci) + ";");
@@ -622,7 +621,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 sw.Write(res.Phase678Hz[records - 1].ToString("F3", ci) + "];\n");
                 sw.WriteLine(fileName + ".COMPLIANCE_678_Hz = " + res.WbtValues678Hz.Compliance.ToString(ci) + ";");
                 sw.WriteLine(fileName + ".GRADIENT_TYPE_678_Hz = " + "'" + res.WbtValues678Hz.Gradient.ToString() + "';");
-                if (res.WbtValues678Hz.Gradient == Gradient.PressureGradient)
+                if (res.WbtValues678Hz.Gradient == Gradient.Pressure)
                     sw.WriteLine(fileName + ".GRADIENT_678_Hz = " + res.WbtValues678Hz.PressureGradient.ToString(ci) + ";");
                 else
                     sw.WriteLine(fileName + ".GRADIENT_678_Hz = " + res.WbtValues678Hz.VolumeGradient.ToString(ci) + ";");
@@ -639,7 +638,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 sw.Write(res.Phase800Hz[records - 1].ToString("F3", ci) + "];\n");
                 sw.WriteLine(fileName + ".COMPLIANCE_800_Hz = " + res.WbtValues800Hz.Compliance.ToString(ci) + ";");
                 sw.WriteLine(fileName + ".GRADIENT_TYPE_800_Hz = " + "'" + res.WbtValues800Hz.Gradient.ToString() + "';");
-                if (res.WbtValues800Hz.Gradient == Gradient.PressureGradient)
+                if (res.WbtValues800Hz.Gradient == Gradient.Pressure)
                     sw.WriteLine(fileName + ".GRADIENT_800_Hz = " + res.WbtValues800Hz.PressureGradient.ToString(ci) + ";");
                 else
                     sw.WriteLine(fileName + ".GRADIENT_800_Hz = " + res.WbtValues800Hz.VolumeGradient.ToString(ci) + ";");
@@ -656,7 +655,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 sw.Write(res.Phase1000Hz[records - 1].ToString("F3", ci) + "];\n");
                 sw.WriteLine(fileName + ".COMPLIANCE_1000_Hz = " + res.WbtValues1000Hz.Compliance.ToString(ci) + ";");
                 sw.WriteLine(fileName + ".GRADIENT_TYPE_1000_Hz = " + "'" + res.WbtValues1000Hz.Gradient.ToString() + "';");
-                if (res.WbtValues1000Hz.Gradient == Gradient.PressureGradient)
+                if (res.WbtValues1000Hz.Gradient == Gradient.Pressure)
                     sw.WriteLine(fileName + ".GRADIENT_1000_Hz = " + res.WbtValues1000Hz.PressureGradient.ToString(ci) + ";");
                 else
                     sw.WriteLine(fileName + ".GRADIENT_1000_Hz = " + res.WbtValues1000Hz.VolumeGradient.ToString(ci) + ";");
@@ -673,7 +672,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 sw.Write(res.PhaseResonanceFrequency[records - 1].ToString("F3", ci) + "];\n");
                 sw.WriteLine(fileName + ".COMPLIANCE_RESONANCE = " + res.WbtValuesResonanceFrequency.Compliance.ToString(ci) + ";");
                 sw.WriteLine(fileName + ".GRADIENT_TYPE_RESONANCE = " + "'" + res.WbtValuesResonanceFrequency.Gradient.ToString() + "';");
-                if (res.WbtValuesResonanceFrequency.Gradient == Gradient.PressureGradient)
+                if (res.WbtValuesResonanceFrequency.Gradient == Gradient.Pressure)
                     sw.WriteLine(fileName + ".GRADIENT_RESONANCE = " + res.WbtValuesResonanceFrequency.PressureGradient.ToString(ci) + ";");
                 else
                     sw.WriteLine(fileName + ".GRADIENT_RESONANCE = " + res.WbtValuesResonanceFrequency.VolumeGradient.ToString(ci) + ";");
@@ -697,7 +696,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                             sw.Write(res.Absorbance795_2k[records - 1].ToString("F3", ci) + "];\n");
                             sw.WriteLine(fileName + ".COMPLIANCE_ABSORBANCE = " + res.WbtValuesChild.Compliance.ToString(ci) + ";");
                             sw.WriteLine(fileName + ".GRADIENT_TYPE_ABSORBANCE = " + "'" + res.WbtValuesChild.Gradient.ToString() + "';");
-                            if (res.WbtValuesChild.Gradient == Gradient.PressureGradient)
+                            if (res.WbtValuesChild.Gradient == Gradient.Pressure)
                                 sw.WriteLine(fileName + ".GRADIENT_ABSORBANCE = " + res.WbtValuesChild.PressureGradient.ToString(ci) + ";");
                             else
                                 sw.WriteLine(fileName + ".GRADIENT_ABSORBANCE = " + res.WbtValuesChild.VolumeGradient.ToString(ci) + ";");
@@ -713,7 +712,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                             sw.Write(res.Absorbance226_2k[records - 1].ToString("F3", ci) + "];\n");
                             sw.WriteLine(fileName + ".COMPLIANCE_ABSORBANCE = " + res.WbtValuesAdult.Compliance.ToString(ci) + ";");
                             sw.WriteLine(fileName + ".GRADIENT_TYPE_ABSORBANCE = " + "'" + res.WbtValuesAdult.Gradient.ToString() + "';");
-                            if (res.WbtValuesAdult.Gradient == Gradient.PressureGradient)
+                            if (res.WbtValuesAdult.Gradient == Gradient.Pressure)
                                 sw.WriteLine(fileName + ".GRADIENT_ABSORBANCE = " + res.WbtValuesAdult.PressureGradient.ToString(ci) + ";");
                             else
                                 sw.WriteLine(fileName + ".GRADIENT_ABSORBANCE = " + res.WbtValuesAdult.VolumeGradient.ToString(ci) + ";");
@@ -877,12 +876,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             catch (MeasurementRunningException exc)
             {
                 MessageHandler.Instance().Report(Resources.str_MeasurementRunning,
-                                MessagePriority.Blocking, exc);
+                                MessagePriority.Critical, exc);
             }
             catch (HardwareErrorException exc)
             {
                 MessageHandler.Instance().Report(Resources.str_HardwareError,
-                  MessagePriority.Blocking, exc);
+                  MessagePriority.Critical, exc);
             }
             catch (CommandFailedException cfe)
             {
@@ -894,7 +893,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     Error error = new Error();
                     error.exception = cfe;
-                    error.messagePriority = MessagePriority.Blocking;
+                    error.messagePriority = MessagePriority.Critical;
                     if (cfe.ErrorCode == 0x02020008)
                         error.errorCode = 3;
                     else if (cfe.ErrorCode == 0x02010008)
@@ -905,13 +904,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     Error error = new Error();
                     error.exception = cfe;
-                    error.messagePriority = MessagePriority.Blocking;
+                    error.messagePriority = MessagePriority.Critical;
                     error.errorCode = 8;
                     MessageHandler.Instance().Report(error);
                 }
                 else
                     MessageHandler.Instance().Report(Resources.str_Unknow_Error,
-                        MessagePriority.Blocking, cfe, (int)cfe.ErrorCode);
+                        MessagePriority.Critical, cfe, (int)cfe.ErrorCode);
             }
 
         }

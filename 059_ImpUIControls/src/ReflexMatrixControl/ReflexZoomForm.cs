@@ -11,7 +11,7 @@ using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls.ReflexMatrixControl
 {

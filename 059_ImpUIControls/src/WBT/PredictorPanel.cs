@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using Label = ZenveNo.UI.Label;

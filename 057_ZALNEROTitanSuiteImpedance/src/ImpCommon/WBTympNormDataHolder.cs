@@ -1,0 +1,8 @@
+using ZALNERO.Titan.Suite.Impedance.Enums;
+
+namespace ZALNERO.Titan.Suite.Impedance.ImpCommon
+{
+    public class WBTympNormDataHolder
+    {
+    }
+}
