@@ -102,7 +102,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
                 tempLine = new ReflexDecayTestDataLine();
                 tempLine.earSide = this.ElementSettings.EarSide;
-                tempLine.Output = Output.ProbeTone70dB;
+                tempLine.Output = Output.Contra;
 
                 subGraph = new PrintUIDecaySubGraph(tempLine, 30, true, false);
                 subGraphList.Add(subGraph);

@@ -73,7 +73,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 
 				reflexTestDataLine = new ReflexLatencyTestDataLine();
 				reflexTestDataLine.earSide = EarSide.Right;
-				reflexTestDataLine.Output=Output.Loudspeaker;
+				reflexTestDataLine.Output=Output.Contra;
 				subGraphList.Add(new PrintUILatencySubGraph(reflexTestDataLine,true,false));
 			}
 			else {

@@ -403,7 +403,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                                 // TestType member, or Enum.Parse throws. Only stapes and
                                 // tympanometry reflex tests are kept.
                                 TestType testType = (TestType)Enum.Parse(typeof(TestType), XmlHelper.SelectSingleNode(documentElement, "Data/RecordedData/Settings/TypeSettings/*").Name);
-                                if (testType == TestType.StapesReflex || testType == TestType.TympReflex)
+                                if (testType == TestType.ReflexThreshold || testType == TestType.ReflexGrowth)
                                 {
                                     Populate(documentElement, testType);
                                 }

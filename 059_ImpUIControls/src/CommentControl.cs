@@ -8,8 +8,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 using DisplayWizard;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ZALNERO.Titan.Suite.Impedance.Report_controls;
-using ZALNERO.Titan.Suite.Impedance.Settings_controls;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance;
 using ZenveNo;

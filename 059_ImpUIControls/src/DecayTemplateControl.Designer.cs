@@ -490,7 +490,7 @@ namespace ImpUIControls
 
         private void ChangeLabelsColor(ZenveNo.GeneralSuiteAndModuleInterface.EarSide side) {
             System.Drawing.Color col = System.Drawing.Color.Blue;
-            if (side == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.esEarSideRight) col = System.Drawing.Color.Red;
+            if (side == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right) col = System.Drawing.Color.Red;
             else col = System.Drawing.Color.Blue;
 
             PressureLabel.ForeColor = col;

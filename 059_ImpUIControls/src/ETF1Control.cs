@@ -42,7 +42,7 @@ namespace ImpUIControls
       
         public ETF1Control()
         {
-            this.testType = TestType.ETF1;
+            this.testType = TestType.Etf1;
             this.earSide = EarSide.Both;
 
             InitializeComponent();

@@ -9,12 +9,12 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZALNERO.Titan.Suite.Impedance.Details;
 using ZenveNo.IaGraph;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {
@@ -55,7 +55,7 @@ namespace ImpUIControls
         /// </summary>
         public ETF2Control()
         {
-            testType = TestType.Eardrum_Extended_ETF;
+            testType = TestType.Etf2;
             this.InitializeComponent();
             
             base.Controls.Clear();
@@ -71,7 +71,7 @@ namespace ImpUIControls
 
             this.Name = ImpCommon.ImpConstants.ETF2ControlName;
             this.Dock = DockStyle.Top;          
-            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS;
+            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
             ReloadData(null);
         }
 
@@ -115,22 +115,22 @@ namespace ImpUIControls
             panel.EarSide = earSide;
             switch (earSide)
             {
-                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR:
+                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left:
                     backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Blue);
                     break;
-                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR:
+                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right:
                     backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Red);
                     break;
-                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS:
+                case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both:
                     backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Gray);
                     break;
             }
 
             this.ContextMenuStrip = contextMenuStrip1;
 
-            ShowLeftMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
-            ShowRightMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
-            ShowSelectedMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS;
+            ShowLeftMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
+            ShowRightMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
+            ShowSelectedMenuItem.Checked = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
             this.ContextMenuStrip.Items.Add((new System.Windows.Forms.ToolStripSeparator()));
 
             bool isFirst = false;
@@ -204,7 +204,7 @@ namespace ImpUIControls
             }
             // An ear-specific view only follows tests for its own ear. BOTH_EARS follows whichever
             // ear is selected.
-            if (this.EarSide != selectedEar && this.EarSide != ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS)
+            if (this.EarSide != selectedEar && this.EarSide != ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
             {
                 return;
             }
@@ -326,23 +326,23 @@ namespace ImpUIControls
        
             // Only the "selected ear" view follows the ear choice. Fixed left or right views keep
             // their data and colour.
-            if (this.EarSide != ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS)
+            if (this.EarSide != ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
             {
                 return;
             }
 
 
-            if (side == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR)
+            if (side == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left)
             {
                 lineCurve.Color = Colors.Blue;
                 backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Blue);
-                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
+                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
             }
             else
             {
                 lineCurve.Color = Colors.Red;
                 backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Red);
-                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
+                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             }
 
             selectedEar = side;
@@ -383,7 +383,7 @@ namespace ImpUIControls
             ZenveNo.GeneralSuiteAndModuleInterface.EarSide oldearside;
             // For the selected-ear view, the ear chosen before this call picks the data line.
             // logicManager.Earside is read only afterwards.
-            if (earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS)
+            if (earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
                 oldearside = this.selectedEar;
             else
                 oldearside = this.earSide;
@@ -449,7 +449,7 @@ namespace ImpUIControls
         public void SetTestIndex(int testIndex)
         {
             TestData td = testDataManager.GetTestData(testIndex);
-            if (td.TestType == TestType.Eardrum_Extended_ETF)
+            if (td.TestType == TestType.Etf2)
             {
                 if (AssociatedTestsContains(testIndex))
                 {
@@ -590,7 +590,7 @@ namespace ImpUIControls
             // ein neuer Test
             lineCurve.DataList.Clear();
             lineCurve.Color = Colors.Red;
-            if (selectedEar == EarSide.LEFT_EAR)
+            if (selectedEar == EarSide.Left)
             {
                 lineCurve.Color = Colors.Blue;
             }
@@ -612,7 +612,7 @@ namespace ImpUIControls
             foreach (int index in AssociatedTests)
             {
                 th = logicManager.GetTestSettings(index).Testtype;
-                if (th == TestType.Eardrum_Extended_ETF)
+                if (th == TestType.Etf2)
                 {
                     return index;
                 }
@@ -620,7 +620,7 @@ namespace ImpUIControls
             // gar nichts gefunden; gibt es in der gesamten Protokoll-Liste einen?
             for (int i = 0; i < TestManager.Instance().TestList.Count; i++)
             {
-                if (TestManager.Instance().TestList[i].TestType == TestType.Eardrum_Extended_ETF)
+                if (TestManager.Instance().TestList[i].TestType == TestType.Etf2)
                 {
                     return i;
                 }
@@ -731,15 +731,15 @@ namespace ImpUIControls
             backgroundCurve.DataList2.Clear();
             backgroundCurve.DataList2.Add(new XYPoint(XAxis.Min, YAxis.Min));
             backgroundCurve.DataList2.Add(new XYPoint(XAxis.Max, YAxis.Min));
-            if (EarSide == EarSide.LEFT_EAR || EarSide == EarSide.BOTH_EARS && selectedEar == EarSide.LEFT_EAR)
+            if (EarSide == EarSide.Left || EarSide == EarSide.Both && selectedEar == EarSide.Left)
             {
                 backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Blue);
-                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
+                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
             }
             else
             {
                 backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Red);
-                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
+                panel.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             }
 
 
@@ -870,15 +870,15 @@ namespace ImpUIControls
 
         void ShowLeftMenuItem_Click(object sender, EventArgs e)
         {
-            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
+            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
         }
         void ShowRightMenuItem_Click(object sender, EventArgs e)
         {
-            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
+            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
         }
         void ShowSelectedMenuItem_Click(object sender, EventArgs e)
         {
-            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS;
+            EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
         }
         void UpdateTitleHeader()
         {
@@ -944,15 +944,15 @@ namespace ImpUIControls
                 // to BOTH_EARS.
                 if (ets.showLeft)
                 {
-                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
+                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
                 }
                 else if (ets.showRight)
                 {
-                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
+                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
                 }
                 else 
                 {
-                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS;
+                    this.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
                 }
                 AssociatedTests = ets.AssociatedTests;
             }
@@ -968,9 +968,9 @@ namespace ImpUIControls
         public ControlSettings GetControlSettings()
         {
             ETF2ControlSettings settings = new ETF2ControlSettings();
-            settings.showLeft = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR;
-            settings.showRight = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR;
-            settings.showSelected = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS;
+            settings.showLeft = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
+            settings.showRight = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
+            settings.showSelected = this.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
             settings.AssociatedTests = this.AssociatedTests;
             return settings;
         }
@@ -997,7 +997,7 @@ namespace ImpUIControls
                     // Inside it, BOTH_EARS is shown in gray.
                     if (!isLoadedByDisplayWizard)
                     {
-                        if (value == EarSide.LEFT_EAR || value == EarSide.BOTH_EARS && selectedEar == EarSide.LEFT_EAR)
+                        if (value == EarSide.Left || value == EarSide.Both && selectedEar == EarSide.Left)
                         {
                             this.backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Blue);
                         }
@@ -1010,21 +1010,21 @@ namespace ImpUIControls
                     {
                         switch (value)
                         {
-                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LEFT_EAR:
+                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left:
                                 this.backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Blue);
                                 break;
-                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RIGHT_EAR:
+                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right:
                                 this.backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Red);
                                 break;
-                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BOTH_EARS:
+                            case ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both:
                                 this.backgroundCurve.Color2 = System.Drawing.Color.FromArgb(30, System.Drawing.Color.Gray);
                                 break;
                         }
                     }
                     chart1.UpdateUi();
-                    this.ShowSelectedMenuItem.Checked = (value == EarSide.BOTH_EARS);
-                    this.ShowLeftMenuItem.Checked = (value == EarSide.LEFT_EAR);
-                    this.ShowRightMenuItem.Checked = (value == EarSide.RIGHT_EAR);
+                    this.ShowSelectedMenuItem.Checked = (value == EarSide.Both);
+                    this.ShowLeftMenuItem.Checked = (value == EarSide.Left);
+                    this.ShowRightMenuItem.Checked = (value == EarSide.Right);
                 }
             }
         }

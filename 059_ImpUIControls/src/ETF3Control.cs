@@ -14,6 +14,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Properties;
+using Resources = ImpUIControls.Properties.Resources;
 
 namespace ImpUIControls
 {
@@ -75,7 +76,7 @@ namespace ImpUIControls
 		{
 			// testType is set before InitializeComponent and Init because GetFirstTubaIndex and
 			// LoadedByDisplayWizard compare test entries against it.
-			testType = TestType.ETF3;
+			testType = TestType.Etf3;
 			InitializeComponent();
 			// The panel has to exist before Init, which puts the chart into panel.Content and sets
 			// the panel heading.
@@ -84,7 +85,7 @@ namespace ImpUIControls
 			Controls.Add(panel);
 
 			Init();
-			earSide = EarSide.EarSelected;
+			earSide = EarSide.Undefined;
 			this.Dock = DockStyle.Top;
 			// Loading with no data line still runs ResetGraph, so the axes, frame and background
 			// are built before any result arrives.
@@ -119,10 +120,10 @@ namespace ImpUIControls
 			UpdateTitleHeader();
 			switch(earSide)
 			{
-				case EarSide.LeftEar:
+				case EarSide.Left:
 					backgroundCurve.Color2 = Color.FromArgb(30, Color.Blue);
 					break;
-				case EarSide.RightEar:
+				case EarSide.Right:
 					backgroundCurve.Color2 =Color.FromArgb(30, Color.Red);
 					break;
 				default:
@@ -134,9 +135,9 @@ namespace ImpUIControls
 			
 			this.ContextMenuStrip = contextMenuStrip1;
 
-			ShowLeftMenuItem.Checked = (EarSide == EarSide.LeftEar);
-			ShowRightMenuItem.Checked = (EarSide == EarSide.RightEar);
-			ShowSelectedMenuItem.Checked = (EarSide == EarSide.EarSelected);
+			ShowLeftMenuItem.Checked = (EarSide == EarSide.Left);
+			ShowRightMenuItem.Checked = (EarSide == EarSide.Right);
+			ShowSelectedMenuItem.Checked = (EarSide == EarSide.Undefined);
 
 			// Add test menuitems to context menu
 			this.ContextMenuStrip.Items.Add(new ToolStripSeparator());
@@ -212,7 +213,7 @@ namespace ImpUIControls
 			selectedEar = logicManager.Earside;
 			// A control fixed to one ear ignores tests on the other ear. A control following the
 			// selected ear accepts either.
-			if (EarSide != selectedEar && EarSide != EarSide.EarSelected)
+			if (EarSide != selectedEar && EarSide != EarSide.Undefined)
 				return;
 
 			runThisTest = true;
@@ -293,19 +294,19 @@ namespace ImpUIControls
 			selectedEar = side;
 			// Only a control that follows the selected ear changes colour and data. Fixed-ear
 			// controls just remember the new side.
-			if(EarSide == EarSide.EarSelected)
+			if(EarSide == EarSide.Undefined)
 			{
-				if(side == EarSide.LeftEar)
+				if(side == EarSide.Left)
 				{
 					lineCurve.Color = Colors.Blue;
 					backgroundCurve.Color2 = Color.FromArgb(30, Color.Blue);
-					panel.EarSide = EarSide.LeftEar;
+					panel.EarSide = EarSide.Left;
 				}
 				else
 				{
 					lineCurve.Color = Colors.Red;
 					backgroundCurve.Color2 = Color.FromArgb(30, Color.Red);
-					panel.EarSide = EarSide.RightEar;
+					panel.EarSide = EarSide.Right;
 				}
             
 				currentDataLine = null;
@@ -345,7 +346,7 @@ namespace ImpUIControls
 			selectedEar = logicManager.Earside;
 
 			EarSide temp;
-			if(earSide == EarSide.EarSelected)
+			if(earSide == EarSide.Undefined)
 				temp = selectedEar;
 			else
 				temp = earSide;
@@ -387,7 +388,7 @@ namespace ImpUIControls
 		public void SetTestIndex(int testIndex)
 		{
 			TestData td = testDataManager.GetTestData(testIndex);
-			if(td.TestType == TestType.ETF3 && AssociatedTestsContains(testIndex) == true)
+			if(td.TestType == TestType.Etf3 && AssociatedTestsContains(testIndex) == true)
 			{
 				currentTestIndex = testIndex;
 			}
@@ -451,7 +452,7 @@ namespace ImpUIControls
 			backgroundCurve.DataList2.Add(new XYPoint( xAxis.Min, yAxis.Min ) ) ;
 			backgroundCurve.DataList2.Add(new XYPoint( xAxis.Max, yAxis.Min ));
 
-			if(EarSide == EarSide.LeftEar || (EarSide == EarSide.EarSelected && selectedEar == EarSide.LeftEar) )
+			if(EarSide == EarSide.Left || (EarSide == EarSide.Undefined && selectedEar == EarSide.Left) )
 				backgroundCurve.Color2 = Color.FromArgb(30, Color.Blue);
 			else
 				backgroundCurve.Color2 = Color.FromArgb(30, Color.Red);
@@ -551,21 +552,21 @@ namespace ImpUIControls
 		    ShowRightMenuItem.MergeIndex = 303;
 		    ShowSelectedMenuItem.MergeIndex = 304;
 		    this.ShowLeftMenuItem.CheckOnClick = false;
-		    this.ShowLeftMenuItem.Checked = EarSide == EarSide.LeftEar;
+		    this.ShowLeftMenuItem.Checked = EarSide == EarSide.Left;
 		    this.ShowLeftMenuItem.Name = "ShowLeftMenuItem";
 		    this.ShowLeftMenuItem.Size = new System.Drawing.Size(167, 22);
 		    this.ShowLeftMenuItem.Text = strShow+" "+Resources.StringLeft.ToLower();
 		    this.ShowLeftMenuItem.Click += new System.EventHandler(this.ShowLeftMenuItem_Click);
 
 		    this.ShowRightMenuItem.CheckOnClick = false;
-		    this.ShowRightMenuItem.Checked = EarSide == EarSide.RightEar;
+		    this.ShowRightMenuItem.Checked = EarSide == EarSide.Right;
 		    this.ShowRightMenuItem.Name = "ShowRightMenuItem";
 		    this.ShowRightMenuItem.Size = new System.Drawing.Size(167, 22);
 		    this.ShowRightMenuItem.Text = strShow+" "+Resources.StringRight.ToLower();
 		    this.ShowRightMenuItem.Click += new System.EventHandler(this.ShowRightMenuItem_Click);
 
 		    this.ShowSelectedMenuItem.CheckOnClick = false;
-		    this.ShowSelectedMenuItem.Checked = EarSide == EarSide.EarSelected;
+		    this.ShowSelectedMenuItem.Checked = EarSide == EarSide.Undefined;
 		    this.ShowSelectedMenuItem.Name = "ShowSelectedMenuItem";
 		    this.ShowSelectedMenuItem.Size = new System.Drawing.Size(167, 22);
 		    this.ShowSelectedMenuItem.Text = strShow+" "+strSelectedEar;
@@ -580,17 +581,17 @@ namespace ImpUIControls
 		
 		private void ShowLeftMenuItem_Click(object sender, EventArgs e)
 		{
-			EarSide = EarSide.LeftEar;
+			EarSide = EarSide.Left;
 		}
 
 		private void ShowRightMenuItem_Click(object sender, EventArgs e)
 		{
-			EarSide = EarSide.RightEar;
+			EarSide = EarSide.Right;
 		}
 		
 		private void ShowSelectedMenuItem_Click(object sender, EventArgs e)
 		{
-			EarSide = EarSide.EarSelected;
+			EarSide = EarSide.Undefined;
 		}
 
 		private void UpdateTitleHeader()
@@ -603,7 +604,7 @@ namespace ImpUIControls
 			lineCurve.DataList.Clear();
 			// Red is the default. Blue is used only when the selected ear is left.
 			lineCurve.Color = Colors.Red;
-            if (selectedEar == EarSide.LeftEar)
+            if (selectedEar == EarSide.Left)
                 lineCurve.Color = Colors.Blue; 
 
 			SetGraphArea();
@@ -617,7 +618,7 @@ namespace ImpUIControls
 			foreach( int i in  AssociatedTests) 
 			{
 				TestType tt = logicManager.GetTestSettings(i).Testtype;
-				if(tt == TestType.ETF3)
+				if(tt == TestType.Etf3)
 					return i;
 			}
 			
@@ -639,8 +640,8 @@ namespace ImpUIControls
 			lineCurve.Color = Colors.Red;
             // Blue means left: either fixed to the left ear, or following a selected ear that is
             // left.
-            if ((selectedEar == EarSide.LeftEar && earSide == EarSide.EarSelected) ||
-                earSide == EarSide.LeftEar)
+            if ((selectedEar == EarSide.Left && earSide == EarSide.Undefined) ||
+                earSide == EarSide.Left)
                 lineCurve.Color = Colors.Blue; 
 			chart1.UpdateUi();
 		}
@@ -651,7 +652,7 @@ namespace ImpUIControls
 			foreach( int i in  AssociatedTests) 
 			{
 				TestType tt = logicManager.CurrentSettings.TestsList[i].Testtype;
-				if(tt == TestType.ETF3)
+				if(tt == TestType.Etf3)
 					return i;
 			}
 			
@@ -679,11 +680,11 @@ namespace ImpUIControls
                 // Left takes precedence over right. If neither flag is set, the control follows
                 // the selected ear.
                 if (ucs.showLeft)
-                    EarSide = EarSide.LeftEar;
+                    EarSide = EarSide.Left;
                 else if (ucs.showRight)
-                    EarSide = EarSide.RightEar;
+                    EarSide = EarSide.Right;
                 else
-                    EarSide = EarSide.EarSelected;
+                    EarSide = EarSide.Undefined;
 
                 this.AssociatedTests = ((ControlSettings)ucs).AssociatedTests;
             }
@@ -695,9 +696,9 @@ namespace ImpUIControls
 		public ControlSettings GetControlSettings()
 		{
 			ETF3ControlSettings ucs = new ETF3ControlSettings();
-			ucs.showLeft = (EarSide == EarSide.LeftEar);
-			ucs.showRight = (EarSide == EarSide.RightEar);
-			ucs.showSelected = (EarSide == EarSide.EarSelected);
+			ucs.showLeft = (EarSide == EarSide.Left);
+			ucs.showRight = (EarSide == EarSide.Right);
+			ucs.showSelected = (EarSide == EarSide.Undefined);
 			
 			((ControlSettings)ucs).AssociatedTests = AssociatedTests;
 
@@ -716,14 +717,14 @@ namespace ImpUIControls
 				{
 					earSide = value;
 					panel.EarSide = value;
-					if(EarSide == EarSide.LeftEar || (EarSide == EarSide.EarSelected && selectedEar == EarSide.LeftEar))
+					if(EarSide == EarSide.Left || (EarSide == EarSide.Undefined && selectedEar == EarSide.Left))
 						backgroundCurve.Color2 = Color.FromArgb(30, Color.Blue);
 					else
 						backgroundCurve.Color2 = Color.FromArgb(30, Color.Red);
 
-					ShowSelectedMenuItem.Checked = (EarSide == EarSide.EarSelected);
-					ShowLeftMenuItem.Checked = (EarSide == EarSide.LeftEar);
-					ShowRightMenuItem.Checked = (EarSide == EarSide.RightEar);
+					ShowSelectedMenuItem.Checked = (EarSide == EarSide.Undefined);
+					ShowLeftMenuItem.Checked = (EarSide == EarSide.Left);
+					ShowRightMenuItem.Checked = (EarSide == EarSide.Right);
 				}
 			}
 		}

@@ -7,6 +7,7 @@ using WMPLib;
 
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {

@@ -9,6 +9,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using System.Drawing;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Properties;
+using Resources = ImpUIControls.Properties.Resources;
 
 namespace ImpUIControls
 {

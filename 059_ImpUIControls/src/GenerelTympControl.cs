@@ -12,6 +12,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using System.ComponentModel;
 using ZenveNo.UI;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls {
 
@@ -36,7 +37,7 @@ namespace ImpUIControls {
 		private bool showY = true;
 		private bool isSPTPreTymp;
 		private PointsCurve manualModeTracer;
-		private EarSide earSide = EarSide.EAR_SIDE_LEFT;
+		private EarSide earSide = EarSide.Left;
 		private int currentTestIndex = -1;
 		private PointMarker truePressureMarker;
 		private PointMarker wantedPressureMarker;
@@ -54,7 +55,7 @@ namespace ImpUIControls {
 		private bool showCompensated;
 		private double compensate;
 		private LogicManager logicManager = LogicManager.Instance();
-		private TympZoomIndex zoomIndex = TympZoomIndex.TYMP_ZOOM_INDEX_100_PERCENT;
+		private TympZoomIndex zoomIndex = TympZoomIndex.medium;
 		private double xFactor = 1;
 		private bool autoZoom;
 		private bool isRunning;
@@ -207,7 +208,7 @@ namespace ImpUIControls {
 			normativeFrame.Color = Color.Black;
 
 			this.Name = ImpCommon.ImpConstants.TympControlName;
-			zoomIndex = TympZoomIndex.TYMP_ZOOM_INDEX_100_PERCENT;
+			zoomIndex = TympZoomIndex.medium;
 
 			yCurves = new List<LineCurve>();
 			gCurves = new List<LineCurve>();
@@ -348,16 +349,16 @@ namespace ImpUIControls {
 		/// </summary>
 		private void ScaleGraph() {
 			switch (zoomIndex) {
-				case TympZoomIndex.TYMP_ZOOM_INDEX_50_PERCENT:
+				case TympZoomIndex.small:
 					ZoomRatio = 0.5;
 					break;
-				case TympZoomIndex.TYMP_ZOOM_INDEX_100_PERCENT:
+				case TympZoomIndex.medium:
 					ZoomRatio = 1;
 					break;
-				case TympZoomIndex.TYMP_ZOOM_INDEX_200_PERCENT:
+				case TympZoomIndex.large:
 					ZoomRatio = 2;
 					break;
-				case TympZoomIndex.TYMP_ZOOM_INDEX_400_PERCENT:
+				case TympZoomIndex.xlarge:
 					ZoomRatio = 4;
 					break;
 				default:
@@ -571,7 +572,7 @@ namespace ImpUIControls {
 			iconButtonUp.Enabled = true;
 			// The check uses the index before the step, so the button is disabled on the step that
 			// reaches the lowest zoom.
-			if (zoomIndex <= TympZoomIndex.TYMP_ZOOM_INDEX_100_PERCENT) {
+			if (zoomIndex <= TympZoomIndex.medium) {
 				iconButtonDown.Enabled = false;
 			}
 			zoomIndex -= 1;
@@ -588,7 +589,7 @@ namespace ImpUIControls {
 			iconButtonDown.Enabled = true;
 			// Same pattern as zoom down: the check uses the index before the step, so the button
 			// is disabled on the step that reaches the highest zoom.
-			if (zoomIndex >= TympZoomIndex.TYMP_ZOOM_INDEX_200_PERCENT) {
+			if (zoomIndex >= TympZoomIndex.large) {
 				iconButtonUp.Enabled = false;
 			}
 			zoomIndex += 1;
@@ -661,7 +662,7 @@ namespace ImpUIControls {
 			// The volume bar is drawn at 375 daPa, in the strip to the right of the 300 daPa grid
 			// line.
 			volCurve.DataList.Add(new XYPoint(375, value));
-			if (earSide == EarSide.EAR_SIDE_LEFT) {
+			if (earSide == EarSide.Left) {
 				volCurve.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				volCurve.Color = ZenveNo.UI.Colors.Red;
@@ -757,7 +758,7 @@ namespace ImpUIControls {
 		private LineCurve CreateCurveY(TympanometryTestDataLine testDataLine) {
 			LineCurve curve = chart1.NewCurve<LineCurve>();
 
-			if (earSide == EarSide.EAR_SIDE_LEFT) {
+			if (earSide == EarSide.Left) {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
@@ -766,7 +767,7 @@ namespace ImpUIControls {
 			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
 			curve.CurveTextMarker.Text = Resources.StringY;
 
-			if (testDataLine.earSide == EarSide.EAR_SIDE_LEFT) {
+			if (testDataLine.earSide == EarSide.Left) {
 				curve.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.Color = ZenveNo.UI.Colors.Red;
@@ -799,7 +800,7 @@ namespace ImpUIControls {
 		private LineCurve CreateCurveG(TympanometryTestDataLine testDataLine) {
 			LineCurve curve = chart1.NewCurve<LineCurve>();
 
-			if (earSide == EarSide.EAR_SIDE_LEFT) {
+			if (earSide == EarSide.Left) {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
@@ -808,7 +809,7 @@ namespace ImpUIControls {
 			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
 			curve.CurveTextMarker.Text = Resources.StringG;
 
-			if (testDataLine.earSide == EarSide.EAR_SIDE_LEFT) {
+			if (testDataLine.earSide == EarSide.Left) {
 				curve.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.Color = ZenveNo.UI.Colors.Red;
@@ -839,7 +840,7 @@ namespace ImpUIControls {
 		private LineCurve CreateCurveB(TympanometryTestDataLine testDataLine) {
 			LineCurve curve = chart1.NewCurve<LineCurve>();
 
-			if (earSide == EarSide.EAR_SIDE_LEFT) {
+			if (earSide == EarSide.Left) {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
@@ -848,7 +849,7 @@ namespace ImpUIControls {
 			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
 			curve.CurveTextMarker.Text = Resources.StringB;
 
-			if (testDataLine.earSide == EarSide.EAR_SIDE_LEFT) {
+			if (testDataLine.earSide == EarSide.Left) {
 				curve.Color = ZenveNo.UI.Colors.Blue;
 			} else {
 				curve.Color = ZenveNo.UI.Colors.Red;
@@ -1029,15 +1030,15 @@ namespace ImpUIControls {
 			set {
 				earSide = value;
 				switch (earSide) {
-					case EarSide.EAR_SIDE_LEFT:
+					case EarSide.Left:
 						backgroundCurve.Color2 = Color.FromArgb(30, Color.Blue);
 						break;
 
-					case EarSide.EAR_SIDE_RIGHT:
+					case EarSide.Right:
 						backgroundCurve.Color2 = Color.FromArgb(30, Color.Red);
 						break;
 
-					case EarSide.EAR_SIDE_UNSPECIFIED:
+					case EarSide.Undefined:
 						backgroundCurve.Color2 = Color.FromArgb(30, Color.Black);
 						break;
 				}
@@ -1082,7 +1083,7 @@ namespace ImpUIControls {
 			set {
 				showVolumeGraph = value;
 				if (!value) {
-					SetEarVolume(0, EarSide.EAR_SIDE_RIGHT);
+					SetEarVolume(0, EarSide.Right);
 				}
 
 				chart1.UpdateUi();

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ZALNERO.Titan.Suite.Impedance.Common_controls;
 using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {
@@ -50,7 +51,7 @@ namespace ImpUIControls
                         this.headingLabel.ForeColor = Colors.Red;
                         this.earSidePictureBox.Image = rightEarImage;
                         break;
-                    case EarSide.None:
+                    case EarSide.Undefined:
                         this.headingLabel.ForeColor = Color.Black;
                         this.earSidePictureBox.Image = null;
                         break;
@@ -100,7 +101,7 @@ namespace ImpUIControls
                             this.earSidePictureBox.Left = offset + this.headingLabel.Width;
                             this.headingLabel.Left = offset;
                             break;
-                        case EarSide.None:
+                        case EarSide.Undefined:
                             this.headingLabel.ForeColor = Color.Black;
                             this.earSidePictureBox.Image = null;
                             break;
@@ -123,7 +124,7 @@ namespace ImpUIControls
                         break;
                     // With no ear, Left positions are left as they were; only the colour and image
                     // are cleared.
-                    case EarSide.None:
+                    case EarSide.Undefined:
                         this.headingLabel.ForeColor = Color.Black;
                         this.earSidePictureBox.Image = null;
                         break;

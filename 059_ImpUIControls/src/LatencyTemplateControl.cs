@@ -9,7 +9,6 @@ using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;
 using ZALNERO.Titan;
-using ZALNERO.Titan.UserManagement;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 
 namespace ImpUIControls
@@ -226,7 +225,7 @@ namespace ImpUIControls
         private void ChangeLabelsColor(EarSide side)
         {
             Color color = Color.Blue;
-            if (EarSide.LeftEar == side)
+            if (EarSide.Left == side)
                 color = Color.Red;
             else
                 color = Color.Blue;

@@ -1,4 +1,5 @@
 using ZenveNo.GeneralSuiteAndModuleInterface;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 namespace ImpUIControls
 {
     public class PanelWithHeadline : ZALNERO.Titan.Suite.Impedance.Common_controls.IAUserControl

@@ -14,9 +14,8 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls.Properties;
+using ImpUIControls.Properties;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
-using ImpCommon.Enums;
 
 namespace ImpUIControls
 {
@@ -85,7 +84,7 @@ namespace ImpUIControls
 			//
 			// The InitializeComponent() call is required for Windows.Forms designer support.
 			//
-			testType = TestType.SWEPT_PROBE;
+			testType = TestType.SweptProbeTone;
 			currentTestIsRunning = false;
 			// InitializeComponent creates groupBox1, which Init then fills with the chart.
 			InitializeComponent();
@@ -206,7 +205,7 @@ namespace ImpUIControls
             // switch graph corr to correct ear
             selectedEar = logicManager.Earside;
             lineCurve.Color = Color.Red;
-            if (selectedEar == EarSide.RIGHT)
+            if (selectedEar == EarSide.Right)
                 lineCurve.Color = Color.Blue;
         }
 
@@ -311,13 +310,13 @@ namespace ImpUIControls
                 return;
 
             lineCurve.Color = Color.Red;
-            if (side == EarSide.RIGHT)
+            if (side == EarSide.Right)
                 lineCurve.Color = Color.Blue;
             List<TestDataLine> list = testDataManager.GetTestData(currentTestIndex).GetTestDataLineList();
             // correct early phase avg line needs to be selected.
-            if (side == EarSide.RIGHT && list.Count == 6)
+            if (side == EarSide.Right && list.Count == 6)
                 currentDataLine = (TympanometryTestDataLine)list[2];
-            if (side == EarSide.LEFT && list.Count == 6)
+            if (side == EarSide.Left && list.Count == 6)
                 currentDataLine = (TympanometryTestDataLine)list[3];
              
             ReloadData(currentDataLine);
@@ -334,9 +333,9 @@ namespace ImpUIControls
             currentTestIndex = testIndex;
             List<TestDataLine> list = testDataManager.GetTestData(testIndex).GetTestDataLineList();
             // correct early phase avg line needs to be selected.
-            if (selectedEar == EarSide.RIGHT && list.Count == 6)
+            if (selectedEar == EarSide.Right && list.Count == 6)
                 currentDataLine = (TympanometryTestDataLine)list[2];
-            if (selectedEar == EarSide.LEFT && list.Count == 6)
+            if (selectedEar == EarSide.Left && list.Count == 6)
                 currentDataLine = (TympanometryTestDataLine)list[3];
 			// Axes are rescaled before reloading, so the points are drawn on the range of the
 			// test's settings.
@@ -400,7 +399,7 @@ namespace ImpUIControls
             }
             // Right is blue; every other ear value is red.
             lineCurve.Color = Color.Red;
-            if (selectedEar == EarSide.RIGHT)
+            if (selectedEar == EarSide.Right)
                 lineCurve.Color = Color.Blue;
             chart1.UpdateUi();
 		}
@@ -411,7 +410,7 @@ namespace ImpUIControls
 			lineCurve.DataList.Clear();
 			// also reset color of line
 			lineCurve.Color = Color.Red;
-			if (selectedEar == EarSide.RIGHT)
+			if (selectedEar == EarSide.Right)
 				lineCurve.Color = Color.Blue;
 			chart1.UpdateUi();
 		}
@@ -419,7 +418,7 @@ namespace ImpUIControls
         {
             foreach (int testIndex in AssociatedTests)
             {
-                if (logicManager.GetTestSettings(testIndex).Testtype == TestType.SWEPT_PROBE)
+                if (logicManager.GetTestSettings(testIndex).Testtype == TestType.SweptProbeTone)
                     return testIndex;
             }
             // -1 when no associated test is a swept probe test.
@@ -440,7 +439,7 @@ namespace ImpUIControls
 			xAxis.SetUnits("kHz", 1);
 			xAxis.LabelFormat = "0";
             // The log scale spans 0.2 to 10 kHz; the linear scale spans 0 to 2.5 kHz.
-            if (sptSettings.SweptProbeToneFreqInterval == SweptProbeToneFreqInterval.LOG)
+            if (sptSettings.SweptProbeToneFreqInterval == SweptProbeToneFreqInterval.OctaveTones)
 			{
 				xAxis.Logarithmic = true;
 				xAxis.Min = 0.2;
@@ -607,9 +606,9 @@ namespace ImpUIControls
 		{
 			string whichEar = strSelectedEar;
 			// && binds tighter than ||. A right check after a left check wins if both apply.
-			if (showLeft || showSelected && selectedEar == EarSide.LEFT)
+			if (showLeft || showSelected && selectedEar == EarSide.Left)
 				whichEar = strLeft;
-            if (showRight || showSelected && selectedEar == EarSide.RIGHT)
+            if (showRight || showSelected && selectedEar == EarSide.Right)
 				whichEar = strRight;
 			// Under the display layout, a selected-ear view always shows the generic caption,
 			// whatever the current ear.
@@ -676,7 +675,7 @@ namespace ImpUIControls
             // protocol.
             if (settings != null)
             {
-                if (settings.Testtype != TestType.SWEPT_PROBE)
+                if (settings.Testtype != TestType.SweptProbeTone)
                     return null;
                 return settings;
             }
@@ -687,7 +686,7 @@ namespace ImpUIControls
             settings = settingsHolder.CurrentProtocolSettings.GetTest(testindex);
             if (settings != null)
             {
-                if (settings.Testtype != TestType.SWEPT_PROBE)
+                if (settings.Testtype != TestType.SweptProbeTone)
                     return null;
                 return settings;
             }

@@ -23,7 +23,7 @@ namespace ImpUIControls
         protected Size minSmall;
         private List<int> associatedTests = new List<int>();
 
-        protected TestType testType = TestType.UndefinedTest;
+        protected TestType testType = TestType.NoTest;
         public GeneralSuiteAndModuleInterface.EarSide selectedEar =
             GeneralSuiteAndModuleInterface.EarSide.Right;
 

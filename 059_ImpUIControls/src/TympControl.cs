@@ -17,6 +17,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ImpUIControls.Properties;
 using ImpUIControls.Tymp;
 using Label = ZenveNo.UI.Label;
+using Resources = ImpUIControls.Properties.Resources;
 
 namespace ImpUIControls
 {
@@ -101,7 +102,7 @@ namespace ImpUIControls
         /// </summary>
         /// <param name="type">Type of test.</param>
         public TympControl(TestType type)
-            : this(type, EarSide.Selected)
+            : this(type, EarSide.Undefined)
         {
         }
 
@@ -138,7 +139,7 @@ namespace ImpUIControls
 
             // A control that follows the selected ear shows the currently selected ear. A fixed
             // control shows its own side.
-            if (earSide == EarSide.Selected)
+            if (earSide == EarSide.Undefined)
             {
                 generelTympControl.EarSide = selectedEar;
             }
@@ -252,7 +253,7 @@ namespace ImpUIControls
 
                 // This control only reacts when it either follows the selected ear or is fixed to
                 // the ear that is currently selected.
-                if (earSide != selectedEar && earSide != EarSide.Selected)
+                if (earSide != selectedEar && earSide != EarSide.Undefined)
                 {
                     return;
                 }
@@ -330,7 +331,7 @@ namespace ImpUIControls
                     return;
                 }
 
-                if (earSide != selectedEar && earSide != EarSide.Selected)
+                if (earSide != selectedEar && earSide != EarSide.Undefined)
                 {
                     return;
                 }
@@ -667,13 +668,13 @@ namespace ImpUIControls
                     case 1:
                         // Recording is started or stopped only by the control that shows the
                         // selected ear.
-                        if (earSide == selectedEar || earSide == EarSide.Selected)
+                        if (earSide == selectedEar || earSide == EarSide.Undefined)
                         {
                             StartRecording(testIndex);
                         }
                         break;
                     case 2:
-                        if ((earSide == selectedEar || earSide == EarSide.Selected))
+                        if ((earSide == selectedEar || earSide == EarSide.Undefined))
                         {
                             StopRecording();
                         }
@@ -751,7 +752,7 @@ namespace ImpUIControls
                         // Only lines for this control's ear are listed. A control that follows the
                         // selected ear takes the lines of the currently selected ear.
                         if (testDataLine.earSide == earSide ||
-                            (earSide == EarSide.Selected && testDataLine.earSide == selectedEar))
+                            (earSide == EarSide.Undefined && testDataLine.earSide == selectedEar))
                         {
                             menuItem =
                                 AddTestDataLineToMenu(
@@ -843,7 +844,7 @@ namespace ImpUIControls
             // selectedEar is stored before the comparison below, so a control that follows the
             // selected ear always counts as matching.
             selectedEar = side;
-            if (earSide == EarSide.Selected || earSide == selectedEar)
+            if (earSide == EarSide.Undefined || earSide == selectedEar)
             {
                 framePanel.EarSide = side;
                 generelTympControl.EarSide = side;
@@ -936,7 +937,7 @@ namespace ImpUIControls
             // Settings and data lines are not reloaded.
             if (currentTestIndex == testIndex && currentTestIndex != -1)
             {
-                if (selectedEar == earSide || earSide == EarSide.Selected)
+                if (selectedEar == earSide || earSide == EarSide.Undefined)
                 {
                     selected = true;
                     // In manual mode the test counts as running as soon as the control is
@@ -1121,10 +1122,10 @@ namespace ImpUIControls
 
             ToolStripMenuItem selectedEarSideMenuItem = new ToolStripMenuItem();
             selectedEarSideMenuItem.Name = "ShowLeftMenuItem";
-            selectedEarSideMenuItem.Tag = EarSide.Selected;
+            selectedEarSideMenuItem.Tag = EarSide.Undefined;
             selectedEarSideMenuItem.Text = Resources.StringShow + " " + Resources.StringSelectedEar.ToLower();
             selectedEarSideMenuItem.Click += new EventHandler(EarSideMenuItem_Click);
-            if (earSide == EarSide.Selected)
+            if (earSide == EarSide.Undefined)
             {
                 selectedEarSideMenuItem.Checked = true;
             }
@@ -1711,7 +1712,7 @@ namespace ImpUIControls
             earSide = s.earSide;
             // A control that follows the selected ear takes the ear selected at load time for its
             // display. Any side other than Left is displayed as Right.
-            if (earSide == EarSide.Left || (earSide == EarSide.Selected &&
+            if (earSide == EarSide.Left || (earSide == EarSide.Undefined &&
                                             LogicManager.Instance().Earside == EarSide.Left))
             {
                 framePanel.EarSide = EarSide.Left;

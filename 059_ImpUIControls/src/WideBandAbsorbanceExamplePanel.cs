@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {
@@ -63,39 +64,39 @@ namespace ImpUIControls
             this.picture1 = new WideBandAbsorbanceExampleControl();            
             // Each picture takes its data and colour from the shared example holder for its own
             // condition. That condition is also what it reports when clicked.
-            picture1.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.GreenChicken);
-            picture1.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.GreenChicken;
-            picture1.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.GreenChicken);
+            picture1.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.MiddleEarEffusion);
+            picture1.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.MiddleEarEffusion;
+            picture1.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.MiddleEarEffusion);
 
             this.picture2 = new WideBandAbsorbanceExampleControl();
-            picture2.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.RedChicken);
-            picture2.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.RedChicken;
-            picture2.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.RedChicken);
+            picture2.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.NegativeMiddleEarPressure);
+            picture2.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.NegativeMiddleEarPressure;
+            picture2.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.NegativeMiddleEarPressure);
 
             this.picture3 = new WideBandAbsorbanceExampleControl();
-            picture3.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Envelope);
-            picture3.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Envelope;
-            picture3.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Envelope);
+            picture3.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.OssicularDiscontinuity);
+            picture3.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.OssicularDiscontinuity;
+            picture3.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.OssicularDiscontinuity);
 
             this.picture4 = new WideBandAbsorbanceExampleControl();
-            picture4.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.SaltyFood);
-            picture4.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.SaltyFood;
-            picture4.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.SaltyFood);
+            picture4.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Perforation);
+            picture4.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Perforation;
+            picture4.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Perforation);
 
             this.picture5 = new WideBandAbsorbanceExampleControl();
-            picture5.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Cool);
-            picture5.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Cool;
-            picture5.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Cool);
+            picture5.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Otosclerosis);
+            picture5.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Otosclerosis;
+            picture5.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Otosclerosis);
 
             this.picture6 = new WideBandAbsorbanceExampleControl();
-            picture6.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.ExtraEnvelope);
-            picture6.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.ExtraEnvelope;
-            picture6.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.ExtraEnvelope);
+            picture6.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.LooseProbeFit);
+            picture6.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.LooseProbeFit;
+            picture6.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.LooseProbeFit);
 
             this.picture7 = new WideBandAbsorbanceExampleControl();
-            picture7.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Standard);
-            picture7.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Standard;
-            picture7.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Standard);
+            picture7.Data = ImpCommon.WBAExampleDataHolder.Instance().GetExampleData(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.BlockedCanalOrProbe);
+            picture7.Condition = ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.BlockedCanalOrProbe;
+            picture7.Color = ImpCommon.WBAExampleDataHolder.Instance().ExampleColor(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.BlockedCanalOrProbe);
 
             this.panelPictures.Controls.Add(picture1);
             this.panelPictures.Controls.Add(picture2);
@@ -371,25 +372,25 @@ namespace ImpUIControls
                         this.ShowWbaExampleData(condition, null, Color.Black);
                     }
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.GreenChicken:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.MiddleEarEffusion:
                     this.picture1.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.RedChicken:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.NegativeMiddleEarPressure:
                     this.picture2.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Cool:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Otosclerosis:
                     this.picture5.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.SaltyFood:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Perforation:
                     this.picture4.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Envelope:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.OssicularDiscontinuity:
                     this.picture3.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.ExtraEnvelope:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.LooseProbeFit:
                     this.picture6.Select();
                     break;
-                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.Standard:
+                case ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition.BlockedCanalOrProbe:
                     this.picture7.Select();
                     break;
                 // Unknown conditions clear the highlights but raise no event.

@@ -17,6 +17,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Tymp;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {
@@ -51,7 +52,7 @@ namespace ImpUIControls
         private LineCurve absCurve;
         private Gradient currentGradient = Gradient.Pressure;
         private FilledCurve wbTympNormCurve;
-        private EarSide earSide = EarSide.BiAural;
+        private EarSide earSide = EarSide.Both;
         private Control parentControl;
         private int currentTestIndex = -1;
         private bool showVolumeGraph = true;
@@ -115,7 +116,7 @@ namespace ImpUIControls
             BackColor = Color.Transparent;
             labelTympText.ForeColor = Color.Black;
             labelTympText.Font = new Font("Tahoma", 14, FontStyle.Regular, GraphicsUnit.Point, 0);
-            testType = TestType.WBTymp;
+            testType = TestType.WideBandTympanometry;
             // The double buffering and user paint styles are set together, so the chart can redraw
             // on a transparent background without flicker.
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -889,7 +890,7 @@ namespace ImpUIControls
             showLeft = false;
             showRight = false;
             showSelectedEar = true;
-            OnChangeSelectedEar(EarSide.BiAural);
+            OnChangeSelectedEar(EarSide.Both);
             UpdateContextMenu();
         }
 
@@ -1509,13 +1510,13 @@ namespace ImpUIControls
             // the child absorbance view.
             switch (age)
             {
-                case AgeCategory.Preterm:
-                case AgeCategory.Newborn6_11months:
-                case AgeCategory.NewbornUnder_6months:
+                case AgeCategory.Neonate0m3m:
+                case AgeCategory.Infant7m24m:
+                case AgeCategory.Young3m6m:
                     return false;
-                case AgeCategory.Adult65to74:
-                case AgeCategory.Child0to5:
-                case AgeCategory.Child6to19:
+                case AgeCategory.Adult:
+                case AgeCategory.Child1:
+                case AgeCategory.Child2:
                 case AgeCategory.Youth:
                     return true;
                 default:
@@ -1552,7 +1553,7 @@ namespace ImpUIControls
                         backgroundCurve.Color2 = Color.FromArgb(30,
                                                                 Color.Red);
                         break;
-                    case EarSide.BiAural:
+                    case EarSide.Both:
                         backgroundCurve.Color2 = Color.FromArgb(30,
                                                                 Color.Black);
                         break;
@@ -1878,7 +1879,7 @@ namespace ImpUIControls
             }
 
             TestData data = TestDataManager.Instance().GetTestData(testIndex);
-            if (data.TestType == TestType.WBTymp)
+            if (data.TestType == TestType.WideBandTympanometry)
             {
                 currentTestIndex = testIndex;
                 runThisTest = true;
@@ -1921,7 +1922,7 @@ namespace ImpUIControls
                 return;
 
             if (currentTestIndex != -1 &&
-                LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WBTymp)
+                LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WideBandTympanometry)
             {
                 TestData tempdata = TestDataManager.Instance().GetTestData(currentTestIndex);
                 if (tempdata == null)
@@ -2083,7 +2084,7 @@ namespace ImpUIControls
                     panelEarSymbol.BackgroundImage = ImpCommon.Resources.Ear_red_24x24;
                     panelEarSymbol.Show();
                     break;
-                case EarSide.BiAural:
+                case EarSide.Both:
                     color = Color.Black;
                     panelEarSymbol.Hide();
                     break;
@@ -2157,7 +2158,7 @@ namespace ImpUIControls
             {
                 return;
             }
-            if (LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WBTymp)
+            if (LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WideBandTympanometry)
             {
                 if (earSide == LogicManager.Instance().Earside)
                     OnChangeSelectedEar(earSide);
@@ -2177,7 +2178,7 @@ namespace ImpUIControls
             // When no data exists yet, the visible curves come from the test settings.
             if (tempData == null) // this will be true if its a new settings rule. Display selected settings.
             {
-                if (testType == TestType.WBTymp)
+                if (testType == TestType.WideBandTympanometry)
                 {
                     showY =
                         ((WideBandTympanometrySettings)LogicManager.Instance().GetTestSettings(currentTestIndex)).ShowY;
@@ -2190,7 +2191,7 @@ namespace ImpUIControls
                             ShowPhase;
                 }
             } // if this data was performed earlyer, see if new settygs was performed in displaywizard and use them instead.
-            else if (testType == TestType.WBTymp)
+            else if (testType == TestType.WideBandTympanometry)
             {
                 // Data that has already been recorded keeps its own view flags, unless the
                 // settings were just changed.
@@ -2218,7 +2219,7 @@ namespace ImpUIControls
             {
                 return;
             }
-            if (testType == TestType.WBTymp)
+            if (testType == TestType.WideBandTympanometry)
             {
                 var temptympData = (WideBandTympanometryTestData) testData;
                 foreach (WideBandTympTestDataMatrix data in temptympData.GetWideBandTestDataLine(earSide))
@@ -3083,7 +3084,7 @@ namespace ImpUIControls
                         panelEarSymbol.Left = newx + labelTympText.Width;
                         labelTympText.Left = newx;
                         break;
-                    case EarSide.BiAural:
+                    case EarSide.Both:
                         labelTympText.Left = (this.Width - labelTympText.Width)/2;
                         panelEarSymbol.Left = labelTympText.Left + labelTympText.Width;
                         break;
@@ -3169,7 +3170,7 @@ namespace ImpUIControls
                 return;
             }
 
-            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WBTymp)
+            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WideBandTympanometry)
             {
                 var data = (WideBandTympanometryTestData) tempdata;
                 if (data == null || data.Results.Count == 0)
@@ -3312,7 +3313,7 @@ namespace ImpUIControls
                 return;
 
             WideBandTympTestDataMatrix matrix = null;
-            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WBTymp)
+            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WideBandTympanometry)
             {
                 var data = (WideBandTympanometryTestData) testData;
                 foreach(WideBandTympTestDataMatrix testMatrix in data.GetWideBandTestDataLine(earSide))

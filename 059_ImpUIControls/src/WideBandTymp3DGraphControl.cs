@@ -6,7 +6,6 @@ using ZenveNo.Logic.Tools;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.ImpInterface;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
@@ -17,6 +16,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {
@@ -66,7 +66,7 @@ namespace ImpUIControls
         public WideBandTymp3DGraphControl()
         {
             AutoDispose.Add(this);
-            testType = TestType.WideBand;
+            testType = TestType.WideBandTympanometry;
             multiColors = new[] { Color.Red, Color.Orange, Color.Yellow, Color.Green, Color.Blue, Color.Indigo, Color.Violet };
             syncContext = System.Threading.SynchronizationContext.Current;
 
@@ -298,7 +298,7 @@ namespace ImpUIControls
             int index = 0;
             foreach (TestEntry item in testes)
             {
-                if (item.testType == DWTestType.WBT)
+                if (item.testType == DWTestType.WideBandTympanometry)
                 {
                     if (associateAll)
                         AssociateWithTest(index);
@@ -405,7 +405,7 @@ namespace ImpUIControls
             checkBoxSinglePressure.Checked = false;
 
             TestData td = TestDataManager.Instance().GetTestData(testIndex);
-            if (td.TestType != TestType.WideBand)
+            if (td.TestType != TestType.WideBandTympanometry)
             {
                 return;
             }
@@ -452,7 +452,7 @@ namespace ImpUIControls
                 return;
             }
 
-            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WideBand)
+            if (LogicManager.Instance().GetTestSettings(currentTestIndex).Testtype == TestType.WideBandTympanometry)
             {
                 TestData testData = TestDataManager.Instance().GetTestData(currentTestIndex);
                 if (testData == null) return;
@@ -1228,7 +1228,7 @@ namespace ImpUIControls
             if (testIndex < 0)
                 return;
 
-            if (LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WideBand)
+            if (LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WideBandTympanometry)
             {
                 currentTestIndex = testIndex;
                 wbtSettings = (WideBandTympanometrySettings)LogicManager.Instance().GetTestSettings(testIndex);
@@ -1863,7 +1863,7 @@ namespace ImpUIControls
                 return;
             }
             UpdateColor();
-            if (testType == TestType.WideBand)
+            if (testType == TestType.WideBandTympanometry)
             {
                 WideBandTympanometryTestData td = (WideBandTympanometryTestData)testData;
                 // Every redraw starts from cleared arrays. ClearCurrentControl sets firstDataSet,

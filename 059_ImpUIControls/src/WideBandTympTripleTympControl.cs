@@ -20,7 +20,7 @@ namespace ImpUIControls
 		private WideBandGenerelTympControl tympControl2 = null;
 		private WideBandGenerelTympControl tympControl3 = null;
 
-		private EarSide earSide = EarSide.NoEar;
+		private EarSide earSide = EarSide.Undefined;
 
 		private bool showLeft = false;
 		private bool showRight = false;
@@ -67,9 +67,9 @@ namespace ImpUIControls
 			this.tympControl2.ViewingOption = WbtViewingOption.ShowY;
 			this.tympControl3.ViewingOption = WbtViewingOption.Absorbance;
 
-			this.tympControl1.WideBandTympFrequency = WBTSingleTympFrequency.THREE_THOUSAND;
-			this.tympControl2.WideBandTympFrequency = WBTSingleTympFrequency.FOUR_THOUSAND;
-            this.tympControl3.WideBandTympFrequency = WBTSingleTympFrequency.TEN_THOUSAND;
+			this.tympControl1.WideBandTympFrequency = WBTSingleTympFrequency.WBTF226;
+			this.tympControl2.WideBandTympFrequency = WBTSingleTympFrequency.WBTF1000;
+            this.tympControl3.WideBandTympFrequency = WBTSingleTympFrequency.WBTAbsorbance;
 
 			// Clearing these flags lets the first SetTestIndex apply the frequencies and curves
 			// from the test settings.
@@ -317,7 +317,7 @@ namespace ImpUIControls
 		{
 			// The backing field is set directly, so the graphs learn the side only through their
 			// own click handlers, not through the EarSide setter.
-			earSide = EarSide.LeftEar;
+			earSide = EarSide.Left;
 			showLeft = true;
 			showRight = false;
 			showSelectedEar = false;
@@ -332,7 +332,7 @@ namespace ImpUIControls
 
 		internal void rightToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			earSide = EarSide.RightEar;
+			earSide = EarSide.Right;
 			showLeft = false;
 			showRight = true;
 			showSelectedEar = false;
@@ -513,7 +513,7 @@ namespace ImpUIControls
 			// Only a wideband tympanometry test carries the per-graph frequencies and show flags,
 			// so any other test type, or a negative index, leaves all three graphs unchanged.
 			if (testIndex >= 0
-				&& LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WIDEBANDTYMPANOGRAM)
+				&& LogicManager.Instance().GetTestSettings(testIndex).Testtype == TestType.WideBandTympanometry)
 			{
 				tympControl1.SetTestIndex(testIndex); 
 				tympControl2.SetTestIndex(testIndex);
@@ -687,9 +687,9 @@ namespace ImpUIControls
 			if (showSelectedEar)
 				OnChangeSelectedEar(LogicManager.Instance().Earside);
 			else if (showLeft)
-				OnChangeSelectedEar(EarSide.LeftEar);
+				OnChangeSelectedEar(EarSide.Left);
 			else
-				OnChangeSelectedEar(EarSide.RightEar);
+				OnChangeSelectedEar(EarSide.Right);
 		
 
 		}

@@ -48,7 +48,7 @@ namespace ImpUIControls
         /// Set from the device logic in the constructor, then changed by the menu, restored
         /// settings and ear-change notices.
         /// </summary>
-        private EarSide earSide = EarSide.LEFT;
+        private EarSide earSide = EarSide.Left;
 
         public WideBandTympanometryControl()
         {
@@ -207,7 +207,7 @@ namespace ImpUIControls
         {
             // The three show flags are mutually exclusive. Each menu handler sets exactly one of
             // them and refreshes the check marks before passing the click on to the sub-views.
-            this.earSide = EarSide.LEFT;
+            this.earSide = EarSide.Left;
             this.showLeft = true;
             this.showRight = false;
             this.showSelectedEar = false;
@@ -219,7 +219,7 @@ namespace ImpUIControls
 
         private void rightToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.earSide = EarSide.RIGHT;
+            this.earSide = EarSide.Right;
             this.showLeft = false;
             this.showRight = true;
             this.showSelectedEar = false;
@@ -298,11 +298,11 @@ namespace ImpUIControls
                 {
                     if (this.showLeft)
                     {
-                        this.earSide = EarSide.LEFT;
+                        this.earSide = EarSide.Left;
                     }
                     else if (this.showRight)
                     {
-                        this.earSide = EarSide.RIGHT;
+                        this.earSide = EarSide.Right;
                     }
                 }
 
@@ -533,12 +533,12 @@ namespace ImpUIControls
             {
                 if (this.showLeft)
                 {
-                    this.OnChangeSelectedEar(EarSide.LEFT);
+                    this.OnChangeSelectedEar(EarSide.Left);
                 }
 
                 if (this.showRight)
                 {
-                    this.OnChangeSelectedEar(EarSide.RIGHT);
+                    this.OnChangeSelectedEar(EarSide.Right);
                 } 
             }
             else
@@ -794,12 +794,12 @@ namespace ImpUIControls
             {
                 if (this.showLeft)
                 {
-                    this.earSide = EarSide.LEFT;
+                    this.earSide = EarSide.Left;
                 }
 
                 if (this.showRight)
                 {
-                    this.earSide = EarSide.RIGHT;
+                    this.earSide = EarSide.Right;
                 }
             }
             else
@@ -844,14 +844,14 @@ namespace ImpUIControls
             {
                 if (this.showLeft)
                 {
-                    this.OnChangeSelectedEar(EarSide.LEFT);
+                    this.OnChangeSelectedEar(EarSide.Left);
                 }
                 else
                 {
                     // Unlike Activate and OnStartTest, right is the fallback here when neither the
                     // selected ear nor left is shown. This way the sub-views always get an ear on
                     // load.
-                    this.OnChangeSelectedEar(EarSide.RIGHT);
+                    this.OnChangeSelectedEar(EarSide.Right);
                 }
             }
         }

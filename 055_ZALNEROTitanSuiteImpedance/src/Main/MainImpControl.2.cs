@@ -8,10 +8,7 @@ using System.Reflection;
 using ZenveNo.Database;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
-using ZALNERO.Titan.Suite.Impedance.ImpErrorLogs;
-using ZALNERO.Titan.Suite.Impedance.ImpParSets;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZALNERO.Titan.Suite.Impedance.ImpSettingsUI;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
@@ -22,7 +19,7 @@ using ZenveNo.UI;
 using ZenveNo.UI.ControlSettings;
 
 using System.Xml.Serialization;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls;
+using ImpUIControls;
 
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard.PrintCommon;
@@ -54,7 +51,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // After an internal close, the session and settings are reloaded from scratch and the
             // first session is selected; the settings sub-view is left untouched so its edits are
             // not overwritten.
-            if (logicManager.TestState == TitanTestState.Internalclosing)
+            if (logicManager.TestState == TitanTestState.SyncListening)
             {
                 logicManager.LoadActualSession();
                 LoadSettings();
@@ -63,7 +60,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 sessionComboBox.SelectedIndex = 0;
             }
-            else if (logicManager.ViewState != TitanViewState.enumTitanSubViewSettings)
+            else if (logicManager.ViewState != TitanViewState.EditView)
             {
                 UpdateSessionsComboBox();
                 UpdateTestButtons();
@@ -129,7 +126,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             bool canDeactivate;
             // A running test vetoes deactivation; hardware stays attached and tests keep running.
-            if (logicManager.IsRunnig() || (logicManager.TestState == TitanTestState.Isrunning))
+            if (logicManager.IsRunnig() || (logicManager.TestState == TitanTestState.Playing))
             {
                 canDeactivate = false;
             }
@@ -318,7 +315,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // Reflex growth tests have no manual control to stop, so they return early, as do
                 // missing settings and controls.
-                if (settings.Testtype == TestType.ReflexGrowthFunction)
+                if (settings.Testtype == TestType.ReflexGrowth)
                     return;
 
                 ManualSettings.ManualUserControl manUserControl = (ManualSettings.ManualUserControl)manualControlList[currentSettingsIndex];
@@ -553,11 +550,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // Leak-meter info is sent only in the optional sub-view and only for reflex screening,
             // threshold, decay and high-frequency immittance tests.
-            if (logicManager.ViewState == TitanViewState.enumTitanSubViewOpt)
+            if (logicManager.ViewState == TitanViewState.EditView)
             {
                 for (int i = 0; i < logicManager.CurrentSettings.TestsList.Count; i++)
                 {
-                    if (logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexScreening || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexThreshold || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexDecay || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.AcousticImmitanceHF)
+                    if (logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexGrowth || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexThreshold || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.ReflexDecay || logicManager.CurrentSettings.TestsList[i].Testtype == TestType.WideBandAbsorbance)
                     {
                         AddLeakMeterEvents(i);
                     }
@@ -571,9 +568,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (logicManager.CurrentSettings == null)
                 return;
 
-            if ((logicManager.ViewState == TitanViewState.enumTitanSubViewOpt) && (currentTIndex >= 0) && (currentTIndex < logicManager.CurrentSettings.TestsList.Count))
+            if ((logicManager.ViewState == TitanViewState.EditView) && (currentTIndex >= 0) && (currentTIndex < logicManager.CurrentSettings.TestsList.Count))
             {
-                if (logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexScreening || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexThreshold || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexDecay || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.AcousticImmitanceHF)
+                if (logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexGrowth || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexThreshold || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.ReflexDecay || logicManager.CurrentSettings.TestsList[currentTIndex].Testtype == TestType.WideBandAbsorbance)
                 {
                     ReflexGrowthTestInfo outinfo = new ReflexGrowthTestInfo();
                     outinfo.TaskDescription = "Add";
@@ -671,7 +668,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // The ear is switched only when the hardware ear differs from the current one, and
             // never during a test, a popup or while ear selection is disabled.
-            if (logicManager.TestState == TitanTestState.Isrunning || this.earSelectionButton.Enabled == false || showingPopup == true)
+            if (logicManager.TestState == TitanTestState.Playing || this.earSelectionButton.Enabled == false || showingPopup == true)
                 return;
 
 

@@ -26,9 +26,6 @@ using ZALNERO.Titan.Suite.Impedance.ManualSettings;
 using Microsoft.Win32;
 
 using ImpUIControls.ReflexMatrixControl;
-using ImpUIControls.InformationTable;
-using ImpUIControls.LiteMatrixControl;
-using ImpUIControls.BekessyUserControl;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
@@ -90,7 +87,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         if (settings == null)
                             return;
 
-                        if (settings.Testtype == TestType.PAUSE
+                        if (settings.Testtype == TestType.Pause
                             && isActivated
                             && isManualSelected == false)
                         {
@@ -133,9 +130,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 						{
 							LoadManualControl(manualControlList[currentSettingsIndex], settings.Testtype);
 						}
-						else if (settings.Testtype == TestType.TRANSDUCERMATRIX
-                            || settings.Testtype == TestType.IMPEDANCE
-                            || settings.Testtype == TestType.REFLEX)
+						else if (settings.Testtype == TestType.Tympanometry
+                            || settings.Testtype == TestType.ReflexThreshold
+                            || settings.Testtype == TestType.ReflexGrowth)
                         {
                             ShowAutoManualControls(true, true);
                             // Row heights are in pixels: 28 shows the mode radio buttons, 40 the
@@ -144,7 +141,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualTableLayoutPanel.RowStyles[1].Height = 40;
                             leftTableLayoutPanel.RowStyles[1].Height = 70;
                         }
-                        else if (settings.Testtype == TestType.STAPEDIUSREFLEX)
+                        else if (settings.Testtype == TestType.WideBandAbsorbance)
                         {
                             ShowAutoManualControls(false, true);
                             // Stapedius reflex hides the radio buttons, so row 0 collapses to 0
@@ -158,11 +155,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualTableLayoutPanel.RowStyles[0].Height = 28;
                             manualTableLayoutPanel.RowStyles[1].Height = 0;
 
-                            if (settings.Testtype == TestType.TRANSFERFUNCTION
-                                || settings.Testtype == TestType.EARCANALVOLUME
-                                || settings.Testtype == TestType.SPONTANEOUS_OAE
-                                || settings.Testtype == TestType.INVITRO_OAE
-                                || settings.Testtype == TestType.PAUSE)
+                            if (settings.Testtype == TestType.ClassificationPredictors
+                                || settings.Testtype == TestType.ResearchData
+                                || settings.Testtype == TestType.WideBandReflex
+                                || settings.Testtype == TestType.NoTest
+                                || settings.Testtype == TestType.Pause)
                             {
                                 // These test types have no auto/manual choice, so both the
                                 // controls and the left row are hidden.
@@ -191,7 +188,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             UpdateTestButtons();
 
             // The start button is left as it is in the Database view.
-            if (logicManager.ViewState != TitanViewState.Database)
+            if (logicManager.ViewState != TitanViewState.PreviewView)
             {
                 UpdateStartbutton();
             }
@@ -329,7 +326,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 				return;
 			}
 			
-			this.LoadManualControl(manualControlList[currentSettingsIndex], TestType.UNKNOWN);
+			this.LoadManualControl(manualControlList[currentSettingsIndex], TestType.NoTest);
 			
 			isManualSelected = true;
 			TestObserver.Instance().SetManualMode(true);
@@ -389,11 +386,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 		/// </summary>
 		private void SetHasBeenInManualMode(bool value)
 		{
-			if(this.logicManager.Earside == EarSide.EarLeft)
+			if(this.logicManager.Earside == EarSide.Left)
 			{
 				this.hasBeenInLeftSideManual = value;
 			}
-			else if(this.logicManager.Earside == EarSide.EarRight)
+			else if(this.logicManager.Earside == EarSide.Right)
 			{
 				this.hasBeenInRightSideManual = value;
 			}
@@ -441,7 +438,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 				{         
 					// if no test exist or db state, do not ask for reload because n o changes can exist
 					if (LogicManager.Instance().IsDirty == true || (TestDataManager.Instance().HasData() == true &&
-						logicManager.ViewState == TitanViewState.Info))
+						logicManager.ViewState == TitanViewState.EditView))
 					{
 						DialogResult retur = ImpConstants.IMPMessageBox(this, Properties.Resources.str_SaveAllDataBeforeSwithcingBack, 
 							MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
@@ -494,10 +491,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
 			if(settings != null)
 			{
-				if (settings.Testtype == TestType.TRANSDUCERMATRIX
-					|| settings.Testtype == TestType.IMPEDANCE
-					|| settings.Testtype == TestType.REFLEX
-                    || settings.Testtype == TestType.STAPEDIUSREFLEX)
+				if (settings.Testtype == TestType.Tympanometry
+					|| settings.Testtype == TestType.ReflexThreshold
+					|| settings.Testtype == TestType.ReflexGrowth
+                    || settings.Testtype == TestType.WideBandAbsorbance)
 				{
 					manualTableLayoutPanel.RowStyles[1].Height = 40;
 					leftTableLayoutPanel.RowStyles[1].Height = 70;
@@ -578,14 +575,14 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     if (settings == null)
                         return;
 
-                    if (settings.Testtype == TestType.PAUSE)
+                    if (settings.Testtype == TestType.Pause)
                         return;
 
                     ManualUserControl muc = (ManualUserControl)manualControlList[currentSettingsIndex];
                     if (muc == null)
                         return;
 
-                    if (logicManager.TestState == TitanTestState.Running)
+                    if (logicManager.TestState == TitanTestState.Playing)
                     {						
                         muc.TestStop();
                     }
@@ -616,9 +613,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                 TestSettings testSettings = logicManager.GetTestSettings(currentSettingsIndex);
                                 // INFORMATION, STAPEDIUSREFLEX and TRANSFERFUNCTION run at once,
                                 // without asking about data already measured.
-                                if (testSettings != null && testSettings.Testtype == TestType.INFORMATION || 
-                                    testSettings != null && testSettings.Testtype == TestType.STAPEDIUSREFLEX ||
-                                    testSettings != null && testSettings.Testtype == TestType.TRANSFERFUNCTION)
+                                if (testSettings != null && testSettings.Testtype == TestType.Pause || 
+                                    testSettings != null && testSettings.Testtype == TestType.WideBandAbsorbance ||
+                                    testSettings != null && testSettings.Testtype == TestType.ClassificationPredictors)
                                 {
                                     TestButton myTestButton = GetTestButton(currentSettingsIndex);
                                     if (myTestButton != null)
@@ -656,7 +653,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                                 if (isManualSelected)
                                                 {
                                                     TestSettings settingsForTest = logicManager.GetTestSettings(currentSettingsIndex);
-                                                    if (settingsForTest != null && settingsForTest.Testtype != TestType.PAUSE)
+                                                    if (settingsForTest != null && settingsForTest.Testtype != TestType.Pause)
                                                     {
                                                         ManualUserControl muc = (ManualUserControl)manualControlList[currentSettingsIndex];
                                                         if (muc != null)
@@ -721,7 +718,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     {
                         HWMaximalConvert.InitHWMaximaler(maximalReader, logicManager.GetConnectionType());
                         HWMaximalConvert.NewHWMaximalAvailable = false;
-                        if (logicManager.TestState != TitanTestState.Done)
+                        if (logicManager.TestState != TitanTestState.Stoped)
                         {
                             // The first control of mainPanel is assumed to be the left table; this
                             // cast throws when it is not, and the catch below swallows that.
@@ -788,7 +785,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			}
 			
 			// UI Part
-			if (logicManager.Earside == EarSide.EarLeft)
+			if (logicManager.Earside == EarSide.Left)
             {
 				earSelectionButton.BackgroundImage = Properties.Resources.Ear_blue_32x32;
             }else{
@@ -803,7 +800,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			testObs.ChangeSelectedEar(logicManager.Earside);
 
 			// If Manual has been selected but alternate ear still need reselection
-			if(logicManager.ViewState == TitanViewState.Info){
+			if(logicManager.ViewState == TitanViewState.EditView){
                 // Once manual mode has been visited for both ears, changing ear stays in manual
                 // mode.
                 if (hasBeenInLeftSideManual == true && hasBeenInRightSideManual == true)
@@ -815,7 +812,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 { // Force manual to change if either right or left has not been visited before
                     switch (logicManager.Earside)
                     {
-                        case EarSide.EarRight:
+                        case EarSide.Right:
                             if (hasBeenInRightSideManual == false)
                             {
                                 // An ear not yet visited in manual mode is switched to automatic
@@ -835,7 +832,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                     radioManual.Checked = true;
                             }
                             break;
-                        case EarSide.EarLeft:
+                        case EarSide.Left:
                             if (hasBeenInLeftSideManual == false)
                             {
                                 if (logicManager.ManualMode)
@@ -917,11 +914,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 					if (logicManager.IsConnected()) {
 						try // Temporary for removal of TimeoutException - May 2016
 						{
-							if (logicManager.Earside == EarSide.EarLeft)
+							if (logicManager.Earside == EarSide.Left)
 							{
 								SetTestEarOnHW.SetTestEarSide(Ear.Left);
 							}
-							else if (logicManager.Earside == EarSide.EarRight)
+							else if (logicManager.Earside == EarSide.Right)
 							{
 								SetTestEarOnHW.SetTestEarSide(Ear.Right);
 							}

@@ -31,14 +31,12 @@ using ZenveNo.PrintWizard.GeneralPrintElements;
 
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZALNERO.Titan.Suite.ImpedanceControls;
-using MathExtensions;
-using AxisNaming;
 using ZenveNo.Reporting.ReportEditor.ReportPreview.CustomFieldAccess;
 using ZenveNo.Reporting;
 
 using ZenveNo.Reporting.ReportEditor.TemplateLogic;
 using ZenveNo.Reporting.ReportEditor.TemplateElements;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 #endregion
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
@@ -129,7 +127,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 //Test data exists
                 if ((TestDataManager.Instance().HasData()) &&
-                    (this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY))
+                    (this.logicManager.ViewState == TitanViewState.EditView))
                 {
                     //Current settings new needed during the "HasData()" test.
                     //Ear side needed
@@ -218,23 +216,23 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 foreach (TestSettings testSetting in this.logicManager.CurrentSettings.TestsList)
                 {
-                    if (testSetting.Testtype == TestType.MESIA)
+                    if (testSetting.Testtype == TestType.WideBandTympanometry)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWER)
+                    if (testSetting.Testtype == TestType.WideBandAbsorbance)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWERZOOM)
+                    if (testSetting.Testtype == TestType.WideBandReflex)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.MESIMP)
+                    if (testSetting.Testtype == TestType.ClassificationPredictors)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWERDPGRAM)
+                    if (testSetting.Testtype == TestType.ResearchData)
                     {
                         isISIa = true;
                     }
@@ -559,7 +557,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // A stored session being viewed is printed as it is, after its platform and
                 // firmware are copied to the database. Otherwise a new session is created from the
                 // current data.
-                if (this.logicManager.ViewState == TitanViewState.VIEW_SESSION)
+                if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     string platform = TestDataManager.Instance().iSession.Platform;
                     string firmwareVersion = TestDataManager.Instance().iSession.FirmwareVersion;
@@ -788,7 +786,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // just finished, so results on screen are not overwritten.
             if (probeStatus == ProbeStatus.PROBE_READY
                 && logicManager.CombinedProtocol == false
-                && logicManager.TestState != TitanTestState.COMBINED_TEST_RUNNING
+                && logicManager.TestState != TitanTestState.SyncPlaying
                 && this.onTestDone == false)
             {
                 this.LoadSettings();
@@ -823,7 +821,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 case ProbeStatus.PROBE_OPEN:
                     // The right ear blinks green and the left shows steady green, so the side can
                     // be told apart by the LED.
-                    if (this.logicManager.Earside == EarSide.RIGHTEAR)
+                    if (this.logicManager.Earside == EarSide.Right)
                     {
                         this.statusLED1.StatusColor = StatusLED.StatusColors.GREENBLINK;
                     }
@@ -863,7 +861,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // An unlisted status is shown as open.
                 default:
-                    if (this.logicManager.Earside == EarSide.RIGHTEAR)
+                    if (this.logicManager.Earside == EarSide.Right)
                     {
                         this.statusLED1.StatusColor = StatusLED.StatusColors.GREENBLINK;
                     }
@@ -897,7 +895,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 this.logicManager.StopAllTests();
                 this.logicManager.StopManualTest();
 
-                    if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY && this.logicManager.CurrentSettings != null)
+                    if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.CurrentSettings != null)
                     {
                         DialogResult dialogResult = ImpConstants.IMPMessageBox(this, Resources.str_SaveBeforeProtocolChange, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                         if (dialogResult == DialogResult.Yes)
@@ -919,7 +917,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // When the manual branch has already run, HasData and the view state decide whether a
             // second save prompt appears.
-            if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY && this.logicManager.CurrentSettings != null)
+            if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.CurrentSettings != null)
             {
                 DialogResult dialogResult2 = ImpConstants.IMPMessageBox(this, Resources.str_SaveBeforeProtocolChange, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 switch (dialogResult2)

@@ -12,20 +12,18 @@ using ZALNERO.Titan.Suite.Impedance.ManualSettings;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls;
 using IConfiguration;
-using ZALNERO.Titan.Suite.Impedance.ImpSettingsUI;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using DisplayWizard;
-using ZALNERO.Titan.Suite.Impedance.Common.Attributes;
-using ZALNERO.Titan.Suite.Impedance.TestResults;
 
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 
 
@@ -67,15 +65,15 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // Setup mode follows the view: historic (ExtraSettings) opens outside the current
             // protocol, the actual view opens ExtraSettings, and any other view keeps the current
             // protocol mode.
-            TitanSetupState titanSetupState = TitanSetupState.IsInCurrentProtocolMode;
-            if (logicManager.ViewState == TitanViewState.ExtraSettings)
+            TitanSetupState titanSetupState = TitanSetupState.MenuSetup;
+            if (logicManager.ViewState == TitanViewState.PreviewView)
             {
-                titanSetupState = TitanSetupState.NotInCurrentProtocolMode;
+                titanSetupState = TitanSetupState.Completed;
             }
 
-            if (logicManager.ViewState == TitanViewState.ActualSettings)
+            if (logicManager.ViewState == TitanViewState.EditView)
             {
-                titanSetupState = TitanSetupState.ExtraSettings;
+                titanSetupState = TitanSetupState.ResumtSetup;
 
                 // The save prompt only appears on real hardware and only when test data exists;
                 // with simulated hardware unsaved data is left as is.
@@ -83,7 +81,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 {
                     if (TestDataManager.Instance().HasData())
                     {
-                        if (logicManager.ViewState == TitanViewState.ActualSettings)
+                        if (logicManager.ViewState == TitanViewState.EditView)
                         {
 
 
@@ -190,7 +188,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // In the historic view a changed report is written back into that stored session
                 // rather than only kept in memory.
-                if (logicManager.ViewState == TitanViewState.ExtraSettings)
+                if (logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     if (oldReport != newReport)
                     {
@@ -450,7 +448,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                     // While the protocol still runs, the finished test is unchecked so it is not
                     // run again.
-                    if (logicManager.TestState == TitanTestState.InTest)
+                    if (logicManager.TestState == TitanTestState.Playing)
                     {
                         btn.Checked = false;
                     }
@@ -484,7 +482,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // After the last test of a protocol that ends in the combined view, that view is
                 // shown unless the protocol already ran in it.
-                if (logicManager.TestState == TitanTestState.NotInTest
+                if (logicManager.TestState == TitanTestState.Stoped
                     && endWithCombinedView && !runInCombinedView)
                 {
                     LoadPanel(combinedPanel, currentSettingsIndex);
@@ -501,7 +499,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // Nothing is sent while a test is still running, or when the monitor or LED control is
             // absent.
-            if (logicManager.TestState != TitanTestState.InTest)
+            if (logicManager.TestState != TitanTestState.Playing)
             {
                 if (this.probeStatusMonitor == null || this.ledControl == null)
                 {
@@ -601,7 +599,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             //load combined
             if (currentSettings.combinedView != null)
             {
-                CheckForEmptyControl(currentSettings.combinedView.Panel, TestType.NoType);
+                CheckForEmptyControl(currentSettings.combinedView.Panel, TestType.NoTest);
                 combinedPanel = currentSettings.combinedView.Panel;
                 hasCombinedView = true;
             }
@@ -705,17 +703,17 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualLatencySettings());
                             break;
                         }
-                    case TestType.ETF1:
+                    case TestType.Etf1:
                         {
                             manualControlList.Add(new ManualETF1Settings());
                             break;
                         }
-                    case TestType.ETF2:
+                    case TestType.Etf2:
                         {
                             manualControlList.Add(new ManualETF2Settings());
                             break;
                         }
-                    case TestType.ETF3:
+                    case TestType.Etf3:
                         {
                             manualControlList.Add(new ManualETF3Settings());
                             break;
@@ -725,12 +723,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualSweptProbeSettings());
                             break;
                         }
-                    case TestType.Labials:
+                    case TestType.Pause:
                         {
                             manualControlList.Add(null);
                             break;
                         }
-                    case TestType.ReflexContralateral:
+                    case TestType.WideBandReflex:
                         {
                             manualControlList.Add(new ManualReflexSettings());
                             break;
@@ -740,7 +738,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualWideBandAbsrobanceSettings());
                             break;
                         }
-                    case TestType.WideBand:
+                    case TestType.WideBandTympanometry:
                         {
                             manualControlList.Add(new Manual3DTSettings());
                             break;
@@ -756,7 +754,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             bool autoRun = false;
             // Buttons are pre-checked for auto-run only when no test runs and no probe-status
             // update is in progress.
-            if (updatingProbeStatus || logicManager.TestState == TitanTestState.InTest)
+            if (updatingProbeStatus || logicManager.TestState == TitanTestState.Playing)
             {
                 autoRun = false;
             }
@@ -810,7 +808,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         /// </summary>
         void RemoveLeakMeterEvents()
         {
-            if ((logicManager.ViewState == TitanViewState.ActualSettings) && (logicManager.CurrentSettings != null))
+            if ((logicManager.ViewState == TitanViewState.EditView) && (logicManager.CurrentSettings != null))
             {
                 for (int i = 0; i < logicManager.CurrentSettings.TestsList.Count; i++)
                 {

@@ -13,8 +13,10 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZALNERO.Titan.Suite.Impedance.TestsSettings;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
-using IMPUI = ZALNERO.Titan.Suite.Impedance.ImpUIControls;
+using IMPUI = ImpUIControls;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
 
 
@@ -214,7 +216,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
             // A negative testIndex or a charging view disables start and both mode radios and ends
             // here, so the visibility and text below are not updated.
-            if (testIndex >= 0 && logicManager.ViewState != TitanViewState.TestViewInCharging)
+            if (testIndex >= 0 && logicManager.ViewState != TitanViewState.PreviewView)
             {
                 startButton.Enabled = true;
                 radioAuto.Enabled = true;
@@ -237,34 +239,34 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 {
                     switch (typeList[currentSettingsIndex])
                     {
-                        case TestType.T_TYMP:
+                        case TestType.Tympanometry:
                             startButton.Visible = false;
                             break;
-                        case TestType.T_REFLEX_THRESHOLD:
+                        case TestType.ReflexThreshold:
                             startButton.Visible = false;
                             break;
-                        case TestType.T_REFLEX_MATRIX:
+                        case TestType.ReflexGrowth:
                             startButton.Visible = false;
                             break;
-                        case TestType.T_REFLEX_DECAY:
+                        case TestType.ReflexDecay:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_REFLEX_LATENCY:
+                        case TestType.ReflexLatency:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_ETF_1:
+                        case TestType.Etf1:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_ETF_2:
+                        case TestType.Etf2:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_ETF_3:
+                        case TestType.Etf3:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_SPT:
+                        case TestType.SweptProbeTone:
                             startButton.Visible = true;
                             break;
-                        case TestType.T_STAT_EAR:
+                        case TestType.NoTest:
                             startButton.Visible = false;
                             break;
                         default:
@@ -275,7 +277,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // In manual mode F3 shows the Start label whether or not a test is running; only
                 // the start button text changes between start and stop.
-                if (logicManager.TestState == TitanTestState.TestRunning)
+                if (logicManager.TestState == TitanTestState.Playing)
                 {
                     startButton.Text = strStop;
                     if (titanButtons != null)
@@ -296,7 +298,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 startButton.Visible = true;
 
-                if (logicManager.TestState == TitanTestState.TestRunning)
+                if (logicManager.TestState == TitanTestState.Playing)
                 {
                     startButton.Text = strStop;
                     if (titanButtons != null)
@@ -316,8 +318,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // This condition is true for every view state except TestViewStopsCharging, so the
                 // button is disabled in all other states; the connection checks below can then
                 // enable it again.
-                if (logicManager.ViewState != TitanViewState.TestViewStopsCharging ||
-                    logicManager.ViewState == TitanViewState.TestViewInCharging)
+                if (logicManager.ViewState != TitanViewState.EditView ||
+                    logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     startButton.Enabled = false;
                 }
@@ -337,7 +339,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 {
                     startButton.Enabled = true;
                 }
-                else if (logicManager.UseSimulation && logicManager.ViewState != TitanViewState.TestViewInCharging)
+                else if (logicManager.UseSimulation && logicManager.ViewState != TitanViewState.PreviewView)
                 {
                     startButton.Enabled = true;
                 }
@@ -397,7 +399,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             PauseSettings settings = null;
             TestSettings testSettings = logicManager.GetTestSettings(index);
-            if (testSettings.Testtype == TestType.T_ETF_1)
+            if (testSettings.Testtype == TestType.Etf1)
             {
                 var etfsettings = (ETF1Settings) testSettings;
                 // For ETF1, subindex 0 selects the first instruction and 1 the second; any other
@@ -413,13 +415,13 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
             }
 
-            if (testSettings.Testtype == TestType.T_ETF_2)
+            if (testSettings.Testtype == TestType.Etf2)
             {
                 var etfsettings = (ETF2Settings) testSettings;
                 settings = etfsettings.PauseSettings;
             }
 
-            if (testSettings.Testtype == TestType.T_ETF_3)
+            if (testSettings.Testtype == TestType.Etf3)
             {
                 var etfsettings = (ETF3Settings) testSettings;
                 settings = etfsettings.PauseSettings;
@@ -434,7 +436,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 return dlgpause.ShowDialog();
             }
 
-            if (testSettings.Testtype == TestType.T_REFLEX_DECAY)
+            if (testSettings.Testtype == TestType.ReflexDecay)
             {
                 var reflexdecaysettings = (ReflexDecaySettings) testSettings;
                 int currentIntensitylLevel = -1;
@@ -451,7 +453,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             	string name =
             		StimulusDictionary.GetStimulusText(reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus);
 
-                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus),TestType.T_REFLEX_DECAY,name);
+                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus),TestType.ReflexDecay,name);
 
                 icloseDialog = dlg;
                 string str;
@@ -480,7 +482,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 return result;
             }
-            if (testSettings.Testtype == TestType.T_REFLEX_LATENCY)
+            if (testSettings.Testtype == TestType.ReflexLatency)
             {
                 // The latency branch uses the same ManualReflexDecayTestInfo and description as
                 // decay.
@@ -495,7 +497,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 string name =
                     StimulusDictionary.GetStimulusText(reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus);
 
-                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus), TestType.T_REFLEX_LATENCY,name);
+                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus), TestType.ReflexLatency,name);
 
                 icloseDialog = dlg;
                 string str;
@@ -559,11 +561,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             UserControl aw = null;
             switch (tsl[associatedTest].Testtype)
             {
-                case TestType.T_TYMP:
+                case TestType.Tympanometry:
                     // Right ear goes in column 0 and left ear in column 1, each taking half the
                     // width.
-                    uc = new IMPUI.TympControl(TestType.T_TYMP, EarSide.Right);
-                    up = new IMPUI.TympControl(TestType.T_TYMP, EarSide.Left);
+                    uc = new IMPUI.TympControl(TestType.Tympanometry, EarSide.Right);
+                    up = new IMPUI.TympControl(TestType.Tympanometry, EarSide.Left);
                     uc.Dock = DockStyle.Fill;
                     up.Dock = DockStyle.Fill;
 
@@ -573,43 +575,43 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     tsl[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
                     tsl[associatedTest].testView.Panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
                     break;
-                case TestType.T_REFLEX_THRESHOLD:
-                case TestType.T_REFLEX_MATRIX:
+                case TestType.ReflexThreshold:
+                case TestType.ReflexGrowth:
                     uc = new IMPUI.ReflexMatrixControl.ReflexMatrixControlFinal{IsDeferoMode = isDeferoMode,
                         DeferoReflexDirection = TestManager.Instance().DeferoReflexDirection};
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_REFLEX_DECAY:
+                case TestType.ReflexDecay:
                     uc = new IMPUI.ReflexDecayControl { DeferoReflexDirection = TestManager.Instance().DeferoReflexDirection };
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_REFLEX_LATENCY:
+                case TestType.ReflexLatency:
                     uc = new IMPUI.ReflexLatencyControl { DeferoReflexDirection = TestManager.Instance().DeferoReflexDirection };
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_ETF_1:
+                case TestType.Etf1:
                     uc = new IMPUI.ETF1Control();
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_ETF_2:
+                case TestType.Etf2:
                     uc = new IMPUI.ETF2Control { isDeferoMode = isDeferoMode};
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_ETF_3:
+                case TestType.Etf3:
                     uc = new IMPUI.ETF3Control();
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_SPT:
+                case TestType.SweptProbeTone:
                     // SPT uses a 2 by 2 grid: pre and post tympanograms on top, the swept probe
                     // control spanning both columns below.
-                    uc = new IMPUI.TympControl(TestType.T_SPT, EarSide.NoneSelected){ControlHeaderTitle = "Pre",IsSPTPreTymp = true};
-                    up = new IMPUI.TympControl(TestType.T_SPT, EarSide.NoneSelected){ControlHeaderTitle = "Post", IsSPTPreTymp =  false};
+                    uc = new IMPUI.TympControl(TestType.SweptProbeTone, EarSide.Undefined){ControlHeaderTitle = "Pre",IsSPTPreTymp = true};
+                    up = new IMPUI.TympControl(TestType.SweptProbeTone, EarSide.Undefined){ControlHeaderTitle = "Post", IsSPTPreTymp =  false};
                     aw = new IMPUI.SweptProbeControl();
                     uc.Dock = DockStyle.Fill;
                     aw.Dock = DockStyle.Fill;
@@ -623,12 +625,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     tsl[associatedTest].testView.Panel.Controls.Add(aw, 0, 1);
                     tsl[associatedTest].testView.Panel.SetColumnSpan(aw, 2);
                     break;
-                case TestType.T_WIDE_BAND_ABSORBANCE:
+                case TestType.WideBandAbsorbance:
                     uc = new IMPUI.WideBandAbsorbanceControl();
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;
-                case TestType.T_WIDE_BAND_TYMP:
+                case TestType.WideBandTympanometry:
                     uc = new IMPUI.WideBandTympanometryControl();
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);

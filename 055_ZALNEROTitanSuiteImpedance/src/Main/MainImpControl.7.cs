@@ -5,25 +5,20 @@ using System.Drawing;
 using System.Threading;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
-using ImpCommon.Utilities.PathHolder;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ManualSettings;
 using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
-using ZALNERO.Titan.Suite.Impedance.Tympanometer;
-using ZALNERO.Titan.Suite.Impedance.DataTransferObjects;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.Util;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
-using ZALNERO.Titan.Suite.Impedance.Data;
 using ZenveNo.PrintWizard.PrintWizardInterface.Data;
 using ZenveNo.PrintWizard.ReportEditorHost.ReportEditor;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls;
+using ImpUIControls;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {
@@ -36,7 +31,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // While running, every control that could change the protocol, session, ear or mode is
             // locked. The view toggle is the only exception, and it depends on hasCombinedView.
-            if (this.logicManager.TestState == TitanTestState.Running)
+            if (this.logicManager.TestState == TitanTestState.Playing)
             {
                 this.printButton.Enabled = false;
                 saveButton.Enabled = false;
@@ -54,14 +49,14 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 protocolComboBox.Enabled = false;
                 //ISO11904-33
                 comboBoxAgeSelection.Enabled = false;
-                if (this.logicManager.TestState == TitanTestState.Running)
+                if (this.logicManager.TestState == TitanTestState.Playing)
                 {
                     progressIndicator1.Active = true;
                 }
             }
-            else if ((this.logicManager.ViewState == TitanViewState.Complete
-                && this.logicManager.TestState == TitanTestState.NotStarted)
-                || this.logicManager.TestState == TitanTestState.Ended)
+            else if ((this.logicManager.ViewState == TitanViewState.PreviewView
+                && this.logicManager.TestState == TitanTestState.Stoped)
+                || this.logicManager.TestState == TitanTestState.Stoped)
             {
                 progressIndicator1.Active = false;
                 earSelectionButton.Enabled = true;
@@ -72,7 +67,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 radioManual.Enabled = false;
                 //fixESMC-582
                 ReportButton.Enabled = true;
-                if (this.logicManager.ViewState == TitanViewState.Complete)
+                if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     jumptoActual.Enabled = true ;
                 }
@@ -90,7 +85,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 viewButton.Enabled = hasCombinedView;
                 // The menu is only usable in the Complete view. Setup is hidden there, so settings
                 // cannot be changed on a completed result.
-                if (this.logicManager.ViewState == TitanViewState.Complete)
+                if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     menuStrip1.Enabled = true;
                     setupToolStripMenuItem1.Available = false;
@@ -102,7 +97,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 // Start is enabled only in ChartSettings. CheckForLicense may disable it again
                 // afterwards when the PC-control licence is missing.
-                if (this.logicManager.ViewState == TitanViewState.ChartSettings)
+                if (this.logicManager.ViewState == TitanViewState.EditView)
                 {
                     this.startButton.Enabled = true;
                 }
@@ -125,17 +120,17 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 comboBoxAgeSelection.Enabled = true;
                 // Outside ChartSettings, protocol and age selection are switched back off,
                 // overriding the enabling just above.
-                if (this.logicManager.ViewState != TitanViewState.ChartSettings)
+                if (this.logicManager.ViewState != TitanViewState.EditView)
                 { //no change
                     protocolComboBox.Enabled = false;
                     comboBoxAgeSelection.Enabled = false;
                 }
                 sessionComboBox.Enabled = true;
-                if (this.logicManager.ViewState == TitanViewState.ChartSettings)
+                if (this.logicManager.ViewState == TitanViewState.EditView)
                 {
                     this.radioAuto.Enabled = true;
                     this.radioManual.Enabled = true;
-                    if (this.logicManager.TestState == TitanTestState.Running)
+                    if (this.logicManager.TestState == TitanTestState.Playing)
                     {
                         progressIndicator1.Active = true;
                     }
@@ -155,10 +150,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 bool hasData = TestDataManager.Instance().HasData();
                 printButton.Enabled = hasData;
 
-                if (this.logicManager.ViewState == TitanViewState.Complete)
+                if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     //set test results to complete
-                    if (this.logicManager.TestState == TitanTestState.Ended)
+                    if (this.logicManager.TestState == TitanTestState.Stoped)
                     {
                         //end of the test must enable to print and save in the last print window
                         EnabledSaveButton(hasData);
@@ -462,7 +457,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // The protocol list cannot be edited while unsaved data exists in ChartSettings,
             // because reloading a protocol would discard it.
-            if (TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.ChartSettings)
+            if (TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.EditView)
             {
                 ImpConstants.IMPMessageBox(this, Properties.Resources.str_CannotEnterShowHideProtocol,
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -582,12 +577,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (!this.isActivated)
                 return false;
 
-            if (logicManager.TestState == TitanTestState.Ended)
+            if (logicManager.TestState == TitanTestState.Stoped)
                 return false;
 
             if (keyData == System.Windows.Forms.Keys.Space)
             {
-                    if (this.logicManager.ViewState != TitanViewState.Complete)
+                    if (this.logicManager.ViewState != TitanViewState.PreviewView)
                     {
                         if (this.isManualSelected)
                         {
@@ -606,7 +601,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                     //Select show the error when doing a space click and you have selected manuall teste
                                     return true;//tympsetting is handling
                                 }
-                                else if (typeList[this.currentSettingsIndex] == TestType.Reflex || typeList[this.currentSettingsIndex] == TestType.WBT)
+                                else if (typeList[this.currentSettingsIndex] == TestType.ReflexGrowth || typeList[this.currentSettingsIndex] == TestType.WideBandTympanometry)
                                 {
                                     // For Reflex and WBT, Space is left to the base handling and
                                     // focused controls.
@@ -614,7 +609,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                 }
                                 else
                                 {
-                                    if (this.logicManager.ViewState == TitanViewState.ChartSettings)
+                                    if (this.logicManager.ViewState == TitanViewState.EditView)
                                     {
                                         this.startButton_Click(null, null);
                                     }
@@ -625,7 +620,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         else
                         {
-                            if (this.logicManager.ViewState == TitanViewState.ChartSettings)
+                            if (this.logicManager.ViewState == TitanViewState.EditView)
                             {
                                 this.startButton_Click(null, null);
                             }
@@ -639,7 +634,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 //adjust
                 if (logicManager.IsRunnig() || logicManager.IsRunnig(currentSettingsIndex))
                 {
-                    if (this.logicManager.ViewState == TitanViewState.ChartSettings && this.logicManager.ManualMode)
+                    if (this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.ManualMode)
                     {
                             if (keyData == System.Windows.Forms.Keys.Right)
                             {
@@ -657,7 +652,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             }
                             else if (keyData == System.Windows.Forms.Keys.Left)
                             {
-                                if (this.logicManager.ViewState == TitanViewState.ChartSettings && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < this.typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
+                                if (this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < this.typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
                                 {
                                     ManualTympTestInfo info = new ManualTympTestInfo();
                                     info.ManualPressureLevel = "DecreaseManualPressureLevel";
@@ -668,7 +663,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             }
                             else if (keyData == System.Windows.Forms.Keys.M)
                             {
-                                if (this.logicManager.ViewState == TitanViewState.ChartSettings && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < this.typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
+                                if (this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < this.typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
                                 {
                                     if (this.radioAuto.Checked)
                                     {
@@ -698,8 +693,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "S, Control")
                 {
                     //Shortcut for save handler code
-                    if (logicManager.TestState != TitanTestState.Ended &&
-                        logicManager.ViewState == TitanViewState.ChartSettings &&
+                    if (logicManager.TestState != TitanTestState.Stoped &&
+                        logicManager.ViewState == TitanViewState.EditView &&
                         !logicManager.IsSimulatiomHardware())
                         saveButton_Click(null, null);
                     // Ctrl+S is always reported as handled, even when the save conditions fail, so
@@ -709,7 +704,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "P, Control")
                 {
                     //Shortcut for print  handler code
-                    if (logicManager.TestState != TitanTestState.Ended && TestDataManager.Instance().HasData())
+                    if (logicManager.TestState != TitanTestState.Stoped && TestDataManager.Instance().HasData())
                     {
                         this.Print();
                         return true;
@@ -719,7 +714,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "N, Control")
                 {
                     //Shortcut for new handler code
-                    if (logicManager.TestState != TitanTestState.Ended && logicManager.ViewState == TitanViewState.ChartSettings)
+                    if (logicManager.TestState != TitanTestState.Stoped && logicManager.ViewState == TitanViewState.EditView)
                     {
                         this.comboBox1_SelectionChangeCommitted(null, null);
                         return true;
@@ -775,7 +770,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             // L and R set the current ear and refresh the ear UI. In manual
                             // tympanometry, the manual control's selected ear is also updated so
                             // both stay in step.
-                            earSettings.CurrentEarSide = EarSide.ES_LEFT;
+                            earSettings.CurrentEarSide = EarSide.Left;
                             this.ChangeEarSideUpdateUIElements(null);
                             //fixESMC-585
                             if (this.isManualSelected)
@@ -784,7 +779,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                 {
                                     if (0 < this.manualControlList.Count && this.manualControlList[this.currentSettingsIndex] is ManualTympSettings)
                                     {
-                                        (manualControlList[this.currentSettingsIndex] as ManualTympSettings).ChanceSelectedEar(EarSide.ES_LEFT);
+                                        (manualControlList[this.currentSettingsIndex] as ManualTympSettings).ChanceSelectedEar(EarSide.Left);
                                     }
                                 }
                             }
@@ -792,7 +787,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                     case System.Windows.Forms.Keys.R:
                         {
-                            earSettings.CurrentEarSide = EarSide.ES_RIGHT;
+                            earSettings.CurrentEarSide = EarSide.Right;
                             this.ChangeEarSideUpdateUIElements(null);
                             //fixESMC-585
                             if (this.isManualSelected)
@@ -801,7 +796,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                 {
                                     if (0 < this.manualControlList.Count && this.manualControlList[this.currentSettingsIndex] is ManualTympSettings)
                                     {
-                                        (manualControlList[this.currentSettingsIndex] as ManualTympSettings).ChanceSelectedEar(EarSide.ES_RIGHT);
+                                        (manualControlList[this.currentSettingsIndex] as ManualTympSettings).ChanceSelectedEar(EarSide.Right);
                                     }
                                 }
                             }
@@ -809,11 +804,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                     case System.Windows.Forms.Keys.M:
                         {
-                            if (logicManager.ViewState == TitanViewState.Complete)
+                            if (logicManager.ViewState == TitanViewState.PreviewView)
                                 return false;
                             // M (with no test running) toggles auto and manual only before a test
                             // starts, in ChartSettings view.
-                            if (this.logicManager.ViewState == TitanViewState.ChartSettings && logicManager.TestState == TitanTestState.NotStarted)
+                            if (this.logicManager.ViewState == TitanViewState.EditView && logicManager.TestState == TitanTestState.Stoped)
                             {
                                 if (this.radioAuto.Checked)
                                 {
@@ -831,7 +826,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                     case System.Windows.Forms.Keys.A:
                         {
-                            if (this.logicManager.ViewState == TitanViewState.ChartSettings && !this.logicManager.ManualMode)
+                            if (this.logicManager.ViewState == TitanViewState.EditView && !this.logicManager.ManualMode)
                             {
                                 // A toggles a shared select-all flag rather than reading the
                                 // buttons' state. The first press checks every test button and the
@@ -852,7 +847,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     case System.Windows.Forms.Keys.P:
                         {
                             //issue 2461
-                            if (this.logicManager.ViewState == TitanViewState.ChartSettings && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
+                            if (this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
                             {
                                 if (0 < this.manualControlList.Count && this.manualControlList[this.currentSettingsIndex] is ManualTympSettings)
                                 {

@@ -11,7 +11,6 @@ using ZALNERO.Titan.Suite.Impedance.ControlMessage;
 using ZenveNo.ModuleControlInterface;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
-using ZALNERO.Titan.Suite.Impedance.DisplayQueue;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
@@ -283,7 +282,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             currentSettingsIndex = testIndex; 
             // The observer and the logic manager receive the new index before the settings lookup,
             // so they keep it even when the lookup returns null.
-            ZALNERO.Titan.Suite.Impedance.ImpTestLogic.TestObserver.Instance().SetTestIndex(currentSettingsIndex);
+            ZALNERO.Titan.Suite.Impedance.TestObserver.Instance().SetTestIndex(currentSettingsIndex);
 
             this.logicManager.CurrentSettingsIndex = currentSettingsIndex;
             ZALNERO.Titan.Suite.Impedance.ImpSettingsData.TestSettings test = this.logicManager.GetTestSettings(currentSettingsIndex);
@@ -344,9 +343,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
 
             // These types show both the automatic and manual rows.
-            if (test.Testtype == Impedance.Enums.TestType.ThreeWire ||
-                test.Testtype == Impedance.Enums.TestType.BIS ||
-                test.Testtype == Impedance.Enums.TestType.Intra)
+            if (test.Testtype == Impedance.Enums.TestType.Tympanometry ||
+                test.Testtype == Impedance.Enums.TestType.ReflexThreshold ||
+                test.Testtype == Impedance.Enums.TestType.ReflexGrowth)
             {
                 ShowAutoManualControls(true, true);
                 this.manualTableLayoutPanel.RowStyles[0].Height = 28;
@@ -355,7 +354,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 return;
             }
             //SFCTwoFreq
-            else if (test.Testtype == Impedance.Enums.TestType.SFCTwoFreq)
+            else if (test.Testtype == Impedance.Enums.TestType.WideBandAbsorbance)
             {
                 ShowAutoManualControls(false, true);
                 this.manualTableLayoutPanel.RowStyles[0].Height = 0;
@@ -371,10 +370,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 /*
                  * Check if the protocol contains wet resistance or any other test the requires manual input
                  */
-                if (test.Testtype == Impedance.Enums.TestType.WetResistance ||
-                    test.Testtype == Impedance.Enums.TestType.TransThor ||
-                    test.Testtype == Impedance.Enums.TestType.UpperBody ||
-                    test.Testtype == Impedance.Enums.TestType.ECF ||
+                if (test.Testtype == Impedance.Enums.TestType.ClassificationPredictors ||
+                    test.Testtype == Impedance.Enums.TestType.ResearchData ||
+                    test.Testtype == Impedance.Enums.TestType.WideBandReflex ||
+                    test.Testtype == Impedance.Enums.TestType.NoTest ||
                     test.Testtype == Impedance.Enums.TestType.Pause)
                 {
                     // Tests that need manual input hide the automatic/manual choice entirely.

@@ -6,17 +6,12 @@ using System.Reflection;
 
 using DisplayWizard;
 using ZenveNo.PrintWizard.PrintElements.Impedance;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls.LegacyImpedanceMeasurement;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls.ReflexMatrixControl;
+using ImpUIControls;
+using ImpUIControls.ReflexMatrixControl;
 using ZALNERO.Titan.Suite.Impedance.Enums;
-using ZALNERO.Titan.Suite.Impedance.Reporting;
-using ZALNERO.Titan.Suite.Impedance.ImpSettingsUI;
-using ZALNERO.Titan.Suite.Impedance.ImpData;
 
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.UI;
-using IArch = IA.ArchLogic.ImpedanceArchLogic;
 using IConfig = Configuration;
 using ZenveNo.UI.UIElements.ImpScreening;
 using ZenveNo.StdModuleInterface;
@@ -36,16 +31,11 @@ using ZenveNo.Help;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
-using ZALNERO.Titan.Suite.Impedance.ImpTestLogic.Tests;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
-using ZALNERO.Titan.Suite.Impedance.Printing;
 using ImpConfig;
-using ZALNERO.Titan.Suite.Impedance.Printing.ImpTestResults;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
-using DataManager = ZALNERO.Titan.Suite.Impedance.ImpTestData.PressureControlData.DataManager;
 using ZenveNo.Logic.Tools;
-using ZALNERO.Titan.Suite.Impedance.ImpUIControls.HeadPositionControl;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {
@@ -295,7 +285,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     {
                         // Only these test types carry an age category. If several are present, the
                         // last one in the list sets the client category.
-                        if (testSettings.Testtype == TestType.BC || testSettings.Testtype == TestType.OP || testSettings.Testtype == TestType.PA || testSettings.Testtype == TestType.PR || testSettings.Testtype == TestType.TI)
+                        if (testSettings.Testtype == TestType.WideBandTympanometry || testSettings.Testtype == TestType.WideBandAbsorbance || testSettings.Testtype == TestType.WideBandReflex || testSettings.Testtype == TestType.ClassificationPredictors || testSettings.Testtype == TestType.ResearchData)
                         {
                             ageCat = testSettings.GetAgeCategory();
                             logicManager.SetClientAgeCategory(ageCat);
@@ -328,7 +318,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 // In historic view the start button reflects the loaded session, so it is left
                 // unchanged.
-                if (logicManager.ViewState != TitanViewState.Historic)
+                if (logicManager.ViewState != TitanViewState.PreviewView)
                 {
                     UpdateStartbutton();
                 }
@@ -623,7 +613,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // The prompt appears when the logic reports pending changes, or when measured data
             // exists in actual view. Historic data alone never triggers it.
-            if (LogicManager.Instance().IsDirty || (TestDataManager.Instance().HasData() && logicManager.ViewState == TitanViewState.Actual))
+            if (LogicManager.Instance().IsDirty || (TestDataManager.Instance().HasData() && logicManager.ViewState == TitanViewState.EditView))
             {
                 var result = ImpConstants.IMPMessageBox(this, Properties.Resources.TitanWasDisconnectedWantToSave
                     , MessageBoxButtons.YesNo, MessageBoxIcon.Information);
@@ -651,7 +641,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // A save always writes actual data. If a historic session is on screen, the actual
             // session is loaded back first; otherwise the historic data would be saved as new.
-            if (logicManager.ViewState == TitanViewState.Historic)
+            if (logicManager.ViewState == TitanViewState.PreviewView)
                 logicManager.LoadActualSession();
 
             // Each call creates a new session named from the prefix plus the current protocol.
@@ -711,7 +701,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     return false;
                 }
                 else
-                    if (logicManager.ViewState == TitanViewState.Historic)
+                    if (logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     // In historic view only data belonging to the current session counts.
                     return TestDataManager.Instance().CurrentSessionHasDataInHistoric();

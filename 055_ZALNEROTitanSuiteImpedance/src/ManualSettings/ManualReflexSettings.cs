@@ -53,8 +53,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             // type returns null, so a caller must check for null.
             switch (settings.Testtype)
             {
-                case Titan.Suite.Impedance.Enums.TestType.Monaural:
-                case Titan.Suite.Impedance.Enums.TestType.Binaural:
+                case Titan.Suite.Impedance.Enums.TestType.ReflexThreshold:
+                case Titan.Suite.Impedance.Enums.TestType.ReflexGrowth:
                     return (Titan.Suite.Impedance.ImpSettingsData.StandardReflexSettings)settings;
                 default:
                     return null;

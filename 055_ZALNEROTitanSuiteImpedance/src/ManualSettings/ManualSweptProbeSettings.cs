@@ -67,7 +67,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             if (subSettings != null)
             {
                 this.sweptSettings = (SweptProbeToneSettings)subSettings;
-                if (sweptSettings.SweptProbeToneFreqInterval == SweptProbeToneFreqInterval.Octave)
+                if (sweptSettings.SweptProbeToneFreqInterval == SweptProbeToneFreqInterval.OctaveTones)
                 {
                     this.radio50Hz.Checked = false;
                     this.radioOctave.Checked = true;
@@ -121,7 +121,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             if (subSettings == null)
                 return;
             this.sweptSettings = (SweptProbeToneSettings)subSettings;
-            this.sweptSettings.SweptProbeToneFreqInterval = SweptProbeToneFreqInterval.Octave;
+            this.sweptSettings.SweptProbeToneFreqInterval = SweptProbeToneFreqInterval.OctaveTones;
             SettingObserver.Instance().SettingsChanged();
         }
 
@@ -131,7 +131,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             if (subSettings == null)
                 return;
             this.sweptSettings = (SweptProbeToneSettings)subSettings;
-            this.sweptSettings.SweptProbeToneFreqInterval = SweptProbeToneFreqInterval.Fixed;
+            this.sweptSettings.SweptProbeToneFreqInterval = SweptProbeToneFreqInterval.LinearTones;
             SettingObserver.Instance().SettingsChanged();
         }
     }

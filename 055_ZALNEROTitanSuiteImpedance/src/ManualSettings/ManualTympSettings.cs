@@ -5,6 +5,7 @@ using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using ZALNERO.Titan.Suite.Impedance.Enums;
 
 namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
 {

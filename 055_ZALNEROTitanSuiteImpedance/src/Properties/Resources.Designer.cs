@@ -972,5 +972,434 @@ namespace ZALNERO.Titan.Suite.Impedance.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
+        internal static System.Drawing.Icon connected {
+            get {
+                object obj = ResourceManager.GetObject("connected", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
+        internal static System.Drawing.Icon disconnecting {
+            get {
+                object obj = ResourceManager.GetObject("disconnecting", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to HW connected.
+        /// </summary>
+        internal static string HWConnected {
+            get {
+                return ResourceManager.GetString("HWConnected", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to HW lost connection.
+        /// </summary>
+        internal static string HWLostConnection {
+            get {
+                return ResourceManager.GetString("HWLostConnection", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to HW not connected.
+        /// </summary>
+        internal static string HWNotConnected {
+            get {
+                return ResourceManager.GetString("HWNotConnected", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Shoulder box not connected.
+        /// </summary>
+        internal static string ShoulderBoxNotConected {
+            get {
+                return ResourceManager.GetString("ShoulderBoxNotConected", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The hardware has had a problem during measurement.
+        /// </summary>
+        internal static string str_HardwareError {
+            get {
+                return ResourceManager.GetString("str_HardwareError", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to You are currently running a measurement with this suite.
+        ///Please wait or cancel before proceeding.
+        /// </summary>
+        internal static string str_MeasurementRunning {
+            get {
+                return ResourceManager.GetString("str_MeasurementRunning", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to ERROR.
+        /// </summary>
+        internal static string String {
+            get {
+                return ResourceManager.GetString("String", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
+        internal static System.Drawing.Icon unconnected {
+            get {
+                object obj = ResourceManager.GetObject("unconnected", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to WARNING.
+        /// </summary>
+        internal static string Warning {
+            get {
+                return ResourceManager.GetString("Warning", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Please add at least one test to the protocol..
+        /// </summary>
+        internal static string AddTest {
+            get {
+                return ResourceManager.GetString("AddTest", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The protocol could not be exported..
+        /// </summary>
+        internal static string CanNotExportTheProtocol {
+            get {
+                return ResourceManager.GetString("CanNotExportTheProtocol", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to This protocol can only be imported into the same or a newer version of the suite..
+        /// </summary>
+        internal static string CanOnly_ImportedIntoVersion {
+            get {
+                return ResourceManager.GetString("CanOnly_ImportedIntoVersion", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The protocol could not be loaded..
+        /// </summary>
+        internal static string CanotLoadTheProtocol {
+            get {
+                return ResourceManager.GetString("CanotLoadTheProtocol", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to rename the protocol "{0}" to "{1}"?.
+        /// </summary>
+        internal static string ChangeProtocolName {
+            get {
+                return ResourceManager.GetString("ChangeProtocolName", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The display layout of the protocol will be cleared. Do you want to continue?.
+        /// </summary>
+        internal static string ClearDisplayWizard {
+            get {
+                return ResourceManager.GetString("ClearDisplayWizard", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to ETF non-perforated eardrum.
+        /// </summary>
+        internal static string ETFNonPerforatedEardrum {
+            get {
+                return ResourceManager.GetString("ETFNonPerforatedEardrum", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to ETF patulous Eustachian tube.
+        /// </summary>
+        internal static string ETFPatulousEustachianTube {
+            get {
+                return ResourceManager.GetString("ETFPatulousEustachianTube", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to ETF perforated eardrum.
+        /// </summary>
+        internal static string ETFPerforatedEardrum {
+            get {
+                return ResourceManager.GetString("ETFPerforatedEardrum", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The file name is not valid..
+        /// </summary>
+        internal static string FileNameNotValid {
+            get {
+                return ResourceManager.GetString("FileNameNotValid", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Hz.
+        /// </summary>
+        internal static string Hz {
+            get {
+                return ResourceManager.GetString("Hz", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The file is not a valid Titan protocol file..
+        /// </summary>
+        internal static string InvalidTitanProtocolFile {
+            get {
+                return ResourceManager.GetString("InvalidTitanProtocolFile", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Liu/Sanford norms.
+        /// </summary>
+        internal static string LiuSanfordNorms {
+            get {
+                return ResourceManager.GetString("LiuSanfordNorms", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Normative box parameters.
+        /// </summary>
+        internal static string NormativeBoxParameters {
+            get {
+                return ResourceManager.GetString("NormativeBoxParameters", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Off.
+        /// </summary>
+        internal static string OFF {
+            get {
+                return ResourceManager.GetString("OFF", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Pause.
+        /// </summary>
+        internal static string Pause {
+            get {
+                return ResourceManager.GetString("Pause", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Range -795 to 200 daPa.
+        /// </summary>
+        internal static string Range_795_To_2000 {
+            get {
+                return ResourceManager.GetString("Range_795_To_2000", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Reflex.
+        /// </summary>
+        internal static string Reflex {
+            get {
+                return ResourceManager.GetString("Reflex", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Reflex decay.
+        /// </summary>
+        internal static string ReflexDecay {
+            get {
+                return ResourceManager.GetString("ReflexDecay", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Reflex latency.
+        /// </summary>
+        internal static string ReflexLatency {
+            get {
+                return ResourceManager.GetString("ReflexLatency", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Show normative box.
+        /// </summary>
+        internal static string ShowNormativeBox {
+            get {
+                return ResourceManager.GetString("ShowNormativeBox", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Please enter a name..
+        /// </summary>
+        internal static string StringEnterName {
+            get {
+                return ResourceManager.GetString("StringEnterName", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to  - copy.
+        /// </summary>
+        internal static string String_Copy {
+            get {
+                return ResourceManager.GetString("String_Copy", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The protocol is read-only. Do you want to create a copy of it?.
+        /// </summary>
+        internal static string String_CreateCopy {
+            get {
+                return ResourceManager.GetString("String_CreateCopy", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Discard the unsaved settings?.
+        /// </summary>
+        internal static string String_DiscardUnsavedSettings {
+            get {
+                return ResourceManager.GetString("String_DiscardUnsavedSettings", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to An error occurred while exporting..
+        /// </summary>
+        internal static string String_ExportError {
+            get {
+                return ResourceManager.GetString("String_ExportError", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The protocol "{0}" is read-only and cannot be overwritten..
+        /// </summary>
+        internal static string String_ImportReadOnly {
+            get {
+                return ResourceManager.GetString("String_ImportReadOnly", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to import it as a read-only protocol?.
+        /// </summary>
+        internal static string TurnInto_readOnlyQuestion {
+            get {
+                return ResourceManager.GetString("TurnInto_readOnlyQuestion", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Tympanometry.
+        /// </summary>
+        internal static string Tympanometry {
+            get {
+                return ResourceManager.GetString("Tympanometry", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Wideband absorbance.
+        /// </summary>
+        internal static string WideBandAbsorbance {
+            get {
+                return ResourceManager.GetString("WideBandAbsorbance", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Wideband tympanometry.
+        /// </summary>
+        internal static string WideBandTympanometry {
+            get {
+                return ResourceManager.GetString("WideBandTympanometry", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to dB.
+        /// </summary>
+        internal static string dB {
+            get {
+                return ResourceManager.GetString("dB", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to daPa.
+        /// </summary>
+        internal static string daPa {
+            get {
+                return ResourceManager.GetString("daPa", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to The protocol has no name. Please enter a name..
+        /// </summary>
+        internal static string missingNameOfProtocolQuestion {
+            get {
+                return ResourceManager.GetString("missingNameOfProtocolQuestion", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to A protocol with that name already exists..
+        /// </summary>
+        internal static string protocolByThatNameExsist {
+            get {
+                return ResourceManager.GetString("protocolByThatNameExsist", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Do you want to remove the display layout?.
+        /// </summary>
+        internal static string removeDisplayWizardQuestion {
+            get {
+                return ResourceManager.GetString("removeDisplayWizardQuestion", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Start pressure.
+        /// </summary>
+        internal static string startPressure {
+            get {
+                return ResourceManager.GetString("startPressure", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Stop pressure.
+        /// </summary>
+        internal static string stopPressure {
+            get {
+                return ResourceManager.GetString("stopPressure", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to cancel? Changes will be lost..
+        /// </summary>
+        internal static string str_AreYouSureCancel {
+            get {
+                return ResourceManager.GetString("str_AreYouSureCancel", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Please choose a name..
+        /// </summary>
+        internal static string str_ChooseName {
+            get {
+                return ResourceManager.GetString("str_ChooseName", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Test setup.
+        /// </summary>
+        internal static string str_testSetup {
+            get {
+                return ResourceManager.GetString("str_testSetup", resourceCulture);
+            }
+        }
+        /// <summary>
+        ///   Looks up a localized string similar to Temporary setup.
+        /// </summary>
+        internal static string str_tmpSetup {
+            get {
+                return ResourceManager.GetString("str_tmpSetup", resourceCulture);
+            }
+        }
     }
 }

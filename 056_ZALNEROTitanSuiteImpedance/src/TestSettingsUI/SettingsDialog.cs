@@ -5,10 +5,10 @@ using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNoControls;
 using ZenveNo.UI;
 
-using ZALNERO.DispWizard.Shared;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZALNERO.Titan.Suite.Impedance.Common_controls;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 {
@@ -120,45 +120,45 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     case (int)Titan.Suite.Impedance.Enums.TestType.Tympanometry:
                         newControl = new TympanometrySetupControl(listTestSetup[i]);
                         break;  
-                    case (int)Titan.Suite.Impedance.Enums.TestType.baseline:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.ReflexThreshold:
                         newControl = new ReflexSetupControl(listTestSetup[i]);                        
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.loop:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.ReflexGrowth:
                         newControl = new ReflexSetupControl(listTestSetup[i]);                        
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.Decay:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.ReflexDecay:
                         newControl = new ReflexDecaySetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.Latency:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.ReflexLatency:
                         newControl = new ReflexLatencySetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.ETF1:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.Etf1:
                         newControl = new ETF1SetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.ETF2:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.Etf2:
                         newControl = new ETF2SetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.ETF3:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.Etf3:
                         newControl = new ETF3SetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.SPT:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.SweptProbeTone:
                         newControl = new SweptProbeToneSetupControl(listTestSetup[i]);
                         break;
                     case (int)Titan.Suite.Impedance.Enums.TestType.Pause:
                         newControl = new PauseSetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.WT:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.WideBandTympanometry:
                         // The wideband tympanometry and absorbance editors also receive this
                         // dialog.
                         newControl = new WideBandTympanometrySetupControl2(listTestSetup[i], this);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.WBA:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.WideBandAbsorbance:
                         newControl = new WideBandAbsorbanceSetupControl(listTestSetup[i], this);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.WBR:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.WideBandReflex:
                         newControl = new WideBandReflexSetupControl(listTestSetup[i]);
                         break;
-                    case (int)Titan.Suite.Impedance.Enums.TestType.Undefined:
+                    case (int)Titan.Suite.Impedance.Enums.TestType.NoTest:
                         newControl = new IAUserControl();
                             break;
                     default:

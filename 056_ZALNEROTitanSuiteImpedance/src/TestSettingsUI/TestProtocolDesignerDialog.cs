@@ -12,7 +12,6 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
     using System.Windows.Forms;
 
     using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-    using ZALNERO.Titan.Suite.Impedance.ImpSettingsData.Data;
     using ZALNERO.Titan.Suite.Impedance.TestsSettings;
     using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
     using ZALNERO.Titan.Suite.Impedance.Enums;
@@ -20,6 +19,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
     using ZenveNo.ModuleControlInterface;
     using ZenveNo.PrintWizard;
     using ZenveNo.XmlTools;
+    using ZALNERO.Titan.Suite.Impedance.ImpCommon;
     using DWTestType = ZALNERO.Titan.Suite.Impedance.Enums.TestType;
     using Convert = System.Convert;
     #endregion
@@ -115,15 +115,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             this.InitDictionary();
             // The order of these calls is the order of the test picker. Item 0 is selected on load
             // and after New.
-            AddTestType(Properties.Resources.WideBandTympanometry, DWTestType.WideBandTymp);
-            AddTestType(Properties.Resources.WideBandAbsorbance, DWTestType.WideBandAbsorb);
-            AddTestType(Properties.Resources.Tympanometry, DWTestType.Tymp);
-            AddTestType(Properties.Resources.Reflex, DWTestType.Reflex);
+            AddTestType(Properties.Resources.WideBandTympanometry, DWTestType.WideBandTympanometry);
+            AddTestType(Properties.Resources.WideBandAbsorbance, DWTestType.WideBandAbsorbance);
+            AddTestType(Properties.Resources.Tympanometry, DWTestType.Tympanometry);
+            AddTestType(Properties.Resources.Reflex, DWTestType.ReflexGrowth);
             AddTestType(Properties.Resources.ReflexDecay, DWTestType.ReflexDecay);
             AddTestType(Properties.Resources.ReflexLatency, DWTestType.ReflexLatency);
-            AddTestType(Properties.Resources.ETFNonPerforatedEardrum, DWTestType.ETFNonPerforated);
-            AddTestType(Properties.Resources.ETFPerforatedEardrum, DWTestType.ETFPerforated);
-            AddTestType(Properties.Resources.ETFPatulousEustachianTube, DWTestType.ETFTube);
+            AddTestType(Properties.Resources.ETFNonPerforatedEardrum, DWTestType.Etf1);
+            AddTestType(Properties.Resources.ETFPerforatedEardrum, DWTestType.Etf2);
+            AddTestType(Properties.Resources.ETFPatulousEustachianTube, DWTestType.Etf3);
             AddTestType(Properties.Resources.Pause, DWTestType.Pause);
             // Overrides the designer's Cancel result so the Cancel button no longer closes the
             // form by itself. Cancel_Click sets DialogResult only once closing is confirmed.
@@ -256,17 +256,17 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // entry here makes CreateTestListViewItem and AddListViewItem throw
             // KeyNotFoundException. Distortion shares the Reflex string.
             this.tagTestTypeDictionary = new Dictionary<DWTestType, string>(10);
-            this.tagTestTypeDictionary[DWTestType.WideBandTymp] = "WideBandTympanometry";
-            this.tagTestTypeDictionary[DWTestType.WideBandAbsorb] = "WideBandAbsorbance";
-            this.tagTestTypeDictionary[DWTestType.Tymp] = "Tympanometry";
+            this.tagTestTypeDictionary[DWTestType.WideBandTympanometry] = "WideBandTympanometry";
+            this.tagTestTypeDictionary[DWTestType.WideBandAbsorbance] = "WideBandAbsorbance";
+            this.tagTestTypeDictionary[DWTestType.Tympanometry] = "Tympanometry";
             this.tagTestTypeDictionary[DWTestType.ReflexLatency] = "ReflexLatency";
             this.tagTestTypeDictionary[DWTestType.ReflexDecay] = "ReflexDecay";
-            this.tagTestTypeDictionary[DWTestType.Reflex] = "Reflex";
-            this.tagTestTypeDictionary[DWTestType.Distortion] = "Reflex";
-            this.tagTestTypeDictionary[DWTestType.ETFNonPerforated] = "ETFNonPerforated";
-            this.tagTestTypeDictionary[DWTestType.ETFPerforated] = "ETFPerforated";
-            this.tagTestTypeDictionary[DWTestType.ETFTube] = "ETFTube";
-            this.tagTestTypeDictionary[DWTestType.Sweep] = "SweepedProbeTone";
+            this.tagTestTypeDictionary[DWTestType.ReflexGrowth] = "Reflex";
+            this.tagTestTypeDictionary[DWTestType.ReflexThreshold] = "Reflex";
+            this.tagTestTypeDictionary[DWTestType.Etf1] = "ETFNonPerforated";
+            this.tagTestTypeDictionary[DWTestType.Etf2] = "ETFPerforated";
+            this.tagTestTypeDictionary[DWTestType.Etf3] = "ETFTube";
+            this.tagTestTypeDictionary[DWTestType.SweptProbeTone] = "SweepedProbeTone";
             this.tagTestTypeDictionary[DWTestType.Pause] = "Pause";
         }
 
@@ -377,10 +377,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             }
             // With nothing selected, the settings dialog opens on the first test.
             int index = 0;
-            TitanSetupState testState = TitanSetupState.SetTestSettings;            
+            TitanSetupState testState = TitanSetupState.ResumtSetup;            
             
             if (this.currentProtocol.ReadOnly)
-                testState = TitanSetupState.ReadOnlyProtocol;
+                testState = TitanSetupState.Completed;
             
             if (selectedListView.SelectedIndices.Count > 0)
                 index = selectedListView.SelectedIndices[0];
@@ -660,32 +660,32 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // that list means changing these numbers. Types with no case fall back to image 0.
             switch ( testType )
             {
-                case DWTestType.Tymp:
+                case DWTestType.Tympanometry:
                     return 0;
-                case DWTestType.Distortion:
-                case DWTestType.Reflex:
+                case DWTestType.ReflexThreshold:
+                case DWTestType.ReflexGrowth:
                     return 7;
                 case DWTestType.ReflexDecay:
                     return 1;
                 case DWTestType.ReflexLatency:
                     return 5;
-                case DWTestType.ETFNonPerforated:
+                case DWTestType.Etf1:
                     return 2;
-                case DWTestType.ETFPerforated:
+                case DWTestType.Etf2:
                     return 4;
-                case DWTestType.ETFTube:
+                case DWTestType.Etf3:
                     return 3;
-                case DWTestType.Sweep:
+                case DWTestType.SweptProbeTone:
                     return 8;
                 case DWTestType.Pause:
                     return 6;
-                case DWTestType.WideBandTymp:
+                case DWTestType.WideBandTympanometry:
                     return 9;
-                case DWTestType.WideBandAbsorb:
+                case DWTestType.WideBandAbsorbance:
                     return 10;
-                case DWTestType.Entertainment:
+                case DWTestType.WideBandReflex:
                     return 11;
-                case DWTestType.Comment:
+                case DWTestType.ClassificationPredictors:
                     return 12;
             }
             return 0;
@@ -763,15 +763,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
                     switch (testsList[i].Testtype)
                     {
-                        case DWTestType.Tymp:
+                        case DWTestType.Tympanometry:
                             if (added[0])
                                 continue;
-                            ImpUIControls.TympControl tympControl = new ImpUIControls.TympControl(DWTestType.Tymp);
+                            ImpUIControls.TympControl tympControl = new ImpUIControls.TympControl(DWTestType.Tympanometry);
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(tympControl, ImpCommon.Resources.Tympanometry));
                             added[0] = true;
                             continue;
-                        case DWTestType.Distortion:
-                        case DWTestType.Reflex:
+                        case DWTestType.ReflexThreshold:
+                        case DWTestType.ReflexGrowth:
                             if (added[1])
                                 continue;
                             ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal reflexControl =
@@ -797,35 +797,35 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                 new ImpUIControls.ReflexLatencyControl(), ImpCommon.Resources.Latency));
                             added[5] = true;
                             continue;
-                        case DWTestType.ETFNonPerforated:
+                        case DWTestType.Etf1:
                             if (added[6])
                                 continue;
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(
                                 new ImpUIControls.ETF1Control(), ImpCommon.Resources.ETF1));
                             added[6] = true;
                             continue;
-                        case DWTestType.ETFPerforated:
+                        case DWTestType.Etf2:
                             if (added[7])
                                 continue;
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(
                                 new ImpUIControls.ETF2Control(), ImpCommon.Resources.ETF2));
                             added[7] = true;
                             continue;
-                        case DWTestType.ETFTube:
+                        case DWTestType.Etf3:
                             if (added[8])
                                 continue;
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(
                                 new ImpUIControls.ETF3Control(), ImpCommon.Resources.ETF3));
                             added[8] = true;
                             continue;
-                        case DWTestType.Sweep:
+                        case DWTestType.SweptProbeTone:
                             if (added[9])
                                 continue;
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(
                                 new ImpUIControls.SweptProbeControl(), ImpCommon.Resources.SPT));
                             added[9] = true;
                             continue;
-                        case DWTestType.WideBandAbsorb:
+                        case DWTestType.WideBandAbsorbance:
                             if (added[10])
                                 continue;
                             availableDisplayControlsList.Add(new DisplayWizard.UserControlClass(
@@ -835,7 +835,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         // WideBandTymp leaves the switch and adds the four wide-band controls
                         // below. Every other case continues past them, and types with no case
                         // offer nothing.
-                        case DWTestType.WideBandTymp:
+                        case DWTestType.WideBandTympanometry:
                             break;
                         default:
                             continue;
@@ -950,7 +950,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             UserControl newUC = null;
             if ( ImpCommon.ImpConstants.TympControlName == uc.Name )
-                newUC = new ImpUIControls.TympControl( DWTestType.Tymp );
+                newUC = new ImpUIControls.TympControl( DWTestType.Tympanometry );
             else if ( ImpCommon.ImpConstants.ReflexControlName == uc.Name )
                 newUC = new ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal();
             else if ( ImpCommon.ImpConstants.ReflexDecayControlName == uc.Name )
@@ -1532,7 +1532,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             {
                 // A save failure is reported here and does not stop the packaging below.
                 ImpCommon.MessageHandler.Instance().Report(Properties.Resources.String_ExportError + Environment.NewLine + e.Message,
-                    MessagePriority.High, null);
+                    MessagePriority.Critical, null);
             }
 
             // The archive carries the protocol XML plus every non-empty media path used by ETF and
@@ -1541,17 +1541,17 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             foreach ( TestSettings test in currentProtocol.TestsList )
                 switch ( test.Testtype )
                 {
-                    case DWTestType.ETFNonPerforated:
+                    case DWTestType.Etf1:
                         if ( ( (ETF1Settings)test ).PauseSettingsInstruction1.MediaPath != "" )
                             filesToZip.Add( ( (ETF1Settings)test ).PauseSettingsInstruction1.MediaPath );
                         if ( ( (ETF1Settings)test ).PauseSettingsInstruction2.MediaPath != "" )
                             filesToZip.Add( ( (ETF1Settings)test ).PauseSettingsInstruction2.MediaPath );
                         break;
-                    case DWTestType.ETFPerforated:
+                    case DWTestType.Etf2:
                         if ( ( (ETF2Settings)test ).PauseSettings.MediaPath != "" )
                             filesToZip.Add( ( (ETF2Settings)test ).PauseSettings.MediaPath );
                         break;
-                    case DWTestType.ETFTube:
+                    case DWTestType.Etf3:
                         if ( ( (ETF3Settings)test ).PauseSettings.MediaPath != "" )
                             filesToZip.Add( ( (ETF3Settings)test ).PauseSettings.MediaPath );
                         break;
@@ -1761,7 +1761,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     {
                         switch ( item.Testtype )
                         {
-                            case DWTestType.ETFNonPerforated:
+                            case DWTestType.Etf1:
                                 {
                                     ETF1Settings etf1 = (ETF1Settings)item;
                                     pauseInstruction1 = etf1.PauseSettingsInstruction1.MediaPath;
@@ -1778,7 +1778,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     }
                                 }
                                 break;
-                            case DWTestType.ETFPerforated:
+                            case DWTestType.Etf2:
                                 {
                                     ETF2Settings etf2 = (ETF2Settings)item;
                                     pauseInstruction1 = etf2.PauseSettings.MediaPath;
@@ -1789,7 +1789,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     }
                                 }
                                 break;
-                            case DWTestType.ETFTube:
+                            case DWTestType.Etf3:
                                 {
                                     ETF3Settings etf3 = (ETF3Settings)item;
                                     pauseInstruction1 = etf3.PauseSettings.MediaPath;

@@ -575,7 +575,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             resources.ApplyResources(this.normativeBoxControl1000Hz, "normativeBoxControl1000Hz");
             this.normativeBoxControl1000Hz.Name = "normativeBoxControl1000Hz";
             this.normativeBoxControl1000Hz.ShowNormativeData = false;
-            this.normativeBoxControl1000Hz.wBTSingleTympFrequency = Impedance.Enums.WBTSingleTympFrequency.Frequency1000Hz;
+            this.normativeBoxControl1000Hz.wBTSingleTympFrequency = Impedance.Enums.WBTSingleTympFrequency.WBTF1000;
             this.normativeBoxControl1000Hz.TestPropertyChangedEvent += new System.EventHandler(this.normativeBoxControl1000Hz_TestPropertyChangedEvent);
             // 
             // groupBox_1_Single
@@ -764,7 +764,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             resources.ApplyResources(this.normativeBoxControl226Hz, "normativeBoxControl226Hz");
             this.normativeBoxControl226Hz.Name = "normativeBoxControl226Hz";
             this.normativeBoxControl226Hz.ShowNormativeData = false;
-            this.normativeBoxControl226Hz.wBTSingleTympFrequency = Impedance.Enums.WBTSingleTympFrequency.Frequency226Hz;
+            this.normativeBoxControl226Hz.wBTSingleTympFrequency = Impedance.Enums.WBTSingleTympFrequency.WBTF226;
             this.normativeBoxControl226Hz.TestPropertyChangedEvent += new System.EventHandler(this.normativeBoxControl226Hz_TestPropertyChangedEvent);
             // 
             // tabPage3
@@ -960,9 +960,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             //Additional views
             if (radioButtonCompliance.Checked)
             {
-                // The compliance radio maps to Gradient.Tension, and SetupUserInterface maps it
+                // The compliance radio maps to Gradient.Volume, and SetupUserInterface maps it
                 // back the same way.
-                WBTSettings.Gradient = Enums.Gradient.Tension;
+                WBTSettings.Gradient = Enums.Gradient.Volume;
             }
             else
             {
@@ -1034,15 +1034,15 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             if (radioButtonWBT_3DGraph.Checked)
             {
-                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.DisplayWBT3DGraph;
+                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.Graph3D;
             }
             else if (radioButtonWBT_Tympanograms.Checked)
             {
-                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.DisplayWBTTympanograms;
+                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.Tympanograms;
             }
             else
             {
-                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.DisplayWBTAbsorbance;
+                WBTSettings.WbtDefaultView = Impedance.Enums.WBTDefaultView.Absorbances;
             }
         }
 
@@ -1099,7 +1099,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             //Additional views
 
-            if (WBTSettings.Gradient == Impedance.Enums.Gradient.Tension)
+            if (WBTSettings.Gradient == Impedance.Enums.Gradient.Volume)
             {
                 radioButtonCompliance.Checked = true;
             }
@@ -1142,17 +1142,17 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             switch (WBTSettings.WbtDefaultView)
             {
-                case Impedance.Enums.WBTDefaultView.DisplayWBT3DGraph:
+                case Impedance.Enums.WBTDefaultView.Graph3D:
                     {
                         radioButtonWBT_3DGraph.Checked = true;
                         break;
                     }
-                case Impedance.Enums.WBTDefaultView.DisplayWBTTympanograms:
+                case Impedance.Enums.WBTDefaultView.Tympanograms:
                     {
                         radioButtonWBT_Tympanograms.Checked = true;
                         break;
                     }
-                case Impedance.Enums.WBTDefaultView.DisplayWBTAbsorbance:
+                case Impedance.Enums.WBTDefaultView.Absorbances:
                     {
                         WBTAbsorbanceRadioButton.Checked = true;
                         break;

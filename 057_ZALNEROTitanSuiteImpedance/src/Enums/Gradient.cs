@@ -6,6 +6,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
     public enum Gradient
     {
         Pressure,
-        Volume
+        Volume,
+        /// <summary>
+        /// No gradient is shown ("-").
+        /// </summary>
+        None
     }
 }

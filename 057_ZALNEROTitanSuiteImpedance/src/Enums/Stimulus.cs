@@ -1,7 +1,7 @@
 namespace ZALNERO.Titan.Suite.Impedance.Enums
 {
     /// <summary>
-    /// Reflex stimulus: a pure tone or one of the noise bands.
+    /// Reflex stimulus: a pure tone or broad band noise.
     /// </summary>
     public enum Stimulus
     {
@@ -9,8 +9,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Enums
         Hz1000,
         Hz2000,
         Hz4000,
-        BroadBandNoise,
-        LowPassNoise,
-        HighPassNoise
+        BroadBandNoise
     }
 }

@@ -8,9 +8,6 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpCommon
     {
         public const string XmlFactoryFile = "ImpFactorySettings.xml";
         public const string XmlUserFile = "ImpUserSettings.xml";
-        public const string XmlWBTympNormDataFile = "WBTympNormData.xml";
-        public const string XmlWBAPredictorDataFile = "WBAPredictorData.xml";
-        public const string XmlWBAExampleDataFile = "WBAExampleData.xml";
 
         /// <summary>
         /// The suite's data folder; it ends with a backslash.

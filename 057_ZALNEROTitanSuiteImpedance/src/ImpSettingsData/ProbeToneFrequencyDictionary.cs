@@ -22,6 +22,19 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             }
         }
 
+        /// <summary>
+        /// The probe tone of a text such as "678 Hz" or "678"; 226 Hz when the text names none.
+        /// </summary>
+        public static ProbeToneFrequency GetProbeToneFrequencyEnum(string text)
+        {
+            foreach (ProbeToneFrequency f in System.Enum.GetValues(typeof(ProbeToneFrequency)))
+            {
+                if (text != null && (text.Trim() == GetProbeToneFrequencyText(f) || text.Trim() == ConvertProbeToneFrequencyToInt(f).ToString()))
+                    return f;
+            }
+            return ProbeToneFrequency.F226;
+        }
+
         public static string GetProbeToneFrequencyText(ProbeToneFrequency probeToneFrequency)
         {
             return ConvertProbeToneFrequencyToInt(probeToneFrequency) + " Hz";

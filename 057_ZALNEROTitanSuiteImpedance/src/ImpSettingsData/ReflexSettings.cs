@@ -36,6 +36,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         protected override void LoadTypeSettings(XmlElement typeNode)
         {
             TestPressure = XmlHelper.ReadValue(typeNode, "TestPressure", TestPressure);
+            // Without a SubReflexSettingsList element the default rows stay.
+            if (XmlHelper.SelectSingleNode(typeNode, "SubReflexSettingsList") == null)
+                return;
             SubReflexSettingsList.Clear();
             foreach (XmlElement node in XmlHelper.SelectNodes(typeNode, "SubReflexSettingsList/SubReflexSettings"))
             {

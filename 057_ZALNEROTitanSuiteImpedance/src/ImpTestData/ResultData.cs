@@ -99,6 +99,22 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             return dataList.Count > 0 ? dataList[dataList.Count - 1].Y : 0;
         }
 
+        /// <summary>
+        /// Phase of the last point; NaN when there is none.
+        /// </summary>
+        public double GetLastPhase()
+        {
+            return DataList.Count > 0 ? GetPhase(DataList.Count - 1) : double.NaN;
+        }
+
+        /// <summary>
+        /// A deep copy (same as Clone).
+        /// </summary>
+        public ResultData Copy()
+        {
+            return Clone();
+        }
+
         public int Count
         {
             get { return dataList.Count; }

@@ -11,7 +11,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
     /// The recorded data of one test of a session: the settings it ran with and its data lines.
     /// A session stores each test as a Test document: the test's Settings element (see
     /// TestSettings; its TypeSettings child names the test type) and Data/RecordedData with one
-    /// Measured element per data line.
+    /// Measured element per data line. The reflex tests keep Settings under Data/RecordedData.
     /// </summary>
     public class TestData
     {
@@ -159,9 +159,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public void SaveToXML(XmlElement root)
         {
             XmlHelper.AddElement(root, "TestType", testType.ToString());
-            if (testSettings != null)
-                testSettings.SaveToXML(root);
             XmlElement recorded = XmlHelper.AddElement(XmlHelper.AddElement(root, "Data"), "RecordedData");
+            if (testSettings != null)
+                testSettings.SaveToXML(SettingsInRecordedData(testType) ? recorded : root);
             SaveData(recorded);
         }
 
@@ -171,10 +171,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public void LoadFromXML(XmlElement root)
         {
             testType = ReadTestType(root);
+            XmlElement recorded = XmlHelper.SelectSingleNode(root, "Data/RecordedData");
             TestSettings settings = TestSettings.CreateFromXML(root);
+            if (settings == null && recorded != null)
+                settings = TestSettings.CreateFromXML(recorded);
             if (settings != null)
                 SetTestSettings(settings);
-            XmlElement recorded = XmlHelper.SelectSingleNode(root, "Data/RecordedData");
             if (recorded != null)
                 LoadData(recorded);
         }
@@ -186,8 +188,24 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         {
             TestType type = TestSettings.ReadTestType(root);
             if (type == TestType.NoTest)
+            {
+                XmlElement recorded = XmlHelper.SelectSingleNode(root, "Data/RecordedData");
+                if (recorded != null)
+                    type = TestSettings.ReadTestType(recorded);
+            }
+            if (type == TestType.NoTest)
                 type = XmlHelper.ReadValue(root, "TestType", TestType.NoTest);
             return type;
+        }
+
+        /// <summary>
+        /// The reflex tests keep their Settings element under Data/RecordedData (the print code
+        /// reads them there); all other tests keep it directly under the Test element.
+        /// </summary>
+        public static bool SettingsInRecordedData(TestType type)
+        {
+            return type == TestType.ReflexThreshold || type == TestType.ReflexGrowth
+                || type == TestType.ReflexDecay || type == TestType.ReflexLatency;
         }
 
         protected virtual void SaveData(XmlElement recorded)

@@ -9,6 +9,7 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.StandardCommunication;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic

@@ -10,6 +10,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

@@ -5,7 +5,6 @@ using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.StandardCommunication;
 using ZALNERO.Titan.Suite.Impedance.ControlMessage;
-using ZALNERO.Titan.Suite.Impedance.Database;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;

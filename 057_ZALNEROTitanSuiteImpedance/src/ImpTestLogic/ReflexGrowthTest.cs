@@ -12,6 +12,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using System.Xml;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

@@ -9,6 +9,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
     using ZALNERO.Titan.Suite.Impedance.Enums;
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZALNERO.Titan.Suite.Impedance.Properties;
+    using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
     #region ClassReflexTestDataInfo
     /// <summary>

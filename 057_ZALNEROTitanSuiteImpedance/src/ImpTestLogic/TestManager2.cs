@@ -269,8 +269,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 				double npres = 0;
 				if (suiteControl != null)
 				{
-					IMP.IPressureData pIface;
-					pIface = suiteControl.GetInterface<IMP.IPressureData>();
+					ZenveNo.GeneralSuiteAndModuleInterface.IMP.IPressureData pIface;
+					pIface = suiteControl.GetInterface<ZenveNo.GeneralSuiteAndModuleInterface.IMP.IPressureData>();
 					if (pIface != null)
 					{
 						double v = pIface.MiddleEarPressure(EarSide);

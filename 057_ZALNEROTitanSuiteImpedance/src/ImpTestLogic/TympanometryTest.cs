@@ -10,6 +10,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ManualTestInfo;
 using ZALNERO.Titan.Suite.Impedance.Properties;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
@@ -161,6 +162,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             manualTestInfo = info;
             if (info.clearData && testDataLine != null)
                 testDataLine.ClearData();
+        }
+
+        /// <summary>
+        /// The pressure (daPa) last asked for on the manual tympanometry panel; 0 before any.
+        /// </summary>
+        public int DesiredManualPressure
+        {
+            get { return manualTestInfo != null ? manualTestInfo.desiredPressure : 0; }
         }
 
         public override void EndMeasurement(int errorCode)

@@ -13,6 +13,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.StandardCommunication;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.Properties;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

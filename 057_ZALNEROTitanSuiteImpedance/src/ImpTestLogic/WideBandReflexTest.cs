@@ -10,6 +10,7 @@ using ZenveNo.GeneralHardware.Impedance.WBT;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using System;
 using ZenveNo.GeneralHardware.Impedance.Tymp;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

@@ -11,6 +11,7 @@ using ZenveNo.GeneralHardware;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZenveNo.StandardCommunication;
 using System.Globalization;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {

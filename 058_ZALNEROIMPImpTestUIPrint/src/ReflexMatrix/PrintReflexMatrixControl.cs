@@ -437,19 +437,19 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                 if (ro < outputList.Count)
                 {
                     string l;
-                    if (outputList[ro] == Titan.Suite.Impedance.Enums.Output.Ipsilateral)
+                    if (outputList[ro] == Titan.Suite.Impedance.Enums.Output.Ipsi)
                     {
                         // The short form starts with a space. DrawMatrix trims it before drawing.
-                        l = " " + Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) +" " + Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Ipsilateral);
+                        l = " " + Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) +" " + Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Ipsi);
                         numberlabel.Text = Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Ipsi;
                         StimulusLabelListNormalFormat.Add(Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Ipsi);
                         StimulusLabelListSmallFormat.Add(l);
                     }
-                    else if (stimulusEnumList[ro] == ZALNERO.Titan.Suite.Impedance.Enums.Stimulus.Ring2)
+                    else if (stimulusEnumList[ro] == ZALNERO.Titan.Suite.Impedance.Enums.Stimulus.BroadBandNoise)
                     {
                         l = RemoveAllEmptySpace(" " + 
                                                Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro])) + 
-                                               " " + Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Contralateral);
+                                               " " + Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Contra);
                         numberlabel.Text = Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Contra;
                         StimulusLabelListNormalFormat.Add(Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Contra);
                         StimulusLabelListSmallFormat.Add(l);
@@ -457,7 +457,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                     else
                     {
                         l = " " + Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " +
-                                Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Contralateral);
+                                Titan.Suite.Impedance.ImpSettingsData.OutputDictionary.GetOutputTextAsSmallFormat(Titan.Suite.Impedance.Enums.Output.Contra);
                         numberlabel.Text = Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Contra;
                         StimulusLabelListNormalFormat.Add(Titan.Suite.Impedance.ImpSettingsData.StimulusDictionary.GetStimulusText(stimulusEnumList[ro]) + " " + Properties.Resources.Contra);
                         StimulusLabelListSmallFormat.Add(l);
@@ -802,7 +802,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                         // Cells with a detected reflex get the light green PassColor background.
                         // No branch sets the background back to white, so the highlight remains on
                         // later updates.
-                        if (reflexDetectedMatrix[ro][co] == Titan.Suite.Impedance.Enums.ReflexLabalMode.Reflex)
+                        if (reflexDetectedMatrix[ro][co] == Titan.Suite.Impedance.Enums.ReflexLabalMode.reflex)
                         {
                             if (this.GraphMatrix.GetGraphControl(ro,co)!=null)
                             {
@@ -891,7 +891,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                 {
                     if (this.displayAs_0_15)
                     {
-                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency._226Hz)
+                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency.F226)
                         {
                             reflexCurve.CoordinateSystem.YAxis.Min = -0.15;
                             reflexCurve.CoordinateSystem.YAxis.Max = 0.05;
@@ -923,7 +923,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                     }
                     else
                     {
-                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency._226Hz)
+                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency.F226)
                         {
                             reflexCurve.CoordinateSystem.YAxis.Min = -.25;
                             reflexCurve.CoordinateSystem.YAxis.Max = .05;
@@ -966,7 +966,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                     if (this.displayAs_0_15)
                     {
 
-                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency._226Hz)
+                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency.F226)
                         {
                             reflexCurve.CoordinateSystem.YAxis.Min = -0.05;
                             reflexCurve.CoordinateSystem.YAxis.Max = 0.15;
@@ -989,7 +989,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                     }
                     else
                     {
-                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency._226Hz)
+                        if (this.ProbeToneFrequency == Titan.Suite.Impedance.Enums.ProbeToneFrequency.F226)
                         {
                             reflexCurve.CoordinateSystem.YAxis.Min = -.05;
                             reflexCurve.CoordinateSystem.YAxis.Max = .25;

@@ -218,7 +218,7 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <summary>
         /// Property to set/get the useIntegartion for the reflex 
         /// label buttons. It is used to change the color of the
-        /// Reflex threshold label button (relvant when it was on <see cref="StopCriteria.Pass"/>).
+        /// Reflex threshold label button (relvant when it was on <see cref="StopCriteria.Ipsi"/>).
         /// </summary>
         public bool UseIntegrationInReflexDetection
         {
@@ -521,7 +521,7 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <summary>
         /// This field contains the stop criteria.
         /// </summary>
-        StopCriteria stopcriteria = StopCriteria.Pass;
+        StopCriteria stopcriteria = StopCriteria.Ipsi;
 
 
         #endregion Reflex
@@ -800,7 +800,7 @@ namespace ImpUIControls.ReflexMatrixControl
             }
 
             // Background of control to green if threshold is found
-            if (rtd.ReflexDetected == ReflexLabalMode.Passed)
+            if (rtd.ReflexDetected == ReflexLabalMode.reflex)
             {
                 if (this.GraphMatrix.GetGraphControl(rtd.Row, rtd.Col) != null)
                 {
@@ -976,7 +976,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 return;
             }
             // Only reflex test types carry matrix data. Other types leave the curves as they are.
-            if (ambientTestData.TestType == TestType.ipsiContraReflex || ambientTestData.TestType == TestType.ProbeReflex)
+            if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth)
             {
                 // ambientData for Graph-Curves
                 ReflexTestData reflexTestData = (ReflexTestData)ambientTestData;
@@ -1090,7 +1090,7 @@ namespace ImpUIControls.ReflexMatrixControl
                                 labelMatrix.GetLabelControl(roCounter, colCounter).Refresh();
                             }
 
-                            if (detectedReflexList[roCounter][colCounter] == ReflexLabalMode.Passed)
+                            if (detectedReflexList[roCounter][colCounter] == ReflexLabalMode.reflex)
                             {
                                 if (this.GraphMatrix.GetGraphControl(roCounter, colCounter) != null)
                                 {
@@ -1167,7 +1167,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 if (labelMatrix.GetLabelControl(rowIndex, co) != null)
                 {
-                    labelMatrix.GetLabelControl(rowIndex, co).ReflexLabalMode = ReflexLabalMode.Disabled;
+                    labelMatrix.GetLabelControl(rowIndex, co).ReflexLabalMode = ReflexLabalMode.undifined;
                     labelMatrix.GetLabelControl(rowIndex, co).Refresh();
                 }
             }
@@ -1223,7 +1223,7 @@ namespace ImpUIControls.ReflexMatrixControl
             }
 
             this.GraphMatrix.GetGraphControl(r, c).UpdateUi();
-            labelMatrix.GetLabelControl(r, c).ReflexLabalMode = ReflexLabalMode.Disabled;
+            labelMatrix.GetLabelControl(r, c).ReflexLabalMode = ReflexLabalMode.undifined;
             labelMatrix.GetLabelControl(r, c).Refresh();
         }
 
@@ -2531,7 +2531,7 @@ namespace ImpUIControls.ReflexMatrixControl
         {
             // In the post view, cell enablement and colours are left as they are, so stored
             // results are not dimmed.
-            if (LogicManager.Instance().ViewState == TitanViewState.Post)
+            if (LogicManager.Instance().ViewState == TitanViewState.PreviewView)
             {
                 return;
             }
@@ -2574,7 +2574,7 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <param name="sender"></param>
         private void UpdateReflexControlTitle(object sender)
         {
-            if (this.manualMode || LogicManager.Instance().ViewState == TitanViewState.Post)
+            if (this.manualMode || LogicManager.Instance().ViewState == TitanViewState.PreviewView)
             {
                 string tag;
                 if (sender.GetType() == this.GraphMatrix.GetGraphControl(0, 0).GetType())
@@ -2603,7 +2603,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 {
                     return;
                 }
-                if (ambientTestData.TestType == TestType.ipsiContraReflex || ambientTestData.TestType == TestType.ProbeReflex)
+                if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth)
                 {
                     ReflexTestData reflexTestData = (ReflexTestData)ambientTestData;
 
@@ -2915,7 +2915,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     TestData ambientTestData = TestDataManager.Instance().GetTestData(testIDint);
                     if (ambientTestData != null)
                     {
-                        if (ambientTestData.TestType == TestType.ipsiContraReflex || ambientTestData.TestType == TestType.ProbeReflex)
+                        if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth)
                         {
                             ReflexTestData reflexTestData = (ReflexTestData)ambientTestData;
 
@@ -3299,7 +3299,7 @@ namespace ImpUIControls.ReflexMatrixControl
             // in the post view, while editing, or while a manual volume measurement is running.
             if (this.isSpeakersCursor && this.manualMode)
             {
-                if (LogicManager.Instance().ViewState == TitanViewState.Post || LogicManager.Instance().TestState == TitanTestState.Editing)
+                if (LogicManager.Instance().ViewState == TitanViewState.PreviewView || LogicManager.Instance().TestState == TitanTestState.SyncListening)
                 {
                     return;
                 }
@@ -3365,7 +3365,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 // Without a run, clicking in manual mode or in post view shows the cell's pressure
                 // and probe tone in the main graph title.
-                if (this.manualMode || LogicManager.Instance().ViewState == TitanViewState.Post)
+                if (this.manualMode || LogicManager.Instance().ViewState == TitanViewState.PreviewView)
                 {
                     string tag;
                     if (sender.GetType() == this.GraphMatrix.GetGraphControl(0, 0).GetType())
@@ -3394,7 +3394,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         return;
                     }
-                    if (ambientTestData.TestType == TestType.ipsiContraReflex || ambientTestData.TestType == TestType.ProbeReflex)
+                    if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth)
                     {
                         ReflexTestData reflexTestData = (ReflexTestData)ambientTestData;
 
@@ -4171,7 +4171,7 @@ namespace ImpUIControls.ReflexMatrixControl
             // the row is done.
             if (runManualAllRow)
             {
-                if (this.stopcriteria == StopCriteria.Pass && this.GraphMatrix.GetGraphControl(currentRowIndex, manualTestColIndexWhenAllRowRunnig) != null &&
+                if (this.stopcriteria == StopCriteria.Ipsi && this.GraphMatrix.GetGraphControl(currentRowIndex, manualTestColIndexWhenAllRowRunnig) != null &&
                    this.GraphMatrix.GetGraphControl(currentRowIndex, manualTestColIndexWhenAllRowRunnig).BackColor == PassColor)
                 {
                     manualTestColIndexWhenAllRowRunnig = -1;
@@ -4269,7 +4269,7 @@ namespace ImpUIControls.ReflexMatrixControl
         private void RemoveIndication_Click(object sender, EventArgs e)
         {
             // Don't do anything when editing the step level!!
-            if (LogicManager.Instance().ViewState == TitanViewState.Post || LogicManager.Instance().TestState == TitanTestState.Editing)
+            if (LogicManager.Instance().ViewState == TitanViewState.PreviewView || LogicManager.Instance().TestState == TitanTestState.SyncListening)
             {
                 return;
             }
@@ -4283,7 +4283,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     this.selectedControl.BackColor = GraphColor;
                 }
                 ((ReflexTestData)TestDataManager.Instance().GetTestData(testIDint)).GetReflexMatrixData(earSide).RemoveReflexDetected(earSide, currentRowIndex, currentColumnIndex);
-                labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).ReflexLabalMode = ReflexLabalMode.Pulse;
+                labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).ReflexLabalMode = ReflexLabalMode.undifined;
                 labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).Refresh();
                 DetectedReflexInfo dri = new DetectedReflexInfo();
                 dri.EarSide = earSide;
@@ -4305,7 +4305,7 @@ namespace ImpUIControls.ReflexMatrixControl
         private void IndicateThreshold_Click(object sender, EventArgs e)
         {
             // Don't do anything when editing the step level!!
-            if (LogicManager.Instance().ViewState == TitanViewState.Post || LogicManager.Instance().TestState == TitanTestState.Editing)
+            if (LogicManager.Instance().ViewState == TitanViewState.PreviewView || LogicManager.Instance().TestState == TitanTestState.SyncListening)
             {
                 return;
             }
@@ -4318,7 +4318,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     // stored data before the selected cell is marked.
                     ClearReflexDetectedFromRow(currentRowIndex);
                     selectedControl.BackColor = PassColor;
-                    labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).ReflexLabalMode = ReflexLabalMode.Passed;
+                    labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).ReflexLabalMode = ReflexLabalMode.reflex;
                     labelMatrix.GetLabelControl(currentRowIndex, currentColumnIndex).Refresh();
                     ((ReflexTestData)TestDataManager.Instance().GetTestData(testIDint)).GetReflexMatrixData(earSide).ClearAllReflexDetectedFromRow(earSide, currentRowIndex);
                     ((ReflexTestData)TestDataManager.Instance().GetTestData(testIDint)).GetReflexMatrixData(earSide).SetReflexDetected(earSide, currentRowIndex, currentColumnIndex);
@@ -4340,7 +4340,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 for (int co = 0; co < this.GraphMatrix.GetNumberOfColumns(); co++)
                 {
                     ValidateCombination(roIndex, co);
-                    labelMatrix.GetLabelControl(roIndex, co).ReflexLabalMode = ReflexLabalMode.Pulse;
+                    labelMatrix.GetLabelControl(roIndex, co).ReflexLabalMode = ReflexLabalMode.undifined;
                     labelMatrix.GetLabelControl(roIndex, co).Refresh();
                 }
             }
@@ -4358,7 +4358,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 for (int co = 0; co < this.GraphMatrix.GetNumberOfColumns(); co++)
                 {
                     ValidateCombination(roIndex, co);
-                    labelMatrix.GetLabelControl(roIndex, co).ReflexLabalMode = ReflexLabalMode.Pulse;
+                    labelMatrix.GetLabelControl(roIndex, co).ReflexLabalMode = ReflexLabalMode.undifined;
                     labelMatrix.GetLabelControl(roIndex, co).Refresh();
                 }
             }
@@ -4437,7 +4437,7 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <param name="e"></param>
         private void contextMenuStrip1_Opened(object sender, EventArgs e)
         {
-            if (LogicManager.Instance().ViewState == TitanViewState.Post || LogicManager.Instance().TestState == TitanTestState.Editing)
+            if (LogicManager.Instance().ViewState == TitanViewState.PreviewView || LogicManager.Instance().TestState == TitanTestState.SyncListening)
             {
 
                 // Only the two threshold items are toggled, and only when the menu has five items.

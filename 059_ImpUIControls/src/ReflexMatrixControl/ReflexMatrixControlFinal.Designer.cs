@@ -145,7 +145,7 @@ namespace ImpUIControls.ReflexMatrixControl
             this.reflexMatrixControl1.IsActivate = false;
             this.reflexMatrixControl1.ManualMode = false;
             this.reflexMatrixControl1.Name = "reflexMatrixControl1";
-            this.reflexMatrixControl1.ProbeToneFrequency = ZALNERO.Titan.Suite.Impedance.Enums.ProbeToneFrequency.Freq_226;
+            this.reflexMatrixControl1.ProbeToneFrequency = ZALNERO.Titan.Suite.Impedance.Enums.ProbeToneFrequency.F226;
             this.reflexMatrixControl1.ShowLeft = false;
             this.reflexMatrixControl1.ShowRight = false;
             this.reflexMatrixControl1.ShowSelectedEar = false;

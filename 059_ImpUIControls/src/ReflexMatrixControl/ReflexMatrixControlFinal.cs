@@ -13,6 +13,7 @@ using ZALNERO.Titan.Suite.Impedance;
 using ZenveNo;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls.ReflexMatrixControl
 {
@@ -915,7 +916,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
-                if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                 {
                     StandardReflexSettings rs = (StandardReflexSettings)ts;
                     ReflexTestData rtd = (ReflexTestData)td;
@@ -976,7 +977,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         // In the Elrec view, check boxes are always hidden. Otherwise they are
                         // refreshed from the settings only until a test has started and only with
                         // individual reflex selection.
-                        if (LogicManager.Instance().ViewState == TitanViewState.Elrec)
+                        if (LogicManager.Instance().ViewState == TitanViewState.PreviewView)
                         {
                             reflexMatrixControl1.HideAllCheckBoxs(true);
                         }
@@ -1013,7 +1014,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         TestSettings ts = LogicManager.Instance().GetTestSettings(i);
                         TestData td = TestDataManager.Instance().GetTestData(i);
-                        if (ts != null && (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth))
+                        if (ts != null && (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth))
                         {
                             StandardReflexSettings rs = (StandardReflexSettings)ts;
                             ReflexTestData rtd = (ReflexTestData)td;
@@ -1061,7 +1062,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                                     UpdatePressureLevel(pressure, probeToneFreq);
                                 }
-                                if (LogicManager.Instance().ViewState == TitanViewState.Elrec)
+                                if (LogicManager.Instance().ViewState == TitanViewState.PreviewView)
                                 {
                                     reflexMatrixControl1.HideAllCheckBoxs(true);
                                 }
@@ -1153,7 +1154,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 runThisTest = false;
                 return;
             }
-            if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
             {
                 foreach (int i in AssociatedTests)
                 {
@@ -1273,7 +1274,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 return;
             }
 
-            if (td.TestType == TestType.Fatigue || td.TestType == TestType.Growth)
+            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1294,14 +1295,14 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings ts = LogicManager.Instance().GetTestSettings(testID);
                             if (ts != null)
                             {
-                                if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                                 {
                                     StandardReflexSettings srs = (StandardReflexSettings)ts;
                                     // Re-laying out is considered only when the test view has a
                                     // single control or this control follows the selected ear.
                                     if (1 == ((TestSettings)srs).testView.GetNumberOfControlls() || showSelectedEar)
                                     {
-                                        if (LogicManager.Instance().HasBeenInManualMode || LogicManager.Instance().ViewState == TitanViewState.Elrec)
+                                        if (LogicManager.Instance().HasBeenInManualMode || LogicManager.Instance().ViewState == TitanViewState.PreviewView)
                                         {
                                             reflexMatrixControl1.SetLevelList(rmd.GetColumnsLevelList());
                                             reflexMatrixControl1.SetOutputList(rmd.GetRowsOutputList());
@@ -1341,7 +1342,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                         if (ts != null)
                         {
-                            if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (((StandardReflexSettings)ts).ReflexAdvancedSettings.NoPressureCompensation)
                                 {
@@ -1371,7 +1372,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 return;
             }
-            if (td.TestType == TestType.Fatigue || td.TestType == TestType.Growth)
+            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1422,7 +1423,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
             TestData td = TestDataManager.Instance().GetTestData(testIndex);
 
-            if (td.TestType == TestType.Fatigue || td.TestType == TestType.Growth)
+            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
             {
                 testID = testIndex;
 
@@ -1555,7 +1556,7 @@ namespace ImpUIControls.ReflexMatrixControl
             int index = 0;
             foreach (TestEntry te in testes)
             {
-                if (te.testType == DWTestType.Fatigue || te.testType == DWTestType.Growth)
+                if (te.testType == DWTestType.ReflexDecay || te.testType == DWTestType.ReflexGrowth)
                 {
                     if (initiallyAssociate)
                     {
@@ -1661,7 +1662,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                     {
                         EnabledSpeakersButton();
                     }
@@ -1680,7 +1681,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                     {
                         ShallRunThisTest(testIndex);
                         if (runThisTest)
@@ -1705,7 +1706,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.Fatigue || temp.Testtype == TestType.Growth)
+                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1715,14 +1716,14 @@ namespace ImpUIControls.ReflexMatrixControl
                         if (2 <= indexMatrix)
                         {
                             TestSettings matrixTs = LogicManager.Instance().GetTestSettings(testIndex);
-                            if (matrixTs.Testtype == TestType.Fatigue || matrixTs.Testtype == TestType.Growth)
+                            if (matrixTs.Testtype == TestType.ReflexDecay || matrixTs.Testtype == TestType.ReflexGrowth)
                             {
                                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
                                 if (td == null)
                                 {
                                     return;
                                 }
-                                if (td.TestType == TestType.Fatigue || td.TestType == TestType.Growth)
+                                if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
                                 {
                                     ReflexTestData rtd = (ReflexTestData)td;
                                     ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1756,7 +1757,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.Fatigue || temp.Testtype == TestType.Growth)
+                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1767,7 +1768,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         TestData td = TestDataManager.Instance().GetTestData(testIndex);
                         if (ts != null && td != null)
                         {
-                            if (ts.Testtype == TestType.Fatigue || ts.Testtype == TestType.Growth)
+                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (2 <= indexMatrix)
                                 {
@@ -1805,7 +1806,7 @@ namespace ImpUIControls.ReflexMatrixControl
                                         reflexMatrixControl1.UpdateReflexCurves();
                                         reflexMatrixControl1.UpdateCurves();
 
-                                        if (LogicManager.Instance().ViewState == TitanViewState.Elrec)
+                                        if (LogicManager.Instance().ViewState == TitanViewState.PreviewView)
                                         {
                                             reflexMatrixControl1.HideAllCheckBoxs(true);
                                         }

@@ -404,7 +404,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 if (displayAs_0_15)
                 {
-                    if (probeToneFrequency == ProbeToneFrequency.TwoToneGrams)
+                    if (probeToneFrequency == ProbeToneFrequency.F1000)
                     {
                         if (displaySymmetric)
                         {
@@ -458,7 +458,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 }
                 else
                 {
-                    if (probeToneFrequency == ProbeToneFrequency.TwoToneGrams)
+                    if (probeToneFrequency == ProbeToneFrequency.F1000)
                     {
                         if (displaySymmetric)
                         {
@@ -516,7 +516,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 if (displayAs_0_15)
                 {
-                    if (probeToneFrequency == ProbeToneFrequency.TwoToneGrams)
+                    if (probeToneFrequency == ProbeToneFrequency.F1000)
                     {
                         if (displaySymmetric)
                         {
@@ -564,7 +564,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 else
                 {
-                    if (probeToneFrequency == ProbeToneFrequency.TwoToneGrams)
+                    if (probeToneFrequency == ProbeToneFrequency.F1000)
                     {
                         if (displaySymmetric)
                         {

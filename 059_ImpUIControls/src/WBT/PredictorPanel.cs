@@ -74,7 +74,7 @@ namespace ImpUIControls.WBT
                        
 
             // With an unknown age nothing is redrawn, and the panels already shown stay.
-            if( age == AgeCategory.DontKnow)
+            if( age == AgeCategory.AllAges)
                 return;
 
             if( amplData == null || phaseData == null || yAdmittanceData == null)
