@@ -5,8 +5,9 @@ using System.Drawing;
 using AxWMPLib;
 using WMPLib;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
+using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls
 {

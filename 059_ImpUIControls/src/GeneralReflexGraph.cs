@@ -7,8 +7,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using System.Drawing;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls.Properties;
+using Resources = ImpUIControls.Properties.Resources;
 
 namespace ImpUIControls
 {

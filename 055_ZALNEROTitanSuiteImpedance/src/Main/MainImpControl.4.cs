@@ -22,7 +22,7 @@ using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpConfig;
 using ImpUIControls;
 using ZenveNo.Licensing;
@@ -30,14 +30,12 @@ using ZenveNo.PrintWizard.GeneralPrintElements;
 
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZALNERO.Titan.Suite.ImpedanceControls;
-using MathExtensions;
-using AxisNaming;
 using ZenveNo.Reporting.ReportEditor.ReportPreview.CustomFieldAccess;
 using ZenveNo.Reporting;
 
 using ZenveNo.Reporting.ReportEditor.TemplateLogic;
 using ZenveNo.Reporting.ReportEditor.TemplateElements;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 #endregion
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
@@ -128,7 +126,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 //Test data exists
                 if ((TestDataManager.Instance().HasData()) &&
-                    (this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY))
+                    (this.logicManager.ViewState == TitanViewState.EditView))
                 {
                     //Current settings new needed during the "HasData()" test.
                     //Ear side needed
@@ -217,23 +215,23 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 foreach (TestSettings testSetting in this.logicManager.CurrentSettings.TestsList)
                 {
-                    if (testSetting.Testtype == TestType.MESIA)
+                    if (testSetting.Testtype == TestType.WideBandTympanometry)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWER)
+                    if (testSetting.Testtype == TestType.WideBandAbsorbance)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWERZOOM)
+                    if (testSetting.Testtype == TestType.WideBandReflex)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.MESIMP)
+                    if (testSetting.Testtype == TestType.ClassificationPredictors)
                     {
                         isISIa = true;
                     }
-                    if (testSetting.Testtype == TestType.OAEPOWERDPGRAM)
+                    if (testSetting.Testtype == TestType.ResearchData)
                     {
                         isISIa = true;
                     }
@@ -558,7 +556,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // A stored session being viewed is printed as it is, after its platform and
                 // firmware are copied to the database. Otherwise a new session is created from the
                 // current data.
-                if (this.logicManager.ViewState == TitanViewState.VIEW_SESSION)
+                if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     string platform = TestDataManager.Instance().iSession.Platform;
                     string firmwareVersion = TestDataManager.Instance().iSession.FirmwareVersion;
@@ -787,7 +785,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // just finished, so results on screen are not overwritten.
             if (probeStatus == ProbeStatus.DetectingStimulus
                 && logicManager.CombinedProtocol == false
-                && logicManager.TestState != TitanTestState.COMBINED_TEST_RUNNING
+                && logicManager.TestState != TitanTestState.SyncPlaying
                 && this.onTestDone == false)
             {
                 this.LoadSettings();
@@ -822,7 +820,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 case ProbeStatus.DetectingStimulus:
                     // The right ear blinks green and the left shows steady green, so the side can
                     // be told apart by the LED.
-                    if (this.logicManager.Earside == EarSide.RIGHTEAR)
+                    if (this.logicManager.Earside == EarSide.Right)
                     {
                         this.statusLED1.StatusColor = StatusLED.StatusColors.GreenBlink;
                     }
@@ -862,7 +860,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // An unlisted status is shown as open.
                 default:
-                    if (this.logicManager.Earside == EarSide.RIGHTEAR)
+                    if (this.logicManager.Earside == EarSide.Right)
                     {
                         this.statusLED1.StatusColor = StatusLED.StatusColors.GreenBlink;
                     }
@@ -896,7 +894,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 this.logicManager.StopAllTests();
                 this.logicManager.StopManualTest();
 
-                    if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY && this.logicManager.CurrentSettings != null)
+                    if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.CurrentSettings != null)
                     {
                         DialogResult dialogResult = ImpConstants.IMPMessageBox(this, Resources.str_SaveBeforeProtocolChange, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                         if (dialogResult == DialogResult.Yes)
@@ -918,7 +916,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // When the manual branch has already run, HasData and the view state decide whether a
             // second save prompt appears.
-            if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.VIEW_TEMPORARY && this.logicManager.CurrentSettings != null)
+            if (!this.logicManager.IsSimulatiomHardware() && TestDataManager.Instance().HasData() && this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.CurrentSettings != null)
             {
                 DialogResult dialogResult2 = ImpConstants.IMPMessageBox(this, Resources.str_SaveBeforeProtocolChange, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 switch (dialogResult2)

@@ -9,22 +9,20 @@ using ZALNERO.Titan.Suite.Impedance.ImpUIControlSetting;
 using ZenveNo.ModuleControlInterface;
 using ZALNERO.Titan.Suite.Impedance.TestsSettings;
 using ZALNERO.Titan.Suite.Impedance.ManualSettings;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpUIControls;
-using ImpSettingsUI;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using DisplayWizard;
-using ZALNERO.Titan.Suite.Impedance.Common.Attributes;
-using ZALNERO.Titan.Suite.Impedance.TestResults;
 
 using ZALNERO.Titan.Suite.Impedance.Properties;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
+using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
 
 
@@ -66,15 +64,15 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // Setup mode follows the view: historic (ExtraSettings) opens outside the current
             // protocol, the actual view opens ExtraSettings, and any other view keeps the current
             // protocol mode.
-            TitanSetupState titanSetupState = TitanSetupState.IsInCurrentProtocolMode;
-            if (logicManager.ViewState == TitanViewState.ExtraSettings)
+            TitanSetupState titanSetupState = TitanSetupState.MenuSetup;
+            if (logicManager.ViewState == TitanViewState.PreviewView)
             {
-                titanSetupState = TitanSetupState.NotInCurrentProtocolMode;
+                titanSetupState = TitanSetupState.Completed;
             }
 
-            if (logicManager.ViewState == TitanViewState.ActualSettings)
+            if (logicManager.ViewState == TitanViewState.EditView)
             {
-                titanSetupState = TitanSetupState.ExtraSettings;
+                titanSetupState = TitanSetupState.ResumtSetup;
 
                 // The save prompt only appears on real hardware and only when test data exists;
                 // with simulated hardware unsaved data is left as is.
@@ -82,7 +80,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 {
                     if (TestDataManager.Instance().HasData())
                     {
-                        if (logicManager.ViewState == TitanViewState.ActualSettings)
+                        if (logicManager.ViewState == TitanViewState.EditView)
                         {
 
 
@@ -189,7 +187,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // In the historic view a changed report is written back into that stored session
                 // rather than only kept in memory.
-                if (logicManager.ViewState == TitanViewState.ExtraSettings)
+                if (logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     if (oldReport != newReport)
                     {
@@ -449,7 +447,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                     // While the protocol still runs, the finished test is unchecked so it is not
                     // run again.
-                    if (logicManager.TestState == TitanTestState.InTest)
+                    if (logicManager.TestState == TitanTestState.Playing)
                     {
                         btn.Checked = false;
                     }
@@ -483,7 +481,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
                 // After the last test of a protocol that ends in the combined view, that view is
                 // shown unless the protocol already ran in it.
-                if (logicManager.TestState == TitanTestState.NotInTest
+                if (logicManager.TestState == TitanTestState.Stoped
                     && endWithCombinedView && !runInCombinedView)
                 {
                     LoadPanel(combinedPanel, currentSettingsIndex);
@@ -500,7 +498,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             // Nothing is sent while a test is still running, or when the monitor or LED control is
             // absent.
-            if (logicManager.TestState != TitanTestState.InTest)
+            if (logicManager.TestState != TitanTestState.Playing)
             {
                 if (this.probeStatusMonitor == null || this.ledControl == null)
                 {
@@ -600,7 +598,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             //load combined
             if (currentSettings.combinedView != null)
             {
-                CheckForEmptyControl(currentSettings.combinedView.Panel, TestType.NoType);
+                CheckForEmptyControl(currentSettings.combinedView.Panel, TestType.NoTest);
                 combinedPanel = currentSettings.combinedView.Panel;
                 hasCombinedView = true;
             }
@@ -704,17 +702,17 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualLatencySettings());
                             break;
                         }
-                    case TestType.ETF1:
+                    case TestType.Etf1:
                         {
                             manualControlList.Add(new ManualETF1Settings());
                             break;
                         }
-                    case TestType.ETF2:
+                    case TestType.Etf2:
                         {
                             manualControlList.Add(new ManualETF2Settings());
                             break;
                         }
-                    case TestType.ETF3:
+                    case TestType.Etf3:
                         {
                             manualControlList.Add(new ManualETF3Settings());
                             break;
@@ -724,12 +722,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualSweptProbeSettings());
                             break;
                         }
-                    case TestType.Labials:
+                    case TestType.Pause:
                         {
                             manualControlList.Add(null);
                             break;
                         }
-                    case TestType.ReflexContralateral:
+                    case TestType.WideBandReflex:
                         {
                             manualControlList.Add(new ManualReflexSettings());
                             break;
@@ -739,7 +737,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             manualControlList.Add(new ManualWideBandAbsrobanceSettings());
                             break;
                         }
-                    case TestType.WideBand:
+                    case TestType.WideBandTympanometry:
                         {
                             manualControlList.Add(new Manual3DTSettings());
                             break;
@@ -755,7 +753,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             bool autoRun = false;
             // Buttons are pre-checked for auto-run only when no test runs and no probe-status
             // update is in progress.
-            if (updatingProbeStatus || logicManager.TestState == TitanTestState.InTest)
+            if (updatingProbeStatus || logicManager.TestState == TitanTestState.Playing)
             {
                 autoRun = false;
             }
@@ -809,7 +807,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         /// </summary>
         void RemoveLeakMeterEvents()
         {
-            if ((logicManager.ViewState == TitanViewState.ActualSettings) && (logicManager.CurrentSettings != null))
+            if ((logicManager.ViewState == TitanViewState.EditView) && (logicManager.CurrentSettings != null))
             {
                 for (int i = 0; i < logicManager.CurrentSettings.TestsList.Count; i++)
                 {

@@ -1,7 +1,7 @@
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 {
     using System.Collections.Generic;
-    using ImpCommon;
+    using ZALNERO.Titan.Suite.Impedance.ImpCommon;
     using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
     using ZALNERO.Titan.Suite.Impedance.ImpTestData;
     using ZenveNo.GeneralHardware;
@@ -9,6 +9,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
     using ZALNERO.Titan.Suite.Impedance.Enums;
     using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZALNERO.Titan.Suite.Impedance.Properties;
+    using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 
     #region ClassReflexTestDataInfo
     /// <summary>
@@ -20,7 +21,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private int rtTestId;
         private int row;
         private int col;
-        private TestType testType = TestType.Reflex;
+        private TestType testType = TestType.ReflexGrowth;
         private double reflexxData = -1;
         private double reflexyData = -1;
         private double stimulusXData = -1;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ImpCommon;
+using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using Label = ZenveNo.UI.Label;
@@ -74,7 +74,7 @@ namespace ImpUIControls.WBT
                        
 
             // With an unknown age nothing is redrawn, and the panels already shown stay.
-            if( age == AgeCategory.DontKnow)
+            if( age == AgeCategory.AllAges)
                 return;
 
             if( amplData == null || phaseData == null || yAdmittanceData == null)
