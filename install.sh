@@ -16,3 +16,11 @@ for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
     rm -f "$symbols/$(basename "$f" .iasym).iasymbin"
 done
 [ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"
+
+# 074 device layer: the simulated hardware's recordings, where its simulations read them under the
+# program data folder's Titan Suite: the DPOAE simulation's noise spectra (DPOAE\Simulation) and
+# the ABRIS simulation's replays (ABRIS: probe and electrode monitor, pass and fail tests).
+titan="$data/Evrovex/Titan Suite"
+mkdir -p "$titan/DPOAE/Simulation" "$titan/ABRIS"
+cp "$root"/074_ZALNEROTitanCommon/data/DPOAE/Simulation/RawSimData.txt "$titan/DPOAE/Simulation/"
+cp "$root"/074_ZALNEROTitanCommon/data/ABRIS/*.dem "$titan/ABRIS/"

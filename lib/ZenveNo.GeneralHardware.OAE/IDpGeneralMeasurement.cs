@@ -25,7 +25,7 @@ namespace ZenveNo.GeneralHardware.OAE
 
         int RejectionLevel { get; set; }
 
-        bool RejectionLevelOff { get; set; }
+        bool RejectionLevelOff { set; }
 
         int MinimumLevel { set; }
 

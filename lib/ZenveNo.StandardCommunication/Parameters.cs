@@ -61,6 +61,14 @@ namespace ZenveNo.StandardCommunication
             WriteBytes(value, 1);
         }
 
+        /// <summary>
+        /// Writes one byte: 1 for true, 0 for false.
+        /// </summary>
+        public void Write(bool value)
+        {
+            WriteBytes(value ? 1 : 0, 1);
+        }
+
         public void Write(short value)
         {
             WriteBytes(value, 2);

@@ -1,7 +1,6 @@
 using System;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.MathTools;
-using ZALNERO.Titan.Common.Logging;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Common.TitanHardware.Impedance;
 

@@ -21,6 +21,9 @@ namespace ZALNERO.Titan.Common.Simulated
     using ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance;
     using ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE;
     using ZALNERO.Titan.Common.TitanHardware.Sync;
+    using DecayMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.DecayMeasurement;
+    using ProbeStatusMonitor = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.ProbeStatusMonitor;
+    using TympMeasurement = ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance.TympMeasurement;
 
     /// <summary>
     /// Implements the hardware object using a simulation.
@@ -128,6 +131,9 @@ namespace ZALNERO.Titan.Common.Simulated
             // The license object shares the simulated communication, so license traffic goes
             // through the same fake channel.
             this.license.Communication = this.comm;
+
+            // The device class's own services (see GetInterface) talk through the same channel.
+            this.dummyHardware.Communication = this.comm;
         }
         
         #region Generic Hardware methods
@@ -226,7 +232,7 @@ namespace ZALNERO.Titan.Common.Simulated
         /// <summary>Determines the connection type of the hardware.</summary>
         public ConnectionType ConnectionType
         {
-            get { return ConnectionType.Usb; }
+            get { return ConnectionType.Simulated; }
         }
 
         /// <summary>
@@ -333,6 +339,13 @@ namespace ZALNERO.Titan.Common.Simulated
                 return (T)(object)new TEOAEMeasurement(this);
             }
 
+            // Calibrations of the device class, run through the simulated communication.
+            if (typeof(T) == typeof(ZenveNo.GeneralHardware.Auxiliary.Calibration.IClickMonitorCalibration) ||
+                typeof(T) == typeof(ZenveNo.GeneralHardware.Impedance.Calibration.IWideBandCalibration))
+            {
+                return this.dummyHardware.CreateMeasurement<T>();
+            }
+
             // Interfaces not simulated here are left to GenericHardware.
             return base.CreateMeasurement<T>();
         }
@@ -379,6 +392,23 @@ namespace ZALNERO.Titan.Common.Simulated
             if (typeof(T) == typeof(IHardwareSetup))
             {
                 return (T)(object)this.hardwareSetup;
+            }
+
+            // Services of the device class that work through the simulated communication as they
+            // do through the device's: clock, forced saving, data and protocol files, calibration
+            // data, pure tone, buttons, Bluetooth module and local settings.
+            if (typeof(T) == typeof(IRealTimeClock) ||
+                typeof(T) == typeof(IForcedSaving) ||
+                typeof(T) == typeof(IDataManagement) ||
+                typeof(T) == typeof(IProtocolList) ||
+                typeof(T) == typeof(ZenveNo.GeneralHardware.Impedance.Calibration.ICalibrationData) ||
+                typeof(T) == typeof(ZenveNo.GeneralHardware.Impedance.Calibration.IPuretoneTest) ||
+                typeof(T) == typeof(IShoulderBoxButton) ||
+                typeof(T) == typeof(ITitanButtons) ||
+                typeof(T) == typeof(IBluetoothSetup) ||
+                typeof(T) == typeof(ILocalSettings))
+            {
+                return this.dummyHardware.GetInterface<T>();
             }
 
             // Other interfaces unknown

@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Common.Simulated
 
         public override int MeasurementId
         {
-            get { return (int)HardwareIdentifier.SweptProbeTone; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.SweptProbeTone; }
         }
 
         public override Type GetInterfaceType

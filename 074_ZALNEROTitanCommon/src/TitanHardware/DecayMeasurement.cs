@@ -1,6 +1,7 @@
 using System;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;
+using ZALNERO.Titan.Common.TitanHardware.Impedance;
 
 namespace ZALNERO.Titan.Common.TitanHardware
 {
@@ -36,7 +37,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
         public override int MeasurementId
         {
-            get { return (int)ImpedanceMeasurementId.Decay; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.Decay; }
         }
 
         public override Type GetInterfaceType
@@ -194,9 +195,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             set
             {
-                // On maps to the Pass2 compensation mode; any mode other than None reads back as
+                // On maps to the Drift compensation mode; any mode other than None reads back as
                 // true.
-                driftCompensation = value ? PressureDriftCompensation.Pass2 : PressureDriftCompensation.None;
+                driftCompensation = value ? PressureDriftCompensation.Drift : PressureDriftCompensation.None;
             }
             get
             {

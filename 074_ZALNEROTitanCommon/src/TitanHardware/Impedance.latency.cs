@@ -4,6 +4,7 @@ using System.IO;
 using ZenveNo.CommonTools;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;
+using ZALNERO.Titan.Common.TitanHardware.Impedance;
 
 
 namespace ZALNERO.Titan.Common.TitanHardware {
@@ -167,8 +168,8 @@ namespace ZALNERO.Titan.Common.TitanHardware {
 
 		public bool DriftCompensation {
 			get { return driftCompensation != PressureDriftCompensation.None; }
-			// True selects phase-synchronous compensation, false turns compensation off.
-			set { driftCompensation = value ? PressureDriftCompensation.PhaseSynchronous : PressureDriftCompensation.None; }
+			// True selects drift compensation, false turns compensation off.
+			set { driftCompensation = value ? PressureDriftCompensation.Drift : PressureDriftCompensation.None; }
 		}
 
 		public event NewReflexMeasurementDelegate NewReflexMeasurement;

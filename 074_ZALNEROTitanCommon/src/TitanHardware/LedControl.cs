@@ -91,7 +91,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 			par.Write((short)color);
 			try
 			{
-				this.hardware.Communication.SendCommand((ushort)IoCommands.SetDiode, ref par);
+				this.hardware.Communication.SendCommand((ushort)Command.SetProbeLed, ref par);
 			}
 			catch (DeviceNotFoundException)
 			{

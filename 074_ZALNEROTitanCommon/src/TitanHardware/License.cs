@@ -38,7 +38,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 				Parameters pars1 = new Parameters();
 				pars1.Write((ushort)features);
 				pars1.Write((ushort)module);
-				this.comm.SendCommand((ushort)IoCommands.IsLicensed2, ref pars1);
+				this.comm.SendCommand((ushort)Command.IsFunctionLicensed, ref pars1);
 				{
 					// The device answers 1 for licensed; any other value counts as not licensed.
 					return pars1.ReadInt16() == 1;
@@ -53,7 +53,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 			Parameters pars = new Parameters();
 			pars.Write((ushort)module);
 			pars.Write((ushort)features);
-			this.comm.SendCommand((ushort)IoCommands.IsLicensed, ref pars);
+			this.comm.SendCommand((ushort)Command.IsLicensed, ref pars);
 
 			return pars.ReadInt16() == 1;
 		}
@@ -77,7 +77,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 			var pars = new Parameters();
 			pars.Write((ushort)lastModule);
-			comm.SendCommand((ushort)IoCommands.UploadLicenseKey, ref pars, parStream, 32);
+			comm.SendCommand((ushort)Command.SetLicenseKey, ref pars, parStream, 32);
 
 			return pars.ReadInt16() == 1;
 		}
@@ -93,7 +93,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 			MemoryStream responseStream = new MemoryStream(32);
 			Parameters pars = new Parameters();
 			pars.Write((ushort)lastModule);
-			comm.SendCommand((ushort)IoCommands.DownloadLicenseKey, ref pars, responseStream);
+			comm.SendCommand((ushort)Command.GetLicenseKey, ref pars, responseStream);
 			// GetBuffer returns the whole backing array, so any zero padding up to its length
 			// stays in the returned string.
 			return Encoding.ASCII.GetString(responseStream.GetBuffer());

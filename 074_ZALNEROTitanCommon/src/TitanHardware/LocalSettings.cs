@@ -22,7 +22,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 			// Default location is the common application data folder, shared by all users on the
 			// machine.
 			this.localSettingsDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-			this.localSettingsDirectory += @"\Interacoustics\Titan Suite\";
+			this.localSettingsDirectory += @"\Evrovex\Titan Suite\";
 			this.Reload();
 		}
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.StandardCommunication;
-using ZALNERO.Titan.Common.StandardCommunicationCommandsTitan;
 using AuxiliaryProbeStatus = ZenveNo.GeneralHardware.Auxiliary.ProbeStatus;
 using TitanProbeStatus = ZALNERO.Titan.Common.TitanHardware.ProbeStatus;
 

@@ -2,6 +2,7 @@ using System;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.StandardCommunication;
+using ZALNERO.Titan.Common.TitanHardware.Impedance;
 using ZenveNo.XmlTools;
 
 namespace ZALNERO.Titan.Common.TitanHardware
@@ -189,9 +190,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		public bool DriftCompensation
 		{
 			// Any compensation mode other than None reads as true. Setting true always selects
-			// Adaptive.
+			// Drift.
 			get { return driftCompensation != PressureDriftCompensation.None; }
-			set { driftCompensation = value ? PressureDriftCompensation.Adaptive : PressureDriftCompensation.None; }
+			set { driftCompensation = value ? PressureDriftCompensation.Drift : PressureDriftCompensation.None; }
 		}
 
 		public void Halt()

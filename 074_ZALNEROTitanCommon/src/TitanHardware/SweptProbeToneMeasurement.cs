@@ -1,7 +1,6 @@
 using System;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
-using ZenveNo.CommunicationTools;
 using System.IO;
 
 namespace ZALNERO.Titan.Common.TitanHardware

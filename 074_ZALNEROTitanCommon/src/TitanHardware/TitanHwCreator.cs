@@ -16,7 +16,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             // The default data folder sits under the machine-wide application data folder, so it
             // is the same for every user. The setter can replace it at any time.
-            dataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Interacoustics\Titan Suite\";
+            dataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Evrovex\Titan Suite\";
         }
 
         public static string DataPath

@@ -95,10 +95,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
             parameters.Write<short>(startPressure);
             parameters.Write<short>(stopPressure);
             parameters.Write<ushort>(resolution);
-            // AutoStart chooses between auto and semi-auto start only in command-log mode.
+            // AutoStart chooses between auto and manual start only in command-log mode.
             // Otherwise the test always starts automatically.
             if (commandLogMode)
-                parameters.Write<ushort>(autoRun ? StartMode.Auto : StartMode.Semiauto);
+                parameters.Write<ushort>(autoRun ? StartMode.Auto : StartMode.Manual);
             else
                 parameters.Write<ushort>(StartMode.Auto);
             // The level is sent in tenths, so 85.0 is sent as 850.

@@ -916,6 +916,16 @@ Image img, int showpassrefer)
 
         public override int MeasurementId => 327680;
 
+        public override bool GetFeatureSupported(string name)
+        {
+            return true;
+        }
+
+        public override Type GetInterfaceType
+        {
+            get { return typeof(IABRISMeasurement); }
+        }
+
         /// <summary>
         /// Each call starts a new event thread, and the previous thread is not stopped first.
         /// </summary>
@@ -1830,7 +1840,7 @@ Image img, int showpassrefer)
             if (onElectrodeCheck != null)
                 onElectrodeCheck(ElecImp4, ElecImp5, ElecImp6, -1, resEEG1, resEEG2, resEEG3, -1);
 
-            MeasurementEnded(ErrorCode.Sucess);
+            MeasurementEnded(ZenveNo.GeneralHardware.Impedance.ErrorCode.Success);
         }
 
         /// <summary>

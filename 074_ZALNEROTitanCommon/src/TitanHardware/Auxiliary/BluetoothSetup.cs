@@ -61,7 +61,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary {
          // code page.
          Stream stream = new MemoryStream(Encoding.Default.GetBytes(command + "\n\r"));
          Parameters p = new Parameters();
-         hardware.Communication.SendCommand((ushort)MeasurementCommand.SendToBT, ref p, stream, (int)stream.Length);
+         hardware.Communication.SendCommand((ushort)Command.BTUartTx, ref p, stream, (int)stream.Length);
       }
 
       /// <summary>Reads buffer.</summary>
@@ -69,7 +69,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary {
       public string ReadBuffer() {
          Stream stream = new MemoryStream();
          Parameters p = new Parameters();
-         hardware.Communication.SendCommand((ushort)MeasurementCommand.ReadFromBT, ref p, stream);
+         hardware.Communication.SendCommand((ushort)Command.BTUartReadRxBuffer, ref p, stream);
          stream.Position = 0;
          StreamReader reader = new StreamReader(stream);
          return reader.ReadToEnd();
@@ -120,7 +120,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary {
          Parameters par = new Parameters();
          par.Write(baudRate);
          par.Write((short)status);
-         hardware.Communication.SendCommand((ushort)MeasurementCommand.SetBaudRateAndStatus, ref par);
+         hardware.Communication.SendCommand((ushort)Command.BTUartConfig, ref par);
       } // SetBaudRateAndStatus
 
             /// <summary>Invoked when connection was established.</summary>

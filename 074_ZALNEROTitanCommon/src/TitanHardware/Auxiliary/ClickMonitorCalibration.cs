@@ -104,14 +104,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 
 		public override int MeasurementId
 		{
-			get { return (int) HardwareMeasurement.ClickMonitor; }
+			get { return (int) ZenveNo.GeneralHardware.Hardware.Measurements.ClickMonitor; }
 		}
 
 		protected override void Start(IStandardCommunication comm, bool commandLogMode)
 		{
 			// The receiver is registered before the device is switched on, so gain events sent
 			// right after start are not missed.
-			comm.SetEventReceiver((ushort) MeasurementEvent.ClickMicrophoneProbe, MicrophoneGainMeasured);
+			comm.SetEventReceiver((ushort) Events.MicrophoneGainClickMonitor, MicrophoneGainMeasured);
 			transducerType = calibrationSetup[OutputTransducer.Probe];
 			if (signal == SignalType.MicrophoneReference)
 			{
@@ -125,7 +125,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 
 		protected override void Stop(IStandardCommunication comm)
 		{
-			comm.RemoveEventReceiver((ushort) MeasurementEvent.ClickMicrophoneProbe);
+			comm.RemoveEventReceiver((ushort) Events.MicrophoneGainClickMonitor);
 			if (running && comm.Connected)
 			{
 				SendCommand(false, false, false);
@@ -195,7 +195,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary
 			parameters.Write(turnOn ? (short) 1 : (short) 0);
 			// The reply is read from the same Parameters object; its first two Int16 values are
 			// skipped here, so callers start reading at the payload.
-			hardware.Communication.SendCommand((ushort) TitanCommand.CmdInAuxGainClickMeasurementStart, ref parameters);
+			hardware.Communication.SendCommand((ushort) Command.SetClickProbetoneLevel, ref parameters);
 			parameters.ReadInt16();
 			parameters.ReadInt16();
 			return parameters;

@@ -48,7 +48,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary {
          // 1-based.
          p.Write((short)ledState);
          p.Write((short)ledNumber);
-         hardware.Communication.SendCommand((ushort)MeasurementCommand.SetLED, ref p);
+         hardware.Communication.SendCommand((ushort)Command.SetPga2500Led, ref p);
       } // SetDiode
    } // class DratelioLedGroup
 } // namespace ZALNERO.Titan.Common.TitanHardware.Auxiliary

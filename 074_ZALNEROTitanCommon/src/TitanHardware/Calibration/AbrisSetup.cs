@@ -203,12 +203,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 			foreach (CalibrationInfo info in calibrationInfos)
 			{
 				Parameters start = GetStartParameters(hwOutput, transType, info);
-				hardware.Communication.SendCommand((ushort)TitanCommand.CmdInAuxCalibrationStartStoppedState, ref start);
+				hardware.Communication.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref start);
 			}
 			// After all start commands, one stop command is sent for the same output with every
 			// other field zero.
 			Parameters stop = GetStopParameters(hwOutput);
-			hardware.Communication.SendCommand((ushort)TitanCommand.CmdInAuxCalibrationStartStoppedState, ref stop);
+			hardware.Communication.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref stop);
 			hardware.Communication.TimeoutHandler = null;
 		}
 
@@ -280,8 +280,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 return;
             }
             IStandardCommunication communication = hardware.Communication;
-            communication.SendCommand((ushort) TitanCommand.CmdInSetCalibrationParameters, ref hlParameters);
-            communication.SendCommand((ushort) TitanCommand.CmdInSetCalibrationParameters, ref splParameters);
+            communication.SendCommand((ushort) Command.SetMaxAndHltosplLevelCalibrationValues, ref hlParameters);
+            communication.SendCommand((ushort) Command.SetMaxAndHltosplLevelCalibrationValues, ref splParameters);
         }
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             parameters.Write((byte)'C');
             parameters.Write((byte)6);
             parameters.Write((byte)19);
-            hardware.Communication.SendCommand((UInt16)Command.BatteryMeter, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.SetInitialsToDs2786, ref parameters);
         }
 
         #endregion

@@ -24,7 +24,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             get 
             {
                 Parameters parameters = new Parameters();
-                hardware.Communication.SendCommand((UInt16)Command.GetDateCalibration, ref parameters);
+                hardware.Communication.SendCommand((UInt16)Command.GetTimeOfCalibration, ref parameters);
 
                 // This fixed default is returned if the electrical date cannot be read.
                 DateTime calibrationDate = new DateTime(1980, 1, 1);

@@ -50,13 +50,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             // Save relies on this receiver to release its wait. Without it, every Save waits the
             // full 10 seconds.
-            hardware.Communication.SetEventReceiver((ushort)Command.FinishedSavingCalibration,
+            hardware.Communication.SetEventReceiver((ushort)Events.CalibrationDataSaved,
                 new NewEventDelegate(CalibrationDataSaved));
         }
 
         public void Disconnect()
         {
-            hardware.Communication.RemoveEventReceiver((ushort)Command.FinishedSavingCalibration);
+            hardware.Communication.RemoveEventReceiver((ushort)Events.CalibrationDataSaved);
         }
 
 
@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             ZenveNo.StandardCommunication.Parameters parameters = new Parameters();
 
-            hardware.Communication.SendCommand((UInt16)Command.ReloadCalibration, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.ReloadCalibrationData, ref parameters);
 
             calibrationSetup.Load();
         }
@@ -125,14 +125,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             ZenveNo.StandardCommunication.Parameters parameters = new Parameters();
             parameters.Write(TitanHardware.WriteRawDate(DateTime.Now));
-            hardware.Communication.SendCommand((UInt16)Command.SetDateCalibration, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.SetTimeOfCalibration, ref parameters);
 
             parameters.Clear();
             parameters.Write((Int16)0);
             parameters.Write((Int16)1);
             // The calibration date is written first. The write request then follows with the
             // values 0 and 1, and the reverse pair 1 and 0 is sent afterwards.
-            hardware.Communication.SendCommand((UInt16)Command.SetEepromWrite, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.LoadFlashWithCalibDataFromDSP, ref parameters);
 
             // The reverse pair is sent after up to 10 seconds whether or not the event arrived. A
             // timeout alone does not throw; only error codes set by CalibrationDataSaved do.
@@ -141,7 +141,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             parameters.Clear();
             parameters.Write((Int16)1);
             parameters.Write((Int16)0);
-            hardware.Communication.SendCommand((UInt16)Command.SetEepromWrite, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.LoadFlashWithCalibDataFromDSP, ref parameters);
 
             if (ErrorCodeSave != ErrorCodeSave.None)
             {
@@ -176,9 +176,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             bootDone = false;
             // Boot DSP with calibration firmware
             Parameters parameters = new Parameters();
-            parameters.Write((byte)DspBootMode.Calibration);
+            parameters.Write((byte)BootProgram.Calibration);
 
-            hardware.Communication.SendCommand((UInt16)Command.ChangeDspBootMode, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.BootDsp, ref parameters);
 
             DateTime timeout = DateTime.Now.AddSeconds(10);
             // Polls every millisecond for up to 10 seconds, then throws.
@@ -197,7 +197,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             parameters.Write((Int16)1);
             parameters.Write((Int16)0);
             // Sends the same 1 and 0 pair that BootDone sends while calibration mode is on.
-            hardware.Communication.SendCommand((UInt16)Command.SetEepromWrite, ref parameters);
+            hardware.Communication.SendCommand((UInt16)Command.LoadFlashWithCalibDataFromDSP, ref parameters);
         }
 
         private void BootDspForImp()
@@ -207,8 +207,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             bootDone = false;
             // Boot DSP with IMP firmware
             Parameters parameters = new Parameters();
-            parameters.Write((byte)DspBootMode.Impedance);
-            hardware.Communication.SendCommand((UInt16)Command.ChangeDspBootMode, ref parameters);
+            parameters.Write((byte)BootProgram.Impedance);
+            hardware.Communication.SendCommand((UInt16)Command.BootDsp, ref parameters);
 
             DateTime timeout = DateTime.Now.AddSeconds(10);
             while ((!bootDone) && (timeout > DateTime.Now))
@@ -235,7 +235,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 parameters.Write((Int16)1);
                 parameters.Write((Int16)0);
 
-                hardware.Communication.SendCommand((UInt16)Command.SetEepromWrite, ref parameters);
+                hardware.Communication.SendCommand((UInt16)Command.LoadFlashWithCalibDataFromDSP, ref parameters);
             }
         }
 

@@ -92,7 +92,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             #endregion
 
             // Configuration
-            string fileLocation = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\Interacoustics\Titan Suite";
+            string fileLocation = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\Evrovex\Titan Suite";
 
             #region Configuration
             // A missing or malformed settings file is wrapped in a new exception that keeps the

@@ -95,7 +95,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             {
                 // The first request may fail; the exception is swallowed and the reply is parsed
                 // anyway, so after a failure the reads below work on whatever pars holds.
-                comm.SendCommand(Command.CalibParamRequest, ref pars);
+                comm.SendCommand((ushort)Command.GetHardwareConfig, ref pars);
             }
             catch (Exception)
             {
@@ -282,7 +282,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             var pars = new Parameters();
             pars.Write((short)status);
-            this.hardware.Communication.SendCommand(Command.ProbeShoulderBox_SelectModeRequest, ref pars);
+            this.hardware.Communication.SendCommand((ushort)Command.SetShoulderBoxModelId, ref pars);
             // The cached status is updated only after SendCommand returns, so a throwing send
             // leaves it unchanged.
             this.shoulderBoxStatus = status;
@@ -318,13 +318,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             pars.Write((short)ConvertTransducerType(transducerType));
             pars.Write((short)cableType);
 
-            this.hardware.Communication.SendCommand(Command.ProgramPlugInModule_InformationRequest, ref pars);
+            this.hardware.Communication.SendCommand((ushort)Command.SetTransducerType, ref pars);
             // After programming, the status is requested explicitly and fed through the event
             // handler, so cached types, cable type and listeners update at once without waiting
             // for a device event.
             pars = new Parameters();
-            this.hardware.Communication.SendCommand(Command.ProbeShoulderBoxStatus_EventInformationRequest, ref pars);
-            this.Event_ProbeShoulderBoxStatus(Command.ProbeShoulderBoxStatus_EventInformationRequest, pars, null, 0);
+            this.hardware.Communication.SendCommand((ushort)Command.GetHardwareAndTransducerConfig, ref pars);
+            this.Event_ProbeShoulderBoxStatus((ushort)Command.GetHardwareAndTransducerConfig, pars, null, 0);
         }
 
         public ShortExtensionCableStatus ShortExtensionCableStatus
@@ -530,7 +530,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             var pars = new Parameters();
             var comm = this.hardware.Communication;
-            comm.SendCommand(Command.ProbeShoulderBox_TransducerWhichIsPluggedInRequest, ref pars);
+            comm.SendCommand((ushort)Command.GetTransducerTypes, ref pars);
             
             // Two leading Int16 values are skipped; the transducer types follow in the order
             // probe, contra, chassis, headset.

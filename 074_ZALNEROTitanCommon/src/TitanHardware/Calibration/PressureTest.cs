@@ -58,7 +58,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     p.Write((short)this.desiredPressure);
                     p.Write((short)this.PumpSpeed);
 
-                    this.comm.SendCommand((ushort)Commands.SetTympPressure2, ref p);
+                    this.comm.SendCommand((ushort)Command.SetTympPressureManual, ref p);
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 StandardCommunication.Parameters p = new StandardCommunication.Parameters();
                 p.Write((ushort)(this.currentSensor));
                 p.Write((ushort)1);
-                comm.SendCommand((ushort)Commands.GetTympPressure, ref p);
+                comm.SendCommand((ushort)Command.GetPressureSensorValue, ref p);
                 // The reply overwrites the request; the reading starts after the two 16-bit fields
                 // written above, at byte offset 4.
                 p.Position = 4;
@@ -132,7 +132,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             get
             {
-                return (int)(Id.PressureTest);
+                return (int)(ZenveNo.GeneralHardware.Hardware.Measurements.PressureTest);
             }
         }        
 
@@ -145,7 +145,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             p.Write((short)1);
             p.Write((short)this.desiredPressure);
             p.Write((short)this.PumpSpeed);
-            comm.SendCommand((ushort)Commands.SetTympPressure2, ref p);
+            comm.SendCommand((ushort)Command.SetTympPressureManual, ref p);
             // The receiver is attached before the status check, so it stays attached if the start
             // throws.
             comm.SetEventReceiver((ushort)ZenveNo.GeneralHardware.StandardCommunicationEvents.TympometerData, GetPressure);
@@ -166,7 +166,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             p.Write((short)0);
             p.Write((short)0);
             p.Write((short)this.PumpSpeed);
-            comm.SendCommand((ushort)Commands.SetTympPressure2, ref p);
+            comm.SendCommand((ushort)Command.SetTympPressureManual, ref p);
             comm.SetEventReceiver((ushort)ZenveNo.GeneralHardware.StandardCommunicationEvents.TympometerData, null);
             running = false;
         }

@@ -109,7 +109,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             p.Write((short)this.frequency);
             p.Write((short)this.dampning);
             p.Write((short)(this.extendedRange ? 1 : 0));
-            this.hardware.Communication.SendCommand((ushort)Commands.StartPureTones, ref p);
+            this.hardware.Communication.SendCommand((ushort)Command.SetPuretoneWithLevel, ref p);
             this.isRunning = true;
         }
 
@@ -122,7 +122,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             p.Write((short)this.frequency);
             p.Write((short)this.dampning);
             p.Write((short)(this.extendedRange ? 1 : 0));
-            this.hardware.Communication.SendCommand((ushort)Commands.StartPureTones, ref p);
+            this.hardware.Communication.SendCommand((ushort)Command.SetPuretoneWithLevel, ref p);
             this.isRunning = false;
         }
 
@@ -142,7 +142,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 StandardCommunication.Parameters p = new StandardCommunication.Parameters();
                 p.Write((short)value);
 
-                this.hardware.Communication.SendCommand((ushort)Commands.ShoulderBoxSettings, ref p);
+                this.hardware.Communication.SendCommand((ushort)Command.SetSBOutputSwitch, ref p);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         public void Save()
         {
             StandardCommunication.Parameters p = new StandardCommunication.Parameters();
-            hardware.Communication.SendCommand((ushort)Calibration.Commands.SaveScreen, ref p);
+            hardware.Communication.SendCommand((ushort)Command.SaveDiaplay, ref p);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     });
             }
 
-            communication.SendCommand((ushort)Calibration.Commands.SetScreenControlMode, ref p);
+            communication.SendCommand((ushort)Command.SetPCConnection, ref p);
             // The handler is cleared after the call, so only this command gets the relaxed wait.
             communication.TimeoutHandler = null;
         }

@@ -61,7 +61,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             param.Write((short)frequency);
             param.Write((short)cavitySize);
             param.Write((short)1);
-            comm.SendCommand((ushort)WellKnownCommands.VolumeCalibration, ref param);
+            comm.SendCommand((ushort)Command.SetVolumeCalibration, ref param);
 
             // The reply comes back in param. Both echoed shorts must be read off before the float,
             // or the result is read from the wrong bytes.
@@ -76,7 +76,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             param.Write((short)frequency);
             param.Write((short)cavitySize);
             param.Write((short)0);
-            comm.SendCommand((ushort)WellKnownCommands.VolumeCalibration, ref param);
+            comm.SendCommand((ushort)Command.SetVolumeCalibration, ref param);
         }
 
         protected override void Stop(IStandardCommunication comm)

@@ -53,16 +53,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             // A leading 1 starts the test and 0 stops it. Stop sends the 0 without a frequency.
             param.Write((short)1);
             param.Write((short)Frequency);
-            comm.SendCommand((ushort)WellKnownCommands.VolumeCalibrationTest, ref param);
+            comm.SendCommand((ushort)Command.TestVolume, ref param);
             // Readings arrive as VolumeMeasurement events and are handled by newVolumeData.
-            comm.SetEventReceiver((ushort)WellKnownEvents.VolumeMeasurement, newVolumeData);
+            comm.SetEventReceiver((ushort)Events.VolumeData, newVolumeData);
         }
 
         protected override void Stop(IStandardCommunication comm)
         {
             Parameters param = new Parameters();
             param.Write((short)0);
-            comm.SendCommand((ushort)WellKnownCommands.VolumeCalibrationTest, ref param);
+            comm.SendCommand((ushort)Command.TestVolume, ref param);
         }
 
         protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version)

@@ -51,7 +51,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
       /// <param name="commandLogMode">True if hardware in command log mode.</param>
       protected override void Start(IStandardCommunication comm, bool commandLogMode) {
          this.comm = comm;
-         comm.SetEventReceiver((ushort)MeasurementCommand.WBStatus, this.Event_NewMeasurement);
+         comm.SetEventReceiver((ushort)Events.WideBandCalibrationData, this.Event_NewMeasurement);
          firstDataSet = true;
          calculatedCalibration = false;
 
@@ -71,7 +71,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             param.Write((short)0x0000);
             param.Write(Convert.ToInt16(shortPressure));
          }
-         comm.SendCommand((ushort)MeasurementCommand.StartWB, ref param);
+         comm.SendCommand((ushort)Command.SetWideBandCalibration, ref param);
       }
 
       /// <summary>Process hardware measurement</summary>
@@ -215,7 +215,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
          tempParams.Write((float)output.TubeDiameter);
          tempParams.Write((float)output.FinalChi);
          tempParams.Write((float)output.FinalErrorRMS);
-         comm.SendCommand((ushort)MeasurementCommand.StartWBCalibData, ref tempParams);
+         comm.SendCommand((ushort)Command.SetWbtCalibData, ref tempParams);
 
          MemoryStream outputStream = new MemoryStream();
          BinaryWriter writer = new BinaryWriter(outputStream);
@@ -232,7 +232,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
          // The stream is rewound so that SendCommand reads the written bytes from the start.
          outputStream.Position = 0;
 
-         comm.SendCommand((ushort)MeasurementCommand.WBCalibDataPart, ref tempParams, outputStream, 0x0800);
+         comm.SendCommand((ushort)Command.WriteBulkToDSP, ref tempParams, outputStream, 0x0800);
 
          // The peak is reset so that the reflectance curve gets its own multiplier.
          maxValue = 0;
@@ -264,7 +264,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
          tempParams.Write((float)output.TubeDiameter);
          tempParams.Write((float)output.FinalChi);
          tempParams.Write((float)output.FinalErrorRMS);
-         comm.SendCommand((ushort)MeasurementCommand.StartWBCalibData, ref tempParams);
+         comm.SendCommand((ushort)Command.SetWbtCalibData, ref tempParams);
 
          MemoryStream outputStream2 = new MemoryStream();
          writer = new BinaryWriter(outputStream2);
@@ -278,7 +278,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
 
          outputStream2.Position = 0;
 
-         comm.SendCommand((ushort)MeasurementCommand.WBCalibDataPart, ref tempParams, outputStream2, 0x0800);
+         comm.SendCommand((ushort)Command.WriteBulkToDSP, ref tempParams, outputStream2, 0x0800);
 
          CalibrationManager manager = new CalibrationManager(hardware);
       }

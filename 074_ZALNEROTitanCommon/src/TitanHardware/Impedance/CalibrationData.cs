@@ -143,7 +143,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             MemoryStream memoryStream = new MemoryStream();
             Parameters parameters = new Parameters();
             parameters.Write(length);
-            hardware.Communication.SendCommand((UInt16)(Command.GetMemoryBlock), ref parameters, memoryStream);
+            hardware.Communication.SendCommand((UInt16)(Command.ReadBulkDataFromDsp), ref parameters, memoryStream);
             xmlData.InnerText = ZenveNo.XmlTools.XmlHelper.ToStringFromHexBinary(memoryStream.GetBuffer(), length);
             // Length records how many bytes actually came back, and Write later reads this value
             // as the declared size.
@@ -175,7 +175,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
                 }
                 Parameters parameters = new Parameters();
                 parameters.Write((short)blockLength);
-                hardware.Communication.SendCommand((UInt16)Command.SetMemoryBlock, ref parameters, memoryStream, blockLength);
+                hardware.Communication.SendCommand((UInt16)Command.WriteBulkToDSP, ref parameters, memoryStream, blockLength);
                 length -= blockLength;
             } while (length > 0);
 
@@ -200,8 +200,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             parameters.Write((UInt16)length);
             hardware.Communication.SendCommand((UInt16)(command), ref parameters);
             LoadMemoryBlock(xmlData);
-            // Command.None means no closing command is sent.
-            if (endCommand != Command.None)
+            // Command.Ping means no closing command is sent.
+            if (endCommand != Command.Ping)
             {
                 parameters.Clear();
                 hardware.Communication.SendCommand((UInt16)endCommand, ref parameters);

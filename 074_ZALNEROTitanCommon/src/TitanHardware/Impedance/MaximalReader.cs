@@ -64,11 +64,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         /// The event is raised only on reconnection. A disconnection only sets the flag, and
         /// GetMaximal then yields nothing for the probe.
         /// </summary>
-        private void ProbeStatusChanged(ProbeStatus probeStatus)
+        private void ProbeStatusChanged(ZenveNo.GeneralHardware.Auxiliary.ProbeStatus probeStatus)
         {
             if (probeDisconnected == true)
             {
-                if (probeStatus != ProbeStatus.NotConnected)
+                if (probeStatus != ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.NotConnected)
                 {
                     probeDisconnected = false;
                     if (NewMaximalsAvailebel!= null)
@@ -77,7 +77,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             }
             else
             {
-                if (probeStatus == ProbeStatus.NotConnected)
+                if (probeStatus == ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.NotConnected)
                     probeDisconnected = true;
             }
         }

@@ -4,7 +4,6 @@ using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.StandardCommunication;
-using ZALNERO.Titan.Common.StandardCommunicationCommandsTitan;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance
 {
@@ -128,14 +127,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
       {
         useIntegrationInReflexdetection = value
           ? UseIntegrationInReflexDetection.ReflexArea
-          : UseIntegrationInReflexDetection.Instant;
+          : UseIntegrationInReflexDetection.ReflexBox;
       }
     }
 
     public bool PumpActiveBetweenreflexes
     {
       get { return pumpActiveBetweenreflexes == PumpActiveBetweenReflexes.PressureAdjust; }
-      set { pumpActiveBetweenreflexes = value ? PumpActiveBetweenReflexes.PressureAdjust : PumpActiveBetweenReflexes.Off; }
+      set { pumpActiveBetweenreflexes = value ? PumpActiveBetweenReflexes.PressureAdjust : PumpActiveBetweenReflexes.NoPressureAdjust; }
     }
 
     public ReflexStimulusType StimulusType
@@ -164,7 +163,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
     public bool PressureCompensation
     {
       get { return !(pressureCompensation == PressureDriftCompensation.None); }
-      set { pressureCompensation = value ? PressureDriftCompensation.LeakageCompensation : PressureDriftCompensation.None; }
+      set { pressureCompensation = value ? PressureDriftCompensation.Pressure : PressureDriftCompensation.None; }
     }
 
     public IMultiReflexDisplay DisplayOptions

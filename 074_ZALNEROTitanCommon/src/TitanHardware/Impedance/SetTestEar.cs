@@ -23,7 +23,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             parameters.Write((short)ear);
             ICommunicationControl commControl = (ICommunicationControl)hardware;
             if (commControl.Communication != null && hardware.Connected == true)
-                commControl.Communication.SendCommand(Command.SetTestEar, ref parameters);
+                commControl.Communication.SendCommand((ushort)Command.SetTestEar, ref parameters);
         }
         
 

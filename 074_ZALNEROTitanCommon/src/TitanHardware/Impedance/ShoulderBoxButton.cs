@@ -16,7 +16,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         /// </summary>
         public void Connect()
         {
-            hardware.Communication.SetEventReceiver(Events.ShoulderBoxButtonPressed, Event_ShoulderBoxButtonPushed);
+            hardware.Communication.SetEventReceiver((ushort)Events.ShoulderBoxPushButton, Event_ShoulderBoxButtonPushed);
         }
 
         #endregion

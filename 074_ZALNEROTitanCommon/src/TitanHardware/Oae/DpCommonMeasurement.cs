@@ -14,7 +14,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
     /// Common base for DpGram and DpLevel
     /// </summary>
     // ReSharper disable once InconsistentNaming
-    internal class DpCommonMeasurement : MeasurementBase
+    internal abstract class DpCommonMeasurement : MeasurementBase
     {
         #region Fields
 
@@ -351,7 +351,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 
             // This raise is applied only when no failure bit is set, so a failed point can still
             // report a reliability below its target.
-            if (calReliability < point.ReliabilityPercentage && result.FailedCriteria == DPCriteria.Undefined)
+            if (calReliability < point.ReliabilityPercentage && result.FailedCriteria == DPCriteria.None)
             {
                 // If we're showing reliability in the graph - make sure that it is never less than indicated in ExecutionPoint
                 calReliability = point.ReliabilityPercentage;
@@ -476,6 +476,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         public void DeleteMeasurePoints()
         {
             ExecutionPoints.Clear();
+        }
+
+        /// <summary>
+        /// Stops the run and tells the listeners that it was shut down, with no result to show.
+        /// </summary>
+        public void ShutDownMeasurement()
+        {
+            Stop();
+            InvokeEndMeasurement(TestStatusType.ShutDownHidden);
         }
 
         public void PauseMeasurement()
@@ -751,25 +760,25 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
                 var probeTipLosst = (resultFromHW & 0x0020) == 0x0020;
                 var snRelCriterion = (resultFromHW & 0x0040) == 0x0040;
 
-                FailedCriteria = DPCriteria.Undefined;
+                FailedCriteria = DPCriteria.None;
                 if (snRelCriterion)
                 {
-                    FailedCriteria |= DPCriteria.DpLevel;
+                    FailedCriteria |= DPCriteria.SignalNoiseRelation;
                 }
 
                 if (colsNok)
                 {
-                    FailedCriteria |= DPCriteria.F2Level;
+                    FailedCriteria |= DPCriteria.MinimumLevel;
                 }
 
                 if (earphoneFault)
                 {
-                    FailedCriteria |= DPCriteria.NoiseFloor;
+                    FailedCriteria |= DPCriteria.DpStability;
                 }
 
                 if (probeTipLosst)
                 {
-                    FailedCriteria |= DPCriteria.ReliabilityCheck;
+                    FailedCriteria |= DPCriteria.Reliability;
                 }
             }
 

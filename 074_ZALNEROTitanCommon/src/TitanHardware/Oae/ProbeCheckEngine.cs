@@ -12,7 +12,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
     /// Holds the probe check type and a first-run flag. The listen and data-ready steps have no
     /// body.
     /// </summary>
-    internal class ProbeCheckEngine : MeasurementBase
+    internal abstract class ProbeCheckEngine : MeasurementBase
     {
         private bool firstRun;
 

@@ -102,7 +102,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             p.Write((short)0);
             p.Write((int)0x5555);
             Stopwatch sw = new Stopwatch();
-            hardware.Communication.SetEventReceiver((ushort)Events.FormatSDCOk, new ZenveNo.StandardCommunication.NewEventDelegate(WaitForFormatToFinish));
+            hardware.Communication.SetEventReceiver((ushort)Events.FormateringFinished, new ZenveNo.StandardCommunication.NewEventDelegate(WaitForFormatToFinish));
             // The extra-time handler lets the command wait 25 s more for an acknowledge before
             // giving up.
             hardware.Communication.TimeoutHandler = new ZenveNo.StandardCommunication.TimeoutHandlerDelegate(AdditionalTimeHandler);
@@ -136,7 +136,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         {
             isFormatFinished = true;
             // Unregisters itself so the event fires this handler once per format.
-            hardware.Communication.SetEventReceiver((ushort)Events.FormatSDCOk, null);
+            hardware.Communication.SetEventReceiver((ushort)Events.FormateringFinished, null);
         }
 
         // stores the files of the dataCard in the specified directory

@@ -4,7 +4,6 @@ using System.IO;
 using System.Globalization;
 
 using ZenveNo.GeneralHardware;
-using ZALNERO.Titan.Common.TitanHardware.SetupDataObjects;
 using ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.Logic.Tools;
 using System.Xml;

@@ -477,7 +477,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         {
             // Each session gets a copy of the protocol, so later edits do not touch the shared
             // setup.
-            SyncSession syncSession = new SyncSession(protocol.Clone(), side);
+            SyncSession syncSession = new SyncSession((Protocol)protocol.Clone(), side);
 
             foreach (XmlElement testElement in XmlHelper.SelectNodes(element, "Test"))
             {

@@ -450,6 +450,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
         {
             get { return 524289; }
         }
+
+        public override bool GetFeatureSupported(string name)
+        {
+            return true;
+        }
+
+        public override Type GetInterfaceType
+        {
+            get { return typeof(ITEOAEMeasurement); }
+        }
        
         /// <summary>
         /// In command-log mode the graph and band setup are also sent, ahead of Setup2 and Setup.

@@ -17,7 +17,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         private const double ReferenceLevel = 105;
 
         private double calibrationValue;
-        private readonly TitanHardware.Calibration.CalibrationNorms calibrationNorms;
+        private readonly Common.TitanHardware.Calibration.CalibrationNorms calibrationNorms;
         private ErrorRange calibrationErrorRange;
 
         #region Events
@@ -32,7 +32,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         public ProbeSpeakerCalibration(IHardware hardware)
             : base(hardware)
         {
-            this.calibrationNorms = TitanHardware.Calibration.CalibrationNorms.Instance;
+            this.calibrationNorms = Common.TitanHardware.Calibration.CalibrationNorms.Instance;
         }
 
         #region IProbeCalibration-Members
@@ -78,7 +78,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
                 p.Write(Convert.ToInt16((ReferenceLevel - value) * 10));
                 p.Write((short)0);
                 p.Write((short)1);
-                this.hardware.Communication.SendCommand((ushort)Commands.GetVIGT0dB, ref p);
+                this.hardware.Communication.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref p);
 
                 ErrorRange errorRange = ErrorRange.None;
                 double rangeNorm = 0;
@@ -119,7 +119,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             p.Write(Convert.ToInt16((ReferenceLevel - this.calibrationValue) * 10));
             p.Write((short)1);
             p.Write((short)1);
-            this.hardware.Communication.SendCommand((ushort)Commands.GetVIGT0dB, ref p);
+            this.hardware.Communication.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref p);
             
             // The first three reply shorts are skipped; the gain follows as a float.
             p.ReadInt16();
@@ -197,7 +197,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             get
             {
-                return (int)(Id.ProbeSpeakerCalibration);
+                return (int)(ZenveNo.GeneralHardware.Hardware.Measurements.ProbeSpeakerCalibration);
             }
         }
                
@@ -209,7 +209,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             p.Write((short)0);
             p.Write((short)0);
             p.Write((short)1);
-            comm.SendCommand((ushort)Commands.GetVIGT0dB, ref p);
+            comm.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref p);
 
             p.ReadInt16();
             p.ReadInt16();            
@@ -244,7 +244,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
                 p.Write((short)0);
                 p.Write((short)0);
                 p.Write((short)0);
-                comm.SendCommand((ushort)Commands.GetVIGT0dB, ref p);
+                comm.SendCommand((ushort)Command.SetProbeToneAndMicLevelCalibration, ref p);
             }
         }
 

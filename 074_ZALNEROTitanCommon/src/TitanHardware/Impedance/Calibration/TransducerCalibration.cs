@@ -130,7 +130,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             get
             {
-                return (int)(Id.TransducerCalibration);
+                return (int)(ZenveNo.GeneralHardware.Hardware.Measurements.TransducerCalibration);
             }
         }
         
@@ -216,8 +216,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
 
         private StandardCommunication.Parameters GetParameters(bool throwException)
         {
-            var typeToSend = TitanHardware.Calibration.ImpedanceSetup.ToHardwareType(this.transducerType);
-            if (typeToSend == HwTransducerType.NoTrans || typeToSend == HwTransducerType.Unknown)
+            var typeToSend = Common.TitanHardware.Calibration.ImpedanceSetup.ToHardwareType(this.transducerType);
+            if (typeToSend == HwTransducerType.Undefined || typeToSend == HwTransducerType.Unknown)
             {
                 if (throwException)
                 {
@@ -226,7 +226,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             }
             StandardCommunication.Parameters p = new StandardCommunication.Parameters();
             p.Write((short)typeToSend);
-            p.Write((short)TitanHardware.Calibration.ImpedanceSetup.ToHardwareOutput(this.output));
+            p.Write((short)Common.TitanHardware.Calibration.ImpedanceSetup.ToHardwareOutput(this.output));
             p.Write((short)GetStimulusParameter());
             // The level is truncated to tenths of a dB, so 85.27 becomes 852.
             p.Write((short)(CalibrationLevel * 10d));
@@ -258,13 +258,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
         {
             switch (this.Signal)
             {
-                case SignalType.NarrowBandNoise: return (ushort)Commands.SetTransducerAMP0dBContinuous;
-                case SignalType.Tone: return (ushort)Commands.SetTransducerAMP0dBTones;
+                case SignalType.NarrowBandNoise: return (ushort)Command.SetNarrowBandNoiseLevelCalibration;
+                case SignalType.Tone: return (ushort)Command.SetPureToneLevelCalibration;
                 
                 case SignalType.LowPass :
                 case SignalType.HighPass :
                 case SignalType.Wideband :
-                    return (ushort)Commands.SetTransducerAMP0dBSignals;
+                    return (ushort)Command.SetNoiseAndOtherStimulusLevelCalibration;
             }
             throw new ArgumentException();
         }

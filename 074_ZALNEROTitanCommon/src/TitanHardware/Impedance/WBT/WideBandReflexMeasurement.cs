@@ -8,7 +8,7 @@ using ZenveNo.GeneralHardware.Impedance.WBT;
 using ReflexType = ZenveNo.GeneralHardware.Impedance.WBT.ReflexType;
 using ReflexStartDelegate = ZenveNo.GeneralHardware.Impedance.WBT.ReflexStartDelegate;
 using EndOfSubReflexDelegate = ZenveNo.GeneralHardware.Impedance.WBT.EndOfSubReflexDelegate;
-using ZALNERO.Titan.Common.TitanHardware.Measurement.Impedance;
+using ZenveNo.GeneralHardware.Hardware;
 namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 {
     class WideBandReflexMeasurement : MeasurementBase, IWideBandReflexMeasurement
@@ -139,7 +139,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
         
         public override Type GetInterfaceType
         {
-            get { return typeof(IWideBandAbsorbanceMeasurement); }
+            get { return typeof(IWideBandReflexMeasurement); }
+        }
+
+        /// <summary>
+        /// Wide-band tests are not kept on the device, so there is no stored record to read.
+        /// </summary>
+        protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version)
+        {
+            throw new NotSupportedException("The method or operation is not supported.");
         }
 
         /// <summary>

@@ -201,6 +201,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             get { return typeof(IWideBandTympMeasurement); }
         }
 
+        public override bool GetFeatureSupported(string name)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Wide-band tests are not kept on the device, so there is no stored record to read.
+        /// </summary>
+        protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version)
+        {
+            throw new NotSupportedException("The method or operation is not supported.");
+        }
+
         /// <summary>
         /// Called when the measuremtn need to be started
         /// </summary>

@@ -5,7 +5,6 @@ using ZenveNo.GeneralHardware.OAE;
 using ZenveNo.GeneralHardware.OAE.Calibration;
 using ZenveNo.StandardCommunication;
 using ZenveNo.StandardCommunication.Tools;
-using ZALNERO.Titan.Common.TitanHardware.Attributes;
 using ZALNERO.Titan.Common.TitanHardware.Calibration;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
@@ -141,7 +140,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 			pars.Write((short)CalResFlags.EarSimulator);
 			pars.Write((short)(max * 10));
 			pars.Write((short)1);
-			this.hardware.Communication.SendCommand((ushort)IoCommands.CalibrationAndResults, ref pars);
+			this.hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref pars);
 			
 			// The reply repeats four leading words before the gain; they are read only to reach
 			// it.
@@ -220,7 +219,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 		protected override void Start(IStandardCommunication comm, bool commandLogMode)
 		{
 			// Make sure we receive these events.
-			comm.SetEventReceiver((ushort)IoEvents.CalibrationAndResults, new NewEventDelegate(MicrophoneGainMeasured));
+			comm.SetEventReceiver((ushort)Events.MicrophoneGainDpoae, new NewEventDelegate(MicrophoneGainMeasured));
 
 			var calibrationInfo = standard.GetCalibrationInfo(transducerType, output, signal, frequency);
 
@@ -235,7 +234,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 			}
 
 			Parameters pars = GetParametersOnOff(1);
-			comm.SendCommand((ushort)IoCommands.CalibrationAndResults, ref pars);
+			comm.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref pars);
 			
 			pars.ReadInt16();
 			pars.ReadInt16();
@@ -268,12 +267,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 		{
 			// The event receiver is removed even when the device is gone; the off command is sent
 			// only while running and connected.
-			comm.RemoveEventReceiver((ushort)IoEvents.CalibrationAndResults);
+			comm.RemoveEventReceiver((ushort)Events.MicrophoneGainDpoae);
 
 			if (running && comm.Connected)
 			{
 				Parameters pars = GetParametersOnOff(0);
-				comm.SendCommand((ushort)IoCommands.CalibrationAndResults, ref pars);
+				comm.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref pars);
 			}
 		}
 
@@ -330,7 +329,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 			pars.Write((short)(max * 10.0));
 			pars.Write((short)1);
 
-			hardware.Communication.SendCommand((ushort)IoCommands.CalibrationAndResults, ref pars);
+			hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref pars);
 		}
 
 		#endregion

@@ -540,7 +540,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
             /// <summary>
             /// The bits are: 0x01 found, 0x02 residual noise, 0x04 timeout flag, 0x08
             /// residual-noise failure, 0x10 time elapsed, 0x20 broken probe, and 0x40 DP value. A
-            /// result of 0 leaves only NoDpFound.
+            /// result of 0 leaves no failed criterion.
             /// </summary>
             public TestPointResult(int resultFromHW)
             {
@@ -552,12 +552,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                 var brokenProbe = (resultFromHW & 0x20) == 0x20;
                 var dpvalue = (resultFromHW & 0x40) == 0x40;
 
-                FailedCriteria = DPCriteria.NoDpFound;
+                FailedCriteria = DPCriteria.None;
                 //if any other bit than TIMEOUT fails - thes goes first down the failed criteria
-                if (dpvalue) FailedCriteria |= DPCriteria.SuffHi;
-                if (resnoise) FailedCriteria |= DPCriteria.ResNoise;
-                if (timeout) FailedCriteria |= DPCriteria.TimeElapsed;
-                if (brokenProbe) FailedCriteria |= DPCriteria.UnstableSignal;
+                if (dpvalue) FailedCriteria |= DPCriteria.SignalNoiseRelation;
+                if (resnoise) FailedCriteria |= DPCriteria.MinimumLevel;
+                if (timeout) FailedCriteria |= DPCriteria.DpStability;
+                if (brokenProbe) FailedCriteria |= DPCriteria.Reliability;
             }
         }
 
@@ -657,9 +657,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
         {
         }
 
+        /// <summary>
+        /// Stops the run; Stop tells the listeners that it was shut down (ShutDownHidden).
+        /// </summary>
         public void ShutDownMeasurement()
         {
-            throw new NotImplementedException();
+            Stop();
         }
 
         public void DisengageTimer()
@@ -688,7 +691,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
 
         public void DeleteMeasurePoints()
         {
-            throw new NotImplementedException();
+            ExecutionPoints.Clear();
         }
 
         public void PauseMeasurement()

@@ -30,7 +30,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                     F2F1Ratio = F2F1Ratio,
                     SignalNoiseRelation = point.SignalNoiseRelation,
                     Stability = point.Stability,
-                    TestSequence = (ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.ItemToItem : ExecutionPoint.Sequence.Start),
+                    TestSequence = (ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.AddPoint : ExecutionPoint.Sequence.NewSequence),
                     PointType = ExecutionPoint.Type.DPGram,
                     DpBin = (int)((2.0f * (point.F2 / F2F1Ratio) - point.F2) / FftBins.BIN_RESOLUTION),
                     F1Bin = (int)(point.F2 / F2F1Ratio / FftBins.BIN_RESOLUTION),

@@ -28,7 +28,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                 ReliabilityPercentage = Reliability,
                 SignalNoiseRelation = point.SignalNoiseRelation,
                 Stability = point.Stability,
-                TestSequence = (ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.ItemToItem : ExecutionPoint.Sequence.Start),
+                TestSequence = (ExecutionPoints.Count > 0 ? ExecutionPoint.Sequence.AddPoint : ExecutionPoint.Sequence.NewSequence),
                 PointType = ExecutionPoint.Type.DPIO,
                 DpBin = (int)((2.0f * (F2 / F2F1Ratio) - F2) / FftBins.BIN_RESOLUTION),
                 F1Bin = (int)(F2 / F2F1Ratio / FftBins.BIN_RESOLUTION),

@@ -10,7 +10,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
     /// Simulated reflex decay test that plays back two stored reflex traces, switching between them
     /// on each run.
     /// </summary>
-    class DecayMeasurement : MeasurementBase, IDecayMeasurement
+    class DecayMeasurement : Simulated.MeasurementBase, IDecayMeasurement
     {
         #region Miembros privados
 
@@ -51,7 +51,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             : base(hardware)
         {
             SetData();
-            DisplayOptions = new TitanHardware.Impedance.ReflexDisplay();
+            DisplayOptions = new Common.TitanHardware.Impedance.ReflexDisplay();
         }
 
         private void SetData()

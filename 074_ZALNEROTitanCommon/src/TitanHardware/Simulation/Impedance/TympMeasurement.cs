@@ -12,7 +12,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
     /// <summary>
     /// Dummy tymp audiometry measurement class.
     /// </summary>
-    internal class TympMeasurement : MeasurementBase, ITympMeasurement
+    internal class TympMeasurement : Simulated.MeasurementBase, ITympMeasurement
     {
         /// <summary>
         /// Test pressures used for the dummy measurement.
@@ -90,7 +90,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 
         public override int MeasurementId
         {
-            get { return (int)HardwareIdentifier.Tymp; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.Tymp; }
         }
 
         public override Type GetInterfaceType
