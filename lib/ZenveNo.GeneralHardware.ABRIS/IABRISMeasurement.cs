@@ -14,6 +14,12 @@ namespace ZenveNo.GeneralHardware.ABRIS
 
         event OnMessageDelegate onMessage;
 
+        /// <summary>
+        /// The progress of the test (its response and residual noise) and each ear's pass as it is
+        /// reached.
+        /// </summary>
+        event OnDataReadyDelegate onDataReady;
+
         event OnRawDataDelegate onRawData;
 
         event OnEndTestDelegate onEndTest;

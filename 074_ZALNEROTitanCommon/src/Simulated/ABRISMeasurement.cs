@@ -27,7 +27,7 @@ namespace ZALNERO.Titan.Common.Simulated
         private SignalType stimulitype = SignalType.STG6_Barn;
         private bool showOutputAsCurve = true;
         private bool showNoiseAsCurve = true;
-        private int timeout;
+        private int timeout = 120;
         private StreamReader sMonitorReader;
         private StreamReader sTestReader;
         private bool runSimulation = true;

@@ -49,7 +49,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         /// <summary>
         /// Residual noise of a single sweep in the A and B buffers (mPa).
         /// </summary>
-        private const double SweepNoise = 4.0;
+        private const double SweepNoise = 1.0;
 
         private const int PassResult = 0x2000;
         private const int ReferResult = 0x0001;
@@ -380,7 +380,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
             for (int i = 0; i < frequencies.Length; i++)
             {
                 double x = (t - delays[i]) / (delays[i] / 2);
-                response += 0.3 * Math.Exp(-x * x) * Math.Sin(2 * Math.PI * frequencies[i] * t / 1000);
+                response += 0.5 * Math.Exp(-x * x) * Math.Sin(2 * Math.PI * frequencies[i] * t / 1000);
             }
             return response;
         }

@@ -1,0 +1,44 @@
+using System.Threading;
+using Xunit;
+using ZALNERO.Titan.Common.TitanHardware;
+using ZenveNo.GeneralHardware;
+using ZenveNo.GeneralHardware.OAE;
+
+namespace Tests.Device
+{
+    /// <summary>
+    /// DPOAE family (DP-gram, DP-IO) on the simulated hardware, replaying the installed noise
+    /// recording.
+    /// </summary>
+    public class DpoaeTests
+    {
+        [Fact]
+        public void SimulatedDpGramFindsTheDpAndEnds()
+        {
+            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+            hardware.Connect(0);
+            var dpGram = hardware.CreateMeasurement<IDpGramMeasurement>();
+            dpGram.F2F1Ratio = 1.22;
+            dpGram.L1 = 65;
+            dpGram.L1L2Relation = 10;
+            dpGram.MaxTestTime = 20;
+            dpGram.SimulationPass = true;
+            dpGram.AddMeasurePoint(new DPGramPoint { F2 = 2000, SignalNoiseRelation = 6 });
+
+            int frames = 0;
+            int endStatus = -1;
+            var ended = new ManualResetEvent(false);
+            dpGram.DataReady += delegate { frames++; };
+            dpGram.EndMeasurement += status =>
+            {
+                endStatus = status;
+                ended.Set();
+            };
+            dpGram.Start();
+
+            Assert.True(ended.WaitOne(25000));
+            Assert.True(frames > 5);
+            Assert.Equal((int)TestStatusType.ShutDownShown, endStatus);
+        }
+    }
+}
