@@ -56,7 +56,7 @@ namespace ZALNERO.Titan.CalibrationTitan
             UpdateTitle();
 
             TitanHwCreator.DataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Evrovex\\Titan Suite\\";
-            realHardware = TitanHwCreator.CreateHardware(PcConnectionType.UsbHid);
+            realHardware = TitanHwCreator.CreateHardware(PcConnectionType.PcControlled);
             simulatedHardware = TitanHwCreator.CreateSimulatedHardware();
             // Both instances are subscribed once here, so switching between them in
             // ChangeHardwareType needs no resubscription.

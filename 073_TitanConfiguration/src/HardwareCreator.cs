@@ -11,7 +11,7 @@ namespace TitanConfiguration
             {
                 // Only HardwareId.None is accepted, which is the value
                 // TitanConfiguration.HardwareID returns; it always opens the device over USB.
-                case HardwareId.None: return TitanHwCreator.CreateHardware(PcConnectionType.USB);
+                case HardwareId.None: return TitanHwCreator.CreateHardware(PcConnectionType.PcControlled);
                 default:
                     // Any other id fails fast rather than falling back to a default device.
                     throw new System.ArgumentException("Unsupported hardwareId");

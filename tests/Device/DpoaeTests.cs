@@ -15,30 +15,33 @@ namespace Tests.Device
         [Fact]
         public void SimulatedDpGramFindsTheDpAndEnds()
         {
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            hardware.Connect(0);
-            var dpGram = hardware.CreateMeasurement<IDpGramMeasurement>();
-            dpGram.F2F1Ratio = 1.22;
-            dpGram.L1 = 65;
-            dpGram.L1L2Relation = 10;
-            dpGram.MaxTestTime = 20;
-            dpGram.SimulationPass = true;
-            dpGram.AddMeasurePoint(new DPGramPoint { F2 = 2000, SignalNoiseRelation = 6 });
-
-            int frames = 0;
-            int endStatus = -1;
-            var ended = new ManualResetEvent(false);
-            dpGram.DataReady += delegate { frames++; };
-            dpGram.EndMeasurement += status =>
+            using (new ProgramData(Simulation.DataFolder))
             {
-                endStatus = status;
-                ended.Set();
-            };
-            dpGram.Start();
+                IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                var dpGram = hardware.CreateMeasurement<IDpGramMeasurement>();
+                dpGram.F2F1Ratio = 1.22;
+                dpGram.L1 = 65;
+                dpGram.L1L2Relation = 10;
+                dpGram.MaxTestTime = 20;
+                dpGram.SimulationPass = true;
+                dpGram.AddMeasurePoint(new DPGramPoint { F2 = 2000, SignalNoiseRelation = 6 });
 
-            Assert.True(ended.WaitOne(25000));
-            Assert.True(frames > 5);
-            Assert.Equal((int)TestStatusType.ShutDownShown, endStatus);
+                int frames = 0;
+                int endStatus = -1;
+                var ended = new ManualResetEvent(false);
+                dpGram.DataReady += delegate { frames++; };
+                dpGram.EndMeasurement += status =>
+                {
+                    endStatus = status;
+                    ended.Set();
+                };
+                dpGram.Start();
+
+                Assert.True(ended.WaitOne(25000));
+                Assert.True(frames > 5);
+                Assert.Equal((int)TestStatusType.ShutDownShown, endStatus);
+            }
         }
     }
 }

@@ -15,25 +15,28 @@ namespace Tests.Device
         [Fact]
         public void SimulatedProbeIsFoundInTheEar()
         {
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            hardware.Connect(0);
-            var monitor = hardware.GetInterface<IProbeStatusMonitor>();
-
-            var statuses = new List<ProbeStatus>();
-            var inEar = new ManualResetEvent(false);
-            monitor.ProbeStatusEvent += status =>
+            using (new ProgramData(Simulation.DataFolder))
             {
-                lock (statuses) statuses.Add(status);
-                if (status == ProbeStatus.ProbeTipInEar) inEar.Set();
-            };
-            monitor.Start();
-            bool found = inEar.WaitOne(2000);
-            monitor.Stop();
+                IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                var monitor = hardware.GetInterface<IProbeStatusMonitor>();
 
-            Assert.True(found);
-            Assert.Equal(ProbeStatus.DetectingStimulus, statuses[0]);
-            Assert.True(monitor.ProbeConnected);
-            Assert.False(monitor.IsRunning);
+                var statuses = new List<ProbeStatus>();
+                var inEar = new ManualResetEvent(false);
+                monitor.ProbeStatusEvent += status =>
+                {
+                    lock (statuses) statuses.Add(status);
+                    if (status == ProbeStatus.ProbeTipInEar) inEar.Set();
+                };
+                monitor.Start();
+                bool found = inEar.WaitOne(2000);
+                monitor.Stop();
+
+                Assert.True(found);
+                Assert.Equal(ProbeStatus.DetectingStimulus, statuses[0]);
+                Assert.True(monitor.ProbeConnected);
+                Assert.False(monitor.IsRunning);
+            }
         }
     }
 }

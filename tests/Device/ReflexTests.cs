@@ -15,28 +15,31 @@ namespace Tests.Device
         [Fact]
         public void SimulatedReflexGrowsWithTheStimulusLevel()
         {
-            IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
-            hardware.Connect(0);
-            var reflex = hardware.CreateMeasurement<IReflexMeasurement>();
-            reflex.StartLevel = 90;
-            reflex.MaxLevel = 100;
-            reflex.LevelIncrement = 5;
-            reflex.OnTime = 250;
+            using (new ProgramData(Simulation.DataFolder))
+            {
+                IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                var reflex = hardware.CreateMeasurement<IReflexMeasurement>();
+                reflex.StartLevel = 90;
+                reflex.MaxLevel = 100;
+                reflex.LevelIncrement = 5;
+                reflex.OnTime = 250;
 
-            var levels = new List<double>();
-            var detected = new List<bool>();
-            int samples = 0;
-            var ended = new ManualResetEvent(false);
-            reflex.ReflexStart += (level, pressure) => levels.Add(level);
-            reflex.NewMeasurement += (time, impedance, level, pressure) => samples++;
-            reflex.EndOfSubReflex += (found, mean, deviation) => detected.Add(found);
-            reflex.EndMeasurement += code => ended.Set();
-            reflex.Start();
+                var levels = new List<double>();
+                var detected = new List<bool>();
+                int samples = 0;
+                var ended = new ManualResetEvent(false);
+                reflex.ReflexStart += (level, pressure) => levels.Add(level);
+                reflex.NewMeasurement += (time, impedance, level, pressure) => samples++;
+                reflex.EndOfSubReflex += (found, mean, deviation) => detected.Add(found);
+                reflex.EndMeasurement += code => ended.Set();
+                reflex.Start();
 
-            Assert.True(ended.WaitOne(10000));
-            Assert.Equal(new double[] { 90, 95, 100 }, levels);
-            Assert.Equal(new[] { false, true, true }, detected);
-            Assert.True(samples > 3 * 30);
+                Assert.True(ended.WaitOne(10000));
+                Assert.Equal(new double[] { 90, 95, 100 }, levels);
+                Assert.Equal(new[] { false, true, true }, detected);
+                Assert.True(samples > 3 * 30);
+            }
         }
     }
 }

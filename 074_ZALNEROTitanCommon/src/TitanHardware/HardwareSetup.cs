@@ -70,9 +70,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             valueTypes.Add("DSPVersion", DSPVersion.GetType());
             valueTypes.Add("HardwareVersion", hardwareVersion.GetType());
             valueTypes.Add("FirmwareVersion", firmwareVersion.GetType());
-            // This key is spelled differently from the indexer's "mcuFirmwareDateTime", so looking
-            // up this name in the indexer throws.
-            valueTypes.Add("mvuFirmwareDateTime", mcuFirmwareDateTime.GetType());
+            valueTypes.Add("mcuFirmwareDateTime", mcuFirmwareDateTime.GetType());
             valueTypes.Add("dspFirmwareDateTime", dspFirmwareDateTime.GetType());
 
             

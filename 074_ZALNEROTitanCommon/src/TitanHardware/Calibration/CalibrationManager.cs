@@ -73,8 +73,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             if (generalHardware != null)
             {
-                // Over USB the flag is stored but the DSP is not rebooted.
-                if (generalHardware.ConnectionType == ConnectionType.Usb)
+                // Over USB the flag is stored but the DSP is not rebooted; the simulated hardware
+                // has no DSP to reboot (its IBoot only records the group).
+                if (generalHardware.ConnectionType == ConnectionType.Usb ||
+                    generalHardware.ConnectionType == ConnectionType.Simulated)
                 {
                     return;
                 }
