@@ -8,7 +8,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 {
 	/// <summary>
 	/// Exposes one LED group and one single diode; all colour and flash settings go to the device
-	/// as a single SetDiode command.
+	/// as a single SetProbeLed command.
 	/// </summary>
 	internal class LedControl : ILedControl
 	{

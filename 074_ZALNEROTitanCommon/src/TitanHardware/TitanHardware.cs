@@ -429,7 +429,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
         #region IBoot
 
         /// <summary>
-        /// Boots the signal processor with the program of the module's measurement group.
+        /// Boots the signal processor with the program of the module's measurement group; the
+        /// external group (the calibration pages) gets the calibration program.
         /// </summary>
         public void Boot(MeasurementGroup measurementGroup)
         {
@@ -440,6 +441,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 case MeasurementGroup.MS: program = BootProgram.ABRIS; break;
                 case MeasurementGroup.OAE: program = BootProgram.OAE; break;
                 case MeasurementGroup.TEOAE: program = BootProgram.TEOAE; break;
+                case MeasurementGroup.External: program = BootProgram.Calibration; break;
                 default: throw new ArgumentOutOfRangeException("measurementGroup");
             }
 

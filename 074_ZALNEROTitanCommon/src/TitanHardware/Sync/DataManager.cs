@@ -116,7 +116,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 // wait for dataCardOk event
                 while (sw.ElapsedMilliseconds < 180 * 1000)
                 {
-                    // Busy-waits for the FormatSDCOk event, which sets isFormatFinished from the
+                    // Busy-waits for the FormateringFinished event, which sets isFormatFinished from the
                     // communication thread; the limit is 3 minutes.
                     if (isFormatFinished)
                         return;

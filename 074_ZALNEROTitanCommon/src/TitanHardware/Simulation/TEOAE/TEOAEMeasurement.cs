@@ -236,11 +236,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         /// </summary>
         public void Extend()
         {
+            hardware.RunningMeasurement = this;
             lock (this)
             {
                 running = true;
             }
-            hardware.RunningMeasurement = this;
             // The ear was switched for the next run when the test ended; the extension goes on
             // with the same ear.
             emissionPresent = !emissionPresent;
