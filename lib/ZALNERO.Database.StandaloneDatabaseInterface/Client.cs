@@ -182,6 +182,14 @@ namespace ZALNERO.Database.StandaloneDatabaseInterface
         }
 
         /// <summary>
+        /// A new session of this client, created now.
+        /// </summary>
+        public ISession NewSession(string sessionName, ModuleId module)
+        {
+            return NewSession(sessionName, module, DateTime.Now);
+        }
+
+        /// <summary>
         /// The newest stored session of the module created no later than the given time (read
         /// with its tests); null when there is none.
         /// </summary>

@@ -30,6 +30,7 @@ namespace ZenveNo.DatabaseInterface
         ISession CurrentSession { get; }
         IEnumerable<ISession> GetSessions(ModuleId module);
         ISession NewSession(string sessionName, ModuleId module, DateTime createDate);
+        ISession NewSession(string sessionName, ModuleId module);
         ISession LoadLastSession(ModuleId module, DateTime before);
         event SessionListUpdatedDelegate SessionListUpdated;
     }

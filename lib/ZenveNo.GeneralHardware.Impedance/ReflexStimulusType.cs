@@ -5,5 +5,7 @@ namespace ZenveNo.GeneralHardware.Impedance
     /// </summary>
     public enum ReflexStimulusType
     {
+        PureTone = 0,
+        BroadBandNoise = 1,
     }
 }

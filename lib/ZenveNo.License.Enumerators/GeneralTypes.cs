@@ -45,6 +45,25 @@ namespace ZenveNo.License.Enumerators
         TestPoints20,
         PCControlled,
 
+        // Impedance features
+        Tympanometry,
+        ManualTympanometry,
+        ReflexThreshold,
+        ReflexGrowth,
+        ReflexDecay,
+        ReflexLatency,
+        ReflexContra,
+        HighProbeTone,
+        ETF1,
+        ETF2,
+        ETF3,
+        SweptProbeTone,
+        WideBandTympanometry,
+        WideBandAbsorbance,
+        WideBandReflex,
+        ClassificationPredictors,
+        ResearchData,
+
         // TEOAE features
         TEOAE_OAE_MODE_TEOAE,
         TEOAE_OAE_MODE_SOAE,

@@ -39,6 +39,25 @@ namespace ZenveNo.License.Enumerators
         TestPoints20 = 0x020E,
         PCControlled = 0x020F,
 
+        // Impedance features
+        Tympanometry = 0x0101,
+        ManualTympanometry = 0x0102,
+        ReflexThreshold = 0x0103,
+        ReflexGrowth = 0x0104,
+        ReflexDecay = 0x0105,
+        ReflexLatency = 0x0106,
+        ReflexContra = 0x0107,
+        HighProbeTone = 0x0108,
+        ETF1 = 0x0109,
+        ETF2 = 0x010A,
+        ETF3 = 0x010B,
+        SweptProbeTone = 0x010C,
+        WideBandTympanometry = 0x010D,
+        WideBandAbsorbance = 0x010E,
+        WideBandReflex = 0x010F,
+        ClassificationPredictors = 0x0110,
+        ResearchData = 0x0111,
+
         // TEOAE features
         TEOAE_OAE_MODE_TEOAE = 0x0301,
         TEOAE_OAE_MODE_SOAE = 0x0302,

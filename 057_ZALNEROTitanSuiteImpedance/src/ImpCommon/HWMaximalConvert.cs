@@ -23,7 +23,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpCommon
         /// </summary>
         public static void InitHWMaximaler(IMaximalReader maximalReader, ConnectionType connectionType)
         {
-            if (maximalReader == null || connectionType == ConnectionType.NONE)
+            if (maximalReader == null || connectionType == ConnectionType.None)
                 return;
 
             ReadMaximal(maximalReader, OutputType.Probe, Output.Ipsi);

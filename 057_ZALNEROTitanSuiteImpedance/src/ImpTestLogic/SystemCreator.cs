@@ -7,6 +7,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.DeviceSync;
+using DeviceSync = ZenveNo.GeneralHardware.DeviceSync;
 using ZenveNo.XmlTools;
 
 namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic

@@ -206,15 +206,15 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             switch (pumpSpeed)
             {
                 case PumpSpeed.PumpSpeedSlow:
-                    return TympPumpSpeed.PumpSpeedSlow;
+                    return TympPumpSpeed.Slow;
                 case PumpSpeed.PumpSpeedMedium:
-                    return TympPumpSpeed.PumpSpeedMedium;
+                    return TympPumpSpeed.Medium;
                 case PumpSpeed.PumpSpeedFast:
-                    return TympPumpSpeed.PumpSpeedFast;
+                    return TympPumpSpeed.Fast;
                 case PumpSpeed.PumpSpeedFast2:
-                    return TympPumpSpeed.PumpSpeedHighSpeed;
+                    return TympPumpSpeed.Maximum;
                 default:
-                    return TympPumpSpeed.PumpSpeedVerySlow;
+                    return TympPumpSpeed.Slow;
             }
         }
 
