@@ -16,3 +16,16 @@ for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
     rm -f "$symbols/$(basename "$f" .iasym).iasymbin"
 done
 [ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"
+
+# 062 print wizard: the template schema and the special templates into the program data folder's
+# Print Wizard\Templates, as the installer's copy step (047 PostProcessor) does it: every shipped file
+# but User.xml, and only while no schema is there yet. The user's templates file (User.xml) is put
+# there empty when there is none, and a re-install leaves it alone.
+templates="$data/Evrovex/Print Wizard/Templates"
+mkdir -p "$templates"
+if [ ! -f "$templates/Templates.xsd" ]; then
+    for f in "$root"/062_ZenveNo/data/Templates/*; do
+        [ "$(basename "$f" | tr '[:upper:]' '[:lower:]')" = "user.xml" ] || cp "$f" "$templates/"
+    done
+fi
+[ -f "$templates/User.xml" ] || cp "$root/062_ZenveNo/data/Templates/User.xml" "$templates/"

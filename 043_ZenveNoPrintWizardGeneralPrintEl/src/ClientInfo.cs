@@ -14,7 +14,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
     /// The frame can be rotated in quarter turns. Selecting a PrintType entry runs a menu action
     /// rather than storing the type.
     /// </summary>
-    public class ClientInfo : PrintElementBase
+    public class ClientInfo : PrintElementBase, IPrintable
     {
         #region Fields
 
@@ -79,8 +79,8 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
         #endregion Constructors
 
         /// <summary>
-        /// This hides the base property rather than overriding it. It runs only when the caller
-        /// holds a ClientInfo reference, and then it rebuilds the displayed fields from the new
+        /// This hides the base property rather than overriding it; the class implements IPrintable
+        /// again, so the print wizard reaches it too. It rebuilds the displayed fields from the new
         /// settings.
         /// </summary>
         public string PrintSettings

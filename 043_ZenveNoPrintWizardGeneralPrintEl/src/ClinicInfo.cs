@@ -301,7 +301,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
             Clinic dClinic = new Clinic(ElementSettings);
                 
             // Uses the database clinic when there is one, otherwise the locally stored clinic.
-            foreach (Property prop in dClinic.GetProperties(clinic ?? GetLocalClinic()))
+            foreach (Property prop in dClinic.GetProperties((object)clinic ?? GetLocalClinic()))
             {
                 if (prop.IsChecked)
                 {

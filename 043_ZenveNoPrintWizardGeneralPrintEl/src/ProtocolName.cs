@@ -95,10 +95,10 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements {
             // copied generic format already had it set.
             format.FormatFlags ^= StringFormatFlags.LineLimit;
 
-            if (ElementSettings.HorizontalAlignment == (int)TextAlignment.Center) {
+            if (ElementSettings.HorizontalAlignment == (int)System.Windows.Forms.HorizontalAlignment.Center) {
                 format.Alignment = StringAlignment.Center;
             }
-            else if (ElementSettings.HorizontalAlignment == (int)TextAlignment.Right) {
+            else if (ElementSettings.HorizontalAlignment == (int)System.Windows.Forms.HorizontalAlignment.Right) {
                 format.Alignment = StringAlignment.Far;
             }
             else {

@@ -153,7 +153,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
         // displays and handles the TextEditor dialog box
         private void DisplayTextDialog()
         {
-            TextEditor textEditor = new TextEditor(ElementSettings.Text);
+            UI.TextEditor textEditor = new UI.TextEditor(ElementSettings.Text);
             if (ElementSettings.Font != null)
             {
                 textEditor.TextFont = ZenveNo.UI.Logic.Serializer.ToFont(ElementSettings.Font);

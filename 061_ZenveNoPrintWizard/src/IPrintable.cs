@@ -34,6 +34,9 @@ namespace ZenveNo.PrintWizard
     /// <summary>
     /// designMode indicates rendering inside the template designer rather than for real output.
     /// </summary>
+    [DescriptionAttribute("Whether the element is printed")]
+    bool Visible { get; set; }
+
     [DescriptionAttribute("Force render")]
     void Print(Graphics content, IControl controlRef, bool designMode);
   }

@@ -50,7 +50,7 @@ namespace ZenveNo.PrintWizard
         /// Initializes the collection with an array of types
         /// </summary>
         /// <param name="initializingTypes">The array of types to use</param>
-        public PageElementTypeCollection(PageElementType[] initializingTypes)
+        public PageElementTypeCollection(params PageElementType[] initializingTypes)
             : this()
         {
             types.AddRange(initializingTypes);

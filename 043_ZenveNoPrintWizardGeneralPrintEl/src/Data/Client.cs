@@ -73,7 +73,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
 
                 // The "Image" field has no client value; it gets a fixed icon as a placeholder
                 // picture and the Image property type.
-                var p = field != "Image" ? new Property(field, resourceName, GetValue(client, field), PropertyType.String) : new Property(field, resourceName, UI.Properties.Resources.Setup_green_32x32, PropertyType.Image);
+                var p = field != "Image" ? new Property(field, resourceName, GetValue(client, field), PropertyType.String) : new Property(field, resourceName, ZenveNo.UI.Properties.Resources.Setup_green_32x32, PropertyType.Image);
 
                 p.IsGenerated = generated;
 

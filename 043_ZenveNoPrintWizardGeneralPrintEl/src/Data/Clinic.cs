@@ -103,7 +103,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
                 }
 
                 // "Image" has no clinic value and shows a fixed icon as a placeholder.
-                var p = field != "Image" ? new Property(field, resourceName, GetValue(clinic, field), PropertyType.String) : new Property(field, resourceName, UI.Properties.Resources.Save_24x24, PropertyType.Image);
+                var p = field != "Image" ? new Property(field, resourceName, GetValue(clinic, field), PropertyType.String) : new Property(field, resourceName, ZenveNo.UI.Properties.Resources.Save_24x24, PropertyType.Image);
 
                 p.IsGenerated = generated;
 
@@ -295,7 +295,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
             {
                 // The save time is stamped in the invariant culture, so the stored text does not
                 // depend on the machine's locale.
-                Createdate = DateTime.Now.ToString("G", CultureInfo.InvariantCulture);
+                Createdate = System.DateTime.Now.ToString("G", CultureInfo.InvariantCulture);
                 string xml = Serializer.XmlSerialize(this);
                 writer.Write(xml);
                 writer.Flush();

@@ -122,7 +122,11 @@ namespace ZenveNo.PrintWizard
                         int height = System.Convert.ToInt32(bmp.Height * ScaleFactor);
 
                         Bitmap resized = ScaleImage(width, height, elementImage);
-                        pdfElements.Add(new PDFItemStruct { Position = posInGrid, Image = XImage.FromGdiPlusImage(resized) });
+                        // PDFsharp takes the bitmap as an image stream, here PNG.
+                        MemoryStream png = new MemoryStream();
+                        resized.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                        png.Position = 0;
+                        pdfElements.Add(new PDFItemStruct { Position = posInGrid, Image = XImage.FromStream(png) });
 
 
                     }
@@ -139,6 +143,9 @@ namespace ZenveNo.PrintWizard
         private static Bitmap ConvertElementToBitmap(UI.PageElement pageElement)
         {
             Bitmap bmp = new Bitmap(pageElement.Width, pageElement.Height);
+            // The page lays its elements out at 96 dpi (Page); a new bitmap takes the screen's
+            // resolution, or none at all where the graphics library has no screen (libgdiplus).
+            bmp.SetResolution(96, 96);
             pageElement.DesignMode = false;
             pageElement.DrawToBitmap(bmp, new Rectangle(0,0,pageElement.Width + 2, pageElement.Height + 2));
 
@@ -150,6 +157,8 @@ namespace ZenveNo.PrintWizard
         private static Bitmap ScaleImage(int newWidth, int newHeight, Image image)
         {
             var bitmap = new Bitmap(newWidth, newHeight);
+            // The image goes into the PDF at this resolution (see ConvertElementToBitmap).
+            bitmap.SetResolution(96, 96);
             using (var gBig = Graphics.FromImage(bitmap))
             {
                 gBig.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ABRDetailsPrint;
-using ImpDetailsPrint;
-using ZALNERO.ABRIS.Main;
-using ZALNERO.ABRIS.Main.UIComponent.TestControl;
-using TEDetailsPrint;
 using ZenveNo.PrintWizard.GeneralPrintElements;
 using ZenveNo.PrintWizard.Logic;
 using ZenveNo.PrintWizard.Properties;
 using ZenveNo.DatabaseInterface;
-using ZALNERO.DPOAE.Main;
 
 namespace ZenveNo.PrintWizard
 {
@@ -45,15 +39,25 @@ namespace ZenveNo.PrintWizard
 
         private void CreateElements(PrintManager manager)
         {
-            string baseResourcePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Interacoustics\";
+            string baseResourcePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Evrovex\";
 
             // Order sets lookup priority: when two lists offer the same type, the earlier list
             // wins in Contains, CreateElement and FindList.
+            // One line a module; a module's line is compiled once its part is in Library (PART_NNN,
+            // see PrintWizard.csproj).
             AddPrintables(manager, new GeneralPrintElements.PrintElements());
-            AddPrintables(manager, new DPOAE.DPTestUIPrint.PrintElements());
-            AddPrintables(manager, new ABRIS.ABRISTestUIPrint.PrintElements());
-            AddPrintables(manager, new IMP.ImpTestUIPrint.PrintElements());
-            AddPrintables(manager, new TEOAE.TETestUIPrint.PrintElements());
+#if PART_021
+            AddPrintables(manager, new ZALNERO.DPOAE.DPTestUIPrint.PrintElements());
+#endif
+#if PART_006
+            AddPrintables(manager, new ZALNERO.ABRIS.ABRISTestUiPrint.PrintElements());
+#endif
+#if PART_058
+            AddPrintables(manager, new ZALNERO.IMP.ImpTestUIPrint.PrintElements());
+#endif
+#if PART_049
+            AddPrintables(manager, new ZALNERO.TEOAE.TETestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------

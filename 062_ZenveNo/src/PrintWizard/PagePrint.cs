@@ -5,7 +5,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ZenveNo.PrintCommon;
 using ZenveNo.PrintWizard.Logic;
 using ZenveNo.PrintWizard.UI;
 

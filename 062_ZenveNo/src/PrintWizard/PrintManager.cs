@@ -9,7 +9,6 @@ using ZenveNo.Data.DataConverter;
 using ZenveNo.Logic.Tools;
 using ZenveNo.PrintWizard.DataBase;
 using ZenveNo.PrintWizard.Logic;
-using ZenveNo.PrintWizard.Logic.Template;
 using ZenveNo.UI;
 using ZenveNo.XmlTools;
 using ZALNERO.Database.TemporaryDatabase;

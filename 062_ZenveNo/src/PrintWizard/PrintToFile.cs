@@ -1,5 +1,5 @@
 using System;
-using ZenveNo.PrintWizard.Logic.Template;
+using ZenveNo.PrintWizard.Logic;
 
 namespace ZenveNo.PrintWizard
 {
@@ -21,7 +21,7 @@ namespace ZenveNo.PrintWizard
                 return "";
 
             Template template = new Template();
-            template.Load(new Logic.Template.PageElementFactory(pm), templateID);
+            template.Load(new PageElementFactory(pm), templateID);
             filename = filename + " " + template.Name;
             FilePagePrint fp = new FilePagePrint(path, filename, type, isbeta);
             return fp.Print(template.Pages);

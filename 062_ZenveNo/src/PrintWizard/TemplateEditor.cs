@@ -415,7 +415,7 @@ namespace ZenveNo.PrintWizard
             {
                 // The box is one-based. Empty or non-numeric text throws, and the exception is
                 // ignored. Out-of-range numbers are rejected by NavigateIndex.
-                int page = Convert.ToInt32(toolStripTextBoxCurrentPage.Text) - 1;
+                int page = System.Convert.ToInt32(toolStripTextBoxCurrentPage.Text) - 1;
                 NavigateIndex(page);
             }
             catch (Exception)
@@ -757,7 +757,7 @@ namespace ZenveNo.PrintWizard
         {
             Page page = new Page()
             {
-                Zoom = Convert.ToDouble(toolStripComboBoxZoom.Text.Replace("%", ""), CultureInfo.InvariantCulture) / 100.0,
+                Zoom = System.Convert.ToDouble(toolStripComboBoxZoom.Text.Replace("%", ""), CultureInfo.InvariantCulture) / 100.0,
                 ShowMargins = toolStripButtonMargins.Checked,
                 MarginColor = Properties.Settings.Default.MarginColor
             };
@@ -868,7 +868,7 @@ namespace ZenveNo.PrintWizard
                     // The item text is parsed with the percent sign removed and the invariant
                     // culture. For example, "150%" gives 1.5 and "75%" gives 0.75. Zoom items must
                     // therefore be plain numbers, optionally followed by %.
-                    page.Zoom = Convert.ToDouble(toolStripComboBoxZoom.Text.Replace("%", ""),
+                    page.Zoom = System.Convert.ToDouble(toolStripComboBoxZoom.Text.Replace("%", ""),
                           CultureInfo.InvariantCulture) / 100.0;
                 }
             }
@@ -1015,7 +1015,7 @@ namespace ZenveNo.PrintWizard
             if (template!=null)
             {
                 // Save is off for read-only or non-local templates. Save As stays available.
-                if (template.Readonly || (template.Type != Template.TemplateType.Local))
+                if (template.Readonly || (template.Type != Template.TemplateType.UserDefined))
                 {
                     saveToolStripMenuItem.Enabled = false;
                 }

@@ -83,6 +83,26 @@ namespace ZenveNo.UI.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        public static System.Drawing.Bitmap Save_24x24 {
+            get {
+                object obj = ResourceManager.GetObject("Save_24x24", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap Setup_green_32x32 {
+            get {
+                object obj = ResourceManager.GetObject("Setup_green_32x32", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         public static System.Drawing.Bitmap single_view_32x32 {
             get {
                 object obj = ResourceManager.GetObject("single_view_32x32", resourceCulture);

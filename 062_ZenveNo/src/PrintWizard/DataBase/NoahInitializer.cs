@@ -21,7 +21,7 @@ namespace ZenveNo.PrintWizard.DataBase
             noahServer = new RemoteServerControl((IntPtr)databaseReference);
             // The schema folder sits under the machine-wide application data folder, not under the
             // user's profile.
-            var schemaPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Interacoustics\Print Wizard";
+            var schemaPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Evrovex\Print Wizard";
             database = new NOAHInterface(noahServer, schemaPath);
         }
 

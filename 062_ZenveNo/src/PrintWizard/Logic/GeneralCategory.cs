@@ -6,7 +6,7 @@ namespace ZenveNo.PrintWizard.Logic
     public static class GeneralCategory
     {
         /// <summary>
-        /// Any category without a case gets a blank 16x16 bitmap. Abr uses the Aud image.
+        /// Any category without a case gets a blank 16x16 bitmap.
         /// </summary>
         public static Bitmap GetBitmap(Category cat)
         {
@@ -15,37 +15,37 @@ namespace ZenveNo.PrintWizard.Logic
             Bitmap result = new Bitmap(16, 16);
             switch (cat)
             {
-                case Category.Abr:
+                case Category.AUD:
                     result = Resources.Aud;
                     break;
-                case Category.Dp:
+                case Category.DPOAE:
                     result = Resources.Dp;
                     break;
                 case Category.General:
                     result = Resources.General;
                     break;
-                case Category.Hit:
+                case Category.HIT:
                     result = Resources.Hit;
                     break;
-                case Category.Imp:
+                case Category.IMP:
                     result = Resources.Imp;
                     break;
-                case Category.Rem:
+                case Category.REM:
                     result = Resources.Rem;
                     break;
-                case Category.Te:
+                case Category.TEOAE:
                     result = Resources.Te;
                     break;
-                case Category.Vng:
+                case Category.VNG:
                     result = Resources.Vng;
                     break;
-                case Category.Wbr:
+                case Category.WBR:
                     result = Resources.Wbr;
                     break;
-                case Category.Vo:
+                case Category.VO:
                     result = Resources.VO;
                     break;
-                case Category.Abris:
+                case Category.ABRIS:
                     result = Resources.Abris;
                 break;
             }
@@ -53,45 +53,44 @@ namespace ZenveNo.PrintWizard.Logic
         }
 
         /// <summary>
-        /// Unlisted categories return an empty string. Abr maps to the Aud name, and Dp and Te map
-        /// to the DPOAE and TEOAE names.
+        /// Unlisted categories return an empty string.
         /// </summary>
         public static string GetDisplayName(Category cat)
         {
             string displayName = string.Empty;
             switch (cat)
             {
-                case Category.Abr:
+                case Category.AUD:
                     displayName = Resources.AudCategory;
                     break;
-                case Category.Dp:
+                case Category.DPOAE:
                     displayName = Resources.DpoaeCategory;
                     break;
                 case Category.General:
                     displayName = Resources.GeneralCategory;
                     break;
-                case Category.Hit:
+                case Category.HIT:
                     displayName = Resources.HitCategory;
                     break;
-                case Category.Imp:
+                case Category.IMP:
                     displayName = Resources.ImpCategory;
                     break;
-                case Category.Rem:
+                case Category.REM:
                     displayName = Resources.RemCategory;
                     break;
-                case Category.Te:
+                case Category.TEOAE:
                     displayName = Resources.TeoaeCategory;
                     break;
-                case Category.Vng:
+                case Category.VNG:
                     displayName = Resources.VngCategory;
                     break;
-                case Category.Wbr:
+                case Category.WBR:
                     displayName = Resources.WbrCategory;
                     break;
-                case Category.Vo:
+                case Category.VO:
                     displayName = Resources.VOCategory;
                     break;
-                case Category.Abris:
+                case Category.ABRIS:
                     displayName = Resources.AbrisCategory;
                 break;
             }

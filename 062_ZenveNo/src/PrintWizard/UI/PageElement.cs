@@ -5,7 +5,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using GeneralPrintElements;
 
 using ZenveNo.UI;
 

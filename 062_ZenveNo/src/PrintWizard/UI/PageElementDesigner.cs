@@ -126,7 +126,7 @@ namespace ZenveNo.PrintWizard.UI
                 {
                     this.contextMenu = new ContextMenuStrip();
                     ToolStripItem item;
-                    foreach (var type in element.GetPrintTypes)
+                    foreach (PageElementType type in element.GetPrintTypes)
                         if (!type.IsDefault)
                         {
                             item = this.contextMenu.Items.Add(type.DisplayName);

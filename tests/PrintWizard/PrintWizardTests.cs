@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.PrintWizard;
+
+namespace Tests.PrintWizard
+{
+    /// <summary>
+    /// The print wizard as a module reaches it: PrintWizardFactory loads the PrintWizard assembly
+    /// and creates its PrintManager on a standalone database holding a client and a session; the
+    /// shipped template schema and template files are installed into an emptied Print Wizard folder.
+    /// </summary>
+    public class PrintWizardTests
+    {
+        private const string TemplateId = "5f0c2a8e-3b6d-4c1a-9e7f-2d4b8a6c1e01";
+
+        private static string Repo(params string[] parts)
+        {
+            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
+        }
+
+        private static ProgramData InstallTemplates()
+        {
+            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
+            string templates = Path.Combine(data.Folder, "Templates");
+            Directory.CreateDirectory(templates);
+            foreach (string file in Directory.GetFiles(Repo("062_ZenveNo", "data", "Templates")))
+                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+            return data;
+        }
+
+        /// <summary>
+        /// A user template with one client info element that prints the client's first and last name.
+        /// </summary>
+        private static string ClientNameTemplate()
+        {
+            const string settings = "<SettingsData><Border>true</Border><RoundedCorners>true</RoundedCorners><ShowLabels>true</ShowLabels>"
+                + "<LocalSettings><SelectedClientFields><SelectedClientField>FirstName</SelectedClientField><SelectedClientField>LastName</SelectedClientField></SelectedClientFields>"
+                + "<SortedClientFields><SortedClientField>FirstName</SortedClientField><SortedClientField>LastName</SortedClientField></SortedClientFields></LocalSettings>"
+                + "<UseGlobalSettings>false</UseGlobalSettings></SettingsData>";
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"Client\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"400\" Height=\"60\" Locked=\"false\" PrintName=\"ClientInfo\" PrintTypename=\"ClientInfo\" "
+                + "PrintType=\"ZenveNo.PrintWizard.GeneralPrintElements.ClientInfo\"><Settings><![CDATA[" + settings + "]]></Settings></PageElement>"
+                + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        private static void Write(Stream stream, string xml)
+        {
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(xml);
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        [Fact]
+        public void PrintToFileWritesAPdfCarryingTheClientsName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (InstallTemplates())
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                var client = (Client)database.CurrentClient;
+                ISession session = client.NewSession("Tympanometry", ModuleId.IMP, DateTime.Now);
+                Write(session.Settings, "<Settings><Protocol>Tympanometry</Protocol></Settings>");
+                Write(session.NewTest("Tymp").Data, "<Test><Peak>0</Peak></Test>");
+                session.Save();
+
+                IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+                wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+                Assert.True(wizard.AddTemplate(ClientNameTemplate()));
+                wizard.CurrentSessionsList = SessionConverter.ToStringArray(client.GetSessions(ModuleId.IMP));
+                wizard.TemplateId = TemplateId;
+
+                string output = Path.Combine(folder, "Output");
+                string unnamed = wizard.PrintToFile(output, "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+                client.FirstName = "Annabelle";
+                client.LastName = "Whitmore-Example";
+                client.Save();
+                string named = wizard.PrintToFile(output, "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+
+                // The file is named after the template, a second one gets a number.
+                Assert.Equal(Path.Combine(output, "Report Client.pdf"), unnamed);
+                Assert.Equal(Path.Combine(output, "Report Client(1).pdf"), named);
+                Assert.StartsWith("%PDF", File.ReadAllText(named).Substring(0, 4));
+                // The page carries the element as an image; with the name written in it, it holds
+                // more ink than with the labels alone.
+                Assert.True(Ink(unnamed) > 0);
+                Assert.True(Ink(named) > Ink(unnamed), "the client's name adds ink to the page");
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
