@@ -16,3 +16,14 @@ for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
     rm -f "$symbols/$(basename "$f" .iasym).iasymbin"
 done
 [ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"
+
+# 001-006, 027 ABRIS: the factory protocols, their schema, the electrode positions and the report
+# template in the module data folder (the suite's settings path + "ABRIS"), where SettingHolder reads
+# them; the intro guidance pictures (blank placeholders) in Common\Images, where GuidanceSettings
+# and the intro dialog look. The user's settings file stays.
+abris="$data/Evrovex/Titan Suite/ABRIS"
+mkdir -p "$abris" "$data/Evrovex/Common/Images"
+for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTemplate.xml; do
+    cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
+done
+cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"

@@ -754,12 +754,12 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             #region Stimuli Type
             stimuliTypeCombo.Items.Clear();
-            if(tm.HasLicense(LicenseType.Click))
-                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.Click, true));
-            if(tm.HasLicense(LicenseType.TB))
-                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.ToneBurst, true));
-            if(tm.HasLicense(LicenseType.NB))
-                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.ThreeKHz, true));
+            if(tm.HasLicense(LicenseType.CLICK))
+                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.CLICK, true));
+            if(tm.HasLicense(LicenseType.CHIRP))
+                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.CHIRP, true));
+            if(tm.HasLicense(LicenseType.HILOCHIRP))
+                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true));
             // The placeholder is used only for a new protocol. An existing one gets its stored
             // type added as invalid in ReadFromSettings instead.
             if (stimuliTypeCombo.Items.Count == 0 && currentProtocol.isNew == true)
@@ -767,7 +767,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // WriteToSettings also stores useWeighting as false without the license, so the hidden
             // box has no effect.
-            if (!tm.HasLicense(LicenseType.Weighting))
+            if (!tm.HasLicense(LicenseType.WEIGHTING))
             {
                    checkBoxUseWeighting.Visible = false;
             }
@@ -779,7 +779,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             #region Intensity
             // Without the license the only entry is the default intensity, at index 0.
             intensityCombo.Items.Clear();
-            if (tm.HasLicense(LicenseType.Intensities))
+            if (tm.HasLicense(LicenseType.ITENSITY))
             {
                 for (int i = 0; i < currentProtocol.IntensityChoices.Length; ++i)
                 {
@@ -797,7 +797,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             // "Off" always sits at index 0, so licensed values begin at index 1. ReadFromSettings
             // selects i+1 for that reason, and WriteToSettings maps index 0 to a limit of 0.
             comboBoxRNoise.Items.Add(Resources.String_Off);
-            if (tm.HasLicense(LicenseType.RNoise))
+            if (tm.HasLicense(LicenseType.RESIDUAL_NOISE))
             {
                 for (int i = 0; i < currentProtocol.ResidualNoiseChoices.Length; ++i)
                 {
@@ -808,7 +808,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             #endregion
             #region Time limit
             comboBoxTimeLimit.Items.Clear();
-            if (tm.HasLicense(LicenseType.Timeout))
+            if (tm.HasLicense(LicenseType.TIME_LIMIT))
             {
                 for (int i = 0; i < currentProtocol.TimeoutChoices.Length; ++i)
                 {
@@ -1086,7 +1086,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             // currentProtocol is still null on the first call from ReloadProtocols, and ReadOnly
             // reads currentProtocol.type.
             if(currentProtocol!=null)
-                  ReadOnly(protocols[testComboBox.SelectedIndex].type == ProtocolType.Programmed);
+                  ReadOnly(protocols[testComboBox.SelectedIndex].type == ProtocolType.FACTORY);
 		}
 
 		//!--------------------------------------------------------------------------
@@ -1145,7 +1145,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // Without the license, index 0 is the default intensity. A stored value that differs
             // is added with the invalid suffix and selected in both intensity combos.
-            if (!tm.HasLicense(LicenseType.Intensities))
+            if (!tm.HasLicense(LicenseType.ITENSITY))
             {
                 //Insert intensity
                 i = 0;
@@ -1200,8 +1200,8 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // Auto start is shown only when a bone conductor is fitted on either side. Otherwise
             // it stays unchecked, and a save stores autoStart as false.
-            if (settingHolder.GeneralSettings.LeftTransducer.transducer == TransducerType.BoneConductor ||
-                settingHolder.GeneralSettings.RightTransducer.transducer == TransducerType.BoneConductor)
+            if (settingHolder.GeneralSettings.LeftTransducer.transducer == TransducerType.B71 ||
+                settingHolder.GeneralSettings.RightTransducer.transducer == TransducerType.B71)
             {
                 checkBoxAutoStart.Visible = true;
                 checkBoxAutoStart.Checked = currentProtocol.autoStart;
@@ -1219,7 +1219,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             {       
                     comboBoxRNoise.SelectedIndex = 0;
             }
-            else if (!tm.HasLicense(LicenseType.RNoise))
+            else if (!tm.HasLicense(LicenseType.RESIDUAL_NOISE))
             {
                 i = comboBoxRNoise.Items.Add(currentProtocol.residualNoiseLimit.ToString(CultureInfo.InvariantCulture) +
                                                  Resources.String_nV + Resources.String_Invalid);
@@ -1239,7 +1239,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
 
             #region TimeoutSec
-            if (!tm.HasLicense(LicenseType.Timeout))
+            if (!tm.HasLicense(LicenseType.TIME_LIMIT))
             {
                 i = 0;
                 if (currentProtocol.timeOutSec != ABRISConstants.defaultTimeLimit)
@@ -1274,7 +1274,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             #endregion
 
             #region nabandlabels
-            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.ThreeKHz, true))
+            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true))
             {
                 labelIntensityLo.Text = Resources.String_Low;
                 labelIntensityHi.Text = Resources.String_High;
@@ -1282,7 +1282,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 this.labelIntensityHi.Visible = true;
                 this.labelIntensityLo.Visible = true;
             }
-            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NarrowBand, true))
+            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true))
             {
                 labelIntensityHi.Text = comboBoxNB1.Items[comboBoxNB1.SelectedIndex].ToString();
                 labelIntensityLo.Text = comboBoxNB2.Items[comboBoxNB2.SelectedIndex].ToString();
@@ -1320,14 +1320,14 @@ namespace ZALNERO.ABRIS.SettingsUI
 
 			currentProtocol.testname = name;
 
-            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.ToneBurst, true))
-                currentProtocol.Stimulitype = StimuliType.ToneBurst;
-            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.ThreeKHz, true))
-                currentProtocol.Stimulitype = StimuliType.ThreeKHz;
-            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.Click, true))
-                currentProtocol.Stimulitype = StimuliType.Click;
-            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NarrowBand, true))
-                currentProtocol.Stimulitype = StimuliType.NarrowBand;
+            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.CHIRP, true))
+                currentProtocol.Stimulitype = StimuliType.CHIRP;
+            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true))
+                currentProtocol.Stimulitype = StimuliType.HILOCHIRP;
+            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.CLICK, true))
+                currentProtocol.Stimulitype = StimuliType.CLICK;
+            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true))
+                currentProtocol.Stimulitype = StimuliType.NBCHIRP;
             else
                 return false;
 
@@ -1348,7 +1348,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             if (currentProtocol.intensity1 == 0)
                 return false;
             //!FIX for that users can change intensity fixed value
-            if (currentProtocol.Stimulitype != StimuliType.ThreeKHz && currentProtocol.Stimulitype != StimuliType.NarrowBand)
+            if (currentProtocol.Stimulitype != StimuliType.HILOCHIRP && currentProtocol.Stimulitype != StimuliType.NBCHIRP)
             {
                 currentProtocol.intensity2 = currentProtocol.intensity1;
             }
@@ -1373,7 +1373,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // Without the license, weighting is always stored as off.
             currentProtocol.useWeighting = false;
-            if (tm.HasLicense(LicenseType.Weighting))
+            if (tm.HasLicense(LicenseType.WEIGHTING))
                 currentProtocol.useWeighting = checkBoxUseWeighting.Checked;
             
             currentProtocol.allowRejectionLevelChange = checkBoxShowRejectButtons.Checked;
@@ -1553,7 +1553,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 		{
 			// Programmed protocols are always locked, whatever readOnly says.
 			bool enable = true;
-            if (currentProtocol.type == ProtocolType.Programmed || readOnly)
+            if (currentProtocol.type == ProtocolType.FACTORY || readOnly)
 				enable = false;
 
             stimuliTypeCombo.Enabled = enable;
@@ -1586,7 +1586,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // Remove and export stay available for read-only protocols, but not for programmed
             // ones.
-            if (currentProtocol.type != ProtocolType.Programmed)
+            if (currentProtocol.type != ProtocolType.FACTORY)
                 enable = true;
             removeProtocolButton.Enabled = enable;
             exportButton.Enabled = enable;
@@ -1789,7 +1789,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             {
                 testComboBox.DropDownStyle = ComboBoxStyle.DropDown;
             }
-            if (protocols[testComboBox.SelectedIndex].type == ProtocolType.Programmed)
+            if (protocols[testComboBox.SelectedIndex].type == ProtocolType.FACTORY)
             {
                 removeProtocolButton.Enabled = false;
                 exportButton.Enabled = false;
@@ -1953,7 +1953,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 ABRISMessage.Show(this, Resources.String_CreateCopy, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
                 currentProtocol = currentProtocol.Copy;
-                currentProtocol.type = ProtocolType.User;
+                currentProtocol.type = ProtocolType.USER;
                 currentProtocol.GUID = System.Guid.NewGuid().ToString();
                 currentProtocol.testname += Resources.String_Copy;
                 currentProtocol.testname = GetNextCopyName(currentProtocol.testname);
@@ -1971,7 +1971,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 //Create virgin protocol
                 testComboBox.Text = "";
                 currentProtocol = new ProtocolSettings();
-                currentProtocol.type = ProtocolType.User;
+                currentProtocol.type = ProtocolType.USER;
                 currentProtocol.GUID = System.Guid.NewGuid().ToString();
                 currentProtocol.LoadDefault();
             }
@@ -2097,7 +2097,7 @@ namespace ZALNERO.ABRIS.SettingsUI
         /// </summary>
         private void stimuliTypeCombo_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.ThreeKHz, true))
+            if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true))
             {
                 comboBoxNB1.Visible = false;
                 comboBoxNB2.Visible = false;
@@ -2108,7 +2108,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 labelIntensityHi.Visible = true;
                 labelIntensityLo.Visible = true;
             }
-            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NarrowBand, true))
+            else if (stimuliTypeCombo.Items[stimuliTypeCombo.SelectedIndex].ToString() == ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true))
             {
                 comboBoxNB1.Visible = true;
                 comboBoxNB2.Visible = true;

@@ -23,8 +23,8 @@ namespace ZALNERO.ABRIS.SettingsUI
         private GeneralSettings testsettings;
 
         // input and output values
-        TransducerType lefttrsd = TransducerType.ttUnknown;
-        TransducerType righttrsd = TransducerType.ttUnknown;
+        TransducerType lefttrsd = TransducerType.Unknown;
+        TransducerType righttrsd = TransducerType.Unknown;
         
         /// <summary>
         /// One dialog serves the form's whole lifetime, so it reopens at the last chosen file.
@@ -90,12 +90,12 @@ namespace ZALNERO.ABRIS.SettingsUI
             // Transducer choices are offered only on single-wall hardware. Setting SelectedIndex
             // already raises the SelectedIndexChanged handlers; ReadFromSettings then moves the
             // selection to the stored type.
-            if (TestManager.Instance().HardwareType == ABRISHardware.hwsinglewall)
+            if (TestManager.Instance().HardwareType == ABRISHardware.Titan)
             {
-                comboBoxRightTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.ttHDD, true));
-                comboBoxRightTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.ttSP, true));
-                comboBoxLeftTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.ttHDD, true));
-                comboBoxLeftTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.ttSP, true));
+                comboBoxRightTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.TDH39, true));
+                comboBoxRightTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.IOW, true));
+                comboBoxLeftTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.TDH39, true));
+                comboBoxLeftTransducer.Items.Add(ABRISConstants.GetTransducerTypeStr(TransducerType.IOW, true));
                 comboBoxRightTransducer.SelectedIndex = 0;
                 comboBoxLeftTransducer.SelectedIndex = 0;
             }
@@ -111,7 +111,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             // Only titanium-wall hardware has a separate left transducer; otherwise the right
             // combo serves both ears.
-            if (TestManager.Instance().HardwareType != ABRISHardware.hwtitaniumwall)
+            if (TestManager.Instance().HardwareType != ABRISHardware.Eclipse)
             {
                 comboBoxLeftTransducer.Visible = false;
                 labelLeftTransd.Visible = false;
@@ -156,25 +156,25 @@ namespace ZALNERO.ABRIS.SettingsUI
             // SelectedItem must not be null here, since a selected index of -1 would throw on
             // ToString. Each branch compares the shown text with the string GetTransducerTypeStr
             // gives for one type, and no match leaves righttrsd unchanged.
-            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.tt0, true))
+            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.EARABR, true))
             {
-                righttrsd = TransducerType.tt0;
+                righttrsd = TransducerType.EARABR;
             }
-            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.ttHDD, true))
+            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.TDH39, true))
             {
-                righttrsd = TransducerType.ttHDD;
+                righttrsd = TransducerType.TDH39;
             }
-            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.tt660, true))
+            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.EarMuffin, true))
             {
-                righttrsd = TransducerType.tt660;
+                righttrsd = TransducerType.EarMuffin;
             }
-            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.ttSP, true))
+            if (comboBoxRightTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.IOW, true))
             {
-                righttrsd = TransducerType.ttSP;
+                righttrsd = TransducerType.IOW;
             }
             // Without titanium-wall hardware only the right combo is shown, so the left ear takes
             // the same transducer.
-            if (testsettings.HardwareType != ABRISHardware.hwtitaniumwall)
+            if (testsettings.HardwareType != ABRISHardware.Eclipse)
             {
                 lefttrsd = righttrsd;
             }
@@ -184,21 +184,21 @@ namespace ZALNERO.ABRIS.SettingsUI
         private void comboBox2_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // No match leaves lefttrsd unchanged; SelectedItem must not be null here.
-            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.tt0, true))
+            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.EARABR, true))
             {
-                lefttrsd = TransducerType.tt0;
+                lefttrsd = TransducerType.EARABR;
             }
-            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.ttHDD, true))
+            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.TDH39, true))
             {
-                lefttrsd = TransducerType.ttHDD;
+                lefttrsd = TransducerType.TDH39;
             }
-            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.tt660, true))
+            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.EarMuffin, true))
             {
-                lefttrsd = TransducerType.tt660;
+                lefttrsd = TransducerType.EarMuffin;
             }
-            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.ttSP, true))
+            if (comboBoxLeftTransducer.SelectedItem.ToString() == ABRISConstants.GetTransducerTypeStr(TransducerType.IOW, true))
             {
-                lefttrsd = TransducerType.ttSP;
+                lefttrsd = TransducerType.IOW;
             }
             SomeSettingsChanged(null, null);
         }
@@ -257,8 +257,8 @@ namespace ZALNERO.ABRIS.SettingsUI
         {
             // Called only from OK_Click. Cancel closes without copying the dialog values, and the
             // result is saved with SaveSettings(null).
-            testsettings.LeftTransducer = testsettings.GetTransducerObj(lefttrsd, EarSide.esLeft);
-            testsettings.RightTransducer = testsettings.GetTransducerObj(righttrsd, EarSide.esRight);
+            testsettings.LeftTransducer = testsettings.GetTransducerObj(lefttrsd, EarSide.Left);
+            testsettings.RightTransducer = testsettings.GetTransducerObj(righttrsd, EarSide.Right);
 
             // Only the file name goes into the settings; ReadFromSettings adds ImagePath back.
             testsettings.guidanceSettings.introImagePath[0] = stripPath(pictureBoxIntro1.ImageLocation);

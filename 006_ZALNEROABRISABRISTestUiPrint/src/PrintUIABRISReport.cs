@@ -15,13 +15,12 @@ using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 using System.Windows.Media;
 using System.Drawing.Drawing2D;
-using ZenveNoC;
 using XamlToImage = ZenveNo.PrintWizard.XamlToImage;
 using Timer = System.Windows.Forms.Timer;
 using MessageBox = ZenveNo.UI.MessageBox;
 #endregion
 
-namespace ZALNERO.ABRIS.ABRISTestUiPrint
+namespace ZALNERO.ABRIS.ABRISTestUIPrint
 {
     /// <summary>
     /// Prints the stored ABRIS report. A report containing "&lt;html" is converted from MHT and
@@ -45,7 +44,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint
         private Timer imageTimer = new Timer();
 
         private readonly IContainer components;
-        private string printElementName = ZALNERO.ABRIS.ABRISTestUiPrint.Properties.Resources.String_ABRISreport;
+        private string printElementName = ZALNERO.ABRIS.ABRISTestUIPrint.Properties.Resources.String_ABRISreport;
         private readonly string xReport;
         private readonly string Xaml;
 
@@ -165,7 +164,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint
             bool success = mht.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");
             if (!success)
             {
-                MessageBox.Show(ABRIS.ABRISTestUiPrint.Properties.Resources.String_UnlockFailed);
+                MessageBox.Show(ABRIS.ABRISTestUIPrint.Properties.Resources.String_UnlockFailed);
                     return string.Empty;
             }
             string tempPath = Path.GetTempPath() + "\\ZALNERO\\PW\\AUD\\";

@@ -14,13 +14,12 @@ using ZenveNo.UI;
 using ZenveNo.IaGraph;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
-using ZenveNoC;
 using Label = ZenveNo.UI.Label;
 using Panel = ZenveNo.UI.Panel;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
 #endregion
 
-namespace ZALNERO.ABRIS.ABRISTestUiPrint
+namespace ZALNERO.ABRIS.ABRISTestUIPrint
 {
     [Guid("E706162C-2DB1-4CD0-9330-548B47F2A864")]
     public class PrintUIABRISResult : ABRISTestUIPrint.PrintElementBase, IPrintable

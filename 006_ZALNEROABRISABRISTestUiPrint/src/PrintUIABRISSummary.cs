@@ -11,13 +11,12 @@ using ZALNERO.ABRIS.ABRISUIControls;
 using ZenveNo.UI;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
-using ZenveNoC;
 using Label = ZenveNo.UI.Label;
 using Panel = ZenveNo.UI.Panel;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
 #endregion
 
-namespace ZALNERO.ABRIS.ABRISTestUiPrint
+namespace ZALNERO.ABRIS.ABRISTestUIPrint
 {
     /// <summary>
     /// Prints the test summary. It lays out an off-screen ABRISSummaryControl to the page area and
@@ -36,7 +35,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint
         #endregion
 
         private readonly IContainer components;
-        private string printElementName = ZALNERO.ABRIS.ABRISTestUiPrint.Properties.Resources.String_TestSummary;
+        private string printElementName = ZALNERO.ABRIS.ABRISTestUIPrint.Properties.Resources.String_TestSummary;
 
         #region Private Atributes
 

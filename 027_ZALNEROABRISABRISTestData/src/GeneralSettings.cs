@@ -95,9 +95,9 @@ namespace ZALNERO.ABRIS.ABRISTestData
                 // Enum.Parse throws on a name that is not a TransducerType member, which sends the
                 // load to the defaults. A member that is not in the table gets the fallback entry.
                 leftTransducer = GetTransducerObj(
-                    (TransducerType)Enum.Parse(typeof(TransducerType), XmlHelper.SelectSingleNode(element, "LeftTransducer").InnerText), EarSide.LeftEar);
+                    (TransducerType)Enum.Parse(typeof(TransducerType), XmlHelper.SelectSingleNode(element, "LeftTransducer").InnerText), EarSide.Left);
                 rightTransducer = GetTransducerObj(
-                    (TransducerType)Enum.Parse(typeof(TransducerType), XmlHelper.SelectSingleNode(element, "RightTransducer").InnerText), EarSide.RightEar);
+                    (TransducerType)Enum.Parse(typeof(TransducerType), XmlHelper.SelectSingleNode(element, "RightTransducer").InnerText), EarSide.Right);
                 // Convert.ToBoolean accepts "true" or "false" in any case, including the
                 // lower-case text SaveToXML writes.
                 showIntroductionDialog = System.Convert.ToBoolean(XmlHelper.SelectSingleNode(element, "ShowGuidance").InnerText);
@@ -120,7 +120,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception e)
             {
-                MessageHandler.Instance().Report("Error loading settings", ErrorPriority.High, e);
+                MessageHandler.Instance().Report("Error loading settings", ErrorPriority.MAJOR, e);
                 LoadDefault();
             }
         }
@@ -146,12 +146,12 @@ namespace ZALNERO.ABRIS.ABRISTestData
                     XmlHelper.AddElement(hiddenProtElements, "Guid", guid);
                 }
 
-                if (hardwaretype == ABRISHardware.IOWTYPE2)
+                if (hardwaretype == ABRISHardware.Titan)
                 {
                     XmlHelper.AddElement(settingsRoot, "LeftTransducer", leftTransducer.transducer.ToString());
                     XmlHelper.AddElement(settingsRoot, "RightTransducer", leftTransducer.transducer.ToString());
                 }
-                else if (hardwaretype == ABRISHardware.OAETYPE1)
+                else if (hardwaretype == ABRISHardware.Eris)
                 {
                     XmlHelper.AddElement(settingsRoot, "LeftTransducer", "Unknown");
                     XmlHelper.AddElement(settingsRoot, "RightTransducer", "Unknown");
@@ -172,7 +172,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception e)
             {
-                MessageHandler.Instance().Report("Error saving settings", ErrorPriority.High, e);
+                MessageHandler.Instance().Report("Error saving settings", ErrorPriority.MAJOR, e);
             }
         }
 
@@ -183,8 +183,8 @@ namespace ZALNERO.ABRIS.ABRISTestData
         public void LoadDefault()
         {
             LoadTransducers();
-            leftTransducer = GetTransducerObj(TransducerType.NoTransducer, EarSide.LeftEar);
-            rightTransducer = GetTransducerObj(TransducerType.NoTransducer, EarSide.RightEar);
+            leftTransducer = GetTransducerObj(TransducerType.Unknown, EarSide.Left);
+            rightTransducer = GetTransducerObj(TransducerType.Unknown, EarSide.Right);
             isLoaded = true;
         }
         #endregion
@@ -229,39 +229,39 @@ namespace ZALNERO.ABRIS.ABRISTestData
 
             // Supported transducers
             //BERAPHONE
-            leftTransducers[0].transducer = TransducerType.BERAPHONE;
+            leftTransducers[0].transducer = TransducerType.BERAPhone;
             leftTransducers[0].transducerImage = Resources.BERAphone_left;
-            rightTransducers[0].transducer = TransducerType.BERAPHONE;
+            rightTransducers[0].transducer = TransducerType.BERAPhone;
             rightTransducers[0].transducerImage = Resources.BERAphone_right;
 
             //INSERT
-            leftTransducers[1].transducer = TransducerType.INSERT;
+            leftTransducers[1].transducer = TransducerType.EARABR;
             leftTransducers[1].transducerImage = Resources.LeftInsert;
-            rightTransducers[1].transducer = TransducerType.INSERT;
+            rightTransducers[1].transducer = TransducerType.EARABR;
             rightTransducers[1].transducerImage = Resources.RightInsert;
 
             //NOT SUPPPORTED
-            leftTransducers[2].transducer = TransducerType.NOT_SUPPORTED;
+            leftTransducers[2].transducer = TransducerType.Unknown;
             leftTransducers[2].transducerImage = Resources.Unknown;
-            rightTransducers[2].transducer = TransducerType.NOT_SUPPORTED;
+            rightTransducers[2].transducer = TransducerType.Unknown;
             rightTransducers[2].transducerImage = Resources.Unknown;
 
             //MUFFIN_1002181
-            leftTransducers[3].transducer = TransducerType.MUFFIN_1002181;
+            leftTransducers[3].transducer = TransducerType.EarMuffin;
             leftTransducers[3].transducerImage = Resources.MuffinLeft2;
-            rightTransducers[3].transducer = TransducerType.MUFFIN_1002181;
+            rightTransducers[3].transducer = TransducerType.EarMuffin;
             rightTransducers[3].transducerImage = Resources.MuffinRight2;
 
             //MUFFIN_0999991
-            leftTransducers[4].transducer = TransducerType.MUFFIN_0999991;
+            leftTransducers[4].transducer = TransducerType.IOW;
             leftTransducers[4].transducerImage = Resources.IOWLeft;
-            rightTransducers[4].transducer = TransducerType.MUFFIN_0999991;
+            rightTransducers[4].transducer = TransducerType.IOW;
             rightTransducers[4].transducerImage = Resources.IOWRight;
 
             //ER3A
-            leftTransducers[5].transducer = TransducerType.ER3A;
+            leftTransducers[5].transducer = TransducerType.EARABR;
             leftTransducers[5].transducerImage = Resources.Unknown;
-            rightTransducers[5].transducer = TransducerType.ER3A;
+            rightTransducers[5].transducer = TransducerType.EARABR;
             rightTransducers[5].transducerImage = Resources.Unknown;
 
             //TDH39
@@ -271,9 +271,9 @@ namespace ZALNERO.ABRIS.ABRISTestData
             rightTransducers[6].transducerImage = Resources.TDH39_right;
 
             //NoTransducers (must be las in array)
-            leftTransducers[7].transducer = TransducerType.NoTransducer;
+            leftTransducers[7].transducer = TransducerType.Unknown;
             leftTransducers[7].transducerImage = Resources.Unknown;
-            rightTransducers[7].transducer = TransducerType.NoTransducer;
+            rightTransducers[7].transducer = TransducerType.Unknown;
             rightTransducers[7].transducerImage = Resources.Unknown;
         }
 
@@ -290,7 +290,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             {
                 if (tr == leftTransducers[i].transducer)
                 {
-                    if (side == EarSide.LeftEar)
+                    if (side == EarSide.Left)
                     {
                         return leftTransducers[i];
                     }
@@ -330,9 +330,9 @@ namespace ZALNERO.ABRIS.ABRISTestData
             get {return hardwaretype;}
             set {
                 hardwaretype = value;
-                if (value == ABRISHardware.IOWTYPE2) {
+                if (value == ABRISHardware.Titan) {
                     //Update transducer settings
-                    rightTransducer = GetTransducerObj(leftTransducer.transducer, EarSide.RightEar);
+                    rightTransducer = GetTransducerObj(leftTransducer.transducer, EarSide.Right);
                 }
             }
         }

@@ -173,7 +173,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception e)
             {
-                MessageHandler.Instance().Report("Error loading guidance", ErrorPriority.High, e);                
+                MessageHandler.Instance().Report("Error loading guidance", ErrorPriority.MAJOR, e);                
             }
         }
 
@@ -212,7 +212,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception e)
             {
-                MessageHandler.Instance().Report("Error saving guidance", ErrorPriority.High, e);
+                MessageHandler.Instance().Report("Error saving guidance", ErrorPriority.MAJOR, e);
             }
         }
         #endregion

@@ -43,10 +43,10 @@ namespace ZALNERO.ABRIS.ABRISTestData
         public bool isReadOnly = false;
         public bool isVisible = true;
         public bool isNew = false;
-        public ProtocolType type = ProtocolType.Regular;
+        public ProtocolType type = ProtocolType.Undefined;
         public bool printToPDF = false;
         public string GUID = "";
-        public RegionCode region = RegionCode.None;
+        public RegionCode region = RegionCode.Neutral;
         public string abrisXMLVersion = "1.00";
         public bool isSaved = true;
         ProtocolSettings restoreSettings;
@@ -71,7 +71,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             // default limit. NBFrequency1/2, GUID, region, printTemplateID and isVisible are left
             // untouched.
             testname = "";
-            stimulitype = StimuliType.ClickPlus4kHz;
+            stimulitype = StimuliType.CLICK;
             intensity1 = ABRISConstants.defaultStimulusIntensity;
             intensity2 = ABRISConstants.defaultStimulusIntensity;
             useAGC = true;
@@ -88,7 +88,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             showDetectionAsCurve = true;
 
             isReadOnly = false;
-            type = ProtocolType.Regular;
+            type = ProtocolType.Undefined;
 
             isSaved = true;
 
@@ -118,7 +118,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
                 showEEGAsCurve = this.showEEGAsCurve,
                 showDetectionAsCurve = this.showDetectionAsCurve,
                 isReadOnly = this.isReadOnly,
-                type = ProtocolType.Regular,
+                type = ProtocolType.Undefined,
                 isSaved = true,
                 GUID = this.GUID,
                 printTemplateID = this.printTemplateID
@@ -221,7 +221,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception ex)
             {
-                MessageHandler.Instance().Report("Error loading protocol", ErrorPriority.High, ex);
+                MessageHandler.Instance().Report("Error loading protocol", ErrorPriority.MAJOR, ex);
             }
         }
 
@@ -282,7 +282,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             {
                 // Save errors are reported at Normal priority and load errors at High. Nodes
                 // already added to parent before the failure remain there.
-                MessageHandler.Instance().Report("Error saving protocol", ErrorPriority.Normal, ex);
+                MessageHandler.Instance().Report("Error saving protocol", ErrorPriority.MIDDLE, ex);
             }
         }
     }

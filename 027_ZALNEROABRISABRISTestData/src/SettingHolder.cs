@@ -66,7 +66,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (XmlException)
             {
-                MessageHandler.Instance().Report("Error loading user settings", ErrorPriority.ERROR);
+                MessageHandler.Instance().Report("Error loading user settings", ErrorPriority.MAJOR);
             }
 
             doc = XmlHelper.CreateDocument("ABRIS", ABRISConstants.SettingScheme, "1");
@@ -84,12 +84,12 @@ namespace ZALNERO.ABRIS.ABRISTestData
                 }
                 else
                 {
-                    MessageHandler.Instance().Report("Factory settings missing", ErrorPriority.ERROR);
+                    MessageHandler.Instance().Report("Factory settings missing", ErrorPriority.MAJOR);
                 }
             }
             catch (XmlException)
             {
-                MessageHandler.Instance().Report("Error loading factory settings", ErrorPriority.ERROR);
+                MessageHandler.Instance().Report("Error loading factory settings", ErrorPriority.MAJOR);
             }
 
             if (!generalSettings.isLoaded)
@@ -276,7 +276,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch (Exception)
             {
-                MessageHandler.Instance().Report(Resources.Str_UnableToSaveSettings + "- " + Resources.Str_SaveException, ErrorPriority.HIGH);
+                MessageHandler.Instance().Report(Resources.Str_UnableToSaveSettings + "- " + Resources.Str_SaveException, ErrorPriority.MAJOR);
                 return;
             }
 
@@ -297,7 +297,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             }
             catch
             {
-                MessageHandler.Instance().Report(Resources.Str_UnableToSaveTemplate + " - " + Resources.Str_SaveException, ErrorPriority.HIGH);
+                MessageHandler.Instance().Report(Resources.Str_UnableToSaveTemplate + " - " + Resources.Str_SaveException, ErrorPriority.MAJOR);
             }
         }
 
@@ -819,7 +819,7 @@ namespace ZALNERO.ABRIS.ABRISTestData
             catch (Exception ex)
             {
 
-                MessageHandler.Instance().Report("Error loading settings", ErrorPriority.ERROR, ex);
+                MessageHandler.Instance().Report("Error loading settings", ErrorPriority.MAJOR, ex);
             }
         }
 

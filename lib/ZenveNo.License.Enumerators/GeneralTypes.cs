@@ -58,6 +58,17 @@ namespace ZenveNo.License.Enumerators
         TEOAE_ADVANCED_DISPLAY,
         TEOAE_FLEXIBLE_SEGMENTATION_AND_BAND_CONFIG,
         TEOAE_PRESSURIZED,
-        TEOAE_PC_CONTROLLED
+        TEOAE_PC_CONTROLLED,
+
+        // ABRIS features (in the order of the ABRIS module's LicenseType)
+        ABRIS_CLICK,
+        ABRIS_CHIRP,
+        ABRIS_HILOCHIRP,
+        ABRIS_RESIDUAL_NOISE,
+        ABRIS_WEIGHTING,
+        ABRIS_INTENSITY,
+        ABRIS_TIME_LIMIT,
+        ABRIS_PC_CONTROLLED,
+        ABRIS_NB_CHIRP
     }
 }

@@ -54,6 +54,17 @@ namespace ZenveNo.License.Enumerators
         TEOAE_PRESSURIZED = 0x030C,
         TEOAE_PC_CONTROLLED = 0x030D,
 
+        // ABRIS features: 0x0400 plus the number of the ABRIS module's LicenseType
+        ABRIS_CLICK = 0x0401,
+        ABRIS_CHIRP = 0x0402,
+        ABRIS_HILOCHIRP = 0x0403,
+        ABRIS_RESIDUAL_NOISE = 0x0404,
+        ABRIS_WEIGHTING = 0x0405,
+        ABRIS_INTENSITY = 0x0406,
+        ABRIS_TIME_LIMIT = 0x0407,
+        ABRIS_PC_CONTROLLED = 0x0408,
+        ABRIS_NB_CHIRP = 0x0409,
+
         // Partner device features
         PARTNER_CLINICAL_INTENSITY = 0x1001,
         ILPA_CLINICAL_INTENSITY = 0x1002,

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using ZALNERO.ABRIS.ABRISCommon;
 using ZALNERO.ABRIS.ABRISTestData;
-using ZALNERO.ABRIS.ABRISTestUiPrint.Properties;
+using ZALNERO.ABRIS.ABRISTestUIPrint.Properties;
 using ZALNERO.ABRIS.ABRISUIControls;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
@@ -15,7 +15,7 @@ using Label = ZenveNo.UI.Label;
 using Panel = ZenveNo.UI.Panel;
 using TableLayoutPanel = ZenveNo.UI.TableLayoutPanel;
 
-namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
+namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
 {
     /// <summary>
     /// Printable panel for one ear's screening result. Layout rows: 0 header, 1 status panels, 2
@@ -82,8 +82,8 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             chart.CurvesInFront = true;
             chart.TitleTextColor = Color.Black;
 
-            coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.None;
-            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.Below;
+            coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
+            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             coordinateSystem.XAxis.Min = 0;
             coordinateSystem.XAxis.Max = abrisSession.GetProtocolSettings().timeOutSec;
             coordinateSystem.XAxis.Logarithmic = false;
@@ -95,14 +95,14 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             int step = abrisSession.GetProtocolSettings().timeOutSec / 6;
             coordinateSystem.XAxis.AddLabels(0, abrisSession.GetProtocolSettings().timeOutSec - step, 5);
             coordinateSystem.XAxis.AddCustomLabel(abrisSession.GetProtocolSettings().timeOutSec, abrisSession.GetProtocolSettings().timeOutSec + "s");
-            coordinateSystem.XAxis.SetAutoGrid(12, LineStyle.Solid);
+            coordinateSystem.XAxis.SetAutoGrid(12, LineStyle.Continuous);
             coordinateSystem.YAxis.Min = 0;
             // The Y axis is a percentage from 0 to 100.
             coordinateSystem.YAxis.Max = 100;
             coordinateSystem.YAxis.LabelFormat = "0";
             coordinateSystem.YAxis.SetUnits("%", 1);
             coordinateSystem.YAxis.Logarithmic = false;
-            coordinateSystem.YAxis.SetAutoGrid(10, LineStyle.Solid);
+            coordinateSystem.YAxis.SetAutoGrid(10, LineStyle.Continuous);
             coordinateSystem.YAxis.AddLabels(10);
             curveHi = chart.NewCurve<LineCurve>();
             curveLo = chart.NewCurve<LineCurve>();
@@ -110,15 +110,15 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             curveLo.CoordinateSystem = coordinateSystem;
             curveHi.LineWidth = 1f;
             curveLo.LineWidth = 1f;
-            curveHi.LineStyle = LineStyle.Solid;
+            curveHi.LineStyle = LineStyle.Continuous;
             stimulitype = abrisSession.GetProtocolSettings().Stimulitype;
             // Both curves share the ear's colour, so the high curve is dashed for two-band stimuli
             // to tell it from the low one.
-            if (stimulitype == StimuliType.CE_Chirp || stimulitype == StimuliType.CE_NB)
+            if (stimulitype == StimuliType.HILOCHIRP || stimulitype == StimuliType.NBCHIRP)
             {
                 curveHi.LineStyle = LineStyle.Dashed;
             }
-            curveLo.LineStyle = LineStyle.Solid;
+            curveLo.LineStyle = LineStyle.Continuous;
             curveHi.CurveTextMarker.Text = Resources.Str_High;
             curveHi.CurveTextMarker.AutoMarkerStartPosition = false;
             curveHi.CurveTextMarker.AutoMarkerPosition = false;
@@ -138,7 +138,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             abrisProgressControl1.side = side;
             // The progress control gets a click default first; it is initialised again below with
             // the protocol's real stimulus and frequencies.
-            abrisProgressControl1.InitControl(StimuliType.Click, 0, 0, session.GetProtocolSettings().enablePassRefer);
+            abrisProgressControl1.InitControl(StimuliType.CLICK, 0, 0, session.GetProtocolSettings().enablePassRefer);
 
             if (side == EarSide.Right)
             {
@@ -178,7 +178,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
 
             // Single-band stimulus: the high panel is removed and the low panel spans both
             // columns. Its result comes from Hi_or_both and the Hi series.
-            if (stimulitype != StimuliType.CE_Chirp && stimulitype != StimuliType.CE_NB)
+            if (stimulitype != StimuliType.HILOCHIRP && stimulitype != StimuliType.NBCHIRP)
             {
                 layoutPanel.Controls.Remove(panelHi);
                 panelLo.Margin = new Padding(40, 2, 30, 2);
@@ -187,7 +187,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
                 if (side == EarSide.Right)
                 {
                     labelLo.Text = GetResultStr(session.RightResult.Hi_or_both);
-                    if (session.RightResult.Hi_or_both == TestResult.Passed)
+                    if (session.RightResult.Hi_or_both == TestResult.PASS)
                         panelLo.BackColor = colorPass;
 
                     // Index Count - 1 takes the final point's Y. The series must hold at least one
@@ -198,7 +198,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
                 else // side == EarSide.Left
                 {
                     labelLo.Text = GetResultStr(session.LeftResult.Hi_or_both);
-                    if (session.LeftResult.Hi_or_both == TestResult.Passed)
+                    if (session.LeftResult.Hi_or_both == TestResult.PASS)
                         panelLo.BackColor = colorPass;
 
                     abrisProgressControl1.SetABRISValue(session.DataLeftHi[session.DataLeftHi.Count - 1].Y, false, session.LeftResult);
@@ -213,7 +213,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
                 double hi_or_both_label = 0.001 * settings.NBFrequency2;
                 string hi_or_both_text = hi_or_both_label.ToString(CultureInfo.InvariantCulture) + " " + Resources.String_kHz;
                 string lo_text = (0.001 * settings.NBFrequency1).ToString(CultureInfo.InvariantCulture) + " " + Resources.String_kHz;
-                if (stimulitype == StimuliType.CE_Chirp)
+                if (stimulitype == StimuliType.HILOCHIRP)
                 {
                     hi_or_both_text = Resources.Str_High;
                     lo_text = Resources.Str_Low;
@@ -226,16 +226,16 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
 
                     // Both bands passed gives the full pass colour on both panels. A single passed
                     // band gets the conditional pass colour. Any other result keeps refer.
-                    if (session.RightResult.Hi_or_both == TestResult.Passed && session.RightResult.Lo == TestResult.Passed)
+                    if (session.RightResult.Hi_or_both == TestResult.PASS && session.RightResult.Lo == TestResult.PASS)
                     {
                         panelHi.BackColor = colorPass;
                         panelLo.BackColor = colorPass;
                     }
                     else
                     {
-                        if (session.RightResult.Hi_or_both == TestResult.Passed)
+                        if (session.RightResult.Hi_or_both == TestResult.PASS)
                             panelHi.BackColor = conditionalPass;
-                        if (session.RightResult.Lo == TestResult.Passed)
+                        if (session.RightResult.Lo == TestResult.PASS)
                             panelLo.BackColor = conditionalPass;
                     }
                     abrisProgressControl1.SetABRISValue(session.DataRightHi[session.DataRightHi.Count - 1].Y, false, session.RightResult);
@@ -247,16 +247,16 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
                     labelHi.Text = hi_or_both_text + " " + GetResultStr(session.LeftResult.Hi_or_both);
                     labelLo.Text = lo_text + " " + GetResultStr(session.LeftResult.Lo);
 
-                    if (session.LeftResult.Hi_or_both == TestResult.Passed && session.LeftResult.Lo == TestResult.Passed)
+                    if (session.LeftResult.Hi_or_both == TestResult.PASS && session.LeftResult.Lo == TestResult.PASS)
                     {
                         panelHi.BackColor = colorPass;
                         panelLo.BackColor = colorPass;
                     }
                     else
                     {
-                        if (session.LeftResult.Hi_or_both == TestResult.Passed)
+                        if (session.LeftResult.Hi_or_both == TestResult.PASS)
                             panelHi.BackColor = conditionalPass;
-                        if (session.LeftResult.Lo == TestResult.Passed)
+                        if (session.LeftResult.Lo == TestResult.PASS)
                             panelLo.BackColor = conditionalPass;
                     }
                     abrisProgressControl1.SetABRISValue(session.DataLeftHi[session.DataLeftHi.Count - 1].Y, false, session.LeftResult);
@@ -298,7 +298,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             }
 
             string intensity = settings.intensity1.ToString();
-            if (settings.Stimulitype == StimuliType.CE_Chirp && settings.intensity1 != settings.intensity2)
+            if (settings.Stimulitype == StimuliType.HILOCHIRP && settings.intensity1 != settings.intensity2)
             {
                 intensity = intensity + "/" + settings.intensity2;
             }
@@ -323,13 +323,13 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
         /// </summary>
         private string GetResultStr(TestResult res)
         {
-            if (res == TestResult.Passed)
+            if (res == TestResult.PASS)
                 return strPass;
 
-            if (res == TestResult.Referred)
+            if (res == TestResult.REFER)
                 return strRefer;
 
-            if (res == TestResult.Incomplete)
+            if (res == TestResult.INCOMPLETE)
             {
                 return strIncomplete;
             }
@@ -457,7 +457,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
             if (abrisProgressControl1 == null)
                 return;
             int w = panelLo.Width;
-            if (stimulitype == StimuliType.CE_Chirp || stimulitype == StimuliType.CE_NB)
+            if (stimulitype == StimuliType.HILOCHIRP || stimulitype == StimuliType.NBCHIRP)
             {
                 w = panelLo.Width / 2;
             }

@@ -1,4 +1,4 @@
-namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
+namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
 {
     partial class ABRISSummaryControl
     {

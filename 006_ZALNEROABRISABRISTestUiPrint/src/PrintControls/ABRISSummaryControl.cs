@@ -12,7 +12,7 @@ using System.Xml;
 using System.IO;
 using System.Resources;
 
-namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
+namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
 {
     public partial class ABRISSummaryControl : UserControl
     {
@@ -164,7 +164,7 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
                 string intensity = settings.intensity1.ToString(CultureInfo.InvariantCulture);
                 // Two levels appear only for stimulus type Both when they differ. For example, 35
                 // and 45 give "35/45" followed by the dBnHL text.
-                if (settings.Stimulitype == ZALNERO.ABRIS.ABRISCommon.StimuliType.Both && settings.intensity1 != settings.intensity2)
+                if (settings.Stimulitype == ZALNERO.ABRIS.ABRISCommon.StimuliType.HILOCHIRP && settings.intensity1 != settings.intensity2)
                 {
                     intensity += "/" + settings.intensity2;
                 }
@@ -243,15 +243,15 @@ namespace ZALNERO.ABRIS.ABRISTestUiPrint.PrintControls
         /// </summary>
         private static string ImpStr(ElectrodeStatus stat)
         {
-            if (stat == ElectrodeStatus.pass)
+            if (stat == ElectrodeStatus.Good)
             {
                 return Properties.Resources.Str_ElectrodePass;
             }
-            else if (stat == ElectrodeStatus.fail)
+            else if (stat == ElectrodeStatus.Bad)
             {
                 return Properties.Resources.Str_ElectrodeFail;
             }
-            else if (stat == ElectrodeStatus.test)
+            else if (stat == ElectrodeStatus.High)
             {
                 return Properties.Resources.Str_ElectrodeHigh;
             }

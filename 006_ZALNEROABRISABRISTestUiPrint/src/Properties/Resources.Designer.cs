@@ -1,4 +1,4 @@
-namespace ZALNERO.ABRIS.ABRISTestUiPrint.Properties {
+namespace ZALNERO.ABRIS.ABRISTestUIPrint.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

@@ -85,7 +85,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		/// <summary>
 		/// Error subscribers are called first, then string subscribers. errorCode stays 0.
 		/// </summary>
-		public void Report( string message, ErrorPriority priority, Exception e )
+		public void Report( string message, ErrorPriority priority = ErrorPriority.LOG, Exception e = null )
 		{
 			Error error = new Error();
 			error.messageString = message;
