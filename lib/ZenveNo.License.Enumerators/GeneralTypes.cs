@@ -45,6 +45,25 @@ namespace ZenveNo.License.Enumerators
         TestPoints20,
         PCControlled,
 
+        // Impedance features
+        Tympanometry,
+        ManualTympanometry,
+        ReflexThreshold,
+        ReflexGrowth,
+        ReflexDecay,
+        ReflexLatency,
+        ReflexContra,
+        HighProbeTone,
+        ETF1,
+        ETF2,
+        ETF3,
+        SweptProbeTone,
+        WideBandTympanometry,
+        WideBandAbsorbance,
+        WideBandReflex,
+        ClassificationPredictors,
+        ResearchData,
+
         // TEOAE features
         TEOAE_OAE_MODE_TEOAE,
         TEOAE_OAE_MODE_SOAE,
@@ -58,6 +77,17 @@ namespace ZenveNo.License.Enumerators
         TEOAE_ADVANCED_DISPLAY,
         TEOAE_FLEXIBLE_SEGMENTATION_AND_BAND_CONFIG,
         TEOAE_PRESSURIZED,
-        TEOAE_PC_CONTROLLED
+        TEOAE_PC_CONTROLLED,
+
+        // ABRIS features (in the order of the ABRIS module's LicenseType)
+        ABRIS_CLICK,
+        ABRIS_CHIRP,
+        ABRIS_HILOCHIRP,
+        ABRIS_RESIDUAL_NOISE,
+        ABRIS_WEIGHTING,
+        ABRIS_INTENSITY,
+        ABRIS_TIME_LIMIT,
+        ABRIS_PC_CONTROLLED,
+        ABRIS_NB_CHIRP
     }
 }
