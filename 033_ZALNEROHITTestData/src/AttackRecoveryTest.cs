@@ -161,7 +161,7 @@ namespace ZALNERO.HIT.TestData
             int timeScale = ((ZALNERO.HIT.SettingsData.TestSetupAttactRecoveryTime)(testSetup)).TimeScale;
             int preStimulusTime = ((ZALNERO.HIT.SettingsData.TestSetupAttactRecoveryTime)(testSetup)).PreStimulus;
 
-            if((testSetup.ProtocolType == ProtocolType.IECTypeTest) && ((ZALNERO.HIT.SettingsData.TestSetupAttactRecoveryTime)testSetup).IecIncreaseDecrease == false)
+            if((testSetup.ProtocolType == ProtocolType.IEC805_Ed_2) && ((ZALNERO.HIT.SettingsData.TestSetupAttactRecoveryTime)testSetup).IecIncreaseDecrease == false)
             {
                 maxAttackRipple = 2;
                 maxRecoveryRipple = 2;
@@ -380,12 +380,12 @@ namespace ZALNERO.HIT.TestData
             // Recomputed here so the printed times match the current data.
             CalculateTimes();
 
-            if (Compare(printInfo, HITPrintTable.LowEnvelopeLevel))
+            if (Compare(printInfo, HITPrintTable.LowStimulus))
             {
                 labels.Add(Properties.Resource.textLowStimulusLevel);
                 values.Add(lowIntensity + " " + Properties.Resource.textDBSPL);
             }
-            if (Compare(printInfo, HITPrintTable.HighEnvelopeLevel))
+            if (Compare(printInfo, HITPrintTable.HighStimulus))
             {
                 labels.Add(Properties.Resource.textHighStimulusLevel);
                 values.Add(highIntensity + " " + Properties.Resource.textDBSPL);

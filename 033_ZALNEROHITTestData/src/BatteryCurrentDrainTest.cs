@@ -95,7 +95,7 @@ namespace ZALNERO.HIT.TestData
                 tempFreq = (int)MeasurementData[0].X;
             // With a fixed reference, the last point whose X equals the frequency wins. If no
             // point matches, the current stays NaN.
-            if (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.Fixed)
+            if (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.ReferenceFrequency)
             {
                 foreach (XYPoint xypoint in MeasurementData)
                 {
@@ -105,8 +105,8 @@ namespace ZALNERO.HIT.TestData
                     }
                 }
             }
-            else if ((((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.Automatic) ||
-                      (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.Spa))
+            else if ((((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfaFrequency) ||
+                      (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.SpaFrequencies))
             {
                 double tempSPA = 0;
                 int tempCnt = 0;
@@ -144,23 +144,23 @@ namespace ZALNERO.HIT.TestData
             // Capacity depends on the type of the first battery simulator. Unlisted types stay at
             // -1 and lead to a life of -1.
             double batCapacity = -1.0;
-            if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.Type10)
+            if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.ZincAir10)
             {
                 batCapacity = 70.0;
             }
-            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.Type20)
+            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.ZincAir5)
             {
                 batCapacity = 30.0;
             }
-            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.Ftz)
+            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.ZincAir13)
             {
                 batCapacity = 240.0;
             }
-            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.Type100)
+            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.ZincAir312)
             {
                 batCapacity = 130.0;
             }
-            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.Otticon)
+            else if (((ZALNERO.HIT.HITCommon.BatterySimulatorType)Settings.BatterySimulator[0]).Type == BatterySimulatorTypes.ZincAir675)
             {
                 batCapacity = 560.0;
             }
@@ -187,7 +187,7 @@ namespace ZALNERO.HIT.TestData
             // Recomputed before printing. The loop below may then replace the current with the Y
             // value at 1000, while estBatteryLife stays as computed here.
             CalculateReferenceCurrent();
-            if (Compare(printInfo, HITPrintTable.Level))
+            if (Compare(printInfo, HITPrintTable.InputLevel))
             {
                 labels.Add(Properties.Resource.textInputLevel);
                 values.Add(this.InputLevel.ToString() + " " + Properties.Resource.textDB);
@@ -199,16 +199,16 @@ namespace ZALNERO.HIT.TestData
                     this.referenceCurrent = xypoint.Y;
                 }
             }
-            if (Compare(printInfo, HITPrintTable.CurrentDrain))
+            if (Compare(printInfo, HITPrintTable.RefCurrent))
             {
-                if (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.None)
+                if (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
                 {
-                    if (((ZALNERO.HIT.SettingsData.TestSetupCommon)testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.Automatic)
+                    if (((ZALNERO.HIT.SettingsData.TestSetupCommon)testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfaFrequency)
                     {
                         labels.Add(Properties.Resource.textHfaFrequency);
                         labels.Add(Properties.Resource.textHfaLevel);
                     }
-                    else if (((ZALNERO.HIT.SettingsData.TestSetupCommon)testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.Fixed)
+                    else if (((ZALNERO.HIT.SettingsData.TestSetupCommon)testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.ReferenceFrequency)
                     {
                         labels.Add(Properties.Resource.textReferenceFrequency);
                         labels.Add(Properties.Resource.textReferenceCurrent);
@@ -242,7 +242,7 @@ namespace ZALNERO.HIT.TestData
                     }
                 }
             }
-            if (Compare(printInfo, HITPrintTable.EstBatteryLife))
+            if (Compare(printInfo, HITPrintTable.RefCurrent))
             {
                 // A negative or NaN estimate is left out of the report, since NaN >= 0 is false.
                 if (this.estBatteryLife >= 0.0)

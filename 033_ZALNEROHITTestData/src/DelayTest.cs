@@ -95,11 +95,11 @@ namespace ZALNERO.HIT.TestData
 		public override void GetCurveInformation(HITPrintTable printInfo, List<string> labels, List<string> values)
 		{
 			string level;
-			if (Settings.SignalOutput == SignalOutputTypes.SPL)
+			if (Settings.SignalOutput == SignalOutputTypes.dBSPL)
 			{
 				level = this.InputLevel + " " + Resource.textDB;
 			}
-			else if (Settings.SignalOutput == SignalOutputTypes.ANSI_IEC__HA_2_2003)
+			else if (Settings.SignalOutput == SignalOutputTypes.mAm)
 			{
 				level = this.InputLevel + " " + Resource.textMilliAmperePrMeter;
 			}

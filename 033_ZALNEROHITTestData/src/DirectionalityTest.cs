@@ -117,14 +117,14 @@ namespace ZALNERO.HIT.TestData
 		/// <summary>
 		/// Adds a new measurement point to the left ear or right ear.
 		/// </summary>
-		public void AddPoint(XYPoint point, MeasurementSide side)
+		public void AddPoint(XYPoint point, EarSide side)
 		{ 
 			// Read-only tests, for example ones loaded from a past session, reject new points.
 			if (readOnly)
 			{
 				throw new InvalidOperationException("Only the actual session can change protocol setup."); 
 			}
-			if (side == MeasurementSide.Right)
+			if (side == EarSide.Right)
 			{
 				this.rightMeasurements.Add(point);
 			}
@@ -151,13 +151,13 @@ namespace ZALNERO.HIT.TestData
 				labels.Add(Resource.textInputLevel);
 				values.Add(this.InputLevel + " " + Resource.textDB);
 			}
-			if (Compare(printInfo, HITPrintTable.Directionality))
+			if (Compare(printInfo, HITPrintTable.MaxDifferenceLevel))
 			{
 				// With these coupler types the difference is printed in dB, and with any other
 				// coupler in dB SPL.
-				if (testSetup.Coupler == CouplerType.HA_2_and_HA_1_with_pressure_equalizer 
+				if (testSetup.Coupler == CouplerType.Coupler_2ccIEC126 
                     ||
-                    testSetup.Coupler == CouplerType.HA_2_and_HA_1_with_pressure_equalizer_and_flat_óplate)
+                    testSetup.Coupler == CouplerType.Coupler_1_2cc)
 				{
 					labels.Add(Resource.textMaxDifferenceLevel);
 					// A difference of exactly zero prints as "-", whether it was never computed or
@@ -184,7 +184,7 @@ namespace ZALNERO.HIT.TestData
 					}
 				}
 			}
-			if (Compare(printInfo, HITPrintTable.MaxDifferenceFrequency))
+			if (Compare(printInfo, HITPrintTable.MaxDifferenceGain))
 			{
 				labels.Add(Resource.textMaxDifferenceFrequency);
 				// An X of 0 or below means no point had a nonzero difference.
@@ -197,7 +197,7 @@ namespace ZALNERO.HIT.TestData
 					values.Add(this.maxDifference.X + " " + Resource.textHz);
 				}
 			}
-			if (Compare(printInfo, HITPrintTable.CurveTypes))
+			if (Compare(printInfo, HITPrintTable.CurveType))
 			{
 				string rec = HITUtility.RecordingMethodsToString(testSetup.RecordingMethod);
 				labels.Add(Resource.textCurveType);
@@ -205,7 +205,7 @@ namespace ZALNERO.HIT.TestData
 				{
 					values.Add(Resource.textSweep + " " + rec + " " + Resource.textOctaveShort);
 				}
-				else if (testSetup.RecordingMethod == RecordingMethod.SPL_Magnitude)
+				else if (testSetup.RecordingMethod == RecordingMethod.FFT)
 				{
 					values.Add(rec);
 				}

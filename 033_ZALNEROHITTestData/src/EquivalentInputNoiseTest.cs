@@ -28,7 +28,7 @@ namespace ZALNERO.HIT.TestData
 		/// <summary>
 		/// The type of output of this result.
 		/// </summary>
-		private EquivalentInputNoiseDisplay displayType = EquivalentInputNoiseDisplay.Level;
+		private EquivalentInputNoiseDisplay displayType = EquivalentInputNoiseDisplay.Figure;
 		
 		#endregion
 		#region Constructor
@@ -111,7 +111,7 @@ namespace ZALNERO.HIT.TestData
 			// exist.
 			if (setupENT.ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
 			{
-				if (Compare(printInfo, HITPrintTable.ReferenceLevelAndFrequency))
+				if (Compare(printInfo, HITPrintTable.RefFrequency))
 				{
 					switch (setupENT.ReferenceFrequencies.RefType)
 					{
@@ -140,7 +140,7 @@ namespace ZALNERO.HIT.TestData
 					values.Add(strFreqArray + " " + Resource.textHz);
 				}
 
-				if (Compare(printInfo, HITPrintTable.GainAtRefFreq))
+				if (Compare(printInfo, HITPrintTable.GainAtRefFrequency))
 				{
 					labels.Add(Resource.textGainAtRefFreq);
 					// NaN means no point has been added and none has been loaded from XML.
@@ -154,9 +154,9 @@ namespace ZALNERO.HIT.TestData
 					}
 				}
 			}
-			if (this.displayType == EquivalentInputNoiseDisplay.Level)
+			if (this.displayType == EquivalentInputNoiseDisplay.Figure)
 			{
-				if (Compare(printInfo, HITPrintTable.EquivalentInputNoiseDecibelSPL))
+				if (Compare(printInfo, HITPrintTable.EquivalentInputNoise))
 				{
 					labels.Add(Resource.textEquivalentInputNoise);
 					// -1 is the "no result" marker from the field initialiser. A real result of
@@ -173,7 +173,7 @@ namespace ZALNERO.HIT.TestData
 			}
 			else
 			{
-				if (Compare(printInfo, HITPrintTable.CurveTypes))
+				if (Compare(printInfo, HITPrintTable.CurveType))
 				{
 					string rec = HITUtility.RecordingMethodsToString(testSetup.RecordingMethod);
 					labels.Add(Resource.textCurveType);
@@ -181,7 +181,7 @@ namespace ZALNERO.HIT.TestData
 					{
 						values.Add(Resource.textSweep + " " + rec + " " + Resource.textOctaveShort);
 					}
-					else if (testSetup.RecordingMethod == RecordingMethod.SPL_Magnitude)
+					else if (testSetup.RecordingMethod == RecordingMethod.FFT)
 					{
 						values.Add(rec);
 					}
@@ -232,7 +232,7 @@ namespace ZALNERO.HIT.TestData
 		{
 			// The full curve is saved only in MeasurementUnit display. In Level display only the
 			// settings and the two scalar results are written.
-			if (((TestSetupEquivalentInputNoise)this.Settings).DisplayType == EquivalentInputNoiseDisplay.MeasurementUnit)
+			if (((TestSetupEquivalentInputNoise)this.Settings).DisplayType == EquivalentInputNoiseDisplay.Curve)
 			{
 				root = base.SaveData(root);
 			}

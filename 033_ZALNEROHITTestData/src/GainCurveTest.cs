@@ -146,11 +146,11 @@ namespace ZALNERO.HIT.TestData
 		public override void GetCurveInformation(HITPrintTable printInfo, List<string> labels, List<string> values)
 		{
 			string level;
-			if (Settings.SignalOutput == SignalOutputTypes.SPL)
+			if (Settings.SignalOutput == SignalOutputTypes.dBSPL)
 			{
 				level = this.InputLevel + " " + Resource.textDB;
 			}
-			else if (Settings.SignalOutput == SignalOutputTypes.ANSI_IEC__HA_2_2003)
+			else if (Settings.SignalOutput == SignalOutputTypes.mAm)
 			{
 				// In this output mode InputLevel holds tenths, so 316 prints as 31.6.
 				level = ((double)((double)this.InputLevel / 10)).ToString("F1")
@@ -178,7 +178,7 @@ namespace ZALNERO.HIT.TestData
 				}
 			}
 
-			if (Compare(printInfo, HITPrintTable.MaxLevelGain))
+			if (Compare(printInfo, HITPrintTable.MaxGain))
 			{
 				labels.Add(Resource.textMaxLevelGain);
 				if (max.Y == double.MinValue)
@@ -190,7 +190,7 @@ namespace ZALNERO.HIT.TestData
 					values.Add(max.Y.ToString("F2") + " " + Resource.textDB);
 				}
 			}
-			if (Compare(printInfo, HITPrintTable.MaxFrequencyGain))
+			if (Compare(printInfo, HITPrintTable.MaxGainFrequency))
 			{
 				labels.Add(Resource.textMaxFrequencyGain);
 				if (max.X == double.MinValue)
@@ -203,7 +203,7 @@ namespace ZALNERO.HIT.TestData
 				}
 			}
 
-			if (Compare(printInfo, HITPrintTable.ReferenceLevelAndFrequency) 
+			if (Compare(printInfo, HITPrintTable.RefFrequency) 
                 && (((TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference))
 			{
 				TestSetupCommon setupCommon = (TestSetupCommon)this.testSetup;
@@ -262,14 +262,14 @@ namespace ZALNERO.HIT.TestData
 				}
 			}
 			string rec = HITUtility.RecordingMethodsToString(testSetup.RecordingMethod); 
-			if (Compare(printInfo, HITPrintTable.CurveTypes))
+			if (Compare(printInfo, HITPrintTable.CurveType))
 			{
 				labels.Add(Resource.textCurveType);
 				if (HITUtility.RecordingType(testSetup.StimulusType) == RecordingType.Sweep)
 				{
 					values.Add(Resource.textSweep + " " + rec + " " + Resource.textOctaveShort);
 				}
-				else if (testSetup.RecordingMethod == RecordingMethod.SPL_Magnitude)
+				else if (testSetup.RecordingMethod == RecordingMethod.FFT)
 				{
 					values.Add(rec);
 				}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using ZALNERO.HIT.SettingsData;
-using ZenveNo.UsbAudio;
 using ZALNERO.HIT.HITCommon;
 using ZALNERO.HIT.HITCommon.Properties;
 using ZenveNo.GeneralSuiteAndModuleInterface;
@@ -164,13 +163,13 @@ namespace ZALNERO.HIT.TestData
             }
 
 
-            if (Compare(printInfo, HITPrintTable.inputLevel))
+            if (Compare(printInfo, HITPrintTable.InputLevel))
             {
                 labels.Add(Resource.textInputLevel);
                 values.Add(input);
             }
 
-            if (Compare(printInfo, HITPrintTable.frequency))
+            if (Compare(printInfo, HITPrintTable.Frequency))
             {
                 labels.Add(Resource.textFrequency);
                 // Zero frequency means no frequency was set up, so it is printed as "-".
@@ -184,7 +183,7 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Compare(printInfo, HITPrintTable.thdAll))
+            if (Compare(printInfo, HITPrintTable.Distortion))
             {
                 labels.Add(Resource.textThdAll);
                 values.Add(FormatDistotion(thd));
@@ -294,7 +293,7 @@ namespace ZALNERO.HIT.TestData
             battery.Type = (BatterySimulatorTypes)Enum.Parse(typeof(BatterySimulatorTypes), XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryType").InnerText);
             // Only "Other" batteries keep their text, impedance and voltage in the file; known
             // types are rebuilt from the battery list.
-            if (battery.Type == BatterySimulatorTypes.Other)
+            if (battery.Type == BatterySimulatorTypes.Custom)
             {
                 battery.Text = (XmlHelper.SelectSingleNode(measuredDataElement, "BatteryText").InnerText);
                 battery.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryImpedance").InnerText);

@@ -158,7 +158,7 @@ namespace ZALNERO.HIT.TestData
 
             // Only a user-defined battery carries its text, impedance and voltage in the file.
             // Other types are rebuilt from BatterySimulatorList by type.
-            if (bt.Type == BatterySimulatorTypes.UserDefined)
+            if (bt.Type == BatterySimulatorTypes.Custom)
             {
                 bt.Text = XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryText").InnerText;
                 bt.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryImpedance").InnerText);
@@ -218,7 +218,7 @@ namespace ZALNERO.HIT.TestData
             XmlElement batteryNode = XmlHelper.AddElement(root, "Battery");
             // The user-defined fields are written only for UserDefined, matching what LoadData
             // reads under Battery.
-            if (this.BatteryType.Type == BatterySimulatorTypes.UserDefined)
+            if (this.BatteryType.Type == BatterySimulatorTypes.Custom)
             {
                 XmlHelper.AddElement(batteryNode, "BatteryText", this.BatteryType.Text);
                 XmlHelper.AddElement(batteryNode, "BatteryImpedance", XmlConvert.ToString(this.BatteryType.Impedance));
@@ -323,15 +323,15 @@ namespace ZALNERO.HIT.TestData
                 {
                     // Only tone stimuli (TAP, SQUARE) show the frequency. Noise stimuli show their
                     // name, and any other type falls back to the random noise text.
-                    if (stimulusType == StimulusType.TAP || stimulusType == StimulusType.SQUARE)
+                    if (stimulusType == StimulusType.WarbleTone || stimulusType == StimulusType.PureTone)
                         return this.frequency.ToString() + " " + Resource.textHz;
                     else if(stimulusType == StimulusType.WNBandLimited)
                         return Resource.textWNBandLimited;
-                    else if (stimulusType == StimulusType.PRN)
+                    else if (stimulusType == StimulusType.PseudoRandomNoise)
                         return Resource.textPseudoRandomNoise;
                     else if (stimulusType == StimulusType.SpeechNoise)
                         return Resource.textSpeechNoise;
-                    else if(stimulusType == StimulusType.WN)
+                    else if(stimulusType == StimulusType.RandomNoise)
                         return Resource.textRandomNoise;
                     else
                         return Resource.textRandomNoise;
@@ -406,10 +406,10 @@ namespace ZALNERO.HIT.TestData
                 values.Add("");
             }
 
-            if (Compare(printInfo, HITPrintTable.TestFrequency))
+            if (Compare(printInfo, HITPrintTable.Frequency))
             {
                 labels.Add(Resource.textFrequency);
-                if (stimulusType == StimulusType.TAP || stimulusType == StimulusType.SQUARE)
+                if (stimulusType == StimulusType.WarbleTone || stimulusType == StimulusType.PureTone)
                 {
                     values.Add(this.frequency.ToString() + " " + Resource.textHz);
                 }

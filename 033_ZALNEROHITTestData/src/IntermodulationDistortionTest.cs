@@ -108,7 +108,7 @@ namespace ZALNERO.HIT.TestData
                 labels.Add(Resource.textInputLevel);
                 values.Add(this.InputLevel.ToString() + " " + Resource.textDB);
             }
-            if (Compare(printInfo, HITPrintTable.TestFrequency))
+            if (Compare(printInfo, HITPrintTable.Frequency))
             {
                 labels.Add(Resource.textFrequency);
                 // A frequency of 0 is printed as a dash instead of "0 Hz".
@@ -169,9 +169,9 @@ namespace ZALNERO.HIT.TestData
                 // The meaning of InputLevel depends on the signal output. For a loudspeaker it is
                 // shown in dB, and for a transducer it is divided by 10 and shown in mA/m, so 315
                 // prints as "31.5".
-                if (Settings.SignalOutput == SignalOutputTypes.LoudSpeaker)
+                if (Settings.SignalOutput == SignalOutputTypes.dBSPL)
                     TextLevel = Resource.textInputLevel + ": " + InputLevel + " " + Resource.textDB;
-                else if (Settings.SignalOutput == SignalOutputTypes.Transducer)
+                else if (Settings.SignalOutput == SignalOutputTypes.mAm)
                 {
                     double level = InputLevel / 10.0;
                     TextLevel = Resource.textInputLevel + ": " + level.ToString("F1") + " " + Resource.textMilliAmperePrMeter;
@@ -197,7 +197,7 @@ namespace ZALNERO.HIT.TestData
             bt.Type = (BatterySimulatorTypes)Enum.Parse(typeof(BatterySimulatorTypes), XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryType").InnerText);
             // Unlike the input/output test, the user-defined battery fields are looked up directly
             // under the measured data element, not under Battery.
-            if (bt.Type == BatterySimulatorTypes.UserDefined)
+            if (bt.Type == BatterySimulatorTypes.Custom)
             {
                 bt.Text = XmlHelper.SelectSingleNode(measuredDataElement, "BatteryText").InnerText;
                 bt.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryImpedance").InnerText);

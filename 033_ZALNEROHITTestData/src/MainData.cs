@@ -363,7 +363,7 @@ namespace ZALNERO.HIT.TestData
             // reloaded.
             foreach (TestSetup ts in protocol.Tests)
             {
-                if (ts.TestType != HITTestTypes.NoTest)
+                if (ts.TestType != HITTestTypes.Undefined)
                 {
                     nodTests = XmlHelper.AddElement(nodProtocol, "Test");
                     nodTests = ts.GetSettingsAsXml(nodTests, true);
@@ -449,7 +449,7 @@ namespace ZALNERO.HIT.TestData
             }
 
             // enable zip reading
-            if (ZipUtil.UnZipFile(fileNameToImport, this.applicationDataPath + "\\Import\\"))
+            if (REMCommon.ZipUtil.UnZipFile(fileNameToImport, this.applicationDataPath + "\\Import\\"))
             {
                 // Leftovers from an earlier import were deleted above, so whichever file exists
                 // here came from this archive. A ref argument is only set when its file is
@@ -504,7 +504,7 @@ namespace ZALNERO.HIT.TestData
             int tmpCount = 0;
             foreach (TestSetup ts in protocol.Tests)
             {
-                if (ts.TestType != HITTestTypes.NoTest)
+                if (ts.TestType != HITTestTypes.Undefined)
                 {
                     nodTests = XmlHelper.AddElement(nodProtocol, "Test");
                     nodTests = ts.GetSettingsAsXml(nodTests, true);
@@ -543,7 +543,7 @@ namespace ZALNERO.HIT.TestData
             dataDoc.Save(this.applicationDataPath + "\\HITExported.xml");
             filesToExport[tmpCount] = this.applicationDataPath + "\\HITExported.xml";
 
-            ZipUtil.ZipFiles(filesToExport, archiveFileName);
+            REMCommon.ZipUtil.ZipFiles(filesToExport, archiveFileName);
             System.IO.File.Delete(this.applicationDataPath + "\\HITExported.xml");
             if (printtemplate != null && printtemplate.Length > 0)
                 System.IO.File.Delete(this.applicationDataPath + "\\PrintTemplateExported.xml");

@@ -86,17 +86,17 @@ namespace ZALNERO.HIT.TestData
         {
             // With the 711 and 2th simulator couplers, values are labelled as gain rather than
             // SPL.
-            bool ignoreResults = this.Settings.Coupler == CouplerType.Simulator_711 || this.Settings.Coupler == CouplerType.Simulator_2th;
-            if (TestData.Compare(printInfo, HITPrintTable.TestTypeSpecificInformation))
+            bool ignoreResults = this.Settings.Coupler == CouplerType.Coupler_EarSimIEC711 || this.Settings.Coupler == CouplerType.Coupler_RealEar;
+            if (TestData.Compare(printInfo, HITPrintTable.InputLevel))
             {
                 labels.Add(Resource.textInputLevel);
                 values.Add(this.InputLevel + " " + Resource.textDB);
             }
-            if (TestData.Compare(printInfo, HITPrintTable.ReferenceTestInformation))
+            if (TestData.Compare(printInfo, HITPrintTable.RefFrequency))
             {
                 if (((TestSetupTestGain)this.testSetup).ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
                 {
-                    if (((TestSetupTestGain)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfAverageReference)
+                    if (((TestSetupTestGain)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfaFrequency)
                         labels.Add(Resource.textHfaFrequency);
                     else if (((TestSetupTestGain)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.ReferenceFrequency)
                         labels.Add(Resource.textReferenceFrequency);
@@ -122,7 +122,7 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (TestData.Compare(printInfo, HITPrintTable.TestResultInformation))
+            if (TestData.Compare(printInfo, HITPrintTable.GainAtRefFrequency))
             {
                 labels.Add(Resource.textReferenceTestGainActual);
                 // A level of zero or below is printed as "-", since it is not a measured result.
@@ -143,7 +143,7 @@ namespace ZALNERO.HIT.TestData
 
             }
 
-            if (TestData.Compare(printInfo, HITPrintTable.ReferenceTestGainTarget))
+            if (TestData.Compare(printInfo, HITPrintTable.RefTarget))
             {
                 labels.Add(Resource.textReferenceTestGainTarget);
                 if (this.referenceResponseLevel <= 0)

@@ -281,7 +281,7 @@ namespace ZALNERO.HIT.TestData
             referenceLevel = double.NaN;
             referenceLevelMasl = double.NaN;
 
-            if (((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.HL)
+            if (((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.ReferenceFrequency)
             {
                 foreach (XYPoint point in MeasurementData)
                 {
@@ -290,9 +290,9 @@ namespace ZALNERO.HIT.TestData
                     if (point.X == ((TestSetupCommon)Settings).ReferenceFrequencies.Frequency[0])
                     {
                         referenceLevel = point.Y;
-                        if (this.Settings.TestType == TestType.BoneConductionThreshold)
+                        if (this.Settings.TestType == HITTestTypes.CoilResponseCurve)
                         {
-                            if (this.Settings.ProtocolType == ProtocolType.Masking || this.Settings.ProtocolType == ProtocolType.Occlusion)
+                            if (this.Settings.ProtocolType == ProtocolType.IEC1983 || this.Settings.ProtocolType == ProtocolType.IEC805_Ed_2)
                             {
                                 // At input level 100 the MASL is 20 dB below the reference level,
                                 // otherwise 30 dB. Example: a reference of 70 dB at input 100
@@ -307,7 +307,7 @@ namespace ZALNERO.HIT.TestData
                                 }
                             }
                         }
-                        if (this.Settings.TestType == TestType.STS)
+                        if (this.Settings.TestType == HITTestTypes.CoilFullOnGain)
                         {
                             if (referenceTestGain != double.MinValue)
                             {
@@ -321,7 +321,7 @@ namespace ZALNERO.HIT.TestData
                     }
                 }
             }
-            else if (((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.HFA || ((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.SPA)
+            else if (((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfaFrequency || ((TestSetupCommon)Settings).ReferenceFrequencies.RefType == ReferenceFrequencyType.SpaFrequencies)
             {
                 double sum = 0;
                 int numFreqFound = 0;
@@ -347,9 +347,9 @@ namespace ZALNERO.HIT.TestData
 
                 // This step also runs when referenceLevel is NaN, so the MASL then becomes NaN as
                 // well.
-                if (this.Settings.TestType == TestType.BoneConductionThreshold)
+                if (this.Settings.TestType == HITTestTypes.CoilResponseCurve)
                 {
-                    if (this.Settings.ProtocolType == ProtocolType.Masking || this.Settings.ProtocolType == ProtocolType.Occlusion)
+                    if (this.Settings.ProtocolType == ProtocolType.IEC1983 || this.Settings.ProtocolType == ProtocolType.IEC805_Ed_2)
                     {
                         if (InputLevel == 100)
                         {
@@ -361,7 +361,7 @@ namespace ZALNERO.HIT.TestData
                         }
                     }
                 }
-                if (this.Settings.TestType == TestType.STS)
+                if (this.Settings.TestType == HITTestTypes.CoilFullOnGain)
                 {
                     if (referenceTestGain != double.MinValue)
                     {
@@ -401,14 +401,14 @@ namespace ZALNERO.HIT.TestData
 
         public override void GetCurveInformation(HITPrintTable printInfo, List<string> labels, List<string> values)
         {
-            bool isBoneConduction = Settings.Coupler == CouplerType.B71 || Settings.Coupler == CouplerType.B81 ;
+            bool isBoneConduction = Settings.Coupler == CouplerType.Coupler_Skull_simulator || Settings.Coupler == CouplerType.Coupler_Skull_simulator_On_The_Head ;
 
             string inputLevelText;
-            if (Settings.SignalOutput == SignalOutputTypes.Vibrator)
+            if (Settings.SignalOutput == SignalOutputTypes.dBSPL)
             {
                 inputLevelText = InputLevel + " " + Properties.Resource.textDB;
             }
-            else if (Settings.SignalOutput == SignalOutputTypes.BoneVibrator)
+            else if (Settings.SignalOutput == SignalOutputTypes.mAm)
             {
                 // The bone vibrator input level is stored in tenths. Example: 315 prints as 31.5.
                 inputLevelText = (this.InputLevel / 10d).ToString("F1") + " " + Properties.Resource.textMilliAmperePrMeter;
@@ -427,7 +427,7 @@ namespace ZALNERO.HIT.TestData
             if (Compare(printInfo, HITPrintTable.Frequency))
             {
                 labels.Add(Properties.Resource.textFrequency);
-                if (this.stimulusType == StimulusType.FFT || this.stimulusType == StimulusType.SingleSweep)
+                if (this.stimulusType == StimulusType.RandomNoise || this.stimulusType == StimulusType.Chirp)
                 {
                     values.Add(string.Empty);
                 }
@@ -451,9 +451,9 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Compare(printInfo, HITPrintTable.MaxFrequency))
+            if (Compare(printInfo, HITPrintTable.MaxGainFrequency))
             {
-                if (Settings.TestType != TestType.OSPL90)
+                if (Settings.TestType != HITTestTypes.OSPL90)
                 {
                     if (isBoneConduction)
                     {
@@ -486,9 +486,9 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Compare(printInfo, HITPrintTable.MaxLevel))
+            if (Compare(printInfo, HITPrintTable.MaxGain))
             {
-                if (Settings.TestType != TestType.OSPL90)
+                if (Settings.TestType != HITTestTypes.OSPL90)
                 {
                     if (isBoneConduction)
                     {
@@ -521,14 +521,14 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Compare(printInfo, HITPrintTable.ReferenceFrequency) && ((TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.None)
+            if (Compare(printInfo, HITPrintTable.RefFrequency) && ((TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
             {
-                if (((TestSetupCommon)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HFA)
+                if (((TestSetupCommon)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HfaFrequency)
                 {
                     labels.Add(Properties.Resource.textHfaFrequency);
                     labels.Add(Properties.Resource.textHfaLevel);
                 }
-                else if (((TestSetupCommon)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.HL)
+                else if (((TestSetupCommon)this.testSetup).ReferenceFrequencies.RefType == ReferenceFrequencyType.ReferenceFrequency)
                 {
                     labels.Add(Properties.Resource.textReferenceFrequency);
                     labels.Add(Properties.Resource.textReferenceLevel);
@@ -576,9 +576,9 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Settings.TestType == TestType.BoneConductionThreshold)
+            if (Settings.TestType == HITTestTypes.CoilResponseCurve)
             {
-                if (Settings.ProtocolType == ProtocolType.Masking || Settings.ProtocolType == ProtocolType.Occlusion)
+                if (Settings.ProtocolType == ProtocolType.IEC1983 || Settings.ProtocolType == ProtocolType.IEC805_Ed_2)
                 {
                     labels.Add(Properties.Resource.textMaslLevel);
                     if (double.IsNaN(referenceLevelMasl))
@@ -592,9 +592,9 @@ namespace ZALNERO.HIT.TestData
                 }
             }
 
-            if (Settings.TestType == TestType.STS)
+            if (Settings.TestType == HITTestTypes.CoilFullOnGain)
             {
-                if (Settings.ProtocolType == ProtocolType.STS)
+                if (Settings.ProtocolType == ProtocolType.IEC805_Ed_2)
                 {
                     labels.Add(Properties.Resource.textEtls);
 
@@ -607,7 +607,7 @@ namespace ZALNERO.HIT.TestData
                         values.Add("-");
                     }
                 }
-                else if (Settings.ProtocolType == ProtocolType.STG)
+                else if (Settings.ProtocolType == ProtocolType.IEC60318_1_Ed_1)
                 {
                     labels.Add(Properties.Resource.textSts);
 
@@ -620,7 +620,7 @@ namespace ZALNERO.HIT.TestData
                         values.Add("-");
                     }
                 }
-                else if (Settings.ProtocolType == ProtocolType.RSTS)
+                else if (Settings.ProtocolType == ProtocolType.ANSI_S3_21_2004)
                 {
                     labels.Add(Properties.Resource.textRsets);
 
@@ -638,7 +638,7 @@ namespace ZALNERO.HIT.TestData
             // At input level 90, the frequency range limits are left out of the report.
             if (InputLevel != 90)
             {
-                if (Settings.ProtocolType != ProtocolType.NotInTest && Compare(printInfo, HITPrintTable.Frequency))
+                if (Settings.ProtocolType != ProtocolType.MANUFACTURING && Compare(printInfo, HITPrintTable.Frequency))
                 {
                     labels.Add(Properties.Resource.textLowerFrequency);
                     // Values of 200 Hz or below, which include the 100 Hz default, print as
@@ -677,7 +677,7 @@ namespace ZALNERO.HIT.TestData
                 }
                 else
                 {
-                    if (testSetup.RecordingMethod == RecordingMethod.MML)
+                    if (testSetup.RecordingMethod == RecordingMethod.FFT)
                     {
                         values.Add(methodText);
                     }

@@ -258,7 +258,7 @@ namespace ZALNERO.HIT.TestData
                         // A combined front-end test stores response-curve and input-output
                         // measurements under one test, so it is read by two searches that pick
                         // each kind by the element under TypeSettings.
-                        if ((HITTestTypes)protocol.Tests[i].TestType == HITTestTypes.CombinedFrontEndTest)
+                        if ((HITTestTypes)protocol.Tests[i].TestType == HITTestTypes.ResponseGainInputOutput)
                         {
                             testSets[i].CurvePrintState = ((TestSetupResponseGainInputOutput)protocol.Tests[i]).CurvePrintState;
 
@@ -338,7 +338,7 @@ namespace ZALNERO.HIT.TestData
 
                             switch ((HITTestTypes)protocol.Tests[i].TestType)
                             {
-                                case HITTestTypes.AttackRelease:
+                                case HITTestTypes.AttackRecoveryTime:
                                     test = new AttackRecoveryTest(protocol.Tests[i], side, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
@@ -350,7 +350,7 @@ namespace ZALNERO.HIT.TestData
                                     test = new DirectionalityTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
-                                case HITTestTypes.DynamicRange:
+                                case HITTestTypes.Delay:
                                     test = new DelayTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
@@ -358,17 +358,17 @@ namespace ZALNERO.HIT.TestData
                                     test = new EquivalentInputNoiseTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
-                                case HITTestTypes.FreqGain:
-                                case HITTestTypes.SoundPressureGain:
+                                case HITTestTypes.GainCurve:
+                                case HITTestTypes.FullOnGain:
                                     test = new GainCurveTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
                                 case HITTestTypes.HarmonicDistortion:
-                                case HITTestTypes.ThreeToneDistortion:
+                                case HITTestTypes.CoilHarmonicDistortion:
                                     test = new HarmonicDistortionTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
-                                case HITTestTypes.MaxPowerOutputFreqSweepTest:
+                                case HITTestTypes.InputOutput:
                                     // If Frequency, Resolution or SweepSpeed is missing, the
                                     // values read so far are kept and the rest stay 0, so older
                                     // data without these elements still loads.
@@ -403,10 +403,10 @@ namespace ZALNERO.HIT.TestData
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
                                     break;
 
-                                case HITTestTypes.FreqResponse:
-                                case HITTestTypes.OutputLimiting:
-                                case HITTestTypes.SoundPressureLevel:
-                                case HITTestTypes.MaxPowerOutputWithoutReferenceTest:
+                                case HITTestTypes.ResponseCurve:
+                                case HITTestTypes.OSPL90:
+                                case HITTestTypes.CoilResponseCurve:
+                                case HITTestTypes.CoilFullOnGain:
                                     test = new ResponseCurveTest(protocol.Tests[i], side, inputLevel, (BatterySimulatorType)protocol.Tests[i].BatterySimulator[0], true);
                                     test.LoadData(measurement, protocol.Tests[i].RecordingMethod);
 
@@ -423,7 +423,7 @@ namespace ZALNERO.HIT.TestData
 
                                 // Spatial speech measurements are not rebuilt, so the set for this
                                 // test stays empty after loading.
-                                case HITTestTypes.SpatialSpeech:
+                                case HITTestTypes.Pause:
                                     // continue and skip
                                     break;
                             }
@@ -540,7 +540,7 @@ namespace ZALNERO.HIT.TestData
 
                         if (testDataSet.Tests.Count > 0)
                         {
-                            if (testDataSet.TestType == HITTestTypes.CombinedFrontEndTest)
+                            if (testDataSet.TestType == HITTestTypes.ResponseGainInputOutput)
                             {
                                 if (testDataSet.Tests.Count > 0)
                                 {
@@ -583,7 +583,7 @@ namespace ZALNERO.HIT.TestData
                                     }
                                 }
                             }
-                            else if (testDataSet.TestType != HITTestTypes.SpatialSpeech && testDataSet.TestType != HITTestTypes.NotAssigned)
+                            else if (testDataSet.TestType != HITTestTypes.Pause && testDataSet.TestType != HITTestTypes.Undefined)
                             {
                                 TestSetup testSetup = protocol.Tests[testNo];
                                 testroot = testSetup.GetSettingsAsXml(testroot, true);

@@ -82,11 +82,11 @@ namespace ZALNERO.HIT.TestData
             string s;
             // Input level is shown in dB or in mA/m depending on the signal output; any other
             // output type shows a fixed text and no number.
-            if (Settings.SignalOutput == SignalOutputTypes.Db)
+            if (Settings.SignalOutput == SignalOutputTypes.dBSPL)
             {
                 s = InputLevel + " " + Resource.textDB;
             }
-            else if (Settings.SignalOutput == SignalOutputTypes.MilliAmp)
+            else if (Settings.SignalOutput == SignalOutputTypes.mAm)
             {
                 s = InputLevel + " " + Resource.textMilliAmperePrMeter;
             }
@@ -107,7 +107,7 @@ namespace ZALNERO.HIT.TestData
                 values.Add(((TestSetupSingleFrequency)testSetup).Frequency + " " + Resource.textHz);
             }
 
-            if (Compare(printInfo, HITPrintTable.ManCurveData))
+            if (Compare(printInfo, HITPrintTable.Fundamental))
             {
                 // Index 1 is the fundamental and indexes 2 to 5 are the 2nd to 5th harmonics; each
                 // is looked up at that multiple of the test frequency.

@@ -37,7 +37,7 @@ namespace ZALNERO.HIT.TestData {
 
         protected string   curveComment         = "";
 
-        protected CouplerType couplerType       = CouplerType.Null;
+        protected CouplerType couplerType       = CouplerType.Coupler_Undef;
         protected StimulusType stimulusType     = StimulusType.undefined;
 
         protected TestSetup                 testSetup;
@@ -306,7 +306,7 @@ namespace ZALNERO.HIT.TestData {
             bst.Type = (BatterySimulatorTypes)Enum.Parse(typeof(BatterySimulatorTypes), XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryType").InnerText);
             // Only a ShortCircuit battery stores its own text, impedance and voltage. Every other
             // type is rebuilt from the battery list by its type alone.
-            if (bst.Type == BatterySimulatorTypes.ShortCircuit) {
+            if (bst.Type == BatterySimulatorTypes.Custom) {
                 bst.Text = XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryText").InnerText;
                 bst.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryImpedance").InnerText);
                 bst.Voltage = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryVoltage").InnerText);
@@ -406,9 +406,9 @@ namespace ZALNERO.HIT.TestData {
             get {
                 string headline = Resource.textTestName + ": " + Settings.TestName;
                 string il;
-                if (Settings.SignalOutput == SignalOutputTypes.Voltage) {
+                if (Settings.SignalOutput == SignalOutputTypes.dBSPL) {
                     il = Resource.textInputLevel + ": " + InputLevel + " " + Resource.textDB;
-                } else if (Settings.SignalOutput == SignalOutputTypes.CurrentMicroAmpere) {
+                } else if (Settings.SignalOutput == SignalOutputTypes.mAm) {
                     // In current mode the input level is kept in tenths. For example, 125 is shown
                     // as "12.5" with the mA/m unit.
                     double currentValue = InputLevel / 10.0;
@@ -437,7 +437,7 @@ namespace ZALNERO.HIT.TestData {
         /// the smoothingIndex field.
         /// </summary>
         public virtual void GetCurveInformation(HITPrintTable printInfo, List<string> labels, List<string> values) {
-            if (Compare(printInfo, HITPrintTable.Frequency)) {
+            if (Compare(printInfo, HITPrintTable.StimulusType)) {
                 labels.Add(Resource.textStimulus);
                 values.Add(StimulusTypeDictionary.GetStimulusTypeText(stimulusType));
             }
@@ -558,9 +558,9 @@ namespace ZALNERO.HIT.TestData {
                     return printOrder.ToString();
                 }
                 string inputLevelText;
-                if (Settings.SignalOutput == SignalOutputTypes.Voltage) {
+                if (Settings.SignalOutput == SignalOutputTypes.dBSPL) {
                     inputLevelText = inputLevel + " " + Resource.textDB;
-                } else if (Settings.SignalOutput == SignalOutputTypes.CurrentMicroAmpere) {
+                } else if (Settings.SignalOutput == SignalOutputTypes.mAm) {
                     double value = inputLevel / 10.0;
                     inputLevelText = value.ToString("F1") + " " + Resource.textMilliAmperePrMeter;
                 } else {
@@ -605,7 +605,7 @@ namespace ZALNERO.HIT.TestData {
             // The detail elements are written only for ShortCircuit, which matches what LoadData
             // reads. BatteryType is written last, but the reader finds elements by path, so their
             // order inside Battery does not matter.
-            if (BatteryType.Type == BatterySimulatorTypes.ShortCircuit) {
+            if (BatteryType.Type == BatterySimulatorTypes.Custom) {
                 XmlHelper.AddElement(batterySimulator, "BatteryText", BatteryType.Text);
                 XmlHelper.AddElement(batterySimulator, "BatteryImpedance", XmlConvert.ToString(BatteryType.Impedance));
                 XmlHelper.AddElement(batterySimulator, "BatteryVoltage", XmlConvert.ToString(BatteryType.Voltage));

@@ -6,6 +6,7 @@ using System.Xml;
 using ZenveNo.XmlTools;
 using ZALNERO.HIT.HITCommon;
 using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.GeneralHardware.HitRem;
 using System.Globalization;
 
 namespace ZALNERO.HIT.SettingsData
@@ -124,7 +125,7 @@ namespace ZALNERO.HIT.SettingsData
             {
                 // Any failure resets only the region. The IMC flag keeps whatever value it had
                 // before the failure.
-                selectedRegion = RegionCode.unspecified;
+                selectedRegion = RegionCode.Undefined;
             }
 
         }
@@ -151,11 +152,11 @@ namespace ZALNERO.HIT.SettingsData
         private bool showAdvancedGridlines = false;
         private bool curveLabelsMovable = false;
         XmlElement reportTemplatesElement = null;
-        OutputTransducer outputTransducer = OutputTransducer.brueel;
-        InputTransducer refMic = InputTransducer.Microphone;
+        OutputTransducer outputTransducer = OutputTransducer.Internal;
+        InputTransducer refMic = InputTransducer.Reference;
         InputTransducer coupler = InputTransducer.Coupler;
         bool setHITasSelectedModuleViaIMC = false;
-        private RegionCode selectedRegion = RegionCode.unspecified;
+        private RegionCode selectedRegion = RegionCode.Undefined;
         string applicationRootPath = "";
         bool runAsDualScreen = false;
         int linearizationLevel = 80;
@@ -290,7 +291,7 @@ namespace ZALNERO.HIT.SettingsData
             get
             {
                 // The default is always the standard reference battery and is never a custom one.
-                return standardBatteries.GetBattery(BatterySimulatorTypes.HP53300Reference);
+                return standardBatteries.GetBattery(BatterySimulatorTypes.StandardBattery);
             }
         }
         
@@ -685,7 +686,7 @@ namespace ZALNERO.HIT.SettingsData
         {
             // selectedRegion falls back to unspecified when the suite settings cannot be parsed,
             // and in that case advanced settings are shown.
-            if (this.selectedRegion == RegionCode.REM)
+            if (this.selectedRegion == RegionCode.US)
             {
                 return false;
             }

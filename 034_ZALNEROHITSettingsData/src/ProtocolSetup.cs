@@ -38,7 +38,7 @@ namespace ZALNERO.HIT.SettingsData
 
         // new settings memeber
         private List<TestSetup> listTests = new List<TestSetup>();
-        private RegionCode market = RegionCode.NOT_SET;
+        private RegionCode market = RegionCode.Undefined;
 
         private string printTemplateID = "";
 
@@ -432,7 +432,7 @@ namespace ZALNERO.HIT.SettingsData
             switch (testType)
             {
 
-                case HITTestTypes.ATTACK_RECOVERY_TIME:
+                case HITTestTypes.AttackRecoveryTime:
 
                     TestSetupAttactRecoveryTime attackRecTestSetup = new
                         TestSetupAttactRecoveryTime(testType, ProtocolType);
@@ -443,7 +443,7 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(attackRecTestSetup);
                     break;
-                case HITTestTypes.DELAY:
+                case HITTestTypes.Delay:
                     {
                         TestSetupDelay delayTestSetup = new TestSetupDelay(testType, ProtocolType);
                         delayTestSetup.LoadSettings(testElement);
@@ -456,7 +456,7 @@ namespace ZALNERO.HIT.SettingsData
                         AddNewTest(delayTestSetup);
                         break;
                     }
-                case HITTestTypes.EQUIVALENT_INPUT_NOISE:
+                case HITTestTypes.EquivalentInputNoise:
                     TestSetupEquivalentInputNoise eqvInputNoiseTest = new TestSetupEquivalentInputNoise(testType, ProtocolType);
                     eqvInputNoiseTest.LoadSettings(testElement);
                     if (Readonly)
@@ -465,14 +465,14 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(eqvInputNoiseTest);
                     break;
-                case HITTestTypes.RESPONSE_CURVE:
-                case HITTestTypes.FULL_ON_GAIN:
-                case HITTestTypes.VOLUME_CONTROL:
-                case HITTestTypes.RUN_TO_COMPLETION:
-                case HITTestTypes.TELECOIL_FREQUENCY_RESPONSE:
-                case HITTestTypes.TELECOIL_EQUIVALENT_INPUT_NOISE:
-                case HITTestTypes.SIMPLE_HEARING_AID_TEST_SYSTEM:
-                case HITTestTypes.BATTERY_CURRENT:
+                case HITTestTypes.ResponseCurve:
+                case HITTestTypes.FullOnGain:
+                case HITTestTypes.GainCurve:
+                case HITTestTypes.OSPL90:
+                case HITTestTypes.CoilResponseCurve:
+                case HITTestTypes.CoilFullOnGain:
+                case HITTestTypes.Directionality:
+                case HITTestTypes.BatteryCurrentDrain:
                     {
                         TestSetupCommon newTestSetup = new TestSetupCommon(testType, ProtocolType);
                         newTestSetup.LoadSettings(testElement);
@@ -485,8 +485,8 @@ namespace ZALNERO.HIT.SettingsData
                     }
 
 
-                case HITTestTypes.HARMONIC_DISTORTION:
-                case HITTestTypes.TELECOIL_HARMONIC_DISTORTION:
+                case HITTestTypes.HarmonicDistortion:
+                case HITTestTypes.CoilHarmonicDistortion:
                     TestSetupHarmonicDistortion thdTestSetup = new TestSetupHarmonicDistortion(testType, ProtocolType);
                     thdTestSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -495,7 +495,7 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(thdTestSetup);
                     break;
-                case HITTestTypes.INPUT_OUTPUT:
+                case HITTestTypes.InputOutput:
                     TestSetupInputOutput inputOutputSetup = new TestSetupInputOutput(testType, ProtocolType);
                     inputOutputSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -505,7 +505,7 @@ namespace ZALNERO.HIT.SettingsData
                     AddNewTest(inputOutputSetup);
 
                     break;
-                case HITTestTypes.INTERMODULATION_DISTORTION:
+                case HITTestTypes.IntermodulationDistortion:
                     TestSetupIntermodulationDistortion imdSetup = new TestSetupIntermodulationDistortion(testType, ProtocolType);
                     imdSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -516,7 +516,7 @@ namespace ZALNERO.HIT.SettingsData
 
 
                     break;
-                case HITTestTypes.PAUSE:
+                case HITTestTypes.Pause:
                     TestSetupPause pauseSetup = new TestSetupPause(testType, ProtocolType);
                     pauseSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -525,7 +525,7 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(pauseSetup);
                     break;
-                case HITTestTypes.SINGLE_FREQUENCY:
+                case HITTestTypes.SingleFrequency:
                     TestSetupSingleFrequency singleFrequencyTestSetup = new TestSetupSingleFrequency(testType, ProtocolType);
                     singleFrequencyTestSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -534,7 +534,7 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(singleFrequencyTestSetup);
                     break;
-                case HITTestTypes.TEST_GAIN:
+                case HITTestTypes.ReferenceTestGain:
                     TestSetupTestGain testGainSetup = new TestSetupTestGain(testType, ProtocolType);
                     testGainSetup.LoadSettings(testElement);
                     if (Readonly)
@@ -543,7 +543,7 @@ namespace ZALNERO.HIT.SettingsData
                     }
                     AddNewTest(testGainSetup);
                     break;
-                case HITTestTypes.RESPONSE_GAIN_INPUT_OUTPUT:
+                case HITTestTypes.ResponseGainInputOutput:
                     // This type's constructor always uses MANUFACTURING and ignores this
                     // protocol's ProtocolType.
                     TestSetupResponseGainInputOutput testResponseGainIOSetup = new TestSetupResponseGainInputOutput();

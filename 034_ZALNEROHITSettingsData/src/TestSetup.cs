@@ -31,7 +31,7 @@ namespace ZALNERO.HIT.SettingsData
 		/// <summary>
 		/// Coupler defaults to Earphone until loaded or set.
 		/// </summary>
-		private CouplerType coupler = CouplerType.Earphone;
+		private CouplerType coupler = CouplerType.Coupler_2ccIEC126;
 		private HITTestTypes testType;
 		private ProtocolType protocolType;
 		private string testName = "";
@@ -40,7 +40,7 @@ namespace ZALNERO.HIT.SettingsData
 		/// Guid starts empty and is never assigned in this class.
 		/// </summary>
 		private Guid guid = Guid.Empty;
-		private StimulusType stimulusType = StimulusType.Tone;
+		private StimulusType stimulusType = StimulusType.PureTone;
 
 		/// <summary>
 		/// Used when only one frequency is requested.

@@ -32,7 +32,7 @@ namespace ZALNERO.HIT.SettingsData
 			: base(type, protocolType)
 		{
 			// Only Iec1983 overrides the defaults; every other protocol keeps 55/90 at 2000.
-			if (protocolType == ProtocolType.Iec1983)
+			if (protocolType == ProtocolType.IEC1983)
 			{
 				SetupIec1983();
 			}

@@ -23,7 +23,7 @@ namespace ZALNERO.HIT.SettingsData
         /// </summary>
         public TestSetupCommon(HITTestTypes type,ProtocolType protocolType) : base(type,protocolType)
         {
-            recordingMethod = RecordingMethod.HITC;
+            recordingMethod = RecordingMethod.Octave_1_3;
             inputLevel.Add(70);
             if (protocolType == ProtocolType.IEC1983)
             {
@@ -40,7 +40,7 @@ namespace ZALNERO.HIT.SettingsData
                 // This branch does not create referenceFrequencies, so it relies on the base
                 // constructor or a field initializer having set it; otherwise this line throws
                 // NullReferenceException.
-                referenceFrequencies.RefType = ReferenceFrequencyType.FIVEPERCENT;
+                referenceFrequencies.RefType = ReferenceFrequencyType.ReferenceFrequency;
                 referenceFrequencies.Frequency = new List<int>();
                 referenceFrequencies.Frequency.Add(1600);
             }
@@ -48,28 +48,28 @@ namespace ZALNERO.HIT.SettingsData
             ColorRight = System.Drawing.Color.Red.ToArgb();
             switch (type)
             {
-                case HITTestTypes.THRESHOLD_HUGHSON_WESTLAKE:
+                case HITTestTypes.ResponseCurve:
                     printTemplateID = "f2519202-f37f-427d-aa16-d64a49609283";
                     break;
-                case HITTestTypes.THRESHOLD_SISI:
+                case HITTestTypes.FullOnGain:
                     printTemplateID = "3074421f-7e61-482c-a6c1-43c301702db1";
                     break;
-                case HITTestTypes.THRESHOLD_FIXED:
+                case HITTestTypes.GainCurve:
                     printTemplateID = "2074c59e-5581-4d32-9366-9760672cfa50";
                     break;
-                case HITTestTypes.THRESHOLD_TRACKING:
+                case HITTestTypes.OSPL90:
                     printTemplateID = "1d7c02f3-e724-4299-bcb8-2dde8992013f";
                     break;
-                case HITTestTypes.THRESHOLD_BEKESY:
+                case HITTestTypes.Directionality:
                     printTemplateID = "555cdecc-8e7e-4b91-8c43-20a40374f391";
                     break;
-                case HITTestTypes.THRESHOLD_ADAPTIVE:
+                case HITTestTypes.BatteryCurrentDrain:
                     printTemplateID = "ba8f6f01-c440-433c-ae84-83f3430074b4";
                     break;
-                case HITTestTypes.THRESHOLD_CASA_ST:
+                case HITTestTypes.CoilResponseCurve:
                     printTemplateID = "f2af822e-b029-4b07-98c0-ded44f8fa164";
                     break;
-                case HITTestTypes.THRESHOLD_CASA_ABLB:
+                case HITTestTypes.CoilFullOnGain:
                     printTemplateID = "12f02128-7287-400c-bf36-5a57938565fa";
                     break;
                 // Test kinds without a listed template get an empty template id.
@@ -97,7 +97,7 @@ namespace ZALNERO.HIT.SettingsData
         private void SetupAnsiAndIec2005()
         {
             referenceFrequencies = new ReferenceFrequency();
-            referenceFrequencies.RefType = ReferenceFrequencyType.TWOPERCENT;
+            referenceFrequencies.RefType = ReferenceFrequencyType.HfaFrequency;
             referenceFrequencies.Frequency = new List<int>();
             referenceFrequencies.Frequency.Add(1000);
             referenceFrequencies.Frequency.Add(1600);
@@ -105,42 +105,42 @@ namespace ZALNERO.HIT.SettingsData
             inputLevel.Clear();
             switch (TestType)
             {
-                case HITTestTypes.THRESHOLD_HUGHSON_WESTLAKE:
+                case HITTestTypes.ResponseCurve:
                 {
                     inputLevel.Add(60);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_SISI:
+                case HITTestTypes.FullOnGain:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_FIXED:
+                case HITTestTypes.GainCurve:
                 {
                     inputLevel.Add(65);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_TRACKING:
+                case HITTestTypes.OSPL90:
                 {
                     inputLevel.Add(90);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_BEKESY:
+                case HITTestTypes.Directionality:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_ADAPTIVE:
+                case HITTestTypes.BatteryCurrentDrain:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_CASA_ST:
-                case HITTestTypes.THRESHOLD_CASA_ABLB:
+                case HITTestTypes.CoilResponseCurve:
+                case HITTestTypes.CoilFullOnGain:
                 {
                     // The CASA kinds switch the signal output to direct, and their level of 316 is
                     // far above the other levels.
-                    this.SignalOutput = SignalOutputTypes.DIRECT;
+                    this.SignalOutput = SignalOutputTypes.mAm;
                     inputLevel.Add(316);
                     break;
                 }
@@ -155,46 +155,46 @@ namespace ZALNERO.HIT.SettingsData
         private void SetupIEC1983()
         {
             referenceFrequencies = new ReferenceFrequency();
-            referenceFrequencies.RefType = ReferenceFrequencyType.FIVEPERCENT;
+            referenceFrequencies.RefType = ReferenceFrequencyType.ReferenceFrequency;
             referenceFrequencies.Frequency = new List<int>();
             referenceFrequencies.Frequency.Add(1600);
             inputLevel.Clear();
             switch (TestType)
             {
-                case HITTestTypes.THRESHOLD_HUGHSON_WESTLAKE:
+                case HITTestTypes.ResponseCurve:
                 {
                     inputLevel.Add(60);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_SISI:
+                case HITTestTypes.FullOnGain:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_FIXED:
+                case HITTestTypes.GainCurve:
                 {
                     inputLevel.Add(60);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_TRACKING:
+                case HITTestTypes.OSPL90:
                 {
                     inputLevel.Add(90);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_BEKESY:
+                case HITTestTypes.Directionality:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_ADAPTIVE:
+                case HITTestTypes.BatteryCurrentDrain:
                 {
                     inputLevel.Add(50);
                     break;
                 }
-                case HITTestTypes.THRESHOLD_CASA_ST:
-                case HITTestTypes.THRESHOLD_CASA_ABLB:
+                case HITTestTypes.CoilResponseCurve:
+                case HITTestTypes.CoilFullOnGain:
                 {
-                    this.SignalOutput = SignalOutputTypes.DIRECT;
+                    this.SignalOutput = SignalOutputTypes.mAm;
                     inputLevel.Add(316);
                     break;
                 }
@@ -507,7 +507,7 @@ namespace ZALNERO.HIT.SettingsData
 
                 // Bekesy files carry no reference frequencies or signal output. They carry
                 // ShowAsResponse instead, matching what GetSettingsAsXml writes.
-                if (TestType != HITTestTypes.THRESHOLD_BEKESY)
+                if (TestType != HITTestTypes.Directionality)
                 {
                     referenceFrequencies.RefType = (ReferenceFrequencyType)(Enum.Parse(typeof(ReferenceFrequencyType), XmlHelper.SelectSingleNode(parent, "ReferenceFrequencyType").InnerText));
 
@@ -521,16 +521,16 @@ namespace ZALNERO.HIT.SettingsData
                     }
                 }
 
-                if (TestType == HITTestTypes.THRESHOLD_BEKESY)
+                if (TestType == HITTestTypes.Directionality)
                 {
                     showAsResponseCurve = bool.Parse(XmlHelper.SelectSingleNode(parent, "ShowAsResponse").InnerText);
                 }
 
-                if (this.TestType != HITTestTypes.THRESHOLD_BEKESY)
+                if (this.TestType != HITTestTypes.Directionality)
                 {
-                    // A missing SignalOutput falls back to Speaker and overrides the DIRECT
+                    // A missing SignalOutput falls back to dBSPL and overrides the DIRECT
                     // default set for the CASA kinds.
-                    this.SignalOutput = (SignalOutputTypes)(Enum.Parse(typeof(SignalOutputTypes), XmlHelper.ReadValue(parent, "SignalOutput", "Speaker")));
+                    this.SignalOutput = (SignalOutputTypes)(Enum.Parse(typeof(SignalOutputTypes), XmlHelper.ReadValue(parent, "SignalOutput", "dBSPL")));
                 }
 
                 // The older PercentileAnalysis element is a flat list of values and takes
@@ -632,7 +632,7 @@ namespace ZALNERO.HIT.SettingsData
             }
 
 
-            if (TestType != HITTestTypes.THRESHOLD_BEKESY)
+            if (TestType != HITTestTypes.Directionality)
             {
                 settingsInfoNode.AddElement("ReferenceFrequencyType", ReferenceFrequencies.RefType.ToString());
                 XmlElement referenceFrequencyNode = settingsInfoNode.AddElement("ReferenceFrequency");
@@ -642,19 +642,19 @@ namespace ZALNERO.HIT.SettingsData
                 }
             }
 
-            if (TestType == HITTestTypes.THRESHOLD_BEKESY)
+            if (TestType == HITTestTypes.Directionality)
             {
                 settingsInfoNode.AddElement("ShowAsResponse", showAsResponseCurve.ToString().ToLower());
             }
 
-            if (this.TestType != HITTestTypes.THRESHOLD_BEKESY)
+            if (this.TestType != HITTestTypes.Directionality)
             {
                 settingsInfoNode.AddElement("SignalOutput", this.SignalOutput.ToString());
             }
 
             // Only Hughson-Westlake and percentile tests write percentile settings, and always in
             // the newer PercentileAnalysisSettings form.
-            if ((this.TestType == HITTestTypes.THRESHOLD_HUGHSON_WESTLAKE) || (this.TestType == HITTestTypes.THRESHOLD_PERCENTILE))
+            if ((this.TestType == HITTestTypes.ResponseCurve) || (this.TestType == HITTestTypes.CoilResponseCurve))
             {
                 XmlElement paSettingsNode = settingsInfoNode.AddElement("PercentileAnalysisSettings");
                 this.percentileAnalysisSettings.GetAsXML(paSettingsNode);

@@ -18,10 +18,10 @@ namespace ZALNERO.HIT.SettingsData
         {
             ColorLeft = Color.DarkGoldenrod.ToArgb();
             ColorRight = Color.DarkGoldenrod.ToArgb();
-            StimulusType = HITCommon.StimulusType.DELAY;
+            StimulusType = HITCommon.StimulusType.Chirp;
             BatterySimulator.Clear();
             BatterySimulatorList batteryList = new BatterySimulatorList();
-            BatterySimulator.Add(batteryList.GetBattery(BatterySimulatorTypes.Standard_Alkaline_AA));
+            BatterySimulator.Add(batteryList.GetBattery(BatterySimulatorTypes.StandardBattery));
             printTemplateID = "d5fbe6d1-a8ac-4e22-8499-6d5119d07071";
             
         }

@@ -5,9 +5,7 @@ using System.Drawing;
 
 using ZALNERO.HIT.HITCommon;
 using ZenveNo.XmlTools;
-using HitComOld = ZALNERO.HIT.Commands;
 using System.Collections;
-using ZALNERO.HIT.Commands;
 
 namespace ZALNERO.HIT.SettingsData
 {
@@ -43,12 +41,12 @@ namespace ZALNERO.HIT.SettingsData
 
         public TestSetupEquivalentInputNoise(HITTestTypes type, ProtocolType protocolType): base(type, protocolType)
         {
-            this.recordingMethod = RecordingMethod.SplVsFrequency;
+            this.recordingMethod = RecordingMethod.Octave_1_3;
             this.inputLevel.Add(60);
             // referenceFrequencies is a field, so its Frequency list can be set in place here. The
             // list must exist before LoadSettings clears it and before Clone walks it.
             this.referenceFrequencies.Frequency = new List<int>();
-            this.referenceFrequencies.RefType = ReferenceFrequencyType.NHS;
+            this.referenceFrequencies.RefType = ReferenceFrequencyType.ReferenceFrequency;
             this.referenceFrequencies.Frequency.Add(1000);
             this.ColorLeft = Color.Red.ToArgb();
             this.ColorRight = Color.Red.ToArgb();
@@ -238,7 +236,7 @@ namespace ZALNERO.HIT.SettingsData
               
                 // The 15 dB variant neither stores nor reads reference frequencies. It keeps the
                 // constructor defaults, which GetSettingsAsXml also skips for that type.
-                if (TestType != HITTestTypes.TestEqInNoise15Db)
+                if (TestType != HITTestTypes.Undefined)
                 {
                     this.referenceFrequencies.RefType = (HITCommon.ReferenceFrequencyType)Enum.Parse(typeof(HITCommon.ReferenceFrequencyType), XmlHelper.SelectSingleNode(parent, "ReferenceFrequencyType").InnerText);
 
@@ -336,7 +334,7 @@ namespace ZALNERO.HIT.SettingsData
             XmlHelper.AddElement(settings, "ShowLowerLimitLine", this.showLowerLimitLine.ToString().ToLower());
             XmlHelper.AddElement(settings, "ShowUpperLimitLine", this.showUpperLimitLine.ToString().ToLower());
 
-            if (this.TestType != HITTestTypes.TestEqInNoise15Db)
+            if (this.TestType != HITTestTypes.Undefined)
             {
                 XmlHelper.AddElement(settings, "ReferenceFrequencyType", this.ReferenceFrequencies.RefType.ToString());
 

@@ -5,7 +5,6 @@ using System.Xml;
 using ZALNERO.HIT.HITCommon;
 using ZenveNo.XmlTools;
 using System.Collections;
-using ZALNERO.HIT.Commands;
 
 namespace ZALNERO.HIT.SettingsData
 {
@@ -33,9 +32,9 @@ namespace ZALNERO.HIT.SettingsData
             
             // TestRF uses an external output and its own print template, and it replaces the
             // default template set just above.
-            if (type == HITTestTypes.TestRF)
+            if (type == HITTestTypes.CoilHarmonicDistortion)
             {
-                this.SignalOutput = SignalOutputTypes.RemExternal;
+                this.SignalOutput = SignalOutputTypes.mAm;
                 this.printTemplateID = "2fb39094-4233-46fd-8495-6fa829a98459";
             }
         }
@@ -154,7 +153,7 @@ namespace ZALNERO.HIT.SettingsData
             {
                 if (limit.Frequency == frequency)
                 {
-                    if (SignalOutput == SignalOutputTypes.Speakers)
+                    if (SignalOutput == SignalOutputTypes.dBSPL)
                         inputLev = (int)limit.Level;
                     else
                         inputLev = (int)limit.Level;
@@ -279,7 +278,7 @@ namespace ZALNERO.HIT.SettingsData
                 if (this.FrequencyLimits.Count > 0)
                     return (int)this.FrequencyLimits[0].Level;
 
-                if (this.SignalOutput == SignalOutputTypes.Speakers)
+                if (this.SignalOutput == SignalOutputTypes.dBSPL)
                     return 70;
 
                 return 316;

@@ -4,7 +4,6 @@ using System.Xml;
 using ZALNERO.HIT.HITCommon;
 using ZenveNo.XmlTools;
 using System.Collections;
-using ZALNERO.HIT.Commands;
 
 namespace ZALNERO.HIT.SettingsData
 {
@@ -26,11 +25,11 @@ namespace ZALNERO.HIT.SettingsData
         {
             // Protocol ES60969 uses 1600 instead of the 2000 default. Under every protocol,
             // LoadSettings falls back to 1600 when the element is absent.
-            if (protocolType == ProtocolType.ES60969)
+            if (protocolType == ProtocolType.IEC1983)
             {
                 this.stimulusFrequency = 1600;
             }
-            this.recordingMethod = RecordingMethod.SplVsInput;
+            this.recordingMethod = RecordingMethod.FFT;
             // -32768 as an ARGB int is 0xFFFF8000: opaque, red 255, green 128, blue 0.
             this.ColorLeft = -32768;
             this.ColorRight = -32768;

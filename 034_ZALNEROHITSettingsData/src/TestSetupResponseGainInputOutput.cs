@@ -19,7 +19,7 @@ namespace ZALNERO.HIT.SettingsData
         private TestSetupInputOutput testsetupInputoutput;
         private TestSetupCommon testsetupResponse;
         
-        private HITTestTypes activeTestType = HITTestTypes.RESPONSE_CURVE;
+        private HITTestTypes activeTestType = HITTestTypes.ResponseCurve;
         private ResponseGainInputOutputCurveState curveState = ResponseGainInputOutputCurveState.RESPONSE_AND_INPUT_OUTPUT;
 
         #endregion
@@ -28,13 +28,13 @@ namespace ZALNERO.HIT.SettingsData
         #region contructors
 
         public TestSetupResponseGainInputOutput()
-            : base(HITTestTypes.RESPONSE_GAIN_INPUT_OUTPUT, ProtocolType.MANUFACTURING)
+            : base(HITTestTypes.ResponseGainInputOutput, ProtocolType.MANUFACTURING)
         {
             // The child setups are always created as MANUFACTURING, whatever protocol this test
             // belongs to.
-            testsetupResponse = new TestSetupCommon(HITTestTypes.RESPONSE_CURVE, ProtocolType.MANUFACTURING);
-            testsetupGain = new TestSetupCommon(HITTestTypes.FULL_ON_GAIN, ProtocolType.MANUFACTURING);
-            testsetupInputoutput = new TestSetupInputOutput(HITTestTypes.INPUT_OUTPUT, ProtocolType.MANUFACTURING);
+            testsetupResponse = new TestSetupCommon(HITTestTypes.ResponseCurve, ProtocolType.MANUFACTURING);
+            testsetupGain = new TestSetupCommon(HITTestTypes.FullOnGain, ProtocolType.MANUFACTURING);
+            testsetupInputoutput = new TestSetupInputOutput(HITTestTypes.InputOutput, ProtocolType.MANUFACTURING);
             AutoRun = false;
             printTemplateID = "c7c98c66-658a-4022-a7fb-99b7bc5bdeb4";
 
@@ -66,7 +66,7 @@ namespace ZALNERO.HIT.SettingsData
                 // Bit flag tests: if ActiveTestType includes either input-output flag, the
                 // input-output setup gets the value. Every other type, gain included, goes to the
                 // response setup.
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0 )
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0 )
                 {
                     testsetupInputoutput.Continuous = value;
                 }
@@ -77,7 +77,7 @@ namespace ZALNERO.HIT.SettingsData
             }
             get
             {
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0)
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0)
                 {
                     return testsetupInputoutput.Continuous;
                 }
@@ -92,7 +92,7 @@ namespace ZALNERO.HIT.SettingsData
         {
             set
             {
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0)
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0)
                 {
                     testsetupInputoutput.StimulusType = value;
                 }
@@ -103,7 +103,7 @@ namespace ZALNERO.HIT.SettingsData
             }
             get
             {
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0)
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0)
                 {
                     return testsetupInputoutput.StimulusType;
                 }
@@ -118,7 +118,7 @@ namespace ZALNERO.HIT.SettingsData
         {
             set
             {
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0)
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0)
                 {
                     testsetupInputoutput.SoundFileName = value;
                 }
@@ -129,7 +129,7 @@ namespace ZALNERO.HIT.SettingsData
             }
             get
             {
-                if ((ActiveTestType & HITTestTypes.INPUT_OUTPUT) > 0 || (ActiveTestType & HITTestTypes.TELECOIL_INPUT_OUTPUT) > 0)
+                if ((ActiveTestType & HITTestTypes.InputOutput) > 0 || (ActiveTestType & HITTestTypes.InputOutputGain) > 0)
                 {
                     return testsetupInputoutput.SoundFileName;
                 }

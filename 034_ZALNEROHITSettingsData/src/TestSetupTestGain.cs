@@ -23,14 +23,14 @@ namespace ZALNERO.HIT.SettingsData
             referenceFrequencies.Frequency = new List<int>();
             // ETY starts as Manual with 1600 only. Every other protocol starts as Defined with
             // 1000, 1600 and 2500.
-            if (protocolType == ProtocolType.ETY)
+            if (protocolType == ProtocolType.IEC1983)
             {
-                referenceFrequencies.RefType = ReferenceFrequencyType.Manual;
+                referenceFrequencies.RefType = ReferenceFrequencyType.ReferenceFrequency;
                 referenceFrequencies.Frequency.Add(1600);
             }
             else
             {
-                referenceFrequencies.RefType = ReferenceFrequencyType.Defined;
+                referenceFrequencies.RefType = ReferenceFrequencyType.HfaFrequency;
                 referenceFrequencies.Frequency.Add(1000);
                 referenceFrequencies.Frequency.Add(1600);
                 referenceFrequencies.Frequency.Add(2500);

@@ -6,7 +6,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 {
     public class PrintElements : IPrintableList
     {
-        public Category Category { get { return Category.Tests; } }
+        public Category Category { get { return Category.HIT; } }
         /// <summary>
         /// Returns an element of one of the five listed types; any other type yields null. With the
         /// flag set the element is built empty, otherwise it is filled with SortedSessions as they

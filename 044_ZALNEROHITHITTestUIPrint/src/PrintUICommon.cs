@@ -318,7 +318,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
 					foreach (TestData.TestData t in dataset.Tests)
 					{
-                        if (t.Settings.Coupler == CouplerType.NeuralStimulusNidaUnitPt || t.Settings.Coupler == CouplerType.NeuralStimulusNidaUnitCommon)
+                        if (t.Settings.Coupler == CouplerType.Coupler_Skull_simulator || t.Settings.Coupler == CouplerType.Coupler_Skull_simulator_On_The_Head)
                         {
                             responseYAxisUnits = ZALNERO.HIT.HITCommon.Properties.Resource.textDByN;
                             gainYAxisUnits = ZALNERO.HIT.HITCommon.Properties.Resource.textDBGain_N_PA;
@@ -333,7 +333,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 						{
                             if (t.Settings.TestType == HITTestTypes.ResponseCurve ||
                                 t.Settings.TestType == HITTestTypes.AttackRecoveryTime || t.Settings.TestType == HITTestTypes.CoilFullOnGain || t.Settings.TestType == HITTestTypes.CoilResponseCurve ||
-                                t.Settings.TestType == HITTestTypes.Response90Db || t.Settings.TestType == HITTestTypes.ResponseSingleFrequency || t.Settings.TestType == HITTestTypes.InputOutput)
+                                t.Settings.TestType == HITTestTypes.OSPL90 || t.Settings.TestType == HITTestTypes.SingleFrequency || t.Settings.TestType == HITTestTypes.InputOutput)
 							{
                                 minCoordinateSystemResponseValue = dataset.MinimumChartIntensity;
                                 maxCoordinateSystemResponseValue = dataset.MaximumChartIntensity;
@@ -355,7 +355,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         if (!inputOutputTest)
 						{
                             if (t.Settings.TestType == HITTestTypes.GainCurve ||
-                              t.Settings.TestType == HITTestTypes.ReferenceTestGain || t.Settings.TestType == HITTestTypes.Gain90Db ||
+                              t.Settings.TestType == HITTestTypes.ReferenceTestGain || t.Settings.TestType == HITTestTypes.FullOnGain ||
                               t.Settings.TestType == HITTestTypes.EquivalentInputNoise)
 							{
                                 minCoordinateSystemGainValue = dataset.MinimumChartIntensity;
@@ -378,7 +378,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
                         if (!batteryCurrentTest)
                         {
-                            if (t.Settings.TestType == HITTestTypes.BatteryCurrent)
+                            if (t.Settings.TestType == HITTestTypes.BatteryCurrentDrain)
                             {
                                 minCoordinateSystemBatteryValue = dataset.MinimumChartIntensity;
                                 maxCoordinateSystemBatteryValue = dataset.MaximumChartIntensity;
@@ -504,7 +504,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             {
                 case HITTestTypes.ResponseCurve:
                 case HITTestTypes.CoilFullOnGain:
-                case HITTestTypes.Response90Db:
+                case HITTestTypes.OSPL90:
                 case HITTestTypes.CoilResponseCurve:
                     testuiTemp = new TestUIResponseCurve(data,
                                                          GetGraphCoordinate(data.Settings.TestType), chart,
@@ -512,7 +512,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                     break;
                 case HITTestTypes.GainCurve:
                     // this includes the Gain 90dB Test too
-                case HITTestTypes.Gain90Db:
+                case HITTestTypes.FullOnGain:
                     // this includes the FullOn Gain test as well
                     testuiTemp = new TestUIGainCurve(data,
                                                      GetGraphCoordinate(data.Settings.TestType), chart);
@@ -538,7 +538,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                                                               chart);
                     break;
 
-                case HITTestTypes.BatteryCurrent:
+                case HITTestTypes.BatteryCurrentDrain:
                     testuiTemp = new TestUIBatteryCurrentDrain(data,
                                                                GetGraphCoordinate(data.Settings.TestType),
                                                                chart);
@@ -567,7 +567,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
                     break;
 
-                case HITTestTypes.ResponseSingleFrequency:
+                case HITTestTypes.SingleFrequency:
                     testuiTemp = new TestUISingleFrequency(data,
                                                            coordinateSystemResponse, chart);
                     break;
@@ -609,14 +609,14 @@ namespace ZALNERO.HIT.HITTestUIPrint
             //lock the aspect ratio for whichever coordinate system currently visible.
             switch (testType)
             {
-                case HITTestTypes.BatteryCurrent:
+                case HITTestTypes.BatteryCurrentDrain:
                     coordinateSystemBattery.LockAxesAspectRatio(1, 5);
                     break;
                 case HITTestTypes.EquivalentInputNoise:
                     coordinateSystemInputNoise.LockAxesAspectRatio(1, 50);
                     break;
                 case HITTestTypes.GainCurve:
-                case HITTestTypes.Gain90Db:
+                case HITTestTypes.FullOnGain:
                 case HITTestTypes.ReferenceTestGain:
                     coordinateSystemGain.LockAxesAspectRatio(1, 50);
                     break;
@@ -632,8 +632,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
                     break;
                 case HITTestTypes.ResponseCurve:
                 case HITTestTypes.CoilResponseCurve:                
-                case HITTestTypes.ResponseSingleFrequency:
-                case HITTestTypes.Response90Db:
+                case HITTestTypes.SingleFrequency:
+                case HITTestTypes.OSPL90:
                     // This includes the FullOn Response Curve and the OSPL 90 Curve as well
                     coordinateSystemResponse.LockAxesAspectRatio(1, 50);
                     break;
@@ -698,8 +698,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             chart.ShowExtraGridLines = ElementSettings.GridLines;
             coordinateSystemResponse = chart.NewCoordinateSystem();
             coordinateSystemResponse.LockAxesAspectRatio(1, 50);
-            coordinateSystemResponse.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemResponse.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemResponse.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemResponse.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Lets set up the X Axis
             Axis xAxis = coordinateSystemResponse.XAxis;
@@ -721,9 +721,9 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 xAxis.AddCustomLabel(8000, "8");
                 xAxis.AddCustomLabel(10000, "10");
 
-                xAxis.AddGridLines(2, LineStyle.MediumDash, Color.DarkGray, new double[] { 1600, 2500 });
+                xAxis.AddGridLines(2, LineStyle.Dashed, Color.DarkGray, new double[] { 1600, 2500 });
 
-                xAxis.SetAutoGrid(10, LineStyle.MediumDash, 2, Color.DarkGray);
+                xAxis.SetAutoGrid(10, LineStyle.Dashed, 2, Color.DarkGray);
 
             }
             else
@@ -737,7 +737,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 xAxis.AddCustomLabel(8000, "8");
                 xAxis.AddCustomLabel(10000, "10");
 
-                xAxis.AddGridLines(1, LineStyle.MediumDash, Color.DarkGray, new double[] { 125, 250, 500, 1000, 2000, 4000, 8000, 10000 });
+                xAxis.AddGridLines(1, LineStyle.Dashed, Color.DarkGray, new double[] { 125, 250, 500, 1000, 2000, 4000, 8000, 10000 });
             }
 
 
@@ -752,12 +752,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
 
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -770,8 +770,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemGain = chart.NewCoordinateSystem();
             coordinateSystemGain.LockAxesAspectRatio(1, 50);
             coordinateSystemGain.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemGain.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemGain.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemGain.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemGain.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemGain.YAxis;
@@ -782,12 +782,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
 
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -800,8 +800,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemDistortion = chart.NewCoordinateSystem();
             coordinateSystemDistortion.LockAxesAspectRatio(1, 5);
             coordinateSystemDistortion.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemDistortion.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemDistortion.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemDistortion.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemDistortion.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemDistortion.YAxis;
@@ -812,12 +812,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
             
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -830,8 +830,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemIntermodulationDistortion = chart.NewCoordinateSystem();
             coordinateSystemIntermodulationDistortion.LockAxesAspectRatio(1, 5);
             coordinateSystemIntermodulationDistortion.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemIntermodulationDistortion.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemIntermodulationDistortion.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemIntermodulationDistortion.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemIntermodulationDistortion.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemIntermodulationDistortion.YAxis;
@@ -842,12 +842,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
 
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -860,8 +860,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemDirectionalityResponse = chart.NewCoordinateSystem();
             coordinateSystemDirectionalityResponse.LockAxesAspectRatio(1, 50);
             coordinateSystemDirectionalityResponse.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemDirectionalityResponse.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemDirectionalityResponse.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemDirectionalityResponse.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemDirectionalityResponse.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemDirectionalityResponse.YAxis;
@@ -888,8 +888,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemDirectionalityGain = chart.NewCoordinateSystem();
             coordinateSystemDirectionalityGain.LockAxesAspectRatio(1, 50);
             coordinateSystemDirectionalityGain.XAxis = coordinateSystemGain.XAxis;
-            coordinateSystemDirectionalityGain.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemDirectionalityGain.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemDirectionalityGain.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemDirectionalityGain.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemDirectionalityGain.YAxis;
@@ -914,8 +914,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             //====================================================================
 
             coordinateSystemAttackRecovery = chart.NewCoordinateSystem();
-            coordinateSystemAttackRecovery.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemAttackRecovery.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemAttackRecovery.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemAttackRecovery.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Setup new XAxis
             xAxis = coordinateSystemAttackRecovery.XAxis;
@@ -937,12 +937,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                xAxis.AddGridLines(2, LineStyle.MediumDash, Color.DarkGray, new double[] { 0, 50, 100, 150, 200, 250, 300 });
-                xAxis.SetAutoGrid(0, 300, 30, LineStyle.MediumDash, 1, Color.DarkGray);
+                xAxis.AddGridLines(2, LineStyle.Dashed, Color.DarkGray, new double[] { 0, 50, 100, 150, 200, 250, 300 });
+                xAxis.SetAutoGrid(0, 300, 30, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                xAxis.AddGridLines(LineStyle.MediumDash, Color.DarkGray, new double[] { 0, 50, 100, 150, 200, 250, 300 });
+                xAxis.AddGridLines(LineStyle.Dashed, Color.DarkGray, new double[] { 0, 50, 100, 150, 200, 250, 300 });
             }
             
             if( timeScale != Int32.MaxValue )
@@ -960,12 +960,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
 
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -977,8 +977,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             coordinateSystemBattery = chart.NewCoordinateSystem();
             coordinateSystemBattery.LockAxesAspectRatio(1, 5);
-            coordinateSystemBattery.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemBattery.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemBattery.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemBattery.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             coordinateSystemBattery.XAxis = coordinateSystemResponse.XAxis;
 
             //Now lets set up the Y Axis initial properties        
@@ -990,16 +990,16 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
                 
             //This will ensure that the initial intensity and machine matching values are displayed
-            yAxis.AddMultipleLabels(1, YaxisDefines.GetRange(HITTestTypes.BatteryCurrent, yAxis.Min, yAxis.Max));
+            yAxis.AddMultipleLabels(1, YaxisDefines.GetRange(HITTestTypes.BatteryCurrentDrain, yAxis.Min, yAxis.Max));
 
             //====================================================================
             //  Fixed Coordinate System used for Input Noise displays
@@ -1008,8 +1008,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemInputNoise.LockAxesAspectRatio(1, 50);
             coordinateSystemInputNoise.XAxis = coordinateSystemGain.XAxis;
             coordinateSystemInputNoise.YAxis = coordinateSystemGain.YAxis;
-            coordinateSystemInputNoise.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemInputNoise.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemInputNoise.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemInputNoise.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //====================================================================
             //  Fixed Coordinate System used for Input Vs Output displays
@@ -1017,8 +1017,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemInputOutput = chart.NewCoordinateSystem();
             coordinateSystemInputOutput.LockAxesAspectRatio(1000, 1000);
             coordinateSystemInputOutput.YAxis = coordinateSystemResponse.YAxis;
-            coordinateSystemInputOutput.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemInputOutput.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemInputOutput.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemInputOutput.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Lets set up the X Axis
             xAxis = coordinateSystemInputOutput.XAxis;
@@ -1041,13 +1041,13 @@ namespace ZALNERO.HIT.HITTestUIPrint
             //Setup gridlines
             if (ElementSettings.GridLines)
             {
-                xAxis.AddGridLines(2, LineStyle.MediumDash, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
-                xAxis.AddGridLines(1, LineStyle.MediumDash, Color.DarkGray, new double[] { 36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68 });
-                xAxis.AddGridLines(1, LineStyle.MediumDash, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
+                xAxis.AddGridLines(2, LineStyle.Dashed, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
+                xAxis.AddGridLines(1, LineStyle.Dashed, Color.DarkGray, new double[] { 36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68 });
+                xAxis.AddGridLines(1, LineStyle.Dashed, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
             }
             else
             {
-                xAxis.AddGridLines(LineStyle.MediumDash, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
+                xAxis.AddGridLines(LineStyle.Dashed, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
             }
 
             //====================================================================
@@ -1057,8 +1057,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemInputOutputGain = chart.NewCoordinateSystem();
             coordinateSystemInputOutputGain.LockAxesAspectRatio(1, 50);
             coordinateSystemInputOutputGain.XAxis = coordinateSystemInputOutput.XAxis;
-            coordinateSystemInputOutputGain.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemInputOutputGain.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemInputOutputGain.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemInputOutputGain.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             //Now lets set up the Y Axis initial properties        
             yAxis = coordinateSystemInputOutputGain.YAxis;
@@ -1070,12 +1070,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
             
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1, Color.DarkGray);
             }
             
             //This will ensure that the initial intensity and machine matching values are displayed
@@ -1088,8 +1088,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             coordinateSystemDelay = chart.NewCoordinateSystem();
             coordinateSystemDelay.LockAxesAspectRatio(1,10);
             
-            coordinateSystemDelay.XAxis.UnitTextPosition = UnitTextPlacement.Left;
-            coordinateSystemDelay.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+            coordinateSystemDelay.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemDelay.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             coordinateSystemDelay.XAxis = coordinateSystemResponse.XAxis;
 
             //Now lets set up the Y Axis initial properties        
@@ -1104,12 +1104,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 2);
-                yAxis.SetAutoGrid(55, LineStyle.MediumDash, 1);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 2);
+                yAxis.SetAutoGrid(55, LineStyle.Dashed, 1);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.MediumDash, 1);
+                yAxis.SetAutoGrid(11, LineStyle.Dashed, 1);
             }
 
             yAxis.AddLabels(yAxis.Min, yAxis.Max, 11);
@@ -1193,8 +1193,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
             if (ElementSettings.GridLines)
             {
                 xAxis.ClearGridLines();
-                xAxis.AddGridLines(2, LineStyle.MediumDash, Color.DarkGray, linelocations);
-                xAxis.SetAutoGrid(0, endTime, (int)( endTime / (gridSize/5)), LineStyle.MediumDash, 1);
+                xAxis.AddGridLines(2, LineStyle.Dashed, Color.DarkGray, linelocations);
+                xAxis.SetAutoGrid(0, endTime, (int)( endTime / (gridSize/5)), LineStyle.Dashed, 1);
             }
         }
 
@@ -1228,7 +1228,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             tagTestTypeDictionary.Add(HITTestTypes.Undefined, Resource.textUndefined);
             tagTestTypeDictionary.Add(HITTestTypes.AttackRecoveryTime,Resource.textTestAttackRecoveryTime);
 
-            tagTestTypeDictionary.Add(HITTestTypes.BatteryCurrent, Resource.textTestBatteryDrain);
+            tagTestTypeDictionary.Add(HITTestTypes.BatteryCurrentDrain, Resource.textTestBatteryDrain);
 
             tagTestTypeDictionary.Add(HITTestTypes.Directionality, Resource.textTestDirectionality);
 
@@ -1248,17 +1248,17 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             tagTestTypeDictionary.Add(HITTestTypes.ResponseCurve,Resource.textTestResponseCurve);
 
-            tagTestTypeDictionary.Add(HITTestTypes.ResponseSingleFrequency, Resource.textTestSingleFrequency);
+            tagTestTypeDictionary.Add(HITTestTypes.SingleFrequency, Resource.textTestSingleFrequency);
 
-            tagTestTypeDictionary.Add(HITTestTypes.ResponseInOutGain,Resource.textResponseGainInputOutput);
+            tagTestTypeDictionary.Add(HITTestTypes.ResponseGainInputOutput,Resource.textResponseGainInputOutput);
             
-            tagTestTypeDictionary.Add(HITTestTypes.Gain90Db, Resource.textFullOnGain);
+            tagTestTypeDictionary.Add(HITTestTypes.FullOnGain, Resource.textFullOnGain);
 
             tagTestTypeDictionary.Add(HITTestTypes.CoilFullOnGain, Resource.textCoilFullOnGain);
             
             tagTestTypeDictionary.Add(HITTestTypes.CoilHarmonicDistortion, Resource.textCoilHarmonicDistortion);
 
-            tagTestTypeDictionary.Add(HITTestTypes.Response90Db, Resource.textOSPL90);
+            tagTestTypeDictionary.Add(HITTestTypes.OSPL90, Resource.textOSPL90);
 
             tagTestTypeDictionary.Add(HITTestTypes.CoilResponseCurve, Resource.textCoilResponseCurve);
 
@@ -1305,7 +1305,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 				case HITTestTypes.AttackRecoveryTime:
 					return coordinateSystemAttackRecovery;
 
-				case HITTestTypes.BatteryCurrent:
+				case HITTestTypes.BatteryCurrentDrain:
 					return coordinateSystemBattery;
 
 				case HITTestTypes.EquivalentInputNoise:
@@ -1313,7 +1313,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
                 case HITTestTypes.GainCurve:
                 case HITTestTypes.ReferenceTestGain:
-				case HITTestTypes.Gain90Db:
+				case HITTestTypes.FullOnGain:
 					return coordinateSystemGain;
 
 				case HITTestTypes.HarmonicDistortion:
@@ -1328,9 +1328,9 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
 				case HITTestTypes.ResponseCurve:
                 case HITTestTypes.CoilFullOnGain:
-				case HITTestTypes.ResponseSingleFrequency:
+				case HITTestTypes.SingleFrequency:
 				case HITTestTypes.CoilResponseCurve:
-				case HITTestTypes.Response90Db:
+				case HITTestTypes.OSPL90:
 					return coordinateSystemResponse;
 
                 case HITTestTypes.Delay:

@@ -332,8 +332,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
                             // Nebulizer couplers use different Y units. The last test read decides
                             // the units for the whole element.
-                            if ((singleTest.Settings.Coupler == CouplerType.NebulizerIntraOral) ||
-                                (singleTest.Settings.Coupler == CouplerType.NebulizerNasal))
+                            if ((singleTest.Settings.Coupler == CouplerType.Coupler_Skull_simulator) ||
+                                (singleTest.Settings.Coupler == CouplerType.Coupler_Skull_simulator_On_The_Head))
                             {
                                 responseYAxisUnits = Resource.textDByN;
                                 gainYAxisUnits = Resource.textDBGain_N_PA;
@@ -618,7 +618,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             xAxis.Logarithmic = true;
             xAxis.LabelFormat = "0";
             xAxis.OrderIndex = -1;
-            xAxis.UnitTextPosition = UnitTextPlacement.Opposite;
+            xAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             if (ElementSettings.GridLines)
             {
@@ -633,8 +633,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 xAxis.AddCustomLabel(8 * 1000, "8");
                 xAxis.AddCustomLabel(10 * 1000, "10");
 
-                xAxis.AddGridLines(2.0f, LineStyle.Solid, Color.DarkGray, new double[] { 1600, 2500 });
-                xAxis.SetAutoGrid(10, LineStyle.Solid, 2.0f, Color.DarkGray);
+                xAxis.AddGridLines(2.0f, LineStyle.Continuous, Color.DarkGray, new double[] { 1600, 2500 });
+                xAxis.SetAutoGrid(10, LineStyle.Continuous, 2.0f, Color.DarkGray);
             }
             else
             {
@@ -647,7 +647,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 xAxis.AddCustomLabel(8 * 1000, "8");
                 xAxis.AddCustomLabel(10 * 1000, "10");
 
-                xAxis.AddGridLines(LineStyle.Solid, Color.DarkGray,
+                xAxis.AddGridLines(LineStyle.Continuous, Color.DarkGray,
                     new double[] { 0.125 * 1000, 0.25 * 1000, 0.5 * 1000, 1 * 1000, 2 * 1000, 4 * 1000, 8 * 1000, 10 * 1000 });
             }
 
@@ -655,7 +655,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             yAxis.LabelFormat = "0";
 
             yAxis.SetUnits(responseYAxisUnits, 1);
-            yAxis.UnitTextPosition = UnitTextPlacement.Opposite;            
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;            
 
             yAxis.Min = minResponseYCoordinateValue;
             yAxis.Max = maxResponseYCoordinateValue;
@@ -663,12 +663,12 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(11, LineStyle.Solid, 2.0f, Color.DarkGray);
-                yAxis.SetAutoGrid(55, LineStyle.Solid, 1.0f, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Continuous, 2.0f, Color.DarkGray);
+                yAxis.SetAutoGrid(55, LineStyle.Continuous, 1.0f, Color.DarkGray);
             }
             else
             {
-                yAxis.SetAutoGrid(11, LineStyle.Solid, 1.0f, Color.DarkGray);
+                yAxis.SetAutoGrid(11, LineStyle.Continuous, 1.0f, Color.DarkGray);
             }
             yAxis.AddMultipleLabels(1, YaxisDefines.GetRange(HITTestTypes.ResponseCurve, yAxis.Min, yAxis.Max));
 
@@ -681,7 +681,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             xAxisInOut.Logarithmic = false;
             xAxisInOut.LabelFormat = "0";
             xAxisInOut.OrderIndex = -1;
-            xAxisInOut.UnitTextPosition = UnitTextPlacement.Opposite;
+            xAxisInOut.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             xAxisInOut.AddCustomLabel(40, "40");
             xAxisInOut.AddCustomLabel(50, "50");
@@ -693,13 +693,13 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                xAxisInOut.AddGridLines(2.0f, LineStyle.Solid, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
-                xAxisInOut.AddGridLines(1.0f, LineStyle.Solid, Color.DarkGray, new double[] { 36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68 });
-                xAxisInOut.AddGridLines(1.0f, LineStyle.Solid, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
+                xAxisInOut.AddGridLines(2.0f, LineStyle.Continuous, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
+                xAxisInOut.AddGridLines(1.0f, LineStyle.Continuous, Color.DarkGray, new double[] { 36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68 });
+                xAxisInOut.AddGridLines(1.0f, LineStyle.Continuous, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
             }
             else
             {
-                xAxisInOut.AddGridLines(LineStyle.Solid, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
+                xAxisInOut.AddGridLines(LineStyle.Continuous, Color.DarkGray, new double[] { 40, 50, 60, 70, 80, 90, 100 });
             }
 
 
@@ -707,7 +707,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             var yAxisInOut = coordinateSystemInputOutput.YAxis;
             yAxisInOut.LabelFormat = "0";
             yAxisInOut.SetUnits(responseYAxisUnits, 1);
-            yAxisInOut.UnitTextPosition = UnitTextPlacement.Opposite;            
+            yAxisInOut.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;            
             yAxisInOut.Min = minResponseYCoordinateValue;
             yAxisInOut.Max = maxResponseYCoordinateValue;
             yAxisInOut.Logarithmic = false;
@@ -715,16 +715,16 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxisInOut.SetAutoGrid(11, LineStyle.Solid, 2.0f, Color.DarkGray);
-                yAxisInOut.SetAutoGrid(55, LineStyle.Solid, 1.0f, Color.DarkGray);
+                yAxisInOut.SetAutoGrid(11, LineStyle.Continuous, 2.0f, Color.DarkGray);
+                yAxisInOut.SetAutoGrid(55, LineStyle.Continuous, 1.0f, Color.DarkGray);
             }
             else
             {
-                yAxisInOut.SetAutoGrid(11, LineStyle.Solid, 1.0f, Color.DarkGray);
+                yAxisInOut.SetAutoGrid(11, LineStyle.Continuous, 1.0f, Color.DarkGray);
             }
 
             // Places this Y axis on the far side of the input/output chart.
-            yAxisInOut.AxisPlacement = Placement.To;
+            yAxisInOut.AxisPlacement = Placement.Right;
 
             yAxisInOut.AddMultipleLabels(1, YaxisDefines.GetRange(HITTestTypes.ResponseCurve, yAxisInOut.Min, yAxisInOut.Max));
 
@@ -771,8 +771,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
         private  void InitDictionary()
         {
             this.tagTestTypeDictionary.Add(HITTestTypes.Undefined,Resource.textUndefined);
-            this.tagTestTypeDictionary.Add(HITTestTypes.AttackReleaseTime,Resource.textTestAttackRecoveryTime);        
-            this.tagTestTypeDictionary.Add(HITTestTypes.BatteryDrain,Resource.textTestBatteryDrain);
+            this.tagTestTypeDictionary.Add(HITTestTypes.AttackRecoveryTime,Resource.textTestAttackRecoveryTime);        
+            this.tagTestTypeDictionary.Add(HITTestTypes.BatteryCurrentDrain,Resource.textTestBatteryDrain);
             this.tagTestTypeDictionary.Add(HITTestTypes.Directionality,Resource.textTestDirectionality);
             this.tagTestTypeDictionary.Add(HITTestTypes.EquivalentInputNoise,Resource.textTestEquivalentInputNoise);
             this.tagTestTypeDictionary.Add(HITTestTypes.GainCurve,Resource.textTestGainCurve);
@@ -789,7 +789,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             this.tagTestTypeDictionary.Add(HITTestTypes.CoilHarmonicDistortion,Resource.textCoilHarmonicDistortion);
             this.tagTestTypeDictionary.Add(HITTestTypes.OSPL90,Resource.textOSPL90);
             this.tagTestTypeDictionary.Add(HITTestTypes.CoilResponseCurve,Resource.textCoilResponseCurve);
-            this.tagTestTypeDictionary.Add(HITTestTypes.DelayCurve, Resource.textDelayCurve);
+            this.tagTestTypeDictionary.Add(HITTestTypes.Delay, Resource.textDelayCurve);
         }
 
         /// <summary>

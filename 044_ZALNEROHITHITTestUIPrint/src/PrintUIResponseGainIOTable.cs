@@ -254,7 +254,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             // Returns before clearing, so with no sessions the previous lists and table are kept.
             if (SessionDataList == null)
                 return;
-            ResponseGainInputOutputCurveState lastState = ResponseGainInputOutputCurveState.NotPrintState;
+            ResponseGainInputOutputCurveState lastState = ResponseGainInputOutputCurveState.None;
 
             // All four flags start true and are only ever cleared. Tests met before the first
             // ResponseCurve or InputOutput test get true flags.
@@ -281,26 +281,26 @@ namespace ZALNERO.HIT.HITTestUIPrint
                             // test across all sessions, and later tests reuse the same four flags.
                             // While the state read is NotPrintState, the next such test is read
                             // again, and flags cleared by an earlier read stay cleared.
-                            if (lastState == ResponseGainInputOutputCurveState.NotPrintState)
+                            if (lastState == ResponseGainInputOutputCurveState.None)
                             {
                                 if (testData.Settings.TestType == HITTestTypes.ResponseCurve ||
                                     testData.Settings.TestType == HITTestTypes.InputOutput)
                                 {
                                     lastState = testDataSet.CurvePrintState;
                                     // A flag is cleared when its bit is absent from the state.
-                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.PrintOutputSPLRight) <= 0)
+                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.fgSPL) <= 0)
                                     {
                                         bPrintSPLRight = false;
                                     }
-                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.PrintOutputSPLLeft) <= 0)
+                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.bg1SPL) <= 0)
                                     {
                                         bPrintSPLLeft = false;
                                     }
-                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.PrintGainRight) <= 0)
+                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.fgGain) <= 0)
                                     {
                                         bPrintGainRight = false;
                                     }
-                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.PrintGainLeft) <= 0)
+                                    if (((int)lastState & (int)ResponseGainInputOutputCurveState.bg1Gain) <= 0)
                                     {
 
                                         bPrintGainLeft = false;
@@ -464,7 +464,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
                 // Retrieve the list of selected columns
-                this.ElementSettings.SelectedColumns = columnSelector.Columns | HITPrintTable.DisplayTitle | HITPrintTable.Sequence;
+                this.ElementSettings.SelectedColumns = columnSelector.Columns | HITPrintTable.CurveType | HITPrintTable.CurveType;
 
                 // Call to the update SettingsInformations...
                 SetData();
@@ -651,7 +651,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
         {
             tagTestTypeDictionary.Add(HITTestTypes.Undefined, Resource.textUndefined);
             tagTestTypeDictionary.Add(HITTestTypes.AttackRecoveryTime, Resource.textTestAttackRecoveryTime);
-            tagTestTypeDictionary.Add(HITTestTypes.BatteryDrain, Resource.textTestBatteryDrain);
+            tagTestTypeDictionary.Add(HITTestTypes.BatteryCurrentDrain, Resource.textTestBatteryDrain);
             tagTestTypeDictionary.Add(HITTestTypes.Directionality, Resource.textTestDirectionality);
             tagTestTypeDictionary.Add(HITTestTypes.EquivalentInputNoise, Resource.textTestEquivalentInputNoise);
             tagTestTypeDictionary.Add(HITTestTypes.GainCurve, Resource.textTestGainCurve);
@@ -668,7 +668,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             tagTestTypeDictionary.Add(HITTestTypes.CoilHarmonicDistortion, Resource.textCoilHarmonicDistortion);
             tagTestTypeDictionary.Add(HITTestTypes.OSPL90, Resource.textOSPL90);
             tagTestTypeDictionary.Add(HITTestTypes.CoilResponseCurve, Resource.textCoilResponseCurve);
-            tagTestTypeDictionary.Add(HITTestTypes.DelayCurve, Resource.textDelayCurve);
+            tagTestTypeDictionary.Add(HITTestTypes.Delay, Resource.textDelayCurve);
         }
         #endregion
 

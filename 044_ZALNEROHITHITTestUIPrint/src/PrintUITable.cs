@@ -311,7 +311,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             };
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
-                ElementSettings.SelectedColumns = columnSelector.Columns | HITPrintTable.Frequency | HITPrintTable.EarSide;
+                ElementSettings.SelectedColumns = columnSelector.Columns | HITPrintTable.Frequency | HITPrintTable.CurveType;
                 SetData();
                 this.PopulateTable();
             }
@@ -416,26 +416,26 @@ namespace ZALNERO.HIT.HITTestUIPrint
         /// </summary>
         private void InitDictionary()
         {
-            tagTestTypeDictionary.Add(HITTestTypes.NoTestsDone, HITCommon.Properties.Resource.textUndefined);
-            tagTestTypeDictionary.Add(HITTestTypes.TestAttackRecoveryTime, HITCommon.Properties.Resource.textTestAttackRecoveryTime);
-            tagTestTypeDictionary.Add(HITTestTypes.TestBatteryDrain, HITCommon.Properties.Resource.textTestBatteryDrain);
-            tagTestTypeDictionary.Add(HITTestTypes.TestDirectionality, HITCommon.Properties.Resource.textTestDirectionality);
-            tagTestTypeDictionary.Add(HITTestTypes.TestEquivalentInputNoise, HITCommon.Properties.Resource.textTestEquivalentInputNoise);
-            tagTestTypeDictionary.Add(HITTestTypes.TestGainCurve, HITCommon.Properties.Resource.textTestGainCurve);
-            tagTestTypeDictionary.Add(HITTestTypes.TestHarmonicDistortion, HITCommon.Properties.Resource.textTestHarmonicDistortion);
-            tagTestTypeDictionary.Add(HITTestTypes.TestInputOutput, HITCommon.Properties.Resource.textTestInputOutput);
-            tagTestTypeDictionary.Add(HITTestTypes.TestIntermodulationDistortion, HITCommon.Properties.Resource.textTestIntermodulationDistortion);
-            tagTestTypeDictionary.Add(HITTestTypes.TestPause, HITCommon.Properties.Resource.textTestPause);
-            tagTestTypeDictionary.Add(HITTestTypes.TestReferenceTestGain, HITCommon.Properties.Resource.textTestReferenceTestGain);
-            tagTestTypeDictionary.Add(HITTestTypes.TestResponseCurve, HITCommon.Properties.Resource.textTestResponseCurve);
-            tagTestTypeDictionary.Add(HITTestTypes.TestSingleFrequency, HITCommon.Properties.Resource.textTestSingleFrequency);
-            tagTestTypeDictionary.Add(HITTestTypes.TestResponseGainInputOutput, HITCommon.Properties.Resource.textResponseGainInputOutput);
-            tagTestTypeDictionary.Add(HITTestTypes.TestFullOnGain, HITCommon.Properties.Resource.textFullOnGain);
-            tagTestTypeDictionary.Add(HITTestTypes.TestCoilFullOnGain, HITCommon.Properties.Resource.textCoilFullOnGain);
-            tagTestTypeDictionary.Add(HITTestTypes.TestCoilHarmonicDistortion, HITCommon.Properties.Resource.textCoilHarmonicDistortion);
-            tagTestTypeDictionary.Add(HITTestTypes.TestOSPL90, HITCommon.Properties.Resource.textOSPL90);
-            tagTestTypeDictionary.Add(HITTestTypes.TestCoilResponseCurve, HITCommon.Properties.Resource.textCoilResponseCurve);
-            tagTestTypeDictionary.Add(HITTestTypes.TestDelayCurve, HITCommon.Properties.Resource.textDelayCurve);
+            tagTestTypeDictionary.Add(HITTestTypes.Undefined, HITCommon.Properties.Resource.textUndefined);
+            tagTestTypeDictionary.Add(HITTestTypes.AttackRecoveryTime, HITCommon.Properties.Resource.textTestAttackRecoveryTime);
+            tagTestTypeDictionary.Add(HITTestTypes.BatteryCurrentDrain, HITCommon.Properties.Resource.textTestBatteryDrain);
+            tagTestTypeDictionary.Add(HITTestTypes.Directionality, HITCommon.Properties.Resource.textTestDirectionality);
+            tagTestTypeDictionary.Add(HITTestTypes.EquivalentInputNoise, HITCommon.Properties.Resource.textTestEquivalentInputNoise);
+            tagTestTypeDictionary.Add(HITTestTypes.GainCurve, HITCommon.Properties.Resource.textTestGainCurve);
+            tagTestTypeDictionary.Add(HITTestTypes.HarmonicDistortion, HITCommon.Properties.Resource.textTestHarmonicDistortion);
+            tagTestTypeDictionary.Add(HITTestTypes.InputOutput, HITCommon.Properties.Resource.textTestInputOutput);
+            tagTestTypeDictionary.Add(HITTestTypes.IntermodulationDistortion, HITCommon.Properties.Resource.textTestIntermodulationDistortion);
+            tagTestTypeDictionary.Add(HITTestTypes.Pause, HITCommon.Properties.Resource.textTestPause);
+            tagTestTypeDictionary.Add(HITTestTypes.ReferenceTestGain, HITCommon.Properties.Resource.textTestReferenceTestGain);
+            tagTestTypeDictionary.Add(HITTestTypes.ResponseCurve, HITCommon.Properties.Resource.textTestResponseCurve);
+            tagTestTypeDictionary.Add(HITTestTypes.SingleFrequency, HITCommon.Properties.Resource.textTestSingleFrequency);
+            tagTestTypeDictionary.Add(HITTestTypes.ResponseGainInputOutput, HITCommon.Properties.Resource.textResponseGainInputOutput);
+            tagTestTypeDictionary.Add(HITTestTypes.FullOnGain, HITCommon.Properties.Resource.textFullOnGain);
+            tagTestTypeDictionary.Add(HITTestTypes.CoilFullOnGain, HITCommon.Properties.Resource.textCoilFullOnGain);
+            tagTestTypeDictionary.Add(HITTestTypes.CoilHarmonicDistortion, HITCommon.Properties.Resource.textCoilHarmonicDistortion);
+            tagTestTypeDictionary.Add(HITTestTypes.OSPL90, HITCommon.Properties.Resource.textOSPL90);
+            tagTestTypeDictionary.Add(HITTestTypes.CoilResponseCurve, HITCommon.Properties.Resource.textCoilResponseCurve);
+            tagTestTypeDictionary.Add(HITTestTypes.Delay, HITCommon.Properties.Resource.textDelayCurve);
         }
 
         #region Designer Code

@@ -121,7 +121,7 @@ namespace ZALNERO.HIT.HITTestUIPrint.UI
 		/// </summary>
 		private void SetTypes()
 		{
-			checkBoxAttackRecoveryTime.Checked = ((testTypes & HITTestTypes.AttackAndRecoveryTime) != 0);
+			checkBoxAttackRecoveryTime.Checked = ((testTypes & HITTestTypes.AttackRecoveryTime) != 0);
 			checkBoxBatteryCurrentDrain.Checked = ((testTypes & HITTestTypes.BatteryCurrentDrain) != 0);
 			checkBoxDirectionality.Checked = ((testTypes & HITTestTypes.Directionality) != 0);
 			checkBoxEquivalentInputNoise.Checked = ((testTypes & HITTestTypes.EquivalentInputNoise) != 0);
@@ -132,10 +132,10 @@ namespace ZALNERO.HIT.HITTestUIPrint.UI
 			checkBoxReferenceTestGain.Checked = ((testTypes & HITTestTypes.ReferenceTestGain) != 0);
 			checkBoxResponseCurve.Checked = ((testTypes & HITTestTypes.ResponseCurve) != 0);
 			checkBoxOspl90.Checked = ((testTypes & HITTestTypes.OSPL90) != 0);
-			checkBoxResponseCurveCoil.Checked = ((testTypes & HITTestTypes.ResponseCurveInCoil) != 0);
+			checkBoxResponseCurveCoil.Checked = ((testTypes & HITTestTypes.CoilResponseCurve) != 0);
 			checkBoxFullOnGain.Checked = ((testTypes & HITTestTypes.FullOnGain) != 0);
-			checkBoxFullOnGainCoil.Checked = ((testTypes & HITTestTypes.FullOnGainInCoil) != 0);
-			checkBoxThdCoil.Checked = ((testTypes & HITTestTypes.THDInCoil) != 0);
+			checkBoxFullOnGainCoil.Checked = ((testTypes & HITTestTypes.CoilFullOnGain) != 0);
+			checkBoxThdCoil.Checked = ((testTypes & HITTestTypes.CoilHarmonicDistortion) != 0);
 			checkBoxSinglefrequency.Checked = ((testTypes & HITTestTypes.SingleFrequency) != 0);
 			checkBoxDelay.Checked = ((testTypes & HITTestTypes.Delay) != 0);
 		}

@@ -331,7 +331,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                         textMarker.Hidden = percentileAnalysisData.HideCurve ||
                                             !percentileAnalysisData.DataDynamicCompressionRatio.DynamicCompressionRatiosInitialized;
 
-                        textMarker.TextBoxStyle = TextBoxStyle.Off;
+                        textMarker.TextBoxStyle = TextBoxStyle.NoBox;
                         textMarker.Position = new XYPoint(availableFrequencies[i], 100.00);
                         textMarker.Text = "";
                         chart.AddMarker(textMarker);

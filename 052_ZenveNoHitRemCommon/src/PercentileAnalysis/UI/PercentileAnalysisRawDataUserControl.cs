@@ -165,7 +165,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             for (int i = 0; i <= max; i += 10)
             {
                 coordinateSystem.YAxis.AddCustomLabel(i, i.ToString());
-                coordinateSystem.YAxis.AddGridLines(LineStyle.Solid, new double[] { i });
+                coordinateSystem.YAxis.AddGridLines(LineStyle.Continuous, new double[] { i });
             }
         }
 
@@ -176,7 +176,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             chart.ShowCoordinateSystems = true;
             coordinateSystem.UnlockAxesAspectRatio();
             Axis xAxis = coordinateSystem.XAxis;
-            xAxis.TextPlacement = Placement.End;
+            xAxis.TextPlacement = Placement.Right;
             // These are placeholder bounds that UpdateChart replaces once data and a frequency are
             // set.
             xAxis.Min = -1;
@@ -184,14 +184,14 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             xAxis.LabelFormat = "0";
 
             Axis yAxis = coordinateSystem.YAxis;
-            yAxis.TextPlacement = Placement.Start;
-            yAxis.UnitTextPosition = UnitTextPlacement.GridlineLabelsEnd;
-            yAxis.UnitTextCorner = UnitTextCorner.XAxisEnd;
+            yAxis.TextPlacement = Placement.Left;
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            yAxis.UnitTextCorner = UnitTextCorner.BottomRight;
 
             yAxis.Min = 0;
             yAxis.Max = 120;
             coordinateSystem.YAxis.SetUnits(Resource.textdBSPL, 1);
-            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.GridlineLabelsEnd;
+            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             coordinateSystem.YAxis.LabelFormat = "0";
 
             // The data is always null during construction, so this call returns at once. The first
@@ -223,7 +223,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             textCurvePercentileIndicators.CoordinateSystem = coordinateSystem;
             textCurvePercentileIndicators.Color = Color.Red;
             textCurvePercentileIndicators.TextAlignment = ContentAlignment.BottomLeft;
-            textCurvePercentileIndicators.TextBoxStyle = TextBoxStyle.None;
+            textCurvePercentileIndicators.TextBoxStyle = TextBoxStyle.NoBox;
             chart.AddCurve(textCurvePercentileIndicators);
         }
 
@@ -271,7 +271,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             }
 
             List<int> percentileIndexList = new List<int>();
-            List<XYPoint>[] list = percentileAnalysisDataSingle.PercentileAnalysisListIndexes;
+            List<XYPoint>[] list = (List<XYPoint>[])percentileAnalysisDataSingle.PercentileAnalysisListIndexes;
             foreach (List<XYPoint> xyPoints in list)
             {
                 foreach (XYPoint xyPoint in xyPoints)

@@ -148,21 +148,21 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             chart.TitleText = "";
 
             Axis xAxis = coordinateSystem.XAxis;
-            xAxis.TextPlacement = Placement.After;
-            xAxis.UnitTextCorner = UnitTextCorner.Right_Baseline;
+            xAxis.TextPlacement = Placement.Right;
+            xAxis.UnitTextCorner = UnitTextCorner.BottomRight;
             xAxis.Min = 0;
             xAxis.Max = 120;
             xAxis.SetUnits(Resource.textdBSPL, 1);
-            xAxis.UnitTextPosition = UnitTextPlacement.ReplaceTickLabel;
+            xAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             xAxis.LabelFormat = "0";
             // X labels every 3 dB from 0 to 120.
             for (int i = (int)xAxis.Min; i <= xAxis.Max; i += 3)
                 xAxis.AddCustomLabel(i, i + "");
 
             Axis yAxis = coordinateSystem.YAxis;
-            yAxis.TextPlacement = Placement.None;
-            yAxis.UnitTextPosition = UnitTextPlacement.ReplaceTickLabel;
-            yAxis.UnitTextCorner = UnitTextCorner.Above_Left;
+            yAxis.TextPlacement = Placement.Floating;
+            yAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
+            yAxis.UnitTextCorner = UnitTextCorner.TopLeft;
             yAxis.Min = 0;
             yAxis.Max = 20;
             yAxis.SetUnits(Resource.textPercent, 1);
@@ -188,13 +188,13 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             chart.TitleText = "";
 
             Axis yAxis = coordinateSystem.YAxis;
-            yAxis.TextPlacement = Placement.None;
-            yAxis.UnitTextPosition = UnitTextPlacement.ReplaceTickLabel;
-            yAxis.UnitTextCorner = UnitTextCorner.Above_Left;
+            yAxis.TextPlacement = Placement.Floating;
+            yAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
+            yAxis.UnitTextCorner = UnitTextCorner.TopLeft;
             yAxis.Min = yMin;
             yAxis.Max = yMax;
             yAxis.SetUnits(Resource.textPercent, 1);
-            yAxis.UnitTextPosition = UnitTextPlacement.ReplaceTickLabel;
+            yAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             yAxis.LabelFormat = "0";
             // One label and one dotted grid line every 2 percent.
             for (int i = (int)Math.Round(yMin); i <= yMax; i += 2)

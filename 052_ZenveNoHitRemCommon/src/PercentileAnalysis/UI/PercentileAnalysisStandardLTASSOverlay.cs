@@ -215,10 +215,10 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
 		{
 			if (type == OverlayType.LTASS)
 			{
-				CreateCurve(chart, coordinateSystem, p30, PointType.Square, "30 percent");
-				CreateCurve(chart, coordinateSystem, p65, PointType.UTriangle, "65 percent");
-				CreateCurve(chart, coordinateSystem, p99, PointType.Pentagon, "99 percent");
-				CreateCurve(chart, coordinateSystem, ltass, PointType.Circle, "LTASS");
+				CreateCurve(chart, coordinateSystem, p30, PointType.FilledSquare, "30 percent");
+				CreateCurve(chart, coordinateSystem, p65, PointType.FilledTriangleUp, "65 percent");
+				CreateCurve(chart, coordinateSystem, p99, PointType.FilledTriangleDown, "99 percent");
+				CreateCurve(chart, coordinateSystem, ltass, PointType.FilledCircle, "LTASS");
 				// Deviation labels are drawn only when percentile data was supplied to the
 				// constructor. The FM overlay never shows them.
 				if (percentileAnalysisData != null)
@@ -233,10 +233,10 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
 			}
 			else
 			{
-				CreateCurve(chart, coordinateSystem, fmChest, PointType.Square, "FM Chest");
-				CreateCurve(chart, coordinateSystem, fmBoom, PointType.DTriangle, "FM Boom");
-				CreateCurve(chart, coordinateSystem, istsLoud, PointType.Circle, "ISTS + Loud");
-				CreateCurve(chart, coordinateSystem, ists, PointType.Square, "ISTS");
+				CreateCurve(chart, coordinateSystem, fmChest, PointType.FilledSquare, "FM Chest");
+				CreateCurve(chart, coordinateSystem, fmBoom, PointType.FilledTriangleDown, "FM Boom");
+				CreateCurve(chart, coordinateSystem, istsLoud, PointType.FilledCircle, "ISTS + Loud");
+				CreateCurve(chart, coordinateSystem, ists, PointType.FilledSquare, "ISTS");
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
 			textMarker.CoordinateSystem = coordinateSystem;
 			textMarker.Font = new Font("Tahoma", 8, FontStyle.Regular);
 			textMarker.TextColor = textColor;
-			textMarker.TextBoxStyle = TextBoxStyle.WithBackgroundColor;
+			textMarker.TextBoxStyle = TextBoxStyle.Fill;
 			textMarker.Position = new XYPoint(xPos, yPos);
 			textMarker.Text = text;
 			return textMarker;

@@ -294,7 +294,7 @@ namespace ZALNERO.HIT.TestUI
             if (this.coordSystems.Count <= 0)
                 return false;
 
-            HITTestTypes testType   = HITTestTypes.UT_STD_DAC;
+            HITTestTypes testType   = HITTestTypes.Undefined;
             double max              = 0;
             double min              = 0;
 
@@ -490,7 +490,7 @@ namespace ZALNERO.HIT.TestUI
             if (this.coordSystems.Count <= 0)
                 return false;
             
-            HITTestTypes testType = HITTestTypes.UT_STD_DAC;
+            HITTestTypes testType = HITTestTypes.Undefined;
             double axisMax        = 0;
             double axisMin        = 0;
 

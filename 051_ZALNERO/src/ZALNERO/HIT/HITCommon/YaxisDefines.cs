@@ -57,13 +57,13 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.OSPL90:
                 case HITTestTypes.Directionality:
                 case HITTestTypes.FullOnGain:
-                case HITTestTypes.FullOnGainCurveCoil:
-                case HITTestTypes.ResponseCurveCoil:
+                case HITTestTypes.CoilFullOnGain:
+                case HITTestTypes.CoilResponseCurve:
                     maxLim = intensityListList[IntensityRangeSize - 1];
                     break;
                 case HITTestTypes.BatteryCurrentDrain:
                 case HITTestTypes.IntermodulationDistortion:
-                case HITTestTypes.HarmonicDistortionCoil:
+                case HITTestTypes.CoilHarmonicDistortion:
                 case HITTestTypes.HarmonicDistortion:
                 case HITTestTypes.Delay:
                     // Reads the last percent entry, so the upper limit is 22 for all these test
@@ -100,18 +100,18 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.OSPL90:
                 case HITTestTypes.Directionality:
                 case HITTestTypes.FullOnGain:
-                case HITTestTypes.FullOnGainCurveCoil:
-                case HITTestTypes.ResponseCurveCoil:
+                case HITTestTypes.CoilFullOnGain:
+                case HITTestTypes.CoilResponseCurve:
                     minValue = intensityListList[0];
                     break;
                 case HITTestTypes.BatteryCurrentDrain:
                 case HITTestTypes.IntermodulationDistortion:
-                case HITTestTypes.HarmonicDistortionCoil:
+                case HITTestTypes.CoilHarmonicDistortion:
                 case HITTestTypes.HarmonicDistortion:
                 case HITTestTypes.Delay:
                     minValue = percenttList[0];
                     break;
-                case HITTestTypes.Undef:
+                case HITTestTypes.Undefined:
                 default:
                     minValue = 0;
                     break;
@@ -151,8 +151,8 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.SingleFrequency:
                 case HITTestTypes.ResponseGainInputOutput:
                 case HITTestTypes.OSPL90:
-                case HITTestTypes.FullOnGainCurveCoil:
-                case HITTestTypes.ResponseCurveCoil:
+                case HITTestTypes.CoilFullOnGain:
+                case HITTestTypes.CoilResponseCurve:
                     maxValue = 150;
                     break;
                 case HITTestTypes.GainCurve:
@@ -165,7 +165,7 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.HarmonicDistortion:
                 case HITTestTypes.IntermodulationDistortion:
                 case HITTestTypes.BatteryCurrentDrain:
-                case HITTestTypes.HarmonicDistortionCoil:
+                case HITTestTypes.CoilHarmonicDistortion:
                     // With the default minimum of 0 this gives a span of exactly 11. That span
                     // makes GetNextValue, GetPreviousValue and GetRange switch to the one-step
                     // percent grid. Delay's 0 to 22 span does not.
@@ -198,8 +198,8 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.SingleFrequency:
                 case HITTestTypes.ResponseGainInputOutput:
                 case HITTestTypes.OSPL90:
-                case HITTestTypes.FullOnGainCurveCoil:
-                case HITTestTypes.ResponseCurveCoil:
+                case HITTestTypes.CoilFullOnGain:
+                case HITTestTypes.CoilResponseCurve:
                     minValue = 40;
                     break;
                 case HITTestTypes.GainCurve:
@@ -212,7 +212,7 @@ namespace ZALNERO.HIT.HITCommon
                 case HITTestTypes.HarmonicDistortion:
                 case HITTestTypes.IntermodulationDistortion:
                 case HITTestTypes.BatteryCurrentDrain:
-                case HITTestTypes.HarmonicDistortionCoil:
+                case HITTestTypes.CoilHarmonicDistortion:
                 case HITTestTypes.Delay:
                     minValue = 0;
                     break;
