@@ -8,7 +8,6 @@ using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.DPOAE.DPTestLogic;
 using ZALNERO.DPOAE.UI.DPTestUI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZALNERO.DPOAE.DPTestLogic.Interfaces;
 using ZenveNo.IaGraph;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZenveNo.UI;
@@ -727,13 +726,13 @@ namespace ZALNERO.DPOAE.DPMainUI
         {
             if (LogicManager.Instance().EarSide == EarSide.Left)
             {
-                if (test.TestType == TestType.DPGRAM) chartLowerLeft.SelectNextPoint();
-                if (test.TestType == TestType.DPOAE) chartLowerLeftAlternate.SelectNextPoint();
+                if (test.TestType == TestType.DPGram) chartLowerLeft.SelectNextPoint();
+                if (test.TestType == TestType.DPIO) chartLowerLeftAlternate.SelectNextPoint();
             }
             else
             {
-                if (test.TestType == TestType.DPGRAM) chartLowerRight.SelectNextPoint();
-                if (test.TestType == TestType.DPOAE) chartLowerRightAlternate.SelectNextPoint();
+                if (test.TestType == TestType.DPGram) chartLowerRight.SelectNextPoint();
+                if (test.TestType == TestType.DPIO) chartLowerRightAlternate.SelectNextPoint();
             }
         }
 
@@ -741,13 +740,13 @@ namespace ZALNERO.DPOAE.DPMainUI
         {
             if (LogicManager.Instance().EarSide == EarSide.Left)
             {
-                if (test.TestType == TestType.DPGRAM) chartLowerLeft.SelectPreviousPoint();
-                if (test.TestType == TestType.DPOAE) chartLowerLeftAlternate.SelectPreviousPoint();
+                if (test.TestType == TestType.DPGram) chartLowerLeft.SelectPreviousPoint();
+                if (test.TestType == TestType.DPIO) chartLowerLeftAlternate.SelectPreviousPoint();
             }
             else
             {
-                if (test.TestType == TestType.DPGRAM) chartLowerRight.SelectPreviousPoint();
-                if (test.TestType == TestType.DPOAE) chartLowerRightAlternate.SelectPreviousPoint();
+                if (test.TestType == TestType.DPGram) chartLowerRight.SelectPreviousPoint();
+                if (test.TestType == TestType.DPIO) chartLowerRightAlternate.SelectPreviousPoint();
             }
         }
 
@@ -959,22 +958,22 @@ namespace ZALNERO.DPOAE.DPMainUI
 
                 foreach(RecordedData rd in tr.Data)
                 {  
-                    if (cts.TestType == TestType.DPGRAM && cts.IsComparable(s1))
+                    if (cts.TestType == TestType.DPGram && cts.IsComparable(s1))
                     {
                         chartLowerRight.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPGRAM && cts.IsComparable(s2))
+                    if (cts.TestType == TestType.DPGram && cts.IsComparable(s2))
                     {
                         chartLowerLeft.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPOAE && cts.IsComparable(s1))
+                    if (cts.TestType == TestType.DPIO && cts.IsComparable(s1))
                     {
                         chartLowerRightAlternate.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPOAE && cts.IsComparable(s2))
+                    if (cts.TestType == TestType.DPIO && cts.IsComparable(s2))
                     {
                         chartLowerLeftAlternate.AddOverlay(rd, col, index);
                         foundIt = true;

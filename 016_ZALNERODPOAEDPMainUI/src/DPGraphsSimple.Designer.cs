@@ -77,7 +77,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // 
             resources.ApplyResources(this.passReferStatusLeft, "passReferStatusLeft");
             this.passReferStatusLeft.Name = "passReferStatusLeft";
-            this.passReferStatusLeft.Status = ZALNERO.DPOAE.DPCommon.TestStatus.Auto;
+            this.passReferStatusLeft.Status = ZALNERO.DPOAE.DPCommon.TestStatus.None;
             // 
             // testUISimpleLeft
             // 
@@ -114,7 +114,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // 
             resources.ApplyResources(this.passReferStatusRight, "passReferStatusRight");
             this.passReferStatusRight.Name = "passReferStatusRight";
-            this.passReferStatusRight.Status = ZALNERO.DPOAE.DPCommon.TestStatus.Auto;
+            this.passReferStatusRight.Status = ZALNERO.DPOAE.DPCommon.TestStatus.None;
             // 
             // testUISimpleRight
             // 

@@ -308,7 +308,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             }
 
             // None is treated like Both, so both graphs are reset.
-            if (side == EarSide.None || side == EarSide.Both)
+            if (side == EarSide.Undefined || side == EarSide.Both)
             {
                 testUISimpleLeft.ClearTest();
                 testUISimpleLeft.SetTest(testLogic);
@@ -318,7 +318,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             }
 
             // Both indicators start at Auto until a status change or SetData sets them.
-            StatusLeft = StatusRight = TestStatus.Auto;
+            StatusLeft = StatusRight = TestStatus.None;
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             testUISimpleRight.ClearTest();
 
             // Both indicators return to Auto along with the cleared graphs and tables.
-            StatusLeft = StatusRight = TestStatus.Auto;
+            StatusLeft = StatusRight = TestStatus.None;
 
             testSummaryTable1.Clear();
             pointSummaryTable1.ClearData();
@@ -356,7 +356,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             // The reset comes first, so a null record, or one without pass/refer data, leaves both
             // indicators at Auto.
-            StatusLeft = StatusRight = TestStatus.Auto;
+            StatusLeft = StatusRight = TestStatus.None;
 
             if (testRecord != null)
             {
@@ -372,14 +372,14 @@ namespace ZALNERO.DPOAE.DPMainUI
                         {
                             // When several records match the same ear, the last one in
                             // testRecord.Data wins.
-                            StatusRight = recordData.Measured.TestStatus;
+                            StatusRight = (TestStatus)recordData.Measured.TestStatus;
                         }
 
                         // Left
                         if (recordData.Measured.Earside == EarSide.Left &&
                             testRecord.HasData(EarSide.Left))
                         {
-                            StatusLeft = recordData.Measured.TestStatus;
+                            StatusLeft = (TestStatus)recordData.Measured.TestStatus;
                         }
                     }
                 }

@@ -16,36 +16,22 @@ namespace ZALNERO.DPOAE.DPMainUI
     using ZenveNo.GeneralHardware.Common;
     using ZenveNo.GeneralHardware.DeviceSync;
     using ZenveNo.GeneralHardware.Impedance;
-    using ZenveNo.Graph;
     using ZenveNo.Logic;
     using ZenveNo.ModuleControlInterface;
     using ZenveNo.PrintWizard;
-    using ZenveNo.StdModuleClasses;
-    using ZenveNo.StdModuleClasses.ControlInterfaces.OnLineTest;
-    using ZenveNo.StdModuleClasses.ControlInterfaces.Setup;
-    using ZenveNo.StdModuleClasses.ControlInterfaces.Tools;
-    using ZenveNo.StdModuleClasses.IMMitt;
     using ZenveNo.UI;
     using ZenveNo.XmlTools;
     using ZALNERO.DPOAE.Data.DPSettings;
     using ZALNERO.DPOAE.DPCommon;
-    using ZALNERO.DPOAE.DPConfig;
-    using ZALNERO.DPOAE.DPGeneralHardware;
-    using ZALNERO.DPOAE.DPGeneralHardware.DPOptions;
-    using ZALNERO.DPOAE.DPGeneralHardware.DPSound;
-    using ZALNERO.DPOAE.DPPrintCommon;
     using ZALNERO.DPOAE.DPSettingsUI;
-    using ZALNERO.DPOAE.DPTestData;
+    using ZALNERO.DPOAE.Data.DPTestData;
     using ZALNERO.DPOAE.DPTestLogic;
     using ZALNERO.DPOAE.DPUserGuide;
-    using ZALNERO.DPOAE.DPUserGuide.UserGuide;
-    using ZALNERO.DPOAE.DPUserGuide.UserGuide.Settings;
-    using ZALNERO.DPOAE.ReportDesign;
+    using ZALNERO.Titan.SuiteControls;
 
     /// <summary>
     /// DPOAE Module
     /// </summary>
-    [Guid("8D244355-31C9-4A02-B11E-917560580D95")]
     public partial class DPMainUI : GUserControl, IModuleCombined
     {
         #region Sync-methods
@@ -181,7 +167,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             {
                 // The guide is skipped during a quick start so a suite-driven StartTest is not
                 // blocked by a modal dialog.
-                if (Properties.Settings.Default.ShowUserGuide && !quickStart && ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode)
+                if (Properties.Settings.Default.ShowUserGuide && !quickStart && DPConfig.DPConfig.Configuration.HasOnlineMode)
                 {
                     UserGuideDialog dlg = new UserGuideDialog();
                     dlg.ShowUserGuideAtStartup = Properties.Settings.Default.ShowUserGuide;
@@ -224,29 +210,29 @@ namespace ZALNERO.DPOAE.DPMainUI
         /// </summary>
         private void LoadSuiteConfig()
         {
-            startButton1.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            progressIndicatorTest.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            iconButtonGuide.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            userGuideSetupToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            pauseButton1.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            menuGroupBox3.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            menuGroupBox4.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            menuGroupBox7.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            labelInstrumentImage.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
-            generalSetupToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
+            startButton1.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            progressIndicatorTest.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            iconButtonGuide.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            userGuideSetupToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            pauseButton1.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            menuGroupBox3.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            menuGroupBox4.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            menuGroupBox7.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            labelInstrumentImage.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
+            generalSetupToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
 
-            templateSetupToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasOnlineMode;
+            templateSetupToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasOnlineMode;
 
 
-            protocolSetupToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasProtocolAccess;
-            temporarySetupToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasProtocolAccess;
-            showHideProtocolsToolStripMenuItem.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasProtocolAccess;
-            menuGroupBox1.Visible = ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasProtocolAccess;
+            protocolSetupToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasProtocolAccess;
+            temporarySetupToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasProtocolAccess;
+            showHideProtocolsToolStripMenuItem.Visible = DPConfig.DPConfig.Configuration.HasProtocolAccess;
+            menuGroupBox1.Visible = DPConfig.DPConfig.Configuration.HasProtocolAccess;
 
             // With the protocol group hidden, the session list moves into its place and the group
             // below sits 5 pixels under it; the drag base is 9 pixels above the list's bottom
             // edge.
-            if (!ZALNERO.DPOAE.DPConfig.DPConfig.Configuration.HasProtocolAccess)
+            if (!DPConfig.DPConfig.Configuration.HasProtocolAccess)
             {
                 sessionListControl1.Location = menuGroupBox1.Location;
                 menuGroupBox5.Location = new Point(0, (sessionListControl1.Location.Y + sessionListControl1.Height) + 5);
@@ -365,7 +351,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             protocolSetting.Temporary = false;
 
             this.logicManager.LoadProtocolToTestManager(protocolSetting);
-            ProtocolSettingsCollection.Instance().SetProtocolSettings(protocolSetting, EarSide.All);
+            ProtocolSettingsCollection.Instance().SetProtocolSettings(protocolSetting, EarSide.Both);
 
             dpSessionManager.ClearSession();
             this.dpSessionManager.CreateTestRecords();
@@ -564,14 +550,14 @@ namespace ZALNERO.DPOAE.DPMainUI
             TestType type = this.logicManager.CurrentProtocol.Tests[testIndex].CommonSettings.TestType;
             switch (type)
             {
-                case TestType.IOTTEOAE:
+                case TestType.DPIO:
                     foreach (var asl in this.logicManager.CurrentProtocol.Tests[testIndex].CommonSettings.Levels)
                     {
                         if (asl.Guid == selectionGuid)
                             asl.ManuallyAdded = true;
                     }
                     break;
-                case TestType.DpGram:
+                case TestType.DPGram:
                     foreach (var freq in this.logicManager.CurrentProtocol.Tests[testIndex].CommonSettings.Frequencies)
                     {
                         if (freq.Guid == selectionGuid)
@@ -719,7 +705,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 return;
             }
 
-            ShowHideProtocolsDialog diar = new ShowHideProtocolsDialog();
+            ZALNERO.DPOAE.DPSettingsUI.ShowHideProtocolsDialog diar = new ZALNERO.DPOAE.DPSettingsUI.ShowHideProtocolsDialog();
             DialogResult dresult = diar.ShowDialog(this);
             if (dresult == DialogResult.OK)
             {

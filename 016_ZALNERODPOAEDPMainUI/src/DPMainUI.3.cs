@@ -10,7 +10,6 @@ namespace ZALNERO.DPOAE.DPMainUI
     using ZenveNo.ReportWPF;
     using ZenveNo.UI;
     using ZenveNo.XmlTools;
-    using ZALNERO.DPOAE.Data.DPConfig;
     using ZALNERO.DPOAE.Data.DPNormData;
     using ZALNERO.DPOAE.Data.DPSettings;
     using ZALNERO.DPOAE.Data.DPTestData;
@@ -301,7 +300,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
         private void menuToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
-            templateSetupToolStripMenuItem.Visible = LogicManager.Instance().GetLicense.HasLicenseToViewTemplateData && Data.DPConfig.DPConfig.Configuration.HasOnlineMode;
+            templateSetupToolStripMenuItem.Visible = LogicManager.Instance().GetLicense.HasLicenseToViewTemplateData && DPConfig.DPConfig.Configuration.HasOnlineMode;
         }
         
         private void exportToolStripMenuItem_Click(object sender, EventArgs e)
@@ -500,7 +499,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             // A shoulder box press does one of three things: it starts the test when the probe is
             // in the ear, stops or toggles a running test, and otherwise switches the ear.
-            if (probeStatus == ProbeStatus.ProbeInEar)
+            if (probeStatus == ProbeStatus.InEar)
             {
                 // The test ear is pushed to the hardware before starting, so the measurement uses
                 // the ear shown on screen.
@@ -546,24 +545,24 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             switch (probeMonitorStatus)
             {
-                case ProbeStatus.ProbeOpen:
+                case ProbeStatus.Open:
                     // Blue marks the left ear and green the right ear, so an open probe also shows
                     // which ear is selected.
                     statusLED1.StatusColor = logicManager.EarSide == EarSide.Left ? ZenveNo.UI.StatusLED.StatusColors.Blue : ZenveNo.UI.StatusLED.StatusColors.Green;
                     labelProbeStatus.Text = Resources.ProbeOpen;
                     break;
 
-                case ProbeStatus.ProbeBlocking:
+                case ProbeStatus.Blocked:
                     statusLED1.StatusColor = ZenveNo.UI.StatusLED.StatusColors.Orange;
                     labelProbeStatus.Text = Resources.ProbeBlocking;
                     break;
 
-                case ProbeStatus.ProbeLeaking:
+                case ProbeStatus.Leaking:
                     statusLED1.StatusColor = ZenveNo.UI.StatusLED.StatusColors.Orange;
                     labelProbeStatus.Text = Resources.ProbeLeaking;
                     break;
 
-                case ProbeStatus.ProbeInEar:
+                case ProbeStatus.InEar:
                     statusLED1.StatusColor = ZenveNo.UI.StatusLED.StatusColors.Yellow;
                     labelProbeStatus.Text = Resources.ProbeInEar;
                     break;

@@ -172,9 +172,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // cleared from the current test and from auto-run, and the button gets a tooltip
             // explaining why.
             if (testSettings.CommonSettings.Frequencies.Count == 0 &&
-                testSettings.CommonSettings.TestType == TestType.DPOAE ||
+                testSettings.CommonSettings.TestType == TestType.DPGram ||
                 testSettings.CommonSettings.Levels.Count == 0 &&
-                testSettings.CommonSettings.TestType == TestType.TEOAE)
+                testSettings.CommonSettings.TestType == TestType.DPIO)
             {
                 ((TestButton) sender).Checked = ((TestButton) sender).Active = false;
                 TestManager.Instance().CurrentTest = null;
@@ -529,7 +529,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
                     // A missing probe only blocks the start while a connection type is set. With
                     // ConnectionType.None, measuring goes ahead without a probe.
-                    if (probeStatus == ProbeStatus.NO_PROBE_DETECTED || ProbeConnectedStatus == false)
+                    if (probeStatus == ProbeStatus.NoProbe || ProbeConnectedStatus == false)
                     {
                         if (logicManager.ConnectionType != ConnectionType.None)
                         {

@@ -14,17 +14,15 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.Logic.Tools;
 using ZenveNo.Logic.Tools.IO;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.ReportEditor.ContentProviders;
 using ZenveNo.UI;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
 using ProbeStatus = ZALNERO.DPOAE.DPCommon.ProbeStatus;
-using ZALNERO.DPOAE.DPOAEReport;
 using ZALNERO.DPOAE.DPSettingsUI;
 using ZALNERO.DPOAE.DPTestLogic;
-using ZALNERO.DPOAE.DPTestUI;
-using ZALNERO.DPOAE.DPTestUI.UserControl;
+using ZALNERO.DPOAE.UI.DPTestUI;
+using ZALNERO.Titan.SuiteControls;
 using MessageBox = ZenveNo.UI.MessageBox;
 using Timer = System.Windows.Forms.Timer;
 
@@ -742,7 +740,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             else Graphs.EarSide = EarSide.Both;
 
             // Update the indicator
-            if ((probeStatus == ProbeStatus.Connected) || (probeStatus == ProbeStatus.Unknown))
+            if ((probeStatus == ProbeStatus.Open) || (probeStatus == ProbeStatus.Undefined))
             {
                 statusLED1.StatusColor = (logicManager.EarSide == EarSide.Left) ? StatusLED.StatusColors.Blue : StatusLED.StatusColors.Red;
                 labelProbeStatus.Text = Properties.Resources.ProbeOpen;

@@ -13,15 +13,10 @@ using ZenveNo.UI;
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.DPCommon;
-using ZALNERO.DPOAE.DPConfig;
 using ZALNERO.DPOAE.DPMainUI.Properties;
 using ZALNERO.DPOAE.DPTestLogic;
 using ZALNERO.DPOAE.DPUserGuide;
 using ZALNERO.DPOAE.UI.DPTestUI;
-using ZALNERO.GeneralPrintElements;
-using ZALNERO.NET.Debug;
-using ZALNERO.NET.PrintCommon;
-using ZALNERO.PrintWizardInterface;
 using MessageBox = ZenveNo.UI.MessageBox;
 using ZALNERO.Titan.SuiteControls;
 
@@ -174,16 +169,16 @@ namespace ZALNERO.DPOAE.DPMainUI
             // than female or male gets DEFAULT.
             if (age.TotalDays < 30)
             {
-                dpGraphs1.SelectedNormCategory = NormCategory.NEONATE;
+                dpGraphs1.SelectedNormCategory = NormCategory.Newborn;
             }
             else
             {
                 if (gender == Gender.Female)
-                    dpGraphs1.SelectedNormCategory = NormCategory.WOMEN;
+                    dpGraphs1.SelectedNormCategory = NormCategory.Female;
                 else if (gender == Gender.Male)
-                    dpGraphs1.SelectedNormCategory = NormCategory.MEN;
+                    dpGraphs1.SelectedNormCategory = NormCategory.Male;
                 else
-                    dpGraphs1.SelectedNormCategory = NormCategory.DEFAULT;
+                    dpGraphs1.SelectedNormCategory = NormCategory.None;
             }
         }
 
@@ -334,8 +329,8 @@ namespace ZALNERO.DPOAE.DPMainUI
             // Both ears always get the same protocol.
             if (newSettings != null)
             {
-                ProtocolSettingsCollection.Instance().SetProtocolSettings(newSettings, EarSide.LeftEar);
-                ProtocolSettingsCollection.Instance().SetProtocolSettings(newSettings, EarSide.RightEar);
+                ProtocolSettingsCollection.Instance().SetProtocolSettings(newSettings, EarSide.Left);
+                ProtocolSettingsCollection.Instance().SetProtocolSettings(newSettings, EarSide.Right);
             }
 
             // Rebinding the DataSource resets the selection, so it is re-applied below.
@@ -406,7 +401,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             if (tr != null && sessionListControl1.SelectedIndex > 0)
             {
-                if (TestManager.Instance().EarSide == EarSide.LeftEar)
+                if (TestManager.Instance().EarSide == EarSide.Left)
                 {
                     radioButtonPeak.Text = string.Format(Resources.Peak, tr.Data[0].Measured.PeakPressure);
                 }
@@ -489,9 +484,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             }
 
             ProtocolSettingsCollection.Instance().SetProtocolSettings(
-                GetProtocolSettingsFromSelectedSession(EarSide.RightEar), EarSide.RightEar);
+                GetProtocolSettingsFromSelectedSession(EarSide.Right), EarSide.Right);
             ProtocolSettingsCollection.Instance().SetProtocolSettings(
-                GetProtocolSettingsFromSelectedSession(EarSide.LeftEar), EarSide.LeftEar);
+                GetProtocolSettingsFromSelectedSession(EarSide.Left), EarSide.Left);
 
             if (!dpSessionManager.IsSelectedCurrent())
             {

@@ -48,7 +48,7 @@ namespace ZALNERO.DPOAE.Data.DPNormData
 
         public DPNormDataLine()
         {
-            Category = NormCategory.DP1;
+            Category = NormCategory.None;
             F2 = 0;
             P1 = 0.0;
             P5 = 0.0;

@@ -68,23 +68,23 @@ namespace ZALNERO.DPOAE.Data.DPSettings
 
             AutoRun = true;
             EnablePassRefer = false;
-            // Example: TestType.DPOAEGram gives 80, every other type gives 30.
-            MaxTestTime = TestType == TestType.DPOAEGram ? 80 : 30;
+            // Example: TestType.DPIO gives 80, every other type gives 30.
+            MaxTestTime = TestType == TestType.DPIO ? 80 : 30;
             MaxPointTestTime = 61;
-            StopCondition = StopCondition.Time;
-            NoiseStopCondition = StabilityStopCriteria.MinSNRMet;
+            StopCondition = StopCondition.None;
+            NoiseStopCondition = StabilityStopCriteria.Fast;
             RejectionLevel = 30;
             RejectionLevelOff = true;
             Tolerance = 7;
             FrequencyRatio = 1.22;
             LevelRelation = 10;
             RunInLoops = true;
-            RunDescending = TestType == TestType.DPOAEGram;
+            RunDescending = TestType == TestType.DPIO;
             MinPasses = 0;
             SingleView = false;
             Reliability = 98f;
             AdvancedView = true;
-            DpPressureType = EarPressureType.EarPressure;
+            DpPressureType = EarPressureType.Ambient;
             ProbeCheckVisible = true;
             ResponseVisible = true;
 
@@ -96,7 +96,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             Frequency = new Frequency();
             // Only a DPOAEGram overrides the Frequency defaults; other types keep Value 0 from the
             // Frequency constructor.
-            if (TestType == TestType.DPOAEGram)
+            if (TestType == TestType.DPIO)
             {
                 Frequency.Value = 500;
                 Frequency.MinimumLevel = -25;
@@ -117,8 +117,8 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             EnablePassRefer = false;
             MaxTestTime = 30;
             MaxPointTestTime = 3;
-            StopCondition = StopCondition.Time;
-            NoiseStopCondition = StabilityStopCriteria.MinSNRMet;
+            StopCondition = StopCondition.None;
+            NoiseStopCondition = StabilityStopCriteria.Fast;
             RejectionLevel = 30;
             RejectionLevelOff = false;
             Tolerance = 10;
@@ -131,7 +131,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             Reliability = 98f;
             ProtocolType = ProtocolType.Undefined;
             AdvancedView = true;
-            DpPressureType = EarPressureType.EarPressure;
+            DpPressureType = EarPressureType.Ambient;
             ProbeCheckVisible = true;
             ResponseVisible = true;
 
@@ -142,7 +142,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             Level.Value = 65;
             Frequency = new Frequency();
             Frequency.Value = 4000;
-            TestType = TestType.DPOAE;
+            TestType = TestType.DPGram;
             Readonly = false;
             PointsAdded = false;
         }
@@ -162,7 +162,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             if (!AdvancedView || !cs.AdvancedView)
                 return false;
 
-            if (TestType == TestType.DPOAEGram)
+            if (TestType == TestType.DPIO)
             {
                 // The single Frequency only counts for DPOAEGram; for other types it may differ.
                 if (cs.Frequency.Value != Frequency.Value)

@@ -26,7 +26,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             // A fresh Guid for every instance; a value loaded from XML replaces it.
             Guid = System.Guid.NewGuid().ToString(); 
             this.MinimumLevel = -10;             
-            this.Stability = DPStability.Stable;
+            this.Stability = DPStability.TwoDb;
             this.SignalNoiseRelation = 6;
             this.Mandatory = false;
             this.ResidualNoise = -20;

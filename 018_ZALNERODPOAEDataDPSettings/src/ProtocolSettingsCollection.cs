@@ -1227,7 +1227,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             // A new protocol is visible and editable by default. The numeric measurement values
             // start at zero.
             this.Visible = true;
-            this.Type = ProtocolType.OTC;
+            this.Type = ProtocolType.Custom;
 
             this.DisplayResponseGraph = true;
             this.SamplingFrequency = 0;

@@ -37,9 +37,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       {
         // Unchecked means tympanometric pressure.
         if( checkBoxAmbientPressure.Checked )
-          return EarPressureType.DP_EAR_PRESSURE_AMBIENT;
+          return EarPressureType.Ambient;
         else
-          return EarPressureType.DP_EAR_PRESSURE_TYMPANOMETRIC;
+          return EarPressureType.Peak;
       }
     }
 
@@ -118,7 +118,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       // 1.36. The cast truncates further decimals.
       sliderRatio.Value = (int) ( ratio * 100 );
       numericUpDownTolerance.Value = tolerance;
-      checkBoxAmbientPressure.Checked = pressuretype == EarPressureType.DP_EAR_PRESSURE_AMBIENT;
+      checkBoxAmbientPressure.Checked = pressuretype == EarPressureType.Ambient;
       IsDirty = false;
       initializing = false;
     }

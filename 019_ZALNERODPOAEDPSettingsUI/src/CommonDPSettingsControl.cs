@@ -94,7 +94,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             // Pass/refer is possible only for MultiPointDP with DP found on. Turning DP found off
             // also clears pass/refer. currentSettings must be set before this runs.
-            checkBoxPassRefer.Enabled = checkBoxDPFound.Checked && currentSettings.CommonSettings.TestType == TestType.MultiPointDP;
+            checkBoxPassRefer.Enabled = checkBoxDPFound.Checked && currentSettings.CommonSettings.TestType == TestType.DPGram;
             checkBoxPassRefer.Checked = checkBoxDPFound.Checked && checkBoxPassRefer.Checked;
 
             numericUpDownNumberOfPasses.Enabled = checkBoxPassRefer.Checked && checkBoxDPFound.Checked;
@@ -255,7 +255,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
 
             StopCondition sc = 0;
-            sc |= checkBoxDPFound.Checked ? StopCondition.DP_Found : 0;
+            sc |= checkBoxDPFound.Checked ? StopCondition.DPFound : 0;
             sc |= checkBoxResidualNoise.Checked ? StopCondition.ResidualNoise : 0;
 
             this.currentSettings.CommonSettings.StopCondition = sc;
@@ -331,7 +331,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         public void AddFrequency(Frequency frequency)
         {
-            FrequencyItem fi = new FrequencyItem(frequency, TestType.MultiPointDP);
+            FrequencyItem fi = new FrequencyItem(frequency, TestType.DPGram);
             fi.PropertyChanged += new PropertyChangedEventHandler(OnHasChanged);
             fi.ResidualNoiseEnabled = (this.currentSettings.CommonSettings.StopCondition & StopCondition.ResidualNoise) != 0  ? true : false;
             flowLayoutPanelFrequency.Controls.Add(fi);
@@ -355,12 +355,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             currentSettings = settings;
             reliabilityControl1.SetValues(currentSettings.CommonSettings.Reliability);
 
-            checkBoxDPFound.Checked = (settings.CommonSettings.StopCondition & StopCondition.DP_Found) == 0 ? false : true;
+            checkBoxDPFound.Checked = (settings.CommonSettings.StopCondition & StopCondition.DPFound) == 0 ? false : true;
             checkBoxResidualNoise.Checked = (settings.CommonSettings.StopCondition & StopCondition.ResidualNoise) == 0 ? false : true;
 
 
-            checkBoxPassRefer.Checked = ((settings.CommonSettings.EnablePassRefer) && settings.CommonSettings.TestType == TestType.MultiPointDP);
-            checkBoxPassRefer.Enabled = settings.CommonSettings.TestType == TestType.MultiPointDP;
+            checkBoxPassRefer.Checked = ((settings.CommonSettings.EnablePassRefer) && settings.CommonSettings.TestType == TestType.DPGram);
+            checkBoxPassRefer.Enabled = settings.CommonSettings.TestType == TestType.DPGram;
 
             checkBoxRunInLoops.Checked = settings.CommonSettings.RunInLoops;
             if (settings.CommonSettings.SingleView)
@@ -380,7 +380,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             checkBoxResponse.Checked = currentSettings.CommonSettings.ResponseVisible;
 
             // Single-point tests cannot use the basic view.
-            if (settings.CommonSettings.TestType == TestType.SinglePointDP)
+            if (settings.CommonSettings.TestType == TestType.DPIO)
                 radioButtonBasicView.Enabled = false;
 
             if (settings.CommonSettings.AdvancedView)
@@ -424,11 +424,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             settings.CommonSettings.Frequencies.Sort();
 
             List<FrequencyItem> controls = new List<FrequencyItem>();
-            if (settings.CommonSettings.TestType == TestType.MultiPointDP)
+            if (settings.CommonSettings.TestType == TestType.DPGram)
             {
                 foreach (Frequency freq in settings.CommonSettings.Frequencies)
                 {
-                    FrequencyItem fi = new FrequencyItem(freq, TestType.MultiPointDP);
+                    FrequencyItem fi = new FrequencyItem(freq, TestType.DPGram);
                     fi.PropertyChanged += new PropertyChangedEventHandler(OnHasChanged);
                     controls.Add(fi);
                     fi.ResidualNoiseEnabled = (settings.CommonSettings.StopCondition & StopCondition.ResidualNoise) == 0 ? false : true;
@@ -439,7 +439,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             else
             {
                 // A single-point test has one item, built from Frequency instead of Frequencies.
-                FrequencyItem fi = new FrequencyItem(settings.CommonSettings.Frequency, TestType.SinglePointDP);
+                FrequencyItem fi = new FrequencyItem(settings.CommonSettings.Frequency, TestType.DPIO);
                 fi.PropertyChanged += new PropertyChangedEventHandler(OnHasChanged);
                 controls.Add(fi);
             }

@@ -96,7 +96,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			SetValues(frequency);
 
 			// If analysis mode is selected then mandatory is forbidden
-			if (testType == TestType.DP_ANALYSIS)
+			if (testType == TestType.DPIO)
 			{
 				// This only blocks editing. The checked state loaded from the frequency is still
 				// kept and written back to Frequency.
@@ -108,7 +108,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 		/// Default constructor
 		/// </summary>
 		public FrequencyItem()
-			: this(new Frequency(), TestType.DP_GRAM)
+			: this(new Frequency(), TestType.DPGram)
 		{
 		}
 
@@ -143,13 +143,13 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			// Assign value to stability combo box
 			switch (frequency.Stability)
 			{
-				case DPStability.DB_2:
+				case DPStability.TwoDb:
 					comboBoxStability.SelectedIndex = 0;
 					break;
-				case DPStability.DB_4:
+				case DPStability.FourDb:
 					comboBoxStability.SelectedIndex = 1;
 					break;
-				case DPStability.OFF:
+				case DPStability.Off:
 				default:
 					comboBoxStability.SelectedIndex = 2;
 					break;
@@ -245,11 +245,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			{
 				// There is no default, so with no selection (index -1) Stability keeps its
 				// previous value.
-				case 0: Frequency.Stability = DPStability.DB_2;
+				case 0: Frequency.Stability = DPStability.TwoDb;
 					break;
-				case 1: Frequency.Stability = DPStability.DB_4;
+				case 1: Frequency.Stability = DPStability.FourDb;
 					break;
-				case 2: Frequency.Stability = DPStability.OFF;
+				case 2: Frequency.Stability = DPStability.Off;
 					break;
 			}
 

@@ -109,32 +109,32 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 Properties.Resources.ResourceManager);
 
             var tempEnumWrapper = new EnumWrapper<NormCategory>(
-                NormCategory.Age);
+                NormCategory.Male);
             this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
 
             tempEnumWrapper = new EnumWrapper<NormCategory>(
-                NormCategory.AgeAndGender);
+                NormCategory.Female);
             this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
 
             tempEnumWrapper = new EnumWrapper<NormCategory>(
-                NormCategory.AgeAndPerformance);
+                NormCategory.Newborn);
             this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
 
             tempEnumWrapper = new EnumWrapper<NormCategory>(
-                NormCategory.PTA);
+                NormCategory.None);
             this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
 
             // The indices must follow the order the four items were added above. Any category
             // other than the first three selects the PTA entry.
             switch (LogicManager.Instance().SelectedNormCategory)
             {
-                case NormCategory.Age:
+                case NormCategory.Male:
                     this.comboBoxSelectedNormCategory.SelectedIndex = 0;
                     break;
-                case NormCategory.AgeAndGender:
+                case NormCategory.Female:
                     this.comboBoxSelectedNormCategory.SelectedIndex = 1;
                     break;
-                case NormCategory.AgeAndPerformance:
+                case NormCategory.Newborn:
                     this.comboBoxSelectedNormCategory.SelectedIndex = 2;
                     break;
                 default:
@@ -156,26 +156,26 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 case NormDataPercentile.Off:
                     this.radioButtonUpperOff.Checked = true;
                     break;
-                case NormDataPercentile.P90:
+                case NormDataPercentile.Percentile90:
                     this.radioButtonUpper90.Checked = true;
                     break;
-                case NormDataPercentile.P95:
+                case NormDataPercentile.Percentile95:
                     this.radioButtonUpper95.Checked = true;
                     break;
-                case NormDataPercentile.P99:
+                case NormDataPercentile.Percentile99:
                     this.radioButtonUpper99.Checked = true;
                     break;
             }
 
             switch (LogicManager.Instance().LowerPercentile)
             {
-                case NormDataPercentile.P1:
+                case NormDataPercentile.Percentile1:
                     this.radioButtonLower1.Checked = true;
                     break;
-                case NormDataPercentile.P5:
+                case NormDataPercentile.Percentile5:
                     this.radioButtonLower5.Checked = true;
                     break;
-                case NormDataPercentile.P10:
+                case NormDataPercentile.Percentile10:
                     this.radioButtonLower10.Checked = true;
                     break;
                 case NormDataPercentile.Off:

@@ -15,7 +15,6 @@ using ZenveNo.UI;
 
 using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.DPCommon;
-using ZALNERO.DPOAE.DPNormDataClasses;
 using ZALNERO.DPOAE.DPTestLogic;
 
 using MessageBox = ZenveNo.UI.MessageBox;
@@ -234,15 +233,15 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			{
                 // Tag holds the TestType as an int, set in FillInTestTypes. Each selected type
                 // adds one test with a unique name.
-                if ((int)item.Tag == (int)TestType.TeOae) // TEOAE
+                if ((int)item.Tag == (int)TestType.DPGram) // TEOAE
                 {
-                    EnumWrapper<TestType> tt = new EnumWrapper<TestType>(TestType.TeOae);
-                    selectedProtocol.Tests.Add(new TestSettings(TestType.TeOae) { TestName = CreateTestName(tt.ToString())});
+                    EnumWrapper<TestType> tt = new EnumWrapper<TestType>(TestType.DPGram);
+                    selectedProtocol.Tests.Add(new TestSettings(TestType.DPGram) { TestName = CreateTestName(tt.ToString())});
                 }
-                else if ((int)item.Tag == (int)TestType.DpGram) // DPG
+                else if ((int)item.Tag == (int)TestType.DPIO) // DPG
                 {
-                    EnumWrapper<TestType> tt = new EnumWrapper<TestType>(TestType.DpGram);
-                    selectedProtocol.Tests.Add(new TestSettings(TestType.DpGram) { TestName = CreateTestName(tt.ToString())});
+                    EnumWrapper<TestType> tt = new EnumWrapper<TestType>(TestType.DPIO);
+                    selectedProtocol.Tests.Add(new TestSettings(TestType.DPIO) { TestName = CreateTestName(tt.ToString())});
                 }
 			}
 
@@ -285,7 +284,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 				newProt.FactoryProtocol = false;
                 newProt.Temporary = false;
                 newProt.ReadOnly = false;
-                newProt.Region = RegionCode.OutsideTheUSA;
+                newProt.Region = RegionCode.UserDefined;
 
 				newProt.Name += Properties.Resources.String_Copy;
                 newProt.IsNew = true;
@@ -930,9 +929,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 				foreach (TestSettings test in selectedProtocol.Tests)
 				{
                     if (
-                        (test.CommonSettings.Frequencies.Count == 0 && test.CommonSettings.TestType == TestType.TeOae)
+                        (test.CommonSettings.Frequencies.Count == 0 && test.CommonSettings.TestType == TestType.DPGram)
                         ||
-                        (test.CommonSettings.Levels.Count == 0 && test.CommonSettings.TestType == TestType.DpGram)
+                        (test.CommonSettings.Levels.Count == 0 && test.CommonSettings.TestType == TestType.DPIO)
                         )
 					{
 						hasUnconfiguredTest = true;
@@ -1091,12 +1090,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
 		private void FillInTestTypes()
 		{
-            EnumWrapper<TestType> test = new EnumWrapper<TestType>(TestType.TeOae);
-            ListViewItem newItem = new ListViewItem(test.ToString()) { Tag = (int)TestType.TeOae };
+            EnumWrapper<TestType> test = new EnumWrapper<TestType>(TestType.DPGram);
+            ListViewItem newItem = new ListViewItem(test.ToString()) { Tag = (int)TestType.DPGram };
             testSelectionListView.Items.Add(newItem);
 
-            test = new EnumWrapper<TestType>(TestType.DpGram);
-            newItem = new ListViewItem(test.ToString()) { Tag = (int)TestType.DpGram };
+            test = new EnumWrapper<TestType>(TestType.DPIO);
+            newItem = new ListViewItem(test.ToString()) { Tag = (int)TestType.DPIO };
             testSelectionListView.Items.Add(newItem);
 		}
 
@@ -1168,7 +1167,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
             foreach (TestSettings test in selectedProtocol.Tests)
             {
-                if (test.CommonSettings.TestType == TestType.DpGram)
+                if (test.CommonSettings.TestType == TestType.DPIO)
                 {
                     foreach (Level level in test.CommonSettings.Levels)
                     {

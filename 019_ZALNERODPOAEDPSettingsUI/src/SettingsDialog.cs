@@ -163,7 +163,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             // The panel is emptied before the selection is cleared. The SelectedIndexChanged
             // raised by clearing then returns early and shows nothing.
-            UpdateLayout(TestType.NONE);
+            UpdateLayout(TestType.Undefined);
             testListView.SelectedItems.Clear();
         }
 
@@ -291,7 +291,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 {
                     // A DPGRAM must have frequencies and a DPIO must have levels. Tests of other
                     // types always pass here.
-                    if ((test.CommonSettings.Frequencies.Count == 0 && test.CommonSettings.TestType == TestType.DPGRAM) ||
+                    if ((test.CommonSettings.Frequencies.Count == 0 && test.CommonSettings.TestType == TestType.DPGram) ||
                         (test.CommonSettings.Levels.Count == 0 && test.CommonSettings.TestType == TestType.DPIO))
                     {
                         // a dpgram has no frequencies or a dpio has no levels
@@ -354,7 +354,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
             switch (type)
             {
-                case TestType.DPGRAM:
+                case TestType.DPGram:
                     panel1.Controls.Add(dpGramControl);
                     // SelectedItems[0] exists here because DPGRAM and DPIO are only passed from
                     // the selection handler after its count check.
@@ -368,7 +368,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                     dpIoControl.SetTest(((TestSettings)testListView.SelectedItems[0].Tag));
                     EnableControls(dpIoControl, !protocolSettings.FactoryProtocol || protocolSettings.Temporary);
                     break;
-                case TestType.NONE:
+                case TestType.Undefined:
                     break;
             }
             panel1.ResumeLayout(true);

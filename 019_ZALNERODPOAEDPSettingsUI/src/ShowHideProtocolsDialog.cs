@@ -59,11 +59,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         private void InitDictionary()
         {
             dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.DK, ZenveNo.UI.Properties.Keywords.DK);
-            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.France, ZenveNo.UI.Properties.Keywords.France);
-            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Germany, ZenveNo.UI.Properties.Keywords.Germany);
-            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.NonDefined, ZenveNo.UI.Properties.Keywords.All);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.FR, ZenveNo.UI.Properties.Keywords.France);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.DE, ZenveNo.UI.Properties.Keywords.Germany);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Neutral, ZenveNo.UI.Properties.Keywords.All);
             dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Southamerica, ZenveNo.UI.Properties.Keywords.Spain);
-            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Spain, ZenveNo.UI.Properties.Keywords.Spain);
+            dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.ES, ZenveNo.UI.Properties.Keywords.Spain);
             dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.UK, ZenveNo.UI.Properties.Keywords.UK);
             dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.UserDefined, ZenveNo.UI.Properties.Keywords.UserDefined);
             dictionary.Add(ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.US, ZenveNo.UI.Properties.Keywords.US);

@@ -42,7 +42,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             OnTestStarted(this, EventArgs.Empty);
             // Listeners of OnTestStarted still see the previous TestStatus, because InProgress is
             // set only after the event is raised.
-            TestStatus = TestStatus.InProgress;
+            TestStatus = TestStatus.None;
         }
 
         void OnCalibrationDone(bool succeeded)
@@ -260,7 +260,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             dpIoMeasurement.EnablePassRefer = testSettings.CommonSettings.EnablePassRefer;
             // The measurement gets the current PeakPressure from LogicManager only when the
             // pressure type is PEAK; otherwise it gets 0.
-            bool usePeakPressure = (testSettings.CommonSettings.DpPressureType == EarPressureType.PEAK);
+            bool usePeakPressure = (testSettings.CommonSettings.DpPressureType == EarPressureType.Peak);
             dpIoMeasurement.UsePeakPressure = usePeakPressure;
             dpIoMeasurement.PeakPressure = usePeakPressure ? LogicManager.Instance().PeakPressure : 0;
 
@@ -347,7 +347,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             dpIoMeasurement.EnablePassRefer = testSettings.CommonSettings.EnablePassRefer;
             dpIoMeasurement.UseSimpleView = !testSettings.CommonSettings.AdvancedView;
             dpIoMeasurement.UseDualView = !testSettings.CommonSettings.SingleView;
-            bool usePeakPressure = (testSettings.CommonSettings.DpPressureType == EarPressureType.PEAK);
+            bool usePeakPressure = (testSettings.CommonSettings.DpPressureType == EarPressureType.Peak);
             dpIoMeasurement.UsePeakPressure = usePeakPressure;
             dpIoMeasurement.PeakPressure = usePeakPressure ? LogicManager.Instance().PeakPressure : 0;
             dpIoMeasurement.SaveRawDataToFile = SaveRawDataToFile;
@@ -358,7 +358,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             // limits.
             if (testSettings.CommonSettings.PointsAdded)
             {
-                dpIoMeasurement.StopCondition = StopCondition.Manually;
+                dpIoMeasurement.StopCondition = StopCondition.None;
                 dpIoMeasurement.MaxTestPointTime = 0;
                 dpIoMeasurement.MaxTestTime = 0;
             }

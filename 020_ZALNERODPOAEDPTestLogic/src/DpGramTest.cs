@@ -25,7 +25,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
 		public DpGramTest()
 		{
-            TestType = TestType.DpGram;
+            TestType = TestType.DPGram;
 		}
 		#endregion
 
@@ -43,7 +43,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 		private void OnMeasurementBegin ( int errorCode )
 		{
 			OnTestStarted ( this, new EventArgs () );
-			TestStatus = TestStatus.Ok;
+			TestStatus = TestStatus.None;
 		}
 
 		/// <summary>
@@ -52,14 +52,14 @@ namespace ZALNERO.DPOAE.DPTestLogic
 		private void OnCalibrationDone ( bool succeeded )
 		{
 			if ( succeeded )
-				OnProbeStatusChanged ( this, ProbeStatus.OK );
+				OnProbeStatusChanged ( this, ProbeStatus.CalibrationOK );
 			else
-				OnProbeStatusChanged ( this, ProbeStatus.Unspecified );
+				OnProbeStatusChanged ( this, ProbeStatus.Undefined );
 		}
 
 		private void OnCalibrationBegin ()
 		{
-			OnProbeStatusChanged ( this, ProbeStatus.CalibStarted );
+			OnProbeStatusChanged ( this, ProbeStatus.CalibrationStarted );
 		}
 
 		private void OnUpdateTime(int timeleft)
@@ -142,7 +142,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 Calibrating = calibrating,
                 Rejected = rejected,
                 TestStatus = TestStatus,
-                TestType = TestType.DpGram,
+                TestType = TestType.DPGram,
                 EarSide = EarSide,
                 Pressure = pressure
             };
@@ -292,7 +292,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             // are set to 0.
             if (testSettings.CommonSettings.PointsAdded)
             {
-                dpGramMeasurement.StopCondition = StopCondition.ScanAll;
+                dpGramMeasurement.StopCondition = StopCondition.None;
                 dpGramMeasurement.MaxTestPointTime = 0;
                 dpGramMeasurement.MaxTestTime = 0;
             }

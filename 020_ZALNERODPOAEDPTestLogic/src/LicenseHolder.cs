@@ -2,10 +2,9 @@ using System;
 using System.Linq;
 using System.Windows;
 using ZenveNo.GeneralHardware;
-using ZenveNo.NormData;
 using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.DPOAE.Data.DPSettings;
-using ZALNERO.DPOAE.DPTestData;
+using ZALNERO.DPOAE.Data.DPTestData;
 using ZenveNo.License;
 using ZenveNo.License.Enumerators;
 
@@ -154,9 +153,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
 		{
 			switch (testType)
 			{
-				case TestType.DpGram:
+				case TestType.DPGram:
 					return HasLicenseToDpGramTest;
-				case TestType.DpIo:
+				case TestType.DPIO:
 					return HasLicenseToDpIoTest;
 				case TestType.ProbeCheck:
 					return HasLicenseToProbeCheck;
@@ -182,13 +181,13 @@ namespace ZALNERO.DPOAE.DPTestLogic
 			int Flags = 0;
             // For DpGram, any single frequency above 6000 needs the high-range licence. For
             // example, frequencies {1000, 8000} give flag 1 when that licence is missing.
-            if (test.TestType == TestType.DpGram 
+            if (test.TestType == TestType.DPGram 
                 && !HasLicenseToHighFrequencyRange
                 && test.GetTestSettings().CommonSettings.Frequencies.Find(f => f.Value > 6000) != null)
             {
                 Flags += 1;
             }
-            if (test.TestType == TestType.DpGram
+            if (test.TestType == TestType.DPGram
                 && !HasLicenseToMaxNumberOfTestPoints
                 && test.GetTestSettings().CommonSettings.Frequencies.Count > 6)
             {
@@ -197,13 +196,13 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
             // DpIo uses one frequency and counts levels as its test points, so the checks here
             // read Frequency and Levels instead of Frequencies.
-            if (test.TestType == TestType.DpIo
+            if (test.TestType == TestType.DPIO
                 && !HasLicenseToHighFrequencyRange
                 && test.GetTestSettings().CommonSettings.Frequency.Value > 6000)
             {
                 Flags += 1;
             }
-            if (test.TestType == TestType.DpIo
+            if (test.TestType == TestType.DPIO
                 && !HasLicenseToMaxNumberOfTestPoints
                 && test.GetTestSettings().CommonSettings.Levels.Count > 6)
             {
@@ -216,12 +215,12 @@ namespace ZALNERO.DPOAE.DPTestLogic
 		public bool HasLicense(Test test, bool includePressure)
 		{
 			// check test type
-			if (test.TestType == TestType.DpIo && !HasLicenseToDpIoTest)
+			if (test.TestType == TestType.DPIO && !HasLicenseToDpIoTest)
 			{
 				return false;
 			}
 
-			if (test.TestType == TestType.DpGram && !HasLicenseToDpGramTest)
+			if (test.TestType == TestType.DPGram && !HasLicenseToDpGramTest)
 			{
 				return false;
 			}
@@ -233,7 +232,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 			// Pressure is only checked when the caller asks for it. Only the ADVANCED pressure
 			// mode needs the peak-pressure edit licence.
 			if (includePressure
-                && test.TestSettings.CommonSettings.DpPressureType == EarPressureType.ADVANCED
+                && test.TestSettings.CommonSettings.DpPressureType == EarPressureType.Peak
 			    && !HasLicenseToEditPeakPressure)
 			{
 				return false;

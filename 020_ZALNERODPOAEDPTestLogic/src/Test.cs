@@ -63,7 +63,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
         {
             TestId = -1;
             TestType = default(TestType);
-            EarSide = EarSide.RightEar;
+            EarSide = EarSide.Right;
             PointsHaveBeenAdded = false;
             SaveRawDataToFile = false;
         }

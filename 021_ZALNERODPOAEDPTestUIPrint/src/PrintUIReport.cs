@@ -307,7 +307,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                     if (buffer == null || OldHeigth != rect.Height || OldWidth != rect.Width)
                     {
                         new XamlToImage(rect.Height, rect.Width, content.DpiX, content.DpiY,
-                            System.Windows.Media.PixelFormats.Pbgra32, Xaml, out buffer);
+                            System.Windows.Media.PixelFormats.Pbgra32, Xaml, ref buffer);
                         OldHeigth = rect.Height;
                         OldWidth = rect.Width;
                         CanLoad = false;

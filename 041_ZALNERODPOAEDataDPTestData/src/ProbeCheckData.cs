@@ -21,7 +21,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 		/// </param>
 		/// <param name="earSide">The ear side.</param>
 		public ProbeCheckData(bool readOnly, TestSettings settings, EarSide earSide)
-			: base(readOnly, settings, TestType.PC, earSide)
+			: base(readOnly, settings, TestType.ProbeCheck, earSide)
 		{
 			// InitializeData has no body.
 			InitializeData();

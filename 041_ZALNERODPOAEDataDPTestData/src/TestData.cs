@@ -164,7 +164,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 	        dataSet = new List<TestLine>();
 	        readOnly = false;
             CurveComment = string.Empty;
-            EarSide = EarSide.None;
+            EarSide = EarSide.Undefined;
 	    }
 
 		/// <summary>

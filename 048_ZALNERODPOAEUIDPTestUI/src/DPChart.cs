@@ -25,7 +25,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
             axis.ClearGridLines();
             axis.LabelFormat = "0";
             axis.SetUnits(unitLabel, 1);
-            axis.UnitTextPosition = UnitTextPlacement.AtTheEnd;
+            axis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             axis.Min = min;
             axis.Max = max;
             axis.Logarithmic = logarithmic;
@@ -110,9 +110,9 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
 
         public static Color GetEarColor(EarSide side) {
             switch (side) {
-                case EarSide.LeftEar:
+                case EarSide.Left:
                     return ZenveNo.UI.Colors.Blue;
-                case EarSide.RightEar:
+                case EarSide.Right:
                     return ZenveNo.UI.Colors.Red;
                 // Other sides get Transparent; with alpha 30 applied by the background helpers
                 // this becomes a faint white, not nothing.

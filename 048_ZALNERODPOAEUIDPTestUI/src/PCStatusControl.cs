@@ -56,11 +56,11 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 status = value;
                 // Every value other than ProbeGood and ProbeBad, including Undefined, shows the
                 // check-probe text.
-                if (status == ProbeStatus.ProbeGood)
+                if (status == ProbeStatus.InEar)
                 {
                     labelProbeCheckStatus.Text = Properties.Resources.OK;
                 }
-                else if (status == ProbeStatus.ProbeBad)
+                else if (status == ProbeStatus.NoProbe)
                 {
                     labelProbeCheckStatus.Text = Properties.Resources.InsertProbe;
                 }

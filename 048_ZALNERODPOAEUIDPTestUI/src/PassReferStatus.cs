@@ -50,19 +50,19 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 // Bits are tested in order: Incomplete wins over Pass, and Pass wins over Refer,
                 // when several are set. Incomplete and Refer share the amber colour and differ
                 // only in text.
-                if ((inStatus & TestStatus.TestIncomplete) != 0)
+                if ((inStatus & TestStatus.Interrupted) != 0)
                 {
                     panelPass.BackColor = System.Drawing.Color.FromArgb(255, 190, 0);
                     labelStatus.ForeColor = System.Drawing.Color.White;
                     labelStatus.Text = Properties.Resources.Incomplete;
                 }
-                else if ((inStatus & TestStatus.Pass) != 0)
+                else if ((inStatus & TestStatus.Passed) != 0)
                 {
                     panelPass.BackColor = System.Drawing.Color.FromArgb(60, 200, 60);
                     labelStatus.ForeColor = System.Drawing.Color.White;
                     labelStatus.Text = Properties.Resources.Pass;
                 }
-                else if ((inStatus & TestStatus.Refer) != 0)
+                else if ((inStatus & TestStatus.Referred) != 0)
                 {
                     panelPass.BackColor = System.Drawing.Color.FromArgb(255, 190, 0);
                     labelStatus.ForeColor = System.Drawing.Color.White;

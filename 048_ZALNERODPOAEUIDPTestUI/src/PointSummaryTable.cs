@@ -65,7 +65,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             }
 
             int rows;
-            if (type == TestType.LevelPlot) rows = settings.Levels.Count;
+            if (type == TestType.DPIO) rows = settings.Levels.Count;
             else rows = settings.Frequencies.Count;
 
             tableLayoutPanel1.RowCount = rows + 3;
@@ -76,7 +76,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 // Point rows start at 2 because row 0 holds the title and row 1 the column
                 // headers.
                 int index = 2;
-                if (type == TestType.LevelPlot)
+                if (type == TestType.DPIO)
                 {
                     labelFirstEntry.Text = Properties.Resources.Level;
                     labelFirstEntrySub.Text = "(" + Properties.Resources.dBSPL + ")";
@@ -177,8 +177,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     PointSummaryItem item = (PointSummaryItem)control;
                     // Rows match by level or frequency GUID, according to the test type read in
                     // Init. Lines with no matching row are ignored.
-                    if ((type == TestType.LevelPlot && item.GUID == line.LevelGuid)
-                    || (type == TestType.FrequencyPlot && item.GUID == line.FrequencyGuid))
+                    if ((type == TestType.DPIO && item.GUID == line.LevelGuid)
+                    || (type == TestType.DPGram && item.GUID == line.FrequencyGuid))
                     {
                         item.SetData(line.DpLevel, line.Noise, line.Reliability, line.DPFound);
                     }
@@ -205,8 +205,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                             if (control is PointSummaryItem)
                             {
                                 PointSummaryItem item = (PointSummaryItem)control;
-                                if ( (type == TestType.LevelPlot && item.GUID == line.LevelGuid)
-                                  || (type == TestType.FrequencyPlot && item.GUID == line.FrequencyGuid))
+                                if ( (type == TestType.DPIO && item.GUID == line.LevelGuid)
+                                  || (type == TestType.DPGram && item.GUID == line.FrequencyGuid))
                                 {
                                     item.SetData(line.DpLevel, line.Noise, line.Reliability, line.DPFound);
                                 }

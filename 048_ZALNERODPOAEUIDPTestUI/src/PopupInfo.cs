@@ -235,11 +235,11 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 string failedCriteria = "";
                 // Each test checks one flag on its own, so several failed criteria can appear
                 // together.
-                if ((value & DPCriteria.Tolerance) == DPCriteria.Tolerance)
+                if ((value & DPCriteria.DpStability) == DPCriteria.DpStability)
                 {
                     failedCriteria = Properties.Resources.DPTolerance;
                 }
-                if ((value & DPCriteria.MinLevel) == DPCriteria.MinLevel)
+                if ((value & DPCriteria.MinimumLevel) == DPCriteria.MinimumLevel)
                 {
                     // A separator is added only when an earlier criterion already wrote text, so
                     // the list never starts with a comma.
@@ -249,7 +249,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     }
                     failedCriteria = failedCriteria + Properties.Resources.MinimumLevel + " ";
                 }
-                if ((value & DPCriteria.MinReliability) == DPCriteria.MinReliability)
+                if ((value & DPCriteria.Reliability) == DPCriteria.Reliability)
                 {
                     if (failedCriteria.Length != 0)
                     {
@@ -257,7 +257,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     }
                     failedCriteria = failedCriteria + Properties.Resources.DPReliability + " ";
                 }
-                if ((value & DPCriteria.MinSnRatio) == DPCriteria.MinSnRatio)
+                if ((value & DPCriteria.SignalNoiseRelation) == DPCriteria.SignalNoiseRelation)
                 {
                     if (failedCriteria.Length != 0)
                     {

@@ -60,7 +60,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
             labelNameValue.Text = settings.TestName.Length > 64 ? settings.TestName.Substring(0, 64) : settings.TestName;
 
             // decide which levels and frequencies to show
-            if (commonSettings.TestType == TestType.ConstantLevel) {
+            if (commonSettings.TestType == TestType.DPGram) {
                 labelFrequenciesValue.Text = commonSettings.Frequencies.Count.ToString();
                 // Frequencies must hold at least one entry; the first is shown as the start and
                 // the last as the stop.
@@ -95,7 +95,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
             tableLayoutPanel2.Controls.Add(labelFrequenciesValue, 1, row++);
             // Constant-level tests show a frequency range and constant-frequency tests a level
             // range; any other type gets neither.
-            if (commonSettings.TestType == TestType.ConstantLevel) {
+            if (commonSettings.TestType == TestType.DPGram) {
                 tableLayoutPanel2.Controls.Add(labelStartFrequency, 0, row);
                 tableLayoutPanel2.Controls.Add(labelStartFrequencyValue, 1, row++);
                 tableLayoutPanel2.Controls.Add(labelStopFrequency, 0, row);
@@ -103,7 +103,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
             }
             tableLayoutPanel2.Controls.Add(labelLevels, 0, row);
             tableLayoutPanel2.Controls.Add(labelLevelsValue, 1, row++);
-            if (commonSettings.TestType == TestType.ConstantFrequency) {
+            if (commonSettings.TestType == TestType.DPIO) {
                 tableLayoutPanel2.Controls.Add(labelStartLevel, 0, row);
                 tableLayoutPanel2.Controls.Add(labelStartLevelValue, 1, row++);
                 tableLayoutPanel2.Controls.Add(labelStopLevel, 0, row);
@@ -116,9 +116,9 @@ namespace ZALNERO.DPOAE.UI.DPTestUI {
 
             // StopCondition is a flag set; each set flag adds its abbreviation, so several
             // criteria can show at once.
-            bool dp = (commonSettings.StopCondition & StopCondition.DPnoise) != 0;
-            bool rn = (commonSettings.StopCondition & StopCondition.RNnoise) != 0;
-            bool ns = (commonSettings.StopCondition & StopCondition.NumSweeps) != 0;
+            bool dp = (commonSettings.StopCondition & StopCondition.DPFound) != 0;
+            bool rn = (commonSettings.StopCondition & StopCondition.ResidualNoise) != 0;
+            bool ns = (commonSettings.StopCondition & StopCondition.NoiseStability) != 0;
             labelStopCriteriaValue.Text = dp ? Resources.DP + " " : "";
             labelStopCriteriaValue.Text += rn ? Resources.RN + " " : " ";
             labelStopCriteriaValue.Text += ns ? Resources.NS : "";

@@ -87,7 +87,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 pictureBoxPasses.Visible = false;
                 labelPassCriteria.Visible = false;
             }
-            if (s.TestType == TestType.Sweep)
+            if (s.TestType == TestType.DPIO)
             {
                 labelIOFrequency.Text = s.Frequency.Value + " " + Properties.Resources.Hz;
                 // Row 1 holds the stimulus level and row 2 the frequency; a sweep shows only the

@@ -41,8 +41,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         private readonly Timer popupTimer;
 
         private IDPNormDataCollection normData;
-        private NormDataPercentile upperNormDataPercentile = NormDataPercentile.P95;
-        private NormDataPercentile lowerNormDataPercentile = NormDataPercentile.P5;
+        private NormDataPercentile upperNormDataPercentile = NormDataPercentile.Percentile95;
+        private NormDataPercentile lowerNormDataPercentile = NormDataPercentile.Percentile5;
         private NormCategory selectedNormCategory;
         private TestSettings settings;
 
@@ -306,7 +306,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // the current settings and ear side.
             var testData = new DPTestData(
                 true, settings,
-                TestType.DPGRAM, EarSide);
+                TestType.DPGram, EarSide);
             testData.Add(line);
             SelectedLineChanged(sender, testData);
         }
@@ -408,12 +408,12 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
             PointsCurve curve = Chart.NewCurve<PointsCurve>();
             curve.LineColor = col;
-            curve.LineStyle = unchecked((LineStyle)-1);
+            curve.LineStyle = unchecked((LineStyle)(-1));
             curve.LineVisible = true;
             curve.Color = col;
             curve.PointSize = 4;
             curve.LineWidth = 1;
-            curve.PointType = PointType.CircleOpen;
+            curve.PointType = PointType.LineCircle;
             curve.CoordinateSystem = CoordinateSystem;
 
             Frequency currFrequency;
@@ -562,7 +562,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             {
                 // A green check means a level stop condition is enabled; a white check is shown
                 // otherwise.
-                if (line.DPFound && (settings.CommonSettings.StopCondition & StopCondition.Level) != 0)
+                if (line.DPFound && (settings.CommonSettings.StopCondition & StopCondition.DPFound) != 0)
                     pf.Bitmap = Resources.Check_Green_15x15;
                 else if (line.DPFound)
                     pf.Bitmap = Resources.Check_White_15x15;
@@ -679,15 +679,15 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             {
                 switch (upperNormDataPercentile)
                 {
-                    case NormDataPercentile.P95:
+                    case NormDataPercentile.Percentile95:
                         normCurve.DataList2.Add(new XYPoint(data.F2, data.P95));
                         break;
 
-                    case NormDataPercentile.P90:
+                    case NormDataPercentile.Percentile90:
                         normCurve.DataList2.Add(new XYPoint(data.F2, data.P90));
                         break;
 
-                    case NormDataPercentile.P99:
+                    case NormDataPercentile.Percentile99:
                         normCurve.DataList2.Add(new XYPoint(data.F2, data.P99));
                         break;
 
@@ -698,15 +698,15 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
                 switch (lowerNormDataPercentile)
                 {
-                    case NormDataPercentile.P1:
+                    case NormDataPercentile.Percentile1:
                         normCurve.DataList.Add(new XYPoint(data.F2, data.P1));
                         break;
 
-                    case NormDataPercentile.P5:
+                    case NormDataPercentile.Percentile5:
                         normCurve.DataList.Add(new XYPoint(data.F2, data.P5));
                         break;
 
-                    case NormDataPercentile.P10:
+                    case NormDataPercentile.Percentile10:
                         normCurve.DataList.Add(new XYPoint(data.F2, data.P10));
                         break;
 
@@ -737,11 +737,11 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // create the line for the measured dpgram level
             dpAboveCurve = Chart.NewCurve<PointsCurve>();
             dpAboveCurve.LineColor = GetCurveColor(EarSide);
-            dpAboveCurve.LineStyle = unchecked((LineStyle)-1);
+            dpAboveCurve.LineStyle = unchecked((LineStyle)(-1));
             dpAboveCurve.LineVisible = true;
             dpAboveCurve.Color = dpAboveCurve.LineColor;
             dpAboveCurve.PointSize = 4;
-            dpAboveCurve.PointType = PointType.CircleOpen;
+            dpAboveCurve.PointType = PointType.LineCircle;
             dpAboveCurve.CoordinateSystem = CoordinateSystem;
 
             // create the line for the measured dpgram level when dp is below noise level
@@ -749,7 +749,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             dpBelowCurve.LineVisible = false;
             dpBelowCurve.Color = dpBelowCurve.LineColor;
             dpBelowCurve.PointSize = 5;
-            dpBelowCurve.PointType = PointType.CircleOpen;
+            dpBelowCurve.PointType = PointType.LineCircle;
             dpBelowCurve.CoordinateSystem = CoordinateSystem;
 
             Frequency currFrequency;
@@ -780,7 +780,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
         public override void SetData(TestRecord testRecord)
         {
-            if (testRecord == null || !testRecord.HasData(EarSide) || testRecord.Settings.TestType != TestType.DPGRAM)
+            if (testRecord == null || !testRecord.HasData(EarSide) || testRecord.Settings.TestType != TestType.DPGram)
                 return;
 
             DPTestLine lastLine = null;
@@ -806,7 +806,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 foreach (DPTestLine line in data.Measured.TestLines)
                     AddLine(lastLine = line);
 
-                ShowPassRefer(data.Measured.TestStatus);
+                ShowPassRefer((TestStatus)data.Measured.TestStatus);
             }
 
             // Raised even when no line was loaded, in which case listeners get a record that wraps
@@ -816,7 +816,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
         public override void SetTest(IDpTest testLogic)
         {
-            if (testLogic.TestType == TestType.DPGRAM)
+            if (testLogic.TestType == TestType.DPGram)
                 base.SetTest(testLogic);
             else
                 return;
@@ -913,17 +913,17 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             passReferMarker.Position = new XYPoint(CoordinateSystem.XAxis.Max, CoordinateSystem.YAxis.Max);
 
             passReferMarker.Hidden = true;
-            if ((status & TestStatus.Incomplete) != 0)
+            if ((status & TestStatus.Interrupted) != 0)
             {
                 passReferMarker.Bitmap = StatusBitmap.Incomplete();
                 passReferMarker.Hidden = false;
             }
-            else if ((status & TestStatus.Pass) != 0)
+            else if ((status & TestStatus.Passed) != 0)
             {
                 passReferMarker.Bitmap = StatusBitmap.Pass();
                 passReferMarker.Hidden = false;
             }
-            else if ((status & TestStatus.Refer) != 0)
+            else if ((status & TestStatus.Referred) != 0)
             {
                 passReferMarker.Bitmap = StatusBitmap.Refer();
                 passReferMarker.Hidden = false;
@@ -953,7 +953,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 CoordinateSystem.XAxis.ClearGridLines();
                 CoordinateSystem.XAxis.LabelFormat = "0";
                 CoordinateSystem.XAxis.SetUnits(Resources.kHz, 1);
-                CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.None;
+                CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
                 CoordinateSystem.XAxis.Min = min;
                 CoordinateSystem.XAxis.Max = max;
                 CoordinateSystem.XAxis.Logarithmic = true;
@@ -972,7 +972,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     // the label positions
                     CoordinateSystem.XAxis.AddCustomLabel(rounded, Math.Round(i / 1000f, 1).ToString());
                 }
-                CoordinateSystem.XAxis.AddGridLines(unchecked((LineStyle)-1), grid.ToArray());
+                CoordinateSystem.XAxis.AddGridLines(unchecked((LineStyle)(-1)), grid.ToArray());
             }
             // Keeps the pass/refer icon in the top right corner after the range changes.
             passReferMarker.Position = new XYPoint(CoordinateSystem.XAxis.Max, CoordinateSystem.YAxis.Max);
@@ -987,7 +987,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.ClearLabels();
             CoordinateSystem.XAxis.ClearGridLines();
             CoordinateSystem.XAxis.LabelFormat = "0";
-            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.None;
+            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             CoordinateSystem.XAxis.SetUnits(Resources.kHz, 1);
             CoordinateSystem.XAxis.Min = chartMinimumX;
             CoordinateSystem.XAxis.Max = chartMaximumX;
@@ -1003,7 +1003,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.AddCustomLabel(6000, "6");
             CoordinateSystem.XAxis.AddCustomLabel(8000, "8");
             CoordinateSystem.XAxis.AddCustomLabel(10000, "10");
-            CoordinateSystem.XAxis.SetAutoGrid(chartMinimumX, chartMaximumX, chartMaximumX / 1000, unchecked((LineStyle)-1));
+            CoordinateSystem.XAxis.SetAutoGrid(chartMinimumX, chartMaximumX, chartMaximumX / 1000, unchecked((LineStyle)(-1)));
 
             // The Y axis is fixed at -40 to 40 dB SPL in 8 steps; UpdateYAxis does nothing, so
             // zooming never changes it.

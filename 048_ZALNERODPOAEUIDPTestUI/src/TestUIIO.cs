@@ -391,12 +391,12 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 			// DPOAE points
 			var curveDp = Chart.NewCurve<PointsCurve>();
 			curveDp.LineColor = col;
-			curveDp.LineStyle = LineStyle.Invisible;
+			curveDp.LineStyle = LineStyle.None;
 			curveDp.LineVisible = true;
 			curveDp.Color = col;
 			curveDp.PointSize = 4;
 			curveDp.LineWidth = 1;
-			curveDp.PointType = PointType.Dot;
+			curveDp.PointType = PointType.FilledCircle;
 			curveDp.CoordinateSystem = CoordinateSystem;
 			// add data to curve
 			foreach (DPTestLine line in overlaydata.Measured.TestLines)
@@ -543,7 +543,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 			{
 				// A green check is used only when the stop condition includes any pass found; any
 				// other found DP gets a white check.
-				if (line.DPFound && settings.CommonSettings.StopCondition.HasFlag(StopCondition.AfterAnyPassFound))
+				if (line.DPFound && settings.CommonSettings.StopCondition.HasFlag(StopCondition.DPFound))
 				{
 					passMark.Bitmap = Resources.Check_Green_15x15;
 				}
@@ -669,11 +669,11 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // Create the DPline curve
             dpAboveCurve = Chart.NewCurve<PointsCurve>();
             dpAboveCurve.LineColor = GetCurveColor(EarSide);
-            dpAboveCurve.LineStyle = LineStyle.Invisible;
+            dpAboveCurve.LineStyle = LineStyle.None;
             dpAboveCurve.LineVisible = true;
             dpAboveCurve.Color = dpAboveCurve.LineColor;
             dpAboveCurve.PointSize = 4;
-            dpAboveCurve.PointType = PointType.Dot;
+            dpAboveCurve.PointType = PointType.FilledCircle;
             dpAboveCurve.CoordinateSystem = CoordinateSystem;
 
             // Create the DPline curve under the noise floor (dpBelow)
@@ -681,7 +681,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             dpBelowCurve.LineVisible = false;
             dpBelowCurve.Color = dpBelowCurve.LineColor;
             dpBelowCurve.PointSize = 5;
-            dpBelowCurve.PointType = PointType.Dot;
+            dpBelowCurve.PointType = PointType.FilledCircle;
             dpBelowCurve.CoordinateSystem = CoordinateSystem;
 
             // Add data for curves

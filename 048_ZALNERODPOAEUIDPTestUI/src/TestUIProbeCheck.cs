@@ -10,7 +10,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
-using ZenveNo.ZenveNoControls;
 using ZALNERO.DPOAE.Data.DPTestData;
 using ZALNERO.DPOAE.UI.DPTestUI.Properties;
 using ZALNERO.DPOAE.Data.DPSettings;
@@ -167,7 +166,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.ClearGridLines();
             CoordinateSystem.XAxis.LabelFormat = "0";
             CoordinateSystem.XAxis.SetUnits(Resources.kHz, 1);
-            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.DIN_Style;
+            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             CoordinateSystem.XAxis.Min = 0;
             CoordinateSystem.XAxis.Max = 8000;
             CoordinateSystem.XAxis.Logarithmic = false;
@@ -182,7 +181,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.AddCustomLabel(8000, 8.ToString());
             // Eight intervals over 0–8000 put a grid line every 1000 Hz, matching the custom
             // labels 0 to 8.
-            CoordinateSystem.XAxis.SetAutoGrid(0, 8000, 8, LineStyle.DARKERGRAY);
+            CoordinateSystem.XAxis.SetAutoGrid(0, 8000, 8, LineStyle.Continuous);
 
             // initialize y-axis
             DPChart.SetAxisParameters(CoordinateSystem.YAxis, 10, 80, 7, Resources.dBSPL, 7);

@@ -202,12 +202,12 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 // add them to the chart.
                 default:
                     return;
-                case TestType.DpGram:
+                case TestType.DPGram:
                     tolerance = settings.CommonSettings.Tolerance;
                     levelFTol = settings.CommonSettings.Level.Value;
                     levelDPTol = settings.CommonSettings.Level.Value - settings.CommonSettings.LevelRelation;
                     break;
-                case TestType.Scan:
+                case TestType.DPIO:
                     tolerance = settings.CommonSettings.Tolerance;
                     var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
                     levelFTol = level.Value;
@@ -257,12 +257,12 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             {
                 default:
                     return;
-                case TestType.DpGram:
+                case TestType.DPGram:
                     tolerance = settings.CommonSettings.Tolerance;
                     levelFTol = settings.CommonSettings.Level.Value;
                     levelDPTol = settings.CommonSettings.Level.Value - settings.CommonSettings.LevelRelation;
                     break;
-                case TestType.Scan:
+                case TestType.DPIO:
                     tolerance = settings.CommonSettings.Tolerance;
                     var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
                     levelFTol = level.Value;
@@ -386,7 +386,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         {
             // The base class only gets DpGram and Scan tests, but the noise level event is
             // subscribed for every test type.
-            if (testLogic.TestType == TestType.DpGram || testLogic.TestType == TestType.Scan)
+            if (testLogic.TestType == TestType.DPGram || testLogic.TestType == TestType.DPIO)
                 base.SetTest(testLogic);
 
             testLogic.NoiseLevelChanged += OnNoiseLevelChanged;
@@ -455,7 +455,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
                 // Sets the units for the axis.
                 CoordinateSystem.XAxis.SetUnits(Resources.kHz, 1);
-                CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.Always;
+                CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
                 // Set axis' extents
                 CoordinateSystem.XAxis.Min = min;
@@ -503,7 +503,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
                 // Sets the units for the axis.
                 CoordinateSystem.YAxis.SetUnits(Resources.dBSPL, 1);
-                CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.Always;
+                CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
                 // Set axis' extents
                 CoordinateSystem.YAxis.Min = min;
@@ -542,7 +542,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
             // Sets the units for the axis.
             CoordinateSystem.XAxis.SetUnits(Resources.kHz, 1);
-            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.Always;
+            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             // Set axis' extents
             CoordinateSystem.XAxis.Max = chartMaximumX;

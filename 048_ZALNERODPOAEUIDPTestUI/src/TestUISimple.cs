@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.ZenveNoControls;
 using ZenveNo.IaGraph;
 using ZALNERO.DPOAE.DPCommon;
 using ZALNERO.DPOAE.Data;
@@ -41,7 +40,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         /// </summary>
         protected override void TestDataReady(TestData testData)
         {
-            if (testData.DataSet[0] == null || testData.EarSide != EarSide || testData.Calibrating || testData.Rejected || testData is ProbeCheckData || testData.Settings.CommonSettings.TestType != TestType.SimpleDPOAE)
+            if (testData.DataSet[0] == null || testData.EarSide != EarSide || testData.Calibrating || testData.Rejected || testData is ProbeCheckData || testData.Settings.CommonSettings.TestType != TestType.DPGram)
                 return;
 
             DPTestLine dpLine = (DPTestLine)testData.DataSet[0];
@@ -52,7 +51,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         {
             // Each matching ear record clears the chart and rebuilds it from its own settings and
             // lines.
-            if (testRecord == null || !testRecord.HasData(EarSide) || testRecord.Settings.TestType != TestType.SimpleDPOAE) return;
+            if (testRecord == null || !testRecord.HasData(EarSide) || testRecord.Settings.TestType != TestType.DPGram) return;
 
             foreach (RecordedData recordedData in testRecord.Data)
             {
@@ -170,7 +169,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // gets the white check.
             if (dpFound && DpSettingsDefaultValues.ShowDPCheckmarks)
             {
-                if ((settings.CommonSettings.StopCondition & StopConditions.StopAtMinimumDPFound) != 0)
+                if ((settings.CommonSettings.StopCondition & StopCondition.DPFound) != 0)
                 {
                     passMarker.Bitmap = Properties.Resources.Check_Green_15x15;
                 }
@@ -202,11 +201,11 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             curve.Color = GetCurveColor(EarSide);
             // The checks run in this order so that a found DP (green) wins over a reached noise
             // floor (grey) when both stop conditions apply.
-            if (residualNoiseReached && (settings.CommonSettings.StopCondition & StopConditions.StopAtResidualNoise) != 0)
+            if (residualNoiseReached && (settings.CommonSettings.StopCondition & StopCondition.ResidualNoise) != 0)
             {
                 curve.Color = Color.LightSlateGray;
             }
-            if (dpFound && (settings.CommonSettings.StopCondition & StopConditions.StopAtMinimumDPFound) != 0)
+            if (dpFound && (settings.CommonSettings.StopCondition & StopCondition.DPFound) != 0)
             {
                 curve.Color = Color.LimeGreen;
             }
@@ -271,7 +270,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 tm.TextColor = GetCurveColor(EarSide);
                 tm.Text = string.Empty;
                 tm.Font = new Font("Tahoma", 11f, GraphicsUnit.Pixel);
-                tm.TextBoxStyle = TextBoxStyle.None;
+                tm.TextBoxStyle = TextBoxStyle.NoBox;
                 Chart.AddMarker(tm);
                 textMarkers.Add(i, tm);
                 SetBarForeground(curve);
@@ -282,7 +281,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
         public override void SetTest(IDpTest testLogic)
         {
-            if (testLogic.TestType == TestType.SimpleDPOAE)
+            if (testLogic.TestType == TestType.DPGram)
             {
                 base.SetTest(testLogic);
                 // Frequencies are seeded at height 0, so bars with no result yet stay flat.
@@ -400,7 +399,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.ClearGridLines();
             CoordinateSystem.XAxis.LabelFormat = "0";
             CoordinateSystem.XAxis.SetUnits(Properties.Resources.kHz, 1);
-            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.NoUnit;
+            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             CoordinateSystem.XAxis.Min = 0;
             // Adds one empty unit at each end, so N bars at slots 1..N are not cut off at the
             // edges.
@@ -425,7 +424,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 }
             }
 
-            CoordinateSystem.XAxis.SetAutoGrid(0, frequencies.Count, frequencies.Count, LineStyle.NoLine);
+            CoordinateSystem.XAxis.SetAutoGrid(0, frequencies.Count, frequencies.Count, LineStyle.None);
 
             InitializeBackground();
         }
@@ -435,7 +434,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.ClearLabels();
             CoordinateSystem.XAxis.ClearGridLines();
             CoordinateSystem.XAxis.LabelFormat = "0";
-            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.NoUnit;
+            CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             CoordinateSystem.XAxis.SetUnits(Properties.Resources.Hz, 1);
             CoordinateSystem.XAxis.Min = 500;
             CoordinateSystem.XAxis.Max = 8000;
@@ -444,12 +443,12 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.YAxis.ClearLabels();
             CoordinateSystem.YAxis.ClearGridLines();
             CoordinateSystem.YAxis.LabelFormat = "0";
-            CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.NoUnit;
+            CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             CoordinateSystem.YAxis.Min = 0;
             CoordinateSystem.YAxis.Max = 1.1;
             CoordinateSystem.YAxis.Logarithmic = false;
 
-            CoordinateSystem.YAxis.SetAutoGrid(0, 1.1, 10, LineStyle.NoLine);
+            CoordinateSystem.YAxis.SetAutoGrid(0, 1.1, 10, LineStyle.None);
         }
 
         void DrawStatusLabel(Graphics g, Rectangle offSetRect)
@@ -462,13 +461,13 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             Point pos;
             // The checks run in this order, so Incomplete overrides Refer and Refer overrides Pass
             // when more than one flag is set.
-            if (status != TestStatus.NoStatus)
+            if (status != TestStatus.None)
             {
-                if ((status & TestStatus.Pass) != 0)
+                if ((status & TestStatus.Passed) != 0)
                     statusImage = StatusBitmap.Pass();
-                if ((status & TestStatus.Refer) != 0)
+                if ((status & TestStatus.Referred) != 0)
                     statusImage = StatusBitmap.Refer();
-                if ((status & TestStatus.Incomplete) != 0)
+                if ((status & TestStatus.Interrupted) != 0)
                     statusImage = StatusBitmap.Incomplete();
                 if (statusImage == null) return;
 

@@ -22,5 +22,10 @@ namespace ZenveNo.GeneralHardware.OAE
         double BinWidth { get; }
 
         int MaximumMeasurementPoints { get; }
+
+        /// <summary>
+        /// The highest stimulus level (dB SPL) of a channel at each of the device's limit frequencies.
+        /// </summary>
+        int[] GetMaximals(int channel);
     }
 }

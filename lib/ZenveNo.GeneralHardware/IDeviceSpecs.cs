@@ -5,5 +5,9 @@ namespace ZenveNo.GeneralHardware
     /// </summary>
     public interface IDeviceSpecs
     {
+        /// <summary>
+        /// The specifications of the given interface type (e.g. IDPSpecs); default when the device has none.
+        /// </summary>
+        T GetSpecifications<T>();
     }
 }

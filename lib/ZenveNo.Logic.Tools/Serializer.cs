@@ -120,6 +120,14 @@ namespace ZenveNo.Logic.Tools
         /// <summary>
         /// Saves the object to the file it came from.
         /// </summary>
+        /// <summary>
+        /// This object as XML.
+        /// </summary>
+        public string GetXml()
+        {
+            return GetXml((T)(object)this);
+        }
+
         public void Save()
         {
             Save(Filename);

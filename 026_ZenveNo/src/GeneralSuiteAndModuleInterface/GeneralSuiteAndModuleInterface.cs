@@ -37,6 +37,8 @@ namespace ZenveNo.GeneralSuiteAndModuleInterface
         NL,
         DELBS,
         CN,
+        Southamerica,
+        UserDefined,
     }
 
     public enum Ch2EarSide

@@ -1,0 +1,7 @@
+namespace ZALNERO.DPOAE.DPTestLogic
+{
+    /// <summary>
+    /// Raised when the connection to the hardware is lost.
+    /// </summary>
+    public delegate void HardwareDisconnected();
+}
