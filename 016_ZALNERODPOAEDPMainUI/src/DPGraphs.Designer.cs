@@ -324,6 +324,11 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanel1
             // 
             resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 40F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 60F));
             this.tableLayoutPanel1.Controls.Add(this.panelUpper, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.panelLower, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.panelUpperRight, 1, 0);
@@ -343,6 +348,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelUpper
             // 
             resources.ApplyResources(this.tableLayoutPanelUpper, "tableLayoutPanelUpper");
+            this.tableLayoutPanelUpper.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelUpper.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelUpper.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelUpper.Controls.Add(this.chartUpperLeftAlternate, 0, 0);
             this.tableLayoutPanelUpper.Controls.Add(this.chartUpperLeft, 1, 0);
             this.tableLayoutPanelUpper.Name = "tableLayoutPanelUpper";
@@ -390,6 +398,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelLower
             // 
             resources.ApplyResources(this.tableLayoutPanelLower, "tableLayoutPanelLower");
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelLower.Controls.Add(this.chartLowerLeftAlternate, 0, 0);
             this.tableLayoutPanelLower.Controls.Add(this.chartLowerLeft, 1, 0);
             this.tableLayoutPanelLower.Name = "tableLayoutPanelLower";
@@ -442,6 +453,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelUpperRight
             // 
             resources.ApplyResources(this.tableLayoutPanelUpperRight, "tableLayoutPanelUpperRight");
+            this.tableLayoutPanelUpperRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelUpperRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelUpperRight.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelUpperRight.Controls.Add(this.chartUpperRightAlternate, 0, 0);
             this.tableLayoutPanelUpperRight.Controls.Add(this.chartUpperRight, 1, 0);
             this.tableLayoutPanelUpperRight.Name = "tableLayoutPanelUpperRight";
@@ -489,6 +503,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelLowerRight
             // 
             resources.ApplyResources(this.tableLayoutPanelLowerRight, "tableLayoutPanelLowerRight");
+            this.tableLayoutPanelLowerRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLowerRight.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLowerRight.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelLowerRight.Controls.Add(this.chartLowerRightAlternate, 0, 0);
             this.tableLayoutPanelLowerRight.Controls.Add(this.chartLowerRight, 1, 0);
             this.tableLayoutPanelLowerRight.Name = "tableLayoutPanelLowerRight";

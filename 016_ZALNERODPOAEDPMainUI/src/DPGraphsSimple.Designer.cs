@@ -52,6 +52,10 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelLower
             // 
             resources.ApplyResources(this.tableLayoutPanelLower, "tableLayoutPanelLower");
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this.tableLayoutPanelLower.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelLower.Controls.Add(this.panelLeft, 0, 0);
             this.tableLayoutPanelLower.Controls.Add(this.panelRight, 1, 0);
             this.tableLayoutPanelLower.Controls.Add(this.tableLayoutPanel1, 2, 0);

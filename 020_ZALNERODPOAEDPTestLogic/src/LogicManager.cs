@@ -212,6 +212,12 @@ namespace ZALNERO.DPOAE.DPTestLogic
             }
 
             CurrentProtocol = protocolSettings;
+            // The protocol becomes the current one of the ear under test (the other ear gets a
+            // copy while it has none), as the screens read the protocols per ear.
+            if (ProtocolSettingsCollection.Instance() != null)
+            {
+                ProtocolSettingsCollection.Instance().SetProtocolSettings(protocolSettings, EarSide);
+            }
 
             var tests = new List<Test>();
             int index = 0;
