@@ -28,6 +28,7 @@ cp "$root"/018_ZALNERODPOAEDataDPSettings/data/FactorySettings.xml "$root"/018_Z
 cp "$root"/017_ZALNERODPOAEDataDPNormData/data/NormData/* "$dpoae/NormData/"
 cp "$root/022_ZALNERODPOAEDPUserGuide/data/GuideData/UserGuide.xsd" "$dpoae/GuideData/"
 [ -f "$dpoae/GuideData/default.xml" ] || cp "$root/022_ZALNERODPOAEDPUserGuide/data/GuideData/default.xml" "$dpoae/GuideData/"
+
 # 074 device layer: the simulated hardware's recordings, where its simulations read them under the
 # program data folder's Titan Suite: the DPOAE simulation's noise spectra (DPOAE\Simulation) and
 # the ABRIS simulation's replays (ABRIS: probe and electrode monitor, pass and fail tests).
@@ -35,6 +36,7 @@ titan="$data/Evrovex/Titan Suite"
 mkdir -p "$titan/DPOAE/Simulation" "$titan/ABRIS"
 cp "$root"/074_ZALNEROTitanCommon/data/DPOAE/Simulation/RawSimData.txt "$titan/DPOAE/Simulation/"
 cp "$root"/074_ZALNEROTitanCommon/data/ABRIS/*.dem "$titan/ABRIS/"
+
 # 062 print wizard: the template schema and the special templates into the program data folder's
 # Print Wizard\Templates, as the installer's copy step (047 PostProcessor) does it: every shipped file
 # but User.xml, and only while no schema is there yet. The user's templates file (User.xml) is put
@@ -47,6 +49,7 @@ if [ ! -f "$templates/Templates.xsd" ]; then
     done
 fi
 [ -f "$templates/User.xml" ] || cp "$root/062_ZenveNo/data/Templates/User.xml" "$templates/"
+
 # 001-006, 027 ABRIS: the factory protocols, their schema, the electrode positions and the report
 # template in the module data folder (the suite's settings path + "ABRIS"), where SettingHolder reads
 # them; the intro guidance pictures (blank placeholders) in Common\Images, where GuidanceSettings
