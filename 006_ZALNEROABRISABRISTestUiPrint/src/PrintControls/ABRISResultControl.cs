@@ -519,6 +519,11 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
             // 
             this.layoutPanel.BackColor = System.Drawing.Color.Gainsboro;
             resources.ApplyResources(this.layoutPanel, "layoutPanel");
+            this.layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
+            this.layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
+            this.layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 0F));
+            this.layoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F));
             this.layoutPanel.Controls.Add(this.tableLayoutPanelNoise, 0, 4);
             this.layoutPanel.Controls.Add(this.panel1, 0, 0);
             this.layoutPanel.Controls.Add(this.chart, 0, 2);
