@@ -80,7 +80,35 @@ namespace ZALNERO.ABRIS.MainUI
             testManager.TestEnded += testManager_TestEnded;
             testManager.Message += ShowMessage;
             testManager.TransducerChange += testManager_TransducerChange;
-            MessageHandler.Instance().ErrorHandlerEvent_str += (message, priority) => ShowMessage(message);
+            MessageHandler.Instance().ErrorHandlerEvent_str += MessageHandler_ErrorHandlerEvent_str;
+        }
+
+        /// <summary>
+        /// The module stops listening to the (singleton) test manager and message handler.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                testManager.ElectrodeCheck -= testManager_ElectrodeCheck;
+                testManager.ProbeCheck -= testManager_ProbeCheck;
+                testManager.DataReady -= testManager_DataReady;
+                testManager.EarTestEnded -= testManager_EarTestEnded;
+                testManager.TestEnded -= testManager_TestEnded;
+                testManager.Message -= ShowMessage;
+                testManager.TransducerChange -= testManager_TransducerChange;
+                MessageHandler.Instance().ErrorHandlerEvent_str -= MessageHandler_ErrorHandlerEvent_str;
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        private void MessageHandler_ErrorHandlerEvent_str(string message, ErrorPriority priority)
+        {
+            ShowMessage(message);
         }
 
         private void ABRISMainUI_Load(object sender, EventArgs e)

@@ -1,0 +1,320 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using ZALNERO.ABRIS.ABRISCommon;
+using ZALNERO.ABRIS.ABRISLogic;
+using ZALNERO.ABRIS.ABRISTestData;
+using ZALNERO.ABRIS.SettingsUI;
+using ZALNERO.ABRIS.TestUI;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.ModuleControlInterface;
+
+namespace Tests.ABRIS
+{
+    /// <summary>
+    /// The ABRIS module's jobs from its tab, on simulated hardware: the simulation replays a passing
+    /// test first and a referring one next, and monitors electrodes and probe in between.
+    /// </summary>
+    public class ABRISModuleTests
+    {
+        private const int TestTime = 60000;
+
+        /// <summary>
+        /// A known transducer and no intro guidance, so a start goes straight to the test.
+        /// </summary>
+        private static void Ready(TestManager tm, TransducerChoiceEnum transducer)
+        {
+            tm.SetTransducer(transducer);
+            tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
+        }
+
+        private static void SelectProtocol(AbrisHost host, string name)
+        {
+            ComboBox combo = host.Find<ComboBox>("comboBoxProtocols");
+            combo.SelectedIndex = combo.Items.IndexOf(name);
+            Assert.Equal(name, host.TestManager.SettingHolderObj.ProtocolSettings.testname);
+        }
+
+        private static void RunTest(AbrisHost host, string ear)
+        {
+            host.Find<RadioButton>("radioButton" + ear).Checked = true;
+            host.Find<Button>("startButton1").PerformClick();
+            Assert.True(host.TestManager.IsRunning, "the test runs");
+            Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, TestTime), "the test ends");
+            AbrisHost.Pump(200);
+        }
+
+        private static string UserSettingsFile
+        {
+            get { return Path.Combine(AbrisHost.SettingsPath, "ABRIS", ABRISConstants.userProtocolname); }
+        }
+
+        [Fact]
+        public void ScreeningBothEarsAtOnceEndsWithAPassOnEachEar()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Both");
+
+                Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
+                Assert.Equal("PASS", host.Find<Label>("labelLeftResult").Text);
+                Session session = host.TestManager.CurrentSession;
+                Assert.Equal(TestResult.PASS, session.RightResult.Hi_or_both);
+                Assert.Equal(TestResult.PASS, session.LeftResult.Hi_or_both);
+                Assert.True(session.DataRightHi.Last().Y >= 100);
+                Assert.True(host.Find<Button>("iconButtonSave").Enabled);
+                Assert.True(((IModule)host.Module).HasUnsavedData);
+            }
+        }
+
+        [Fact]
+        public void ElectrodeImpedancesAndProbeAreCheckedBeforeTheTest()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.IOW)))
+            {
+                Label vertex = host.Find<Label>("labelElectrode1");
+                Label probe = host.Find<Label>("labelProbeStatus");
+                Assert.True(AbrisHost.WaitFor(() => vertex.Text != "Vertex: -" && probe.Text == "Probe OK", 10000),
+                    "electrodes: " + vertex.Text + ", probe: " + probe.Text);
+                Assert.Equal(ABRISConstants.PassColor, vertex.ForeColor);
+                Assert.True(host.TestManager.LastImpedances.Take(3).All(i => i > 0));
+                Assert.False(host.TestManager.IsRunning);
+            }
+        }
+
+        [Fact]
+        public void StartWithoutTransducerAsksForItAndShowsTheGuidance()
+        {
+            bool guidanceShown = false;
+            using (var host = new AbrisHost(prepare: tm =>
+            {
+                GeneralSettings gs = tm.SettingHolderObj.GeneralSettings;
+                gs.LeftTransducer = gs.GetTransducerObj(TransducerType.Unknown, EarSide.Left);
+                gs.RightTransducer = gs.GetTransducerObj(TransducerType.Unknown, EarSide.Right);
+                gs.showIntroductionDialog = true;
+                gs.guidanceSettings.introImageShow[0] = true;
+            }))
+            {
+                // The choice lists inserts, headsets, probe and ear cups; the probe is the third.
+                AbrisHost.WhenShown<TransducerChoice>(choice =>
+                    AbrisHost.Click(choice.Controls.OfType<TransducerChoiceButton>().Single(b => b.Index == 2)));
+                AbrisHost.WhenShown<IntroDialog>(intro =>
+                {
+                    guidanceShown = true;
+                    ((Button)intro.Controls.Find("buttonOK", true).Single()).PerformClick();
+                });
+                host.Find<Button>("startButton1").PerformClick();
+
+                GeneralSettings settings = host.TestManager.SettingHolderObj.GeneralSettings;
+                Assert.Equal(TransducerType.IOW, settings.LeftTransducer.transducer);
+                Assert.Equal(TransducerType.IOW, settings.RightTransducer.transducer);
+                Assert.True(guidanceShown);
+                Assert.True(host.TestManager.IsRunning);
+
+                host.Find<Button>("startButton1").PerformClick();
+                Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, 5000));
+            }
+        }
+
+        [Fact]
+        public void ProtocolSetupSavesANewProtocolCopiedFromTheCurrentOne()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Chirp 35 dB nHL");
+                string copyName = "Chirp 35 dB nHL Copy";
+                host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
+
+                AbrisHost.WhenShown<SettingsDialog>(dialog =>
+                {
+                    AbrisHost.AnswerMessageBox("Yes");
+                    ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+                Assert.Equal(copyName, protocols.SelectedItem);
+                ProtocolSettings current = host.TestManager.SettingHolderObj.ProtocolSettings;
+                Assert.Equal(StimuliType.CHIRP, current.Stimulitype);
+                XmlDocument saved = new XmlDocument();
+                saved.Load(UserSettingsFile);
+                Assert.Contains(copyName, saved.OuterXml);
+            }
+        }
+
+        [Fact]
+        public void TransducerAndGuidanceSetupStoresTheTransducerForBothEars()
+        {
+            using (var host = new AbrisHost(prepare: tm =>
+            {
+                Ready(tm, TransducerChoiceEnum.TDH39);
+                tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = true;
+            }))
+            {
+                AbrisHost.WhenShown<UserGuideSetup>(dialog =>
+                {
+                    ComboBox combo = (ComboBox)dialog.Controls.Find("comboBoxRightTransducer", true).Single();
+                    combo.SelectedIndex = combo.Items.IndexOf("Probe");
+                    ((CheckBox)dialog.Controls.Find("ShownIntroCheckBox", true).Single()).Checked = false;
+                    ((Button)dialog.Controls.Find("OK", true).Single()).PerformClick();
+                });
+                MenuStrip menu = host.Find<MenuStrip>("menuStrip1");
+                ((ToolStripMenuItem)menu.Items.Find("userGuideSetupToolStripMenuItem", true).Single()).PerformClick();
+
+                GeneralSettings settings = host.TestManager.SettingHolderObj.GeneralSettings;
+                Assert.Equal(TransducerType.IOW, settings.RightTransducer.transducer);
+                Assert.Equal(TransducerType.IOW, settings.LeftTransducer.transducer);
+                Assert.False(settings.showIntroductionDialog);
+                XmlDocument saved = new XmlDocument();
+                saved.Load(UserSettingsFile);
+                Assert.Equal("IOW", saved.DocumentElement["Settings"]["LeftTransducer"].InnerText);
+                Assert.Equal("false", saved.DocumentElement["Settings"]["ShowGuidance"].InnerText);
+            }
+        }
+
+        [Fact]
+        public void SavedSessionIsStoredWithTheClientAndShownAgainFromTheSessionList()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Right");
+                host.Find<Button>("iconButtonSave").PerformClick();
+
+                ISession stored = host.Database.CurrentClient.GetSessions(ModuleId.ABRIS).Single();
+                Assert.StartsWith(ABRISConstants.sessionPreName, stored.Name);
+                Assert.False(((IModule)host.Module).HasUnsavedData);
+                Assert.Equal("", host.Find<Label>("labelRightResult").Text);
+
+                ComboBox sessions = host.Find<ComboBox>("comboBoxSessions");
+                Assert.Equal(2, sessions.Items.Count);
+                sessions.SelectedIndex = 1;
+                Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
+                Assert.False(host.Find<Button>("startButton1").Enabled);
+                Assert.Same(stored, ((IModule)host.Module).Sessions.Single());
+
+                sessions.SelectedIndex = 0;
+                Assert.True(host.Find<Button>("startButton1").Enabled);
+            }
+        }
+
+        /// <summary>
+        /// The simulation's second test refers: the ear shows REFER in the refer colour.
+        /// </summary>
+        [Fact]
+        public void SecondSimulatedTestRefersTheEar()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Left");
+                Assert.Equal("PASS", host.Find<Label>("labelLeftResult").Text);
+
+                AbrisHost.AnswerMessageBox("OK");
+                RunTest(host, "Left");
+                Assert.Equal("REFER", host.Find<Label>("labelLeftResult").Text);
+                Assert.Equal(ABRISConstants.ReferColor, host.Find<ZenveNo.UI.Panel>("panelLeftResult").BackColor);
+                Assert.Equal(TestResult.REFER, host.TestManager.CurrentSession.LeftResult.Hi_or_both);
+            }
+        }
+
+        /// <summary>
+        /// A test stopped before the device sent any data gets no end from the device; the module
+        /// must still leave the running state.
+        /// </summary>
+        [Fact]
+        public void StopBeforeAnyDataEndsTheTest()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                Button start = host.Find<Button>("startButton1");
+                start.PerformClick();
+                Assert.True(host.TestManager.IsRunning);
+                start.PerformClick();
+
+                Assert.False(host.TestManager.IsRunning);
+                Assert.Equal("Start", start.Text);
+                Assert.True(host.Find<ComboBox>("comboBoxProtocols").Enabled);
+                Assert.False(host.TestManager.CurrentSession.HasData(EarSide.Both));
+            }
+        }
+
+        /// <summary>
+        /// Without hardware no ABRIS feature is licensed: protocol setup offers no stimulus and marks
+        /// the stored one invalid, and the test cannot start.
+        /// </summary>
+        [Fact]
+        public void WithoutLicencesProtocolSetupOffersNoStimulusAndNoTestStarts()
+        {
+            using (var host = new AbrisHost(withHardware: false))
+            {
+                Assert.False(host.Find<Button>("startButton1").Enabled);
+
+                SettingHolder settings = host.TestManager.SettingHolderObj;
+                using (var dialog = new SettingsDialog(settings.ProtocolSettings.GUID))
+                {
+                    ComboBox stimuli = (ComboBox)dialog.Controls.Find("stimuliTypeCombo", true).Single();
+                    Assert.Single(stimuli.Items);
+                    Assert.EndsWith(" (invalid)", (string)stimuli.Items[0]);
+                    ComboBox noise = (ComboBox)dialog.Controls.Find("comboBoxRNoise", true).Single();
+                    Assert.Single(noise.Items);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A stored session brings back the user protocol it ran with from its own settings, even
+        /// after that protocol was removed from the module's protocols.
+        /// </summary>
+        [Fact]
+        public void StoredSessionKeepsItsUserProtocolAfterTheProtocolIsRemoved()
+        {
+            using (var host = new AbrisHost(withHardware: false))
+            {
+                SettingHolder settings = host.TestManager.SettingHolderObj;
+                ProtocolSettings protocol = settings.ProtocolSettings.Copy;
+                protocol.testname = "Session protocol";
+                protocol.GUID = Guid.NewGuid().ToString();
+                protocol.intensity1 = 40;
+                protocol.type = ProtocolType.USER;
+                settings.AddProtocol(protocol);
+
+                Session session = host.TestManager.CurrentSession;
+                session.SetProtocolSettings(protocol, EarSide.Right);
+                session.AddData(EarSide.Right, false, 5, 50);
+                session.AddData(EarSide.Right, false, 13, 100);
+                session.SetResult(EarSide.Right, new ABRISTestResult { Hi_or_both = TestResult.PASS });
+                session.SetElectrodes(EarSide.Right, true, new[] { 3100, 2900, 3400, -1 });
+                session.SetTransducers(TransducerType.IOW, TransducerType.EarMuffin);
+                session.SetResidualNoise(EarSide.Right, 12);
+                session.Report = "<Report/>";
+
+                ISession stored = host.Database.CurrentClient.NewSession("ABRIS", ModuleId.ABRIS, DateTime.Now);
+                host.TestManager.SaveCurrentSession(stored);
+                stored.Save();
+                settings.RemoveProtocol(protocol.testname);
+                Assert.Null(settings.GetProtocol(protocol.GUID));
+
+                Session loaded = new Session(host.Database.CurrentClient.GetSessions(ModuleId.ABRIS).Single());
+                Assert.Equal("Session protocol", loaded.GetProtocolSettings().testname);
+                Assert.Equal(40, loaded.GetProtocolSettings().intensity1);
+                Assert.Equal(TestResult.PASS, loaded.RightResult.Hi_or_both);
+                Assert.Equal(TestResult.NOT_USED, loaded.LeftResult.Hi_or_both);
+                Assert.Equal(new[] { 5.0, 13.0 }, loaded.DataRightHi.Select(p => p.X));
+                Assert.Equal(100, loaded.DataRightHi.Last().Y);
+                Assert.False(loaded.HasData(EarSide.Left));
+                Assert.Equal(new[] { 3100, 2900, 3400, -1 }, loaded.GetElectrodes(EarSide.Right, true));
+                Assert.Equal(TransducerType.IOW, loaded.GetTransducer(EarSide.Left, true));
+                Assert.Equal(TransducerType.EarMuffin, loaded.GetTransducer(EarSide.Left, false));
+                Assert.Equal(12, loaded.GetResidualNoise(EarSide.Right));
+                Assert.Equal("<Report/>", loaded.Report);
+            }
+        }
+    }
+}
