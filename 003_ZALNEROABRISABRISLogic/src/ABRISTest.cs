@@ -20,6 +20,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
         public delegate void EndTestDelegate(ABRISTestResult result, EarSide side);
         public delegate void MessageDelegate(string message);
         public delegate void TransducerChangeDelegate(List<TransducerChoiceEnum> choices, string message);
+        public delegate void EegDelegate(EarSide side, double[] samples, Hw.NoiseState noise);
 
         public event ElectrodeCheckDelegate ElectrodeCheck;
         public event ProbeCheckDelegate ProbeCheck;
@@ -27,6 +28,10 @@ namespace ZALNERO.ABRIS.ABRISLogic
         public event EndTestDelegate EndTest;
         public event MessageDelegate Message;
         public event TransducerChangeDelegate TransducerChange;
+        /// <summary>
+        /// A block of the EEG during the test and what noise, if any, rejected it.
+        /// </summary>
+        public event EegDelegate Eeg;
 
         private readonly Hw.IABRISMeasurement measurement;
         private bool monitoring;
@@ -43,6 +48,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
             measurement.onMessage += OnMessage;
             measurement.onError += OnError;
             measurement.onTransducerChangeEvent += OnTransducerChangeEvent;
+            measurement.onRawData += OnRawData;
         }
 
         public bool IsMonitoring
@@ -324,6 +330,14 @@ namespace ZALNERO.ABRIS.ABRISLogic
             if (Message != null)
             {
                 Message(message);
+            }
+        }
+
+        private void OnRawData(int earSide, double[] samples, int averaging, Hw.NoiseState noise)
+        {
+            if (Eeg != null)
+            {
+                Eeg((EarSide)earSide, samples, noise);
             }
         }
 

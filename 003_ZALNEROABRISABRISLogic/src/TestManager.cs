@@ -39,6 +39,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
         public event ABRISTest.EndTestDelegate EarTestEnded;
         public event ABRISTest.MessageDelegate Message;
         public event ABRISTest.TransducerChangeDelegate TransducerChange;
+        public event ABRISTest.EegDelegate Eeg;
         /// <summary>
         /// Raised when the test has ended on every ear it ran on.
         /// </summary>
@@ -201,6 +202,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
                         test.EndTest += OnEndTest;
                         test.Message += OnMessage;
                         test.TransducerChange += OnTransducerChange;
+                        test.Eeg += OnEeg;
                     }
                 }
                 return test;
@@ -313,6 +315,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
             test.EndTest -= OnEndTest;
             test.Message -= OnMessage;
             test.TransducerChange -= OnTransducerChange;
+            test.Eeg -= OnEeg;
             test = null;
         }
 
@@ -383,6 +386,14 @@ namespace ZALNERO.ABRIS.ABRISLogic
             if (Message != null)
             {
                 Message(message);
+            }
+        }
+
+        private void OnEeg(EarSide side, double[] samples, Hw.NoiseState noise)
+        {
+            if (IsRunning && Eeg != null)
+            {
+                Eeg(side, samples, noise);
             }
         }
 

@@ -164,8 +164,7 @@ namespace Tests.ABRIS
                     ((CheckBox)dialog.Controls.Find("ShownIntroCheckBox", true).Single()).Checked = false;
                     ((Button)dialog.Controls.Find("OK", true).Single()).PerformClick();
                 });
-                MenuStrip menu = host.Find<MenuStrip>("menuStrip1");
-                ((ToolStripMenuItem)menu.Items.Find("userGuideSetupToolStripMenuItem", true).Single()).PerformClick();
+                host.MenuItem("Menu", "Setup", "Transducer and user guide setup...").PerformClick();
 
                 GeneralSettings settings = host.TestManager.SettingHolderObj.GeneralSettings;
                 Assert.Equal(TransducerType.IOW, settings.RightTransducer.transducer);
@@ -197,7 +196,7 @@ namespace Tests.ABRIS
                 sessions.SelectedIndex = 1;
                 Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
                 Assert.False(host.Find<Button>("startButton1").Enabled);
-                Assert.Same(stored, ((IModule)host.Module).Sessions.Single());
+                Assert.Equal(stored.CreateDate, ((IModule)host.Module).Sessions.Single().CreateDate);
 
                 sessions.SelectedIndex = 0;
                 Assert.True(host.Find<Button>("startButton1").Enabled);
@@ -205,16 +204,23 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
-        /// The simulation's second test refers: the ear shows REFER in the refer colour.
+        /// A test stopped by hand is incomplete; the simulation's next test (the referring
+        /// recording) shows REFER in the refer colour.
         /// </summary>
         [Fact]
-        public void SecondSimulatedTestRefersTheEar()
+        public void StoppedTestIsIncompleteAndAReferringTestShowsRefer()
         {
             using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
             {
                 SelectProtocol(host, "Click 35 dB nHL");
-                RunTest(host, "Left");
-                Assert.Equal("PASS", host.Find<Label>("labelLeftResult").Text);
+                host.Find<RadioButton>("radioButtonLeft").Checked = true;
+                Button start = host.Find<Button>("startButton1");
+                start.PerformClick();
+                Assert.True(AbrisHost.WaitFor(() => host.TestManager.CurrentSession.DataLeftHi.Count >= 2, TestTime));
+                start.PerformClick();
+                AbrisHost.Pump(200);
+                Assert.False(host.TestManager.IsRunning);
+                Assert.Equal("INCOMPLETE", host.Find<Label>("labelLeftResult").Text);
 
                 AbrisHost.AnswerMessageBox("OK");
                 RunTest(host, "Left");

@@ -191,6 +191,21 @@ namespace Tests.ABRIS
             return (T)Module.Controls.Find(name, true).Single();
         }
 
+        /// <summary>
+        /// The menu item reached by the texts of the menu path.
+        /// </summary>
+        public ToolStripMenuItem MenuItem(params string[] path)
+        {
+            ToolStripItemCollection items = Find<MenuStrip>("menuStrip1").Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
         public static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);

@@ -58,6 +58,7 @@ namespace ZALNERO.ABRIS.MainUI
             this.labelProtocolName = new ZenveNo.UI.Label();
             this.labelIntensity = new ZenveNo.UI.Label();
             this.labelRejection = new ZenveNo.UI.Label();
+            this.labelEeg = new ZenveNo.UI.Label();
             this.centerButtonRejection = new ZALNERO.ABRIS.HUD.CenterButton();
             this.labelMessage = new ZenveNo.UI.Label();
             this.panelRight = new ZenveNo.UI.Panel();
@@ -459,6 +460,7 @@ namespace ZALNERO.ABRIS.MainUI
             this.panelTestInfo.Controls.Add(this.labelRejection);
             this.panelTestInfo.Controls.Add(this.centerButtonRejection);
             this.panelTestInfo.Controls.Add(this.labelMessage);
+            this.panelTestInfo.Controls.Add(this.labelEeg);
             // 
             // labelProtocolName
             // 
@@ -495,6 +497,15 @@ namespace ZALNERO.ABRIS.MainUI
             this.centerButtonRejection.TabIndex = 3;
             this.centerButtonRejection.ButtonLeftClick += new System.Windows.Forms.MouseEventHandler(this.centerButtonRejection_ButtonLeftClick);
             this.centerButtonRejection.ButtonRightClick += new System.Windows.Forms.MouseEventHandler(this.centerButtonRejection_ButtonRightClick);
+            // 
+            // labelEeg
+            // 
+            this.labelEeg.Location = new System.Drawing.Point(10, 100);
+            this.labelEeg.Name = "labelEeg";
+            this.labelEeg.Size = new System.Drawing.Size(200, 22);
+            this.labelEeg.TabIndex = 5;
+            this.labelEeg.Text = "";
+            this.labelEeg.ForeColor = System.Drawing.Color.White;
             // 
             // labelMessage
             // 
@@ -700,6 +711,7 @@ namespace ZALNERO.ABRIS.MainUI
         private ZenveNo.UI.Label labelProtocolName;
         private ZenveNo.UI.Label labelIntensity;
         private ZenveNo.UI.Label labelRejection;
+        private ZenveNo.UI.Label labelEeg;
         private ZALNERO.ABRIS.HUD.CenterButton centerButtonRejection;
         private ZenveNo.UI.Label labelMessage;
         private ZenveNo.UI.Panel panelRight;

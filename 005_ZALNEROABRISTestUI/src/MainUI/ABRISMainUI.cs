@@ -80,6 +80,7 @@ namespace ZALNERO.ABRIS.MainUI
             testManager.TestEnded += testManager_TestEnded;
             testManager.Message += ShowMessage;
             testManager.TransducerChange += testManager_TransducerChange;
+            testManager.Eeg += testManager_Eeg;
             MessageHandler.Instance().ErrorHandlerEvent_str += MessageHandler_ErrorHandlerEvent_str;
         }
 
@@ -97,6 +98,7 @@ namespace ZALNERO.ABRIS.MainUI
                 testManager.TestEnded -= testManager_TestEnded;
                 testManager.Message -= ShowMessage;
                 testManager.TransducerChange -= testManager_TransducerChange;
+                testManager.Eeg -= testManager_Eeg;
                 MessageHandler.Instance().ErrorHandlerEvent_str -= MessageHandler_ErrorHandlerEvent_str;
                 if (components != null)
                 {
@@ -569,6 +571,14 @@ namespace ZALNERO.ABRIS.MainUI
             });
         }
 
+        /// <summary>
+        /// What the EEG of the running test shows: clean (Ok) or the noise that rejected it.
+        /// </summary>
+        private void testManager_Eeg(EarSide side, double[] samples, ZenveNo.GeneralHardware.ABRIS.NoiseState noise)
+        {
+            OnUi(() => labelEeg.Text = Resources.Str_EEG + ": " + noise);
+        }
+
         private void testManager_EarTestEnded(ABRISTestResult result, EarSide side)
         {
             OnUi(() => ShowResult(side, testManager.CurrentSession));
@@ -581,6 +591,7 @@ namespace ZALNERO.ABRIS.MainUI
                 paused = false;
                 pauseButton1.Text = Resources.Str_Pause;
                 labelMessage.Text = "";
+                labelEeg.Text = "";
                 ShowSession(testManager.CurrentSession);
                 UpdateButtons();
             });

@@ -251,6 +251,15 @@ namespace ZALNERO.ABRIS.MainUI.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to EEG.
+        /// </summary>
+        internal static string Str_EEG {
+            get {
+                return ResourceManager.GetString("Str_EEG", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Rejection.
         /// </summary>
         internal static string Str_Rejection {
