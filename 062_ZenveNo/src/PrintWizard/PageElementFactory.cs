@@ -50,7 +50,7 @@ namespace ZenveNo.PrintWizard
             AddPrintables(manager, new ZALNERO.DPOAE.DPTestUIPrint.PrintElements());
 #endif
 #if PART_006
-            AddPrintables(manager, new ZALNERO.ABRIS.ABRISTestUiPrint.PrintElements());
+            AddPrintables(manager, new ZALNERO.ABRIS.ABRISTestUIPrint.PrintElements());
 #endif
 #if PART_058
             AddPrintables(manager, new ZALNERO.IMP.ImpTestUIPrint.PrintElements());

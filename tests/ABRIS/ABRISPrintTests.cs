@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.ABRIS.ABRISCommon;
+using ZenveNo.PrintWizard;
+
+namespace Tests.ABRIS
+{
+    /// <summary>
+    /// Printing an ABRIS session from the module's tab through the print wizard.
+    /// </summary>
+    public class ABRISPrintTests
+    {
+        private const string TemplateId = "0b7c4e2a-6d1f-4a8e-b3c5-9e2f7a1d4c60";
+
+        private static ProgramData InstallTemplates()
+        {
+            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
+            string templates = Path.Combine(data.Folder, "Templates");
+            Directory.CreateDirectory(templates);
+            foreach (string file in Directory.GetFiles(AbrisHost.Repo("062_ZenveNo", "data", "Templates")))
+                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+            return data;
+        }
+
+        private static string Element(string type, int y)
+        {
+            return "<PageElement Name=\"PageElement\" X=\"20\" Y=\"" + y + "\" Width=\"600\" Height=\"300\" Locked=\"false\" PrintName=\"" + type
+                + "\" PrintTypename=\"" + type + "\" PrintType=\"ZALNERO.ABRIS.ABRISTestUIPrint." + type + "\"><Settings></Settings></PageElement>";
+        }
+
+        /// <summary>
+        /// A user template with the ABRIS result and summary elements. (The report element renders
+        /// its XAML report through WPF, which does not run under Mono.)
+        /// </summary>
+        private static string AbrisTemplate()
+        {
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"ABRIS\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + Element("PrintUIABRISResult", 20) + Element("PrintUIABRISSummary", 340)
+                + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        [Fact]
+        public void PrintButtonWritesTheTestedSessionIntoAPdfWhenPrintingToFile()
+        {
+            using (InstallTemplates())
+            using (var host = new AbrisHost(prepare: tm =>
+            {
+                tm.SetTransducer(TransducerChoiceEnum.EARMUFFIN);
+                tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
+            }))
+            {
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+                protocols.SelectedIndex = protocols.Items.IndexOf("Click 35 dB nHL");
+                host.Find<RadioButton>("radioButtonRight").Checked = true;
+                host.Find<Button>("startButton1").PerformClick();
+                Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, 60000));
+
+                IPrintWizard wizard = host.Suite.GetInterface<IPrintWizard>();
+                Assert.True(wizard.AddTemplate(AbrisTemplate()));
+                host.TestManager.CurrentSession.GetProtocolSettings().printTemplateID = TemplateId;
+                host.Suite.PrintToFileEnable = true;
+                if (Directory.Exists(host.Suite.PrintFilePath))
+                    Directory.Delete(host.Suite.PrintFilePath, true);
+
+                host.Find<Button>("iconButtonPrint").PerformClick();
+
+                string pdf = Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                Assert.True(Ink(pdf) > 0, "the ABRIS elements put ink on the page");
+            }
+        }
+    }
+}
