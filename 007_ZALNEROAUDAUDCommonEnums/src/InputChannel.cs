@@ -25,6 +25,7 @@ namespace ZALNERO.AUD.AUDCommon.Enums
 		Wavefile2 = 12,
 		KnasterNoise = 13,
 		Mic3 = 14,
-		PediatricNoise = 15
+		PediatricNoise = 15,
+		MonitorOnlyCD1 = 16
 	}
 }

@@ -16,6 +16,10 @@ namespace ZALNERO.AUD.AUDCommon.Enums
 		AC = 1,
 		BC = 2,
 		FF = 4,
-        IP = 8
+        IP = 8,
+		TotalNoiseMasking = 16,
+		PureToneMasking = 32,
+		InterauralIntensityDifferenceMasking = 64,
+		SpeechMasking = 128
 	}
 }

@@ -28,6 +28,8 @@ namespace ZALNERO.AUD.AUDCommon.Enums
 		AudiometricHeadPhones=17,
 		HF_HLS_Sockets=18,
 		FF=19,
-		InsertBoth=20
+		InsertBoth=20,
+		MLDLeftequalizedearphone=21,
+		MLDLeftequalizedspeaker=22
 	}
 }

@@ -92,19 +92,19 @@ namespace ZALNERO.AUD.AUDData
         {
             switch (signal)
             {
-                case MLDSignal.S0:
+                case MLDSignal.S0_N0:
                     s0 = double.MinValue;
                     break;
-                case MLDSignal.NPi:
+                case MLDSignal.S0_Npi:
                     nPi = double.MinValue;
                     break;
-                case MLDSignal.SPi:
+                case MLDSignal.Spi_N0:
                     sPi = double.MinValue;
                     break;
             }
             if (DataChanged != null) DataChanged(this);
         }
-        public override TestType TestType => TestType.Mld;
+        public override TestType TestType => TestType.MLD;
 
         public void ClearMeasurementData()
         {

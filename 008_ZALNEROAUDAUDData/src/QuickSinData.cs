@@ -222,7 +222,7 @@ namespace ZALNERO.AUD.AUDData
             }
         }
 
-        public override TestType TestType => TestType.QuickSin;
+        public override TestType TestType => TestType.QuickSIN;
 
         public override bool Equals(object obj)
         {

@@ -360,7 +360,7 @@ namespace ZALNERO.AUD.AUDData
             {
                 doc.DocumentElement.RemoveAll();
                 testDataSet.SaveQuickSinData(doc);
-                ZenveNo.DatabaseInterface.ITest test = session.NewTest(ZenveNo.AudiogramSuiteAndModuleInterface.TestType.QuickSin.ToString());
+                ZenveNo.DatabaseInterface.ITest test = session.NewTest(ZenveNo.AudiogramSuiteAndModuleInterface.TestType.QuickSIN.ToString());
                 Stream testStream = test.Data;
                 doc.Save(testStream);
             }
@@ -438,7 +438,7 @@ namespace ZALNERO.AUD.AUDData
                 this.AlienModuleID = session["AlienModuleID"] != null ? (int)session["AlienModuleID"] : 0;
             }
 
-            List<ZenveNo.DatabaseInterface.ITest> testList = session.Tests;
+            List<ZenveNo.DatabaseInterface.ITest> testList = new List<ZenveNo.DatabaseInterface.ITest>(session.Tests);
 
             protocol = new Protocol();
             protocol = protocol.LoadSettings(session);  

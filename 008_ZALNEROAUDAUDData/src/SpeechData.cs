@@ -9,17 +9,6 @@ using ZenveNo.XmlTools;
 
 namespace ZALNERO.AUD.AUDData
 {
-     /// <summary>
-     /// Method delegate for subscribing to return a change in speech data measurements.
-     /// This method returns nothing and takes 3 arguments: the sender, the type of change and the speech point.
-     /// </summary>
-     public delegate void SpeechDataChangedDelegate(object sender, SpeechDataChangeType changesType, SpeechPoint speechPoint);
-     /// <summary>
-     /// Method delegate for subscribing to return a value of the new SRT
-     /// This method returns nothing and takes 2 arguments: the sender and the SRT.
-     /// </summary>
-     public delegate void SrtChangedDelegate(object sender, double SrtValue);
-
     /// <summary>
     /// Provides an object that stores all the speech data of a test record.
     /// </summary>
@@ -35,13 +24,13 @@ namespace ZALNERO.AUD.AUDData
         /// </summary>
         protected Ch2EarSide ch2EarSide = (Ch2EarSide)(-1);
         protected THCondidtion thCondidtion = (THCondidtion)(-1);
-        protected ConductionTypes conduction = ConductionTypes.Unknown;
-        protected ConductionTypes conductionCh2 = ConductionTypes.Unknown;
+        protected ConductionTypes conduction = ConductionTypes.None;
+        protected ConductionTypes conductionCh2 = ConductionTypes.None;
         protected SpeechMeasurementTypes measurementtype = (SpeechMeasurementTypes)(-1);
         protected SubMeasurementTypes measurementsubtype = (SubMeasurementTypes)(-1);
         protected InputTypes signalType = (InputTypes)(-1);
         protected InputTypes signalTypeMasking = (InputTypes)(-1);
-        protected string transducerType = TransducerTypes.Unknown.ToString();
+        protected string transducerType = TransducerTypes.Undefined.ToString();
         protected SpeechMaterial material1 = (SpeechMaterial)(-1);
         protected Syllabic material2 = (Syllabic)(-1);
         private string wrxComment = string.Empty;
@@ -416,9 +405,9 @@ namespace ZALNERO.AUD.AUDData
         }
 
         /// <summary>
-        /// Computes the level for a 50% score from the Ok points in list order. A point scoring
-        /// exactly 50 wins outright; otherwise the first pair of an Ok point under 50 followed
-        /// directly by an Ok point over 50 is interpolated. With no such point or pair the result
+        /// Computes the level for a 50% score from the Heard points in list order. A point scoring
+        /// exactly 50 wins outright; otherwise the first pair of a Heard point under 50 followed
+        /// directly by a Heard point over 50 is interpolated. With no such point or pair the result
         /// is double.MinValue.
         /// </summary>
         private void UpdateSrtValue()
@@ -428,9 +417,9 @@ namespace ZALNERO.AUD.AUDData
             SpeechPoint fifty = null;
             foreach (SpeechPoint speechPoint in this.curve)
             {
-                // A point whose status is not Ok breaks any pending pair, so interpolation only
-                // spans neighbouring Ok points.
-                if (speechPoint.Status != ThresholdStatus.Ok)
+                // A point whose status is not Heard breaks any pending pair, so interpolation only
+                // spans neighbouring Heard points.
+                if (speechPoint.Status != ThresholdStatus.Heard)
                 {
                     left = null;
                     continue;
@@ -502,7 +491,7 @@ namespace ZALNERO.AUD.AUDData
 
             // force UCL and LDL to be single threshold
 
-            if (this.measurementtype == SpeechMeasurementTypes.UCL_LDL && this.curve.Count > 0)
+            if (this.measurementsubtype == SubMeasurementTypes.UCL && this.curve.Count > 0)
             {
                 if (this.SpeechDataChanged != null)
                 {

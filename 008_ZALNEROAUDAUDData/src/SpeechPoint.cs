@@ -71,7 +71,7 @@ namespace ZALNERO.AUD.AUDData
         /// <summary>
         /// Contains the status of this point (reached_ok; was not able to reach...)
         /// </summary>
-        protected ThresholdStatus status = ThresholdStatus.SOMETHING_NOT_INITIALIZED;
+        protected ThresholdStatus status = ThresholdStatus.Undefined;
 
         /// <summary>
         /// Contains a comment on this speech score.

@@ -132,21 +132,21 @@ namespace ZALNERO.AUD.AUDData
 
 
         /// <summary>
-        /// Audiometer maps to the Weber results and ToneDecay to a list built by GetList. Any other
-        /// type, including the Hughson-Westlake results, returns null.
+        /// ToneDecay maps to a list built by GetList. Any other type, including the Hughson-Westlake
+        /// results, returns null.
         /// </summary>
         public System.Collections.IEnumerable DataList(TestType type)
         {
             switch (type)
             {
                 case TestType.ToneDecay: return toneDecayData.GetList();
-                case TestType.ToneSweep: return toneDataSet;
+                case TestType.Tone: return toneDataSet;
                 case TestType.MLD: return mldDataSet;
                 case TestType.SISI: return sisiDataSet;
                 case TestType.Speech: return speechDataSet;
-                case TestType.Audiometer: return weberDataSet;
-                case TestType.QuickSin: return quicksinDataList;
-                case TestType.AmsterdamOldenburg: return hoertechOldenburgerDataSet.DataSet;
+                case TestType.Weber: return weberDataSet;
+                case TestType.QuickSIN: return quicksinDataList;
+                case TestType.HoertechOldenburger: return hoertechOldenburgerDataSet.DataSet;
                 default: return null;
             }
         }
@@ -165,10 +165,10 @@ namespace ZALNERO.AUD.AUDData
         {
             XYPoint pt = new XYPoint(frequency, intensity);
 
-            // EarSide.Tested acts as a wildcard, whether it is the requested side or stored on the
+            // EarSide.Undefined acts as a wildcard, whether it is the requested side or stored on the
             // entry. The result is an empty list, never null, when nothing matches.
             return toneDataSet.Where(
-                td => (td.Earside == earside || td.Earside == EarSide.Tested || earside == EarSide.Tested) && 
+                td => (td.Earside == earside || td.Earside == EarSide.Undefined || earside == EarSide.Undefined) && 
                 td.FindThreshold(pt) != null).ToList();
         }
 
@@ -339,17 +339,17 @@ namespace ZALNERO.AUD.AUDData
                     ch2EarSide = (Ch2EarSide)Enum.Parse(typeof(Ch2EarSide),
                     XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/Ch2Earside").InnerText);
 
-                EarSide earSideInCh1 = EarSide.NotSpecified;
+                EarSide earSideInCh1 = EarSide.Undefined;
                 if (XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/EarsideInCh1") != null)
                     earSideInCh1 = (EarSide)Enum.Parse(typeof(EarSide),
                     XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/EarsideInCh1").InnerText);
 
-                EarSide earSideInCh2 = EarSide.NotSpecified;
+                EarSide earSideInCh2 = EarSide.Undefined;
                 if (XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/EarsideInCh2") != null)
                     earSideInCh2 = (EarSide)Enum.Parse(typeof(EarSide),
                     XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/EarsideInCh2").InnerText);
 
-                ConductionTypes conductionCh2 = ConductionTypes.NotSpecified;
+                ConductionTypes conductionCh2 = ConductionTypes.None;
                 if (XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/ConductionTypesCh2") != null)
                     conductionCh2 = (ConductionTypes)Enum.Parse(typeof(ConductionTypes),
                         XmlHelper.SelectSingleNode((XmlElement)nMeasured, "Speech/ConductionTypesCh2").InnerText);

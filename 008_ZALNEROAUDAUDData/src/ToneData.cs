@@ -20,12 +20,12 @@ namespace ZALNERO.AUD.AUDData
 		#region fields
 
 		protected EarSide earside;
-		protected THCondidtion thCondition = THCondidtion.Unknown;
+		protected THCondidtion thCondition = THCondidtion.Undefined;
 		protected ConductionTypes conduction = ConductionTypes.AC;
-		protected SubMeasurementTypes subMeasurementtype = SubMeasurementTypes.Unknown;
-		protected InputTypes signalType = InputTypes.Unknown;
-		protected InputTypes signalTypeMasking = InputTypes.Unknown;
-		protected PulseType presentationType = PulseType.unit_continu;
+		protected SubMeasurementTypes subMeasurementtype = SubMeasurementTypes.Undefined;
+		protected InputTypes signalType = InputTypes.Undefined;
+		protected InputTypes signalTypeMasking = InputTypes.Undefined;
+		protected PulseType presentationType = PulseType.Continuous;
 
         protected ToneCurve curve = new ToneCurve();
 
@@ -152,7 +152,7 @@ namespace ZALNERO.AUD.AUDData
 
 		public override TestType TestType
 		{
-			get { return TestType.STA; }
+			get { return TestType.Tone; }
 		}
 
 		#endregion properties
@@ -536,7 +536,7 @@ namespace ZALNERO.AUD.AUDData
                 // Throws for Bekesy data, so callers must check IsBekesy before reading TestType.
                 if (IsBekesy)
                     throw new Exception("Bekesy not implemented");
-                return TestType.SIA;
+                return TestType.HughsonWestlake;
             }
         }
 
@@ -546,11 +546,11 @@ namespace ZALNERO.AUD.AUDData
         {
             get
             {
-                // Returns a new list without points whose unmasked status is Off. Adding to the
+                // Returns a new list without points whose unmasked status is Undefined. Adding to the
                 // returned list does not change the stored curve, but its points are the same
                 // objects.
                 var tmpCurve = new ToneCurve();
-                tmpCurve.AddRange(curve.Where(Q => Q.UmaskedThresholdStatus != ThresholdStatus.Off).ToList());
+                tmpCurve.AddRange(curve.Where(Q => Q.UmaskedThresholdStatus != ThresholdStatus.Undefined).ToList());
                 return tmpCurve;                
             }
         }        

@@ -82,7 +82,7 @@ namespace ZALNERO.AUD.AUDData
 
         public override TestType TestType
         {
-            get { return TestType.TDA; }
+            get { return TestType.ToneDecay; }
         }
     }
 }

@@ -27,12 +27,12 @@ namespace ZALNERO.AUD.AUDData
 		/// </summary>
 		protected double maskedThersholdIntensity = int.MinValue;
 		protected double maskedThresholdIntensityMask = int.MinValue;
-        protected ThresholdStatus maskedThresholdStatus = ThresholdStatus.Off;
+        protected ThresholdStatus maskedThresholdStatus = ThresholdStatus.Undefined;
         protected ConductionTypes maskingConduction = ConductionTypes.AC;
 		
 		protected double unmaskedIntensity = int.MinValue;
 
-        protected ThresholdStatus umaskedThresholdStatus = ThresholdStatus.Off;
+        protected ThresholdStatus umaskedThresholdStatus = ThresholdStatus.Undefined;
 
         protected string strComment = "";
         protected string strTransducer = "Unknown";

@@ -179,7 +179,7 @@ namespace ZALNERO.AUD.AUDData
         {
             get
             {
-                return TestType.WEB;
+                return TestType.Weber;
             }
         }
 

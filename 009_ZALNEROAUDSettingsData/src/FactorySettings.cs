@@ -1,17 +1,10 @@
 using System;
 using System.Drawing.Printing;
 using ZALNERO.AUD.AUDCommon.Enums;
-using ZALNERO.AUD.AUDCommon.Structs;
-using ZALNERO.AUD.SettingsData.AudiometerHandlings;
-using ZALNERO.AUD.SettingsData.PuretoneTest;
 using ZALNERO.AUD.SettingsData.KeyboardHandling;
-using ZALNERO.AUD.SettingsData.Periphery;
-using ZALNERO.AUD.SettingsData.Periphery.Interfaces;
 using ZALNERO.AUD.AUDCommon;
-using ZALNERO.AUD.SharedStructs;
 using ZenveNo.AudiogramSuiteAndModuleInterface;
 using ZenveNo.XmlTools;
-using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ZALNERO.AUD.SettingsData

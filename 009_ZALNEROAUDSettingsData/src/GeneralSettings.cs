@@ -4,10 +4,8 @@ using System.Security.Cryptography;
 using System.ComponentModel.Design;
 using ZALNERO.AUD.AUDCommon;
 using ZALNERO.AUD.AUDCommon.Enums;
-using ZALNERO.AUD.SettingsData.Periphery;
 using ZenveNo.AudiogramSuiteAndModuleInterface;
 using ZenveNo.XmlTools;
-using ZALNERO.AUD.AUDSuiteDataManagement;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ZALNERO.AUD.SettingsData

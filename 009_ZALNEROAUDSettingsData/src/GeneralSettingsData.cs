@@ -552,7 +552,7 @@ namespace ZALNERO.AUD.SettingsData
                 case SettingsDataEnum.ReportTemplates:
                     return "";
                 case SettingsDataEnum.FilterMode:
-                    return FilterMode.fmNONE.ToString();
+                    return FilterMode.Linear.ToString();
 
                 case SettingsDataEnum.AkuWinCompatibility:
                 case SettingsDataEnum.ProtectSettings:

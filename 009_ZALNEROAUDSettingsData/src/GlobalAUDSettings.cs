@@ -14,7 +14,7 @@ namespace ZALNERO.AUD.SettingsData
         private bool useGermanSpeechConversion = false;
 
         private FileInfo filename = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)
-            + @"\Interacoustics\Common\AUD\GlobalAUDSettings.xml");
+            + @"\Evrovex\Common\AUD\GlobalAUDSettings.xml");
 
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace ZALNERO.AUD.SettingsData
         /// <summary>
         /// Indicate which the default headphone is selected (Left, Right or Both)
         /// </summary>
-        private OutputChannel hlsDefaultHeadset = OutputChannel.HLSLeftequalizedearphone;
+        private OutputChannel hlsDefaultHeadset = OutputChannel.HfHlsLeft;
         /// <summary>
         /// Constructor
         /// </summary>
@@ -245,21 +245,21 @@ namespace ZALNERO.AUD.SettingsData
                 // value read from "HlsDefaultHeadset" is kept as it is.
                 switch (hlsDefaultHeadset)
                 {
-                    case OutputChannel.HLSLeftequalizedearphone:
+                    case OutputChannel.HfHlsLeft:
                         {
-                            hlsDefaultHeadset = OutputChannel.LeftEar;
+                            hlsDefaultHeadset = OutputChannel.Left;
                             break;
                         }
-                    case OutputChannel.HLSRightequalizedearphone:
+                    case OutputChannel.HfHlsRight:
                         {
-                            // The old right equalized earphone becomes SpeakerRight, not an ear
+                            // The old right equalized earphone becomes FF1, not an ear
                             // channel.
-                            hlsDefaultHeadset = OutputChannel.SpeakerRight;
+                            hlsDefaultHeadset = OutputChannel.FF1;
                             break;
                         }
-                    case OutputChannel.HLSBothequalizedearphone:
+                    case OutputChannel.HF_HLS_Sockets:
                         {
-                            hlsDefaultHeadset = OutputChannel.BothEars;
+                            hlsDefaultHeadset = OutputChannel.Both;
                             break;
                         }
                 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ZenveNo.XmlTools;
 using ZALNERO.AUD.AUDCommon;
+using ZALNERO.AUD.AUDCommon.Enums;
 
 namespace ZALNERO.AUD.SettingsData
 {

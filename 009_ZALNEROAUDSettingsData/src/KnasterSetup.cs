@@ -14,7 +14,7 @@ namespace ZALNERO.AUD.SettingsData
     public class KnasterSetup:ICloneable
     {
         InputChannel knasterInputChannel1;
-        OutputChannel knasterOutputChannel1 = OutputChannel.Phone_1;
+        OutputChannel knasterOutputChannel1 = OutputChannel.Right;
 
         KnasterLevels knasterLevelChannel1HighPass;
         KnasterLevels knasterLevelChannel1LowPass;
@@ -49,7 +49,7 @@ namespace ZALNERO.AUD.SettingsData
             talkBack = false;
             defaultTalkBackLevel = 0;
             defaultWavefileLevel = 0;
-            AudiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.KNASTER);
+            AudiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.Knaster);
         }
 
         public int InputLevelMic1

@@ -24,7 +24,7 @@ namespace ZALNERO.AUD.SettingsData
         /// <summary>
         /// Indicate which the MHA channel input1 is selected (Left, Right or Both)
         /// </summary>
-        private OutputChannel mhaOutputChannel1 = OutputChannel.LeftEar;
+        private OutputChannel mhaOutputChannel1 = OutputChannel.Left;
         /// <summary>
         /// Indicate the level of the output produced by MHA in percentage scale (Off - 0%, Low - 33%, Medium - 66% or High - 100%)
         /// </summary>
@@ -46,7 +46,7 @@ namespace ZALNERO.AUD.SettingsData
         /// <summary>
         /// Presentation state for channel 1
         /// </summary>
-        private PresentationState presentationStateChannel1 = PresentationState.STATE_1;
+        private PresentationState presentationStateChannel1 = PresentationState.Manual;
 
         /// <summary>
         /// Not read by LoadSettings and not written by GetSettingsAsXml, so this only ever keeps
@@ -61,7 +61,7 @@ namespace ZALNERO.AUD.SettingsData
         /// <summary>
         /// Presentation state for channel 2
         /// </summary>
-        private PresentationState presentationStateChannel2 = PresentationState.STATE_1;
+        private PresentationState presentationStateChannel2 = PresentationState.Manual;
 
         /// <summary>
         /// Like channel 1, this is not stored in XML.

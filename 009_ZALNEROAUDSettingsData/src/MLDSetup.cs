@@ -46,8 +46,8 @@ namespace ZALNERO.AUD.SettingsData
             defaultTalkBackLevel = 0;
             // Fields are set directly so that channel 2 is set here explicitly, without going
             // through the paired setter.
-            mldOutputChannel1 = OutputChannel.LeftEar;
-            mldOutputChannel2 = OutputChannel.RightEar;
+            mldOutputChannel1 = OutputChannel.Left;
+            mldOutputChannel2 = OutputChannel.Right;
             this.audiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.MLD);
         }
 
@@ -62,19 +62,19 @@ namespace ZALNERO.AUD.SettingsData
         ///
         public OutputChannel MLDOutputChannel1
         {
-            // Channel 2 has no setter and always follows channel 1. LeftEar gives RightEar, and
-            // any other value gives RightBoneConductor.
+            // Channel 2 has no setter and always follows channel 1. Left gives Right, and
+            // any other value gives Bone_Right.
             get { return mldOutputChannel1; }
             set 
             { 
                 mldOutputChannel1 = value;
-                if (value == OutputChannel.LeftEar)
+                if (value == OutputChannel.Left)
                 {
-                    mldOutputChannel2 = OutputChannel.RightEar;
+                    mldOutputChannel2 = OutputChannel.Right;
                 }
                 else
                 {
-                    mldOutputChannel2 = OutputChannel.RightBoneConductor;
+                    mldOutputChannel2 = OutputChannel.Bone_Right;
                 }
             }
         }
@@ -266,14 +266,14 @@ namespace ZALNERO.AUD.SettingsData
             {
                 case OutputChannel.MLDLeftequalizedearphone:
                     {
-                        MLDOutputChannel1 = OutputChannel.LeftEar;
+                        MLDOutputChannel1 = OutputChannel.Left;
                         break;
                     }
                 case OutputChannel.MLDLeftequalizedspeaker:
                     {
-                        // The old speaker value becomes LeftBoneConductor, which in turn gives
-                        // RightBoneConductor for channel 2.
-                        MLDOutputChannel1 = OutputChannel.LeftBoneConductor;
+                        // The old speaker value becomes Bone_Left, which in turn gives
+                        // Bone_Right for channel 2.
+                        MLDOutputChannel1 = OutputChannel.Bone_Left;
                         break;
                     }
 

@@ -100,7 +100,7 @@ namespace ZALNERO.AUD.SettingsData
             get { return this.market; }
             set { this.market = value; }
         }
-        private ZenveNo.GeneralSuiteAndModuleInterface.RegionCode market = ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.NONE;
+        private ZenveNo.GeneralSuiteAndModuleInterface.RegionCode market = ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Undefined;
 
         /// <summary>
         /// Gets/Sets if the protocol is a factory-level protocol.

@@ -157,7 +157,7 @@ namespace ZALNERO.AUD.SettingsData
                 InputChannel2 = (ZALNERO.AUD.AUDCommon.Enums.InputChannel)Enum.Parse(typeof(ZALNERO.AUD.AUDCommon.Enums.InputChannel), XmlHelper.SelectSingleNode(parent, "DefaultInputChannel2").InnerText, false);
             }
             else
-                InputChannel2 = ZALNERO.AUD.AUDCommon.Enums.InputChannel.Contralateral;
+                InputChannel2 = ZALNERO.AUD.AUDCommon.Enums.InputChannel.NB;
 
             OutputChannel1 = (OutputChannel)Enum.Parse(typeof(OutputChannel), XmlHelper.SelectSingleNode(parent, "DefaultOutputChannel1").InnerText, false);
 

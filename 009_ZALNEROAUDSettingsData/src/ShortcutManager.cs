@@ -13,7 +13,7 @@ namespace ZALNERO.AUD.SettingsData
 {
     /// <summary>
     /// Holds one flat list of shortcuts for every test type, plus lazily built lookup tables per
-    /// type. TestType.None is the common set. Any change to the list must clear both lookup caches,
+    /// type. TestType.Undefined is the common set. Any change to the list must clear both lookup caches,
     /// or readers keep seeing the old keys.
     /// </summary>
     public class ShortcutManager
@@ -161,17 +161,17 @@ namespace ZALNERO.AUD.SettingsData
         private bool CheckIfAllShortKeyAreInTheList()
         {
             bool somethingChanged = false;
-            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.None).ToList(), GetDefaultCommonShortcuts(), ref somethingChanged, TestType.None);
+            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Undefined).ToList(), GetDefaultCommonShortcuts(), ref somethingChanged, TestType.Undefined);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.HLS).ToList(), GetDefaultHLSShortcuts(), ref somethingChanged, TestType.HLS);
-            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.PuretoneAudiometry).ToList(), GetDefaultToneShortcuts(), ref somethingChanged, TestType.PuretoneAudiometry);
+            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Tone).ToList(), GetDefaultToneShortcuts(), ref somethingChanged, TestType.Tone);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Weber).ToList(), GetDefaultWeberShortcuts(), ref somethingChanged, TestType.Weber);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.MHA).ToList(), GetDefaultMHAShortcuts(), ref somethingChanged, TestType.MHA);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.MLD).ToList(), GetDefaultMLDShortcuts(), ref somethingChanged, TestType.MLD);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Speech).ToList(), GetDefaultSpeechShortcuts(), ref somethingChanged, TestType.Speech);
-            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Kansten).ToList(), GetDefaultKansterShortcuts(), ref somethingChanged, TestType.Kansten);
+            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.Knaster).ToList(), GetDefaultKansterShortcuts(), ref somethingChanged, TestType.Knaster);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.SISI).ToList(), GetDefaultSISIShortcuts(), ref somethingChanged, TestType.SISI);
             CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.QuickSIN).ToList(), GetDefaultQuickSINShortcuts(), ref somethingChanged, TestType.QuickSIN);
-            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.ToneDecayTest).ToList(), GetDefaultToneDecayShortcuts(), ref somethingChanged, TestType.ToneDecayTest);
+            CheckShortcut(functionKeyShortcuts.Where(q => q.KeyType == TestType.ToneDecay).ToList(), GetDefaultToneDecayShortcuts(), ref somethingChanged, TestType.ToneDecay);
 
             return somethingChanged;
         }
@@ -277,14 +277,14 @@ namespace ZALNERO.AUD.SettingsData
             List<ShortcutKey> returnObject =
                 new List<ShortcutKey>()
             {
-                new ShortcutKey(Keys.D | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_First, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_First), TestType.Kansten),
-                new ShortcutKey(Keys.F | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Second, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Second), TestType.Kansten),
-                new ShortcutKey(Keys.G | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Zero, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Zero), TestType.Kansten),
-                new ShortcutKey(Keys.H | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Third, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Third), TestType.Kansten),
-                new ShortcutKey(Keys.J | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Fourth, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Fourth), TestType.Kansten),
-                new ShortcutKey(Keys.K | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Practice, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Practice), TestType.Kansten),
-                new ShortcutKey(Keys.M | Keys.Shift, CommandIds.AUD_I_MHA_Trial_Nr, new Command(CommandIds.AUD_I_MHA_Trial_Nr), TestType.Kansten),
-                new ShortcutKey(Keys.B | Keys.Shift, CommandIds.AUD_M_ClickChartScreenButton, TestType.Kansten)
+                new ShortcutKey(Keys.D | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_First, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_First), TestType.Knaster),
+                new ShortcutKey(Keys.F | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Second, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Second), TestType.Knaster),
+                new ShortcutKey(Keys.G | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Zero, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Zero), TestType.Knaster),
+                new ShortcutKey(Keys.H | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Third, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Third), TestType.Knaster),
+                new ShortcutKey(Keys.J | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Fourth, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Fourth), TestType.Knaster),
+                new ShortcutKey(Keys.K | Keys.Alt, CommandIds.AUD_I_Kansten_Change_Difficulty_Practice, new Command(CommandIds.AUD_I_Kansten_Change_Difficulty_Practice), TestType.Knaster),
+                new ShortcutKey(Keys.M | Keys.Shift, CommandIds.AUD_I_MHA_Trial_Nr, new Command(CommandIds.AUD_I_MHA_Trial_Nr), TestType.Knaster),
+                new ShortcutKey(Keys.B | Keys.Shift, CommandIds.AUD_M_ClickChartScreenButton, TestType.Knaster)
             };
             return returnObject;
         }
@@ -369,17 +369,17 @@ namespace ZALNERO.AUD.SettingsData
             List<ShortcutKey> returnObject =
                 new List<ShortcutKey>()
             {
-                new ShortcutKey(Keys.Left, CommandIds.AUD_I_SwitchLeftRightWhenPuretone, new Command(CommandIds.AUD_I_SwitchLeftRightWhenPuretone), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.Right, CommandIds.AUD_I_AsirkindWhenPureTone, new Command(CommandIds.AUD_I_AsirkindWhenPureTone), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.D5, CommandIds.AUD_I_Speech_Presentation_LowerEar, new Command(CommandIds.AUD_I_Speech_Presentation_LowerEar, new[] { CommandIds.AUD_I_Speech_Presentation_Limited, CommandIds.AUD_I_Speech_Presentation_Binaural }), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.D6, CommandIds.AUD_I_Speech_Presentation_UpperEar, new Command(CommandIds.AUD_I_Speech_Presentation_UpperEar, new[] { CommandIds.AUD_I_Speech_Presentation_Free, CommandIds.AUD_I_Speech_Presentation_Monaural, CommandIds.AUD_I_Speech_Presentation_FreeBinaural }), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.D7, CommandIds.AUD_I_Speech_Presentation_Both_Ears, new Command(CommandIds.AUD_I_Speech_Presentation_Both_Ears, new[] { CommandIds.AUD_I_Speech_Presentation_FreeWalk, CommandIds.AUD_I_Speech_Presentation_Channel, CommandIds.AUD_I_Speech_Presentation_ChannelWalk, CommandIds.AUD_I_Speech_Presentation_ChannelBinaural }), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.D8, CommandIds.AUD_I_Tone_Presentation_Both_Ears, new Command(CommandIds.AUD_I_Speech_Presentation_Both_Ears, new[] { CommandIds.AUD_I_Speech_Presentation_FreeWalk, CommandIds.AUD_I_Speech_Presentation_Channel }), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.M, CommandIds.AUD_I_Tone_Masking, new Command(CommandIds.AUD_I_Tone_Masking), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.A | Keys.Shift, CommandIds.AUD_I_Tone_Air, new Command(CommandIds.AUD_I_Tone_Air), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.H | Keys.Shift, CommandIds.AUD_I_Tone_Bone, new Command(CommandIds.AUD_I_Tone_Bone), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.Z | Keys.Shift, CommandIds.AUD_I_Tone_Discomfort, new Command(CommandIds.AUD_I_Tone_Discomfort), TestType.PuretoneAudiometry),
-                new ShortcutKey(Keys.M | Keys.Shift, CommandIds.AUD_I_Tone_No_Response, new Command(CommandIds.AUD_I_Tone_No_Response), TestType.PuretoneAudiometry)
+                new ShortcutKey(Keys.Left, CommandIds.AUD_I_SwitchLeftRightWhenPuretone, new Command(CommandIds.AUD_I_SwitchLeftRightWhenPuretone), TestType.Tone),
+                new ShortcutKey(Keys.Right, CommandIds.AUD_I_AsirkindWhenPureTone, new Command(CommandIds.AUD_I_AsirkindWhenPureTone), TestType.Tone),
+                new ShortcutKey(Keys.D5, CommandIds.AUD_I_Speech_Presentation_LowerEar, new Command(CommandIds.AUD_I_Speech_Presentation_LowerEar, new[] { CommandIds.AUD_I_Speech_Presentation_Limited, CommandIds.AUD_I_Speech_Presentation_Binaural }), TestType.Tone),
+                new ShortcutKey(Keys.D6, CommandIds.AUD_I_Speech_Presentation_UpperEar, new Command(CommandIds.AUD_I_Speech_Presentation_UpperEar, new[] { CommandIds.AUD_I_Speech_Presentation_Free, CommandIds.AUD_I_Speech_Presentation_Monaural, CommandIds.AUD_I_Speech_Presentation_FreeBinaural }), TestType.Tone),
+                new ShortcutKey(Keys.D7, CommandIds.AUD_I_Speech_Presentation_Both_Ears, new Command(CommandIds.AUD_I_Speech_Presentation_Both_Ears, new[] { CommandIds.AUD_I_Speech_Presentation_FreeWalk, CommandIds.AUD_I_Speech_Presentation_Channel, CommandIds.AUD_I_Speech_Presentation_ChannelWalk, CommandIds.AUD_I_Speech_Presentation_ChannelBinaural }), TestType.Tone),
+                new ShortcutKey(Keys.D8, CommandIds.AUD_I_Tone_Presentation_Both_Ears, new Command(CommandIds.AUD_I_Speech_Presentation_Both_Ears, new[] { CommandIds.AUD_I_Speech_Presentation_FreeWalk, CommandIds.AUD_I_Speech_Presentation_Channel }), TestType.Tone),
+                new ShortcutKey(Keys.M, CommandIds.AUD_I_Tone_Masking, new Command(CommandIds.AUD_I_Tone_Masking), TestType.Tone),
+                new ShortcutKey(Keys.A | Keys.Shift, CommandIds.AUD_I_Tone_Air, new Command(CommandIds.AUD_I_Tone_Air), TestType.Tone),
+                new ShortcutKey(Keys.H | Keys.Shift, CommandIds.AUD_I_Tone_Bone, new Command(CommandIds.AUD_I_Tone_Bone), TestType.Tone),
+                new ShortcutKey(Keys.Z | Keys.Shift, CommandIds.AUD_I_Tone_Discomfort, new Command(CommandIds.AUD_I_Tone_Discomfort), TestType.Tone),
+                new ShortcutKey(Keys.M | Keys.Shift, CommandIds.AUD_I_Tone_No_Response, new Command(CommandIds.AUD_I_Tone_No_Response), TestType.Tone)
             };
 
             return returnObject;
@@ -406,42 +406,42 @@ namespace ZALNERO.AUD.SettingsData
             List<ShortcutKey> returnObject =
                 new List<ShortcutKey>()
                 {
-                    new ShortcutKey(Keys.F1, CommandIds.AUD_M_Patient_Information, TestType.None),
-	                new ShortcutKey(Keys.F2, CommandIds.AUD_M_Report_Chart, TestType.None),
-	                new ShortcutKey(Keys.F3, CommandIds.AUD_I_Change_Play_Sound_With_Noise, TestType.None),
-	                new ShortcutKey(Keys.F4, CommandIds.AUD_M_Change_Ear, TestType.None),
-	                new ShortcutKey(Keys.F5, CommandIds.AUD_M_ConventionalForward, TestType.None),
-	                new ShortcutKey(Keys.F6, CommandIds.AUD_M_ConventionalBackward, TestType.None),
-	                new ShortcutKey(Keys.F7, CommandIds.AUD_M_ConventionalNormal, TestType.None),
-	                new ShortcutKey(Keys.F8, CommandIds.AUD_M_ScreenSelectButton, TestType.None),
-	                new ShortcutKey(Keys.F9, CommandIds.AUD_M_ConventionalSample, TestType.None),
-	                new ShortcutKey(Keys.F10, CommandIds.AUD_M_ConventionalLoudness, TestType.None),
-	                new ShortcutKey(Keys.F11, CommandIds.AUD_M_Attenuation, TestType.None),
-	                new ShortcutKey(Keys.F12, CommandIds.AUD_M_Duration, TestType.None),
-	                new ShortcutKey(Keys.S | Keys.Alt, CommandIds.AUD_M_Stop_Sound, TestType.None),
-	                new ShortcutKey(Keys.X | Keys.Alt, CommandIds.AUD_M_Play_Sound, TestType.None),
-	                new ShortcutKey(Keys.P | Keys.Alt, CommandIds.AUD_M_Presentation, TestType.None),
-	                new ShortcutKey(Keys.B, CommandIds.AUD_P_Button, TestType.None),
-	                new ShortcutKey(Keys.E, CommandIds.AUD_P_Level_Step_Start, TestType.None),
-	                new ShortcutKey(Keys.N, CommandIds.AUD_P_Dial_Down1alt, TestType.None),
-	                new ShortcutKey(Keys.S, CommandIds.AUD_P_Dial_Up1, TestType.None),
-	                new ShortcutKey(Keys.L, CommandIds.AUD_P_Level_Step_Left, TestType.None),
-	                new ShortcutKey(Keys.R, CommandIds.AUD_P_Level_Step_Right, TestType.None),
-	                new ShortcutKey(Keys.Return, CommandIds.AUD_P_Dial_Up1, TestType.None),
-	                new ShortcutKey(Keys.Up, CommandIds.AUD_P_Level_Step_Up, TestType.None),
-	                new ShortcutKey(Keys.Down, CommandIds.AUD_P_Level_Step_Down, TestType.None),
-	                new ShortcutKey(Keys.Prior, CommandIds.AUD_P_Level_Step_Page_Up, TestType.None),
-	                new ShortcutKey(Keys.Next, CommandIds.AUD_P_Level_Step_Page_Down, TestType.None),
-	                new ShortcutKey(Keys.RButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Shift, CommandIds.AUD_M_ShowSPLValue, TestType.None),
-	                new ShortcutKey(Keys.E | Keys.Shift, CommandIds.AUD_I_ResponseAccepted, TestType.None),
-	                new ShortcutKey(Keys.N | Keys.Shift, CommandIds.AUD_I_CheckNoResponse, TestType.None),
-	                new ShortcutKey(Keys.R | Keys.Shift, CommandIds.AUD_I_Refit, TestType.None),
-	                new ShortcutKey(Keys.S | Keys.Shift, CommandIds.AUD_I_CheckResponse, TestType.None),
-	                new ShortcutKey(Keys.T | Keys.Shift, CommandIds.AUD_I_TestClassification, TestType.None),
-	                new ShortcutKey(Keys.T, CommandIds.AUD_I_PrintTestSummary, TestType.None),
-	                new ShortcutKey(Keys.Z, CommandIds.AUD_M_ZoomNormalStrip, TestType.None),
-	                new ShortcutKey(Keys.X, CommandIds.AUD_I_EAR, TestType.None),
-                    new ShortcutKey(Keys.E | Keys.Alt, CommandIds.AUD_M_EndTest, TestType.None)
+                    new ShortcutKey(Keys.F1, CommandIds.AUD_M_Patient_Information, TestType.Undefined),
+	                new ShortcutKey(Keys.F2, CommandIds.AUD_M_Report_Chart, TestType.Undefined),
+	                new ShortcutKey(Keys.F3, CommandIds.AUD_I_Change_Play_Sound_With_Noise, TestType.Undefined),
+	                new ShortcutKey(Keys.F4, CommandIds.AUD_M_Change_Ear, TestType.Undefined),
+	                new ShortcutKey(Keys.F5, CommandIds.AUD_M_ConventionalForward, TestType.Undefined),
+	                new ShortcutKey(Keys.F6, CommandIds.AUD_M_ConventionalBackward, TestType.Undefined),
+	                new ShortcutKey(Keys.F7, CommandIds.AUD_M_ConventionalNormal, TestType.Undefined),
+	                new ShortcutKey(Keys.F8, CommandIds.AUD_M_ScreenSelectButton, TestType.Undefined),
+	                new ShortcutKey(Keys.F9, CommandIds.AUD_M_ConventionalSample, TestType.Undefined),
+	                new ShortcutKey(Keys.F10, CommandIds.AUD_M_ConventionalLoudness, TestType.Undefined),
+	                new ShortcutKey(Keys.F11, CommandIds.AUD_M_Attenuation, TestType.Undefined),
+	                new ShortcutKey(Keys.F12, CommandIds.AUD_M_Duration, TestType.Undefined),
+	                new ShortcutKey(Keys.S | Keys.Alt, CommandIds.AUD_M_Stop_Sound, TestType.Undefined),
+	                new ShortcutKey(Keys.X | Keys.Alt, CommandIds.AUD_M_Play_Sound, TestType.Undefined),
+	                new ShortcutKey(Keys.P | Keys.Alt, CommandIds.AUD_M_Presentation, TestType.Undefined),
+	                new ShortcutKey(Keys.B, CommandIds.AUD_P_Button, TestType.Undefined),
+	                new ShortcutKey(Keys.E, CommandIds.AUD_P_Level_Step_Start, TestType.Undefined),
+	                new ShortcutKey(Keys.N, CommandIds.AUD_P_Dial_Down1alt, TestType.Undefined),
+	                new ShortcutKey(Keys.S, CommandIds.AUD_P_Dial_Up1, TestType.Undefined),
+	                new ShortcutKey(Keys.L, CommandIds.AUD_P_Level_Step_Left, TestType.Undefined),
+	                new ShortcutKey(Keys.R, CommandIds.AUD_P_Level_Step_Right, TestType.Undefined),
+	                new ShortcutKey(Keys.Return, CommandIds.AUD_P_Dial_Up1, TestType.Undefined),
+	                new ShortcutKey(Keys.Up, CommandIds.AUD_P_Level_Step_Up, TestType.Undefined),
+	                new ShortcutKey(Keys.Down, CommandIds.AUD_P_Level_Step_Down, TestType.Undefined),
+	                new ShortcutKey(Keys.Prior, CommandIds.AUD_P_Level_Step_Page_Up, TestType.Undefined),
+	                new ShortcutKey(Keys.Next, CommandIds.AUD_P_Level_Step_Page_Down, TestType.Undefined),
+	                new ShortcutKey(Keys.RButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Shift, CommandIds.AUD_M_ShowSPLValue, TestType.Undefined),
+	                new ShortcutKey(Keys.E | Keys.Shift, CommandIds.AUD_I_ResponseAccepted, TestType.Undefined),
+	                new ShortcutKey(Keys.N | Keys.Shift, CommandIds.AUD_I_CheckNoResponse, TestType.Undefined),
+	                new ShortcutKey(Keys.R | Keys.Shift, CommandIds.AUD_I_Refit, TestType.Undefined),
+	                new ShortcutKey(Keys.S | Keys.Shift, CommandIds.AUD_I_CheckResponse, TestType.Undefined),
+	                new ShortcutKey(Keys.T | Keys.Shift, CommandIds.AUD_I_TestClassification, TestType.Undefined),
+	                new ShortcutKey(Keys.T, CommandIds.AUD_I_PrintTestSummary, TestType.Undefined),
+	                new ShortcutKey(Keys.Z, CommandIds.AUD_M_ZoomNormalStrip, TestType.Undefined),
+	                new ShortcutKey(Keys.X, CommandIds.AUD_I_EAR, TestType.Undefined),
+                    new ShortcutKey(Keys.E | Keys.Alt, CommandIds.AUD_M_EndTest, TestType.Undefined)
                 };
 
             return returnObject;
@@ -452,8 +452,8 @@ namespace ZALNERO.AUD.SettingsData
             List<ShortcutKey> returnObject =
                 new List<ShortcutKey>()
                 {
-                    new ShortcutKey(Keys.Left, CommandIds.AUD_I_SwitchLeftRightWhenPuretone, new Command(CommandIds.AUD_I_SwitchLeftRightWhenPuretone), TestType.ToneDecayTest),
-                    new ShortcutKey(Keys.Right, CommandIds.AUD_I_AsirkindWhenPureTone, new Command(CommandIds.AUD_I_AsirkindWhenPureTone), TestType.ToneDecayTest)
+                    new ShortcutKey(Keys.Left, CommandIds.AUD_I_SwitchLeftRightWhenPuretone, new Command(CommandIds.AUD_I_SwitchLeftRightWhenPuretone), TestType.ToneDecay),
+                    new ShortcutKey(Keys.Right, CommandIds.AUD_I_AsirkindWhenPureTone, new Command(CommandIds.AUD_I_AsirkindWhenPureTone), TestType.ToneDecay)
 
                 };
 
@@ -528,10 +528,10 @@ namespace ZALNERO.AUD.SettingsData
             if (restrictedKeys.Contains(keyData))
                 return false;
 
-            if (testType != TestType.None && functionKeyShortcuts.Where(Q => Q.KeyType == TestType.None && Q.GetUsedShortcutKey == keyData).Count() != 0)
+            if (testType != TestType.Undefined && functionKeyShortcuts.Where(Q => Q.KeyType == TestType.Undefined && Q.GetUsedShortcutKey == keyData).Count() != 0)
                 return false;
 
-            if (testType == TestType.None)
+            if (testType == TestType.Undefined)
                 return functionKeyShortcuts.Where(Q => Q.GetUsedShortcutKey == keyData).Count() == 0;
 
             return functionKeyShortcuts.Where(Q => Q.KeyType == testType && Q.GetUsedShortcutKey == keyData).Count() == 0;
@@ -553,12 +553,12 @@ namespace ZALNERO.AUD.SettingsData
         }
 
         /// <summary>
-        /// Reports only a clash with the common set. It always returns false for TestType.None, and
+        /// Reports only a clash with the common set. It always returns false for TestType.Undefined, and
         /// a clash inside the same test type is not reported.
         /// </summary>
         public bool CheckIfKeyIsUsed(TestType testType, Keys keyData)
         {
-            if (testType != TestType.None && functionKeyShortcuts.Where(Q => Q.KeyType == TestType.None && Q.GetUsedShortcutKey == keyData).Count() != 0)
+            if (testType != TestType.Undefined && functionKeyShortcuts.Where(Q => Q.KeyType == TestType.Undefined && Q.GetUsedShortcutKey == keyData).Count() != 0)
                 return true;
 
             return false;

@@ -24,15 +24,15 @@ namespace ZALNERO.AUD.SettingsData
             selectedSpeechStimulusSRT  = new List<WaveSpeechStimulusType>();
 
             //defaults
-            outputChannel1 = OutputChannel.TDH500;
-            outputChannel2 = OutputChannel.Insert;
+            outputChannel1 = OutputChannel.AudiometricHeadPhones;
+            outputChannel2 = OutputChannel.Insert_Mask;
             // Goes through the property while the other defaults set fields; the setter only
             // assigns the field.
-            InputChannel1 = InputChannel.MICandCD;
-            inputChannel2 = InputChannel.MICandCDRearSim;
-            speechSubMeasurementTypes = SubMeasurementTypes.SAT;
-            speechMeasurementTypes = SpeechMeasurementTypes.SpeechDiscrimination;
-            presentationStateChannel1 = PresentationState.Continuous;
+            InputChannel1 = InputChannel.Mic1;
+            inputChannel2 = InputChannel.SN;
+            speechSubMeasurementTypes = SubMeasurementTypes.HL;
+            speechMeasurementTypes = SpeechMeasurementTypes.WR1;
+            presentationStateChannel1 = PresentationState.Manual;
             pulseTypeChannel1 = PulseType.Continuous;
             commentSDS1 = "";
             commentSDS2 = "";
@@ -42,7 +42,7 @@ namespace ZALNERO.AUD.SettingsData
             allwaysShowWavefilePresentation = false;
 
             // Keyboard settings
-            audiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.SpeechAudiometry);
+            audiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.Speech);
         }
 
         #region Properties
@@ -638,12 +638,12 @@ namespace ZALNERO.AUD.SettingsData
             InputChannel1 = (InputChannel)Enum.Parse(typeof(InputChannel), XmlHelper.SelectSingleNode(parent, "InputChannel1").InnerText, false);
             InputChannel2 = (InputChannel)Enum.Parse(typeof(InputChannel), XmlHelper.SelectSingleNode(parent, "InputChannel2").InnerText, false);
 
-            // A stored MonitorOnlyCD1 value is mapped onto the monitor input of each channel, so
-            // channel 2 gets MonitorCD2 and not MonitorCD1.
+            // A stored MonitorOnlyCD1 value is mapped onto the CD input of each channel, so
+            // channel 2 gets CD2 and not CD1.
             if (InputChannel1 == InputChannel.MonitorOnlyCD1)
-                InputChannel1 = InputChannel.MonitorCD1;
+                InputChannel1 = InputChannel.CD1;
             if (InputChannel2 == InputChannel.MonitorOnlyCD1)
-                InputChannel2 = InputChannel.MonitorCD2;
+                InputChannel2 = InputChannel.CD2;
 
             PresentationStateChannel1 = (PresentationState)Enum.Parse(typeof(PresentationState), XmlHelper.SelectSingleNode(parent, "PresentationStateChannel1").InnerText, false);
             PresentationStateChannel2 = (PresentationState)Enum.Parse(typeof(PresentationState), XmlHelper.SelectSingleNode(parent, "PresentationStateChannel2").InnerText, false);
@@ -922,7 +922,7 @@ namespace ZALNERO.AUD.SettingsData
                 {
                     // A missing X or Y child or non-numeric text throws. XmlConvert reads the
                     // culture-invariant form that GetSettingsAsXml writes.
-                    SetNormValue(index, NormType.FreefieldNorm, WaveSpeechSyllabicTypes.Monosyllabic, new XYPoint
+                    SetNormValue(index, NormType.FF, WaveSpeechSyllabicTypes.Single, new XYPoint
                                                                                   (XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "X").InnerText),
                                                                                    XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "Y").InnerText)));
                     index++;
@@ -939,7 +939,7 @@ namespace ZALNERO.AUD.SettingsData
 
                 foreach (XmlElement node in normCurveNodes)
                 {
-                    SetNormValue(index, NormType.FreefieldNorm, WaveSpeechSyllabicTypes.Multisyllabic, new XYPoint
+                    SetNormValue(index, NormType.FF, WaveSpeechSyllabicTypes.Multi, new XYPoint
                                                                                   (XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "X").InnerText),
                                                                                    XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "Y").InnerText)));
                     index++;
@@ -956,7 +956,7 @@ namespace ZALNERO.AUD.SettingsData
 
                 foreach (XmlElement node in normCurveNodes)
                 {
-                    SetNormValue(index, NormType.PhonemicNorm, WaveSpeechSyllabicTypes.Monosyllabic, new XYPoint
+                    SetNormValue(index, NormType.Phone, WaveSpeechSyllabicTypes.Single, new XYPoint
                                                                                   (XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "X").InnerText),
                                                                                    XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "Y").InnerText)));
                     index++;
@@ -973,7 +973,7 @@ namespace ZALNERO.AUD.SettingsData
 
                 foreach (XmlElement node in normCurveNodes)
                 {
-                    SetNormValue(index, NormType.PhonemicNorm, WaveSpeechSyllabicTypes.Multisyllabic, new XYPoint
+                    SetNormValue(index, NormType.Phone, WaveSpeechSyllabicTypes.Multi, new XYPoint
                                                                                   (XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "X").InnerText),
                                                                                    XmlConvert.ToDouble(XmlHelper.SelectSingleNode(node, "Y").InnerText)));
                     index++;
@@ -993,13 +993,13 @@ namespace ZALNERO.AUD.SettingsData
             // GetSettingsAsXml.
             int indexType = 0;
 
-            if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 0;
-            else if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 1;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 2;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 3;
 
             normCurve[indexType][index] = value;
@@ -1013,13 +1013,13 @@ namespace ZALNERO.AUD.SettingsData
         {
             int indexType = 0;
 
-            if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 0;
-            else if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 1;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 2;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 3;
 
             return normCurve[indexType];
@@ -1074,13 +1074,13 @@ namespace ZALNERO.AUD.SettingsData
         {
             int indexType = 0;
 
-            if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 0;
-            else if (normtype == NormType.PhonemicNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.Phone && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 1;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Multisyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Multi)
                 indexType = 2;
-            else if (normtype == NormType.FreefieldNorm && syllabictype == WaveSpeechSyllabicTypes.Monosyllabic)
+            else if (normtype == NormType.FF && syllabictype == WaveSpeechSyllabicTypes.Single)
                 indexType = 3;
 
             normCurve[indexType] = values;

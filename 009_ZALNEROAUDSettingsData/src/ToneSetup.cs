@@ -17,16 +17,16 @@ namespace ZALNERO.AUD.SettingsData {
 
         #region Fields
 
-        OutputChannel outputChannel1 = OutputChannel.Ac_Right;
-        OutputChannel outputChannel2 = OutputChannel.Ac_Left;
+        OutputChannel outputChannel1 = OutputChannel.Right;
+        OutputChannel outputChannel2 = OutputChannel.Left;
 
-        InputChannel inputChannel1 = InputChannel.Ac_Right;
-        InputChannel inputChannel2 = InputChannel.Ac_Left;
+        InputChannel inputChannel1 = InputChannel.Tone;
+        InputChannel inputChannel2 = InputChannel.NB;
 
-        PresentationState presentationStateChannel1 = PresentationState.Normal;
+        PresentationState presentationStateChannel1 = PresentationState.Manual;
         PulseType pulseTypeChannel1 = PulseType.Continuous;
 
-        PresentationState presentationStateChannel2 = PresentationState.Normal;
+        PresentationState presentationStateChannel2 = PresentationState.Manual;
 
         bool showMaskingIconsInSidePanel = true;
 
@@ -142,13 +142,13 @@ namespace ZALNERO.AUD.SettingsData {
 
             fletcherFrequencies = new List<int>();
 
-            outputChannel1 = OutputChannel.Ac_Right;
-            outputChannel2 = OutputChannel.Ac_Left;
+            outputChannel1 = OutputChannel.Right;
+            outputChannel2 = OutputChannel.Left;
 
-            InputChannel1 = InputChannel.Ac_Right;
-            inputChannel2 = InputChannel.Ac_Left;
+            InputChannel1 = InputChannel.Tone;
+            inputChannel2 = InputChannel.NB;
 
-            presentationStateChannel1 = PresentationState.Normal;
+            presentationStateChannel1 = PresentationState.Manual;
             pulseTypeChannel1 = PulseType.Continuous;
 
             talkBack = false;
@@ -159,7 +159,7 @@ namespace ZALNERO.AUD.SettingsData {
 
             // Created here because LoadSettings and GetSettingsAsXml call into this object without
             // a null check.
-            audiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.Normal);
+            audiometerKeyboardSettings = new AudiometerKeyboardSettings(TestType.Tone);
             interauralAttenuationData = new InterauralAttenuationSetup();
         }
 

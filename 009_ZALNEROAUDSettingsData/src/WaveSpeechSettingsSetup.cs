@@ -26,13 +26,13 @@ namespace ZALNERO.AUD.SettingsData
         public WaveSpeechSettingsSetup()
         {
             waveFolder = "";
-            waveSpeechRunningMode = WaveSpeechRunningMode.Auto;
+            waveSpeechRunningMode = WaveSpeechRunningMode.TimeOut;
             // By default the test waits 5 seconds for an answer and 0 seconds before playing the
             // next word.
             secondsWaitForAnswar = 5;
             secondsBeforePlayingNextWord = 0;
-            defaultSpeechType = WaveSpeechType.Vowel;
-            defaultSpeechSyllabicType = WaveSpeechSyllabicTypes.Insial;
+            defaultSpeechType = WaveSpeechType.Words;
+            defaultSpeechSyllabicType = WaveSpeechSyllabicTypes.Multi;
             isAnswerCorrectIfAnswerTimeIsExceeded = false;
         }
 

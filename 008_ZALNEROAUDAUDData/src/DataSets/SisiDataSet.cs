@@ -4,10 +4,6 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 
 namespace ZALNERO.AUD.AUDData.DataSets
 {
-    public delegate void SisiDataRemovedDelegate(SisiDataSet sender, SisiData sisiData);
-    public delegate void SisiDataAddedDelegate(SisiDataSet sender, SisiData sisiData);
-    public delegate void SisiResultChangedDelegate(SisiDataSet sender, SisiData sisiData);
-
     /// <summary>
     /// At most one entry per ear and frequency; adding a duplicate updates the existing result
     /// instead.

@@ -6,13 +6,6 @@ using ZenveNo.AudiogramSuiteAndModuleInterface;
 
 namespace ZALNERO.AUD.AUDData.DataSets
 {
-    public delegate void PTAChangedDelegate(EarSide earSide, double ptaValue);
-    public delegate void CPTChangedDelegate(EarSide earSide, double cptValue);
-    public delegate void DataSetChangedDelegate();
-
-    public delegate void ToneDataRemovedDelegate(ToneDataSet sender, ToneData toneData);
-    public delegate void ToneDataAddedDelegate(ToneDataSet sender, ToneData toneData);
-
     /// <summary>
     /// Holds every tone curve of a study and keeps per-ear CPT and PTA values in step with the
     /// air-conduction curves. Curves must be added through Add so their change events are hooked.
@@ -46,7 +39,7 @@ namespace ZALNERO.AUD.AUDData.DataSets
         {
             // Only air-conduction curves feed CPT and PTA, so other changes just raise
             // DataSetChanged.
-            if (sender.Conduction == ConductionTypes.AC || sender.Conduction == ConductionTypes.MaskedAC)
+            if (sender.Conduction == ConductionTypes.AC)
             {
                 RecalculateCPT(sender.Earside);
                 RecalculatePTA(sender.Earside);
@@ -184,21 +177,21 @@ namespace ZALNERO.AUD.AUDData.DataSets
         
 
         /// <summary>
-        /// double.MinValue marks "not calculated". EarSide.None is pre-seeded so the indexer never
+        /// double.MinValue marks "not calculated". EarSide.Undefined is pre-seeded so the indexer never
         /// throws for it.
         /// </summary>
         private readonly Dictionary<EarSide, double> cptValues = new Dictionary<EarSide, double>()
         {
             {EarSide.Right, double.MinValue},
             {EarSide.Left, double.MinValue},
-            {EarSide.None, double.MinValue}
+            {EarSide.Undefined, double.MinValue}
         };
 
         private readonly Dictionary<EarSide, double> ptaValues = new Dictionary<EarSide, double>()
         {
             {EarSide.Right, double.MinValue},
             {EarSide.Left, double.MinValue},
-            {EarSide.None, double.MinValue}
+            {EarSide.Undefined, double.MinValue}
         };          
 
         private IEnumerable<int> fletcherFrequencies = new List<int>();
@@ -292,9 +285,9 @@ namespace ZALNERO.AUD.AUDData.DataSets
             // If several curves qualify, the last one in the list is used.
             foreach (ToneData item in this)
             {
-                if (item.Conduction == ConductionTypes.AC || item.Conduction == ConductionTypes.MaskedAC)
+                if (item.Conduction == ConductionTypes.AC)
                 {
-                    if (item.SubMeasurementtype == SubMeasurementTypes.Unaided && item.Earside == earSide)
+                    if (item.SubMeasurementtype == SubMeasurementTypes.HL && item.Earside == earSide)
                     {
                         toneData = item;
                     }
@@ -327,7 +320,7 @@ namespace ZALNERO.AUD.AUDData.DataSets
             TonePoint tonePoint = null;
             // Only the frequency of the search point is varied below; its other fields are
             // placeholders for the lookup.
-            TonePoint searchPoint = new TonePoint(500, int.MinValue, int.MinValue, (ThresholdStatus)(-1), "", ConductionTypes.MaskedBC);
+            TonePoint searchPoint = new TonePoint(500, int.MinValue, int.MinValue, (ThresholdStatus)(-1), "", ConductionTypes.BC);
             searchPoint.Frequency = 500;
             if (toneData.FindThreshold(searchPoint, ref tonePoint) != -1)
                 cptValue += cpt.GetIndex(tonePoint.Frequency, tonePoint.GetMostValuableIntensity());
@@ -367,9 +360,9 @@ namespace ZALNERO.AUD.AUDData.DataSets
                 {
                     if (n.Earside == earSide)
                     {
-                        if (n.Conduction == ConductionTypes.AC || n.Conduction == ConductionTypes.MaskedAC)
+                        if (n.Conduction == ConductionTypes.AC)
                         {
-                            return n.SubMeasurementtype == SubMeasurementTypes.Unaided;
+                            return n.SubMeasurementtype == SubMeasurementTypes.HL;
                         }
                     }
 

@@ -11,8 +11,8 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
     public class ThresholdInformation:ZenveNo.GeneralSuiteAndModuleInterface.IThresholdInfo
     {
         TestType testtype = TestType.Undefined;
-        EarSide earside = EarSide.Unknown;
-        ConductionTypes conduction = ConductionTypes.Undefined;
+        EarSide earside = EarSide.Undefined;
+        ConductionTypes conduction = ConductionTypes.None;
         SpeechMeasurementTypes speechmeasurementtype = SpeechMeasurementTypes.Undefined;
         SubMeasurementTypes subMeasurementType = SubMeasurementTypes.Undefined;
         THCondidtion conditionAided = THCondidtion.Undefined;
@@ -36,11 +36,11 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
             earside = td.EarSide;
             conduction = td.Conduction;
             speechmeasurementtype = td.Measurementtype;
-            // A speech measurement type of None is reported as SD, so callers never see None from
-            // this constructor.
-            if (speechmeasurementtype == SpeechMeasurementTypes.None)
+            // An Undefined speech measurement type is reported as WR1, so callers never see
+            // Undefined from this constructor.
+            if (speechmeasurementtype == SpeechMeasurementTypes.Undefined)
             {
-                speechmeasurementtype = SpeechMeasurementTypes.SD;
+                speechmeasurementtype = SpeechMeasurementTypes.WR1;
             }
             subMeasurementType = td.SubMeasurementType;
             conditionAided = td.THCondition;
@@ -98,28 +98,28 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
         public ThresholdInformation(WeberData weberData, WeberPoint weberPoint)
         {
             testtype = weberData.TestType;
-            // Every status except Normal maps to the right ear; a status with no case leaves the
-            // ear as Unknown.
+            // Every status except HeardLeft maps to the right ear; a status with no case leaves the
+            // ear as Undefined.
             switch (weberPoint.Status)
             {
-                case ThresholdStatus.HeardAlways:
+                case ThresholdStatus.HeardRight:
                     earside = EarSide.Right;
                     break;
-                case ThresholdStatus.HeardSometimes:
+                case ThresholdStatus.HeardCenter:
                     earside = EarSide.Right;
-                    thresholdStatus = ThresholdStatus.HeardSometimes;
+                    thresholdStatus = ThresholdStatus.HeardCenter;
                     break;
                 case ThresholdStatus.NotHeard:
                     earside = EarSide.Right;
                     break;
-                case ThresholdStatus.No_Response:
+                case ThresholdStatus.NoReaction:
                     earside = EarSide.Right;
                     break;
-                case ThresholdStatus.Normal:
+                case ThresholdStatus.HeardLeft:
                     earside = EarSide.Left;
                     break;
             }
-            // This overwrites the status set in the HeardSometimes case, so the stored status is
+            // This overwrites the status set in the HeardCenter case, so the stored status is
             // always the point's own status.
             thresholdStatus = weberPoint.Status;
             conduction = ConductionTypes.BC;
@@ -135,7 +135,7 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
             earside = earSide;
             this.subMeasurementType = subMeasurementType;
             conduction = ConductionTypes.AC;
-            thresholdStatus = ThresholdStatus.None;
+            thresholdStatus = ThresholdStatus.Undefined;
         }
         public ThresholdInformation(SubMeasurementTypes subMeasurementType, EarSide earSide, TestType testType, ConductionTypes conductionType)
             
@@ -144,7 +144,7 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
             earside = earSide;
             this.subMeasurementType = subMeasurementType;
             conduction = conductionType;
-            thresholdStatus = ThresholdStatus.None;
+            thresholdStatus = ThresholdStatus.Undefined;
         }
         /// <summary>
         /// The only general constructor that sets the heard status and masked flag directly; the
@@ -167,7 +167,7 @@ namespace ZALNERO.AUD.AUDData.ThresholdInformation
             speechmeasurementtype = speechMeasurementType;
             this.subMeasurementType = subMeasurementType;
             conduction = ConductionTypes.AC;
-            thresholdStatus = ThresholdStatus.None;
+            thresholdStatus = ThresholdStatus.Undefined;
         }
         #region IThresholdInfo Members
 

@@ -86,8 +86,8 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
             keyMap.Add(Key.DownWithPatientCommand, new List<Command> { new Command(CommandIds.RaisePatientsVolume) });
             keyMap.Add(Key.UpWithPatientCommand, new List<Command> { new Command(CommandIds.LowerPatientsVolume) });
 
-            // The first switch sets the Left/Right keys; the second sets the UnknownIndex keys. Ss
-            // and Normal get no Left/Right entry, and test types not listed get only the two
+            // The first switch sets the Left/Right keys; the second sets the UnknownIndex keys.
+            // Speech and Tone get no Left/Right entry, and test types not listed get only the two
             // volume keys.
             switch (testType)
             {
@@ -185,7 +185,7 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
 					                        })
                     });
                     break;
-                case TestType.Ss:
+                case TestType.Speech:
                     keyMap.Add(Key.UnknownIndex4, new List<Command> { new Command(CommandIds.MoveBothCursorsToLeft,
                                                                           new List<CommandIds>
 					                        {
@@ -391,7 +391,7 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
 					                        })
                     });
                     break;
-                case TestType.Normal:
+                case TestType.Tone:
                     keyMap.Add(Key.UnknownIndex4, new List<Command> { new Command(CommandIds.MoveBothCursorsToLeft,
                                                                           new List<CommandIds>
 					                        {

@@ -5,7 +5,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 using System.Drawing;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     /// <summary>
     /// Draws from setupData, not the setupDataClone the edit controls change.
@@ -43,7 +43,7 @@ namespace AudUIControls
                     // Sits 10 units right of the band start and 2 above its floor. With Min 20 the
                     // label is at (135, 22).
                     textMarker.Position = new XYPoint(135, item.Min + 2);
-                    textMarker.TextBoxStyle = TextBoxStyle.NoTextBox;
+                    textMarker.TextBoxStyle = TextBoxStyle.NoBox;
                     textMarker.Font = new Font("Tahoma", 13, FontStyle.Bold);
                     textMarker.TextColor = Color.White;
                     textMarker.Text = item.Name;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ZALNERO.AUD.SettingsData;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     public partial class ClassificationContainer : UserControl
     {

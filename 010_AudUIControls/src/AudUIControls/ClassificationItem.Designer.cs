@@ -1,4 +1,4 @@
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     partial class ClassificationItem
     {

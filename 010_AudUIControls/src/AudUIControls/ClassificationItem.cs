@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using ZALNERO.AUD.SettingsData;
 using ZenveNo.UI;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     public partial class ClassificationItem : UserControl
     {

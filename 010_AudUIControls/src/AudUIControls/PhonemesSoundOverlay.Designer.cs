@@ -1,4 +1,4 @@
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
 	partial class PhonemesSoundOverlay
 	{
@@ -60,7 +60,7 @@ namespace AudUIControls
 									| System.Windows.Forms.AnchorStyles.Left )
 									| System.Windows.Forms.AnchorStyles.Right ) ) );
 			this.pictureBoxSample.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.pictureBoxSample.Image = global::AudUIControls.Resources.NoPhonemesSoundOverlaySetup;
+			this.pictureBoxSample.Image = global::ZALNERO.AUD.AUDUIControls.Properties.Resources.NoPhonemesSoundOverlaySetup;
 			this.pictureBoxSample.Location = new System.Drawing.Point( 63, 1 );
 			this.pictureBoxSample.Name = "pictureBoxSample";
 			this.pictureBoxSample.Size = new System.Drawing.Size( 265, 257 );

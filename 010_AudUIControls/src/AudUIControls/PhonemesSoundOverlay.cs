@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using ZALNERO.AUD.SettingsData;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
 	public partial class PhonemesSoundOverlay : UserControl
 	{

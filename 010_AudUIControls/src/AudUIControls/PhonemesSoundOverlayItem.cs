@@ -4,7 +4,7 @@ using ZALNERO.AUD.SettingsData;
 using System.Windows.Forms;
 using System.IO;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     public partial class PhonemesSoundOverlayItem : UserControl
     {

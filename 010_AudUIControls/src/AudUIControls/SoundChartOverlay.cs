@@ -4,7 +4,7 @@ using ZALNERO.AUD.SettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 
-namespace AudUIControls
+namespace ZALNERO.AUD.AUDUIControls
 {
     public class SoundChartOverlay : IOverlay
     {

@@ -240,6 +240,12 @@ namespace ZenveNo.AudiogramSuiteAndModuleInterface
         QuickSIN=9,
         HoertechOldenburger=10,
         ToneDecay=11,
-        HughsonWestlake = 12
+        HughsonWestlake = 12,
+        Ael = 13,
+        Bekesy = 14,
+        Uml = 15,
+        Abr = 16,
+        Dpoae2 = 17,
+        AutoTymp = 18
     }
 }

@@ -1,6 +1,7 @@
 namespace ZALNERO.AUD.AUDCommon.SpeechWaveData
 {
 	using System;
+	using ZALNERO.AUD.AUDData;
 	
 	/// <summary>
 	/// SpeechState represents one word or number or senence in a wave file

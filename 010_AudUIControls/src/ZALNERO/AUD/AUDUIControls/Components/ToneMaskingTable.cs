@@ -154,10 +154,10 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                 // The four conduction dictionaries must exist before AddToneData runs, because
                 // AddTonePoint indexes them without checking.
                 maskingsValuesList.Clear();
-                maskingsValuesList.Add(ConductionTypes.Air, new Dictionary<int, Label>());
-                maskingsValuesList.Add(ConductionTypes.Bone, new Dictionary<int, Label>());
-                maskingsValuesList.Add(ConductionTypes.SoundField, new Dictionary<int, Label>());
-                maskingsValuesList.Add(ConductionTypes.InsertPhone, new Dictionary<int, Label>());
+                maskingsValuesList.Add(ConductionTypes.AC, new Dictionary<int, Label>());
+                maskingsValuesList.Add(ConductionTypes.BC, new Dictionary<int, Label>());
+                maskingsValuesList.Add(ConductionTypes.FF, new Dictionary<int, Label>());
+                maskingsValuesList.Add(ConductionTypes.IP, new Dictionary<int, Label>());
 
                 // The new set must be non-null, because its events are subscribed to without a
                 // check.
@@ -170,7 +170,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
                 foreach (ToneData toneData in value)
                 {
-                    if (toneData.Earside == earSide || toneData.Earside == EarSide.LeftAndRight)
+                    if (toneData.Earside == earSide || toneData.Earside == EarSide.Both)
                     {
                         AddToneData(toneData);
                     }
@@ -350,7 +350,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                 return;
             }
 
-            if (toneData.Earside != this.earSide && toneData.Earside != EarSide.LeftAndRight)
+            if (toneData.Earside != this.earSide && toneData.Earside != EarSide.Both)
             {
                 return;
             }
@@ -382,7 +382,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
             }
 
             // Here only an exact ear match is loaded, whereas the ToneDataSet setter also accepts
-            // LeftAndRight. The change handler is attached for every tone data regardless of ear.
+            // Both. The change handler is attached for every tone data regardless of ear.
             if (toneData.Earside == earSide)
             {
                 AddToneData(toneData);
@@ -405,7 +405,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
             // labels are dropped and the method returns without recalculating row visibility.
             if (earSide != sender.Earside)
             {
-                if (changeType != ToneDataChangeType.ChangedEarside)
+                if (changeType != ToneDataChangeType.Earside)
                 {
                     return;
                 }
@@ -424,10 +424,10 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
             switch (changeType)
             {
-                case ToneDataChangeType.PointAdded:
+                case ToneDataChangeType.Added:
                     AddTonePoint(tonePoint, sender.Conduction);
                     break;
-                case ToneDataChangeType.PointChanged:
+                case ToneDataChangeType.Changed:
                     if (tonePoint != null)
                     {
                         // int.MinValue marks a point with no masked threshold, and such a point is
@@ -456,7 +456,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         }
                     }
                     break;
-                case ToneDataChangeType.PointRemoved:
+                case ToneDataChangeType.Removed:
                     // More than one ToneData can have the same frequency but different values.
                     // In that case we need to use the next value.
                     if (tonePoint != null && maskingsValuesList[sender.Conduction].ContainsKey((int)tonePoint.Frequency))
@@ -477,7 +477,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         }
                     }
                     break;
-                case ToneDataChangeType.ChangedEarside:
+                case ToneDataChangeType.Earside:
                     AddToneData(sender);
                     break;
                 default:
@@ -501,7 +501,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                 // Minimize hides every row whatever ShownMasking holds.
                 if (!Minimize)
                 {
-                    if ((showMasking & Masking.Air) == Masking.Air)
+                    if ((showMasking & Masking.AC) == Masking.AC)
                     {
                         // With disableAutoHide set, a row shows whenever its masking flag is set,
                         // even if it holds no values. Otherwise it shows only when at least one
@@ -510,7 +510,7 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                             hideAC = false;
                         else
                         {
-                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.Air])
+                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.AC])
                             {
                                 if (controlLabel.Value.Text != "")
                                 {
@@ -521,13 +521,13 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         }
                     }
 
-                    if ((showMasking & Masking.Bone) == Masking.Bone)
+                    if ((showMasking & Masking.BC) == Masking.BC)
                     {
                         if (disableAutoHide)
                             hideBC = false;
                         else
                         {
-                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.Bone])
+                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.BC])
                             {
                                 if (controlLabel.Value.Text != "")
                                 {
@@ -538,14 +538,14 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         }
                     }
 
-                    // The sound-field row follows the FullCanal flag of Masking.
-                    if ((showMasking & Masking.FullCanal) == Masking.FullCanal)
+                    // The sound-field row follows the FF flag of Masking.
+                    if ((showMasking & Masking.FF) == Masking.FF)
                     {
                         if (disableAutoHide)
                             hideFF = false;
                         else
                         {
-                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.SoundField])
+                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.FF])
                             {
                                 if (controlLabel.Value.Text != "")
                                 {
@@ -556,13 +556,13 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                         }
                     }
 
-                    if ((showMasking & Masking.InsertPhone) == Masking.InsertPhone)
+                    if ((showMasking & Masking.IP) == Masking.IP)
                     {
                         if (disableAutoHide)
                             hideIP = false;
                         else
                         {
-                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.InsertPhone])
+                            foreach (var controlLabel in maskingsValuesList[ConductionTypes.IP])
                             {
                                 if (controlLabel.Value.Text != "")
                                 {
@@ -651,11 +651,11 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                     frequencies.AddRange(normalFrequencies);
                     break;
 
-                case FrequencyViewState.High:
+                case FrequencyViewState.HighFrequency:
                     frequencies.AddRange(highFrequencies);
                     break;
 
-                case FrequencyViewState.HighIsZoomed:
+                case FrequencyViewState.HighFrequencyZoom:
                     frequencies.AddRange(highZoomFrequencies);
                     break;
             }
@@ -723,13 +723,13 @@ namespace ZALNERO.AUD.AUDUIControls.Components
         {
             switch (conductionType)
             {
-                case ConductionTypes.Air:
+                case ConductionTypes.AC:
                     return panelAC;                    
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     return panelBC;
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     return panelFF;
-                case ConductionTypes.InsertPhone:
+                case ConductionTypes.IP:
                     return panelIP;
                 default:
                     throw new ArgumentOutOfRangeException("conductionType");
@@ -858,11 +858,11 @@ namespace ZALNERO.AUD.AUDUIControls.Components
         #region Public methods
         public void updateLablePositions(Dictionary<int, int> Positions, Boolean auto)
         {
-            // In auto mode or the High view, the positions passed in are ignored. Evenly spaced
+            // In auto mode or the HighFrequency view, the positions passed in are ignored. Evenly spaced
             // positions are built instead, starting 10 px inside panelAC. Example: panelAC.Left 52
             // and Width 348 with 19 frequencies give start 62 and jump 348 / 19 = 18, so the last
             // position is 62 + 18 × 18 = 386.
-            if (auto || frequencyViewState == FrequencyViewState.High)
+            if (auto || frequencyViewState == FrequencyViewState.HighFrequency)
             {
                 Dictionary<int, int> newPositions = new Dictionary<int, int>();
                 int margin = 10;
@@ -913,9 +913,9 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
         private void updateACPositions()
         {
-            if (maskingsValuesList.ContainsKey(ConductionTypes.Air))
+            if (maskingsValuesList.ContainsKey(ConductionTypes.AC))
             {
-                foreach (var KVP in maskingsValuesList[ConductionTypes.Air])
+                foreach (var KVP in maskingsValuesList[ConductionTypes.AC])
                 {
                     if (positions.ContainsKey(KVP.Key))
                     {
@@ -930,9 +930,9 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
         private void updateBCPositions()
         {
-            if (maskingsValuesList.ContainsKey(ConductionTypes.Bone))
+            if (maskingsValuesList.ContainsKey(ConductionTypes.BC))
             {
-                foreach (var KVP in maskingsValuesList[ConductionTypes.Bone])
+                foreach (var KVP in maskingsValuesList[ConductionTypes.BC])
                 {
                     if (positions.ContainsKey(KVP.Key))
                     {
@@ -945,9 +945,9 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
         private void updateFFPositions()
         {
-            if (maskingsValuesList.ContainsKey(ConductionTypes.SoundField))
+            if (maskingsValuesList.ContainsKey(ConductionTypes.FF))
             {
-                foreach (var KVP in maskingsValuesList[ConductionTypes.SoundField])
+                foreach (var KVP in maskingsValuesList[ConductionTypes.FF])
                 {
                     if (positions.ContainsKey(KVP.Key))
                     {
@@ -960,9 +960,9 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
         private void updateIPPositions()
         {
-            if (maskingsValuesList.ContainsKey(ConductionTypes.InsertPhone))
+            if (maskingsValuesList.ContainsKey(ConductionTypes.IP))
             {
-                foreach (var KVP in maskingsValuesList[ConductionTypes.InsertPhone])
+                foreach (var KVP in maskingsValuesList[ConductionTypes.IP])
                 {
                     if (positions.ContainsKey(KVP.Key))
                     {

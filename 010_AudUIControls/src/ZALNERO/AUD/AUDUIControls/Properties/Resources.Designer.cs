@@ -87,6 +87,13 @@ namespace ZALNERO.AUD.AUDUIControls.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap NoPhonemesSoundOverlaySetup {
+            get {
+                object obj = ResourceManager.GetObject("NoPhonemesSoundOverlaySetup", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap pause_24x24 {
             get {
                 object obj = ResourceManager.GetObject("pause_24x24", resourceCulture);
