@@ -117,6 +117,13 @@ namespace ZenveNo.PrintWizard
         }
 
         /// <summary>
+        /// Constructor, setting the name and displayName; the type is not the default.
+        /// </summary>
+        public PageElementType (string typeName, string displayText) : this(typeName, displayText, false)
+        {
+        }
+
+        /// <summary>
         /// Constructor, setting the name, displayName and default header.
         /// </summary>
         public PageElementType (string typeName, string displayText, bool def) : this()

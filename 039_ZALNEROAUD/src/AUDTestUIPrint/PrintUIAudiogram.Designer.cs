@@ -13,7 +13,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // 
             this.chart.BackColor = System.Drawing.Color.White;
             this.chart.ColorHearingLossIndexes = System.Drawing.Color.Black;
-            this.chart.CursorMode = ZALNERO.AUD.AUDCommon.Enums.CursorMode.CreateObject;
+            this.chart.CursorMode = ZALNERO.AUD.AUDCommon.Enums.CursorMode.Manual;
             this.chart.CurveKHz = null;
             this.chart.CurveShading = null;
             this.chart.CurvesInFront = false;

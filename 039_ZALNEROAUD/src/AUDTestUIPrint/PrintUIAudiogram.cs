@@ -227,12 +227,12 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			bool speech = Convert.ToBoolean(base.ElementSettings.TestTypes & AUDTestType.SpeechIntelligibility);
 			bool expandedHF = p.ToneSettings.HideUnselectedFrequencies;
 
-			List<int> frequencies = p.ToneSettings.MeasurementTypes == SubMeasurementTypes.uclAudiometri ? p.ToneSettings.ToneAudiometriUCL : p.ToneSettings.ToneAudiometriHLMCL;
+			List<int> frequencies = p.ToneSettings.MeasurementTypes == SubMeasurementTypes.UCL ? p.ToneSettings.ToneAudiometriUCL : p.ToneSettings.ToneAudiometriHLMCL;
 
 			List<double> frequencyList = new List<double>();
 			// Protocol frequency lists are used when unselected frequencies are hidden, or when
 			// the caller asks for audiometric frequencies.
-			if (expandedHF || listType == Frequencies.Audiometric)
+			if (expandedHF || listType == Frequencies.ValidTestFrequencies)
 			{
 				 // HL and HL+MICL
 				foreach (int f in frequencies)
@@ -418,9 +418,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			
 			coordinateSystem = chart.NewCoordinateSystem();
 
-			GetFrequencies(Frequencies.All, p, ref frequenciesDisplay, ref maxFrequency, ref minFrequency);
+			GetFrequencies(Frequencies.DisplayedFrequencies, p, ref frequenciesDisplay, ref maxFrequency, ref minFrequency);
 
-			coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.Left;
+			coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 			
 			int min = (int)minFrequency;
 			int max = (int)maxFrequency;
@@ -438,10 +438,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 				coordinateSystem.XAxis.AddCustomLabel(frequenciesDisplay[i], GetFrequencyLabel(frequenciesDisplay[i]), 4);
 			}
 
-			coordinateSystem.XAxis.AddGridLines(LineStyle.Solid, Color.DarkGray, frequenciesDisplay);
+			coordinateSystem.XAxis.AddGridLines(LineStyle.Continuous, Color.DarkGray, frequenciesDisplay);
 			coordinateSystem.XAxis.OrderIndex = -1;
 
-			coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.Left;
+			coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 			coordinateSystem.YAxis.Min = 124.0;
 			// The Y axis is inverted (Min 124 at the bottom, Max at the top), so better hearing is
 			// drawn higher. High-frequency charts extend to -22 dB to leave room for the extra -20
@@ -468,9 +468,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			coordinateSystem.YAxis.AddCustomLabel( 110.0, "110", 4 );
 			coordinateSystem.YAxis.AddCustomLabel( 120.0, "120", 4 );
 			if( Convert.ToBoolean( base.ElementSettings.TestTypes & AUDTestType.HighFrequency ) )
-				coordinateSystem.YAxis.AddGridLines( LineStyle.Solid, Color.DarkGray, new double[] {  -20.0, -10.0, 0.0, 10.0, 20.0, 30.0, 40.0, 50.0, 60.0, 70.0, 80.0, 90, 100, 110, 120 } );
+				coordinateSystem.YAxis.AddGridLines( LineStyle.Continuous, Color.DarkGray, new double[] {  -20.0, -10.0, 0.0, 10.0, 20.0, 30.0, 40.0, 50.0, 60.0, 70.0, 80.0, 90, 100, 110, 120 } );
 			else
-				coordinateSystem.YAxis.AddGridLines( LineStyle.Solid, Color.DarkGray, new double[] { -10.0, 0.0, 10.0, 20.0, 30.0, 40.0, 50.0, 60.0, 70.0, 80.0, 90, 100, 110, 120 } );
+				coordinateSystem.YAxis.AddGridLines( LineStyle.Continuous, Color.DarkGray, new double[] { -10.0, 0.0, 10.0, 20.0, 30.0, 40.0, 50.0, 60.0, 70.0, 80.0, 90, 100, 110, 120 } );
 
 			if( !Convert.ToBoolean( base.ElementSettings.TestTypes & AUDTestType.HighFrequency ) )
 				coordinateSystem.LockAxesAspectRatio( .30103, 20 );
@@ -827,18 +827,18 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             AudUIControls.Components.ToneMaskingTable tableLeft = toneMaskingTableLeft;
             tableRight.ShownMasking = tableLeft.ShownMasking = (ElementSettings.ShowACMaskingTable ? Masking.AC : 0) |
                                                      (ElementSettings.ShowBCMaskingTable ? Masking.BC : 0) |
-                                                     (ElementSettings.ShowFFMaskingTable ? Masking.FreeField : 0) |
+                                                     (ElementSettings.ShowFFMaskingTable ? Masking.FF : 0) |
                                                      (ElementSettings.ShowIPMaskingTable ? Masking.IP : 0);
 
             if (Convert.ToBoolean(ElementSettings.TestTypes & AUDTestType.SpeechIntelligibility))
                 toneMaskingTableRight.FrequencyViewState = toneMaskingTableLeft.FrequencyViewState =
-                    FrequencyViewState.ListenerComplete;
+                    FrequencyViewState.Normal;
             else if (Convert.ToBoolean(ElementSettings.TestTypes & AUDTestType.HighFrequency))
                 toneMaskingTableRight.FrequencyViewState = toneMaskingTableLeft.FrequencyViewState =
-                    FrequencyViewState.Audiometric;
+                    FrequencyViewState.HighFrequency;
             else
                 toneMaskingTableRight.FrequencyViewState = toneMaskingTableLeft.FrequencyViewState =
-                    FrequencyViewState.All;
+                    FrequencyViewState.Normal;
 
             toneMaskingTableLeft.EarSide = EarSide.Left;
             toneMaskingTableRight.EarSide = EarSide.Right;

@@ -16,6 +16,7 @@ using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 using Resource = ZALNERO.AUD.AUDCommon.Resource;
 using Label = ZenveNo.UI.Label;
+using AudUIControls = ZALNERO.AUD.AUDUIControls;
 using Enums = ZALNERO.AUD.AUDCommon.Enums;
 using AUDTestType = ZALNERO.AUD.AUDCommon.Enums.AUDTestType;
 using CursorMode = ZALNERO.AUD.AUDCommon.Enums.CursorMode;
@@ -102,7 +103,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // 
             this.chart.BackColor = Color.White;
             this.chart.ColorHearingLossIndexes = Color.Black;
-            this.chart.CursorMode = CursorMode.None;
+            this.chart.CursorMode = CursorMode.Undefined;
             this.chart.CurveKHz = null;
             this.chart.CurveShading = null;
             this.chart.CurvesInFront = false;
@@ -263,7 +264,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // The flags are read from ElementSettings.TestTypes, so GetFrequencies gives different
             // lists for the same protocol depending on the element's test types.
             bool highFrequencySupport = Convert.ToBoolean(ElementSettings.TestTypes & AUDTestType.EHF);
-            bool extHighFrequencySupport = Convert.ToBoolean(ElementSettings.TestTypes & AUDTestType.HF);
+            bool extHighFrequencySupport = Convert.ToBoolean(ElementSettings.TestTypes & AUDTestType.HighFrequency);
             bool hideNotTestedFrequencies = protocol.ToneSettings.HideUnselectedFrequencies;
 
             List<int> standardFrequencies;
@@ -280,7 +281,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // When untested frequencies are hidden, or the Test list is asked for, the list is
             // built from the protocol's frequencies. Otherwise the fixed chart frequencies below
             // are used.
-            if (hideNotTestedFrequencies || listType == Enums.Frequencies.Test)
+            if (hideNotTestedFrequencies || listType == Enums.Frequencies.ValidTestFrequencies)
             {
                 foreach (int frequency in standardFrequencies)
                 {
@@ -467,10 +468,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         {
             Protocol protocol = audProtocol ?? new Protocol();
             coordinateSystem = chart.NewCoordinateSystem();
-            GetFrequencies(Enums.Frequencies.Graph, protocol, ref frequenciesDisplay, ref maxFrequency, ref minFrequency);
+            GetFrequencies(Enums.Frequencies.DisplayedFrequencies, protocol, ref frequenciesDisplay, ref maxFrequency, ref minFrequency);
 
             //Setup the x axis
-            coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.Plus;
+            coordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             int xAxisMin = (int)minFrequency;
             int xAxisMax = (int)maxFrequency;
             GetMinMax(ref xAxisMin, ref xAxisMax);
@@ -488,7 +489,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             coordinateSystem.XAxis.OrderIndex = -1;
 
             //Setup the Y axis
-            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.Plus;
+            coordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             // Min is larger than Max, so the axis runs from -12 (or -22 with EHF) at the top to
             // 124 at the bottom and hearing level grows downward.
             coordinateSystem.YAxis.Min = 124;
@@ -657,7 +658,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 {
                     chart.TitleText = Properties.Resources.RightFF1;
                 }
-                else if (ElementSettings.EarSide == EarSide.Summation)
+                else if (ElementSettings.EarSide == EarSide.Both)
                 {
                     chart.TitleText = Properties.Resources.RightFF1 + " - " + Properties.Resources.LeftFF2;
                 }
@@ -804,9 +805,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 p2.Offset(-(int)sizeLeftDB.Width, -(int)(font.GetHeight() * 2) + 2);
             }
 
-            // With Summation both ears are drawn: left in blue at the right side of the chart,
+            // With Both both ears are drawn: left in blue at the right side of the chart,
             // right in red at the left side.
-            if (this.ElementSettings.EarSide == EarSide.Summation)
+            if (this.ElementSettings.EarSide == EarSide.Both)
             {
                 stringFormat.Alignment = StringAlignment.Near;
                 content.DrawString(strLeftValue, font, Brushes.Blue, new Rectangle(p2.X, p2.Y, (int)sizeLeftDB.Width, 20), stringFormat);
@@ -852,7 +853,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             SizeF sizeRightDB = content.MeasureString(strLeftValue, font);
             p2.Offset(-(int)sizeRightDB.Width, -(int)font.GetHeight());
 
-            if (this.ElementSettings.EarSide == EarSide.Summation)
+            if (this.ElementSettings.EarSide == EarSide.Both)
             {
                 stringFormat.Alignment = StringAlignment.Near;
                 content.DrawString(strLeftValue, font, Brushes.Blue, new Rectangle(p2.X, p2.Y, (int)sizeRightDB.Width, 20), stringFormat);
@@ -903,16 +904,16 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         private void UpdateMaskingTables()
         {
             // Each table and its header label become visible only when masking tables are on and
-            // the ear side matches, with Summation showing both.
-            this.toneMaskingTableRight.Visible = this.toneMaskingTableRightHeaderLabel.Visible = this.ElementSettings.ShowMaskingTable && (this.ElementSettings.EarSide == EarSide.Right || this.ElementSettings.EarSide == EarSide.Summation);
-            this.toneMaskingTableLeft.Visible = this.toneMaskingTableLeftHeaderLabel.Visible = this.ElementSettings.ShowMaskingTable && (this.ElementSettings.EarSide == EarSide.Left || this.ElementSettings.EarSide == EarSide.Summation);
+            // the ear side matches, with Both showing both.
+            this.toneMaskingTableRight.Visible = this.toneMaskingTableRightHeaderLabel.Visible = this.ElementSettings.ShowMaskingTable && (this.ElementSettings.EarSide == EarSide.Right || this.ElementSettings.EarSide == EarSide.Both);
+            this.toneMaskingTableLeft.Visible = this.toneMaskingTableLeftHeaderLabel.Visible = this.ElementSettings.ShowMaskingTable && (this.ElementSettings.EarSide == EarSide.Left || this.ElementSettings.EarSide == EarSide.Both);
             // The bit flags are combined so that only the selected masking kinds appear. With none
             // selected the result is zero.
             this.toneMaskingTableLeft.ShownMasking = this.toneMaskingTableRight.ShownMasking = (Masking)((this.ElementSettings.ShowACMaskingTable ? Masking.AC : 0) |
                     (this.ElementSettings.ShowBCMaskingTable ? Masking.BC : 0) |
                     (this.ElementSettings.ShowFFMaskingTable ? Masking.FF : 0) |
                     (this.ElementSettings.ShowIPMaskingTable ? Masking.IP : 0));
-            bool showHighFrequency = Convert.ToBoolean(this.ElementSettings.TestTypes & AUDTestType.HF);
+            bool showHighFrequency = Convert.ToBoolean(this.ElementSettings.TestTypes & AUDTestType.HighFrequency);
             bool showExtHighFrequency = Convert.ToBoolean(this.ElementSettings.TestTypes & AUDTestType.EHF);
             if (showHighFrequency)
             {
@@ -920,7 +921,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             }
             else if (showExtHighFrequency)
             {
-                toneMaskingTableRight.FrequencyViewState = toneMaskingTableLeft.FrequencyViewState = FrequencyViewState.ExtHighFrequency;
+                toneMaskingTableRight.FrequencyViewState = toneMaskingTableLeft.FrequencyViewState = FrequencyViewState.HighFrequencyZoom;
             }
             else
             {
@@ -1123,11 +1124,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             foreach (ToneData toneData in s.TestDataSet.HughsonWestlakeDataSet)
             {
                 //Add the test data and set whether or not the chart should use color
-                if (ElementSettings.EarSide == EarSide.Summation)
+                if (ElementSettings.EarSide == EarSide.Both)
                 {
                     TestDataListX.Add(toneData, inColor);
                 }
-                else if (ElementSettings.EarSide == toneData.Earside || toneData.Earside == EarSide.Summation)
+                else if (ElementSettings.EarSide == toneData.Earside || toneData.Earside == EarSide.Both)
                 {
                     TestDataListX.Add(toneData, inColor);
                 }

@@ -20,7 +20,7 @@ using ZenveNo.UI;
 namespace ZALNERO.AUD.AUDTestUIPrint
 {
     // ReSharper disable once InconsistentNaming
-    public class PrintUIMLD : PrintElementBase
+    public class PrintUIMLD : PrintElementBase, IPrintable
     {
         #region Local variables
 
@@ -405,10 +405,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             coord.XAxis.Logarithmic = false;
             coord.XAxis.LabelFormat = "0";
             coord.XAxis.UsePadding = false;
-            coord.XAxis.AddCustomLabel(1, "S0", CustomLabelType.Center);
-            coord.XAxis.AddCustomLabel(6, "Sπ", CustomLabelType.Center);
-            coord.XAxis.AddCustomLabel(11, "Nπ", CustomLabelType.Center);
-            coord.XAxis.AddGridLines(LineStyle.Solid, new double[] {1, 6, 11});
+            coord.XAxis.AddCustomLabel(1, "S0");
+            coord.XAxis.AddCustomLabel(6, "Sπ");
+            coord.XAxis.AddCustomLabel(11, "Nπ");
+            coord.XAxis.AddGridLines(LineStyle.Continuous, new double[] {1, 6, 11});
             coord.XAxis.OrderIndex = -1;
 
             //Y axis ON labels
@@ -419,21 +419,21 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             coord.YAxis.SetUnits(ZALNERO.AUD.AUDCommon.Resource.textdB, 1);
             coord.YAxis.Logarithmic = false;
             coord.YAxis.LabelFormat = "0";
-            coord.YAxis.AddCustomLabel(-10, "-10", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(0, "0", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(10, "10", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(20, "20", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(30, "30", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(40, "40", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(50, "50", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(60, "60", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(70, "70", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(80, "80", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(90, "90", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(100, "100", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(110, "110", CustomLabelType.Center);
-            coord.YAxis.AddCustomLabel(120, "120", CustomLabelType.Center);
-            coord.YAxis.AddGridLines(LineStyle.Solid, new double[] {-10, 0, 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 110, 120});
+            coord.YAxis.AddCustomLabel(-10, "-10");
+            coord.YAxis.AddCustomLabel(0, "0");
+            coord.YAxis.AddCustomLabel(10, "10");
+            coord.YAxis.AddCustomLabel(20, "20");
+            coord.YAxis.AddCustomLabel(30, "30");
+            coord.YAxis.AddCustomLabel(40, "40");
+            coord.YAxis.AddCustomLabel(50, "50");
+            coord.YAxis.AddCustomLabel(60, "60");
+            coord.YAxis.AddCustomLabel(70, "70");
+            coord.YAxis.AddCustomLabel(80, "80");
+            coord.YAxis.AddCustomLabel(90, "90");
+            coord.YAxis.AddCustomLabel(100, "100");
+            coord.YAxis.AddCustomLabel(110, "110");
+            coord.YAxis.AddCustomLabel(120, "120");
+            coord.YAxis.AddGridLines(LineStyle.Continuous, new double[] {-10, 0, 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 110, 120});
         }
 
         protected void Print(Graphics content, Rectangle rect, bool designMode)

@@ -27,7 +27,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
     /// QuickSin print UUT
     /// </summary>
     // ReSharper disable once InconsistentNaming
-    public class PrintUIQuickSin : PrintElementBase
+    public class PrintUIQuickSin : PrintElementBase, IPrintable
     {
         #region Local variables
 

@@ -13,7 +13,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 	/// <summary>
 	/// IPrintable user control used to display a XAML report or HTML.
 	/// </summary>
-	public class PrintUIReport : PrintElementBase
+	public class PrintUIReport : PrintElementBase, ZenveNo.PrintWizard.IPrintable
 	{
 		/// <summary>
 		/// These names are matched in the PrintType setter and must equal the names given to the

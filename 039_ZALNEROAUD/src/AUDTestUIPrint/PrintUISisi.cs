@@ -16,7 +16,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 	/// A print element showing the SISI table for the first session's test data, which can be
 	/// rotated, bordered or text-formatted.
 	/// </summary>
-	public class PrintUISISI : PrintElementBase
+	public class PrintUISISI : PrintElementBase, IPrintable
 	{
 		private const string defaultType = "default";
 		private const string formatText = "FormatText";

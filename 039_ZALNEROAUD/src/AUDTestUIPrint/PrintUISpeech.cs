@@ -9,12 +9,10 @@ using ZenveNo.DatabaseInterface;
 using ZALNERO.AUD.AUDData;
 using ZALNERO.AUD.SettingsData;
 using ZALNERO.AUD.TestUI;
-using ZALNERO.AUD.TestUI.UI;
 using ZALNERO.AUD.AUDTestUIPrint.Properties;
 using ZenveNo.PrintWizard;
 
 
-using Uti = ZALNERO.AUD.AUDCommon.Utilities;
 using AUDRes = ZALNERO.AUD.AUDCommon.Resource;
 
 namespace ZALNERO.AUD.AUDTestUIPrint
@@ -106,7 +104,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // The base setter is used directly because the overridden setter treats names as
             // commands and ignores "default".
             base.PrintType = GetPrintTypes[0];
-            ElementSettings.TestTypes = AUDCommon.Enums.AUDTestType.Speech;
+            ElementSettings.TestTypes = AUDCommon.Enums.AUDTestType.SpeechIntelligibility;
         }
 
         public PrintUISpeech(IEnumerable<ISession> currentSessions)
@@ -281,13 +279,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             List<double> frequencylistL = new List<double>();
             // These are bit tests on the selected test types. Any overlap with the flag counts as
             // true.
-            bool highFreqLine = Convert.ToBoolean(ElementSettings.TestTypes & AUDCommon.Enums.AUDTestType.HighFrequencyAudiometry);
-            bool ext_Hfa = Convert.ToBoolean(ElementSettings.TestTypes & AUDCommon.Enums.AUDTestType.HighFrequencyAudiometry_Ext);
+            bool highFreqLine = Convert.ToBoolean(ElementSettings.TestTypes & AUDCommon.Enums.AUDTestType.HighFrequency);
+            bool ext_Hfa = Convert.ToBoolean(ElementSettings.TestTypes & AUDCommon.Enums.AUDTestType.EHF);
             //
             // Don't empty it here. Can be used by left and right.
             //
 
-            if (hide || listType == AUDCommon.Enums.Frequencies.Audiometry)
+            if (hide || listType == AUDCommon.Enums.Frequencies.ValidTestFrequencies)
             {
                 foreach (int f in freqList)
                 {
@@ -462,11 +460,12 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         private void GetSRTValue(ref double ph, ref double mu, TestData d)
         {
-            // Phone and Phonemonitor share the phone norm curves, and FF uses the free-field ones.
+            // AC and IP (phones and insert phones) share the phone norm curves, and FF uses the
+            // free-field ones.
             // For any other conduction, or when a curve is missing, the value passed in is left
             // unchanged.
-            if (((SpeechData)d).Conduction == ConductionTypes.Phone ||
-                ((SpeechData)d).Conduction == ConductionTypes.Phonemonitor)
+            if (((SpeechData)d).Conduction == ConductionTypes.AC ||
+                ((SpeechData)d).Conduction == ConductionTypes.IP)
             {
                 if (singleNormCurvePhone != null)
                 {
@@ -540,8 +539,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // Both coordinate systems use the same aspect lock and the same X range. This keeps
             // their grids on top of each other.
             coordinateSystemSpeech1.LockAxesAspectRatio(1.0, 2.0);
-            coordinateSystemSpeech1.XAxis.UnitTextPosition = UnitTextPlacement.CenterInside;
-            coordinateSystemSpeech1.YAxis.UnitTextPosition = UnitTextPlacement.CenterInside;
+            coordinateSystemSpeech1.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
+            coordinateSystemSpeech1.YAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
 
             #region XAxis
 
@@ -582,7 +581,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             yaxis.Min = -2;
             yaxis.Max = 102;
             yaxis.Logarithmic = false;
-            yaxis.AxisPlacement = Placement.Min;
+            yaxis.AxisPlacement = Placement.Left;
 
             yaxis.AddCustomLabel(0, "0", 1);
             yaxis.AddCustomLabel(10, "10", 1);
@@ -603,8 +602,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
             coordinateSystemSpeech2 = chart.NewCoordinateSystem();
             coordinateSystemSpeech2.LockAxesAspectRatio(1.0, 2.0);
-            coordinateSystemSpeech2.XAxis.UnitTextPosition = UnitTextPlacement.CenterInside;
-            coordinateSystemSpeech2.YAxis.UnitTextPosition = UnitTextPlacement.CenterInside;
+            coordinateSystemSpeech2.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
+            coordinateSystemSpeech2.YAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
 
             Axis xaxis1 = coordinateSystemSpeech2.XAxis;
             xaxis1.Min = -11;
@@ -623,7 +622,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             yaxis1.Min = 102;
             yaxis1.Max = -2;
             yaxis1.Logarithmic = false;
-            yaxis1.AxisPlacement = Placement.Max;
+            yaxis1.AxisPlacement = Placement.Right;
             yaxis1.OrderIndex = -2;
 
 
@@ -719,8 +718,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         private void PopulatePhoneNormCurves()
         {
             // If speech does not include any phone curves, no need to draw the standard curves. 
-            if (DoesDataInclude(ConductionTypes.Phone) == false &&
-                DoesDataInclude(ConductionTypes.Phonemonitor) == false)
+            if (DoesDataInclude(ConductionTypes.AC) == false &&
+                DoesDataInclude(ConductionTypes.IP) == false)
             {
                 return;
             }
@@ -767,10 +766,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 // The data lists are replaced while the curves are off the chart, then added again
                 // and told their data changed, so the new points get drawn.
                 multiNormCurvePhone.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.Phone,
-                             AUDCommon.Enums.WaveSpeechSyllabicTypes.Multisyllabic);
+                             AUDCommon.Enums.WaveSpeechSyllabicTypes.Multi);
 
                 singleNormCurvePhone.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.Phone,
-                          AUDCommon.Enums.WaveSpeechSyllabicTypes.SingleSyllabic);
+                          AUDCommon.Enums.WaveSpeechSyllabicTypes.Single);
 
 
                 chart.AddCurve(singleNormCurvePhone);
@@ -797,7 +796,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     singleSyllabicMarkerPhone.Position = (singleNormCurvePhone.DataList[singleNormCurvePhone.DataList.Count - 1]);
                     singleSyllabicMarkerPhone.Text = AUDRes.textSingleSyllabicPhone;
                     singleSyllabicMarkerPhone.TextColor = Color.Black;
-                    singleSyllabicMarkerPhone.TextBoxStyle = TextBoxStyle.None;
+                    singleSyllabicMarkerPhone.TextBoxStyle = TextBoxStyle.NoBox;
 
                     chart.AddMarker(singleSyllabicMarkerPhone);
                 }
@@ -828,7 +827,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     multiSyllabicMarkerPhone.Position = new XYPoint(multiNormCurvePhone.DataList[multiNormCurvePhone.DataList.Count - 1].X - textXYSize.Width, multiNormCurvePhone.DataList[multiNormCurvePhone.DataList.Count - 1].Y);
                     multiSyllabicMarkerPhone.Text = AUDRes.textMultiSyllabicPhone;
                     multiSyllabicMarkerPhone.TextColor = Color.Black;
-                    multiSyllabicMarkerPhone.TextBoxStyle = TextBoxStyle.None;
+                    multiSyllabicMarkerPhone.TextBoxStyle = TextBoxStyle.NoBox;
                     chart.AddMarker(multiSyllabicMarkerPhone);
                 }
                 else
@@ -880,11 +879,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 chart.RemoveCurve(singleNormCurveFF);
                 chart.RemoveCurve(multiNormCurveFF);
 
-                multiNormCurveFF.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.FreeField,
-                     AUDCommon.Enums.WaveSpeechSyllabicTypes.Multisyllabic);
+                multiNormCurveFF.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.FF,
+                     AUDCommon.Enums.WaveSpeechSyllabicTypes.Multi);
 
-                singleNormCurveFF.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.FreeField,
-                          AUDCommon.Enums.WaveSpeechSyllabicTypes.SingleSyllabic);
+                singleNormCurveFF.DataList = audProtocol.SpeechSettings.GetNormValues(AUDCommon.Enums.NormType.FF,
+                          AUDCommon.Enums.WaveSpeechSyllabicTypes.Single);
 
 
                 chart.AddCurve(singleNormCurveFF);
@@ -922,7 +921,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     singleSyllabicMarkerFF.Position = new XYPoint(singleNormCurveFF.DataList[0].X + textXYSize.Width, singleNormCurveFF.DataList[0].Y);
                     singleSyllabicMarkerFF.Text = AUDRes.textSingleSyllabicFF;
                     singleSyllabicMarkerFF.TextColor = Color.Black;
-                    singleSyllabicMarkerFF.TextBoxStyle = TextBoxStyle.None;
+                    singleSyllabicMarkerFF.TextBoxStyle = TextBoxStyle.NoBox;
                     singleSyllabicMarkerFF.TextAlignment = ContentAlignment.BottomRight;
 
                     chart.AddMarker(singleSyllabicMarkerFF);
@@ -946,7 +945,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     multiSyllabicMarkerFF.Position = (multiNormCurveFF.DataList[0]);
                     multiSyllabicMarkerFF.Text = AUDRes.textMultiSyllabicFF;
                     multiSyllabicMarkerFF.TextColor = Color.Black;
-                    multiSyllabicMarkerFF.TextBoxStyle = TextBoxStyle.None;
+                    multiSyllabicMarkerFF.TextBoxStyle = TextBoxStyle.NoBox;
                     multiSyllabicMarkerFF.TextAlignment = ContentAlignment.BottomRight;
 
                     chart.AddMarker(multiSyllabicMarkerFF);

@@ -12,7 +12,6 @@ using ZenveNo.AudiogramSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 
 using ZALNERO.AUD.AUDData;
-using ZALNERO.AUD.AUDProtocol;
 using ZALNERO.AUD.AUDTestUIPrint.Properties;
 
 namespace ZALNERO.AUD.AUDTestUIPrint
@@ -270,7 +269,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 // This filter is repeated in the second loop and both copies must stay identical.
                 // The first sizes the array and the second fills it, so any difference leaves null
                 // cells or writes past the end.
-                if (((data.Measurementtype == SpeechMeasurementTypes.WRxMeasurement) || (data.Measurementtype == SpeechMeasurementTypes.UCLPlusBone) || (data.Measurementtype == SpeechMeasurementTypes.UCL)) && ((data.SubMeasurementType != SubMeasurementTypes.WorkingUCL) && (data.SubMeasurementType != SubMeasurementTypes.WorkingUCLPlusBone)))
+                if (((data.Measurementtype == SpeechMeasurementTypes.WR1) || (data.Measurementtype == SpeechMeasurementTypes.WR2) || (data.Measurementtype == SpeechMeasurementTypes.WR3)) && ((data.SubMeasurementType != SubMeasurementTypes.TT) && (data.SubMeasurementType != SubMeasurementTypes.TT)))
                 {
                     count++;
                 }
@@ -288,7 +287,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             foreach (SpeechData data in TestDataList)
             {
                 //Test data has data
-                if (((data.Measurementtype == SpeechMeasurementTypes.WRxMeasurement) || (data.Measurementtype == SpeechMeasurementTypes.UCLPlusBone) || (data.Measurementtype == SpeechMeasurementTypes.UCL)) && ((data.SubMeasurementType != SubMeasurementTypes.WorkingUCL) && (data.SubMeasurementType != SubMeasurementTypes.WorkingUCLPlusBone)))
+                if (((data.Measurementtype == SpeechMeasurementTypes.WR1) || (data.Measurementtype == SpeechMeasurementTypes.WR2) || (data.Measurementtype == SpeechMeasurementTypes.WR3)) && ((data.SubMeasurementType != SubMeasurementTypes.TT) && (data.SubMeasurementType != SubMeasurementTypes.TT)))
                 {
                     //set the pta to the right and left ports
                     if (rightPTA == double.MinValue && data.EarSide == EarSide.Right)
@@ -315,17 +314,17 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                             intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
                         }
 
-                        else if (curve.Status == ThresholdStatus.NoResponse)
+                        else if (curve.Status == ThresholdStatus.NoReaction)
                         {
                             intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textNoResponse;
                         }
-                        else if(curve.Status == ThresholdStatus.NotRecorded)
+                        else if(curve.Status == ThresholdStatus.DidNotTest)
                         {
                             intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
                         }
 
                         //If the test was Bin are we need to display more then 1 value so we just modify the string
-                        if (data.EarSide == EarSide.Binaural)
+                        if (data.EarSide == EarSide.Both)
                         {
                             intensity = curve.IntensityCh1 + " | " + curve.IntensityCh2;
                         }
@@ -334,7 +333,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         string masking = (curve.IntensityMasked != Double.MinValue && curve.Status != ThresholdStatus.CouldNotTest) ? curve.IntensityMasked.ToString() : "";
 
                         //Test was Binaural since there was two ports the one in the sheep isnt blank
-                        if (data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                        if (data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         {
                             //If channel one is in the right port then we switch the numbers or else is the right way around
                             if (data.EarSideInCh1 == EarSide.Right)
@@ -430,7 +429,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         }
 
                         //display score of masking
-                        string aaided = (curve.Status != ThresholdStatus.CouldNotTest && curve.Status != ThresholdStatus.NoResponse) ? curve.Score.ToString() : "";
+                        string aaided = (curve.Status != ThresholdStatus.CouldNotTest && curve.Status != ThresholdStatus.NoReaction) ? curve.Score.ToString() : "";
 
                         //assign all the strings to the table
                         table[2 + 7 * index] = intensity;
@@ -442,19 +441,19 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     string tableS = "";
 
                     //there was only one aid on right port
-                    if (data.THCondition == THCondidtion.Aided && data.EarSide != EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition == THCondidtion.Aided && data.EarSide != EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "X";
                     
                     //there was only one aid on right and left ports
-                    if (data.THCondition == THCondidtion.Aided && data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition == THCondidtion.Aided && data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "XY";
 
                     //there was an aid on left port
-                    if (data.THCondition != THCondidtion.Aided && data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition != THCondidtion.Aided && data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "Y";
 
                     //this is used when the test was bin and had 2 aids
-                    if (data.Ch2EarSide != (EarSide)(-1))
+                    if (data.Ch2EarSide != (Ch2EarSide)(-1))
                         tableS = "Z";
 
                     //Assing the string to the table
@@ -524,7 +523,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         string intensity = curve.Intensity.ToString();
 
                         //Test was Binaural since there was two ports the one in the sheet isnt blank
-                        if (data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                        if (data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         {
                             //If channel one is in the right port then we switch the numbers or else is the right way around
                             if (data.EarSideInCh1 == EarSide.Right)
@@ -611,7 +610,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         {
                             intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
                         }
-                        else if (curve.Status == ThresholdStatus.NoResponse)
+                        else if (curve.Status == ThresholdStatus.NoReaction)
                         {
                             intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textNoResponse;
                         }
@@ -633,19 +632,19 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     string tableS = "";
 
                     //there was only one aid on right port
-                    if (data.THCondition == THCondidtion.Aided && data.EarSide != EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition == THCondidtion.Aided && data.EarSide != EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "X";
 
                     //there was only one aid on right and left ports
-                    if (data.THCondition == THCondidtion.Aided && data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition == THCondidtion.Aided && data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "XY";
 
                     //there was an aid on left port
-                    if (data.THCondition != THCondidtion.Aided && data.EarSide == EarSide.Binaural && data.Ch2EarSide == (EarSide)(-1))
+                    if (data.THCondition != THCondidtion.Aided && data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
                         tableS = "Y";
 
                     //this is used when the test was bin and had 2 aids
-                    if (data.Ch2EarSide != (EarSide)(-1))
+                    if (data.Ch2EarSide != (Ch2EarSide)(-1))
                         tableS = "Z";
 
                     //Assing the string to the table
@@ -740,15 +739,15 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             //Specifies at which port the test was conducted.
             switch (conductionType)
             {
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     answer = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.Bone;
                     break;
 
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     answer = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.FF;
                     break;
                 
-                case ConductionTypes.Insert:
+                case ConductionTypes.IP:
                     answer = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.Insert;
                     break;
             }
@@ -760,11 +759,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             string prefixLR = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.Left_Right;
 
             if (earSide == EarSide.Left)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Right + "" : prefixL;
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Right + "" : prefixL;
             else if (earSide == EarSide.Right)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "" : prefixR;
-            else if (earSide == EarSide.Binaural)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "" : prefixR;
+            else if (earSide == EarSide.Both)
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
 
             if (type == UI.SpeechTableWR.DisplayMode.US)
                 answer = PrintUISpeechTable.ReplaceTransducerText(answer);
@@ -792,13 +791,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 case ConductionTypes.AC:
                     text1 = Properties.Resources.AC;
                     break;
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     text1 = answer = Properties.Resources.Bone;
                     break;
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     text1 = answer = Properties.Resources.FF;
                     break;
-                case ConductionTypes.Insert:
+                case ConductionTypes.IP:
                     text1 = answer = Properties.Resources.Insert; 
                     break;
             }
@@ -808,13 +807,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 case ConductionTypes.AC:
                     text2 = Properties.Resources.AC;
                     break;
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     text2 = Properties.Resources.Bone;
                     break;
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     text2 = Properties.Resources.FF;
                     break;
-                case ConductionTypes.Insert:
+                case ConductionTypes.IP:
                     text2 = Properties.Resources.Insert;
                     break;
             }
@@ -826,14 +825,14 @@ namespace ZALNERO.AUD.AUDTestUIPrint
            // For sound field the ear is written as the integer value of EarSide instead of a word.
            // Left takes the value of Right, and Right takes the value of Left.
            if (earSide == EarSide.Left)
-               answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Right + "" : prefixL;
+               answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Right + "" : prefixL;
            else if (earSide == EarSide.Right)
-               answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "" : prefixR;
-           else if (earSide == EarSide.Binaural)
-               answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
+               answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "" : prefixR;
+           else if (earSide == EarSide.Both)
+               answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
 
             //We need to check if we should print it like this number+/number... OR the normal Invariano
-           if (data.Ch2EarSide != (EarSide)(-1))
+           if (data.Ch2EarSide != (Ch2EarSide)(-1))
            {
                if (data.EarSideInCh1 == EarSide.Right)
                {
@@ -871,13 +870,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 case ConductionTypes.AC:
                     text1 = Properties.Resources.AC;
                     break;
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     text1 = answer = Properties.Resources.Bone;
                     break;
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     text1 = answer = Properties.Resources.FF;
                     break;
-                case ConductionTypes.Insert:
+                case ConductionTypes.IP:
                     text1 = answer = Properties.Resources.Insert;
                     break;
             }
@@ -887,13 +886,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 case ConductionTypes.AC:
                     text2 = Properties.Resources.AC;
                     break;
-                case ConductionTypes.Bone:
+                case ConductionTypes.BC:
                     text2 = Properties.Resources.Bone;
                     break;
-                case ConductionTypes.SoundField:
+                case ConductionTypes.FF:
                     text2 = Properties.Resources.FF;
                     break;
-                case ConductionTypes.Insert:
+                case ConductionTypes.IP:
                     text2 = Properties.Resources.Insert;
                     break;
             }
@@ -903,11 +902,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             string prefixLR = Properties.Resources.Left_Right;
 
             if (earSide == EarSide.Left)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Right + "" : prefixL;
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Right + "" : prefixL;
             else if (earSide == EarSide.Right)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "" : prefixR;
-            else if (earSide == EarSide.Binaural)
-                answer += (conductionType == ConductionTypes.SoundField) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "" : prefixR;
+            else if (earSide == EarSide.Both)
+                answer += (conductionType == ConductionTypes.FF) ? (int)EarSide.Left + "+" + (int)EarSide.Right : prefixLR;
 
             string plus1;
             string plus2;
@@ -915,7 +914,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // For two-channel rows each line is built the same way as the intensity cell, but it
             // is joined with "|" without spaces. It also ends with " - " and the Left resource on
             // the first line and the Right resource on the second.
-            if (data.Ch2EarSide != (EarSide)(-1))
+            if (data.Ch2EarSide != (Ch2EarSide)(-1))
             {
                 plus1 = "";
                 plus2 = "";

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZALNERO.AUD.AUDData.Logic;
 
 namespace ZALNERO.AUD.AUDTestUIPrint
 {

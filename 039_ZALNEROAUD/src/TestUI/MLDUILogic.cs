@@ -172,15 +172,15 @@ namespace ZALNERO.AUD.TestUI
         {
             switch (lineTypes)
             {
-                case LineTypes.noLine:
-                    return LineStyle.NoLine;
-                case LineTypes.Normal:
-                    return LineStyle.Standard;
+                case LineTypes.None:
+                    return LineStyle.None;
+                case LineTypes.Solid:
+                    return LineStyle.Continuous;
                 case LineTypes.Dotted:
                     return LineStyle.Dotted;
                 default:
                     // Any unrecognised line type draws no line.
-                    return LineStyle.NoLine;
+                    return LineStyle.None;
             }
         }
 
@@ -204,15 +204,15 @@ namespace ZALNERO.AUD.TestUI
             {
                 // The x position is passed in the intensity slot and the threshold, truncated to
                 // int, in the score slot; the loop below reads them back as x and y.
-                lowerPointList.Add(new SpeechPoint(1d, double.MinValue, (int)data.S0Threshold, int.MinValue, ThresholdStatus.Normal));
+                lowerPointList.Add(new SpeechPoint(1d, double.MinValue, (int)data.S0Threshold, int.MinValue, ThresholdStatus.Heard));
             }
             if (data.SPiThreshold != double.MinValue)
             {
-                lowerPointList.Add(new SpeechPoint(6d, double.MinValue, (int)data.SPiThreshold, int.MinValue, ThresholdStatus.Normal));
+                lowerPointList.Add(new SpeechPoint(6d, double.MinValue, (int)data.SPiThreshold, int.MinValue, ThresholdStatus.Heard));
             }
             if (data.NPiThreshold != double.MinValue)
             {
-                lowerPointList.Add(new SpeechPoint(11d, double.MinValue, (int)data.NPiThreshold, int.MinValue, ThresholdStatus.Normal));
+                lowerPointList.Add(new SpeechPoint(11d, double.MinValue, (int)data.NPiThreshold, int.MinValue, ThresholdStatus.Heard));
             }
             foreach (SpeechPoint lowerData in lowerPointList)
             {
@@ -270,8 +270,8 @@ namespace ZALNERO.AUD.TestUI
         }
 
         /// <summary>
-        /// A segment is drawn only when neither the current nor the previous point has a NoResponse
-        /// status; both masked branches apply the same rule. Points built here are always Normal,
+        /// A segment is drawn only when neither the current nor the previous point has a NoReaction
+        /// status; both masked branches apply the same rule. Points built here are always Heard,
         /// so within this class it returns true.
         /// </summary>
         private static bool IsLineAllowed(SpeechPoint currentPt, SpeechPoint lastPt)
@@ -285,14 +285,14 @@ namespace ZALNERO.AUD.TestUI
             ThresholdStatus last = lastPt.Status;
             if (currentPt.HasMaskedThreshold)
             {
-                if (currentPt.Status != ThresholdStatus.NoResponse && last != ThresholdStatus.NoResponse)
+                if (currentPt.Status != ThresholdStatus.NoReaction && last != ThresholdStatus.NoReaction)
                 {
                     return true;
                 }
             }
             else
             {
-                if (currentPt.Status != ThresholdStatus.NoResponse && last != ThresholdStatus.NoResponse)
+                if (currentPt.Status != ThresholdStatus.NoReaction && last != ThresholdStatus.NoReaction)
                 {
                     return true;
                 }

@@ -5,7 +5,7 @@ namespace ZALNERO.AUD.TestUI
 {
 	/// <summary>
 	/// A fixed description of an MLD threshold: both ears, BC, unaided, heard, masked and
-	/// BSA-masked, free field. The speech type is Invalid, and the properties have no setters, so
+	/// BSA-masked, HL. The speech type is Undefined, and the properties have no setters, so
 	/// it cannot change.
 	/// </summary>
 	public class MldThresholdInformation : ZenveNo.GeneralSuiteAndModuleInterface.IThresholdInfo
@@ -19,7 +19,7 @@ namespace ZALNERO.AUD.TestUI
 
 		public EarSide EarSide
 		{
-			get { return EarSide.BE; }
+			get { return EarSide.Both; }
 		}
 
 		public ConductionTypes Conduction
@@ -48,12 +48,12 @@ namespace ZALNERO.AUD.TestUI
         }
 
         public SpeechMeasurementTypes SpeechMeasurementType {
-            get { return SpeechMeasurementTypes.Invalid; }
+            get { return SpeechMeasurementTypes.Undefined; }
         }
 
 		public SubMeasurementTypes SubMeasurementType
 		{
-			get { return SubMeasurementTypes.FreeField; }
+			get { return SubMeasurementTypes.HL; }
 		}
 
 		#endregion

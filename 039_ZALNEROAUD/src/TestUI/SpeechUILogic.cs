@@ -69,7 +69,7 @@ namespace ZALNERO.AUD.TestUI
             {
                 try
                 {
-                    string file = PathSingleton.Instance.Path + "\\Aud\\notoffsetbc2.txt";
+                    string file = ZALNERO.VO.Common.PathSingleton.Instance.Path + "\\Aud\\notoffsetbc2.txt";
                 
                     if(File.Exists(file))
                     {
@@ -90,7 +90,7 @@ namespace ZALNERO.AUD.TestUI
                 try
                 {
                     // Flag file present: SRT measurements are not drawn in the graph.
-                    string file = PathSingleton.Instance.Path + "\\Aud\\disablesrtingraph.txt";
+                    string file = ZALNERO.VO.Common.PathSingleton.Instance.Path + "\\Aud\\disablesrtingraph.txt";
 
                     if (File.Exists(file))
                     {
@@ -220,11 +220,11 @@ namespace ZALNERO.AUD.TestUI
                         // avoid looking one step past end of data
                         break;
                     }
-                    // Only the first adjacent pair of Normal points whose scores straddle 50% is
+                    // Only the first adjacent pair of Heard points whose scores straddle 50% is
                     // used, whether the scores are rising or falling. For example, a pair of 30%
                     // at 40 dB and 70% at 50 dB gives 45 dB on a straight line. If no pair
                     // qualifies, srt stays at double.MinValue and no label is set.
-                    if (data.Curve.ToList()[i].Status == ThresholdStatus.Normal && data.Curve.ToList()[i + 1].Status == ThresholdStatus.Normal)
+                    if (data.Curve.ToList()[i].Status == ThresholdStatus.Heard && data.Curve.ToList()[i + 1].Status == ThresholdStatus.Heard)
                     {
                         if (data.Curve.ToList()[i].Score <= 50 && data.Curve.ToList()[i + 1].Score >= 50)
                         {
@@ -249,7 +249,7 @@ namespace ZALNERO.AUD.TestUI
                     }
                 }
                 // A label is only placed when a crossing was found and the syllabic type is known.
-                if (srt != double.MinValue && data.SyllabicType != Syllabic.Undefined)
+                if (srt != double.MinValue && data.SyllabicType != Syllabic.Unknown)
                 {
                     // The curve segment is matched by the intensities of the two bracketing
                     // points.
@@ -257,7 +257,7 @@ namespace ZALNERO.AUD.TestUI
 
                     l.TextMarkerVisible = showSRTMarker;
 
-                    if (data.SyllabicType == Syllabic.Bi)
+                    if (data.SyllabicType == Syllabic.MultiSyllabic)
                     {
                         // int.MinValue means no norm value was set. The label is hidden instead of
                         // showing an offset from the sentinel.
@@ -285,7 +285,7 @@ namespace ZALNERO.AUD.TestUI
                         }
                     }
                     l.CurveTextMarker.TextAlignment = ContentAlignment.MiddleCenter;
-                    l.CurveTextMarker.TextBoxStyle = TextBoxStyle.Borderless;
+                    l.CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
                     // Automatic placement is turned off so that the stored or default position
                     // below is kept.
                     l.CurveTextMarker.AutoMarkerStartPosition = false;
@@ -393,12 +393,12 @@ namespace ZALNERO.AUD.TestUI
         {
             switch (lineTypes)
             {
-                case LineTypes.Solid: return ZenveNo.IaGraph.LineStyle.Solid;
-                case LineTypes.Dash: return ZenveNo.IaGraph.LineStyle.Dash;
-                case LineTypes.Dot: return ZenveNo.IaGraph.LineStyle.Dot;
+                case LineTypes.Solid: return ZenveNo.IaGraph.LineStyle.Continuous;
+                case LineTypes.Dashed: return ZenveNo.IaGraph.LineStyle.Dashed;
+                case LineTypes.Dotted: return ZenveNo.IaGraph.LineStyle.Dotted;
                 // None, and any unknown value, falls back to Solid.
                 case LineTypes.None:
-                default: return ZenveNo.IaGraph.LineStyle.Solid;
+                default: return ZenveNo.IaGraph.LineStyle.Continuous;
             }
         }
 
@@ -534,7 +534,7 @@ namespace ZALNERO.AUD.TestUI
                 // Bone conduction symbols are aligned to the right for the right ear and to the
                 // left otherwise, so they sit beside the point instead of on it. The
                 // notoffsetbc2.txt flag turns this off.
-                if (data.Conduction == ConductionTypes.BoneConduction)
+                if (data.Conduction == ConductionTypes.BC)
                 {
                     if (bNotOffsetBC == false)
                     {
@@ -619,7 +619,7 @@ namespace ZALNERO.AUD.TestUI
         {
            private readonly TestType testtype = TestType.Undefined;
            private readonly EarSide earside;
-           private readonly ConductionTypes conduction = ConductionTypes.Undefined;
+           private readonly ConductionTypes conduction = ConductionTypes.None;
            private readonly SpeechMeasurementTypes speechmeasurementtype = SpeechMeasurementTypes.Undefined;
            private readonly SubMeasurementTypes measurementsubtype = SubMeasurementTypes.Undefined;
            private readonly THCondidtion conditionAided = THCondidtion.Undefined;
@@ -632,10 +632,10 @@ namespace ZALNERO.AUD.TestUI
                 earside = td.EarSide;
                 conduction = td.Conduction;
                 speechmeasurementtype = td.Measurementtype;
-                // SRT is reported as PB, so SRT points get the same symbol as PB points.
+                // SRT is reported as WR1, so SRT points get the same symbol as WR1 points.
                 if(speechmeasurementtype == SpeechMeasurementTypes.SRT)
                 {
-                    speechmeasurementtype = SpeechMeasurementTypes.PB;
+                    speechmeasurementtype = SpeechMeasurementTypes.WR1;
                 }
                 measurementsubtype = td.SubMeasurementType;
                 conditionAided = td.THCondition;

@@ -204,17 +204,17 @@ namespace ZALNERO.AUD.TestUI
     {
       switch (signalMode)
       {
-        case MLDSignal.MLDUnmodified:
+        case MLDSignal.S0_N0:
           titleLeft.Text = "L S0-N0";
           titleRight.Text = "R S0-N0";
           break;
 
-        case MLDSignal.MLDToneModified:
+        case MLDSignal.Spi_N0:
           titleLeft.Text = "Sπ-N0";
           titleRight.Text = "S0-N0";
           break;
 
-        case MLDSignal.MLDNoiseModified:
+        case MLDSignal.S0_Npi:
           titleLeft.Text = "L S0-N0";
           titleRight.Text = "R S0-Nπ";
           break;
@@ -231,11 +231,11 @@ namespace ZALNERO.AUD.TestUI
       if (mldDifferenceValue > double.MinValue)
         switch (mldDifference)
         {
-          case MLDDifference.MLD1:
+          case MLDDifference.S0_N_pi:
             SubTitleSmall.Text = "S0-Nπ: " + mldDifferenceValue + Resource.textdB;
             break;
 
-          case MLDDifference.MLD2:
+          case MLDDifference.S0_S_pi:
             SubTitleSmall.Text = "S0-Sπ: " + mldDifferenceValue + Resource.textdB;
             break;
         }

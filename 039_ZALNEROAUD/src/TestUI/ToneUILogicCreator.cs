@@ -19,7 +19,7 @@ namespace ZALNERO.AUD.TestUI
     /// </summary>
     public static ToneUILogic Create(ToneData toneData, CoordinateSystem coord, AUDChart c, bool AsColored, bool useBSA, bool OffSetBC)
     {
-      if (useBSA && toneData.Conduction != ConductionTypes.Air)
+      if (useBSA && toneData.Conduction != ConductionTypes.AC)
       {
         return new ToneUILogicBSA(toneData, coord, c, AsColored, OffSetBC);
       }
@@ -34,7 +34,7 @@ namespace ZALNERO.AUD.TestUI
     /// </summary>
     public static ToneUILogic Create(ToneData toneData, CoordinateSystem coord, AUDChart c, bool AsColored, bool useBSA, int dpi, bool OffSetBC)
     {
-      if (useBSA && toneData.Conduction != ConductionTypes.Air)
+      if (useBSA && toneData.Conduction != ConductionTypes.AC)
       {
         return new ToneUILogicBSA(toneData, coord, c, AsColored, OffSetBC);
       }

@@ -14,7 +14,7 @@ namespace ZALNERO.AUD.TestUI
     {
         EarSide earside;
         TestType testtype = TestType.Undefined;
-        ConductionTypes conduction = ConductionTypes.Inherit;
+        ConductionTypes conduction = ConductionTypes.None;
         SubMeasurementTypes measurement = SubMeasurementTypes.Undefined;
         THCondidtion conditionAided = THCondidtion.Undefined;
         ThresholdStatus status = ThresholdStatus.Undefined;
@@ -25,34 +25,34 @@ namespace ZALNERO.AUD.TestUI
         public WeberThresholdInformation(WeberData td, WeberPoint tp)
         {
             testtype = td.TestType;
-            conduction = ConductionTypes.Air;
-            measurement = SubMeasurementTypes.Weber;
+            conduction = ConductionTypes.AC;
+            measurement = SubMeasurementTypes.HL;
 
             // Only these five Weber statuses are mapped. Any other status leaves the ear side at
             // its default, and the aided condition and heard status as Undefined.
             switch (tp.Status)
             {
-                case ThresholdStatus.WeberCenter:
-                        earside = EarSide.Binaural;
+                case ThresholdStatus.HeardCenter:
+                        earside = EarSide.Both;
                         conditionAided = THCondidtion.Unaided;
-                        status = ThresholdStatus.WeberCenter;
+                        status = ThresholdStatus.HeardCenter;
                         break;
-                case ThresholdStatus.WeberLeft:
-                        earside = EarSide.Binaural;
+                case ThresholdStatus.HeardLeft:
+                        earside = EarSide.Both;
                         conditionAided = THCondidtion.Unaided;
-                        status = ThresholdStatus.WeberLeft;
+                        status = ThresholdStatus.HeardLeft;
                         break;
-                case ThresholdStatus.WeberRight:
-                        earside = EarSide.Binaural;
+                case ThresholdStatus.HeardRight:
+                        earside = EarSide.Both;
                         conditionAided = THCondidtion.Aided;
                         status = ThresholdStatus.Heard;
                         break;
-                case ThresholdStatus.WeberLeftNoResponse:
-                        earside = EarSide.Binaural;
+                case ThresholdStatus.NoReaction:
+                        earside = EarSide.Both;
                         conditionAided = THCondidtion.Unaided;
                         status = ThresholdStatus.Heard;
                         break;
-                case ThresholdStatus.WeberRightNoResponse:
+                case ThresholdStatus.NotHeard:
                         earside = EarSide.Left;
                         conditionAided = THCondidtion.Unaided;
                         status = ThresholdStatus.Heard;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ZALNERO.Plugins.I2A;
 using ZALNERO.AUD.AUDData;
 
 

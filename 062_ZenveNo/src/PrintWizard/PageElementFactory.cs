@@ -58,6 +58,9 @@ namespace ZenveNo.PrintWizard
 #if PART_049
             AddPrintables(manager, new ZALNERO.TEOAE.TETestUIPrint.PrintElements());
 #endif
+#if PART_039
+            AddPrintables(manager, new ZALNERO.AUD.AUDTestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------
