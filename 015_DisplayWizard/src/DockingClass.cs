@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Docking;
 
 using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Controls;
 using DisplayWizard.Interfaces;
 
 namespace DisplayWizard

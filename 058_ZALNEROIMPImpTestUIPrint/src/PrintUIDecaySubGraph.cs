@@ -42,7 +42,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			x_axis.Logarithmic = false;
 			x_axis.LabelFormat = "0";
 			x_axis.OrderIndex = -1;
-			x_axis.AxisPlacement = Placement.Before;
+			x_axis.AxisPlacement = Placement.Bottom;
       if (displayAsPositive)
         x_axis.FloatingAxisLocation = -0.05;
       else
@@ -86,14 +86,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 			y_axis.Logarithmic = false;
 			y_axis.LabelFormat = "0.0";
 			y_axis.SetUnits(Properties.Resources.Ml, 1);
-			y_axis.AxisPlacement = Placement.Before;
+			y_axis.AxisPlacement = Placement.Left;
 			y_axis.FloatingAxisLocation = 0;
 			// Labels stop one step below maxY, e.g. 0 to 0.2 ml when maxY is 0.25. The grid line
 			// count is maxY / 0.05, truncated to an int.
 			y_axis.AddLabels(0, maxY - 0.05, 1);
       y_axis.SetAutoGrid(0.05, maxY, (int)(maxY / 0.05));
 			double[] arr = { 0 };
-			y_axis.AddGridLines(LineStyle.ThickHorDot, arr);
+			y_axis.AddGridLines(LineStyle.Dotted, arr);
 
 			LineCurve decayCurve = chart.NewCurve<LineCurve>();
 			decayCurve.CoordinateSystem = cs;

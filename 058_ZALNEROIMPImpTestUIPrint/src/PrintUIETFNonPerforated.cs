@@ -142,16 +142,16 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       x_axis.AddCustomLabel(-600.0, "-600");
       x_axis.AddCustomLabel(-300.0, "-300");
       x_axis.AddCustomLabel(300.0, "300");
-      x_axis.SetAutoGrid(-600, 300, 3, LineStyle.ThickHorDotCount5);
+      x_axis.SetAutoGrid(-600, 300, 3, LineStyle.DashDotDotDash);
       x_axis.OrderIndex = -1;
-      x_axis.AxisPlacement = Placement.Before;
+      x_axis.AxisPlacement = Placement.Bottom;
       x_axis.FloatingAxisLocation = 0;
 
       Axis y_axis = coordinateSystem.YAxis;
-      y_axis.TextPlacement = Placement.None;
-      y_axis.TextPlacementSide = Placement.None;
+      y_axis.TextPlacement = Placement.Floating;
+      y_axis.TextPlacementSide = Placement.Floating;
       y_axis.LabelFormat = "0";
-      y_axis.AxisPlacement = Placement.Before;
+      y_axis.AxisPlacement = Placement.Left;
       y_axis.FloatingAxisLocation = 0;
       y_axis.SetUnits(Properties.Resources.Ml, 1);
 
@@ -199,9 +199,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       else
         chart.TitleText = Properties.Resources.ETFNonPerforated + " " + Properties.Resources.Left;
 
-      chart.AddCurve(100, this.CreateCurveY(testDataLine1, LineStyle.Normal));
-      chart.AddCurve(101, this.CreateCurveY(testDataLine2, LineStyle.ThickHorDot));
-      chart.AddCurve(102, this.CreateCurveY(testDataLine3, LineStyle.ThickHorDotCount5));
+      chart.AddCurve(100, this.CreateCurveY(testDataLine1, LineStyle.Continuous));
+      chart.AddCurve(101, this.CreateCurveY(testDataLine2, LineStyle.Dotted));
+      chart.AddCurve(102, this.CreateCurveY(testDataLine3, LineStyle.DashDotDotDash));
 
       // NaN peaks print as "-". Invariant culture keeps the decimal separator independent of the
       // machine locale.

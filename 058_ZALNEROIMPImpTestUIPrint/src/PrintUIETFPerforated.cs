@@ -160,7 +160,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 x.Logarithmic = false;
                 x.LabelFormat = "0";
                 x.OrderIndex = -1;
-                x.AxisPlacement = Placement.Near;
+                x.AxisPlacement = Placement.Bottom;
                 x.FloatingAxisLocation = 0;
 
                 // sets the steps for the graph. the minimum amount of steps is 1.
@@ -195,9 +195,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 y.SetUnits(Properties.Resources.DaPa, 1);
                 y.Logarithmic = false;
                 y.LabelFormat = "0";
-                y.TextPlacement = Placement.Opposite;
-                y.TextPlacementSide = Placement.Opposite;
-                y.AxisPlacement = Placement.Near;
+                y.TextPlacement = Placement.Right;
+                y.TextPlacementSide = Placement.Right;
+                y.AxisPlacement = Placement.Left;
                 y.FloatingAxisLocation = 0;
 
                 for (int dataIndex = 0; dataIndex < testDataLine.TubeClosedList.PointList.Count; dataIndex++)

@@ -124,7 +124,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 			xAxis.Logarithmic=false;
 			xAxis.LabelFormat="0";
 			xAxis.OrderIndex=-1;
-			xAxis.AxisPlacement=Placement.Zero;
+			xAxis.AxisPlacement=Placement.Floating;
 			xAxis.FloatingAxisLocation=0d;
 			// About five x-axis labels; for example 30 s gives a step of 6 and 5 labels. Durations
 			// under 5 s give a step of 0, which becomes 1 to avoid dividing by zero.
@@ -143,7 +143,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 			yAxis.SetUnits(Resources.Ml,1);
 			yAxis.Logarithmic=false;
 			yAxis.LabelFormat="0.0";
-			yAxis.AxisPlacement=Placement.Zero;
+			yAxis.AxisPlacement=Placement.Floating;
 			yAxis.FloatingAxisLocation=0d;
 			yAxis.AddLabels(-0.2D,0.2D,4);
 			yAxis.SetAutoGrid(-0.2D,0.2D,4);

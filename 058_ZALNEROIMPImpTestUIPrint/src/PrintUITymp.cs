@@ -113,7 +113,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             volCurve = chart.NewCurve<BarCurve>();
             tympCurve = chart.NewCurve<LineCurve>();
             normativeBox = chart.NewCurve<LineCurve>();
-            normativeBox.LineStyle = LineStyle.GrayDotted;
+            normativeBox.LineStyle = LineStyle.Dotted;
             coordinateSystem = chart.NewCoordinateSystem();
             tympCurve.CoordinateSystem = coordinateSystem;
             volCurve.CoordinateSystem = chart.NewCoordinateSystem();
@@ -137,15 +137,15 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             xAxis.AddCustomLabel(-600, "-600");
             xAxis.AddCustomLabel(-300, "-300");
             xAxis.AddCustomLabel(300, "300");
-            xAxis.SetAutoGrid(-600.0, 300, 3, (LineStyle.Default & ~LineStyle.VisableLimits));
+            xAxis.SetAutoGrid(-600.0, 300, 3, LineStyle.Dashed);
             xAxis.OrderIndex = -1;
-            xAxis.AxisPlacement = Placement.LeftOrLower;
+            xAxis.AxisPlacement = Placement.Bottom;
             xAxis.FloatingAxisLocation = 0.0;
             Axis yAxis = coordinateSystem.YAxis;
-            yAxis.TextPlacement = Placement.WithInPercent;
-            yAxis.TextPlacementSide = Placement.WithInPercent;
+            yAxis.TextPlacement = Placement.Left;
+            yAxis.TextPlacementSide = Placement.Left;
             yAxis.LabelFormat = "0";
-            yAxis.AxisPlacement = Placement.LeftOrLower;
+            yAxis.AxisPlacement = Placement.Left;
             yAxis.FloatingAxisLocation = 0.0;
             yAxis.SetUnits("ml", 1);
 
@@ -160,16 +160,16 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
             volCurve.CoordinateSystem.YAxis.SetUnits(Properties.Resources.Ml, 1);
             xAxis = volCurve.CoordinateSystem.YAxis;
-            xAxis.TextPlacement = Placement.Outside;
-            xAxis.TextPlacementSide = Placement.Outside;
+            xAxis.TextPlacement = Placement.Bottom;
+            xAxis.TextPlacementSide = Placement.Bottom;
             xAxis.LabelFormat = "0";
             xAxis.SetUnits("ml", 1);
-            xAxis.AxisPlacement = Placement.LeftOrLower;
+            xAxis.AxisPlacement = Placement.Bottom;
             xAxis.AddLabels(0, 3, 3);
             xAxis = volCurve.CoordinateSystem.XAxis;
             xAxis.Min = -600.0;
             xAxis.Max = 450.0;
-            xAxis.AxisPlacement = Placement.LeftOrLower;
+            xAxis.AxisPlacement = Placement.Bottom;
 
             TympanometrySettings tympSettings;
             TympanometryTestDataLine testDataLine;
@@ -438,7 +438,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             axis.ClearLabels();
             axis.AddLabels(0, gridAndlabelcount, gridAndlabelcount);
 
-            axis.SetAutoGrid(0, gridAndlabelcount, gridAndlabelcount, (LineStyle.Default & ~LineStyle.VisableLimits));
+            axis.SetAutoGrid(0, gridAndlabelcount, gridAndlabelcount, LineStyle.Dashed);
             // The volume axis gets at most three labels, even when the compliance axis shows more.
             // Both axes share the same Max and Min, so the volume bar lines up with the curves.
             gridAndlabelcount = Math.Min(gridAndlabelcount, 3);
@@ -499,7 +499,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         private LineCurve CreateCurveG(TympanometryTestDataLine testDataLine)
         {
             LineCurve curve = chart.NewCurve<LineCurve>();
-            curve.LineStyle = LineStyle.GrayDotted;
+            curve.LineStyle = LineStyle.Dotted;
 
             List<XYPoint> dataList = new List<XYPoint>();
             ResultData resData = testDataLine.ResultData;
@@ -543,7 +543,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         private LineCurve CreateCurveB(TympanometryTestDataLine testDataLine)
         {
             LineCurve curve = chart.NewCurve<LineCurve>();
-            curve.LineStyle = LineStyle.GrayDashed;
+            curve.LineStyle = LineStyle.Dashed;
             List<XYPoint> dataList = new List<XYPoint>();
             ResultData resData = testDataLine.ResultData;
             double offSetY = testDataLine.EarChannelVolume * (testDataLine.ProbeFrequcncy / 226.0);

@@ -125,7 +125,7 @@ namespace ImpUIControls
         {
         }
 
-        public void OnChangeSelectedEar(GeneralSuiteAndModuleInterface.EarSide side)
+        public void OnChangeSelectedEar(ZenveNo.GeneralSuiteAndModuleInterface.EarSide side)
         {
         }
 

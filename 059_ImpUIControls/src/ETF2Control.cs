@@ -514,9 +514,9 @@ namespace ImpUIControls
             xAxis.Logarithmic = false;
             xAxis.LabelFormat = "0";
             xAxis.OrderIndex = -1;
-            xAxis.AxisPlacement = ZenveNo.IaGraph.Placement.MIN;
+            xAxis.AxisPlacement = ZenveNo.IaGraph.Placement.Bottom;
             xAxis.FloatingAxisLocation = 0.0;
-            xAxis.TextPlacement = ZenveNo.IaGraph.Placement.MAX;
+            xAxis.TextPlacement = ZenveNo.IaGraph.Placement.Top;
             strHz = Properties.Resources.StringHz;
             strDaPa = Properties.Resources.StringDapa;
             strShow = Properties.Resources.StringShow;
@@ -706,17 +706,17 @@ namespace ImpUIControls
                 YAxis.Min = -50;
                 YAxis.Max = p + 50;
                 YAxis.AddLabels(-50, p, ySteps + 1);						// daPa
-                YAxis.SetAutoGrid(-50, p, ySteps + 1, LineStyle.Dot);
+                YAxis.SetAutoGrid(-50, p, ySteps + 1, LineStyle.Dotted);
             }
             else
             {
                 YAxis.Min = p - 50;
                 YAxis.Max = 50;
                 YAxis.AddLabels(p, 50, -ySteps + 1);						// daPa
-                YAxis.SetAutoGrid(p, 50, -ySteps + 1, LineStyle.Dot);
+                YAxis.SetAutoGrid(p, 50, -ySteps + 1, LineStyle.Dotted);
             }
             XAxis.ClearGridLines();
-            XAxis.SetAutoGrid(0, testDuration + 5, xSteps, LineStyle.Dot);	 // 5s
+            XAxis.SetAutoGrid(0, testDuration + 5, xSteps, LineStyle.Dotted);	 // 5s
             // frame
             frameCurve.DataList.Clear();
             frameCurve.DataList.Add(new XYPoint(XAxis.Min, YAxis.Max));
@@ -892,7 +892,7 @@ namespace ImpUIControls
 
         void vScrollBar2_ValueChanged(object sender, EventArgs e)
         {
-            ScrollBarBase sb = (ScrollBarBase)sender;
+            ScrollBar sb = (ScrollBar)sender;
             panel5.VerticalScroll.Value = sb.Value;
         }
 		

@@ -153,7 +153,7 @@ namespace ImpUIControls
 			// in the full testes list.
 			foreach( TestEntry te in testes)
 			{
-				if(te.testType == testType)
+				if((int)te.testType == (int)testType)
 				{
 					if(setDefault)
 						AssociateWithTest(i);
@@ -187,7 +187,7 @@ namespace ImpUIControls
 		// Creates a new window when user drags te control to move it
 		public IDockingControl Clone()
 		{
-			IDockingControl dc = new ETF3Control();
+			ETF3Control dc = new ETF3Control();
 			dc.EarSide = EarSide;
 			dc.AssociatedTests = AssociatedTests;
 			return dc;
@@ -427,7 +427,7 @@ namespace ImpUIControls
 			xAxis.ClearLabels();
 			xAxis.Max = maxValue;
 			xAxis.Min = 0;
-			xAxis.SetAutoGrid(0, maxValue, minorGridStep, ZenveNo.IaGraph.LineStyle.dot);
+			xAxis.SetAutoGrid(0, maxValue, minorGridStep, ZenveNo.IaGraph.LineStyle.Dotted);
 
 			// Labels run from 5 up to the test duration, spaced two less than the grid step.
 			xAxis.AddLabels(5, testDuration, minorGridStep-2);
@@ -497,7 +497,7 @@ namespace ImpUIControls
 
 			// setting y-axis units
 			Axis yAxis = coordinateSystem.YAxis;
-			yAxis.TextPlacement = Placement.Outside;
+			yAxis.TextPlacement = Placement.Left;
 			yAxis.TextPlacementSide = Placement.Left;
 			yAxis.LabelFormat = "0.0";
 			yAxis.SetUnits("ml", 1);
@@ -508,7 +508,7 @@ namespace ImpUIControls
 			yAxis.Max = chartMax;
 			yAxis.AddLabels(-0.2,0.2,4);
 
-			yAxis.SetAutoGrid(chartMin, chartMax, 2, ZenveNo.IaGraph.LineStyle.dot);
+			yAxis.SetAutoGrid(chartMin, chartMax, 2, ZenveNo.IaGraph.LineStyle.Dotted);
 
             minLarge.Width = 350;
             minLarge.Height = 450;

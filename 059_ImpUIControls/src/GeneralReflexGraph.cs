@@ -109,7 +109,7 @@ namespace ImpUIControls
             // writes to all three. It does not touch stimulusCurve, which is created afterwards.
             ChangeGraphDisplayMode();
 
-            reflexCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.After;
+            reflexCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.Left;
             reflexCurve.CoordinateSystem.YAxis.LabelFormat = "0.00";
             reflexCurve.Color = Color.Red;
 

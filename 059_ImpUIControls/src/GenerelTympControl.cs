@@ -150,12 +150,12 @@ namespace ImpUIControls {
 			xAxis.AddCustomLabel(-600.0, "-600");
 			xAxis.AddCustomLabel(-300.0, "-300");
 			xAxis.AddCustomLabel(300, "300");
-			xAxis.SetAutoGrid(-600, 300, 3, LineStyle.Dashed3);
+			xAxis.SetAutoGrid(-600, 300, 3, LineStyle.Dashed);
 			xAxis.OrderIndex = -1;
-			xAxis.AxisPlacement = Placement.HORIZONTAL_FULL;
+			xAxis.AxisPlacement = Placement.Floating;
 			xAxis.FloatingAxisLocation = 0;
-			xAxis.UnitTextPosition = UnitTextPlacement.TOP;
-			xAxis.TextPlacement = Placement.OUTSIDE_BOTTOM;
+			xAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+			xAxis.TextPlacement = Placement.Bottom;
 			
 			// Y axis units are set by setPropeFrequency later
 
@@ -163,7 +163,7 @@ namespace ImpUIControls {
 			yAxis.TextPlacement = (Placement)(-1);
 			yAxis.TextPlacementSide = (Placement)(-1);
 			yAxis.LabelFormat = "0";
-			yAxis.UnitTextPosition = UnitTextPlacement.TOP;
+			yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
 			tympControlPanel.Controls.Add(this.chart1);
 
@@ -175,23 +175,23 @@ namespace ImpUIControls {
 
 			coordinateSystem.YAxis.SetUnits("ml", 1.0);
 
-			yAxis.AxisPlacement = Placement.HORIZONTAL_FULL;
+			yAxis.AxisPlacement = Placement.Floating;
 			yAxis.FloatingAxisLocation = 0;
 			yAxis.Min = -0.5;
 			yAxis.Max = 3.5;
 
 			InitVolumeCurves();
-			bottomMarker.PointType = PointType.Triangle;
+			bottomMarker.PointType = PointType.FilledTriangleUp;
 			bottomMarker.PointSize = 15;
 			bottomMarker.Color = Color.Black;
 
-			truePressureMarker.PointType = PointType.Square;
+			truePressureMarker.PointType = PointType.FilledSquare;
 			truePressureMarker.PointSize = 15;
 			truePressureMarker.Color = Color.Black;
 
 			truePressureMarker.Position = new XYPoint(0, 0);
 
-			wantedPressureMarker.PointType = PointType.Rhomb;
+			wantedPressureMarker.PointType = PointType.LineSquare;
 			wantedPressureMarker.PointSize = 15;
 			wantedPressureMarker.Color = Color.Black;
 			
@@ -204,7 +204,7 @@ namespace ImpUIControls {
 
 			normativeBackground.Color = Color.FromArgb(128, Color.White);
 			normativeBackground.Color2 = Color.FromArgb(128, Color.White);
-			normativeFrame.LineStyle = LineStyle.Dashed23;
+			normativeFrame.LineStyle = LineStyle.DashDotDotDash;
 			normativeFrame.Color = Color.Black;
 
 			this.Name = ImpCommon.ImpConstants.TympControlName;
@@ -622,20 +622,20 @@ namespace ImpUIControls {
 			volCurve.Color = ZenveNo.UI.Colors.Red;
 
 			Axis yAxis = volCurve.CoordinateSystem.YAxis;
-			yAxis.TextPlacement = Placement.INSIDE_RIGHT;
-			yAxis.TextPlacementSide = Placement.INSIDE_RIGHT;
+			yAxis.TextPlacement = Placement.Right;
+			yAxis.TextPlacementSide = Placement.Right;
 			yAxis.Min = -0.5;
 			yAxis.Max = 3.5;
 			yAxis.LabelFormat = "0";
 			yAxis.SetUnits("ml", 1.0);
-			yAxis.AxisPlacement = Placement.HORIZONTAL_FULL;
-			yAxis.UnitTextPosition = UnitTextPlacement.TOP;
+			yAxis.AxisPlacement = Placement.Floating;
+			yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
 			Axis xAxis = volCurve.CoordinateSystem.XAxis;
 			xAxis.Min = -600.0;
 			xAxis.Max = 450.0;
 
-			xAxis.AxisPlacement = Placement.HORIZONTAL_FULL;
+			xAxis.AxisPlacement = Placement.Floating;
 
 			int nofTicks = 3;
 			yAxis.AddLabels(0.0, nofTicks, nofTicks);
@@ -764,7 +764,7 @@ namespace ImpUIControls {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
 			}
 			
-			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
+			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame;
 			curve.CurveTextMarker.Text = Resources.StringY;
 
 			if (testDataLine.earSide == EarSide.Left) {
@@ -806,7 +806,7 @@ namespace ImpUIControls {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
 			}
 
-			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
+			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame;
 			curve.CurveTextMarker.Text = Resources.StringG;
 
 			if (testDataLine.earSide == EarSide.Left) {
@@ -814,7 +814,7 @@ namespace ImpUIControls {
 			} else {
 				curve.Color = ZenveNo.UI.Colors.Red;
 			}
-			curve.LineStyle = LineStyle.Dashed23;
+			curve.LineStyle = LineStyle.DashDotDotDash;
 			List<XYPoint> list = new List<XYPoint>();
 
 			ResultData ad = testDataLine.ResultData;
@@ -846,7 +846,7 @@ namespace ImpUIControls {
 				curve.CurveTextMarker.Color = ZenveNo.UI.Colors.Red;
 			}
 
-			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Outline;
+			curve.CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame;
 			curve.CurveTextMarker.Text = Resources.StringB;
 
 			if (testDataLine.earSide == EarSide.Left) {
@@ -854,7 +854,7 @@ namespace ImpUIControls {
 			} else {
 				curve.Color = ZenveNo.UI.Colors.Red;
 			}
-			curve.LineStyle = LineStyle.Dashed3;
+			curve.LineStyle = LineStyle.Dashed;
 			List<XYPoint> list = new List<XYPoint>();
 			ResultData ad = testDataLine.ResultData;
 			for (int i = 0; i < ad.DataList.Count; i++) {

@@ -146,7 +146,7 @@ namespace ImpUIControls
 			int tasnum = 0;
 			foreach (TestEntry te in testes)
 			{
-				if (te.testType == testType)
+				if ((int)te.testType == (int)testType)
 				{
 				 	if (firsttime)
 						AssociateWithTest(tasnum);
@@ -460,16 +460,16 @@ namespace ImpUIControls
                 xAxis.AddLabels(1, 2, 1);
 			}
 			xAxis.OrderIndex = -1;
-			xAxis.AxisPlacement = Placement.BEFORE;
+			xAxis.AxisPlacement = Placement.Bottom;
 			xAxis.FloatingAxisLocation = 0;
 
 			Axis yAxis = coordinateSystem.YAxis;
 
-			yAxis.TextPlacement = Placement.AFTER;
-			yAxis.TextPlacementSide = Placement.AFTER;
+			yAxis.TextPlacement = Placement.Right;
+			yAxis.TextPlacementSide = Placement.Right;
 			yAxis.LabelFormat = "0";
 			yAxis.SetUnits("mmho", 1);
-			yAxis.AxisPlacement = Placement.BEFORE;
+			yAxis.AxisPlacement = Placement.Left;
 			yAxis.FloatingAxisLocation = 0;
 			// The range runs half a unit past the outer labels at -3 and 3.
 			yAxis.Min = -3.5;
@@ -499,17 +499,17 @@ namespace ImpUIControls
 				xAxis.SetAutoGrid(0, 2, 4, (LineStyle)0x11111111);
 				xAxis.AddLabels(0, 2, 0);
 				xAxis.OrderIndex = -1;
-				xAxis.AxisPlacement = Placement.BEFORE;
+				xAxis.AxisPlacement = Placement.Bottom;
 				xAxis.FloatingAxisLocation = 0;
 			}
 			{
 				Axis yAxis = coordinateSystem.YAxis;
 
-				yAxis.TextPlacement = Placement.AFTER;
-				yAxis.TextPlacementSide = Placement.AFTER;
+				yAxis.TextPlacement = Placement.Right;
+				yAxis.TextPlacementSide = Placement.Right;
 				yAxis.LabelFormat = "0";
 				yAxis.SetUnits("mmho", 1);
-				yAxis.AxisPlacement = Placement.BEFORE;
+				yAxis.AxisPlacement = Placement.Left;
 				yAxis.FloatingAxisLocation = 0;
 				// Init starts at -3 to 3; ScaleGraph later widens this to -3.5 to 3.5.
 				yAxis.Min = -3;

@@ -24,8 +24,8 @@ namespace ImpUIControls
         private List<int> associatedTests = new List<int>();
 
         protected TestType testType = TestType.NoTest;
-        public GeneralSuiteAndModuleInterface.EarSide selectedEar =
-            GeneralSuiteAndModuleInterface.EarSide.Right;
+        public ZenveNo.GeneralSuiteAndModuleInterface.EarSide selectedEar =
+            ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
 
         public TestType TestType
         {

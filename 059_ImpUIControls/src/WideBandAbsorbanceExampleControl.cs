@@ -80,11 +80,11 @@ namespace ImpUIControls
 
             this.absorbanceCurve.CoordinateSystem.YAxis.Min = 0;
             this.absorbanceCurve.CoordinateSystem.YAxis.Max = 1;
-            this.absorbanceCurve.CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.UpRight_Inside;
+            this.absorbanceCurve.CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
             this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.0, "0%");
             this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.5, "50%");
             this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(1.0, "100%");
-            this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(4, LineStyle.Dot, 1);
+            this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(4, LineStyle.Dotted, 1);
 
             this.absorbanceCurve.CoordinateSystem.XAxis.Min = 226;
             this.absorbanceCurve.CoordinateSystem.XAxis.Max = 8000;
@@ -92,8 +92,8 @@ namespace ImpUIControls
             this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(500, ".5");
             this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(2000, "2");
             this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(8000, "8");
-            this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dot, new double[] { 1, 250, 500, 1000, 2000, 4000, 8000 });
-            this.absorbanceCurve.CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.UpRight_Inside;
+            this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dotted, new double[] { 1, 250, 500, 1000, 2000, 4000, 8000 });
+            this.absorbanceCurve.CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
 
             this.curveShading = this.chart.NewCurve<FilledCurve>();
             // Sharing the coordinate system keeps the shading on the same axes as the curve.
@@ -369,14 +369,14 @@ namespace ImpUIControls
                     this.chart.ShowCoordinateSystems = true;
 
                     this.absorbanceCurve.CoordinateSystem.YAxis.SetUnits(Properties.Resources.StringAbsorbance, 1);
-                    this.absorbanceCurve.CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.UpRight_Inside;
+                    this.absorbanceCurve.CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.0, "0%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.2, "20%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.4, "40%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.6, "60%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.8, "80%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(1.0, "100%");
-                    this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(10, LineStyle.Dot, 1);
+                    this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(10, LineStyle.Dotted, 1);
 
                     this.absorbanceCurve.CoordinateSystem.XAxis.SetUnits("kHz", 1);
                     this.absorbanceCurve.CoordinateSystem.XAxis.Logarithmic = true;
@@ -386,8 +386,8 @@ namespace ImpUIControls
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(2000, "2");
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(4000, "4");
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(8000, "8");
-                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dot, new double[] { 1, 250, 500, 1000, 2000, 4000, 8000 });
-                    this.absorbanceCurve.CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.UpRight_Inside;
+                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dotted, new double[] { 1, 250, 500, 1000, 2000, 4000, 8000 });
+                    this.absorbanceCurve.CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.InsideCoordinate;
                 }
                 else if (this.chart.Height > (switchPoint/2))
                 {
@@ -399,12 +399,12 @@ namespace ImpUIControls
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.0, "0%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(0.5, "50%");
                     this.absorbanceCurve.CoordinateSystem.YAxis.AddCustomLabel(1.0, "100%");
-                    this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(4, LineStyle.Dot, 1);
+                    this.absorbanceCurve.CoordinateSystem.YAxis.SetAutoGrid(4, LineStyle.Dotted, 1);
 
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(500, ".5");
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(2000, "2");
                     this.absorbanceCurve.CoordinateSystem.XAxis.AddCustomLabel(8000, "8");
-                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dot, new double[] { 1, 500, 2000, 8000 });
+                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dotted, new double[] { 1, 500, 2000, 8000 });
                 }
                 else
                 {
@@ -415,8 +415,8 @@ namespace ImpUIControls
                     this.absorbanceCurve.CoordinateSystem.YAxis.SetUnits("", 1);
                     this.absorbanceCurve.CoordinateSystem.XAxis.SetUnits("", 1);
 
-                    this.absorbanceCurve.CoordinateSystem.YAxis.AddGridLines(LineStyle.Dot, new double[] { 1, .015, .25, .5, .75, 1 });
-                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dot, new double[] { 1, 226, 500, 2000, 7700 });
+                    this.absorbanceCurve.CoordinateSystem.YAxis.AddGridLines(LineStyle.Dotted, new double[] { 1, .015, .25, .5, .75, 1 });
+                    this.absorbanceCurve.CoordinateSystem.XAxis.AddGridLines(LineStyle.Dotted, new double[] { 1, 226, 500, 2000, 7700 });
                 }
                 // This is reset on every redraw so the chart keeps the size computed in Resize.
                 this.chart.Margin = new Padding(0);

@@ -9,17 +9,6 @@ using ImpCommon = ZALNERO.Titan.Suite.Impedance.ImpCommon;
 namespace ImpUIControls
 {
     /// <summary>
-    /// Carries the height in pixels that the strip asks its host to apply. The strip does not
-    /// resize itself.
-    /// </summary>
-    public delegate void SetHeightDelegate(int newHeigh);
-    /// <summary>
-    /// Carries the chosen condition with its curve points and display colour. The points are null
-    /// for NoExample.
-    /// </summary>
-    public delegate void ShowWbaExampleDataDelegate(ZALNERO.Titan.Suite.Impedance.Enums.WBAExampleCondition condition, List<XYPoint> data, Color color);
-    
-    /// <summary>
     /// Seven sample absorbance curves laid side by side in a horizontally scrolled strip, with a
     /// top handle for dragging the height.
     /// </summary>

@@ -133,24 +133,24 @@ namespace ImpUIControls
             volCurve = chart1.NewCurve<BarCurve>();
 
             yCurve = chart1.NewCurve<LineCurve>();
-            yCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Solid;
+            yCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Continuous;
             yCurve.CurveTextMarker.Text = ImpCommon.Resources.StringY;
-            yCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.None;
+            yCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
 
             gCurve = chart1.NewCurve<LineCurve>();
-            gCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Spikes2x40ms;
+            gCurve.LineStyle = ZenveNo.IaGraph.LineStyle.DashDotDotDash;
             gCurve.CurveTextMarker.Text = ImpCommon.Resources.StringG;
-            gCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.None;
+            gCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
 
             bCurve = chart1.NewCurve<LineCurve>();
-            bCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Spikes1x40ms;
+            bCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Dashed;
             bCurve.CurveTextMarker.Text = ImpCommon.Resources.StringB;
-            bCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.None;
+            bCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
 
             phCurve = chart1.NewCurve<LineCurve>();
-            phCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Spikes1x20ms;
+            phCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
             phCurve.CurveTextMarker.Text = ImpCommon.Resources.StringPh;
-            phCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.None;
+            phCurve.CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
 
             absCurve = chart1.NewCurve<LineCurve>();
             backgroundCurve = chart1.NewCurve<FilledCurve>();
@@ -225,18 +225,18 @@ namespace ImpUIControls
             multAxis.SetAutoGrid(-600,
                                  300,
                                  3,
-                                 ZenveNo.IaGraph.LineStyle.Spikes1x40ms);
+                                 ZenveNo.IaGraph.LineStyle.Dashed);
             multAxis.OrderIndex = -1;
-            multAxis.AxisPlacement = Placement.First;
+            multAxis.AxisPlacement = Placement.Floating;
             multAxis.FloatingAxisLocation = 0;
-            multAxis.UnitTextPosition = UnitTextPlacement.DefaultPosition;
-            multAxis.TextPlacement = Placement.Both;
+            multAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            multAxis.TextPlacement = Placement.Bottom;
 
             Axis yAxis = coordinateSystem.YAxis;
-            yAxis.TextPlacement = Placement.NotDefined;
-            yAxis.TextPlacementSide = Placement.NotDefined;
+            yAxis.TextPlacement = Placement.Left;
+            yAxis.TextPlacementSide = Placement.Left;
             yAxis.LabelFormat = "0";
-            yAxis.UnitTextPosition = UnitTextPlacement.DefaultPosition;
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             tympControlPanel.Controls.Add(chart1);
 
@@ -247,13 +247,13 @@ namespace ImpUIControls
 
             coordinateSystem.YAxis.SetUnits("ml",
                                             1);
-            yAxis.AxisPlacement = Placement.First;
+            yAxis.AxisPlacement = Placement.Floating;
             yAxis.FloatingAxisLocation = 0;
             yAxis.Min = -0.5;
             yAxis.Max = 3.5;
 
             // Colored point marker on x axis
-            bottomMarker.PointType = ZenveNo.IaGraph.PointType.Triangle;
+            bottomMarker.PointType = ZenveNo.IaGraph.PointType.FilledTriangleUp;
             bottomMarker.PointSize = 15;
             bottomMarker.Color = Color.Black;
 
@@ -261,7 +261,7 @@ namespace ImpUIControls
             manualModeTracer = chart1.NewCurve<PointsCurve>();
             manualModeTracer.CoordinateSystem = coordinateSystem;
             manualModeTracer.PointSize = 3;
-            manualModeTracer.PointType = ZenveNo.IaGraph.PointType.Filled;
+            manualModeTracer.PointType = ZenveNo.IaGraph.PointType.FilledCircle;
             manualModeTracer.Color = Color.Black;
             // The tracer starts with one default point. The removal worker trims points from the
             // front.
@@ -276,7 +276,7 @@ namespace ImpUIControls
                                                         240,
                                                         240,
                                                         240);
-            normativeFrame.LineStyle = ZenveNo.IaGraph.LineStyle.Spikes2x40ms;
+            normativeFrame.LineStyle = ZenveNo.IaGraph.LineStyle.DashDotDotDash;
             normativeFrame.Color = Color.Black;
             Name = ImpConstants.TympControlName;
             zoomIndex = TympZoomIndex.medium;
@@ -902,7 +902,7 @@ namespace ImpUIControls
         private void UpdateCoordinateSystem()
         {
             Axis yAxis = backgroundCurve.CoordinateSystem.YAxis;
-            yAxis.UnitTextPosition = UnitTextPlacement.DefaultPosition;
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             yAxis.ClearLabels();
 
             switch (tympFrequency)
@@ -926,9 +926,9 @@ namespace ImpUIControls
                 case WBTSingleTympFrequency.WBTAdultAbsorbance:
                 case WBTSingleTympFrequency.WBTChildAbsorbance:
                 case WBTSingleTympFrequency.WBTAbsorbance:
-                    yAxis.TextPlacement = Placement.NotDefined;
-                    yAxis.TextPlacementSide = Placement.First;
-                    yAxis.AxisPlacement = Placement.First;
+                    yAxis.TextPlacement = Placement.Left;
+                    yAxis.TextPlacementSide = Placement.Floating;
+                    yAxis.AxisPlacement = Placement.Floating;
                     yAxis.Min = -0.1;
                     yAxis.Max = 1.1;
                     if (useLargeString)
@@ -1123,19 +1123,19 @@ namespace ImpUIControls
                                          7);
             volCurve.Color = Colors.Red;
             Axis axis = volCurve.CoordinateSystem.YAxis;
-            axis.TextPlacement = Placement.Second;
-            axis.TextPlacementSide = Placement.Second;
+            axis.TextPlacement = Placement.Right;
+            axis.TextPlacementSide = Placement.Right;
             axis.Min = -0.5;
             axis.Max = 5.5;
             axis.LabelFormat = "0";
             axis.SetUnits("ml",
                           1);
-            axis.AxisPlacement = Placement.First;
-            axis.UnitTextPosition = UnitTextPlacement.DefaultPosition;
+            axis.AxisPlacement = Placement.Floating;
+            axis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             Axis axis2 = volCurve.CoordinateSystem.XAxis;
             axis2.Min = -600;
             axis2.Max = 450;
-            axis2.AxisPlacement = Placement.First;
+            axis2.AxisPlacement = Placement.Floating;
 
             int dV = 3;
             axis.AddLabels(0,
@@ -1348,7 +1348,7 @@ namespace ImpUIControls
             yAxis.SetAutoGrid(0,
                               floor,
                               vinterval,
-                              ZenveNo.IaGraph.LineStyle.Solid);
+                              ZenveNo.IaGraph.LineStyle.Continuous);
         }
 
         private void bottomMarker_MarkerSelected(object sender,
@@ -2335,7 +2335,7 @@ namespace ImpUIControls
             int index = 0;
             foreach (TestEntry test in testes)
             {
-                if (test.testType == DWTestType.TympData)
+                if (test.testType == DWTestType.WideBandTympanometry)
                 {
                     if (associateWithAlsoEmpty)
                     {

@@ -262,7 +262,7 @@ namespace ImpUIControls
 			int index = 0;
 			foreach (TestEntry te in testes)
 			{
-				if (te.testType == DWTestType.tympanogram)
+				if (te.testType == DWTestType.WideBandTympanometry)
 				{
 					ToolStripMenuItem menuItemActiveAll;
 

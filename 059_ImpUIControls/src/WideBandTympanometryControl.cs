@@ -162,7 +162,7 @@ namespace ImpUIControls
             int i = 0;
             foreach (TestEntry entry in testes)
             {
-                if (entry.testType == DWTestType.WIDEBANDTYMPANOMETRY)
+                if (entry.testType == DWTestType.WideBandTympanometry)
                 {
                     if (associateAll)
                     {

@@ -364,6 +364,14 @@ namespace ZenveNo.IaGraph
         {
             SetAutoGrid(min, max, intervals, LineStyle.Continuous, 1.0f, gridColor);
         }
+
+        /// <summary>
+        /// Continuous grid lines of width 1 from min to max, in the last colour set.
+        /// </summary>
+        public void SetAutoGrid(Double min, Double max, Int32 intervals)
+        {
+            SetAutoGrid(min, max, intervals, LineStyle.Continuous, 1.0f, gridColor);
+        }
         #endregion
 
         /// <summary>

@@ -306,7 +306,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 hasCombinedView = false;
 
                 foreach (PanelExport pe in panelexports)
-                    if (pe.Type == DisplayType.combinedView)
+                    if (pe.Type == DisplayType.CombinedDisplay)
                     {
                         combinedPanel = pe.panel;
                         hasCombinedView = true;

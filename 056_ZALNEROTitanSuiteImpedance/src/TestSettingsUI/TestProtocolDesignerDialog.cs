@@ -592,7 +592,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 {
                     DisplayWizard.PanelExport panel = new DisplayWizard.PanelExport();
                     panel.panel = this.currentProtocol.combinedView.Panel;
-                    panel.Type = DisplayWizard.DisplayType.CombinedView;
+                    panel.Type = DisplayWizard.DisplayType.CombinedDisplay;
                     panel.dockingInfo = this.currentProtocol.combinedView.DockingInfo;
                     this.panelExports.Add( panel );
                 }
@@ -610,7 +610,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     {
                         DisplayWizard.PanelExport panel = new DisplayWizard.PanelExport();
                         panel.panel = test.testView.Panel;
-                        panel.Type = DisplayWizard.DisplayType.SingleView;
+                        panel.Type = DisplayWizard.DisplayType.SingleDisplay;
                         panel.dockingInfo = test.testView.DockingInfo;
                         panel.associatedDisplays = test.testView.associatedTests;
                         this.panelExports.Add( panel );
@@ -757,7 +757,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         continue;
                     }
 
-                    testEntry.testType = testsList[i].Testtype;
+                    testEntry.testType = (DisplayWizard.DWTestType)testsList[i].Testtype;
 
                     testList.Add(testEntry);
 
@@ -1052,7 +1052,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
             // Any combined view in the layout forces the display branch below, so it is rewritten
             // on every save that gets this far.
-            foreach(DisplayWizard.PanelExport panel in this.panelExports.Where(panel => panel.Type == DisplayWizard.DisplayType.CombinedView) )
+            foreach(DisplayWizard.PanelExport panel in this.panelExports.Where(panel => panel.Type == DisplayWizard.DisplayType.CombinedDisplay) )
                 this.displayIsDirty = true;
 
             // Clean out any past 
@@ -1101,7 +1101,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 List<int> associatedTests = new List<int>();
                 for ( int i = 0; i < this.panelExports.Count; ++i )
                 {
-                    if (this.panelExports[i].Type == DisplayWizard.DisplayType.CombinedView)
+                    if (this.panelExports[i].Type == DisplayWizard.DisplayType.CombinedDisplay)
                     {
                         if (this.currentProtocol.combinedView == null)
                             this.currentProtocol.combinedView = new TestsSettings.TestView();
@@ -1238,7 +1238,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             currentProtocol.IsNew = true;
             currentProtocol.GUID = Guid.NewGuid().ToString();
             currentProtocol.ReadOnly = false;
-            currentProtocol.Marked = ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Auto;
+            currentProtocol.Marked = ZenveNo.GeneralSuiteAndModuleInterface.RegionCode.Undefined;
             currentProtocol.FactorySetting = false;
 
             deleteButton.Enabled = exportButton.Enabled = false;

@@ -56,7 +56,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         public WBTDefaultView WbtDefaultView { get; set; } = WBTDefaultView.Tympanograms;
 
-        public ViewingMode ViewingMode { get; set; }
+        public ZenveNo.PelviLio.ViewingMode ViewingMode { get; set; }
 
         public double SpinAngle { get; set; } = 0;
 

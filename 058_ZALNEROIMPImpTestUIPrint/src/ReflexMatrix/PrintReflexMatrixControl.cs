@@ -616,7 +616,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
                 }
 
-                textCurve.TextBoxStyle = ZenveNo.IaGraph.TextBoxStyle.Outlined;
+                textCurve.TextBoxStyle = ZenveNo.IaGraph.TextBoxStyle.Frame;
 
                 this.textCurveMatrix.AddCurve(textCurve, ro, co);
 
@@ -639,7 +639,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             c3.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
             c3.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
             c3.Color = System.Drawing.Color.Gray;
-            c3.LineStyle = ZenveNo.IaGraph.LineStyle.Dot;
+            c3.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
             c3.LineWidth = 1f;
             graph.AddCurve(c3);
             List<XYPoint> f2 = new List<XYPoint>();

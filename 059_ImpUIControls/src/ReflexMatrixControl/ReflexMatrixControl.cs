@@ -16,6 +16,7 @@ using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
+using ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix;
 
 namespace ImpUIControls.ReflexMatrixControl
 {
@@ -1581,7 +1582,7 @@ namespace ImpUIControls.ReflexMatrixControl
             lineCurve.CoordinateSystem.XAxis.AddCustomLabel(750, "0.75");
             lineCurve.CoordinateSystem.XAxis.AddCustomLabel(1500, "1.5");
             ChangeGraphDisplayMode(lineCurve, true);
-            lineCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.Inside;
+            lineCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.Left;
             lineCurve.CoordinateSystem.YAxis.LabelFormat = "0.00";
             // set color of curves according to for which earside the curves are 
             if (earSide == EarSide.Left)
@@ -1640,7 +1641,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         textCurve.DataList.Add(new XYPoint(1150, lineCurve.CoordinateSystem.YAxis.Min + 0.07));
                     }
                 }
-                textCurve.TextBoxStyle = TextBoxStyle.TransparentNoBorder;
+                textCurve.TextBoxStyle = TextBoxStyle.NoBox;
                 textCurveMatrix.AddCurve(textCurve, ro, co);
                 g.AddCurve(textCurve);
             }
@@ -1653,7 +1654,7 @@ namespace ImpUIControls.ReflexMatrixControl
             zeroLine.CoordinateSystem.XAxis = lineCurve.CoordinateSystem.XAxis;
             zeroLine.CoordinateSystem.YAxis = lineCurve.CoordinateSystem.YAxis;
             zeroLine.Color = Drawing.Color.Gray;
-            zeroLine.LineStyle = LineStyle.CenterLine;
+            zeroLine.LineStyle = LineStyle.Dotted;
             zeroLine.LineWidth = 1.0f;
             g.AddCurve(zeroLine);
             ListOfZeroCurve.Add(zeroLine);
@@ -1723,7 +1724,7 @@ namespace ImpUIControls.ReflexMatrixControl
             reflexCurve.CoordinateSystem.XAxis.ClearGridLines();
             ChangeGraphDisplayMode(reflexCurve, false);
 
-            reflexCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.Inside;
+            reflexCurve.CoordinateSystem.YAxis.AxisPlacement = Placement.Left;
             reflexCurve.CoordinateSystem.YAxis.LabelFormat = "0.00";
 
             //updates graph color according earside

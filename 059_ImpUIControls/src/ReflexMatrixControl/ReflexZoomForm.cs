@@ -15,10 +15,6 @@ using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 
 namespace ImpUIControls.ReflexMatrixControl
 {
-    /// <summary>
-    /// Raised when the zoom window closes, so the owner can drop its reference to the window.
-    /// </summary>
-    public delegate void CloseZoomForm();
     public partial class ReflexZoomForm : Form, ISessionObserver
     {
         #region Public Methods
@@ -656,7 +652,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         else
                             textCurve.DataList.Add(new XYPoint(1300, reflexCurve.CoordinateSystem.YAxis.Min + 0.07));
                     }
-                    textCurve.TextBoxStyle = TextBoxStyle.Plain;
+                    textCurve.TextBoxStyle = TextBoxStyle.NoBox;
                     chart1.AddCurve(textCurve);
                 }
                 else if (0 < textCurve.TextLabels.Count)

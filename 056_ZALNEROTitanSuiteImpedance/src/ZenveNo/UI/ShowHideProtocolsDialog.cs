@@ -119,14 +119,14 @@ namespace ZenveNo.UI
             Dictionary.Add(RegionCode.DK, Keywords.DK);
             Dictionary.Add(RegionCode.FR, Keywords.France);
             Dictionary.Add(RegionCode.DE, Keywords.Germany);
-            Dictionary.Add(RegionCode.M, Keywords.All);
-            Dictionary.Add(RegionCode.S, Keywords.Spain);
+            Dictionary.Add(RegionCode.Neutral, Keywords.All);
+            Dictionary.Add(RegionCode.ES, Keywords.Spain);
             Dictionary.Add(RegionCode.SE, Keywords.Sweden);
             Dictionary.Add(RegionCode.UK, Keywords.UK);
-            Dictionary.Add(RegionCode.UD, Keywords.UserDefined);
+            Dictionary.Add(RegionCode.Undefined, Keywords.UserDefined);
             Dictionary.Add(RegionCode.US, Keywords.US);
-            Dictionary.Add(RegionCode.EU, Keywords.Europe);
-            Dictionary.Add(RegionCode.NAMER, Keywords.NorthAmerica);
+            Dictionary.Add(RegionCode.Europe, Keywords.Europe);
+            Dictionary.Add(RegionCode.NorthAmerica, Keywords.NorthAmerica);
             Dictionary.Add(RegionCode.AU, Keywords.AU);
         }
 
