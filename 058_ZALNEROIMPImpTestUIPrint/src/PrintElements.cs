@@ -28,7 +28,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
         Category IPrintableList.Category
         {
-            get { return Category.Tests; }
+            get { return Category.IMP; }
         }
 
         /// <summary>

@@ -53,14 +53,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         {
             this.PrintName = printElementName;
             this.PrintDisplayName = Properties.Resources.Tymp;
-            this.SetPrintTypes = new PageElementTypeCollection(
+            this.SetPrintTypes = new PageElementTypeCollection(new[] {
                 new PageElementType(defaultType, Properties.Resources.Tymp, true),
                 new PageElementType(selectEarSide, Properties.Resources.SelectEarSide, false),
                 new PageElementType(selectIndex, Properties.Resources.SelectIndex, false),
                 new PageElementType(selectGraphs, Properties.Resources.SelectGraphs, false),
                 new PageElementType(setZoomfactor, Properties.Resources.SetZoomFactor, false),
                 new PageElementType(border, Properties.Resources.ToggleBorder, false),
-                new PageElementType(rotateText, Properties.Resources.Rotate, false));
+                new PageElementType(rotateText, Properties.Resources.Rotate, false) });
 
             base.PrintType = this.GetPrintTypes[0];
             testDataList = new List<TympanometryTestData>();

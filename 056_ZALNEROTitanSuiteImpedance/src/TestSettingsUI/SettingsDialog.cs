@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
-using ZenveNoControls;
 using ZenveNo.UI;
 
 using ZALNERO.Titan.Suite.Impedance.Enums;

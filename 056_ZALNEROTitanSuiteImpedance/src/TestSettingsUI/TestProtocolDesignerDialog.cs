@@ -19,6 +19,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
     using ZenveNo.ModuleControlInterface;
     using ZenveNo.PrintWizard;
     using ZenveNo.XmlTools;
+    using REMCommon;
     using ZALNERO.Titan.Suite.Impedance.ImpCommon;
     using DWTestType = ZALNERO.Titan.Suite.Impedance.Enums.TestType;
     using Convert = System.Convert;

@@ -734,8 +734,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                             // because it chooses the Y range and units of this cell. Cells without
                             // a last data line keep their previous axes.
                             this.ProbeToneFrequency = lastDataLine.ProbeToneFrequency;   // For Y Axis display Reflex Graph to Int (proper Y axis display)
-                            ChangeGraphDisplayMode(this.GraphMatrix.GetGraphControl(ro, co), this.reflexMatrix.GetCurve(ro, co),
-                                    this.stimulusMatrix.GetCurve(ro, co));
+                            ChangeGraphDisplayMode(this.GraphMatrix.GetGraphControl(ro, co), (ZenveNo.IaGraph.LineCurve)this.reflexMatrix.GetCurve(ro, co),
+                                    (ZenveNo.IaGraph.LineCurve)this.stimulusMatrix.GetCurve(ro, co));
                         }
 
                         this.reflexMatrix.GetCurve(ro, co).Color = earColor;

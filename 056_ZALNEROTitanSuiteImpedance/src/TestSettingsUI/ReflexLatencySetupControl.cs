@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+
+namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
+{
+    /// <summary>
+    /// Edits a ReflexLatencySettings object: the stimuli with their highest level, the level
+    /// warning and the display of the latency graphs.
+    /// </summary>
+    public class ReflexLatencySetupControl : SetupControlBase
+    {
+        private readonly ReflexLatencySettings settings;
+        private readonly DataGridView stimuli;
+        private readonly ZenveNo.UI.CheckBox manualIntensity;
+        private readonly ZenveNo.UI.ComboBox showWarning;
+        private readonly ZenveNo.UI.CheckBox agc;
+        private readonly ZenveNo.UI.CheckBox noPressureCompensation;
+        private readonly ZenveNo.UI.CheckBox displayPositive;
+        private readonly ZenveNo.UI.CheckBox displayAs_0_15;
+
+        public ReflexLatencySetupControl(TestSettings tSettings)
+            : base(tSettings)
+        {
+            settings = (ReflexLatencySettings)tSettings;
+
+            AddHeading(Properties.Resources.ReflexLatency);
+            stimuli = AddSubReflexTable(settings.SubReflexSettingsList, false, false);
+            manualIntensity = AddCheck("Manual intensity selection", settings.ManualIntensitySelection);
+            showWarning = AddChoice("Warn at level", ShowWarningDictionary.GetShowWarningList(),
+                ShowWarningDictionary.GetLevelAsString(settings.ShowWarningLevel));
+            agc = AddCheck("AGC", settings.AGC);
+            noPressureCompensation = AddCheck("No pressure compensation", settings.NoPressureCompensation);
+            displayPositive = AddCheck("Display positive", settings.DisplayPositive);
+            displayAs_0_15 = AddCheck("Display 0 to 0.15 ml", settings.DisplayAs_0_15);
+
+            DoneInitializing();
+        }
+
+        public override bool Save()
+        {
+            settings.TestName = nameOfSelectedTestTextBox.Text;
+            settings.SubReflexSettingsList = ReadSubReflexTable(stimuli, false, false);
+            settings.ManualIntensitySelection = manualIntensity.Checked;
+            settings.ShowWarningLevel = ShowWarningDictionary.GetLevelAsInt(showWarning.SelectedItem.ToString());
+            settings.AGC = agc.Checked;
+            settings.NoPressureCompensation = noPressureCompensation.Checked;
+            settings.DisplayPositive = displayPositive.Checked;
+            settings.DisplayAs_0_15 = displayAs_0_15.Checked;
+            return true;
+        }
+    }
+}
