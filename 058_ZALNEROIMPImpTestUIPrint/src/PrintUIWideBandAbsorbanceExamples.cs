@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.IaGraph;
 using ZenveNo.PrintWizard;
 using ZALNERO.Titan.Suite.Impedance.Enums;

@@ -32,7 +32,7 @@ using ZenveNo.ReportEditor.Data;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {
-    public partial class MainImpControl : GradientUserControl, IModule, ISettingObserver, ISessionObserver, IModuleSync, IMP.IPressureData, IModuleCombined
+    public partial class MainImpControl : GradientUserControl, IModule, ISettingObserver, ISessionObserver, IModuleSync, ZenveNo.GeneralSuiteAndModuleInterface.IMP.IPressureData, IModuleCombined
     {
 
         #region ISuiteModule Members
@@ -445,7 +445,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         else
                         {
-                            logicManager.NotContinueTest(currentSettingsIndex);
+                            logicManager.NotContinueTest(currentSettingsIndex, index);
                         }
                         break;
 
@@ -481,7 +481,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         else
                         {
-                            logicManager.NotContinueTest(currentSettingsIndex);
+                            logicManager.NotContinueTest(currentSettingsIndex, index);
                         }
                         break;
                 }
@@ -682,7 +682,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
         }
 
-        delegate void shoulderBoxButtonDelegate();
 
         private void shoulderBoxButton_ShoulderBoxButtonPushed()
         {

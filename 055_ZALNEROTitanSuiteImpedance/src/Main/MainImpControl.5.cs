@@ -489,8 +489,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
 
                 // Listeners are told the test ended normally.
-                if (ADone != null)
-                    ADone(StopReason.none);
+                if (TestEnded != null)
+                    TestEnded(StopReason.none);
             }
         }
 
@@ -906,7 +906,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     }
                     else if (ImpConstants.ReflexControlName == name)
                     {
-                        con = new ReflexMatrixControl.ReflexMatrixControlFinal();
+                        con = new ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal();
                     }
                     else if (ImpConstants.SweptProbeToneControlName == name)
                     {

@@ -13,7 +13,6 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.UI;
 using IConfig = Configuration;
-using ZenveNo.UI.UIElements.ImpScreening;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
@@ -88,7 +87,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         ImpSettingsData.ProtocolSettings currentSettings;
 
         private IClose icloseDialog;
-        private List<PanelExport> panelexports;
 
         readonly LanguageSupport languageSupport = new LanguageSupport();
         IClient currentClient;

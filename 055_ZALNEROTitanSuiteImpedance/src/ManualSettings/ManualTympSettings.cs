@@ -87,7 +87,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             settings.clearManualTest = true;
 
             //Send settings changed event
-            TestObserver.Instance().SettingsChanged(this.settingIndex, SettingsChangedReason.Start);
+            TestObserver.Instance().SettingsChanged(this.settingIndex, (int)SettingsChangedReason.Start);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             TestManager.Instance().SetManualTestInfo(settingIndex, manualTestInfo);
 
             //Send settings changed event
-            TestObserver.Instance().SettingsChanged(this.settingIndex, SettingsChangedReason.Stop);
+            TestObserver.Instance().SettingsChanged(this.settingIndex, (int)SettingsChangedReason.Stop);
         }
 
         #region Overrides

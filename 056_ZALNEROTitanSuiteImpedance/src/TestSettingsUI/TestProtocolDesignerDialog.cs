@@ -1562,7 +1562,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         break;
                 }
 
-            ZipUtil.ZipFiles( filesToZip, fileName );
+            ZipUtil.ZipFiles( filesToZip.ToArray(), fileName );
             // The XML is only a staging file and is removed once zipped.
             if ( File.Exists( file ) )
                 File.Delete( file );

@@ -62,6 +62,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             return reflexMatrixDataLeft.HasData() || reflexMatrixDataRight.HasData();
         }
 
+        public override bool HasData(EarSide earSide)
+        {
+            return GetReflexMatrixData(earSide).HasData();
+        }
+
         protected override void SaveData(XmlElement recorded)
         {
             reflexMatrixDataLeft.SaveMatrixToXML(XmlHelper.AddElement(recorded, "LeftMatrix"));

@@ -137,6 +137,19 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             return false;
         }
 
+        /// <summary>
+        /// True when a line of the ear holds measured values.
+        /// </summary>
+        public virtual bool HasData(EarSide earSide)
+        {
+            foreach (TestDataLine line in testDataLineList)
+            {
+                if (line.earSide == earSide && line.HasData())
+                    return true;
+            }
+            return false;
+        }
+
         #endregion
 
         #region XML

@@ -59,6 +59,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             return false;
         }
 
+        public override bool HasData(EarSide earSide)
+        {
+            foreach (WideBandTympTestDataMatrix matrix in results)
+            {
+                if (matrix.EarSide == earSide && matrix.CurrentIndex > 0)
+                    return true;
+            }
+            return false;
+        }
+
         protected override void SaveData(XmlElement recorded)
         {
             foreach (WideBandTympTestDataMatrix matrix in results)
