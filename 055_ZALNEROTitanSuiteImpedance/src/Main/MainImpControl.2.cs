@@ -21,14 +21,12 @@ using System.Xml.Serialization;
 using ImpUIControls;
 
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.PrintWizard.PrintCommon;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
 using DisplayWizard;
 using System.IO;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware;
-using ZenveNo.ReportEditor.Data;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {

@@ -25,16 +25,11 @@ using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance.ImpCommon;
 using ImpConfig;
 using ImpUIControls;
-using ZenveNo.Licensing;
 using ZenveNo.PrintWizard.GeneralPrintElements;
 
 using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
-using ZenveNo.Reporting.ReportEditor.ReportPreview.CustomFieldAccess;
-using ZenveNo.Reporting;
 
-using ZenveNo.Reporting.ReportEditor.TemplateLogic;
-using ZenveNo.Reporting.ReportEditor.TemplateElements;
 using Resources = ZALNERO.Titan.Suite.Impedance.Properties.Resources;
 #endregion
 

@@ -16,8 +16,6 @@ using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZALNERO.Titan.Suite.Impedance.TestSettingsUI;
-using ZenveNo.PrintWizard.PrintWizardInterface.Data;
-using ZenveNo.PrintWizard.ReportEditorHost.ReportEditor;
 using ImpUIControls;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main

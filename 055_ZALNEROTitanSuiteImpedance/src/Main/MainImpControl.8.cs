@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using ReportEditorHost;
-using ReportEditor.Data;
 
 using ImpEnum = ZALNERO.Titan.Suite.Impedance.Enums;
 using ZenveNo.UI;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using DisplayWizard;
-using ZenveNo.PrintWizard.PrintElements.Impedance;
 using ImpUIControls;
 using ImpUIControls.ReflexMatrixControl;
 using ZALNERO.Titan.Suite.Impedance.Enums;
@@ -16,9 +15,7 @@ using IConfig = Configuration;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.PrintWizard.PrintCommon;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
-using ZenveNo.PrintWizard.PrintElements;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
