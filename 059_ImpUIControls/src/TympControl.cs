@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DisplayWizard;
-using ZenveNo.Debug;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Impedance;
