@@ -329,6 +329,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			this.leftTableLayoutPanel.Controls.Add(this.panel3, 0, 3);
 			this.leftTableLayoutPanel.Controls.Add(this.menuGroupBox2, 0, 2);
 			this.leftTableLayoutPanel.Name = "leftTableLayoutPanel";
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 300F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 44F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 56F));
 			this.leftTableLayoutPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.leftTableLayoutPanel_Paint);
 			// 
 			// testPanelGroupBox
@@ -789,6 +795,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			this.manualTableLayoutPanel.Controls.Add(this.radioManual, 1, 0);
 			this.manualTableLayoutPanel.Controls.Add(this.radioAuto, 0, 0);
 			this.manualTableLayoutPanel.Name = "manualTableLayoutPanel";
+			this.manualTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.manualTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.manualTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));
+			this.manualTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+			this.manualTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			// 
 			// radioManual
 			// 
