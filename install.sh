@@ -16,3 +16,33 @@ for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
     rm -f "$symbols/$(basename "$f" .iasym).iasymbin"
 done
 [ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"
+
+# 074 device layer: the simulated hardware's recordings, where its simulations read them under the
+# program data folder's Titan Suite: the DPOAE simulation's noise spectra (DPOAE\Simulation) and
+# the ABRIS simulation's replays (ABRIS: probe and electrode monitor, pass and fail tests).
+titan="$data/Evrovex/Titan Suite"
+mkdir -p "$titan/DPOAE/Simulation" "$titan/ABRIS"
+cp "$root"/074_ZALNEROTitanCommon/data/DPOAE/Simulation/RawSimData.txt "$titan/DPOAE/Simulation/"
+cp "$root"/074_ZALNEROTitanCommon/data/ABRIS/*.dem "$titan/ABRIS/"
+# 062 print wizard: the template schema and the special templates into the program data folder's
+# Print Wizard\Templates, as the installer's copy step (047 PostProcessor) does it: every shipped file
+# but User.xml, and only while no schema is there yet. The user's templates file (User.xml) is put
+# there empty when there is none, and a re-install leaves it alone.
+templates="$data/Evrovex/Print Wizard/Templates"
+mkdir -p "$templates"
+if [ ! -f "$templates/Templates.xsd" ]; then
+    for f in "$root"/062_ZenveNo/data/Templates/*; do
+        [ "$(basename "$f" | tr '[:upper:]' '[:lower:]')" = "user.xml" ] || cp "$f" "$templates/"
+    done
+fi
+[ -f "$templates/User.xml" ] || cp "$root/062_ZenveNo/data/Templates/User.xml" "$templates/"
+# 001-006, 027 ABRIS: the factory protocols, their schema, the electrode positions and the report
+# template in the module data folder (the suite's settings path + "ABRIS"), where SettingHolder reads
+# them; the intro guidance pictures (blank placeholders) in Common\Images, where GuidanceSettings
+# and the intro dialog look. The user's settings file stays.
+abris="$data/Evrovex/Titan Suite/ABRIS"
+mkdir -p "$abris" "$data/Evrovex/Common/Images"
+for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTemplate.xml; do
+    cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
+done
+cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
