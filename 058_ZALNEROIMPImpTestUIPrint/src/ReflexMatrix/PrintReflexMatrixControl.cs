@@ -616,7 +616,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
                 }
 
-                textCurve.TextBoxStyle = ZenveNo.IaGraph.TextBoxStyle.Outlined;
+                textCurve.TextBoxStyle = ZenveNo.IaGraph.TextBoxStyle.Frame;
 
                 this.textCurveMatrix.AddCurve(textCurve, ro, co);
 
@@ -639,7 +639,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             c3.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
             c3.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
             c3.Color = System.Drawing.Color.Gray;
-            c3.LineStyle = ZenveNo.IaGraph.LineStyle.Dot;
+            c3.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
             c3.LineWidth = 1f;
             graph.AddCurve(c3);
             List<XYPoint> f2 = new List<XYPoint>();
@@ -734,8 +734,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                             // because it chooses the Y range and units of this cell. Cells without
                             // a last data line keep their previous axes.
                             this.ProbeToneFrequency = lastDataLine.ProbeToneFrequency;   // For Y Axis display Reflex Graph to Int (proper Y axis display)
-                            ChangeGraphDisplayMode(this.GraphMatrix.GetGraphControl(ro, co), this.reflexMatrix.GetCurve(ro, co),
-                                    this.stimulusMatrix.GetCurve(ro, co));
+                            ChangeGraphDisplayMode(this.GraphMatrix.GetGraphControl(ro, co), (ZenveNo.IaGraph.LineCurve)this.reflexMatrix.GetCurve(ro, co),
+                                    (ZenveNo.IaGraph.LineCurve)this.stimulusMatrix.GetCurve(ro, co));
                         }
 
                         this.reflexMatrix.GetCurve(ro, co).Color = earColor;
