@@ -369,7 +369,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         {
                             //Left output level
                             testData.GetCurveInformationForPrint(this.ElementSettings.SelectedColumns,
-                                                                   ref header, ref rowInformation);
+                                                                   out header, out rowInformation);
                             testRows.AddRange(rowInformation);
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
@@ -378,7 +378,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         {
                             //Left output level
                             testData.GetCurveInformationForPrint(this.ElementSettings.SelectedColumns,
-                                                                   ref header, ref rowInformation);
+                                                                   out header, out rowInformation);
                             testRows.AddRange(rowInformation);
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
@@ -390,7 +390,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         {
                             //Left output level
                             testData.GetCurveInformationForPrint(this.ElementSettings.SelectedColumns,
-                                                                   ref header, ref rowInformation);
+                                                                   out header, out rowInformation);
                             testRows.AddRange(rowInformation);
 
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
@@ -400,7 +400,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         {
                             //Left output level
                             testData.GetCurveInformationForPrint(this.ElementSettings.SelectedColumns,
-                                                                   ref header, ref rowInformation);
+                                                                   out header, out rowInformation);
                             testRows.AddRange(rowInformation);
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
                             tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
@@ -411,7 +411,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                         // GainCurveTest rows are added regardless of the SPL and gain flags and of
                         // HideCurve.
                         testData.GetCurveInformationForPrint(this.ElementSettings.SelectedColumns,
-                                                                   ref header, ref rowInformation);
+                                                                   out header, out rowInformation);
                         testRows.AddRange(rowInformation);
                         tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));
                         tableContainer1.Colors.Add(System.Drawing.Color.FromArgb(testData.CurveColor));

@@ -10,7 +10,6 @@ using System.ComponentModel;
 using ZALNERO.HIT.HITCommon;
 using ZALNERO.HIT.HITTestUIPrint.UI;
 using ZALNERO.HIT.HITTestUIPrint.Data;
-using ZALNERO.HIT.HITTestUIPrint.Logic;
 using ZALNERO.HIT.HITTestUIPrint.Properties;
 using ZALNERO.HIT.TestData;
 

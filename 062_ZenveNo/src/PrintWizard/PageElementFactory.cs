@@ -61,6 +61,9 @@ namespace ZenveNo.PrintWizard
 #if PART_039
             AddPrintables(manager, new ZALNERO.AUD.AUDTestUIPrint.PrintElements());
 #endif
+#if PART_044
+            AddPrintables(manager, new ZALNERO.HIT.HITTestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------
