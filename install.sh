@@ -60,3 +60,12 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+
+# 033, 034 HIT: the factory protocols, the settings schema and the session schema in the module data
+# folder (the install path given to MainData + "Hit"), where MainData and GeneralSettings read them;
+# the user's settings file is put there when there is none, and a re-install leaves it alone.
+hit="$data/Evrovex/Titan Suite/Hit"
+mkdir -p "$hit"
+cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
+cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
+[ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"

@@ -21,7 +21,7 @@ namespace ZALNERO.HIT.TestData
 		private double equNoiseInput = -1;
 
 		/// <summary>
-		/// The gain at the reference frequency (dBSPL)
+		/// The gain at the reference frequency (dB)
 		/// </summary>
 		private double gain = double.NaN;
 
@@ -56,7 +56,7 @@ namespace ZALNERO.HIT.TestData
 		}
 
 		/// <summary>
-		/// Gets or sets the gain (dBSPL) at the reference frequency.
+		/// Gets or sets the gain (dB) at the reference frequency.
 		/// </summary>
 		public double GainLevel
 		{
@@ -81,14 +81,17 @@ namespace ZALNERO.HIT.TestData
 		public override void AddPoint(XYPoint point)
 		{ 
 			base.AddPoint(point);
-			// The first point stored is taken as the level at the reference. Each later point
-			// gives noise minus that level. Example: first point 80 dB, new point 20 dB, giving an
-			// equivalent noise of -60 and a gain of 80.
+			// The first point stored is the output level at the reference with the input level
+			// applied; the gain is that level minus the input level. Each later point is the noise
+			// level, and the equivalent input noise is the noise minus the gain. Example: input
+			// 60 dB, first point 95 dB, new point 40 dB, giving a gain of 35 and an equivalent
+			// noise of 5.
 			double noiseLevel = point.Y;
-			// For the very first point, levelAtRef equals noiseLevel, so equNoiseInput becomes 0.
+			// For the very first point, levelAtRef equals noiseLevel, so equNoiseInput becomes the
+			// input level.
 			double levelAtRef = this.MeasurementData[0].Y;
-			this.equNoiseInput = noiseLevel - levelAtRef;
-			this.gain = levelAtRef;
+			this.gain = levelAtRef - this.InputLevel;
+			this.equNoiseInput = noiseLevel - this.gain;
 		}
 
 		/// <summary>

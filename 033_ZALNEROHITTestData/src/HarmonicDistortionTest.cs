@@ -291,13 +291,13 @@ namespace ZALNERO.HIT.TestData
 
             BatterySimulatorType battery = new BatterySimulatorType();
             battery.Type = (BatterySimulatorTypes)Enum.Parse(typeof(BatterySimulatorTypes), XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryType").InnerText);
-            // Only "Other" batteries keep their text, impedance and voltage in the file; known
-            // types are rebuilt from the battery list.
+            // Only custom batteries keep their text, impedance and voltage in the file (under
+            // Battery, as AddDataSettings writes them); known types are rebuilt from the battery list.
             if (battery.Type == BatterySimulatorTypes.Custom)
             {
-                battery.Text = (XmlHelper.SelectSingleNode(measuredDataElement, "BatteryText").InnerText);
-                battery.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryImpedance").InnerText);
-                battery.Voltage = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryVoltage").InnerText);
+                battery.Text = (XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryText").InnerText);
+                battery.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryImpedance").InnerText);
+                battery.Voltage = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryVoltage").InnerText);
                 this.BatteryType = battery;
             }
             else

@@ -195,13 +195,12 @@ namespace ZALNERO.HIT.TestData
             EarSide = (EarSide)Enum.Parse(typeof(EarSide), XmlHelper.SelectSingleNode(measuredDataElement, "EarSide").InnerText);
             BatterySimulatorType bt = new BatterySimulatorType();
             bt.Type = (BatterySimulatorTypes)Enum.Parse(typeof(BatterySimulatorTypes), XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryType").InnerText);
-            // Unlike the input/output test, the user-defined battery fields are looked up directly
-            // under the measured data element, not under Battery.
+            // The custom battery fields are under Battery, where AddDataSettings writes them.
             if (bt.Type == BatterySimulatorTypes.Custom)
             {
-                bt.Text = XmlHelper.SelectSingleNode(measuredDataElement, "BatteryText").InnerText;
-                bt.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryImpedance").InnerText);
-                bt.Voltage = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "BatteryVoltage").InnerText);
+                bt.Text = XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryText").InnerText;
+                bt.Impedance = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryImpedance").InnerText);
+                bt.Voltage = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(measuredDataElement, "Battery/BatteryVoltage").InnerText);
 
                 BatteryType = bt;
             }

@@ -396,7 +396,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                             }
                         }
                         
-                        if (ElementSettings.EarSide == EarSide.Undefined)
+                        if (ElementSettings.EarSide == EarSide.Undefined || ElementSettings.EarSide == EarSide.Both)
                         {
                             if (lastSession != data )
                             {

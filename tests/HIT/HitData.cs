@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+
+namespace Tests.HIT
+{
+    /// <summary>
+    /// A HIT install folder of the test's own: the module data folder (install path + "Hit") holding
+    /// the shipped factory protocols, schemas and a fresh user settings file. MainData and the
+    /// settings singleton are given this install path.
+    /// </summary>
+    internal sealed class HitData : IDisposable
+    {
+        public HitData()
+        {
+            InstallPath = Path.Combine(Path.GetTempPath(), "hit-" + Guid.NewGuid());
+            Directory.CreateDirectory(ModuleFolder);
+            foreach (string file in new[] { Repo("033_ZALNEROHITTestData", "data", "FactorySettings.xml"), Repo("033_ZALNEROHITTestData", "data", "HITData.xsd"),
+                                            Repo("034_ZALNEROHITSettingsData", "data", "HITSettings.xsd"), Repo("034_ZALNEROHITSettingsData", "data", "UserSettings.xml") })
+            {
+                File.Copy(file, Path.Combine(ModuleFolder, Path.GetFileName(file)));
+            }
+        }
+
+        /// <summary>
+        /// The install path given to MainData (no trailing separator; the code appends "\Hit").
+        /// </summary>
+        public string InstallPath { get; private set; }
+
+        public string ModuleFolder
+        {
+            get { return Path.Combine(InstallPath, "Hit"); }
+        }
+
+        /// <summary>
+        /// The user settings file as it is on disk.
+        /// </summary>
+        public XmlDocument UserSettings()
+        {
+            var document = new XmlDocument();
+            document.Load(Path.Combine(ModuleFolder, "UserSettings.xml"));
+            return document;
+        }
+
+        public static string Repo(params string[] parts)
+        {
+            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(InstallPath))
+            {
+                Directory.Delete(InstallPath, true);
+            }
+        }
+    }
+}
