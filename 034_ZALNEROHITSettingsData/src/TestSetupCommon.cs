@@ -10,7 +10,7 @@ namespace ZALNERO.HIT.SettingsData
 {
 
     /// <summary>
-    /// Settings for the common threshold test kinds. Defaults come from the test kind and protocol
+    /// Settings for the common curve test kinds. Defaults come from the test kind and protocol
     /// in the constructor, LoadSettings overwrites them from XML, GetSettingsAsXml writes them
     /// back, and Clone copies the collections so a copy can be edited alone.
     /// </summary>
@@ -138,8 +138,8 @@ namespace ZALNERO.HIT.SettingsData
                 case HITTestTypes.CoilResponseCurve:
                 case HITTestTypes.CoilFullOnGain:
                 {
-                    // The CASA kinds switch the signal output to direct, and their level of 316 is
-                    // far above the other levels.
+                    // The telecoil kinds switch the signal output to the coil field, and their level of
+                    // 316 (31.6 mA/m) is far above the other levels.
                     this.SignalOutput = SignalOutputTypes.mAm;
                     inputLevel.Add(316);
                     break;
@@ -149,7 +149,7 @@ namespace ZALNERO.HIT.SettingsData
 
         /// <summary>
         /// IEC1983 defaults: five-percent reference type with the single reference frequency 1600.
-        /// The levels match the other protocols except THRESHOLD_FIXED, which gets 60 here instead
+        /// The levels match the other protocols except GainCurve, which gets 60 here instead
         /// of 65.
         /// </summary>
         private void SetupIEC1983()
@@ -505,7 +505,7 @@ namespace ZALNERO.HIT.SettingsData
                     this.PeakMax = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(parent, "PeakMax").InnerText);
                 }
 
-                // Bekesy files carry no reference frequencies or signal output. They carry
+                // Directionality files carry no reference frequencies or signal output. They carry
                 // ShowAsResponse instead, matching what GetSettingsAsXml writes.
                 if (TestType != HITTestTypes.Directionality)
                 {
@@ -528,8 +528,8 @@ namespace ZALNERO.HIT.SettingsData
 
                 if (this.TestType != HITTestTypes.Directionality)
                 {
-                    // A missing SignalOutput falls back to dBSPL and overrides the DIRECT
-                    // default set for the CASA kinds.
+                    // A missing SignalOutput falls back to dBSPL and overrides the mAm
+                    // default set for the telecoil kinds.
                     this.SignalOutput = (SignalOutputTypes)(Enum.Parse(typeof(SignalOutputTypes), XmlHelper.ReadValue(parent, "SignalOutput", "dBSPL")));
                 }
 
@@ -652,7 +652,7 @@ namespace ZALNERO.HIT.SettingsData
                 settingsInfoNode.AddElement("SignalOutput", this.SignalOutput.ToString());
             }
 
-            // Only Hughson-Westlake and percentile tests write percentile settings, and always in
+            // Only the response curve kinds write percentile settings, and always in
             // the newer PercentileAnalysisSettings form.
             if ((this.TestType == HITTestTypes.ResponseCurve) || (this.TestType == HITTestTypes.CoilResponseCurve))
             {

@@ -23,7 +23,7 @@ namespace ZALNERO.HIT.SettingsData
         public TestSetupInputOutput(HITTestTypes type, ProtocolType protocolType)
             : base(type, protocolType)
         {
-            // Protocol ES60969 uses 1600 instead of the 2000 default. Under every protocol,
+            // Protocol IEC1983 uses 1600 instead of the 2000 default. Under every protocol,
             // LoadSettings falls back to 1600 when the element is absent.
             if (protocolType == ProtocolType.IEC1983)
             {

@@ -21,7 +21,7 @@ namespace ZALNERO.HIT.SettingsData
             // ReferenceFrequency is accessed field by field without construction, so it is a
             // struct. Its list has to be created before any Add.
             referenceFrequencies.Frequency = new List<int>();
-            // ETY starts as Manual with 1600 only. Every other protocol starts as Defined with
+            // IEC1983 starts with the single reference frequency 1600. Every other protocol starts with
             // 1000, 1600 and 2500.
             if (protocolType == ProtocolType.IEC1983)
             {

@@ -569,7 +569,17 @@ namespace ZenveNo.IaGraph
         /// </summary>
         private void UpdateCoordinateSystems(Rectangle coordRect)
         {
-            foreach (CoordinateSystem coordinateSystem in new List<CoordinateSystem>(coordSystems.Keys))
+            // Coordinate systems share axes; the ones in use are fitted last, so the shared axes
+            // get the scales of the systems that are drawn.
+            List<CoordinateSystem> used = UsedCoordinateSystems();
+            List<CoordinateSystem> ordered = new List<CoordinateSystem>();
+            foreach (CoordinateSystem coordinateSystem in coordSystems.Keys)
+            {
+                if (!used.Contains(coordinateSystem))
+                    ordered.Add(coordinateSystem);
+            }
+            ordered.AddRange(used);
+            foreach (CoordinateSystem coordinateSystem in ordered)
             {
                 Rectangle rect = coordinateSystem.CalculateAspectRatio(coordRect);
                 coordinateSystem.XAxis.UpdateScale(rect);
@@ -580,12 +590,14 @@ namespace ZenveNo.IaGraph
         }
 
         /// <summary>
-        /// The axes of all coordinate systems, each once, in OrderIndex order.
+        /// The axes of the coordinate systems in use, each once, in OrderIndex order. A chart
+        /// holding curves shows only the coordinate systems its curves are drawn in; a chart
+        /// without curves shows all of them.
         /// </summary>
         private List<Axis> GetAxes()
         {
             List<Axis> axes = new List<Axis>();
-            foreach (CoordinateSystem coordinateSystem in coordSystems.Keys)
+            foreach (CoordinateSystem coordinateSystem in UsedCoordinateSystems())
             {
                 if (!axes.Contains(coordinateSystem.XAxis))
                     axes.Add(coordinateSystem.XAxis);
@@ -594,6 +606,29 @@ namespace ZenveNo.IaGraph
             }
             axes.Sort();
             return axes;
+        }
+
+        /// <summary>
+        /// The coordinate systems the curves are drawn in, in the order of the chart's systems;
+        /// all of them when the chart holds no curve.
+        /// </summary>
+        private List<CoordinateSystem> UsedCoordinateSystems()
+        {
+            List<CoordinateSystem> used = new List<CoordinateSystem>();
+            foreach (CoordinateSystem coordinateSystem in coordSystems.Keys)
+            {
+                foreach (KeyValuePair<double, Curve> entry in curves)
+                {
+                    if (entry.Value.CoordinateSystem == coordinateSystem)
+                    {
+                        used.Add(coordinateSystem);
+                        break;
+                    }
+                }
+            }
+            if (used.Count == 0)
+                used.AddRange(coordSystems.Keys);
+            return used;
         }
 
         private void RenderCoordinateSystems(IDrawingStrategy drawingStrategy, Rectangle coordRect)

@@ -1,4 +1,5 @@
 using ZenveNo.IaGraph;
+using ZALNERO.HIT.SettingsData;
 using ZALNERO.HIT.TestData;
 using HitTestData = ZALNERO.HIT.TestData.TestData;
 
@@ -6,7 +7,8 @@ namespace ZALNERO.HIT.TestUI
 {
     /// <summary>
     /// An input/output curve (output over input level) and its gain curve, dashed, in the gain
-    /// coordinate system when one is given, else in the same one.
+    /// coordinate system when one is given, else in the same one. The gain curve shows when the
+    /// setup shows gain values, or as SetPrintState says.
     /// </summary>
     public class TestUIInputOutput : TestUI
     {
@@ -23,7 +25,8 @@ namespace ZALNERO.HIT.TestUI
 
             gainCurve = AddLineCurve(inputOutputTest.GainValues, gainCoordinateSystem ?? coordinateSystem, LineStyle.Dashed,
                                      testData.CurveHandleString, inputOutputTest.LabelGainCoordinates);
-            gainCurve.HideLine = testData.HideCurve || testData.HideGainCurve;
+            TestSetupInputOutput setup = testData.Settings as TestSetupInputOutput;
+            gainCurve.HideLine = testData.HideCurve || testData.HideGainCurve || setup == null || !setup.ShowGainValues;
         }
 
         /// <summary>
