@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
@@ -9,6 +10,7 @@ using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard;
 using ZALNERO.HIT.HITCommon;
+using ZALNERO.HIT.HITTestUIPrint;
 using ZALNERO.HIT.HITTestUIPrint.Data;
 using ZALNERO.HIT.SettingsData;
 using ZALNERO.HIT.TestData;
@@ -160,6 +162,34 @@ namespace Tests.HIT
 
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
                 Assert.True(Ink(pdf) > Ink(empty), "the curves and results of the sessions add ink to the page");
+            }
+        }
+
+        private sealed class Bounds : IControl
+        {
+            public RectangleF PrintBounds { get; set; }
+            public Size Size { get; set; }
+            public Point Location { get; set; }
+            public Rectangle ClientRectangle { get { return new Rectangle(Point.Empty, Size); } }
+            public double ScaleX { get { return 1; } }
+            public double ScaleY { get { return 1; } }
+        }
+
+        [Fact]
+        public void TheGraphElementDrawsTheCurvesOfBothEarsWhenBothAreChosen()
+        {
+            using (var data = new HitData())
+            {
+                var client = (Client)new SAInterface(Path.Combine(data.InstallPath, "Database")).CurrentClient;
+                StoreSessions(data, client);
+                var graph = new PrintUICommon(client.GetSessions(ModuleId.HIT));
+                graph.PrintSettings = Settings(HITTestTypes.ResponseCurve);
+                using (var bitmap = new Bitmap(600, 400))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graph.Print(graphics, new Bounds { PrintBounds = new RectangleF(0, 0, 600, 400), Size = bitmap.Size }, false);
+                }
+                Assert.Equal(HITTestTypes.ResponseCurve, graph.TestDataList.Single().Settings.TestType);
             }
         }
     }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml;
 using Xunit;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.HIT.HITCommon;
 using ZALNERO.HIT.SettingsData;
 using ZALNERO.HIT.TestData;
+using ZenveNo.XmlTools;
 
 namespace Tests.HIT
 {
@@ -98,6 +100,29 @@ namespace Tests.HIT
             Assert.Equal(1600, distortion.Frequency);
             Assert.Contains(2.5.ToString("F2") + " %", values);
             Assert.Contains(1.5.ToString("F2") + " %", values);
+        }
+
+        [Fact]
+        public void DistortionResultsMeasuredWithACustomBatteryAreReadBack()
+        {
+            var battery = new BatterySimulatorType(BatterySimulatorTypes.Custom, "Rechargeable", 1250, 2.5);
+            var setup = new TestSetupHarmonicDistortion(HITTestTypes.HarmonicDistortion, ProtocolType.MANUFACTURING);
+            var harmonic = new HarmonicDistortionTest(setup, EarSide.Left, 70, battery, false);
+            harmonic.AddPoint(new DistortionPoint { Frequency = 800, DistortionTotal = 2.5, Distortion2 = 2.0, Distortion3 = 1.5 });
+            var intermodulation = new IntermodulationDistortionTest(new TestSetupIntermodulationDistortion(HITTestTypes.IntermodulationDistortion, ProtocolType.MANUFACTURING), EarSide.Left, 70, battery, false);
+            intermodulation.AddPoint(new DistortionPoint { Frequency = 1000, DistortionTotal = 3.0, Distortion2 = 2.0, Distortion3 = 1.0 });
+
+            foreach (TestData saved in new TestData[] { harmonic, intermodulation })
+            {
+                XmlDocument document = XmlHelper.CreateDocument("Measured");
+                saved.SaveData(document.DocumentElement);
+                TestData loaded = saved is HarmonicDistortionTest
+                    ? (TestData)new HarmonicDistortionTest(setup, EarSide.Left, 70, Battery, true)
+                    : new IntermodulationDistortionTest(saved.Settings, EarSide.Left, 70, Battery, true);
+                loaded.LoadData(document.DocumentElement, RecordingMethod.FFT);
+                Assert.Equal("Rechargeable", loaded.BatteryType.Text);
+                Assert.Equal(2.5, loaded.BatteryType.Impedance, 6);
+            }
         }
     }
 }

@@ -31,6 +31,8 @@ namespace ZALNERO.HIT.TestUI
 
             if (HasPercentileCurves(responseTest.PercentileAnalysisData.DataMeasurement))
             {
+                // The band is drawn in the curve's colour.
+                responseTest.PercentileAnalysisData.CurveColor = testData.CurveColor;
                 percentileOverlay = new PercentileAnalysisOverlay(responseTest.PercentileAnalysisData, PercentileAnalysisOverlay.ViewType.Measurement);
                 percentileOverlay.SetupForPrint = true;
                 percentileOverlay.Attach(chart, coordinateSystem, filledCurveManager);
