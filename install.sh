@@ -46,3 +46,9 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+# 007-010, 039 AUD: the user settings file (GeneralSettings reads <settings path>\AUD\UserSettings.xml;
+# the suite's settings path is the program data folder's Titan Suite). It starts empty: the settings
+# fill in their defaults and the shortcut keys on the first load. A re-install leaves the user's file.
+aud="$data/Evrovex/Titan Suite/AUD"
+mkdir -p "$aud"
+[ -f "$aud/UserSettings.xml" ] || cp "$root/009_ZALNEROAUDSettingsData/data/UserSettings.xml" "$aud/"

@@ -166,26 +166,26 @@ namespace ZALNERO.AUD.SettingsData
         {
             // Element names must match the ones GetSettingsAsXml writes, including the lowercase
             // "f" in "WavefileLocation" and "WavefileLevel".
-            OutputChannel1 = (OutputChannel)System.Enum.Parse(typeof(OutputChannel), parent.SelectSingleNode("KnasterOutputChannel1").InnerText);
-            InputChannel1 = (InputChannel)System.Enum.Parse(typeof(InputChannel), parent.SelectSingleNode("KnasterInputChannel1").InnerText);
+            OutputChannel1 = (OutputChannel)System.Enum.Parse(typeof(OutputChannel), XmlHelper.SelectSingleNode(parent, "KnasterOutputChannel1").InnerText);
+            InputChannel1 = (InputChannel)System.Enum.Parse(typeof(InputChannel), XmlHelper.SelectSingleNode(parent, "KnasterInputChannel1").InnerText);
 
-            KnasterLevelChannel1HighPass = (KnasterLevels)System.Enum.Parse(typeof(KnasterLevels), parent.SelectSingleNode("KnasterLevelChannel1HighPass").InnerText);
-            KnasterLevelChannel1LowPass = (KnasterLevels)System.Enum.Parse(typeof(KnasterLevels), parent.SelectSingleNode("KnasterLevelChannel1LowPass").InnerText);
+            KnasterLevelChannel1HighPass = (KnasterLevels)System.Enum.Parse(typeof(KnasterLevels), XmlHelper.SelectSingleNode(parent, "KnasterLevelChannel1HighPass").InnerText);
+            KnasterLevelChannel1LowPass = (KnasterLevels)System.Enum.Parse(typeof(KnasterLevels), XmlHelper.SelectSingleNode(parent, "KnasterLevelChannel1LowPass").InnerText);
 
-            NormalHearingLevel = (KnasterNormalHearingLevel)System.Enum.Parse(typeof(KnasterNormalHearingLevel), parent.SelectSingleNode("KnasterNormalHearingLevel").InnerText);
+            NormalHearingLevel = (KnasterNormalHearingLevel)System.Enum.Parse(typeof(KnasterNormalHearingLevel), XmlHelper.SelectSingleNode(parent, "KnasterNormalHearingLevel").InnerText);
 
             // bool.Parse ignores case, so the lowercase "true" and "false" that Save writes read
             // back.
-            TalkBack = bool.Parse(parent.SelectSingleNode("TalkBack").InnerText);
+            TalkBack = bool.Parse(XmlHelper.SelectSingleNode(parent, "TalkBack").InnerText);
             // int.Parse uses the current culture. Values written with ToString under the same
             // culture round-trip.
-            DefaultTalkBackLevel = int.Parse(parent.SelectSingleNode("DefaultTalkBackLevel").InnerText);
-            MonitorChannel1 = bool.Parse(parent.SelectSingleNode("MonitorChannel1").InnerText);
-            MonitorChannel2 = bool.Parse(parent.SelectSingleNode("MonitorChannel2").InnerText);
-            MonitorIndexLevel = int.Parse(parent.SelectSingleNode("MonitorIndexLevel").InnerText);
+            DefaultTalkBackLevel = int.Parse(XmlHelper.SelectSingleNode(parent, "DefaultTalkBackLevel").InnerText);
+            MonitorChannel1 = bool.Parse(XmlHelper.SelectSingleNode(parent, "MonitorChannel1").InnerText);
+            MonitorChannel2 = bool.Parse(XmlHelper.SelectSingleNode(parent, "MonitorChannel2").InnerText);
+            MonitorIndexLevel = int.Parse(XmlHelper.SelectSingleNode(parent, "MonitorIndexLevel").InnerText);
     
-            WaveFileLocation = parent.SelectSingleNode("WavefileLocation").InnerText;
-            WaveFileLevel = int.Parse(parent.SelectSingleNode("WavefileLevel").InnerText);
+            WaveFileLocation = XmlHelper.SelectSingleNode(parent, "WavefileLocation").InnerText;
+            WaveFileLevel = int.Parse(XmlHelper.SelectSingleNode(parent, "WavefileLevel").InnerText);
 
             // Reads from the same parent element, so keyboard elements sit beside the setup
             // elements.

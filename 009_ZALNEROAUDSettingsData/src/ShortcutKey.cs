@@ -42,15 +42,15 @@ namespace ZALNERO.AUD.SettingsData
         /// </summary>
         public ShortcutKey(XmlElement elm)
         {
-            Value = elm.SelectSingleNode("Key").InnerText;
-            KeyType = (TestType)Enum.Parse(typeof(TestType), elm.SelectSingleNode("Test").InnerText);
-            Key = (CommandIds)Enum.Parse(typeof(CommandIds), elm.SelectSingleNode("Command").InnerText);
-            if (elm.SelectSingleNode("CustomKey") != null)
-                CustomValue = elm.SelectSingleNode("CustomKey").InnerText;
+            Value = XmlHelper.SelectSingleNode(elm, "Key").InnerText;
+            KeyType = (TestType)Enum.Parse(typeof(TestType), XmlHelper.SelectSingleNode(elm, "Test").InnerText);
+            Key = (CommandIds)Enum.Parse(typeof(CommandIds), XmlHelper.SelectSingleNode(elm, "Command").InnerText);
+            if (XmlHelper.SelectSingleNode(elm, "CustomKey") != null)
+                CustomValue = XmlHelper.SelectSingleNode(elm, "CustomKey").InnerText;
 
-            if (elm.SelectSingleNode("Commands") != null)
+            if (XmlHelper.SelectSingleNode(elm, "Commands") != null)
             {
-                var cmds = elm.SelectNodes("Commands/SubCommand");
+                var cmds = XmlHelper.SelectNodes(elm, "Commands/SubCommand");
                 var commandIds = new List<CommandIds>();
                 foreach (XmlNode cmd in cmds)
                 {

@@ -276,7 +276,7 @@ namespace ZALNERO.AUD.AUDData.DataSets
                 
         /// <summary>
         /// Sums the table values at 500, 1, 2 and 4 kHz from the unaided air curve. For example,
-        /// 40, 40, 50 and 60 dB gives 4.9 + 10.2 + 22.4 + 9.7 = 47.2. A missing frequency adds
+        /// 40, 40, 50 and 60 dB gives 4.9 + 10.2 + 22.4 + 11.2 = 48.7. A missing frequency adds
         /// nothing.
         /// </summary>
         private void RecalculateCPT(EarSide earSide)

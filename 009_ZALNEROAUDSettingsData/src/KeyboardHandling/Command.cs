@@ -28,7 +28,7 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
             id = (CommandIds) System.Enum.Parse(typeof (CommandIds), root.GetAttribute("id"));
             // Sorted by enum value so the cycle order matches the order Save writes them in.
             iterators =
-                root.SelectNodes("Iterator")
+                XmlHelper.SelectNodes(root, "Iterator")
                     .Cast<XmlElement>()
                     .Select(xmlElement => (CommandIds) System.Enum.Parse(typeof (CommandIds), xmlElement.InnerText))
                     .OrderBy(n => n)

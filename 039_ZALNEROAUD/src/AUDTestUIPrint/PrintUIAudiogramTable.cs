@@ -89,7 +89,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 {
                     var row = new string[frequencies.Length + 1];
                     row[0] = (side == EarSide.Right ? Properties.Resources.Right : Properties.Resources.Left) + " " +
-                             (conduction == ConductionTypes.AC ? Properties.Resources.AC : Properties.Resources.Bone);
+                             (conduction == ConductionTypes.AC ? "AC" : Properties.Resources.Bone);
                     for (int i = 0; i < frequencies.Length; i++)
                         row[i + 1] = mostRecent == null ? string.Empty : GetThreshold(mostRecent.TestDataSet, side, conduction, frequencies[i]);
                     rows.Add(row);

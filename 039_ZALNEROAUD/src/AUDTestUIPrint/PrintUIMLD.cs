@@ -46,7 +46,6 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         private Bitmap renderendImage3;
         private Bitmap renderendImage4;
 
-        private FilledCurve whilteCurve;
 
         #endregion Local variables
 
@@ -307,15 +306,15 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 }
                 if (testMLDUIControl2.Frequency == ((MLDData) data).Frequency)
                 {
-                    mldUILogic = new MLDUILogic((MLDData) data, coordinateSystem, testMLDUIControl2.MLDChart);
+                    mldUILogic = new MLDUILogic((MLDData) data, testMLDUIControl2.MLDChart.CoordinateSystems[0], testMLDUIControl2.MLDChart);
                 }
                 if (testMLDUIControl3.Frequency == ((MLDData) data).Frequency)
                 {
-                    mldUILogic = new MLDUILogic((MLDData) data, coordinateSystem, testMLDUIControl3.MLDChart);
+                    mldUILogic = new MLDUILogic((MLDData) data, testMLDUIControl3.MLDChart.CoordinateSystems[0], testMLDUIControl3.MLDChart);
                 }
                 if (testMLDUIControl4.Frequency == ((MLDData) data).Frequency)
                 {
-                    mldUILogic = new MLDUILogic((MLDData) data, coordinateSystem, testMLDUIControl4.MLDChart);
+                    mldUILogic = new MLDUILogic((MLDData) data, testMLDUIControl4.MLDChart.CoordinateSystems[0], testMLDUIControl4.MLDChart);
                 }
                 if (mldUILogic != null)
                 {
@@ -344,51 +343,41 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         }
 
         /// <summary>
-        /// One coordinate system, created on the first chart, is shared by all four charts and by
-        /// the background curve.
+        /// A chart draws only the curves of its own coordinate systems, so each of the four charts
+        /// gets its own coordinate system and background curve, built alike; the first chart's
+        /// coordinate system is kept in coordinateSystem.
         /// </summary>
         private void InitializeGraphs()
         {
-            coordinateSystem = testMLDUIControl1.MLDChart.NewCoordinateSystem();
-            CreateCoordinateSystem(coordinateSystem);
+            coordinateSystem = InitializeGraph(testMLDUIControl1, "chart1");
+            InitializeGraph(testMLDUIControl2, "chart2");
+            InitializeGraph(testMLDUIControl3, "chart3");
+            InitializeGraph(testMLDUIControl4, "chart4");
+        }
 
-            // The previous background curve is removed from every chart first, so repeated calls
-            // don't stack copies.
-            if (whilteCurve != null)
-            {
-                testMLDUIControl1.MLDChart.RemoveCurve(whilteCurve);
-                testMLDUIControl2.MLDChart.RemoveCurve(whilteCurve);
-                testMLDUIControl3.MLDChart.RemoveCurve(whilteCurve);
-                testMLDUIControl4.MLDChart.RemoveCurve(whilteCurve);
-            }
+        private static CoordinateSystem InitializeGraph(TestMLDUIControl control, string chartName)
+        {
+            // The previous coordinate system and curves are cleared first, so repeated calls
+            // don't draw the axes twice.
+            control.MLDChart.ClearAll();
+            CoordinateSystem coord = control.MLDChart.NewCoordinateSystem();
+            CreateCoordinateSystem(coord);
 
-            whilteCurve = testMLDUIControl1.MLDChart.NewCurve<FilledCurve>();
-            whilteCurve.CoordinateSystem = coordinateSystem;
+            FilledCurve whiteCurve = control.MLDChart.NewCurve<FilledCurve>();
+            whiteCurve.CoordinateSystem = coord;
             // The lower edge runs along YAxis.Min and the upper edge along YAxis.Max across the
             // full X range. The white fill therefore covers the whole plot area.
-            whilteCurve.DataList.Add(new XYPoint(coordinateSystem.XAxis.Min, coordinateSystem.YAxis.Min));
-            whilteCurve.DataList.Add(new XYPoint(coordinateSystem.XAxis.Max, coordinateSystem.YAxis.Min));
-            whilteCurve.DataList2.Add(new XYPoint(coordinateSystem.XAxis.Min, coordinateSystem.YAxis.Max));
-            whilteCurve.DataList2.Add(new XYPoint(coordinateSystem.XAxis.Max, coordinateSystem.YAxis.Max));
-            whilteCurve.Color = Color.White;
-            whilteCurve.Color2 = Color.White;
+            whiteCurve.DataList.Add(new XYPoint(coord.XAxis.Min, coord.YAxis.Min));
+            whiteCurve.DataList.Add(new XYPoint(coord.XAxis.Max, coord.YAxis.Min));
+            whiteCurve.DataList2.Add(new XYPoint(coord.XAxis.Min, coord.YAxis.Max));
+            whiteCurve.DataList2.Add(new XYPoint(coord.XAxis.Max, coord.YAxis.Max));
+            whiteCurve.Color = Color.White;
+            whiteCurve.Color2 = Color.White;
 
-            // The curve is created once on the first chart and added to all four at order -5.
-            testMLDUIControl1.MLDChart.AddCurve(-5, whilteCurve);
-            testMLDUIControl1.MLDChart.ShowCoordinateSystems = true;
-            testMLDUIControl1.MLDChartName = "chart1";
-
-            testMLDUIControl2.MLDChart.AddCurve(-5, whilteCurve);
-            testMLDUIControl2.MLDChart.ShowCoordinateSystems = true;
-            testMLDUIControl2.MLDChartName = "chart2";
-
-            testMLDUIControl3.MLDChart.AddCurve(-5, whilteCurve);
-            testMLDUIControl3.MLDChart.ShowCoordinateSystems = true;
-            testMLDUIControl3.MLDChartName = "chart3";
-
-            testMLDUIControl4.MLDChart.AddCurve(-5, whilteCurve);
-            testMLDUIControl4.MLDChart.ShowCoordinateSystems = true;
-            testMLDUIControl4.MLDChartName = "chart4";
+            control.MLDChart.AddCurve(-5, whiteCurve);
+            control.MLDChart.ShowCoordinateSystems = true;
+            control.MLDChartName = chartName;
+            return coord;
         }
 
         private static void CreateCoordinateSystem(CoordinateSystem coord)

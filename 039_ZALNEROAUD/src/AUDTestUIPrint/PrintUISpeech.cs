@@ -534,6 +534,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         protected void InitializeCoordinates()
         {
+            // The chart draws the axes of every coordinate system it holds, so the ones of an
+            // earlier call are cleared before the two new ones are made.
+            chart.ClearAll();
             // -10 to 120
             coordinateSystemSpeech1 = chart.NewCoordinateSystem();
             // Both coordinate systems use the same aspect lock and the same X range. This keeps

@@ -96,12 +96,12 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             }
             else
             {
-                rows.Add(Row(Properties.Resources.AC, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, false));
-                rows.Add(Row(Properties.Resources.AC + " " + Properties.Resources.textMasking, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, true));
+                rows.Add(Row("AC", TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, false));
+                rows.Add(Row("AC " + Properties.Resources.textMasking, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, true));
                 rows.Add(Row(Properties.Resources.Bone, TestType.Tone, ConductionTypes.BC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, false));
                 rows.Add(Row(Properties.Resources.Bone + " " + Properties.Resources.textMasking, TestType.Tone, ConductionTypes.BC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, true));
                 rows.Add(Row(Properties.Resources.FF, TestType.Tone, ConductionTypes.FF, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, false));
-                rows.Add(Row(Properties.Resources.AC + " " + Properties.Resources.textNoResponse, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.NotHeard, false));
+                rows.Add(Row("AC " + Properties.Resources.textNoResponse, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.HL, SpeechMeasurementTypes.Undefined, ThresholdStatus.NotHeard, false));
                 rows.Add(Row(Properties.Resources.UCL, TestType.Tone, ConductionTypes.AC, SubMeasurementTypes.UCL, SpeechMeasurementTypes.Undefined, ThresholdStatus.Heard, false));
             }
             return rows;

@@ -52,6 +52,17 @@ namespace ZALNERO.AUD.TestUI
         public Curve CurveZerodB { get; set; }
 
         /// <summary>
+        /// An audiogram has one coordinate system: a new one replaces the one before, whose axes
+        /// and curves are then no longer drawn.
+        /// </summary>
+        public new CoordinateSystem NewCoordinateSystem()
+        {
+            lock (this)
+                coordSystems.Clear();
+            return base.NewCoordinateSystem();
+        }
+
+        /// <summary>
         /// The screen x of each labelled frequency of the first coordinate system, as last drawn.
         /// </summary>
         public Dictionary<int, int> GetNewPositions()

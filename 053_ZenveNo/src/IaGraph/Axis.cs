@@ -736,6 +736,9 @@ namespace ZenveNo.IaGraph
             foreach(KeyValuePair<GridLineInfo, List<Vector3>> keyValue in gridLines)
             {
                 GridLineInfo gridInfo = keyValue.Key;
+                // Grid lines of style None are not drawn, as curves of that style are not.
+                if (gridInfo.lineStyle == LineStyle.None)
+                    continue;
                 // A line object is created at the width of each batch, since widths can differ
                 // between groups.
                 this.gridLine = Chart.DxDevice.NewLine(keyValue.Key.width);

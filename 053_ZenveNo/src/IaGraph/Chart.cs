@@ -228,8 +228,29 @@ namespace ZenveNo.IaGraph
             CoordinateSystem coordinateSystem = new CoordinateSystem(this);
             lock (this)
                 coordSystems.Add(coordinateSystem, Rectangle.Empty);
+            FitCoordinateSystems();
             UpdateUi();
             return coordinateSystem;
+        }
+
+        /// <summary>
+        /// The coordinate systems are fitted to a new size at once, so ToScreen and FromScreen use
+        /// the new scales before the next drawing.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            FitCoordinateSystems();
+        }
+
+        /// <summary>
+        /// Fits the coordinate systems into the plot area of the chart's client rectangle, as a
+        /// drawing does.
+        /// </summary>
+        private void FitCoordinateSystems()
+        {
+            lock (this)
+                UpdateCoordinateSystems(CalculateCoordinateRectangle(DrawingStrategy, ClientRectangle));
         }
 
         public IList<CoordinateSystem> CoordinateSystems

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+using ZALNERO.AUD.AUDData;
+using ZALNERO.AUD.AUDData.DataSets;
+using ZALNERO.AUD.SettingsData;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZenveNo.AudiogramSuiteAndModuleInterface;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+
+namespace Tests.AUD
+{
+    /// <summary>
+    /// The AUD data model as a test of the audiometer fills it: a current session with a protocol,
+    /// whose tone curves give the pure tone average and the AMA percentage hearing loss, and which
+    /// the session saves into the database and reads back.
+    /// </summary>
+    public class AudDataModelTests
+    {
+        /// <summary>
+        /// A current session whose protocol averages 500, 1000 and 2000 Hz.
+        /// </summary>
+        internal static Session NewSession()
+        {
+            var session = new Session("Examiner One", false);
+            var protocol = new Protocol { ProtocolName = "AUD test", Guid = Guid.NewGuid() };
+            protocol.ToneSettings.FletcherFrequencies = new System.Collections.Generic.List<int> { 500, 1000, 2000 };
+            session.Protocol = protocol;
+            return session;
+        }
+
+        /// <summary>
+        /// Unaided air conduction hearing levels of one ear at the four AMA frequencies.
+        /// </summary>
+        internal static ToneData AirCurve(EarSide side, double at500, double at1000, double at2000, double at4000)
+        {
+            var curve = new ToneData(side, THCondidtion.Unaided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+            curve.AddThreshold(new TonePoint(500, at500, int.MinValue, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            curve.AddThreshold(new TonePoint(1000, at1000, int.MinValue, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            curve.AddThreshold(new TonePoint(2000, at2000, int.MinValue, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            curve.AddThreshold(new TonePoint(4000, at4000, int.MinValue, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            return curve;
+        }
+
+        [Fact]
+        public void ThePureToneAverageAndTheAmaHearingLossComeFromTheAirConductionThresholds()
+        {
+            Session session = NewSession();
+            ToneDataSet tones = session.TestDataSet.ToneDataSet;
+            tones.Add(AirCurve(EarSide.Right, 40, 40, 50, 60));
+
+            // The average of 40, 40 and 50 dB; the AMA table gives 4.9 + 10.2 + 22.4 + 11.2 %.
+            Assert.Equal(130.0 / 3, tones.GetPTAValue(EarSide.Right), 6);
+            Assert.Equal(48.7, tones.GetCPTValue(EarSide.Right), 6);
+            // The other ear has no thresholds.
+            Assert.Equal(double.MinValue, tones.GetPTAValue(EarSide.Left));
+
+            // A masked threshold counts instead of the unmasked one at its frequency.
+            tones[0].AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            Assert.Equal(150.0 / 3, tones.GetPTAValue(EarSide.Right), 6);
+            Assert.Equal(4.9 + 10.2 + 32.2 + 11.2, tones.GetCPTValue(EarSide.Right), 6);
+        }
+
+        [Fact]
+        public void ASessionSavedIntoTheDatabaseReadsBackWithItsResults()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "aud-" + Guid.NewGuid());
+            try
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                var client = (Client)database.CurrentClient;
+
+                Session session = NewSession();
+                TestDataSet data = session.TestDataSet;
+                ToneData right = AirCurve(EarSide.Right, 40, 40, 50, 60);
+                right.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                data.ToneDataSet.Add(right);
+                var bone = new ToneData(EarSide.Left, THCondidtion.Unaided, ConductionTypes.BC, SubMeasurementTypes.HL, false);
+                bone.AddThreshold(new TonePoint(1000, 25, int.MinValue, ThresholdStatus.NotHeard, "B71", ConductionTypes.AC));
+                data.ToneDataSet.Add(bone);
+
+                var speech = new SpeechData(EarSide.Right, EarSide.Right, EarSide.Undefined, (Ch2EarSide)(-1), THCondidtion.Unaided,
+                    ConductionTypes.AC, ConductionTypes.None, SpeechMeasurementTypes.WR1, SubMeasurementTypes.HL, false);
+                speech.AddThreshold(new SpeechPoint(40, int.MinValue, 30, 25, ThresholdStatus.Heard));
+                speech.AddThreshold(new SpeechPoint(50, int.MinValue, 70, 25, ThresholdStatus.Heard));
+                data.SpeechDataSet.Add(speech);
+
+                var weber = new WeberData(false);
+                weber.AddThreshold(new WeberPoint(500, 30, ThresholdStatus.HeardCenter, InputTypes.Tone));
+                data.WeberDataSet.Add(weber);
+                data.SisiDataSet.Add(new SisiData(false) { EarSide = EarSide.Left, Frequency = 1000, Result = 80 });
+                data.MLDDataSet.Add(new MLDData(500, false) { S0Threshold = 30, SPiThreshold = 20, NPiThreshold = 25 });
+
+                // The database session is named after the protocol, which names the protocol when read.
+                ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
+                session.Save(stored);
+                stored.Save();
+
+                ISession found = client.GetSessions(ModuleId.AUD).Single();
+                var loaded = new Session(found);
+                TestDataSet back = loaded.TestDataSet;
+
+                Assert.Equal("Examiner One", loaded.Tester);
+                Assert.Equal("AUD test", loaded.Protocol.ProtocolName);
+                Assert.Equal(2, back.ToneDataSet.Count);
+                ToneData rightBack = back.GetToneData(EarSide.Right, THCondidtion.Unaided, ConductionTypes.AC, SubMeasurementTypes.HL);
+                TonePoint at2000 = rightBack.FindThreshold(2000);
+                Assert.Equal(50, at2000.UnmaskedIntensity);
+                Assert.Equal(70, at2000.MaskedThersholdIntensity);
+                Assert.Equal(60, at2000.MaskedThresholdIntensityMasked);
+                Assert.Equal(ThresholdStatus.NotHeard, back.GetToneData(EarSide.Left, THCondidtion.Unaided, ConductionTypes.BC, SubMeasurementTypes.HL).FindThreshold(1000).UmaskedThresholdStatus);
+
+                // The stored protocol's averaging frequencies give the same indexes as before.
+                back.ToneDataSet.SetFletcherFrequencies = loaded.Protocol.ToneSettings.FletcherFrequencies;
+                Assert.Equal(150.0 / 3, back.ToneDataSet.GetPTAValue(EarSide.Right), 6);
+                Assert.Equal(4.9 + 10.2 + 32.2 + 11.2, back.ToneDataSet.GetCPTValue(EarSide.Right), 6);
+
+                SpeechData speechBack = back.SpeechDataSet.Single();
+                Assert.Equal(new[] { 30, 70 }, speechBack.Curve.Select(p => p.Score).ToArray());
+                Assert.Equal(45, speechBack.SRT, 6);
+                Assert.Equal(ThresholdStatus.HeardCenter, back.WeberDataSet.Single().Curve.Single().Status);
+                Assert.Equal(80, back.GetSISIData(1000, EarSide.Left).Result);
+                Assert.Equal(20, back.GetMLDData(500).SPiThreshold);
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.AUD.AUDData;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZenveNo.AudiogramSuiteAndModuleInterface;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.PrintWizard;
+
+namespace Tests.AUD
+{
+    /// <summary>
+    /// The AUD page elements as the print wizard reaches them: an AUD session saved into the
+    /// standalone database as the module saves it, a user template holding an AUD element, and the
+    /// wizard printing the template to a PDF file.
+    /// </summary>
+    public class AudPrintTests
+    {
+        private const string TemplateId = "7a31c2d4-5e6f-4a8b-9c0d-1e2f3a4b5c6d";
+
+        private static string Repo(params string[] parts)
+        {
+            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
+        }
+
+        private static ProgramData InstallTemplates()
+        {
+            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
+            string templates = Path.Combine(data.Folder, "Templates");
+            Directory.CreateDirectory(templates);
+            foreach (string file in Directory.GetFiles(Repo("062_ZenveNo", "data", "Templates")))
+                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+            return data;
+        }
+
+        /// <summary>
+        /// A user template with one element of the type, filling most of an A4 page.
+        /// </summary>
+        private static string Template(Type element)
+        {
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"AUD\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"600\" Height=\"600\" Locked=\"false\" PrintName=\"" + element.Name + "\" PrintTypename=\"default\" "
+                + "PrintType=\"" + element.FullName + "\"><Settings></Settings></PageElement>"
+                + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        /// <summary>
+        /// Prints the element's template for the client's AUD sessions to a PDF and gives its ink.
+        /// </summary>
+        private static int PrintToPdf(Type element)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "aud-pw-" + Guid.NewGuid());
+            try
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                var client = (Client)database.CurrentClient;
+                Session session = AudDataModelTests.NewSession();
+                ToneData right = AudDataModelTests.AirCurve(EarSide.Right, 40, 40, 50, 60);
+                right.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                session.TestDataSet.ToneDataSet.Add(right);
+                session.TestDataSet.ToneDataSet.Add(AudDataModelTests.AirCurve(EarSide.Left, 20, 25, 30, 45));
+                ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
+                session.Save(stored);
+                stored.Save();
+
+                IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+                wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+                Assert.True(wizard.AddTemplate(Template(element)));
+                wizard.CurrentSessionsList = SessionConverter.ToStringArray(client.GetSessions(ModuleId.AUD));
+                wizard.TemplateId = TemplateId;
+                string file = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+                Assert.StartsWith("%PDF", File.ReadAllText(file).Substring(0, 4));
+                return Ink(file);
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// Every AUD element but the report, whose stored report is drawn through WPF (the XAML
+        /// renderer of the print wizard), which does not run here.
+        /// </summary>
+        [Theory]
+        [InlineData("PrintUIAudiogram")]
+        [InlineData("PrintUIHWAudiogram")]
+        [InlineData("PrintUIAudiogramTable")]
+        [InlineData("PrintUISpeech")]
+        [InlineData("PrintUISpeechTable")]
+        [InlineData("PrintUISISI")]
+        [InlineData("PrintUIMLD")]
+        [InlineData("PrintUIQuickSin")]
+        [InlineData("PrintUISymbols")]
+        [InlineData("PrintUIWRComments")]
+        [InlineData("PrintUIExaminer")]
+        public void AnAudElementPrintsToPdf(string name)
+        {
+            Type element = typeof(ZALNERO.AUD.AUDTestUIPrint.PrintElements).Assembly.GetType("ZALNERO.AUD.AUDTestUIPrint." + name);
+            using (InstallTemplates())
+            {
+                Assert.True(PrintToPdf(element) > 0);
+            }
+        }
+    }
+}
