@@ -92,6 +92,12 @@ namespace Tests.AUD
                 data.WeberDataSet.Add(weber);
                 data.SisiDataSet.Add(new SisiData(false) { EarSide = EarSide.Left, Frequency = 1000, Result = 80 });
                 data.MLDDataSet.Add(new MLDData(500, false) { S0Threshold = 30, SPiThreshold = 20, NPiThreshold = 25 });
+                // Six scored sentences of a track give the SNR loss 25.5 - (5 + 5 + 4 + 3 + 2 + 1).
+                QuickSinData quickSin = data.GetQuickSinData(EarSide.Right);
+                int[] scores = { 5, 5, 4, 3, 2, 1 };
+                for (int i = 0; i < scores.Length; i++)
+                    quickSin.Add("List 1", new QuickSinSentence("Sentence" + i + ".wav", scores[i], false));
+                Assert.Equal(5.5, quickSin.SNR, 6);
 
                 // The database session is named after the protocol, which names the protocol when read.
                 ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
@@ -123,6 +129,7 @@ namespace Tests.AUD
                 Assert.Equal(ThresholdStatus.HeardCenter, back.WeberDataSet.Single().Curve.Single().Status);
                 Assert.Equal(80, back.GetSISIData(1000, EarSide.Left).Result);
                 Assert.Equal(20, back.GetMLDData(500).SPiThreshold);
+                Assert.Equal(5.5, back.GetQuickSinData(EarSide.Right).SNR, 6);
             }
             finally
             {
