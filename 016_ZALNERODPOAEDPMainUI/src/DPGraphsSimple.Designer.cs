@@ -52,6 +52,10 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanelLower
             // 
             resources.ApplyResources(this.tableLayoutPanelLower, "tableLayoutPanelLower");
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelLower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this.tableLayoutPanelLower.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelLower.Controls.Add(this.panelLeft, 0, 0);
             this.tableLayoutPanelLower.Controls.Add(this.panelRight, 1, 0);
             this.tableLayoutPanelLower.Controls.Add(this.tableLayoutPanel1, 2, 0);
@@ -77,7 +81,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // 
             resources.ApplyResources(this.passReferStatusLeft, "passReferStatusLeft");
             this.passReferStatusLeft.Name = "passReferStatusLeft";
-            this.passReferStatusLeft.Status = ZALNERO.DPOAE.DPCommon.TestStatus.Auto;
+            this.passReferStatusLeft.Status = ZALNERO.DPOAE.DPCommon.TestStatus.None;
             // 
             // testUISimpleLeft
             // 
@@ -114,7 +118,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             // 
             resources.ApplyResources(this.passReferStatusRight, "passReferStatusRight");
             this.passReferStatusRight.Name = "passReferStatusRight";
-            this.passReferStatusRight.Status = ZALNERO.DPOAE.DPCommon.TestStatus.Auto;
+            this.passReferStatusRight.Status = ZALNERO.DPOAE.DPCommon.TestStatus.None;
             // 
             // testUISimpleRight
             // 

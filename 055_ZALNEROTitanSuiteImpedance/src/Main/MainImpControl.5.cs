@@ -306,7 +306,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 hasCombinedView = false;
 
                 foreach (PanelExport pe in panelexports)
-                    if (pe.Type == DisplayType.combinedView)
+                    if (pe.Type == DisplayType.CombinedDisplay)
                     {
                         combinedPanel = pe.panel;
                         hasCombinedView = true;
@@ -489,8 +489,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
 
                 // Listeners are told the test ended normally.
-                if (ADone != null)
-                    ADone(StopReason.none);
+                if (TestEnded != null)
+                    TestEnded(StopReason.none);
             }
         }
 
@@ -906,7 +906,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     }
                     else if (ImpConstants.ReflexControlName == name)
                     {
-                        con = new ReflexMatrixControl.ReflexMatrixControlFinal();
+                        con = new ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal();
                     }
                     else if (ImpConstants.SweptProbeToneControlName == name)
                     {
