@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
@@ -35,20 +37,33 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
-        /// A user template with one client info element that prints the client's first and last name.
+        /// A templates document with user templates of one client info element each, which prints
+        /// the client's first and last name.
         /// </summary>
-        private static string ClientNameTemplate()
+        private static string UserTemplates(params string[] idsAndNames)
         {
             const string settings = "<SettingsData><Border>true</Border><RoundedCorners>true</RoundedCorners><ShowLabels>true</ShowLabels>"
                 + "<LocalSettings><SelectedClientFields><SelectedClientField>FirstName</SelectedClientField><SelectedClientField>LastName</SelectedClientField></SelectedClientFields>"
                 + "<SortedClientFields><SortedClientField>FirstName</SortedClientField><SortedClientField>LastName</SortedClientField></SortedClientFields></LocalSettings>"
                 + "<UseGlobalSettings>false</UseGlobalSettings></SettingsData>";
-            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
-                + "<Template Id=\"" + TemplateId + "\" Name=\"Client\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
-                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
-                + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"400\" Height=\"60\" Locked=\"false\" PrintName=\"ClientInfo\" PrintTypename=\"ClientInfo\" "
-                + "PrintType=\"ZenveNo.PrintWizard.GeneralPrintElements.ClientInfo\"><Settings><![CDATA[" + settings + "]]></Settings></PageElement>"
-                + "</PageElements></Page></Pages></Template></Templates>";
+            string templates = "";
+            for (int i = 0; i < idsAndNames.Length; i += 2)
+            {
+                templates += "<Template Id=\"" + idsAndNames[i] + "\" Name=\"" + idsAndNames[i + 1] + "\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                    + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                    + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"400\" Height=\"60\" Locked=\"false\" PrintName=\"ClientInfo\" PrintTypename=\"ClientInfo\" "
+                    + "PrintType=\"ZenveNo.PrintWizard.GeneralPrintElements.ClientInfo\"><Settings><![CDATA[" + settings + "]]></Settings></PageElement>"
+                    + "</PageElements></Page></Pages></Template>";
+            }
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">" + templates + "</Templates>";
+        }
+
+        private static IPrintWizard OpenWizard(string folder)
+        {
+            var database = new SAInterface(Path.Combine(folder, "Database"));
+            IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+            wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+            return wizard;
         }
 
         private static void Write(Stream stream, string xml)
@@ -88,7 +103,7 @@ namespace Tests.PrintWizard
 
                 IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
                 wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
-                Assert.True(wizard.AddTemplate(ClientNameTemplate()));
+                Assert.True(wizard.AddTemplate(UserTemplates(TemplateId, "Client")));
                 wizard.CurrentSessionsList = SessionConverter.ToStringArray(client.GetSessions(ModuleId.IMP));
                 wizard.TemplateId = TemplateId;
 
@@ -107,6 +122,77 @@ namespace Tests.PrintWizard
                 // more ink than with the labels alone.
                 Assert.True(Ink(unnamed) > 0);
                 Assert.True(Ink(named) > Ink(unnamed), "the client's name adds ink to the page");
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// With no template chosen, PrintToFile opens the template selector; there one user template
+        /// is hidden, one made a favourite and one deleted, and the selector is left with Cancel.
+        /// </summary>
+        [Fact]
+        public void TemplateSelectorKeepsHiddenFavouriteAndDeletedTemplates()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            string hidden = Guid.NewGuid().ToString(), favourite = Guid.NewGuid().ToString(), deleted = Guid.NewGuid().ToString();
+            using (var data = InstallTemplates())
+            {
+                IPrintWizard wizard = OpenWizard(folder);
+                Assert.True(wizard.AddTemplate(UserTemplates(hidden, "Hidden one", favourite, "Favourite one", deleted, "Deleted one")));
+                wizard.TemplateId = "";
+
+                int step = 0;
+                string[] listed = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+                    Form question = forms.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (question != null)
+                    {
+                        // "Delete template?": Yes.
+                        question.DialogResult = DialogResult.Yes;
+                        return;
+                    }
+                    Form selector = forms.FirstOrDefault(f => f.GetType().Name == "TemplateSelector");
+                    if (selector == null)
+                        return;
+                    var list = (ListView)selector.Controls.Find("listViewTemplates", true).Single();
+                    // Clicked after the tick, so the timer goes on ticking while a click's question is open.
+                    Action<string, string> click = (template, button) => selector.BeginInvoke((Action)(() =>
+                    {
+                        list.Items.Cast<ListViewItem>().Single(i => i.Text == template).Selected = true;
+                        ((Button)selector.Controls.Find(button, true).Single()).PerformClick();
+                    }));
+                    switch (step++)
+                    {
+                        case 0: click("Hidden one", "iconButtonHide"); break;
+                        case 1: click("Favourite one", "iconButtonAddToFavorites"); break;
+                        case 2: click("Deleted one", "iconButton3"); break;
+                        default:
+                            timer.Stop();
+                            listed = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                            ((Button)selector.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                            break;
+                    }
+                };
+                timer.Start();
+                Assert.Equal("", wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false));
+                Assert.Equal(4, step);
+                // The hidden and the deleted template are no longer listed.
+                Assert.Equal(new[] { "Favourite one" }, listed);
+
+                // Hidden and favourite templates are kept in the user settings, as saved.
+                Type settingsType = Type.GetType("ZenveNo.PrintWizard.Properties.Settings, PrintWizard");
+                object settings = settingsType.GetProperty("Default").GetValue(null);
+                settingsType.GetMethod("Reload").Invoke(settings, null);
+                Assert.True(((System.Collections.Specialized.StringCollection)settingsType.GetProperty("HiddenTemplates").GetValue(settings)).Contains(hidden));
+                Assert.True(((System.Collections.Specialized.StringCollection)settingsType.GetProperty("FavoriteTemplates").GetValue(settings)).Contains(favourite));
+                // The deleted template is gone from the user templates file, the others stay.
+                string user = File.ReadAllText(Path.Combine(data.Folder, "Templates", "User.xml"));
+                Assert.DoesNotContain(deleted, user);
+                Assert.Contains(hidden, user);
+                Assert.Contains(favourite, user);
             }
             Directory.Delete(folder, true);
         }
