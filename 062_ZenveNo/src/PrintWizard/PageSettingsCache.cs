@@ -24,6 +24,13 @@ namespace ZenveNo.PrintWizard
         {
             this.bounds = pageSettings.Bounds;
             this.printableArea = pageSettings.PrintableArea;
+            // A printing system that reports no printable area (CUPS through Mono's printing) is
+            // printed on the whole paper.
+            if (this.printableArea.IsEmpty)
+            {
+                PaperSize paper = pageSettings.PaperSize;
+                this.printableArea = pageSettings.Landscape ? new RectangleF(0, 0, paper.Height, paper.Width) : new RectangleF(0, 0, paper.Width, paper.Height);
+            }
             // The hard margins are floats truncated toward zero here, so 16.7 becomes 16.
             this.hardMarginX = (int)pageSettings.HardMarginX;
             this.hardMarginY = (int)pageSettings.HardMarginY;
