@@ -21,18 +21,16 @@ using System.Xml.Serialization;
 using ImpUIControls;
 
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZenveNo.PrintWizard.PrintCommon;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
 using DisplayWizard;
 using System.IO;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware;
-using ZenveNo.ReportEditor.Data;
 
 namespace ZALNERO.Titan.Suite.Impedance.Main
 {
-    public partial class MainImpControl : GradientUserControl, IModule, ISettingObserver, ISessionObserver, IModuleSync, IMP.IPressureData, IModuleCombined
+    public partial class MainImpControl : GradientUserControl, IModule, ISettingObserver, ISessionObserver, IModuleSync, ZenveNo.GeneralSuiteAndModuleInterface.IMP.IPressureData, IModuleCombined
     {
 
         #region ISuiteModule Members
@@ -445,7 +443,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         else
                         {
-                            logicManager.NotContinueTest(currentSettingsIndex);
+                            logicManager.NotContinueTest(currentSettingsIndex, index);
                         }
                         break;
 
@@ -481,7 +479,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         else
                         {
-                            logicManager.NotContinueTest(currentSettingsIndex);
+                            logicManager.NotContinueTest(currentSettingsIndex, index);
                         }
                         break;
                 }
@@ -682,7 +680,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
         }
 
-        delegate void shoulderBoxButtonDelegate();
 
         private void shoulderBoxButton_ShoulderBoxButtonPushed()
         {
