@@ -67,6 +67,30 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// Saves an AUD session with tone, speech, SISI and MLD results for the database's client,
+        /// as the module saves it.
+        /// </summary>
+        private static Client SaveSession(SAInterface database)
+        {
+            var client = (Client)database.CurrentClient;
+            Session session = AudDataModelTests.NewSession();
+            ToneData right = AudDataModelTests.AirCurve(EarSide.Right, 40, 40, 50, 60);
+            right.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            session.TestDataSet.ToneDataSet.Add(right);
+            session.TestDataSet.ToneDataSet.Add(AudDataModelTests.AirCurve(EarSide.Left, 20, 25, 30, 45));
+            var speech = new SpeechData(EarSide.Right, EarSide.Right, EarSide.Undefined, (Ch2EarSide)(-1), THCondidtion.Unaided,
+                ConductionTypes.AC, ConductionTypes.None, SpeechMeasurementTypes.WR1, SubMeasurementTypes.HL, false);
+            speech.AddThreshold(new SpeechPoint(60, int.MinValue, 88, 25, ThresholdStatus.Heard));
+            session.TestDataSet.SpeechDataSet.Add(speech);
+            session.TestDataSet.SisiDataSet.Add(new SisiData(false) { EarSide = EarSide.Right, Frequency = 1000, Result = 80 });
+            session.TestDataSet.MLDDataSet.Add(new MLDData(500, false) { S0Threshold = 30, SPiThreshold = 20, NPiThreshold = 25 });
+            ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
+            session.Save(stored);
+            stored.Save();
+            return client;
+        }
+
+        /// <summary>
         /// Prints the element's template for the client's AUD sessions to a PDF and gives its ink.
         /// </summary>
         private static int PrintToPdf(Type element)
@@ -75,15 +99,7 @@ namespace Tests.AUD
             try
             {
                 var database = new SAInterface(Path.Combine(folder, "Database"));
-                var client = (Client)database.CurrentClient;
-                Session session = AudDataModelTests.NewSession();
-                ToneData right = AudDataModelTests.AirCurve(EarSide.Right, 40, 40, 50, 60);
-                right.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
-                session.TestDataSet.ToneDataSet.Add(right);
-                session.TestDataSet.ToneDataSet.Add(AudDataModelTests.AirCurve(EarSide.Left, 20, 25, 30, 45));
-                ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
-                session.Save(stored);
-                stored.Save();
+                Client client = SaveSession(database);
 
                 IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
                 wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
@@ -123,6 +139,41 @@ namespace Tests.AUD
             using (InstallTemplates())
             {
                 Assert.True(PrintToPdf(element) > 0);
+            }
+        }
+
+        /// <summary>
+        /// A word recognition result without masking has no masking level in the table; the
+        /// speech point marks such a level with int.MinValue.
+        /// </summary>
+        [Fact]
+        public void TheSpeechTableLeavesTheMaskingOfAnUnmaskedTestEmpty()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "aud-table-" + Guid.NewGuid());
+            try
+            {
+                Client client = SaveSession(new SAInterface(Path.Combine(folder, "Database")));
+                using (var table = new ZALNERO.AUD.AUDTestUIPrint.PrintUISpeechTable(client.GetSessions(ModuleId.AUD)))
+                {
+                    var cells = new System.Collections.Generic.List<string>();
+                    var pending = new System.Collections.Generic.Stack<System.Windows.Forms.Control>();
+                    pending.Push(table);
+                    while (pending.Count > 0)
+                        foreach (System.Windows.Forms.Control child in pending.Pop().Controls)
+                        {
+                            cells.Add(child.Text);
+                            pending.Push(child);
+                        }
+                    int row = cells.IndexOf("WR1");
+                    Assert.True(row > 0);
+                    // Transducer, WR, intensity, masking, score: the row's cells follow in order.
+                    Assert.Equal(new[] { "60", "", "88" }, cells.Skip(row + 1).Take(3).ToArray());
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             }
         }
     }

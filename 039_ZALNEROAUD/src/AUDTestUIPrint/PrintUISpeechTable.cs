@@ -330,7 +330,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         }
                         
                         //Same cant have decimals but we need to remove them if there is any
-                        string masking = (curve.IntensityMasked != Double.MinValue && curve.Status != ThresholdStatus.CouldNotTest) ? curve.IntensityMasked.ToString() : "";
+                        string masking = (curve.IntensityMasked != int.MinValue && curve.Status != ThresholdStatus.CouldNotTest) ? curve.IntensityMasked.ToString() : "";
 
                         //Test was Binaural since there was two ports the one in the sheep isnt blank
                         if (data.EarSide == EarSide.Both && data.Ch2EarSide == (Ch2EarSide)(-1))
@@ -379,7 +379,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                             }
 
                             //We check if there is data on the second channel
-                            if (data.Curve.First().IntensityCh2 != Double.MinValue)
+                            if (data.Curve.First().IntensityCh2 != int.MinValue)
                             {
                                 if (data.DualChannelCh2)
                                 {
@@ -565,7 +565,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                             }
 
                             //We check if there is data on the second channel
-                            if (data.Curve.First().IntensityCh2 != Double.MinValue)
+                            if (data.Curve.First().IntensityCh2 != int.MinValue)
                             {
                                 if (data.DualChannelCh2)
                                 {
@@ -616,7 +616,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         }
 
                         //The SRT dont have decimals so we need to remove the decimals
-                        string masking = (curve.IntensityMasked != Double.MinValue && curve.Status != ThresholdStatus.CouldNotTest) ? curve.IntensityMasked.ToString() : "--";
+                        string masking = (curve.IntensityMasked != int.MinValue && curve.Status != ThresholdStatus.CouldNotTest) ? curve.IntensityMasked.ToString() : "--";
 
                         if (curve.IntensityMasked == -2147483647)
                         {
@@ -664,11 +664,12 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         }
 
         /// <summary>
-        /// Double.MinValue marks a missing channel and prints as "--".
+        /// int.MinValue, the speech point's mark of a level not set, marks a missing channel and
+        /// prints as "--".
         /// </summary>
         private static string GetIntensityAsString(double value)
         {
-            if (value == Double.MinValue)
+            if (value == int.MinValue)
                 return "--";
             return value.ToString();
         }
@@ -936,7 +937,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     }
                 }
 
-                if (data.Curve.First().IntensityCh2 != Double.MinValue)
+                if (data.Curve.First().IntensityCh2 != int.MinValue)
                 {
                     if (data.DualChannelCh2)
                     {
