@@ -531,6 +531,8 @@ namespace ZenveNo.SymbolEditor.Data
                 if (skip.Contains(Path.GetFileNameWithoutExtension(fileInfo.Name)) == false)
                     ConvertFromXmlToBin(fileInfo.FullName);
             }
+            // Listed again, so the sets converted just now are loaded in this scan too.
+            bins = di.GetFiles("*.iasymbin");
             foreach (var fileInfo in bins)
             {
                 SymbolList sl = new SymbolList(fileInfo.FullName);
