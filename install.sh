@@ -66,3 +66,12 @@ cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Ima
 aud="$data/Evrovex/Titan Suite/AUD"
 mkdir -p "$aud"
 [ -f "$aud/UserSettings.xml" ] || cp "$root/009_ZALNEROAUDSettingsData/data/UserSettings.xml" "$aud/"
+
+# 033, 034 HIT: the factory protocols, the settings schema and the session schema in the module data
+# folder (the install path given to MainData + "Hit"), where MainData and GeneralSettings read them;
+# the user's settings file is put there when there is none, and a re-install leaves it alone.
+hit="$data/Evrovex/Titan Suite/Hit"
+mkdir -p "$hit"
+cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
+cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
+[ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"

@@ -21,14 +21,14 @@ namespace ZALNERO.HIT.TestData
 		private double equNoiseInput = -1;
 
 		/// <summary>
-		/// The gain at the reference frequency (dBSPL)
+		/// The gain at the reference frequency (dB)
 		/// </summary>
 		private double gain = double.NaN;
 
 		/// <summary>
 		/// The type of output of this result.
 		/// </summary>
-		private EquivalentInputNoiseDisplay displayType = EquivalentInputNoiseDisplay.Level;
+		private EquivalentInputNoiseDisplay displayType = EquivalentInputNoiseDisplay.Figure;
 		
 		#endregion
 		#region Constructor
@@ -56,7 +56,7 @@ namespace ZALNERO.HIT.TestData
 		}
 
 		/// <summary>
-		/// Gets or sets the gain (dBSPL) at the reference frequency.
+		/// Gets or sets the gain (dB) at the reference frequency.
 		/// </summary>
 		public double GainLevel
 		{
@@ -81,14 +81,17 @@ namespace ZALNERO.HIT.TestData
 		public override void AddPoint(XYPoint point)
 		{ 
 			base.AddPoint(point);
-			// The first point stored is taken as the level at the reference. Each later point
-			// gives noise minus that level. Example: first point 80 dB, new point 20 dB, giving an
-			// equivalent noise of -60 and a gain of 80.
+			// The first point stored is the output level at the reference with the input level
+			// applied; the gain is that level minus the input level. Each later point is the noise
+			// level, and the equivalent input noise is the noise minus the gain. Example: input
+			// 60 dB, first point 95 dB, new point 40 dB, giving a gain of 35 and an equivalent
+			// noise of 5.
 			double noiseLevel = point.Y;
-			// For the very first point, levelAtRef equals noiseLevel, so equNoiseInput becomes 0.
+			// For the very first point, levelAtRef equals noiseLevel, so equNoiseInput becomes the
+			// input level.
 			double levelAtRef = this.MeasurementData[0].Y;
-			this.equNoiseInput = noiseLevel - levelAtRef;
-			this.gain = levelAtRef;
+			this.gain = levelAtRef - this.InputLevel;
+			this.equNoiseInput = noiseLevel - this.gain;
 		}
 
 		/// <summary>
@@ -111,7 +114,7 @@ namespace ZALNERO.HIT.TestData
 			// exist.
 			if (setupENT.ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
 			{
-				if (Compare(printInfo, HITPrintTable.ReferenceLevelAndFrequency))
+				if (Compare(printInfo, HITPrintTable.RefFrequency))
 				{
 					switch (setupENT.ReferenceFrequencies.RefType)
 					{
@@ -140,7 +143,7 @@ namespace ZALNERO.HIT.TestData
 					values.Add(strFreqArray + " " + Resource.textHz);
 				}
 
-				if (Compare(printInfo, HITPrintTable.GainAtRefFreq))
+				if (Compare(printInfo, HITPrintTable.GainAtRefFrequency))
 				{
 					labels.Add(Resource.textGainAtRefFreq);
 					// NaN means no point has been added and none has been loaded from XML.
@@ -154,9 +157,9 @@ namespace ZALNERO.HIT.TestData
 					}
 				}
 			}
-			if (this.displayType == EquivalentInputNoiseDisplay.Level)
+			if (this.displayType == EquivalentInputNoiseDisplay.Figure)
 			{
-				if (Compare(printInfo, HITPrintTable.EquivalentInputNoiseDecibelSPL))
+				if (Compare(printInfo, HITPrintTable.EquivalentInputNoise))
 				{
 					labels.Add(Resource.textEquivalentInputNoise);
 					// -1 is the "no result" marker from the field initialiser. A real result of
@@ -173,7 +176,7 @@ namespace ZALNERO.HIT.TestData
 			}
 			else
 			{
-				if (Compare(printInfo, HITPrintTable.CurveTypes))
+				if (Compare(printInfo, HITPrintTable.CurveType))
 				{
 					string rec = HITUtility.RecordingMethodsToString(testSetup.RecordingMethod);
 					labels.Add(Resource.textCurveType);
@@ -181,7 +184,7 @@ namespace ZALNERO.HIT.TestData
 					{
 						values.Add(Resource.textSweep + " " + rec + " " + Resource.textOctaveShort);
 					}
-					else if (testSetup.RecordingMethod == RecordingMethod.SPL_Magnitude)
+					else if (testSetup.RecordingMethod == RecordingMethod.FFT)
 					{
 						values.Add(rec);
 					}
@@ -232,7 +235,7 @@ namespace ZALNERO.HIT.TestData
 		{
 			// The full curve is saved only in MeasurementUnit display. In Level display only the
 			// settings and the two scalar results are written.
-			if (((TestSetupEquivalentInputNoise)this.Settings).DisplayType == EquivalentInputNoiseDisplay.MeasurementUnit)
+			if (((TestSetupEquivalentInputNoise)this.Settings).DisplayType == EquivalentInputNoiseDisplay.Curve)
 			{
 				root = base.SaveData(root);
 			}
