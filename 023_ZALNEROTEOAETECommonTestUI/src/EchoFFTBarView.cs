@@ -38,7 +38,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 		private int graphOffset;
 		private Rectangle csRect;
 		private Color bgColor;
-		private EarSide earside = EarSide.esLeft;
+		private EarSide earside = EarSide.Left;
 		private string title = "TITLE";
 
 		private readonly Font titleFont;
@@ -90,7 +90,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 		private ScreenerStatus screenerStatus;
 		private int zoomLevel;
 		private TestSettings ts;
-		private EchoViewType curveview = EchoViewType.EchoCurve;
+		private EchoViewType curveview = EchoViewType.Advanced;
 		private TestStatus currentTestStatus;
 		double slope;
 		private IContainer components;
@@ -172,7 +172,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					return;
 
 				ts = value;
-				screenerStatus = ScreenerStatus.None;
+				screenerStatus = ScreenerStatus.Unknown;
 
 				if (!ts.PassReferEnable) {
 					// Without the pass/refer badge the plot moves 20 px higher. Example: csRect.Y
@@ -276,14 +276,14 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					test.RecalculateBands(ts, earside);
 					bandResults = new List<ScreenerStatus>(ts.TestLineData.Count);
 					for (var i = 0; i < test.GetCalcLinesCount(earside); i++) {
-						bandResults.Add(ScreenerStatus.None);
+						bandResults.Add(ScreenerStatus.Unknown);
 					}
 				}
 			} //lock
 
 			// The screener result is taken only after the test has left InProgress. While the test
 			// runs, the badge keeps its previous value.
-			if (status != TestStatus.InProgress) {
+			if (status != TestStatus.Running) {
 				screenerStatus = test.GetScreenerResult(earside);
 			}
 		}
@@ -320,10 +320,10 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			set {
 				earside = value;
 				// bgColor is used for the title and the background gradient.
-				if (earside == EarSide.esRight)
+				if (earside == EarSide.Right)
 					bgColor = Colors.Red;
 
-				if (earside == EarSide.esLeft) {
+				if (earside == EarSide.Left) {
 					bgColor = Colors.Blue;
 				}
 			}
@@ -355,9 +355,9 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				foreach (Control c in Controls) {
 					if (typeof(TEBar) == c.GetType()) {
 						var t = (TEBar) c;
-						if (value == EchoViewType.ReflExhibition) {
+						if (value == EchoViewType.Basic) {
 							t.SimpleView = true;
-						} else if (value == EchoViewType.EchoCurve) {
+						} else if (value == EchoViewType.Advanced) {
 							t.SimpleView = false;
 						}
 					}
@@ -411,7 +411,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 		public void Clear() {
 			clear = true;
-			screenerStatus = ScreenerStatus.None;
+			screenerStatus = ScreenerStatus.Unknown;
 			// Every child control is a TEBar, so each is removed and disposed here.
 			foreach (TEBar bar in Controls) {
 				Controls.Remove(bar);
@@ -439,7 +439,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					t.Overlay = overlay;
 					// Bars are shifted by yMin so that they follow the zoom window.
 					t.Offset = yMin;
-					if (curveview == EchoViewType.EchoCurve) {
+					if (curveview == EchoViewType.Advanced) {
 						t.SimpleView = false;
 					} else {
 						t.SimpleView = true;
@@ -582,7 +582,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 			// The simple-view branch below reads ts.TestLineData. From the constructor, curveview
 			// is still EchoCurve, so the advanced branch returns before ts is needed.
-			if (curveview != EchoViewType.ReflExhibition) {
+			if (curveview != EchoViewType.Basic) {
 				// advanced view
 				if (isLogarithmic) {
 					xAxisAdvanced = new[] {500, 1000, 2000, 3000, 4000, 5000, 6000, 7000, 8000};
@@ -655,18 +655,18 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 			// No hover details are shown in the simple view, and none while an overlay is
 			// displayed (see below).
-			if (curveview == EchoViewType.ReflExhibition || currentTest == null)
+			if (curveview == EchoViewType.Basic || currentTest == null)
 				return;
 
 			var t = (TEBar) sender;
 			barIndex = (int) t.Tag;
 			var center = (int) TEConstants.GetCenter(ts.TestLineData[barIndex].StartFrequency, ts.TestLineData[barIndex].EndFrequency);
 			RunningData rd = currentTest.LeftRunningData;
-			if (earside == EarSide.esRight) {
+			if (earside == EarSide.Right) {
 				rd = currentTest.RightRunningData;
 			}
 
-			if (ts.EchoViewType == EchoViewType.EchoCurve && !overlay) {
+			if (ts.EchoViewType == EchoViewType.Advanced && !overlay) {
 				testInfo.SetSettings(ts.TestLineData[barIndex].StartFrequency, ts.TestLineData[barIndex].EndFrequency, center);
 				testInfo.SetValues(rd.accepted, rd.rejected, t.TeValue, t.NoiseValue, (int) rd.time, currentTest.GetFailReason(earside, currentTestStatus));
 				testInfo.Location = MousePosition;
@@ -699,7 +699,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			DrawBackGround(e.Graphics);
 			DrawStatusLabel(e.Graphics, offset);
 			DrawCheckmarks(e.Graphics, offset);
-			if (curveview == EchoViewType.EchoCurve) {
+			if (curveview == EchoViewType.Advanced) {
 				CalculateNormDataCurvePoints(offset);
 				DrawNormData(e.Graphics, offset);
 				DrawMinTE(e.Graphics);
@@ -781,7 +781,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			// right of it for the right ear.
 			if (!render4Print) {
 				earIconLeft_mir = titleP.X - 20;
-				if (earside == (EarSide.esLeft)) {
+				if (earside == (EarSide.Left)) {
 					earIcon = Resources.Ear_blue_24x24;
 				} else {
 					earIcon = Resources.Ear_red_24x24;
@@ -793,7 +793,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 			p.Dispose();
 			bbgColor.Dispose();
-			if (curveview == EchoViewType.EchoCurve) {
+			if (curveview == EchoViewType.Advanced) {
 				DrawYAxisLabels(g, offSetRect);
 			}
 			DrawXAxisLabels(g, offSetRect);
@@ -810,14 +810,14 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				return;
 			}
 			upperNormDataCurvePoints = new List<Point>();
-			if (upperNormDataLimit != NormDataSettings.None) {
+			if (upperNormDataLimit != NormDataSettings.Off) {
 				foreach (ITENormDataLine nd in normData.GetItems(NormCategory)) {
 					var tp = new Point();
-					if (upperNormDataLimit == NormDataSettings.ReferP99) {
+					if (upperNormDataLimit == NormDataSettings._99Perc) {
 						tp = GetGraphicsPointFromCoordinates(nd.CF, nd.P99);
-					} else if (upperNormDataLimit == NormDataSettings.ReferP95) {
+					} else if (upperNormDataLimit == NormDataSettings._95Perc) {
 						tp = GetGraphicsPointFromCoordinates(nd.CF, nd.P95);
-					} else if (upperNormDataLimit == NormDataSettings.ReferP90) {
+					} else if (upperNormDataLimit == NormDataSettings._90Perc) {
 						tp = GetGraphicsPointFromCoordinates(nd.CF, nd.P90);
 					}
 					tp.Offset(rectangle.Location);
@@ -833,14 +833,14 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			}
 
 			lowerNormDataCurvePoints = new List<Point>();
-			if (lowerNormDataLimit != NormDataSettings.None) {
+			if (lowerNormDataLimit != NormDataSettings.Off) {
 				foreach (ITENormDataLine nd in normData.GetItems(NormCategory)) {
 					Point bp = new Point();
-					if (lowerNormDataLimit == NormDataSettings.PassP1) {
+					if (lowerNormDataLimit == NormDataSettings._1Perc) {
 						bp = GetGraphicsPointFromCoordinates(nd.CF, nd.P1);
-					} else if (lowerNormDataLimit == NormDataSettings.PassP5) {
+					} else if (lowerNormDataLimit == NormDataSettings._5Perc) {
 						bp = GetGraphicsPointFromCoordinates(nd.CF, nd.P5);
-					} else if (lowerNormDataLimit == NormDataSettings.PassP10) {
+					} else if (lowerNormDataLimit == NormDataSettings._10Perc) {
 						bp = GetGraphicsPointFromCoordinates(nd.CF, nd.P10);
 					}
 					bp.Offset(rectangle.Location);
@@ -855,7 +855,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 		}
 
 		private void DrawMinTE(Graphics g) {
-			if (curveview != EchoViewType.EchoCurve || currentTest == null)
+			if (curveview != EchoViewType.Advanced || currentTest == null)
 				return;
 
 			g.SetClip(csRect);
@@ -879,7 +879,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				rec.Offset(r.Location);
 				g.SetClip(rec);
 			}
-			if (curveview != EchoViewType.ReflExhibition) {
+			if (curveview != EchoViewType.Basic) {
 				if (upperNormDataCurvePoints != null && upperNormDataCurvePoints.Count > 1) {
 					g.DrawLines(normDataPen, upperNormDataCurvePoints.ToArray());
 				}
@@ -944,7 +944,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			}
 			// vertical lines
 			interval = (double) csRect.Width/9;
-			if (curveview == EchoViewType.ReflExhibition) {
+			if (curveview == EchoViewType.Basic) {
 				if (startPoints.Count < 2) {
 					for (var i = 0; i < 9; i++) {
 						var p1 = new Point((int) (csRect.Right - 1*(i*interval)), csRect.Bottom - 1);
@@ -1049,7 +1049,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			int yForHz = -1;
 			Brush b = new Pen(Color.Black).Brush;
 
-			if (curveview != EchoViewType.ReflExhibition) {
+			if (curveview != EchoViewType.Basic) {
 				// writes Hz and kHz with values
 				// advanced view
 
@@ -1135,28 +1135,28 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 		/// </summary>
 
 		private void DrawStatusLabel(Graphics g, Rectangle offSetRect) {
-			if (g == null || currentTestStatus == TestStatus.InProgress || ts == null || !ts.PassReferEnable)
+			if (g == null || currentTestStatus == TestStatus.Running || ts == null || !ts.PassReferEnable)
 			{
 				return;
 			}
 
 			Image bitmap = null;
 			Point center;
-			if (screenerStatus != ScreenerStatus.None) {
+			if (screenerStatus != ScreenerStatus.Unknown) {
 				if (screenerStatus == ScreenerStatus.Pass) {
-					if (ViewType == EchoViewType.ReflExhibition) {
+					if (ViewType == EchoViewType.Basic) {
 						bitmap = StatusBitmap.PassForSimpleView();
 					} else {
 						bitmap = StatusBitmap.Pass();
 					}
 				} else if (screenerStatus == ScreenerStatus.Refer) {
-					if (ViewType == EchoViewType.ReflExhibition) {
+					if (ViewType == EchoViewType.Basic) {
 						bitmap = StatusBitmap.ReferForSimpleView();
 					} else {
 						bitmap = StatusBitmap.Refer();
 					}
 				} else if (screenerStatus == ScreenerStatus.Incomplete) {
-					if (ViewType == EchoViewType.ReflExhibition) {
+					if (ViewType == EchoViewType.Basic) {
 						bitmap = StatusBitmap.IncompleteForSimpleView();
 					} else {
 						bitmap = StatusBitmap.Incomplete();
@@ -1190,7 +1190,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				bool pass = t.Pass;
 
 				Point p;
-				if (ViewType == EchoViewType.ReflExhibition) {
+				if (ViewType == EchoViewType.Basic) {
 					// startPoints and widths are indexed like Controls, so they must be rebuilt
 					// whenever the bars are.
 					p = new Point(startPoints[i].X + (widths[i])/2 - 8, csRect.Y - 17 + (int) (csRect.Height*0.1));
@@ -1204,7 +1204,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					g.FillRectangle(b1, r);
 
 					if (!clear) {
-						if (ViewType == EchoViewType.EchoCurve) {
+						if (ViewType == EchoViewType.Advanced) {
 							g.DrawImage(Resources.Check_White_15x15, r);
 						} else {
 							g.DrawImage(Resources.Check_Green_15x15, r);
@@ -1221,7 +1221,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			// resized to the page rectangle so that csRect, bar positions and widths are laid out
 			// for print.
 			TestSettings = currentTest.Settings;
-			screenerStatus = ScreenerStatus.None;
+			screenerStatus = ScreenerStatus.Unknown;
 			Width = offSetRect.Width;
 			Height = offSetRect.Height;
 			CalculateRect();
@@ -1238,7 +1238,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				currentTest.RecalculateBands(ts, earside);
 			}
 
-			if (currentTestStatus != TestStatus.InProgress) {
+			if (currentTestStatus != TestStatus.Running) {
 				screenerStatus = currentTest.Evaluate(earside, currentTestStatus, false);
 			}
 			DrawCoordinateSystem(g, offSetRect);
@@ -1269,7 +1269,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 			DrawStatusLabel(g, offSetRect);
 			DrawCheckmarks(g, offSetRect);
-			if (curveview == EchoViewType.EchoCurve) {
+			if (curveview == EchoViewType.Advanced) {
 				CalculateNormDataCurvePoints(offSetRect);
 				DrawNormData(g, offSetRect);
 			}

@@ -148,7 +148,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
             if (RenderForPrint)
                 return;
 
-            CoordinateSystem.YAxis.AxisPlacement = Placement.Middle;
+            CoordinateSystem.YAxis.AxisPlacement = Placement.WithAxis;
 
             DrawbackgroundShade();
             DrawLeftCurtin();
@@ -327,7 +327,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
                 xAxisLineCurve = NewCurve<LineCurve>();
                 xAxisLineCurve.CoordinateSystem = coordinateSystem;
                 xAxisLineCurve.LineWidth = 3;
-                xAxisLineCurve.LineStyle = LineStyle.Solid;
+                xAxisLineCurve.LineStyle = LineStyle.Continuous;
                 xAxisLineCurve.Color = Color.Black;
             }
             xAxisLineCurve.DataList.Clear();

@@ -476,7 +476,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 			gridlines[gridlines.Length-1]=CoordinateSystem.XAxis.Max;
 
 		
-			CoordinateSystem.XAxis.AddGridLines(LineStyle.Solid, gridlines);
+			CoordinateSystem.XAxis.AddGridLines(LineStyle.Continuous, gridlines);
 			
 		}
 
@@ -522,7 +522,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 				
 				gridlines[gridlines.Length-1]=max;
 		
-				CoordinateSystem.YAxis.AddGridLines(LineStyle.Solid, gridlines);
+				CoordinateSystem.YAxis.AddGridLines(LineStyle.Continuous, gridlines);
 			}
 			
                 // After the Y range changes, the chart-specific layout is redone so that grids,
@@ -565,7 +565,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             // Ten major divisions. A 10..60 range gives a spacing of 5, and a span below 10 gives
             // 0.
             int majorGridLineDistance = (int)(1*(CoordinateSystem.YAxis.Max - CoordinateSystem.YAxis.Min) / 10);
-            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, majorGridLineDistance, LineStyle.Solid);
+            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, majorGridLineDistance, LineStyle.Continuous);
             CoordinateSystem.YAxis.ClearLabels();
             CoordinateSystem.YAxis.AddLabels(majorGridLineDistance);
 
@@ -583,7 +583,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
         {
 
             CoordinateSystem.YAxis.ClearGridLines();
-            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, 4, LineStyle.Solid);
+            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, 4, LineStyle.Continuous);
             CoordinateSystem.YAxis.ClearLabels();
             CoordinateSystem.YAxis.AddLabels(2);
 
@@ -610,7 +610,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             this.lowReproducabilityMarker.Position = new XYPoint(this.lowReproducabilityMarker.Position.X, CoordinateSystem.YAxis.Min);
 
             CoordinateSystem.YAxis.ClearGridLines();
-            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, 6, LineStyle.Solid);
+            CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min, CoordinateSystem.YAxis.Max, 6, LineStyle.Continuous);
             CoordinateSystem.YAxis.ClearLabels();
             CoordinateSystem.YAxis.AddLabels(2);
 
@@ -957,12 +957,12 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 
 		public void UpdateProbeClick(TestStatus status)
 		{
-			// The stimulus level is visible only while the status is Preparing. The UI is
+			// The stimulus level is visible only while the status is Running. The UI is
 			// refreshed on every call.
 			if (testStatus!=status)
 			{
 				//testStatus changed
-				if (status==TestStatus.Preparing)
+				if (status==TestStatus.Running)
 				{
 					this.actualStimulusMarker.Hidden=false;
 				}
@@ -1002,17 +1002,17 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 				{
 					XYPoint dp=new XYPoint();
 					    
-					if (upperNormDataLimit==NormDataSettings.NormP99)
+					if (upperNormDataLimit==NormDataSettings._99Perc)
 					{
 						// CF is divided by 1000 to give kHz, matching the X axis. The level is
 						// truncated to whole dB.
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P99);
 					}
-					else if(upperNormDataLimit==NormDataSettings.NormP95)
+					else if(upperNormDataLimit==NormDataSettings._95Perc)
 					{
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P95);
 					}
-					else if(upperNormDataLimit==NormDataSettings.NormP90)
+					else if(upperNormDataLimit==NormDataSettings._90Perc)
 					{
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P90);
 					}
@@ -1049,15 +1049,15 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 				{
 					XYPoint dp=new XYPoint();
 
-					if (lowerNormDataLimit==NormDataSettings.NormP1)
+					if (lowerNormDataLimit==NormDataSettings._1Perc)
 					{
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P1);
 					}
-					else if(lowerNormDataLimit==NormDataSettings.NormP5)
+					else if(lowerNormDataLimit==NormDataSettings._5Perc)
 					{
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P5);
 					}
-					else if(lowerNormDataLimit==NormDataSettings.NormP10)
+					else if(lowerNormDataLimit==NormDataSettings._10Perc)
 					{
 						dp=new XYPoint(normDataLine.CF/1000,(int)normDataLine.P10);
 					}
@@ -1137,9 +1137,9 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                       	CoordinateSystem.XAxis.ClearLabels();
                       	CoordinateSystem.XAxis.Min=0;
                       	CoordinateSystem.XAxis.Max=6;
-                      	CoordinateSystem.XAxis.SetAutoGrid(0, 6, 6, LineStyle.Solid);
+                      	CoordinateSystem.XAxis.SetAutoGrid(0, 6, 6, LineStyle.Continuous);
                       	CoordinateSystem.XAxis.SetUnits(Resources.Str_kHz,1.0);
-                      	CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+                      	CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
 						CoordinateSystem.XAxis.AddLabels(6);
 						
@@ -1149,16 +1149,16 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 						CoordinateSystem.YAxis.Min=10;
 						CoordinateSystem.YAxis.Max=60;
 						
-						CoordinateSystem.YAxis.SetAutoGrid(10,60,5,LineStyle.Solid);
+						CoordinateSystem.YAxis.SetAutoGrid(10,60,5,LineStyle.Continuous);
 						CoordinateSystem.YAxis.SetUnits(" "+Resources.Str_DB + " "+ Resources.Str_SPL,1.0);
-						CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+						CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 						CoordinateSystem.YAxis.AddLabels(5);
 						
 		
 						this.probeFitMarker=this.NewTextMarker(false, false, ContentAlignment.TopRight);
 						this.probeFitMarker.CoordinateSystem=CoordinateSystem;
 						this.probeFitMarker.FillColor=Color.White;
-						this.probeFitMarker.TextBoxStyle=TextBoxStyle.Outline;
+						this.probeFitMarker.TextBoxStyle=TextBoxStyle.Frame;
 
 						this.AddMarker(this.probeFitMarker);
 						
@@ -1176,21 +1176,21 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 						CoordinateSystem.XAxis.Logarithmic=false;
 						CoordinateSystem.XAxis.Min=0;
 						CoordinateSystem.XAxis.Max=7;
-						CoordinateSystem.XAxis.SetAutoGrid(0,7,7,LineStyle.Solid);
+						CoordinateSystem.XAxis.SetAutoGrid(0,7,7,LineStyle.Continuous);
 						CoordinateSystem.XAxis.AddCustomLabel(0.0,"0");
 						CoordinateSystem.XAxis.AddCustomLabel(2.0,"2");
 						CoordinateSystem.XAxis.AddCustomLabel(4.0,"4");
 						CoordinateSystem.XAxis.AddCustomLabel(6.0,"6");
 
-						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                       	CoordinateSystem.XAxis.SetUnits(Resources.Str_ms,1.0);
                       	
 						
                       	CoordinateSystem.YAxis.Min=-0.1;
                       	CoordinateSystem.YAxis.Max=0.1;
 
-                       CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min,CoordinateSystem.YAxis.Max,4, LineStyle.Solid);
-                       CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+                       CoordinateSystem.YAxis.SetAutoGrid(CoordinateSystem.YAxis.Min,CoordinateSystem.YAxis.Max,4, LineStyle.Continuous);
+                       CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                        CoordinateSystem.YAxis.SetUnits(" " + Resources.Str_PA ,1.0);
 					   CoordinateSystem.YAxis.LabelFormat="0.0";
 
@@ -1218,9 +1218,9 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 						CoordinateSystem.XAxis.Logarithmic=false;
 						CoordinateSystem.XAxis.Min=0;
 						CoordinateSystem.XAxis.Max=23;
-						CoordinateSystem.XAxis.SetAutoGrid(0,22,11,LineStyle.Solid);
+						CoordinateSystem.XAxis.SetAutoGrid(0,22,11,LineStyle.Continuous);
 
-						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                       	CoordinateSystem.XAxis.SetUnits(Resources.Str_ms,1.0);
                       	
                       	CoordinateSystem.XAxis.AddCustomLabel(2.0, "2");
@@ -1238,7 +1238,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                       	CoordinateSystem.YAxis.Min=-0.1;
                       	CoordinateSystem.YAxis.Max=0.1;
                       	
-                      	CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+                      	CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                       	CoordinateSystem.YAxis.SetUnits(" " + Resources.Str_mPa,1.0);
 					    CoordinateSystem.YAxis.LabelFormat="0.0";
 					
@@ -1265,20 +1265,20 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                       	this.lowReproducabilityMarker.CoordinateSystem=CoordinateSystem;
 						this.lowReproducabilityMarker.XPositionMoveable=true;
 						
-						this.highResponseMarker.PointType=PointType.Diamond;
+						this.highResponseMarker.PointType=PointType.FilledSquare;
 						this.highResponseMarker.PointSize=10;
 						this.highResponseMarker.Color=System.Drawing.Color.Black;
 
-						this.lowResponseMarker.PointType=PointType.Diamond;
+						this.lowResponseMarker.PointType=PointType.FilledSquare;
 						this.lowResponseMarker.PointSize=10;
 						this.lowResponseMarker.Color=System.Drawing.Color.Black;
 						
-						this.highReproducabilityMarker.PointType=PointType.UpSolidTriangle;
+						this.highReproducabilityMarker.PointType=PointType.FilledTriangleUp;
 						this.highReproducabilityMarker.PointSize=10;
 						this.highReproducabilityMarker.Color=System.Drawing.Color.Black;
 						this.highReproducabilityMarker.Hidden=false;
 						
-						this.lowReproducabilityMarker.PointType=PointType.UpSolidTriangle;
+						this.lowReproducabilityMarker.PointType=PointType.FilledTriangleUp;
 						this.lowReproducabilityMarker.PointSize=10;
 						this.lowReproducabilityMarker.Color=System.Drawing.Color.Black;
 						this.lowReproducabilityMarker.Hidden=false;
@@ -1328,7 +1328,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 						CoordinateSystem.XAxis.Min=chartMinimumX;
 						CoordinateSystem.XAxis.Max=chartMaximumX;
 						CoordinateSystem.XAxis.Logarithmic=true;
-						CoordinateSystem.XAxis.AddGridLines(LineStyle.Solid,0.5,1,2,3,4,5,6,7,8);
+						CoordinateSystem.XAxis.AddGridLines(LineStyle.Continuous,0.5,1,2,3,4,5,6,7,8);
 
 						CoordinateSystem.XAxis.AddCustomLabel(0.5, "0.5");
 						CoordinateSystem.XAxis.AddCustomLabel(1.0, "1");
@@ -1339,7 +1339,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 						CoordinateSystem.XAxis.AddCustomLabel(6.0, "6");
 						CoordinateSystem.XAxis.AddCustomLabel(7.0, "7");
 						CoordinateSystem.XAxis.AddCustomLabel(8.0, "8");
-						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+						CoordinateSystem.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                       	CoordinateSystem.XAxis.SetUnits(Resources.Str_kHz,1.0);
                       	
                       	CoordinateSystem.YAxis.Min=-20;
@@ -1347,8 +1347,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                       	
                       	// The grid spans -50..50 while only -20..40 is visible, so panning after a
                       	// zoom still shows grid lines.
-                      	CoordinateSystem.YAxis.SetAutoGrid(-50,50,10,LineStyle.Solid);
-                      	CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.AlongTheAxis;
+                      	CoordinateSystem.YAxis.SetAutoGrid(-50,50,10,LineStyle.Continuous);
+                      	CoordinateSystem.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
                       	CoordinateSystem.YAxis.SetUnits(" "+Resources.Str_DB + " "+ Resources.Str_SPL,1.0);
 					
                       	CoordinateSystem.YAxis.AddCustomLabel(-20, "-20");

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZenveNoControls;
 
 
 namespace ZALNERO.TEOAE.TECommon

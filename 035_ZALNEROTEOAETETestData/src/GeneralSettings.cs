@@ -41,7 +41,7 @@ namespace ZALNERO.TEOAE.TETestData
         {
             IsLoaded=false;
             ForcedSaving = false;
-            DefaultEarside = EarSide.BothEars;
+            DefaultEarside = EarSide.Both;
 
             HiddenProtocolGUIDs = new List<string>();
         }
@@ -73,11 +73,11 @@ namespace ZALNERO.TEOAE.TETestData
             try
             {
                 LastLoadedProtocolGUID = XmlHelper.ReadValue(element, "LastLoadedProtocol", "");
-                DefaultEarside = XmlHelper.ReadValue<EarSide>(element, "DefaultEarside", EarSide.BothEars);
+                DefaultEarside = XmlHelper.ReadValue<EarSide>(element, "DefaultEarside", EarSide.Both);
                 ForcedSaving = XmlHelper.ReadValue<bool>(element, "ForcedSaving", false);
 
-                LowerNormDataLimit = XmlHelper.ReadValue<NormDataSettings>(element, "LowerNormDataLimit", NormDataSettings.P50);
-                UpperNormDataLimit = XmlHelper.ReadValue<NormDataSettings>(element, "UpperNormDataLimit", NormDataSettings.P97);
+                LowerNormDataLimit = XmlHelper.ReadValue<NormDataSettings>(element, "LowerNormDataLimit", NormDataSettings._5Perc);
+                UpperNormDataLimit = XmlHelper.ReadValue<NormDataSettings>(element, "UpperNormDataLimit", NormDataSettings._95Perc);
                 SidePanelPosition = XmlHelper.ReadValue<int>(element, "SidePanelPosition", 0);
                 SidePanelExpandPosition = XmlHelper.ReadValue<int>(element, "SidePanelExpandPosition", 0);
 

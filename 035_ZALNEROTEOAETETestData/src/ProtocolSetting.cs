@@ -346,7 +346,7 @@ namespace ZALNERO.TEOAE.TETestData
 
             foreach (ProtocolSettings ps in factoryProtocolSettings)
             {
-                if (ps.region == RegionCode.ALL || ps.region == reg)
+                if (ps.region == RegionCode.Neutral || ps.region == reg)
                 {
                    // add
                     ps.isVisible=true;

@@ -16,7 +16,7 @@ namespace ZALNERO.TEOAE.TETestData
     {
         string guid = "";
         string name = "";
-        public RegionCode region = RegionCode.INVALID;
+        public RegionCode region = RegionCode.Undefined;
         /// <summary>
         /// Determines whether this entity is saved to the disk.
         /// </summary>
@@ -214,7 +214,7 @@ namespace ZALNERO.TEOAE.TETestData
             // A missing GUID element leaves the GUID empty, not a new one.
             guid = XmlHelper.ReadValue(element, "GUID", "");
             name = XmlHelper.ReadValue(element, "NAME", "");
-            region = XmlHelper.ReadValue<RegionCode>(element, "Region", RegionCode.INVALID);
+            region = XmlHelper.ReadValue<RegionCode>(element, "Region", RegionCode.Undefined);
             hHUCompatible = XmlHelper.ReadValue<bool>(element, "IsHHUCompatible", false);
             isReadOnly = XmlHelper.ReadValue<bool>(element, "ReadOnly", false);
             printTemplateID = XmlHelper.ReadValue(element, "PrintTemplateID", ""); ;

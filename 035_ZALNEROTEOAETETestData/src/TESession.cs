@@ -45,8 +45,8 @@ namespace ZALNERO.TEOAE.TETestData
             if ( protocolSettings != null && protocolSettings.Tests.Count > 0 )
             {
                 tests[ 0 ].PinSpacing = ses.PinSpacing;
-                tests[ 0 ].RecalculateBands( protocolSettings.Tests[ 0 ], EarSide.ES_Left );
-                tests[ 0 ].RecalculateBands( protocolSettings.Tests[ 0 ], EarSide.ES_Right );
+                tests[ 0 ].RecalculateBands( protocolSettings.Tests[ 0 ], EarSide.Left );
+                tests[ 0 ].RecalculateBands( protocolSettings.Tests[ 0 ], EarSide.Right );
             }
         }
 
@@ -391,7 +391,7 @@ namespace ZALNERO.TEOAE.TETestData
 
         public bool HasOverlayableTests( TETest oTest )
         {
-            if ( !HasDataNoHardwareCheck( EarSide.ES_Combined ) )
+            if ( !HasDataNoHardwareCheck( EarSide.Both ) )
                 return false;
 
             bool hasOverLayableTests = false;

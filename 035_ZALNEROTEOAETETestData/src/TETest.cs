@@ -23,7 +23,7 @@ namespace ZALNERO.TEOAE.TETestData
             {
                 signal = -100.0;
                 noise = -100.0;
-                status = ScreenerStatus.NOT_DEFINED;
+                status = ScreenerStatus.Unknown;
             }
         }
 
@@ -191,7 +191,7 @@ namespace ZALNERO.TEOAE.TETestData
         /// </summary>
         public bool IsOverlayable(TETest test)
         {
-            if (testSettings.EchoViewType != EchoViewType.FULL || test.Settings.EchoViewType != EchoViewType.FULL)
+            if (testSettings.EchoViewType != EchoViewType.Advanced || test.Settings.EchoViewType != EchoViewType.Advanced)
                 return false;
 
             if (BulkVersion != test.BulkVersion)
@@ -203,10 +203,10 @@ namespace ZALNERO.TEOAE.TETestData
             if (IsEqual(test))
                 return false;
 
-            if (testSettings.BandInformation == BandType.S2012 && test.testSettings.BandInformation == BandType.S2012)
+            if (testSettings.BandInformation == BandInformation.CENTER && test.testSettings.BandInformation == BandInformation.CENTER)
                 return true;
 
-            if (testSettings.BandInformation == BandType.S2013 && test.testSettings.BandInformation == BandType.S2013)
+            if (testSettings.BandInformation == BandInformation.HALFOCTAVE && test.testSettings.BandInformation == BandInformation.HALFOCTAVE)
                 return true;
 
             return false;
@@ -378,7 +378,7 @@ namespace ZALNERO.TEOAE.TETestData
                 rightProbeData.Clear();
                 rightRunningData = new ZenveNo.GeneralHardware.TEOAE.RunningData();
                 rightProbeCheckCorrelation = 0;
-                rightScreenerResult = ScreenerStatus.NOT_DEFINED;
+                rightScreenerResult = ScreenerStatus.Unknown;
             }
 
             if (side != EarSide.Right)
@@ -391,7 +391,7 @@ namespace ZALNERO.TEOAE.TETestData
                 leftBufferB.Clear();
                 leftRunningData = new ZenveNo.GeneralHardware.TEOAE.RunningData();
                 leftProbeCheckCorrelation = 0;
-                leftScreenerResult = ScreenerStatus.NOT_DEFINED;
+                leftScreenerResult = ScreenerStatus.Unknown;
             }
         }
 
@@ -435,9 +435,9 @@ namespace ZALNERO.TEOAE.TETestData
                     // missing keeps -100 for both values, so its SNR is 0 and it fails.
                     if ((line.MinSNR > 0) && (line.MinSNR <= (lines[i].signal - lines[i].noise)) &&
                         (lines[i].signal >= ts.MinOAE))
-                        lines[i].status = ScreenerStatus.PASSED;
+                        lines[i].status = ScreenerStatus.Pass;
                     else
-                        lines[i].status = ScreenerStatus.FAILED;
+                        lines[i].status = ScreenerStatus.Refer;
 
                     i++;
                 }
@@ -459,32 +459,32 @@ namespace ZALNERO.TEOAE.TETestData
         {
             // If this is the left side and we've already evaluated this side once then
             // return the cached result if exists.
-            if (((side == EarSide.Left) && (leftScreenerResult != ScreenerStatus.NOT_DEFINED)) && !extendedRun && !forceRecalc)
+            if (((side == EarSide.Left) && (leftScreenerResult != ScreenerStatus.Unknown)) && !extendedRun && !forceRecalc)
                 return leftScreenerResult;
 
             // If this is the Right side and we've already evaluated this side once then
             // return the cached result if exists.
-            if (((side == EarSide.Right) && (rightScreenerResult != ScreenerStatus.NOT_DEFINED)) && !extendedRun && !forceRecalc)
+            if (((side == EarSide.Right) && (rightScreenerResult != ScreenerStatus.Unknown)) && !extendedRun && !forceRecalc)
                 return rightScreenerResult;
 
             // This check is reached only on an extended run or a forced recalculation. Even then
             // an aborted result stays aborted.
-            if ((side == EarSide.Left) && (leftScreenerResult == ScreenerStatus.ABORTED))
+            if ((side == EarSide.Left) && (leftScreenerResult == ScreenerStatus.Incomplete))
                 return leftScreenerResult;
             
-            if ((side == EarSide.Right) && (rightScreenerResult == ScreenerStatus.ABORTED))
+            if ((side == EarSide.Right) && (rightScreenerResult == ScreenerStatus.Incomplete))
                 return rightScreenerResult;            
             
             // no data, no evaluation
             if (!HasData(side))
             {
-                return ScreenerStatus.NOT_DEFINED;
+                return ScreenerStatus.Unknown;
             }
 
             // A manual stop turns a test that has data into an abort, before any band is examined.
             if (manualStop)
             {
-                return SetScreenerResult(ScreenerStatus.ABORTED, side);
+                return SetScreenerResult(ScreenerStatus.Incomplete, side);
             }
 
             double time;
@@ -510,7 +510,7 @@ namespace ZALNERO.TEOAE.TETestData
             int passed_count = 0;
             for (int i = 0; i < lines.Count; i++)
             {
-                if (lines[i].status == ScreenerStatus.PASSED)
+                if (lines[i].status == ScreenerStatus.Pass)
                     passed_count++;
             }
 
@@ -524,12 +524,12 @@ namespace ZALNERO.TEOAE.TETestData
 
 
             // don't give up until the testing duration was exceed
-            if (!extendedRun && status == TestStatus.RUNNING && calcSettings.TestDuration != TEConstants.OFF)
+            if (!extendedRun && status == TestStatus.Running && calcSettings.TestDuration != TEConstants.OFF)
             {
                 if (((calcSettings.DurationAsSeconds) && (time >= calcSettings.TestDuration))
                     || ((!calcSettings.DurationAsSeconds) && (accepted >= calcSettings.TestDuration)))
                 {
-                    return SetScreenerResult(ScreenerStatus.FAILED, side);
+                    return SetScreenerResult(ScreenerStatus.Refer, side);
                 }
             }
             // A mandatory band that has not passed keeps the verdict open while running and fails
@@ -537,12 +537,12 @@ namespace ZALNERO.TEOAE.TETestData
             // order and count as the band list.
             for (int i = 0; i < lines.Count; i++)
             {
-                if (calcSettings.TestLineData[i].Mandatory && lines[i].status != ScreenerStatus.PASSED)
+                if (calcSettings.TestLineData[i].Mandatory && lines[i].status != ScreenerStatus.Pass)
                 {
-                    if (status == TestStatus.RUNNING)
-                        return ScreenerStatus.NOT_DEFINED;
+                    if (status == TestStatus.Running)
+                        return ScreenerStatus.Unknown;
                     else
-                        return SetScreenerResult(ScreenerStatus.FAILED, side); // <-- once we know its failed don't trying to judge it further
+                        return SetScreenerResult(ScreenerStatus.Refer, side); // <-- once we know its failed don't trying to judge it further
                 }
             }
 
@@ -551,9 +551,9 @@ namespace ZALNERO.TEOAE.TETestData
                 if (passed_count < calcSettings.MinNumberBandsToPass)
                 {
 
-                    if (status == TestStatus.RUNNING)
+                    if (status == TestStatus.Running)
                     {
-                        return ScreenerStatus.NOT_DEFINED;
+                        return ScreenerStatus.Unknown;
                     }
 
                     // If the test stopped before its duration was used up, too few passing bands
@@ -564,11 +564,11 @@ namespace ZALNERO.TEOAE.TETestData
                         if (calcSettings.DurationAsSeconds && (time < calcSettings.TestDuration) ||
                             (!calcSettings.DurationAsSeconds && (accepted < calcSettings.TestDuration)))
                         {
-                            return SetScreenerResult(ScreenerStatus.ABORTED, side);
+                            return SetScreenerResult(ScreenerStatus.Incomplete, side);
                         }
                     }
 
-                    return SetScreenerResult(ScreenerStatus.FAILED, side);
+                    return SetScreenerResult(ScreenerStatus.Refer, side);
                 }
             }
             else
@@ -580,22 +580,22 @@ namespace ZALNERO.TEOAE.TETestData
                     // through here relies on all bands passing
                     if (passed_count < calcSettings.TestLineData.Count)
                     {
-                        if (status == TestStatus.RUNNING)
+                        if (status == TestStatus.Running)
                         {
-                            return ScreenerStatus.NOT_DEFINED;
+                            return ScreenerStatus.Unknown;
                         }
 
-                        return SetScreenerResult(ScreenerStatus.FAILED, side);
+                        return SetScreenerResult(ScreenerStatus.Refer, side);
                     }
                 }
                 else
                 {
-                    if (status == TestStatus.RUNNING)
+                    if (status == TestStatus.Running)
                     {
-                        return ScreenerStatus.NOT_DEFINED;
+                        return ScreenerStatus.Unknown;
                     }
 
-                    return SetScreenerResult(ScreenerStatus.FAILED, side);
+                    return SetScreenerResult(ScreenerStatus.Refer, side);
                 }
 
             }
@@ -604,12 +604,12 @@ namespace ZALNERO.TEOAE.TETestData
             // check stop conditions
             if (accepted < calcSettings.MinSweepCount)
             {
-                if (status == TestStatus.RUNNING)
+                if (status == TestStatus.Running)
                 {
-                    return ScreenerStatus.NOT_DEFINED;
+                    return ScreenerStatus.Unknown;
                 }
 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
 
 
@@ -617,56 +617,56 @@ namespace ZALNERO.TEOAE.TETestData
             // sweep and band limits come from calcSettings.
             if (side == EarSide.Left && leftRunningData.totalOAEResponse < testSettings.MinTotalOAE)
             {
-                if (status == TestStatus.RUNNING)
+                if (status == TestStatus.Running)
                 {
-                    return ScreenerStatus.NOT_DEFINED;
+                    return ScreenerStatus.Unknown;
                 }
 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
 
             if (side == EarSide.Right && rightRunningData.totalOAEResponse < testSettings.MinTotalOAE)
             {
-                if (status == TestStatus.RUNNING)
+                if (status == TestStatus.Running)
                 {
-                    return ScreenerStatus.NOT_DEFINED;
+                    return ScreenerStatus.Unknown;
                 }
 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
 
 
             if ((side == EarSide.Left) && (leftRunningData.waverepro < testSettings.WaveReproducability))
             {
-                if (status == TestStatus.RUNNING)
+                if (status == TestStatus.Running)
                 {
-                    return ScreenerStatus.NOT_DEFINED;
+                    return ScreenerStatus.Unknown;
                 }
 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
 
             if ((side == EarSide.Right) && (rightRunningData.waverepro < testSettings.WaveReproducability))
             {
-                if (status == TestStatus.RUNNING)
+                if (status == TestStatus.Running)
                 {
-                    return ScreenerStatus.NOT_DEFINED;
+                    return ScreenerStatus.Unknown;
                 }
 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
 
             // An extended run never ends in a pass here. It stays open while running and fails
             // when it stops.
             if (extendedRun)
             {
-                if (status == TestStatus.RUNNING)
-                    return ScreenerStatus.NOT_DEFINED;
+                if (status == TestStatus.Running)
+                    return ScreenerStatus.Unknown;
                 
-                return SetScreenerResult(ScreenerStatus.FAILED, side);
+                return SetScreenerResult(ScreenerStatus.Refer, side);
             }
             
-            return SetScreenerResult(ScreenerStatus.PASSED, side);
+            return SetScreenerResult(ScreenerStatus.Pass, side);
         }
 
         /// <summary>
@@ -685,7 +685,7 @@ namespace ZALNERO.TEOAE.TETestData
             int passed_count = 0;
             for (int i = 0; i < lines.Count; i++)
             {
-                if (lines[i].status == ScreenerStatus.PASSED)
+                if (lines[i].status == ScreenerStatus.Pass)
                 {
                     passed_count++;
                 }
@@ -732,7 +732,7 @@ namespace ZALNERO.TEOAE.TETestData
             int i;
             for (i = 0; i < lines.Count; i++)
             {
-                if (lines[i].status == ScreenerStatus.PASSED)
+                if (lines[i].status == ScreenerStatus.Pass)
                 {
                     passed_count++;
                 }
@@ -746,7 +746,7 @@ namespace ZALNERO.TEOAE.TETestData
 
             for (i = 0; i < lines.Count; i++)
             {
-                if (calcSettings.TestLineData[i].Mandatory && lines[i].status != ScreenerStatus.PASSED)
+                if (calcSettings.TestLineData[i].Mandatory && lines[i].status != ScreenerStatus.Pass)
                 {
                     reason = reason + " " + global::ZALNERO.TEOAE.TETestData.Properties.Resources.String_FailMandatory;
                     break;
@@ -803,7 +803,7 @@ namespace ZALNERO.TEOAE.TETestData
             if (side == EarSide.Right)
                 return rightScreenerResult;
 
-            return ScreenerStatus.NOT_DEFINED;
+            return ScreenerStatus.Unknown;
         }
 
         public double GetNoise(int index, EarSide side)
@@ -948,7 +948,7 @@ namespace ZALNERO.TEOAE.TETestData
                 XmlElement measured = XmlHelper.SelectSingleNode(entry, "Measured");
 
                 // Get EarSide
-                EarSide es = XmlHelper.ReadValue(measured, "EarSide", EarSide.None);
+                EarSide es = XmlHelper.ReadValue(measured, "EarSide", EarSide.Undefined);
 
                 // Ignore test type, it doesn't change anything
                 XmlHelper.ReadValue(measured, "TestType", default(TestType));
@@ -976,7 +976,7 @@ namespace ZALNERO.TEOAE.TETestData
 
                     // Each ear's cached verdict is restored, so Evaluate without forceRecalc
                     // returns the saved result instead of judging again.
-                    leftScreenerResult = XmlHelper.ReadValue(measured, "LeftScreenerResult", ScreenerStatus.NOT_DEFINED);
+                    leftScreenerResult = XmlHelper.ReadValue(measured, "LeftScreenerResult", ScreenerStatus.Unknown);
 
                     // Loop through the spike data
                     XmlElement spikeElement = XmlHelper.SelectSingleNode(measured, "SpikeData");
@@ -1081,7 +1081,7 @@ namespace ZALNERO.TEOAE.TETestData
                     rightRunningData.stabilityPCT = XmlHelper.ReadValue(measured, "Stability", 0);
                     rightProbeCheckCorrelation = XmlHelper.ReadValue(measured, "ProbeCheckCorrelation", 0);
 
-                    rightScreenerResult = XmlHelper.ReadValue(measured, "RightScreenerResult", ScreenerStatus.NOT_DEFINED);
+                    rightScreenerResult = XmlHelper.ReadValue(measured, "RightScreenerResult", ScreenerStatus.Unknown);
 
                     // Loop through the spike data
                     XmlElement spikeElement = XmlHelper.SelectSingleNode(measured, "SpikeData");

@@ -24,8 +24,8 @@ namespace ZALNERO.TEOAE.TETestData
         {
             Testtype = TestType.TEOAE;
             StimulusLevel = 83;
-            StimulusPolarity = StimulusPolarity.Same;
-            Stimulustype = StimulusType.ClickPressWave;
+            StimulusPolarity = StimulusPolarity.Linear;
+            Stimulustype = StimulusType.NewClickNonLinear;
             StimulusTolerance = 1;
             MaxNoiseLevel = 47;
             TestDuration = 120;
@@ -37,8 +37,8 @@ namespace ZALNERO.TEOAE.TETestData
             NoiseRejectionOff = true;
             MeasureAtAmbPressure = true;
             ViewBothEar = false;
-            EchoViewType = EchoViewType.CombinedView;
-            ViewType = ViewType.Split;
+            EchoViewType = EchoViewType.Advanced;
+            ViewType = ViewType.ClickAndResponse;
             Fmp = 0;
             WaveReproducability = 0;
             // Casts -1 to BandInformation even when no member is declared with that value;
@@ -53,7 +53,7 @@ namespace ZALNERO.TEOAE.TETestData
             RecordingWindowEnd = 12.5;
             ShowSnrLabels = true;
             OAEVisibleBehindNoise = false;
-            Masking = MaskingSignal.OFF;
+            Masking = MaskingSignal.Off;
             HiPassCutOff = 450;
             MinSweepCount = 40;
             PressureTolerance = 10;
@@ -316,9 +316,9 @@ namespace ZALNERO.TEOAE.TETestData
             StimulusTolerance = testSettings.ReadValue<int>("StimulusTolerance", 1);
             MaxNoiseLevel = testSettings.ReadValue<int>("NoiseLevel", -100);
             NoiseRejectionOff = testSettings.ReadValue<bool>("NoiseOff", false);
-            Stimulustype = testSettings.ReadValue<StimulusType>("StimulusType", StimulusType.ClickPressWave);
-            StimulusPolarity = testSettings.ReadValue<StimulusPolarity>("StimulusPolarity", StimulusPolarity.Rarefaction);
-            Masking = testSettings.ReadValue<MaskingSignal>("Masking", MaskingSignal.OFF);
+            Stimulustype = testSettings.ReadValue<StimulusType>("StimulusType", StimulusType.NewClickNonLinear);
+            StimulusPolarity = testSettings.ReadValue<StimulusPolarity>("StimulusPolarity", StimulusPolarity.Linear);
+            Masking = testSettings.ReadValue<MaskingSignal>("Masking", MaskingSignal.Off);
             TestDuration = testSettings.ReadValue<int>("TestDuration", 0);
             DurationAsSeconds = testSettings.ReadValue<bool>("DurationAsSeconds", true);
             MinSweepCount = testSettings.ReadValue<int>("MinSweepCount", 0);
@@ -332,8 +332,8 @@ namespace ZALNERO.TEOAE.TETestData
             PressureTolerance = testSettings.ReadValue<int>("PressureTolerance", 10);
             MinNumberBandsToPass = testSettings.ReadValue<int>("MinNumberBandsToPass", 0);
             ViewBothEar = testSettings.ReadValue<bool>("ViewBothEar", true);
-            EchoViewType = testSettings.ReadValue<EchoViewType>("EchoViewType", EchoViewType.ResultView);
-            ViewType = testSettings.ReadValue<ViewType>("ViewType", ViewType.Split);
+            EchoViewType = testSettings.ReadValue<EchoViewType>("EchoViewType", EchoViewType.Basic);
+            ViewType = testSettings.ReadValue<ViewType>("ViewType", ViewType.ClickAndResponse);
             ShowSnrLabels = testSettings.ReadValue<bool>("ShowSnrLabels", false);
             OAEVisibleBehindNoise = testSettings.ReadValue<bool>("OAEVisibleBehindNoise", false);
             ShowSummaryView = testSettings.ReadValue<bool>("ShowSummaryView", true);
@@ -349,8 +349,8 @@ namespace ZALNERO.TEOAE.TETestData
             if (TEConstants.IsScreener)
             {
                 ViewBothEar = true;
-                EchoViewType = EchoViewType.WaveReproducabilityView;
-                ViewType = ViewType.Combined;
+                EchoViewType = EchoViewType.Basic;
+                ViewType = ViewType.ClickAndResponse;
                 ShowSummaryView = false;
             }
 

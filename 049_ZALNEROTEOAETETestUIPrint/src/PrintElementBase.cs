@@ -202,7 +202,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             elementSettings.EarSide = EarSide.Right;
             elementSettings.Index = 1;
             elementSettings.Border = true;
-            elementSettings.ViewType = EchoViewType.All;
+            elementSettings.ViewType = EchoViewType.Advanced;
             SetData();
 
             this.printTypes = new PageElementTypeCollection(new PageElementType[] {

@@ -144,11 +144,11 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 // Passed and mandatory, passed only, and failed but mandatory each get their own
                 // text. A failed line that is not mandatory stays blank.
                 string result = string.Empty;
-                if (test.GetLineResult(line, bandTable.Side) == ScreenerStatus.Passed && testLineData.Mandatory)
+                if (test.GetLineResult(line, bandTable.Side) == ScreenerStatus.Pass && testLineData.Mandatory)
                 {
                     result = Properties.Resources.String_ResultMandatoryOK;
                 }
-                else if (test.GetLineResult(line, bandTable.Side) == ScreenerStatus.Passed)
+                else if (test.GetLineResult(line, bandTable.Side) == ScreenerStatus.Pass)
                 {
                     result = Properties.Resources.String_ResultOK;
                 }

@@ -200,7 +200,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             {
                 teChart.ClearAll();
                 teChart.CoordinateSystem.XAxis.ClearLabels();
-                teChart.ChartType = TeCommonTestUI.TEChartType.Spikes;
+                teChart.ChartType = TeCommonTestUI.TEChartType.ProbeClick;
 
                 teChart.Text = Properties.Resources.String_TEOAE + " " + ElementSettings.EarSide;
                 teChart.Name = Properties.Resources.String_TEOAEChartClick + " " + ElementSettings.EarSide;

@@ -74,7 +74,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint {
             this.responseCurve.CoordinateSystem = teChart.CoordinateSystem;
             this.responseCurve.Color = Color.Gray;
             
-            teChart.ChartType = TEChartType.ProbeResults;
+            teChart.ChartType = TEChartType.ProbeFFT;
             teChart.AddCurve(responseCurve);
         }
 

@@ -58,7 +58,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 IsPrint = true,
                 Dock = DockStyle.Fill,
                 RenderForPrint = true,
-                EarSide = EarSide.RightEar,
+                EarSide = EarSide.Right,
                 Text = Properties.Resources.String_TEOAE + " " + Properties.Resources.String_Right,
                 Padding = new Padding(40)
             };
@@ -264,7 +264,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 
             teChart.Text = Properties.Resources.String_TEOAE + " " + ElementSettings.EarSide;
             teChart.BackColor = System.Drawing.Color.White;
-            teChart.ChartType = TEChartType.WaveAndNoise;
+            teChart.ChartType = TEChartType.EchoClick;
             teChart.CurvesInFront = false;
             teChart.CustomMargin = new Padding(-1, -1, 60, 40);
             teChart.Dock = DockStyle.Fill;
@@ -317,8 +317,8 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 
                 // The chart's ear side, set from ElementSettings above, picks which buffers are
                 // drawn.
-                buffA.DataList = teChart.EarSide == EarSide.RightEar ? test.RightBufferA : test.LeftBufferA;
-                buffB.DataList = teChart.EarSide == EarSide.RightEar ? test.RightBufferB : test.LeftBufferB;
+                buffA.DataList = teChart.EarSide == EarSide.Right ? test.RightBufferA : test.LeftBufferA;
+                buffB.DataList = teChart.EarSide == EarSide.Right ? test.RightBufferB : test.LeftBufferB;
                 teChart.SetResponseClickMarkerPosition(true, test.Settings.RecordingWindowStart);
                 teChart.SetResponseClickMarkerPosition(false, test.Settings.RecordingWindowEnd);
 
@@ -331,12 +331,12 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 
         private string GetEarsideString(EarSide side)
         {
-            if (side == EarSide.RightEar)
+            if (side == EarSide.Right)
             {
                 return Properties.Resources.String_Right;
             }
 
-            if (side == EarSide.LeftEar)
+            if (side == EarSide.Left)
             {
                 return Properties.Resources.String_Left;
             }

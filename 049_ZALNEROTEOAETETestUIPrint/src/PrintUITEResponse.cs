@@ -96,7 +96,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                     {
                         var testSettings = new TestSettings();
                         testSettings.TestLineData = new List<TestLineSetting> { new TestLineSetting() };
-                        testSettings.BandInformation = BandInformation.Popt;
+                        testSettings.BandInformation = BandInformation.CENTER;
                         teSession.Tests.Add(new TETest(testSettings));
                     }
                 }
@@ -277,7 +277,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 Controls.Remove(advancedBarView);
             }
 
-            if (ElementSettings.ViewType == EchoViewType.FFT)
+            if (ElementSettings.ViewType == EchoViewType.Fft)
             {
                 PopulateFftView();
             }
@@ -302,7 +302,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 Controls.Add(teChartFFTResponce);
                 teChartFFTResponce.Text = Properties.Resources.String_TEOAE + " " + ElementSettings.EarSide;
                 teChartFFTResponce.BackColor = Color.White;
-                teChartFFTResponce.ChartType = TEChartType.ScreenTest;
+                teChartFFTResponce.ChartType = TEChartType.EchoFFT;
                 teChartFFTResponce.CurvesInFront = true;
                 teChartFFTResponce.CustomMargin = new Padding(-1, -1, 62, 20);
                 teChartFFTResponce.Dock = DockStyle.Fill;
@@ -339,7 +339,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 var test = teSession.Tests[ElementSettings.Index - 1];
                 // The test's view type is set to match the view drawing it. The bar views do the
                 // same before SetTestClean.
-                test.Settings.EchoViewType = EchoViewType.FFT;
+                test.Settings.EchoViewType = EchoViewType.Fft;
 
                 var dataList = new List<XYPoint>();
                 var dataList2 = new List<XYPoint>();
@@ -521,16 +521,16 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             {
                 // The chart type is set before InitNormData, matching the type used in
                 // PopulateFftView.
-                teChartFFTResponce.ChartType = TEChartType.ScreenTest;
+                teChartFFTResponce.ChartType = TEChartType.EchoFFT;
                 teChartFFTResponce.InitNormData();
                 var teNormDataCollection = TENormDataCollection.Load(normDataFolder + "CurrentPrintSet.xml", normDataFolder + "NormData.xsd");
                 var document = XmlHelper.CreateDocument("NormDataSettings");
                 document.Load(normDataFolder + "NormDataSettings.xml");
                 var hasLicense = XmlHelper.ReadValue(document.DocumentElement, "HasLicense", false);
                 // Falls back to the 5 % and 95 % limits when the settings file has no value.
-                var lower = XmlHelper.ReadValue(document.DocumentElement, "Lower", NormDataSettings.FivePercent);
-                var upper = XmlHelper.ReadValue(document.DocumentElement, "Upper", NormDataSettings.NinetyfivePercent);
-                category = XmlHelper.ReadValue(document.DocumentElement, "Category", NormCategory.Screening);
+                var lower = XmlHelper.ReadValue(document.DocumentElement, "Lower", NormDataSettings._5Perc);
+                var upper = XmlHelper.ReadValue(document.DocumentElement, "Upper", NormDataSettings._95Perc);
+                category = XmlHelper.ReadValue(document.DocumentElement, "Category", NormCategory.All);
 
                 advancedBarView.NormCategory = category;
                 advancedBarView.HasNormDataLicense = hasLicense;

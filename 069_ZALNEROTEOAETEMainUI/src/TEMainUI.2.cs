@@ -328,7 +328,7 @@ namespace ZALNERO.TEOAE.TEMainUI
         {
             // On Hermes hardware, saving from the screen is skipped unless the module is changing
             // to simulation.
-            if (testManager.HardwareType == Platform.Hermes && !changingToSimuliation)
+            if (testManager.HardwareType == Platform.Offline && !changingToSimuliation)
             {
                 return;
             }
@@ -526,7 +526,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 
         private void progressIndicatorTest_MouseEnter(object sender, EventArgs e)
         {
-            if (testManager.TestStatus == TestStatus.Running || testManager.TestStatus == TestStatus.TemporaryPause)
+            if (testManager.TestStatus == TestStatus.Running || testManager.TestStatus == TestStatus.Paused)
             {
                 progressIndicatorTest.Cursor = Cursors.Hand;
             }

@@ -33,8 +33,8 @@ namespace ZALNERO.TEOAE.TEMainUI
         private void showHideProtocolsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Protocol visibility cannot change while the current session has data for
-            // EarSide.Bilateral.
-            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Bilateral))
+            // EarSide.Both.
+            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Both))
             {
                 TEMessageBox.Show(this, Properties.Resources.Str_CannotEnterShowHideProtocol, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -134,10 +134,10 @@ namespace ZALNERO.TEOAE.TEMainUI
             // Setup is not offered while a stored session is shown.
             setupToolStripMenuItem.Available = !testManager.IsHistoric;
 
-            templateSetupToolStripMenuItem.Visible = testManager.HasLicense(LicenseType.Setup) && TEConfig.TEConfig.Configuration.HasOnlineMode;
+            templateSetupToolStripMenuItem.Visible = testManager.HasLicense(LicenseType.NormData) && TEConfig.TEConfig.Configuration.HasOnlineMode;
 
             // Printing needs either data in the live session or a stored session on screen.
-            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Bilateral) || testManager.IsHistoric)
+            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Both) || testManager.IsHistoric)
             {
                 printToolStripMenuItem1.Enabled = true;
                 printPreviewToolStripMenuItem.Enabled = true;
@@ -328,7 +328,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                     {
                         testManager.SettingHolderObj.UpdateLoadedProtocol();
                     }
-                    if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Bilateral))
+                    if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Both))
                     {
                         iconButtonSave.Enabled = true;
                         iconButtonPrint.Enabled = true;

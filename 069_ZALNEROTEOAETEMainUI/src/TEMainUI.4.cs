@@ -144,7 +144,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             this.echoView1.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
             this.echoView1.Name = "echoView1";
             this.echoView1.Redrawing = false;
-            this.echoView1.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Both;
+            this.echoView1.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Advanced;
             // 
             // menuGroupBox6
             // 

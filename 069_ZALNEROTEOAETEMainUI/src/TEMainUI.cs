@@ -87,7 +87,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                 this.leakMeter1.Value = 0;
                 // The probe checks, data prompt and clearing only run when no test is running. If
                 // a test is already running, the method goes straight to the UI update below.
-                if (testManager.TestStatus != TestStatus.RUNNING)
+                if (testManager.TestStatus != TestStatus.Running)
                 {
                     // Probe state is ignored for simulated hardware, so a simulation can start
                     // without an inserted or calibrated probe.
@@ -174,8 +174,8 @@ namespace ZALNERO.TEOAE.TEMainUI
                 // The result is judged by the manager's status, not by whether an exception
                 // occurred. A start that returns without error but leaves the status idle still
                 // shows the failure message.
-                if (testManager.TestStatus == TestStatus.RUNNING ||
-                    testManager.TestStatus == TestStatus.PAUSED)
+                if (testManager.TestStatus == TestStatus.Running ||
+                    testManager.TestStatus == TestStatus.Paused)
                 {
 
                     // Update UI
@@ -253,14 +253,14 @@ namespace ZALNERO.TEOAE.TEMainUI
             if (sendCommand)
                 testManager.StopTest();
 
-            if (testManager.TestStatus == TestStatus.IDLE)
+            if (testManager.TestStatus == TestStatus.Stopped)
             {
                 startButton1.Text = Properties.Resources.Str_Start;
                 comboBoxProtocols.Enabled = true;
                 sessionListControl1.Enabled = true;
                 this.iconButtonReport.Enabled = true;
                 // Saving stays disabled when there is no instrument platform.
-                if(testManager.HardwareType != Platform.NONE)
+                if(testManager.HardwareType != Platform.Undefined)
                     iconButtonSave.Enabled = true;
                 iconButtonPrint.Enabled = true;
                 iconButtonExit.Enabled = true;
@@ -289,7 +289,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             // Pressure choice is only allowed with the pressure license, an empty current session
             // on both ears, and the current session being shown. Once any data exists, the
             // pressure mode is fixed for the session.
-            if (testManager.HasLicense(LicenseType.PRESSURE_LICENSE) && !testManager.DataManagerObj.CurrentSession.HasData(EarSide.LEFTRIGHT) && isCurrentSession == true)
+            if (testManager.HasLicense(LicenseType.Pressurized) && !testManager.DataManagerObj.CurrentSession.HasData(EarSide.Both) && isCurrentSession == true)
             {
                 this.radioButtonPeakPressure.Enabled = true;
                 this.radioButtonAmbientPressure.Enabled = true;
@@ -323,7 +323,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             // Index 0 in the session list is always the current session. Without the license, a
             // peak-pressure selection is kept but flagged, and ambient stays enabled so the user
             // can switch back. Otherwise both choices are locked.
-            if (sessionListControl1.SelectedIndex == 0 && !this.testManager.HasLicense(LicenseType.PRESSURE_LICENSE))
+            if (sessionListControl1.SelectedIndex == 0 && !this.testManager.HasLicense(LicenseType.Pressurized))
             {
                 if (this.radioButtonPeakPressure.Checked)
                 {
@@ -339,13 +339,13 @@ namespace ZALNERO.TEOAE.TEMainUI
 
         private void Clear()
         {
-            testManager.DataManagerObj.CurrentSession.Clear(EarSide.LEFTRIGHT);
+            testManager.DataManagerObj.CurrentSession.Clear(EarSide.Both);
             testManager.DataManagerObj.CurrentSession.SetReport("");
 
             overlaySession = null;
 
-            echoView1.Clear(EarSide.LEFTRIGHT);
-            probeView1.Clear(EarSide.LEFTRIGHT, false);
+            echoView1.Clear(EarSide.Both);
+            probeView1.Clear(EarSide.Both, false);
             testSummaryTable1.Clear(true);
             bandSummaryTable1.ClearData();
 
@@ -489,7 +489,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 
             // Unsaved data must be saved or discarded before the protocol changes. Cancel aborts.
             // The Yes path saves without clearing here.
-            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.LEFTRIGHT))
+            if (testManager.DataManagerObj.CurrentSession.HasData(EarSide.Both))
             {
                 DialogResult res = TEMessageBox.Show(this, Properties.Resources.Str_SaveData, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (res == DialogResult.Yes)
@@ -535,7 +535,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 
         private void probeView1_ClickMarkerMoved(bool isLowerMarker, double position)
         {
-            if (testManager.IsHistoric == false && testManager.TestStatus == TestStatus.IDLE)
+            if (testManager.IsHistoric == false && testManager.TestStatus == TestStatus.Stopped)
             {
                 // Moving a probe marker on an idle, non-historic screen turns the protocol into a
                 // temporary one the first time. Later moves reuse the same temporary protocol.
@@ -715,7 +715,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             try
             {
                 // Only a single ear is accepted from the suite; other values are ignored.
-                if (newEarSide == EarSide.LEFT || newEarSide == EarSide.RIGHT)
+                if (newEarSide == EarSide.Left || newEarSide == EarSide.Right)
                     SetEarside(newEarSide);
 
             }
@@ -782,14 +782,14 @@ namespace ZALNERO.TEOAE.TEMainUI
             // genders the previous category is kept.
             if ((DateTime.Now - currentClient.BirthDate).Days < 120)
             {
-                TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.PREMATURE;
+                TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.Newborn;
             }
             else
             {
                 if (currentClient.Gender == Gender.Male)
-                    TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.MALE;
+                    TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.Male;
                 else if (currentClient.Gender == Gender.Female)
-                    TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.FEMALE;
+                    TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory = NormCategory.Female;
             }
             echoView1.SetNormCategory(TestManager.Instance().SettingHolderObj.GeneralSettings.NormCategory);
 
@@ -859,7 +859,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             testManager.DeActivate();
             testManager.Close();
 
-            testManager.DataManagerObj.CurrentSession.Clear(EarSide.LEFTRIGHT);
+            testManager.DataManagerObj.CurrentSession.Clear(EarSide.Both);
  
         }
 
@@ -965,9 +965,9 @@ namespace ZALNERO.TEOAE.TEMainUI
 
                     // The current session is emptied and reloaded when the platform reported is
                     // the handheld unit.
-                    if (testManager.HardwareType == Platform.TEOAE_HHU)
+                    if (testManager.HardwareType == Platform.Eris)
                     {
-                        testManager.DataManagerObj.CurrentSession.Clear(EarSide.LEFTRIGHT);
+                        testManager.DataManagerObj.CurrentSession.Clear(EarSide.Both);
                         testManager.OnSessionLoaded(true);
                     }
 

@@ -34,7 +34,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 pictureBox1.BackgroundImage = global::ZALNERO.TEOAE.UI.TETestUI.Properties.Resources.Check_White_10x10;
                 pictureBox1.Visible = false;
             }
-            this.EarSide = EarSide.RIGHT;
+            this.EarSide = EarSide.Right;
         }
 
         #endregion
@@ -44,14 +44,14 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             set
             {
                 // Any side other than LEFT or RIGHT leaves the current colours unchanged.
-                if (value == EarSide.LEFT)
+                if (value == EarSide.Left)
                 {
                     labelFrequency.ForeColor = blue;
                     labelLevel.ForeColor = blue;
                     labelNoise.ForeColor = blue;
                     labelSNR.ForeColor = blue;
                 }
-                if (value == EarSide.RIGHT)
+                if (value == EarSide.Right)
                 {
                     labelFrequency.ForeColor = red;
                     labelLevel.ForeColor = red;

@@ -82,7 +82,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 // recalculated and evaluated before their values are read.
                 Settings = test.Settings;               // create table
                 test.RecalculateBands(test.Settings, earSide);
-                test.Evaluate(earSide, TestStatus.Finished, true);
+                test.Evaluate(earSide, TestStatus.Stopped, true);
                 Data = test;                            // fill table with data
             }
             else
@@ -155,7 +155,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                         double signal = value.GetSignal(line, side);
                         double noise = value.GetNoise(line, side);
                         ScreenerStatus result = value.GetLineResult(line, side);
-                        tsi.SetData(signal, noise, result == ScreenerStatus.Fail);
+                        tsi.SetData(signal, noise, result == ScreenerStatus.Refer);
                         line++;
                     }
                 }

@@ -311,13 +311,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             resources.ApplyResources(this.echoFFTBarViewRight, "echoFFTBarViewRight");
             this.echoFFTBarViewRight.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             this.echoFFTBarViewRight.HasNormDataLicense = false;
-            this.echoFFTBarViewRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.echoFFTBarViewRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.echoFFTBarViewRight.Name = "echoFFTBarViewRight";
-            this.echoFFTBarViewRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Adult;
-            this.echoFFTBarViewRight.ScreenerStatus = ZALNERO.TEOAE.TECommon.ScreenerStatus.Undefined;
+            this.echoFFTBarViewRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Male;
+            this.echoFFTBarViewRight.ScreenerStatus = ZALNERO.TEOAE.TECommon.ScreenerStatus.Unknown;
             this.echoFFTBarViewRight.Title = "TE response3";
-            this.echoFFTBarViewRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
-            this.echoFFTBarViewRight.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Band;
+            this.echoFFTBarViewRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
+            this.echoFFTBarViewRight.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Advanced;
             // 
             // echoFFTBarViewLeft
             // 
@@ -326,19 +326,19 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             resources.ApplyResources(this.echoFFTBarViewLeft, "echoFFTBarViewLeft");
             this.echoFFTBarViewLeft.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
             this.echoFFTBarViewLeft.HasNormDataLicense = false;
-            this.echoFFTBarViewLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.echoFFTBarViewLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.echoFFTBarViewLeft.Name = "echoFFTBarViewLeft";
-            this.echoFFTBarViewLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Adult;
-            this.echoFFTBarViewLeft.ScreenerStatus = ZALNERO.TEOAE.TECommon.ScreenerStatus.Undefined;
+            this.echoFFTBarViewLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Male;
+            this.echoFFTBarViewLeft.ScreenerStatus = ZALNERO.TEOAE.TECommon.ScreenerStatus.Unknown;
             this.echoFFTBarViewLeft.Title = "TE response4";
-            this.echoFFTBarViewLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
-            this.echoFFTBarViewLeft.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Band;
+            this.echoFFTBarViewLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
+            this.echoFFTBarViewLeft.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Advanced;
             // 
             // teChartFFTResponceRight
             // 
             this.teChartFFTResponceRight.BackColor = System.Drawing.Color.White;
             this.teChartFFTResponceRight.CanZoom = true;
-            this.teChartFFTResponceRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.FFT;
+            this.teChartFFTResponceRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.EchoFFT;
             this.teChartFFTResponceRight.ContextMenuStrip = this.contextMenuStrip1;
             this.teChartFFTResponceRight.CurvesInFront = false;
             this.teChartFFTResponceRight.CustomMargin = new System.Windows.Forms.Padding(-1, 78, 62, 20);
@@ -351,9 +351,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartFFTResponceRight.IsPrint = false;
             this.teChartFFTResponceRight.IsSelectedEar = true;
             this.teChartFFTResponceRight.LockMarkerToMouse = null;
-            this.teChartFFTResponceRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.teChartFFTResponceRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartFFTResponceRight.Name = "teChartFFTResponceRight";
-            this.teChartFFTResponceRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Adult;
+            this.teChartFFTResponceRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Male;
             this.teChartFFTResponceRight.RenderForPrint = false;
             this.teChartFFTResponceRight.ShowCoordinateSystems = true;
             this.teChartFFTResponceRight.ShowGridLines = true;
@@ -362,7 +362,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartFFTResponceRight.TitleText = "TE response1";
             this.teChartFFTResponceRight.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(174)))), ((int)(((byte)(27)))), ((int)(((byte)(27)))));
             this.teChartFFTResponceRight.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.teChartFFTResponceRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.teChartFFTResponceRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartFFTResponceRight.VerticalLine = 0D;
             this.teChartFFTResponceRight.XAxisHighlightMax = 0D;
             this.teChartFFTResponceRight.XAxisHighlightMin = 0D;
@@ -372,7 +372,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // 
             this.teChartFFTResponceLeft.BackColor = System.Drawing.Color.White;
             this.teChartFFTResponceLeft.CanZoom = true;
-            this.teChartFFTResponceLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.FFT;
+            this.teChartFFTResponceLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.EchoFFT;
             this.teChartFFTResponceLeft.ContextMenuStrip = this.contextMenuStrip1;
             this.teChartFFTResponceLeft.CurvesInFront = false;
             this.teChartFFTResponceLeft.CustomMargin = new System.Windows.Forms.Padding(-1, 78, 62, 20);
@@ -385,9 +385,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartFFTResponceLeft.IsPrint = false;
             this.teChartFFTResponceLeft.IsSelectedEar = true;
             this.teChartFFTResponceLeft.LockMarkerToMouse = null;
-            this.teChartFFTResponceLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.teChartFFTResponceLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartFFTResponceLeft.Name = "teChartFFTResponceLeft";
-            this.teChartFFTResponceLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Adult;
+            this.teChartFFTResponceLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Male;
             this.teChartFFTResponceLeft.RenderForPrint = false;
             this.teChartFFTResponceLeft.ShowCoordinateSystems = true;
             this.teChartFFTResponceLeft.ShowGridLines = true;
@@ -396,7 +396,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartFFTResponceLeft.TitleText = "TE response2";
             this.teChartFFTResponceLeft.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(89)))), ((int)(((byte)(157)))));
             this.teChartFFTResponceLeft.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.teChartFFTResponceLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.None;
+            this.teChartFFTResponceLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartFFTResponceLeft.VerticalLine = 3D;
             this.teChartFFTResponceLeft.XAxisHighlightMax = 12D;
             this.teChartFFTResponceLeft.XAxisHighlightMin = 4D;

@@ -108,10 +108,10 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         /// </summary>
         void tm_onSessionLoaded(bool iscurrent)
         {
-            echoFFTBarViewRight.ScreenerStatus = ScreenerStatus.Undefined;
-            echoFFTBarViewLeft.ScreenerStatus = ScreenerStatus.Undefined;
+            echoFFTBarViewRight.ScreenerStatus = ScreenerStatus.Unknown;
+            echoFFTBarViewLeft.ScreenerStatus = ScreenerStatus.Unknown;
 
-            if (tm.EchoViewType == EchoViewType.FftOnly)
+            if (tm.EchoViewType == EchoViewType.Basic)
             {
                 teChartFFTResponceRight.ContextMenuStrip = null;
                 teChartFFTResponceLeft.ContextMenuStrip = null;
@@ -238,7 +238,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             echoFFTBarViewRight.TestSettings = ts;
             echoFFTBarViewLeft.TestSettings = ts;
 
-            if (ts.EchoViewType == EchoViewType.FftOnly)
+            if (ts.EchoViewType == EchoViewType.Basic)
             {
                 teChartFFTResponceRight.ContextMenuStrip = null;
                 teChartFFTResponceLeft.ContextMenuStrip = null;
@@ -373,7 +373,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
 
                 teChartFFTResponceRight.CustomMargin = new Padding(padding.Left, 43, padding.Right, padding.Bottom);
                 teChartFFTResponceLeft.ScreenerStatus = teChartFFTResponceRight.ScreenerStatus =
-                    ScreenerStatus.Undefined;
+                    ScreenerStatus.Unknown;
             }
         }
 
@@ -455,13 +455,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // effective type, not the requested one.
             set
             {
-                if (!tm.IsHistoric &&!tm.HasLicense(LicenseType.FFTView) && value == EchoViewType.Fft)
+                if (!tm.IsHistoric &&!tm.HasLicense(LicenseType.FftDisplay) && value == EchoViewType.Fft)
                 {
-                    tm.EchoViewType = EchoViewType.FftOnly;
+                    tm.EchoViewType = EchoViewType.Basic;
                 }
-                else if (!tm.IsHistoric && !tm.HasLicense(LicenseType.AdvancedDisplay) && value == EchoViewType.Band)
+                else if (!tm.IsHistoric && !tm.HasLicense(LicenseType.AdvancedDisplay) && value == EchoViewType.Advanced)
                 {
-                    tm.EchoViewType = EchoViewType.FftOnly;
+                    tm.EchoViewType = EchoViewType.Basic;
                 }
                 else
                 {
@@ -495,7 +495,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             {
                 FftNewToolStripMenuItem.Visible = false;
                 if (tm.EchoViewType == EchoViewType.Fft)
-                    tm.EchoViewType = EchoViewType.FftOnly;
+                    tm.EchoViewType = EchoViewType.Basic;
                 
             }
             else
@@ -505,14 +505,14 @@ namespace ZALNERO.TEOAE.UI.TETestUI
 
             if (!lm.AdvancedDisplay)
             {
-                if (tm.EchoViewType == EchoViewType.Band)
+                if (tm.EchoViewType == EchoViewType.Advanced)
                 {
-                    tm.EchoViewType = EchoViewType.FftOnly;
+                    tm.EchoViewType = EchoViewType.Basic;
                 }
             }
 
             uncheckAllToolStripMenuItems();
-            if (tm.EchoViewType == EchoViewType.FftOnly)
+            if (tm.EchoViewType == EchoViewType.Basic)
             {
                 FftNewToolStripMenuItem.Visible = false;
             }
@@ -521,12 +521,12 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 FftNewToolStripMenuItem.Visible = true;
                 FftNewToolStripMenuItem.Checked = true;
             }
-            else if (tm.EchoViewType == EchoViewType.Band)
+            else if (tm.EchoViewType == EchoViewType.Advanced)
             {
                 FftNewToolStripMenuItem.Visible = false;
                 // In Band mode the FFT entry appears only when it is licensed and no overlay is
                 // loaded.
-                if (tm.HasLicense(LicenseType.FFTView) && overlaySession == null)
+                if (tm.HasLicense(LicenseType.FftDisplay) && overlaySession == null)
                 {
                     FftNewToolStripMenuItem.Visible = true;
                 }
@@ -618,7 +618,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         private void toolStripMenuItemBAND_Click(object sender, EventArgs e)
         {
             uncheckAllToolStripMenuItems();
-            ViewType = EchoViewType.Band;
+            ViewType = EchoViewType.Advanced;
             bool octaveMode=true;
             // The sender is matched by reference, which lets UpdateOverlay call this handler
             // directly with the Original item and null event args.
@@ -779,13 +779,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             toolStripLower1MenuItem.Checked = toolStripLower5MenuItem.Checked = toolStripLower10MenuItem.Checked = toolStripLowerNoneMenuItem.Checked = false;
             switch (lowerLimitSettings)
             {
-                case NormDataSettings.Percentile1:
+                case NormDataSettings._1Perc:
                     toolStripLower1MenuItem.Checked = true;
                     break;
-                case NormDataSettings.Percentile5:
+                case NormDataSettings._5Perc:
                     toolStripLower5MenuItem.Checked = true;
                     break;
-                case NormDataSettings.Percentile10:
+                case NormDataSettings._10Perc:
                     toolStripLower10MenuItem.Checked = true;
                     break;
                 default:
@@ -830,13 +830,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             toolStripUpper99MenuItem.Checked = toolStripUpper95MenuItem.Checked = toolStripUpper90MenuItem1.Checked = toolStripUpperNoneMenuItem.Checked = false;
             switch (upperLimitSettings)
             {
-                case NormDataSettings.Percentile99:
+                case NormDataSettings._99Perc:
                     toolStripUpper99MenuItem.Checked = true;
                     break;
-                case NormDataSettings.Percentile95:
+                case NormDataSettings._95Perc:
                     toolStripUpper95MenuItem.Checked = true;
                     break;
-                case NormDataSettings.Percentile90:
+                case NormDataSettings._90Perc:
                     toolStripUpper90MenuItem1.Checked = true;
                     break;
                 default:
@@ -880,13 +880,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             femaleToolStripMenuItem.Checked = maleToolStripMenuItem.Checked = newbornToolStripMenuItem.Checked = noneToolStripMenuItem.Checked = false;
             switch (normCategory)
             {
-                case NormCategory.Adult:
+                case NormCategory.Male:
                     maleToolStripMenuItem.Checked = true;
                     break;
                 case NormCategory.Female:
                     femaleToolStripMenuItem.Checked = true;
                     break;
-                case NormCategory.Neonate:
+                case NormCategory.Newborn:
                     newbornToolStripMenuItem.Checked = true;
                     break;
                 default:
@@ -903,7 +903,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
 
         private void maleToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SetNormCategory(NormCategory.Adult);
+            SetNormCategory(NormCategory.Male);
         }
 
         private void femaleToolStripMenuItem_Click(object sender, EventArgs e)
@@ -918,47 +918,47 @@ namespace ZALNERO.TEOAE.UI.TETestUI
 
         private void newbornToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SetNormCategory(NormCategory.Neonate);
+            SetNormCategory(NormCategory.Newborn);
         }
 
         private void toolStripUpper90MenuItem1_Click(object sender, EventArgs e)
         {
-            setUpperLimit(NormDataSettings.Percentile90);
+            setUpperLimit(NormDataSettings._90Perc);
         }
 
         private void toolStripUpper95MenuItem_Click(object sender, EventArgs e)
         {
-            setUpperLimit(NormDataSettings.Percentile95);
+            setUpperLimit(NormDataSettings._95Perc);
         }
 
         private void toolStripUpper99MenuItem_Click(object sender, EventArgs e)
         {
-            setUpperLimit(NormDataSettings.Percentile99);
+            setUpperLimit(NormDataSettings._99Perc);
         }
 
         private void toolStripUpperNoneMenuItem_Click(object sender, EventArgs e)
         {
-            setUpperLimit(NormDataSettings.None);
+            setUpperLimit(NormDataSettings.Off);
         }
 
         private void toolStripLower1MenuItem_Click(object sender, EventArgs e)
         {
-            setLowerLimit(NormDataSettings.Percentile1);
+            setLowerLimit(NormDataSettings._1Perc);
         }
 
         private void toolStripLower5MenuItem_Click(object sender, EventArgs e)
         {
-            setLowerLimit(NormDataSettings.Percentile5);
+            setLowerLimit(NormDataSettings._5Perc);
         }
 
         private void toolStripLower10MenuItem_Click(object sender, EventArgs e)
         {
-            setLowerLimit(NormDataSettings.Percentile10);
+            setLowerLimit(NormDataSettings._10Perc);
         }
 
         private void toolStripLowerNoneMenuItem_Click(object sender, EventArgs e)
         {
-            setLowerLimit(NormDataSettings.None);
+            setLowerLimit(NormDataSettings.Off);
         }
 
   

@@ -153,10 +153,10 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 false, true, ContentAlignment.MiddleCenter);
             this.responseRightBMarker = this.teChartClickResponceRight.NewPointMarker(
                 false, true, ContentAlignment.MiddleCenter);
-            this.responseLeftAMarker.PointType = PointType.Diamond;
-            this.responseLeftBMarker.PointType = PointType.Diamond;
-            this.responseRightAMarker.PointType = PointType.Diamond;
-            this.responseRightBMarker.PointType = PointType.Diamond;
+            this.responseLeftAMarker.PointType = PointType.FilledSquare;
+            this.responseLeftBMarker.PointType = PointType.FilledSquare;
+            this.responseRightAMarker.PointType = PointType.FilledSquare;
+            this.responseRightBMarker.PointType = PointType.FilledSquare;
             this.responseLeftAMarker.PointSize = 10;
             this.responseLeftBMarker.PointSize = 10;
             this.responseRightAMarker.PointSize = 10;
@@ -631,7 +631,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 // During a running test on the same index, only the ear this view is set to, which
                 // is the ear under test, gets refreshed. The other ear keeps what it shows. A new
                 // index, or any state other than Testing, refreshes both ears.
-                if ((this.tm.TestStatus != TestStatus.Testing)
+                if ((this.tm.TestStatus != TestStatus.Running)
                     || (this.earside == EarSide.Left) || (this.currentIndex != testIndex))
                 {
                     this.probeCurveLeft.DataList = new System.Collections.Generic.List<XYPoint>(
@@ -657,7 +657,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 // Set between the two ears so the response charts switch Y scale before the right
                 // ear is drawn.
                 this.BulkVersion = td.BulkVersion;
-                if ((this.tm.TestStatus != TestStatus.Testing)
+                if ((this.tm.TestStatus != TestStatus.Running)
                     || (this.earside == EarSide.Right) || (this.currentIndex != testIndex))
                 {
                     this.probeCurveRight.DataList = new System.Collections.Generic.List<XYPoint>(
@@ -1300,7 +1300,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // shadedChartProbeLeft
             // 
             this.shadedChartProbeLeft.BackColor = System.Drawing.Color.White;
-            this.shadedChartProbeLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeChart;
+            this.shadedChartProbeLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeFFT;
             this.shadedChartProbeLeft.CurvesInFront = false;
             this.shadedChartProbeLeft.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 62, 20);
             resources.ApplyResources(this.shadedChartProbeLeft, "shadedChartProbeLeft");
@@ -1312,9 +1312,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.shadedChartProbeLeft.IsPrint = false;
             this.shadedChartProbeLeft.IsSelectedEar = true;
             this.shadedChartProbeLeft.LockMarkerToMouse = null;
-            this.shadedChartProbeLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.shadedChartProbeLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.shadedChartProbeLeft.Name = "shadedChartProbeLeft";
-            this.shadedChartProbeLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.shadedChartProbeLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.shadedChartProbeLeft.RenderForPrint = false;
             this.shadedChartProbeLeft.ShowCoordinateSystems = true;
             this.shadedChartProbeLeft.ShowGridLines = true;
@@ -1323,7 +1323,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.shadedChartProbeLeft.TitleText = "Probe check5";
             this.shadedChartProbeLeft.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(89)))), ((int)(((byte)(157)))));
             this.shadedChartProbeLeft.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.shadedChartProbeLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.shadedChartProbeLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.shadedChartProbeLeft.VerticalLine = 0D;
             this.shadedChartProbeLeft.XAxisHighlightMax = 0D;
             this.shadedChartProbeLeft.XAxisHighlightMin = 0D;
@@ -1341,7 +1341,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // teChartClickLeft
             // 
             this.teChartClickLeft.BackColor = System.Drawing.Color.White;
-            this.teChartClickLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ResponseChart;
+            this.teChartClickLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeClick;
             this.teChartClickLeft.CurvesInFront = false;
             this.teChartClickLeft.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 35, 20);
             resources.ApplyResources(this.teChartClickLeft, "teChartClickLeft");
@@ -1353,9 +1353,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickLeft.IsPrint = false;
             this.teChartClickLeft.IsSelectedEar = true;
             this.teChartClickLeft.LockMarkerToMouse = null;
-            this.teChartClickLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickLeft.Name = "teChartClickLeft";
-            this.teChartClickLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.teChartClickLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.teChartClickLeft.RenderForPrint = false;
             this.teChartClickLeft.ShowCoordinateSystems = true;
             this.teChartClickLeft.ShowGridLines = true;
@@ -1364,7 +1364,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickLeft.TitleText = "Stimulus4";
             this.teChartClickLeft.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(89)))), ((int)(((byte)(157)))));
             this.teChartClickLeft.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.teChartClickLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickLeft.VerticalLine = 3D;
             this.teChartClickLeft.XAxisHighlightMax = 0D;
             this.teChartClickLeft.XAxisHighlightMin = 0D;
@@ -1382,7 +1382,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // shadedChartProbeRight
             // 
             this.shadedChartProbeRight.BackColor = System.Drawing.Color.White;
-            this.shadedChartProbeRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeChart;
+            this.shadedChartProbeRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeFFT;
             this.shadedChartProbeRight.CurvesInFront = false;
             this.shadedChartProbeRight.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 62, 20);
             resources.ApplyResources(this.shadedChartProbeRight, "shadedChartProbeRight");
@@ -1394,9 +1394,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.shadedChartProbeRight.IsPrint = false;
             this.shadedChartProbeRight.IsSelectedEar = true;
             this.shadedChartProbeRight.LockMarkerToMouse = null;
-            this.shadedChartProbeRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.shadedChartProbeRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.shadedChartProbeRight.Name = "shadedChartProbeRight";
-            this.shadedChartProbeRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.shadedChartProbeRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.shadedChartProbeRight.RenderForPrint = false;
             this.shadedChartProbeRight.ShowCoordinateSystems = true;
             this.shadedChartProbeRight.ShowGridLines = true;
@@ -1405,7 +1405,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.shadedChartProbeRight.TitleText = "Probe check2";
             this.shadedChartProbeRight.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(174)))), ((int)(((byte)(27)))), ((int)(((byte)(27)))));
             this.shadedChartProbeRight.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.shadedChartProbeRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.shadedChartProbeRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.shadedChartProbeRight.VerticalLine = 0D;
             this.shadedChartProbeRight.XAxisHighlightMax = 0D;
             this.shadedChartProbeRight.XAxisHighlightMin = 0D;
@@ -1423,7 +1423,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // teChartClickRight
             // 
             this.teChartClickRight.BackColor = System.Drawing.Color.White;
-            this.teChartClickRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ResponseChart;
+            this.teChartClickRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ProbeClick;
             this.teChartClickRight.CurvesInFront = false;
             this.teChartClickRight.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 35, 20);
             resources.ApplyResources(this.teChartClickRight, "teChartClickRight");
@@ -1435,9 +1435,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickRight.IsPrint = false;
             this.teChartClickRight.IsSelectedEar = true;
             this.teChartClickRight.LockMarkerToMouse = null;
-            this.teChartClickRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickRight.Name = "teChartClickRight";
-            this.teChartClickRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.teChartClickRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.teChartClickRight.RenderForPrint = false;
             this.teChartClickRight.ShowCoordinateSystems = true;
             this.teChartClickRight.ShowGridLines = true;
@@ -1446,7 +1446,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickRight.TitleText = "Stimulus1";
             this.teChartClickRight.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(174)))), ((int)(((byte)(27)))), ((int)(((byte)(27)))));
             this.teChartClickRight.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.teChartClickRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickRight.VerticalLine = 3D;
             this.teChartClickRight.XAxisHighlightMax = 0D;
             this.teChartClickRight.XAxisHighlightMin = 0D;
@@ -1465,7 +1465,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // teChartClickResponceRight
             // 
             this.teChartClickResponceRight.BackColor = System.Drawing.Color.White;
-            this.teChartClickResponceRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ResponesClickWindow;
+            this.teChartClickResponceRight.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.EchoClick;
             this.teChartClickResponceRight.CurvesInFront = false;
             this.teChartClickResponceRight.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 62, 20);
             resources.ApplyResources(this.teChartClickResponceRight, "teChartClickResponceRight");
@@ -1477,9 +1477,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickResponceRight.IsPrint = false;
             this.teChartClickResponceRight.IsSelectedEar = true;
             this.teChartClickResponceRight.LockMarkerToMouse = null;
-            this.teChartClickResponceRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickResponceRight.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickResponceRight.Name = "teChartClickResponceRight";
-            this.teChartClickResponceRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.teChartClickResponceRight.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.teChartClickResponceRight.RenderForPrint = false;
             this.teChartClickResponceRight.ShowCoordinateSystems = true;
             this.teChartClickResponceRight.ShowGridLines = true;
@@ -1488,7 +1488,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickResponceRight.TitleText = "Response waveform3";
             this.teChartClickResponceRight.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(174)))), ((int)(((byte)(27)))), ((int)(((byte)(27)))));
             this.teChartClickResponceRight.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.teChartClickResponceRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickResponceRight.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickResponceRight.VerticalLine = 0D;
             this.teChartClickResponceRight.XAxisHighlightMax = 12D;
             this.teChartClickResponceRight.XAxisHighlightMin = 4D;
@@ -1507,7 +1507,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // teChartClickResponceLeft
             // 
             this.teChartClickResponceLeft.BackColor = System.Drawing.Color.White;
-            this.teChartClickResponceLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.ResponesClickWindow;
+            this.teChartClickResponceLeft.ChartType = ZALNERO.TEOAE.TECommonTestUI.TEChartType.EchoClick;
             this.teChartClickResponceLeft.CurvesInFront = false;
             this.teChartClickResponceLeft.CustomMargin = new System.Windows.Forms.Padding(-1, -1, 62, 20);
             resources.ApplyResources(this.teChartClickResponceLeft, "teChartClickResponceLeft");
@@ -1519,9 +1519,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickResponceLeft.IsPrint = false;
             this.teChartClickResponceLeft.IsSelectedEar = true;
             this.teChartClickResponceLeft.LockMarkerToMouse = null;
-            this.teChartClickResponceLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickResponceLeft.LowerNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickResponceLeft.Name = "teChartClickResponceLeft";
-            this.teChartClickResponceLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.Ipsi;
+            this.teChartClickResponceLeft.NormCategory = ZALNERO.TEOAE.TECommon.NormCategory.None;
             this.teChartClickResponceLeft.RenderForPrint = false;
             this.teChartClickResponceLeft.ShowCoordinateSystems = true;
             this.teChartClickResponceLeft.ShowGridLines = true;
@@ -1530,7 +1530,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             this.teChartClickResponceLeft.TitleText = "Response waveform7";
             this.teChartClickResponceLeft.TitleTextColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(89)))), ((int)(((byte)(157)))));
             this.teChartClickResponceLeft.TitleTextFont = new System.Drawing.Font("Tahoma", 14.25F);
-            this.teChartClickResponceLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.LevelOne;
+            this.teChartClickResponceLeft.UpperNormDataLimit = ZALNERO.TEOAE.TECommon.NormDataSettings.Off;
             this.teChartClickResponceLeft.VerticalLine = 0D;
             this.teChartClickResponceLeft.XAxisHighlightMax = 12D;
             this.teChartClickResponceLeft.XAxisHighlightMin = 4D;

@@ -425,7 +425,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 }
 
                 currentXValues[currentXValues.Length - 1] = max;
-                CoordinateSystem.XAxis.AddGridLines(LineStyle.Null, currentXValues);
+                CoordinateSystem.XAxis.AddGridLines(LineStyle.None, currentXValues);
             }
 
             // Redraw with changed X axis labels

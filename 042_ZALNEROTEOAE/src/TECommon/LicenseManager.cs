@@ -165,22 +165,22 @@ namespace ZALNERO.TEOAE.TECommon
         /// <returns></returns>
         public bool HasLicense(LicenseType type)
         {
-            // Both ExtendTesting and ExtenededTestTime are separate flags, so each maps to its own
+            // Both TestCapabilities and ExtendedTestTime are separate flags, so each maps to its own
             // field.
             if (type == LicenseType.TEOAE) return this.hasTEOAELicense;
-            if (type == LicenseType.CE2OAE) return this.hasCE2OAELicense;
+            if (type == LicenseType.CEOAE) return this.hasCE2OAELicense;
             if (type == LicenseType.SOAE) return this.hasSOAELicense;
             if (type == LicenseType.AdvancedDisplay) return this.hasAdvancedDisplayLicense;
-            if (type == LicenseType.FTTView) return this.hasFftDisplayLicense;
-            if (type == LicenseType.BandConfiguration) return this.hasFlexibleSegmentationBandConfigLicense;
+            if (type == LicenseType.FftDisplay) return this.hasFftDisplayLicense;
+            if (type == LicenseType.FrequencyBandConfig) return this.hasFlexibleSegmentationBandConfigLicense;
             if (type == LicenseType.FrequencyRange) return this.hasFrequencyRangeLicense;
             if (type == LicenseType.NormData) return this.hasNormDataLicense;
             if (type == LicenseType.NumberOfBands) return this.hasNumberOfBandsLicense;
             if (type == LicenseType.Pressurized) return this.hasPressurizedLicense;
-            if (type == LicenseType.ExtendTesting) return this.hasExtendCapabilitiesLicense;
-            if (type == LicenseType.ExtenededTestTime) return this.hasExtendedTestTimeLicense;
+            if (type == LicenseType.TestCapabilities) return this.hasExtendCapabilitiesLicense;
+            if (type == LicenseType.ExtendedTestTime) return this.hasExtendedTestTimeLicense;
             if (type == LicenseType.ClinicalIntensity) return this.hasClinicalIntensityLicense;
-            if (type == LicenseType.PCControlled) return this.hasPCControlledLicense;
+            if (type == LicenseType.PC_CONTROLLED) return this.hasPCControlledLicense;
             // Any type not listed here is reported as unlicensed.
             return false;
         }

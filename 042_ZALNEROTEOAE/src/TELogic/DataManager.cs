@@ -259,7 +259,7 @@ namespace ZALNERO.TEOAE.TELogic
                         result.DeviceNumber = screeningCount.ToString(CultureInfo.InvariantCulture);
                         result.DeviceName = TestManager.Instance().Hardware.ProductName;
                         result.ScreeningMethod = Result.ScreeningType.OAE;
-                        result.ReferStage = Result.ReferStages.Initial;
+                        result.ReferStage = Result.ReferStages.Before;
                         // Without pass/refer enabled the screening result keeps its default value.
                         if (settings.PassReferEnable) result.ScreeningResult = GetTrackingResult(test.GetScreenerResult(side));
                         if (side == EarSide.Left)
@@ -289,18 +289,18 @@ namespace ZALNERO.TEOAE.TELogic
         {
             switch (ss)
             {
-                // A screener Fail is reported to tracking as Refer.
-                case ScreenerStatus.Fail:
+                // A screener Refer is reported to tracking as Refer.
+                case ScreenerStatus.Refer:
                     return Result.PassReferType.Refer;
-                case ScreenerStatus.Inconclusive:
-                    return Result.PassReferType.Inconclusive;
+                case ScreenerStatus.Incomplete:
+                    return Result.PassReferType.Abort;
                 case ScreenerStatus.Pass:
                     return Result.PassReferType.Pass;
-                case ScreenerStatus.Undefined:
-                    return Result.PassReferType.NA;
+                case ScreenerStatus.Unknown:
+                    return Result.PassReferType.Undefined;
                 default:
-                    // Any status not listed maps to None, which is separate from NA for Undefined.
-                    return Result.PassReferType.None;
+                    // Any status not listed maps to Invalid, which is separate from Undefined for Unknown.
+                    return Result.PassReferType.Invalid;
             }
         }
 

@@ -29,6 +29,7 @@ using System.Threading;
 using System.Xml.Schema;
 
 using ISession = ZenveNo.DatabaseInterface.ISession;
+using LicenseManager = ZALNERO.TEOAE.TECommon.LicenseManager;
 using System.Drawing;
 
 namespace ZALNERO.TEOAE.TELogic
@@ -88,9 +89,9 @@ namespace ZALNERO.TEOAE.TELogic
         /// -1 is the "no region set" marker checked by PublishRegion.
         /// </summary>
         RegionCode regioncode = (RegionCode)(-1);
-        EarSide earSide = EarSide.RightEar;
-        EarSide syncEarSide = EarSide.RightEar;
-        TestStatus testStatus = TestStatus.OK;
+        EarSide earSide = EarSide.Right;
+        EarSide syncEarSide = EarSide.Right;
+        TestStatus testStatus = TestStatus.Stopped;
         bool dualView = true;
         bool showSummary = false;
         bool isSimulated = true;
@@ -279,21 +280,21 @@ namespace ZALNERO.TEOAE.TELogic
                 hardware.ConnectionLost += new ConnectionLostDelegate(OnDisconnect);
 
                 if(hardware.ConnectionType == ZenveNo.GeneralHardware.ConnectionType.Simulated){
-                    HardwareType = Platform.Generic;
+                    HardwareType = Platform.Titan;
                 }else{
                     switch (TEConfig.TEConfig.Configuration.SuiteType)
                     {
                         case Configuration.SuiteType.HH:
-                            HardwareType = Platform.MaestroHH;
+                            HardwareType = Platform.Eris;
                            break;
                        case Configuration.SuiteType.HHHistoric:
-                            HardwareType = Platform.DistortionProductHH;
+                            HardwareType = Platform.Eris;
                            break;
                        case Configuration.SuiteType.HDHH:
-                            HardwareType = Platform.DualBandHH;
+                            HardwareType = Platform.Eris;
                            break;
                        default:
-                            HardwareType = Platform.Unknown;
+                            HardwareType = Platform.Undefined;
                            break;
                     }
                 }
@@ -331,7 +332,7 @@ namespace ZALNERO.TEOAE.TELogic
         /// by hand.
         /// </summary>
         private void OnDisconnect() {
-            if (testStatus != TestStatus.OK)
+            if (testStatus != TestStatus.Stopped)
             {
                 StopTest();
             }
@@ -539,11 +540,11 @@ namespace ZALNERO.TEOAE.TELogic
                     ScreenerStatus res = DoEvaluate();
                     if (onBulkData != null) onBulkData(currentTestIndex);
 
-                    // A refer or fail result ends the measurement early. The code is remembered so
-                    // the end-test handler can report it.
-                    if (res == ScreenerStatus.Refer || res == ScreenerStatus.Fail)
+                    // A refer result ends the measurement early. The code is remembered so the
+                    // end-test handler can report it.
+                    if (res == ScreenerStatus.Refer)
                     {
-                        testStatus = TestStatus.OK;
+                        testStatus = TestStatus.Stopped;
                         teMeasurement.Stop();
 
                         if (res == ScreenerStatus.Refer)
@@ -585,7 +586,7 @@ namespace ZALNERO.TEOAE.TELogic
             test.PinSpacing = PinSpacing;
             test.BulkVersion = data.version;
 
-            if (side == EarSide.LeftEar)
+            if (side == EarSide.Left)
             {
                 if (test.LeftSpikeData.Count != data.spikeSampCount)
                 {
@@ -686,7 +687,7 @@ namespace ZALNERO.TEOAE.TELogic
                 }
             }
 
-            if (side == EarSide.RightEar)
+            if (side == EarSide.Right)
             {
                 if (test.RightSpikeData.Count != data.spikeSampCount)
                 {
@@ -796,14 +797,14 @@ namespace ZALNERO.TEOAE.TELogic
             if (!moduleActive) displayEar = syncEarSide;
                 
             // Live data is dropped while the module is active and no test is running.
-            if (testStatus == TestStatus.OK && moduleActive) { return;  }            
+            if (testStatus == TestStatus.Stopped && moduleActive) { return;  }            
            
-            if (displayEar == EarSide.RightEar)
+            if (displayEar == EarSide.Right)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].RightRunningData = data.Copy;
             }
 
-            if (displayEar == EarSide.LeftEar)
+            if (displayEar == EarSide.Left)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].LeftRunningData = data.Copy;
             }
@@ -825,12 +826,12 @@ namespace ZALNERO.TEOAE.TELogic
         {
             testsToRunIndex++;           
 
-            if (earSide == EarSide.RightEar)
+            if (earSide == EarSide.Right)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].RightProbeCheckCorrelation = endtestdata.stimFFTCorr;
             }
 
-            if (earSide == EarSide.LeftEar)
+            if (earSide == EarSide.Left)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].LeftProbeCheckCorrelation = endtestdata.stimFFTCorr;
             }
@@ -842,7 +843,7 @@ namespace ZALNERO.TEOAE.TELogic
 
             if (testsToRunIndex >= testsToRun.Count || stopClicked)
             {
-                testStatus = TestStatus.OK;
+                testStatus = TestStatus.Stopped;
                 stopClicked = false;                
                 return;
             }
@@ -878,7 +879,7 @@ namespace ZALNERO.TEOAE.TELogic
             test.Settings.WaveReproducabilityStart = sdata.reproWinStart;
             test.Settings.WaveReproducabilityEnd = sdata.reproWinEnd;
 
-            if (side == EarSide.LeftEar)
+            if (side == EarSide.Left)
             {
                 test.LeftProbeCheckCorrelation = edata.stimFFTCorr;
                 test.LeftNeutralPressure = edata.pressure;
@@ -887,34 +888,34 @@ namespace ZALNERO.TEOAE.TELogic
                 // fail. Refer is checked first.
                 if ((edata.passresult & 1) == 1)
                 {
-                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.LeftEar);
+                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.Left);
                 }
                 else if ((edata.passresult & 8192) == 8192)
                 {
-                    test.SetScreenerResult(ScreenerStatus.Pass, EarSide.LeftEar);
+                    test.SetScreenerResult(ScreenerStatus.Pass, EarSide.Left);
                 }
                 else
                 {
-                    test.SetScreenerResult(ScreenerStatus.Fail, EarSide.LeftEar);
+                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.Left);
                 }
             }
 
-            if (side == EarSide.RightEar)
+            if (side == EarSide.Right)
             {
                 test.RightProbeCheckCorrelation = edata.stimFFTCorr;
                 test.RightNeutralPressure = edata.pressure;
 
                 if ((edata.passresult & 1) == 1)
                 {
-                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.RightEar);
+                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.Right);
                 }
                 else if ((edata.passresult & 8192) == 8192)
                 {
-                    test.SetScreenerResult(ScreenerStatus.Pass, EarSide.RightEar);
+                    test.SetScreenerResult(ScreenerStatus.Pass, EarSide.Right);
                 }
                 else
                 {
-                    test.SetScreenerResult(ScreenerStatus.Fail, EarSide.RightEar);
+                    test.SetScreenerResult(ScreenerStatus.Refer, EarSide.Right);
                 }
             }
             
@@ -1019,11 +1020,11 @@ namespace ZALNERO.TEOAE.TELogic
                 earSide = value;
                 if (teMeasurement != null && TEConfig.TEConfig.Configuration.HasOnlineMode)
                 {
-                    if (earSide == EarSide.LeftEar)
+                    if (earSide == EarSide.Left)
                     {
                         teMeasurement.EarSide = Ear.Right;
                     }
-                    else if (earSide == EarSide.RightEar)
+                    else if (earSide == EarSide.Right)
                     {
                         teMeasurement.EarSide = Ear.Left;
                     }
@@ -1094,8 +1095,8 @@ namespace ZALNERO.TEOAE.TELogic
                     calcSettings = dataManager.LoadedSession.ProtocolSettings.Tests[currentTestIndex];
                     dataManager.LoadedSession.Tests[currentTestIndex].PinSpacing = dataManager.LoadedSession.PinSpacing;
 
-                    dataManager.LoadedSession.Tests[currentTestIndex].RecalculateBands(calcSettings, EarSide.LeftEar);
-                    dataManager.LoadedSession.Tests[currentTestIndex].RecalculateBands(calcSettings, EarSide.RightEar);
+                    dataManager.LoadedSession.Tests[currentTestIndex].RecalculateBands(calcSettings, EarSide.Left);
+                    dataManager.LoadedSession.Tests[currentTestIndex].RecalculateBands(calcSettings, EarSide.Right);
                 }
                 else
                 {
@@ -1123,9 +1124,9 @@ namespace ZALNERO.TEOAE.TELogic
                 return;
             }
 
-             dataManager.CurrentSession.Clear(EarSide.BothEars);
+             dataManager.CurrentSession.Clear(EarSide.Both);
             
-           dataManager.CurrentSession.SetProtocolSettings(settingHolder.CurrentProtocol.Copy, EarSide.BothEars, PinSpacing); 
+           dataManager.CurrentSession.SetProtocolSettings(settingHolder.CurrentProtocol.Copy, EarSide.Both, PinSpacing); 
             if (settingHolder.CurrentProtocol.Tests.Count != 0)
             {
                 CalcSettings = settingHolder.CurrentProtocol.Tests[0].Copy;
@@ -1158,11 +1159,11 @@ namespace ZALNERO.TEOAE.TELogic
             if (teMeasurement != null && TEConfig.TEConfig.Configuration.HasOnlineMode)
             {
                  teMeasurement.Activate();
-                 if (earSide == EarSide.LeftEar)
+                 if (earSide == EarSide.Left)
                 {
                     teMeasurement.EarSide = Ear.Right;
                 }
-                if (earSide == EarSide.RightEar)
+                if (earSide == EarSide.Right)
                 {
                     teMeasurement.EarSide = Ear.Left;
                 }
@@ -1241,7 +1242,7 @@ namespace ZALNERO.TEOAE.TELogic
 
         public void ExtendTest()
         {
-            if (!hardware.Connected || teMeasurement == null || !HasLicense(LicenseType.Extended))
+            if (!hardware.Connected || teMeasurement == null || !HasLicense(LicenseType.TestCapabilities))
             {
                 return;
             }
@@ -1271,18 +1272,18 @@ namespace ZALNERO.TEOAE.TELogic
             SetHardwareTestParameters(CalcSettings, teMeasurement);
 
             dataManager.CurrentSession.Tests[currentTestIndex].Clear(EarSide);
-            if (EarSide == EarSide.RightEar)
+            if (EarSide == EarSide.Right)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].RightNeutralPressure = (int)NeutralPressure;
             }
-            if (EarSide == EarSide.LeftEar)
+            if (EarSide == EarSide.Left)
             {
                 dataManager.CurrentSession.Tests[currentTestIndex].LeftNeutralPressure = (int)NeutralPressure;
             }
             dataManager.CurrentSession.Tests[currentTestIndex].manualStop = false;
 
             dataManager.CurrentSession.Tests[currentTestIndex].extendedRun = false;
-            dataManager.CurrentSession.Tests[currentTestIndex].SetScreenerResult(ScreenerStatus.NoResult, EarSide);
+            dataManager.CurrentSession.Tests[currentTestIndex].SetScreenerResult(ScreenerStatus.Unknown, EarSide);
             // Cleared so a refer or fail code from the previous test is not reported for this one.
             passresult = 0;
             teMeasurement.Start();
@@ -1303,13 +1304,13 @@ namespace ZALNERO.TEOAE.TELogic
             stopClicked = true;
             dataManager.CurrentSession.Tests[currentTestIndex].manualStop = true;
             teMeasurement.Stop();
-            testStatus = TestStatus.OK;
+            testStatus = TestStatus.Stopped;
             return true;
         }
 
         public void PauseTest()
         {
-            testStatus = TestStatus.Halted;
+            testStatus = TestStatus.Paused;
             teMeasurement.Pause();
         }
 
@@ -1463,7 +1464,7 @@ namespace ZALNERO.TEOAE.TELogic
             if (isHistoric && dataManager.LoadedSession.Tests[0].HasData(EarSide))
             {
                 dataManager.LoadedSession.Tests[0].RecalculateBands(dataManager.LoadedSession.Tests[0].Settings, EarSide);
-                dataManager.LoadedSession.Tests[0].Evaluate(EarSide, TestStatus.OK, true);
+                dataManager.LoadedSession.Tests[0].Evaluate(EarSide, TestStatus.Stopped, true);
             }
                         
         }
@@ -1503,23 +1504,23 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         public bool HasLicense(TestSettings test)
         {
-            if (!HasLicense(LicenseType.TEModule)) return false;
+            if (!HasLicense(LicenseType.TEOAE)) return false;
 
-            if (test.Testtype == TestType.TransientOAE && !HasLicense(LicenseType.TOAE)) return false;
-            if (test.Testtype == TestType.DistortionOAE && !HasLicense(LicenseType.DPOAE)) return false;
-            if (test.Testtype == TestType.Maestro && !HasLicense(LicenseType.Maestro)) return false;
-            if (test.BandInformation != BandInfo.Broad && !HasLicense(LicenseType.DualBand)) return false;
+            if (test.Testtype == TestType.TEOAE && !HasLicense(LicenseType.TEOAE)) return false;
+            if (test.Testtype == TestType.SOAE && !HasLicense(LicenseType.SOAE)) return false;
+            if (test.Testtype == TestType.CEOAE && !HasLicense(LicenseType.CEOAE)) return false;
+            if (test.BandInformation != BandInformation.CENTER && !HasLicense(LicenseType.FrequencyBandConfig)) return false;
             foreach(TestLineSetting setting in test.TestLineData){
                 if (setting.StartFrequency < licenseManager.MinFrequency) return false;
                 if (setting.EndFrequency > licenseManager.MaxFrequency) return false;
             }
             if (test.StimulusLevel > licenseManager.MaxIntensity || test.StimulusLevel < licenseManager.MinIntensity) return false;
             if (test.TestLineData.Count > licenseManager.MaxBandCount) return false;
-            if (test.EchoViewType == EchoViewType.CAEBurst && !HasLicense(LicenseType.CAEBurst)) return false;
-            if (!test.MeasureAtAmbPressure && !HasLicense(LicenseType.NeutralPressure)) return false;
-            if ( !HasLicense(LicenseType.LongTest) && test.DurationAsSeconds && test.TestDuration > 360) return false;
-            if (!HasLicense(LicenseType.LongTest) && test.TestDuration == -32000) return false;
-            if (!HasLicense(LicenseType.LongTest) && !test.DurationAsSeconds && test.TestDuration > 4500) return false;
+            if (test.EchoViewType == EchoViewType.CAEBurst && !HasLicense(LicenseType.AdvancedDisplay)) return false;
+            if (!test.MeasureAtAmbPressure && !HasLicense(LicenseType.Pressurized)) return false;
+            if ( !HasLicense(LicenseType.ExtendedTestTime) && test.DurationAsSeconds && test.TestDuration > 360) return false;
+            if (!HasLicense(LicenseType.ExtendedTestTime) && test.TestDuration == -32000) return false;
+            if (!HasLicense(LicenseType.ExtendedTestTime) && !test.DurationAsSeconds && test.TestDuration > 4500) return false;
         
             return true;
         }
@@ -1543,7 +1544,7 @@ namespace ZALNERO.TEOAE.TELogic
             
             ProtocolSettings currentSet = new ProtocolSettings();
             currentSet.LoadFromXML(data);
-            dataManager.CurrentSession.SetProtocolSettings(currentSet, EarSide.BothEars, PinSpacing);
+            dataManager.CurrentSession.SetProtocolSettings(currentSet, EarSide.Both, PinSpacing);
 
             settingHolder.LoadProtocol(currentSet);
 
@@ -1555,7 +1556,7 @@ namespace ZALNERO.TEOAE.TELogic
             syncMeasurements = sysCreator.PrepareSyncData(session, currentSet);
 
             // Sync runs one ear at a time, so "both ears" becomes left.
-            if (earSide == EarSide.BothEars) earSide = EarSide.LeftEar;
+            if (earSide == EarSide.Both) earSide = EarSide.Left;
 
 
         }
@@ -1563,11 +1564,11 @@ namespace ZALNERO.TEOAE.TELogic
         public EarSide ConvertSuiteEarSideToTEEarSide(ZenveNo.GeneralHardware.DeviceSync.Side s)
         {            
             switch (s) { 
-                case ZenveNo.GeneralHardware.DeviceSync.Side.Both : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.BothEars;
-                case ZenveNo.GeneralHardware.DeviceSync.Side.Left : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.LeftEar;
-                case ZenveNo.GeneralHardware.DeviceSync.Side.Right : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar;
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Both : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Left : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
+                case ZenveNo.GeneralHardware.DeviceSync.Side.Right : return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             }
-            return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.NoSide;
+            return ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Undefined;
         }
 
         /// <summary>
@@ -1580,11 +1581,11 @@ namespace ZALNERO.TEOAE.TELogic
             {
                 ITEOAEMeasurement meas = (ITEOAEMeasurement)ImMeas;
 
-                if (eSide == EarSide.LeftEar)
+                if (eSide == EarSide.Left)
                 {
                     meas.EarSide = Ear.Right;
                 }
-                else if (eSide == EarSide.RightEar)
+                else if (eSide == EarSide.Right)
                 {
                     meas.EarSide = Ear.Left;
                 }
@@ -1604,7 +1605,7 @@ namespace ZALNERO.TEOAE.TELogic
 
             // A negative index (no test selected) is sent as 0.
             hwMeas.MeasurementID = Math.Max(currentTestIndex, 0);
-            if (earSide == EarSide.RightEar)
+            if (earSide == EarSide.Right)
             {
                 hwMeas.EarSide = Ear.Left;
             }

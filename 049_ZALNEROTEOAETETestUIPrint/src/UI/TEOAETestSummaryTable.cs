@@ -20,7 +20,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
         /// <summary>
         /// Right ear is the default until Earside is set.
         /// </summary>
-        private EarSide side = EarSide.RightEar;
+        private EarSide side = EarSide.Right;
 
         public TEOAETestSummaryTable()
         {
@@ -120,7 +120,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
 
             Color barColor;
             TETest test = (TETest)session.Tests[index - 1];
-            if (side == EarSide.RightEar)
+            if (side == EarSide.Right)
             {
                 barColor = Color.FromArgb(174, 27, 27); //Red
             }
@@ -130,7 +130,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             }
 
             RunningData rd = null;
-            if (side == EarSide.RightEar)
+            if (side == EarSide.Right)
             {
                 rd = test.RightRunningData;
             }
@@ -141,7 +141,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
 
             // Starting to put together the table...
             labelTestSummary.Font = new Font("Tahoma", 14.25F, FontStyle.Regular, GraphicsUnit.Point, (byte)(0));
-            labelTestSummary.Text = Resources.String_TestSummaryName + " " + ((side == EarSide.RightEar) ? Resources.String_Right : Resources.String_Left);
+            labelTestSummary.Text = Resources.String_TestSummaryName + " " + ((side == EarSide.Right) ? Resources.String_Right : Resources.String_Left);
 
             // Value text takes the ear colour, red for right and blue for left. Criterion labels
             // stay black.
@@ -192,8 +192,8 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
                 test.PinSpacing = session.PinSpacing;
                 test.RecalculateBands(test.Settings, side);
                 test.CalculatePassCount(side);
-                if (side == EarSide.RightEar) labelPasses.Text = test.RightPassCount.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                if (side == EarSide.LeftEar) labelPasses.Text = test.LeftPassCount.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                if (side == EarSide.Right) labelPasses.Text = test.RightPassCount.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                if (side == EarSide.Left) labelPasses.Text = test.LeftPassCount.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 this.LoadCriteriaInfo(test, rd);
             }
@@ -312,7 +312,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             {
                 // Relies on CalculatePassCount having just run for this side in LoadData.
                 int passCount = test.RightPassCount;
-                if (side == EarSide.LeftEar) passCount = test.LeftPassCount;
+                if (side == EarSide.Left) passCount = test.LeftPassCount;
                 // Met when the count reaches the minimum. For example, with a minimum of 3 bands
                 // and 2 passed, the cell shows "(3)".
                 if (passCount >= test.Settings.MinNumberBandsToPass)

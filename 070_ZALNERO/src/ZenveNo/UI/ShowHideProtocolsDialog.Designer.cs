@@ -1,4 +1,6 @@
-namespace ZenveNo.UI
+using ZenveNo.UI;
+
+namespace ZALNERO.TEOAE.TESettingsUI
 {
     partial class ShowHideProtocolsDialog
     {

@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.TEOAE.TETestData;
+using ZenveNo.UI;
 using ZenveNo.UI.Properties;
 
-namespace ZenveNo.UI
+namespace ZALNERO.TEOAE.TESettingsUI
 {
     public partial class ShowHideProtocolsDialog : GradientForm
     {
@@ -46,8 +47,8 @@ namespace ZenveNo.UI
         {
             foreach (KeyValuePair<RegionCode, SortedList<ProtocolNameGUID, bool>> pair in GroupedProtrcolList)
             {
-                // A region missing from InitDictionary throws KeyNotFoundException here. ES8 and
-                // ES1 each get their own group, both with the Spain heading.
+                // A region missing from InitDictionary throws KeyNotFoundException here. ES and
+                // SE each get their own group, both with the Spain heading.
                 ListViewGroup group = new ListViewGroup(Dictionary[pair.Key]);
                 protocolView.Groups.Add(group);
 
@@ -70,13 +71,13 @@ namespace ZenveNo.UI
         void InitDictionary()
         {
             Dictionary.Add(RegionCode.DK, Keywords.DK);
-            Dictionary.Add(RegionCode.France, Keywords.France);
-            Dictionary.Add(RegionCode.Germany, Keywords.Germany);
-            Dictionary.Add(RegionCode.All, Keywords.All);
-            Dictionary.Add(RegionCode.ES8, Keywords.Spain);
-            Dictionary.Add(RegionCode.ES1, Keywords.Spain);
+            Dictionary.Add(RegionCode.FR, Keywords.France);
+            Dictionary.Add(RegionCode.DE, Keywords.Germany);
+            Dictionary.Add(RegionCode.Neutral, Keywords.All);
+            Dictionary.Add(RegionCode.ES, Keywords.Spain);
+            Dictionary.Add(RegionCode.SE, Keywords.Spain);
             Dictionary.Add(RegionCode.UK, Keywords.UK);
-            Dictionary.Add(RegionCode.UserDefined, Keywords.UserDefined);
+            Dictionary.Add(RegionCode.Undefined, Keywords.UserDefined);
             Dictionary.Add(RegionCode.US, Keywords.US);
             Dictionary.Add(RegionCode.Europe, Keywords.Europe);
             Dictionary.Add(RegionCode.NorthAmerica, Keywords.NorthAmerica);

@@ -147,17 +147,17 @@ namespace ZALNERO.TEOAE.TESettingsUI
             TestType ttype = default(TestType);
 
             //se o item selecionado for tio, adicionar tio, se for teoae, ... 
-            if (currentselection.Text == TEStatics.TestTypeString(TestType.TioOAP))
+            if (currentselection.Text == TEStatics.TestTypeString(TestType.SOAE))
             {
-                ttype = TestType.TioOAP;
+                ttype = TestType.SOAE;
             }
             else if (currentselection.Text == TEStatics.TestTypeString(TestType.TEOAE))
             {
                 ttype = TestType.TEOAE;
             }
-            else if (currentselection.Text == TEStatics.TestTypeString(TestType.sGSI))
+            else if (currentselection.Text == TEStatics.TestTypeString(TestType.CEOAE))
             {
-                ttype = TestType.sGSI;
+                ttype = TestType.CEOAE;
             }
             AddTest(ttype);
             UpdateButtons();
@@ -913,9 +913,9 @@ namespace ZALNERO.TEOAE.TESettingsUI
             {
                 if (selectedProtocolComboBox.SelectedIndex >= 0)
                 {
-                    // New and Standard protocols cannot be deleted or exported, and their tests
+                    // New and factory protocols cannot be deleted or exported, and their tests
                     // cannot be reordered or removed.
-                    if (isNew || (protocols.Count > 0 && protocols[selectedProtocolComboBox.SelectedIndex].type == ProtocolType.Standard))
+                    if (isNew || (protocols.Count > 0 && protocols[selectedProtocolComboBox.SelectedIndex].type == ProtocolType.Factory))
                     {
                         deleteButton.Enabled = false;
                         exportButton.Enabled = false;
@@ -948,10 +948,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 upButton.Enabled = downButton.Enabled = false;
                 removeTestButton.Enabled = false;
             }
-            // Adding tests is allowed for non-Standard protocols when a test type is selected, and
+            // Adding tests is allowed for non-factory protocols when a test type is selected, and
             // always for a new protocol.
             if ((testSelectionListView.SelectedIndices.Count > 0 &&
-                protocols.Count > 0 && protocolType != ProtocolType.Standard) || isNew)
+                protocols.Count > 0 && protocolType != ProtocolType.Factory) || isNew)
             {
                 addButton.Enabled = true;
             }

@@ -18,8 +18,8 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			numericLevelTolerance.Value = (decimal)Math.Min(3, testsettings.StimulusTolerance);
 			sliderNoiseLevel.Value = testsettings.MaxNoiseLevel;
 			checkBoxRejection.Checked = testsettings.NoiseRejectionOff;
-			if (testsettings.Stimulustype == TECommon.StimulusType.nonlinear) comboxStimulusType.SelectedIndex = 0;
-			else if (testsettings.Stimulustype == TECommon.StimulusType.linear) comboxStimulusType.SelectedIndex = 1;
+			if (testsettings.Stimulustype == TECommon.StimulusType.NewClickNonLinear) comboxStimulusType.SelectedIndex = 0;
+			else if (testsettings.Stimulustype == TECommon.StimulusType.NewClickLinear) comboxStimulusType.SelectedIndex = 1;
 			else comboxStimulusType.SelectedIndex = 0;
 
 			comboBoxMasking.SelectedIndex = (int)testsettings.Masking;
@@ -38,7 +38,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 				if (testsettings.TestDuration == TECommon.TEConstants.OFF) sliderMaxDurationTime.Value = 149;
 				else sliderMaxDurationTime.Value = GetSliderPosFromSeconds(testsettings.TestDuration);
 
-				if (!license.HasLicense(TECommon.LicenseType.extended_test_time) && testsettings.TestDuration <= 360)
+				if (!license.HasLicense(TECommon.LicenseType.ExtendedTestTime) && testsettings.TestDuration <= 360)
 				{
 					sliderMaxDurationTime.Maximum = GetSliderPosFromSeconds(360);
 				}
@@ -50,7 +50,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 				sliderMaxDurationSweep.Maximum = 5010;
 				if (testsettings.TestDuration == TECommon.TEConstants.OFF) sliderMaxDurationSweep.Value = 5010;
 				else sliderMaxDurationSweep.Value = testsettings.TestDuration;
-				if (!license.HasLicense(TECommon.LicenseType.extended_test_time) && (sliderMaxDurationSweep.Value <= 4500))
+				if (!license.HasLicense(TECommon.LicenseType.ExtendedTestTime) && (sliderMaxDurationSweep.Value <= 4500))
 				{
 					sliderMaxDurationSweep.Maximum = 4500;
 				}
@@ -70,23 +70,23 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			checkBoxMeasureAtAmbientPressure.Checked = testsettings.MeasureAtAmbPressure;
 			sliderPressureTolerance.Value = testsettings.PressureTolerance;
 			// This uses tm, while ValidateLicense uses license.Pressurized for the same control.
-			if (checkBoxMeasureAtAmbientPressure.Checked && !tm.HasLicense(TECommon.LicenseType.pressurized))
+			if (checkBoxMeasureAtAmbientPressure.Checked && !tm.HasLicense(TECommon.LicenseType.Pressurized))
 			{
 				checkBoxMeasureAtAmbientPressure.Enabled = false;
 			}
 			// An entry is inserted here without clearing the list, but ValidateLicense clears and
 			// rebuilds the list at the end of loading.
 			comboBoxBandMethod.Items.Insert(0, Properties.Resources.String_Center);
-			if (license.BandConfiguration || testsettings.BandInformation == TECommon.BandInformation.custom)
+			if (license.BandConfiguration || testsettings.BandInformation == TECommon.BandInformation.USER)
 			{
 				comboBoxBandMethod.Items.Insert(1, Properties.Resources.String_Custom);
 			}
 			// New tests without the BandConfiguration license are forced to center bands.
-			if (testsettings.IsNew && !license.BandConfiguration) testsettings.BandInformation = TECommon.BandInformation.center;
+			if (testsettings.IsNew && !license.BandConfiguration) testsettings.BandInformation = TECommon.BandInformation.CENTER;
 
 			ResetBand();
 			bool CenterFreqOK = true;
-			if (testsettings.BandInformation == TECommon.BandInformation.center)
+			if (testsettings.BandInformation == TECommon.BandInformation.CENTER)
 			{
 				comboBoxBandMethod.SelectedIndex = 0;
 
@@ -135,7 +135,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                     {
                         CenterFreqOK = false;
                         ResetBand();
-                        testsettings.BandInformation = TECommon.BandInformation.custom;
+                        testsettings.BandInformation = TECommon.BandInformation.USER;
                         break;
                     }
                     else
@@ -165,7 +165,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 }
             }
 
-			if (testsettings.BandInformation == TECommon.BandInformation.custom)
+			if (testsettings.BandInformation == TECommon.BandInformation.USER)
 			{
 				ClearLineControls();
 				costumBands.Clear();
@@ -198,14 +198,14 @@ namespace ZALNERO.TEOAE.TESettingsUI
 
 			checkBoxSummaryView.Checked = testsettings.ShowSummaryView;
 
-			if (testsettings.EchoViewType == TECommon.EchoViewType.basic) radioButtonBasicView.Checked = true;
-			else if (testsettings.EchoViewType == TECommon.EchoViewType.advanced) radioButtonAdvancedView.Checked = true;
+			if (testsettings.EchoViewType == TECommon.EchoViewType.Basic) radioButtonBasicView.Checked = true;
+			else if (testsettings.EchoViewType == TECommon.EchoViewType.Advanced) radioButtonAdvancedView.Checked = true;
 
 			checkBoxTEandClick.Checked = false;
 			checkBoxWaveform.Checked = false;
-			if (testsettings.ViewType == TECommon.ViewType.BasicView1_TE_Menu || testsettings.ViewType == TECommon.ViewType.BasicView3_TE_Waveform_Menu)
+			if (testsettings.ViewType == TECommon.ViewType.ClickAndProbe || testsettings.ViewType == TECommon.ViewType.ClickAndResponse)
 				checkBoxTEandClick.Checked = true;
-			if (testsettings.ViewType == TECommon.ViewType.BasicView2_Waveform_Menu || testsettings.ViewType == TECommon.ViewType.BasicView3_TE_Waveform_Menu)
+			if (testsettings.ViewType == TECommon.ViewType.ResponseWaveform || testsettings.ViewType == TECommon.ViewType.ClickAndResponse)
 				checkBoxWaveform.Checked = true;
 
 			checkShowSNRLabels.Checked = testsettings.ShowSnrLabels;
@@ -255,7 +255,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 		private void ValidateLicense()
 		{
 			errorProviderLicense.SetError(nameOfSelectedTestTextBox, "");
-			if (!license.HasLicense(TECommon.LicenseType.test)) errorProviderLicense.SetError(nameOfSelectedTestTextBox, Properties.Resources.String_UnlicensedTestType);
+			if (!license.HasLicense(TECommon.LicenseType.TEOAE)) errorProviderLicense.SetError(nameOfSelectedTestTextBox, Properties.Resources.String_UnlicensedTestType);
 
 			errorProviderLicense.SetError(labelSBandFrequency, "");
 			// A band count over the license limit blocks adding more bands. The checks further
@@ -301,7 +301,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			else errorProviderLicense.SetError(comboBoxBandMethod, "");
 			
 			errorProviderLicense.SetIconAlignment(textBoxFrequency, ErrorIconAlignment.MiddleLeft);
-			if (!license.BandConfiguration && testsettings.BandInformation == TECommon.BandInformation.custom)
+			if (!license.BandConfiguration && testsettings.BandInformation == TECommon.BandInformation.USER)
 			{
 				errorProviderLicense.SetError(textBoxFrequency, Properties.Resources.String_UnlicensedCustom);
 				buttonCostumAdd.Enabled = false;
@@ -315,7 +315,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 
 			if (testsettings.DurationAsSeconds)
 			{
-				if (!license.HasLicense(TECommon.LicenseType.extended_test_time) && testsettings.TestDuration > 360)
+				if (!license.HasLicense(TECommon.LicenseType.ExtendedTestTime) && testsettings.TestDuration > 360)
 				{
 					errorProviderLicense.SetError(labelMaxTestTimeValue, Properties.Resources.String_MissingExtendedTimeLicense);
 				}
@@ -323,7 +323,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			}
 			else
 			{
-				if (!license.HasLicense(TECommon.LicenseType.extended_test_time) && (sliderMaxDurationSweep.Value > 4500))
+				if (!license.HasLicense(TECommon.LicenseType.ExtendedTestTime) && (sliderMaxDurationSweep.Value > 4500))
 				{
 					errorProviderLicense.SetError(labelMaxTestSweepValue, Properties.Resources.String_MissingExtendedTimeLicense);
 				}

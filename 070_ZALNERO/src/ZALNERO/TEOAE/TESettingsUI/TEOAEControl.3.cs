@@ -104,7 +104,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             }
 
             // Custom bands use the typed limits as both the plain and the exact range.
-            costumBands.Add(new BandItem(startFreq, endFreq, startFreq, endFreq, 0, 6, false, BandInformation.CUSTOMBANDS));
+            costumBands.Add(new BandItem(startFreq, endFreq, startFreq, endFreq, 0, 6, false, BandInformation.USER));
             // Sorting keeps custom bands in list order, so the index x in RemoveFrequencyItems
             // matches the panel order.
             costumBands.Sort();
@@ -255,7 +255,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             {
                 if (frq.Checked)
                 {
-                    if (testsettings.BandInformation == BandInformation.CUSTOMBANDS)
+                    if (testsettings.BandInformation == BandInformation.USER)
                         costumBands.RemoveAt(x--);
                     if (testsettings.BandInformation == BandInformation.THIRDOCTAVE)
                         centerBands.RemoveAt(x--);
@@ -267,7 +267,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 x++;
             }
 
-            if (testsettings.BandInformation == BandInformation.CUSTOMBANDS)
+            if (testsettings.BandInformation == BandInformation.USER)
                 UpdateUIFromCustomList(costumBands);
             if (testsettings.BandInformation == BandInformation.THIRDOCTAVE)
                 UpdateUIFromCustomList(centerBands);
@@ -431,8 +431,8 @@ namespace ZALNERO.TEOAE.TESettingsUI
         private void nameOfSelectedTestTextBox_TextChanged(object sender, EventArgs e)
         {
             testsettings.Name = nameOfSelectedTestTextBox.Text;
-            if (this.UpdateTestName != null)
-                this.UpdateTestName(testsettings.Name);
+            if (this.onProtocolNameChanged != null)
+                this.onProtocolNameChanged(testsettings.Name);
             OnHasChanged(new PropertyChangedEventArgs("Name"));
         }
         #endregion
@@ -761,12 +761,12 @@ namespace ZALNERO.TEOAE.TESettingsUI
         /// <param name="e"></param>
         private void comboxStimulusType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index 0 is the 60 dB click and index 1 the 80 dB click. Any other index leaves the
+            // Index 0 is the non-linear click and index 1 the linear click. Any other index leaves the
             // stimulus unchanged.
             if (comboxStimulusType.SelectedIndex == 0)
-                testsettings.Stimulustype = StimulusType.CLICK60;
+                testsettings.Stimulustype = StimulusType.NewClickNonLinear;
             else if (comboxStimulusType.SelectedIndex == 1)
-                testsettings.Stimulustype = StimulusType.CLICK80;
+                testsettings.Stimulustype = StimulusType.NewClickLinear;
 
             OnHasChanged(new PropertyChangedEventArgs("StimulusType"));
         }
@@ -831,7 +831,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             // The basic view clears and locks the advanced display options.
             if (radioButtonBasicView.Checked) //Simple TE view
             {
-                testsettings.EchoViewType = EchoViewType.TEONLY;
+                testsettings.EchoViewType = EchoViewType.Basic;
                 checkShowSNRLabels.Checked = false;
                 checkShowSNRLabels.Enabled = false;
 
@@ -842,7 +842,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             }
             else
             {
-                testsettings.EchoViewType = EchoViewType.TANDWAVE;
+                testsettings.EchoViewType = EchoViewType.Advanced;
 
                 checkShowSNRLabels.Enabled = true;
                 checkBoxTEandClick.Enabled = true;
@@ -869,19 +869,19 @@ namespace ZALNERO.TEOAE.TESettingsUI
             // The two check boxes map to one ViewType: each one alone, both, or none.
             if (checkBoxTEandClick.Checked && !checkBoxWaveform.Checked)
             {
-                testsettings.ViewType = ViewType.TEANDCLICK;
+                testsettings.ViewType = ViewType.ClickAndProbe;
             }
             else if (!checkBoxTEandClick.Checked && checkBoxWaveform.Checked)
             {
-                testsettings.ViewType = ViewType.WAVEFORM;
+                testsettings.ViewType = ViewType.ResponseWaveform;
             }
             else if (checkBoxTEandClick.Checked && checkBoxWaveform.Checked)
             {
-                testsettings.ViewType = ViewType.BOTH;
+                testsettings.ViewType = ViewType.ClickAndResponse;
             }
             else
             {
-                testsettings.ViewType = ViewType.NONE;
+                testsettings.ViewType = ViewType.None;
             }
             OnHasChanged(new PropertyChangedEventArgs("AdvancedView"));
         }
@@ -896,10 +896,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
         {
             // No change is reported during initialization or without a subscriber, and IsDirty is
             // not set then either.
-            if (HasChanged != null && !initializing)
+            if (onPropertyChanged != null && !initializing)
             {
                 IsDirty = true;
-                HasChanged(this, e);
+                onPropertyChanged(this, e);
             }
         }
         #endregion

@@ -9,7 +9,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
     using ZenveNo.UI;
     using TECommon;
     using ZALNERO.TEOAE.TETestData;
-    using ZALNERO.TEOAE.TECommon.Extensions;
+    using Extensions;
 
     /// <summary>
     /// A UserControlthat represents the TEOAE test Settings. To be used in conjunction with Atlas
@@ -161,7 +161,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 panelCenter.Visible = true;
                 groupBoxBands.Controls.Add(panelCenter);
                 panelCenter.Dock = DockStyle.Fill;
-                testsettings.BandInformation = TECommon.BandInformation.CenterFrequencies;
+                testsettings.BandInformation = TECommon.BandInformation.CENTER;
                 UpdateUIFromCustomList(centerBands);
             }
             else if (comboBoxBandMethod.SelectedIndex == 1)
@@ -170,7 +170,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 groupBoxBands.Controls.Add(panelCostum);
                 panelCostum.Dock = DockStyle.Fill;
                 this.buttonCostumAdd.Focus();
-                testsettings.BandInformation = TECommon.BandInformation.Costum_One_Band;
+                testsettings.BandInformation = TECommon.BandInformation.USER;
                 UpdateUIFromCustomList(costumBands);
             }
             // The license check is rerun because the new band set may fall outside it.
@@ -233,7 +233,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
         }
         private void AddHalfOctave(int start, int end, int exactstart, int exactend, int snr, bool mandatory, bool update)
         {
-            int overlap = GetMaxOverlap(halfOctaveBands, start, end);
+            double overlap = GetMaxOverlap(halfOctaveBands, start, end);
             // A band overlapping existing half-octave bands by MaxBandOverlap or more is refused
             // with a warning and not added.
             if (overlap >= TECommon.TEConstants.MaxBandOverlap)
@@ -243,7 +243,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 TEMessageBox.Show(this, str, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            halfOctaveBands.Add(new BandItem(start, end, exactstart, exactend, 0, snr, mandatory, BandInformation.UserDefined));
+            halfOctaveBands.Add(new BandItem(start, end, exactstart, exactend, 0, snr, mandatory, BandInformation.USER));
             halfOctaveBands.Sort();
             // Passing false lets a caller add several bands and refresh the UI once.
             if (update)

@@ -10,6 +10,7 @@ using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TESettingsUI.Properties;
 using ZALNERO.TEOAE.TELogic;
 using TESettingsUI;
+using LicenseManager = ZALNERO.TEOAE.TECommon.LicenseManager;
 
 namespace ZALNERO.TEOAE.TESettingsUI
 {
@@ -235,10 +236,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
             textBoxFrequency2.Text = "";
 
             // Stimulus type
-            comboxStimulusType.Items.Add(TEConstants.StimuliTypeString(StimulusType.ToneBurst));
-            // Item order matters: index 0 is tone burst and index 1 is chirp, and any code mapping
+            comboxStimulusType.Items.Add(TEConstants.StimuliTypeString(StimulusType.NewClickNonLinear));
+            // Item order matters: index 0 is the non-linear click and index 1 is the linear click, and any code mapping
             // the selected index to a stimulus type depends on this order.
-            comboxStimulusType.Items.Add(TEConstants.StimuliTypeString(StimulusType.Chirp));
+            comboxStimulusType.Items.Add(TEConstants.StimuliTypeString(StimulusType.NewClickLinear));
 
             // Masking
             comboBoxMasking.Items.Insert(0, Resources.String_MaskingOff);
