@@ -39,6 +39,25 @@ namespace ZenveNo.License.Enumerators
         TestPoints20 = 0x020E,
         PCControlled = 0x020F,
 
+        // Impedance features
+        Tympanometry = 0x0101,
+        ManualTympanometry = 0x0102,
+        ReflexThreshold = 0x0103,
+        ReflexGrowth = 0x0104,
+        ReflexDecay = 0x0105,
+        ReflexLatency = 0x0106,
+        ReflexContra = 0x0107,
+        HighProbeTone = 0x0108,
+        ETF1 = 0x0109,
+        ETF2 = 0x010A,
+        ETF3 = 0x010B,
+        SweptProbeTone = 0x010C,
+        WideBandTympanometry = 0x010D,
+        WideBandAbsorbance = 0x010E,
+        WideBandReflex = 0x010F,
+        ClassificationPredictors = 0x0110,
+        ResearchData = 0x0111,
+
         // TEOAE features
         TEOAE_OAE_MODE_TEOAE = 0x0301,
         TEOAE_OAE_MODE_SOAE = 0x0302,
@@ -53,6 +72,17 @@ namespace ZenveNo.License.Enumerators
         TEOAE_FLEXIBLE_SEGMENTATION_AND_BAND_CONFIG = 0x030B,
         TEOAE_PRESSURIZED = 0x030C,
         TEOAE_PC_CONTROLLED = 0x030D,
+
+        // ABRIS features: 0x0400 plus the number of the ABRIS module's LicenseType
+        ABRIS_CLICK = 0x0401,
+        ABRIS_CHIRP = 0x0402,
+        ABRIS_HILOCHIRP = 0x0403,
+        ABRIS_RESIDUAL_NOISE = 0x0404,
+        ABRIS_WEIGHTING = 0x0405,
+        ABRIS_INTENSITY = 0x0406,
+        ABRIS_TIME_LIMIT = 0x0407,
+        ABRIS_PC_CONTROLLED = 0x0408,
+        ABRIS_NB_CHIRP = 0x0409,
 
         // Partner device features
         PARTNER_CLINICAL_INTENSITY = 0x1001,

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using DisplayWizard;
-using ZenveNo.PrintWizard.PrintElements.Impedance;
 using ImpUIControls;
 using ImpUIControls.ReflexMatrixControl;
 using ZALNERO.Titan.Suite.Impedance.Enums;
@@ -13,13 +12,10 @@ using ZALNERO.Titan.Suite.Impedance.Enums;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.UI;
 using IConfig = Configuration;
-using ZenveNo.UI.UIElements.ImpScreening;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.PrintWizard.PrintCommon;
 using ZenveNo.PrintWizard.GeneralPrintElements.Data;
-using ZenveNo.PrintWizard.PrintElements;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.Impedance;
 using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
@@ -88,7 +84,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         ImpSettingsData.ProtocolSettings currentSettings;
 
         private IClose icloseDialog;
-        private List<PanelExport> panelexports;
 
         readonly LanguageSupport languageSupport = new LanguageSupport();
         IClient currentClient;
