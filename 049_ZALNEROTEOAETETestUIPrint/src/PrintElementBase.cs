@@ -9,6 +9,8 @@ using System.IO;
 using ZenveNo.Compress;
 using ZALNERO.TEOAE.TETestUIPrint.SelectionDialogs;
 using ZALNERO.TEOAE.TETestUIPrint.Data;
+using ZALNERO.TEOAE.TECommon;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 
 namespace ZALNERO.TEOAE.TETestUIPrint
 {

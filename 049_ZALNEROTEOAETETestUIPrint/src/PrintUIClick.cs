@@ -217,7 +217,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 teChart.CoordinateSystem.YAxis.Min = -1;
                 teChart.CoordinateSystem.YAxis.ClearLabels();
                 teChart.CoordinateSystem.YAxis.ClearGridLines();
-                teChart.CoordinateSystem.YAxis.SetAutoGrid(teChart.CoordinateSystem.YAxis.Min, teChart.CoordinateSystem.YAxis.Max, 4, LineStyle.NoLine);
+                teChart.CoordinateSystem.YAxis.SetAutoGrid(teChart.CoordinateSystem.YAxis.Min, teChart.CoordinateSystem.YAxis.Max, 4, LineStyle.None);
                 teChart.CoordinateSystem.YAxis.AddLabels(2);
 
                 teChart.ShowCoordinateSystems = true;

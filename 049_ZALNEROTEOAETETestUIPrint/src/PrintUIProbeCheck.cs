@@ -12,7 +12,6 @@ using ZenveNo.UI;
 using ZALNERO.TEOAE.TETestUIPrint.Properties;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZALNERO.TEOAE.TEModuleInterface;
 
 namespace ZALNERO.TEOAE.TETestUIPrint {
     /// <summary>

@@ -15,7 +15,6 @@ namespace ZALNERO.TEOAE.TEMainUI
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
-    using ZenveNo.ActionBar;
     using ZenveNo.DatabaseInterface;
     using ZenveNo.FileLocation;
     using ZenveNo.GeneralHardware;
@@ -164,7 +163,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             {
                 iconButtonPrint.Image = Properties.Resources.Print_24x24;
             }
-            probeView1.Activate(ProbeFitState.Connected);
+            probeView1.Activate(1);
             LoadSuiteConfig();
             // ExpandedHeight is set again from SidePanelPosition, replacing the
             // SidePanelExpandPosition value used during first-time setup.
@@ -420,9 +419,9 @@ namespace ZALNERO.TEOAE.TEMainUI
             {
                 // Protocol GUID strings that are not valid GUIDs throw FormatException while this
                 // is enumerated.
-                foreach (string guid in TestManager.SettingHolder.GeneralSettings.ShownProtocols)
+                foreach (ProtocolSettings protocol in testManager.SettingHolderObj.GetVisibleProtocols())
                 {
-                    yield return new Guid(guid);
+                    yield return new Guid(protocol.GUID);
                 }
                 yield break;
             }

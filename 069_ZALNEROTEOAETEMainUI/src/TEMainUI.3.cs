@@ -7,20 +7,19 @@ using System.Resources;
 using System.Windows.Forms;
 using ZenveNo.Data;
 using ZenveNo.GeneralHardware.DeviceSync;
-using ZenveNo.GeneralPrintElements;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.Logic.Tools;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.UI;
 using ZALNERO.TEOAE.TECommon;
-using ZALNERO.TEOAE.TEConfig;
+using TEConfig;
 using ZALNERO.TEOAE.TELogic;
 using ZALNERO.TEOAE.TESettingsUI;
 using ZALNERO.TEOAE.TETestData;
-using ZALNERO.TEOAE.TETestUI;
-using ZALNERO.TEOAE.TEUserGuide;
+using ZALNERO.TEOAE.UI.TEUserGuide;
 using ZALNERO.TEOAE.UI.TETestUI;
 using ZALNERO.Titan.SuiteControls;
+using ShowHideProtocolsDialog = ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog;
 
 
 namespace ZALNERO.TEOAE.TEMainUI

@@ -11,13 +11,11 @@ using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TELogic;
-using ZALNERO.TEOAE.TESettings;
-using ZALNERO.TEOAE.TestData;
-using ZALNERO.TEOAE.UI.TESettingsUI;
+using ZALNERO.TEOAE.TETestData;
+using ZALNERO.TEOAE.TESettingsUI;
 using ZALNERO.TEOAE.UI.TETestUI;
-using ZALNERO.TEOAE.UserGuideGeneralElements;
+using ZALNERO.TEOAE.UI.TEUserGuide;
 using ZALNERO.Titan.SuiteControls;
-using ZenveNo.GeneralPrintElements;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {

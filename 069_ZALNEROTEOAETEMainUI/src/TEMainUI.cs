@@ -232,8 +232,6 @@ namespace ZALNERO.TEOAE.TEMainUI
             return false;
         }
 
-        private delegate void onStopTestDelegate(bool sendCommand);
-
         private void StopTest(bool sendCommand)
         {
             // Stop can be requested from a non-UI thread. It is re-posted to the UI thread with

@@ -22,6 +22,11 @@ namespace Configuration
         SuiteType SuiteType { get; }
         bool HasOnlineMode { get; }
         bool HasProtocolAccess { get; }
+        /// <summary>
+        /// The suite is a demonstration version, whose database may hold only a limited number of
+        /// clients (ISuite.ClientCountOk).
+        /// </summary>
+        bool IsDemo { get; }
         Image HardwareImageConnected { get; }
         Image HardwareImageDisconnected { get; }
         Image HardwareImageSimulation { get; }

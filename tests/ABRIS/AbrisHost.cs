@@ -37,6 +37,7 @@ namespace Tests.ABRIS
         public Configuration.SuiteType SuiteType { get { return default(Configuration.SuiteType); } }
         public bool HasOnlineMode { get { return true; } }
         public bool HasProtocolAccess { get { return true; } }
+        public bool IsDemo { get { return false; } }
         public Image HardwareImageConnected { get { return image; } }
         public Image HardwareImageDisconnected { get { return image; } }
         public Image HardwareImageSimulation { get { return image; } }

@@ -39,7 +39,7 @@ namespace ZALNERO.TEOAE.TELogic
     /// bulk-data worker thread, test sequencing, licences and norm data, and it republishes
     /// hardware events to the UI through the events below.
     /// </summary>
-    public class TestManager
+    public partial class TestManager
     {
         /// <summary>
         /// Eight distinct colours used for history overlays on charts. OverlayColors returns this

@@ -15,7 +15,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.Data
 
         /// <summary>
         /// Not backed by a field, so it starts as the enum's default value; PrintElementBase sets
-        /// it to All before the first serialization.
+        /// it to Advanced before the first serialization.
         /// </summary>
         public EchoViewType ViewType { get; set; }
 
