@@ -11,13 +11,11 @@ using ZenveNo.UI;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.TEOAE.TECommon;
 using ZALNERO.TEOAE.TELogic;
-using ZALNERO.TEOAE.TESettings;
-using ZALNERO.TEOAE.TestData;
-using ZALNERO.TEOAE.UI.TESettingsUI;
+using ZALNERO.TEOAE.TETestData;
+using ZALNERO.TEOAE.TESettingsUI;
 using ZALNERO.TEOAE.UI.TETestUI;
-using ZALNERO.TEOAE.UserGuideGeneralElements;
+using ZALNERO.TEOAE.UI.TEUserGuide;
 using ZALNERO.Titan.SuiteControls;
-using ZenveNo.GeneralPrintElements;
 
 namespace ZALNERO.TEOAE.TEMainUI
 {
@@ -144,7 +142,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             this.echoView1.EarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both;
             this.echoView1.Name = "echoView1";
             this.echoView1.Redrawing = false;
-            this.echoView1.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Both;
+            this.echoView1.ViewType = ZALNERO.TEOAE.TECommon.EchoViewType.Advanced;
             // 
             // menuGroupBox6
             // 
