@@ -189,7 +189,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 			try
 			{
-				connected = hardware.Connect();
+				connected = hardware.Connect(0);
 			}
 			catch (TimeoutException)
 			{

@@ -7,13 +7,11 @@ using ZenveNo.Logic.Tools;
 using ZenveNo.UI;
 using ZenveNo.UI.CalibrationUi;
 using ZenveNo.UI.CalibrationUi.Hardware;
-using ZenveNo.UI.CalibrationUi.Tools;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Auxiliary;
 using ZALNERO.Titan.CalibrationTitan.CalibrationGroups;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZenveNo.StandardCommunication.Tools;
-using ZALNERO.Titan.CalibrationTitan.Hardware_Layer;
 using MessageBox = ZenveNo.UI.MessageBox;
 using RadioButton = ZenveNo.UI.RadioButton;
 

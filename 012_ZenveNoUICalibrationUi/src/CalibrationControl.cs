@@ -47,6 +47,14 @@ namespace ZenveNo.UI.CalibrationUi
 
       #endregion
 
+      /// <summary>
+      /// Ends an Activate: the page's first control takes the focus, so the keys work at once.
+      /// </summary>
+      protected void ActivationComplete()
+      {
+         SelectNextControl(null, true, true, true, true);
+      }
+
       // ReSharper disable MemberCanBePrivate.Global
       public bool SelectNextComboItem(ComboBox comboBox)
       {

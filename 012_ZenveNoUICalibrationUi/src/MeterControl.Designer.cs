@@ -1,4 +1,5 @@
 using ZenveNo.UI;
+using ProgressBar = System.Windows.Forms.ProgressBar;
 
 namespace ZenveNo.UI.CalibrationUi {
 	

@@ -47,7 +47,7 @@ namespace ZenveNo.UI.CalibrationUi
             xAxis.Max = 120;
             xAxis.Logarithmic = false;
             xAxis.AddLabels(0, 120, 12);
-            xAxis.SetAutoGrid(12, LineStyle.Dot);
+            xAxis.SetAutoGrid(12, LineStyle.Dotted);
 
             xAxis.SetUnits("s", 1);
             xAxis.LabelFormat = "0";
@@ -57,7 +57,7 @@ namespace ZenveNo.UI.CalibrationUi
             yAxis.AddLabels(10);
             yAxis.LabelFormat = "0";
             yAxis.SetUnits("daPa", 1);
-            yAxis.SetAutoGrid(10, LineStyle.Dot);
+            yAxis.SetAutoGrid(10, LineStyle.Dotted);
 
 
             this.shaderCurve = chart.NewCurve<FilledCurve>();
@@ -99,7 +99,7 @@ namespace ZenveNo.UI.CalibrationUi
             var endVal = startVal + 110;
 
             xAxis.AddLabels(startVal, endVal, 11);
-            xAxis.SetAutoGrid(12, LineStyle.Dot);
+            xAxis.SetAutoGrid(12, LineStyle.Dotted);
             shaderCurve.DataList.Clear();
             // The band is rebuilt over the scrolled x range with the same ±1000 daPa limits as
             // SetupGraph.
@@ -117,7 +117,7 @@ namespace ZenveNo.UI.CalibrationUi
         public void ShowMaxMinLine(double max, double min, Color color)
         {
             this.maxLine = graph.Chart.NewCurve<LineCurve>();
-            maxLine.LineStyle = LineStyle.Custom_1;
+            maxLine.LineStyle = LineStyle.Dashed;
             maxLine.Color = color;
             
             maxLine.DataList.Add(new XYPoint(0, max));
@@ -127,7 +127,7 @@ namespace ZenveNo.UI.CalibrationUi
             graph.Chart.AddCurve(curveIndex++, maxLine);
 
             this.minLine = graph.Chart.NewCurve<LineCurve>();
-            minLine.LineStyle = LineStyle.Custom_1;
+            minLine.LineStyle = LineStyle.Dashed;
             minLine.Color = color;
             
             minLine.DataList.Add(new XYPoint(0, min));

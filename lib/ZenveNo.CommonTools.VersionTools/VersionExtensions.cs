@@ -15,5 +15,14 @@ namespace ZenveNo.CommonTools.VersionTools
         {
             return new DateTime(2000, 1, 1).AddDays(version.Build).AddSeconds(2.0 * version.Revision);
         }
+
+        /// <summary>
+        /// The version in a composite format whose items 0 to 3 are major, minor, build and
+        /// revision, e.g. "{0:#}.{1:00}.{2:0000}" gives "3.01.0042".
+        /// </summary>
+        public static string FormatVersion(this Version version, string format)
+        {
+            return string.Format(format, version.Major, version.Minor, version.Build, version.Revision);
+        }
     }
 }

@@ -24,5 +24,15 @@ namespace ZenveNo.GeneralHardware.HitRem.Calibration
         event NewDistorsionMeasurementDelegate NewMeasurement;
 
         event VuMeterDelegate VuMeterData;
+
+        /// <summary>
+        /// The frequency step (Hz) between the values of a spectrum.
+        /// </summary>
+        double FftFrequencyStep { get; }
+
+        /// <summary>
+        /// A new spectrum of each input (a row per input).
+        /// </summary>
+        event ZenveNo.GeneralHardware.HardwareCalibration.NewFftDelegate NewFft;
     }
 }

@@ -1,9 +1,12 @@
 namespace ZenveNo.GeneralHardware.Impedance.Calibration
 {
     /// <summary>
-    /// The calibration cavities.
+    /// The calibration cavities; the number goes to the device.
     /// </summary>
     public enum CavitySize
     {
+        Cavity0_5ml,
+        Cavity2ml,
+        Cavity5ml,
     }
 }

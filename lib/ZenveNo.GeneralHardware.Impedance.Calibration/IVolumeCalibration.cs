@@ -9,6 +9,11 @@ namespace ZenveNo.GeneralHardware.Impedance.Calibration
     {
         int Frequency { get; set; }
 
+        /// <summary>
+        /// The cavity the probe is placed in.
+        /// </summary>
+        CavitySize CavitySize { get; set; }
+
         event VolumeCalibrationResultDelegate VolumeCalibrationResult;
     }
 }

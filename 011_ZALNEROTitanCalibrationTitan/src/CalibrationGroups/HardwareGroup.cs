@@ -6,12 +6,12 @@ using ZALNERO.Titan.CalibrationTitan.Properties;
 namespace ZALNERO.Titan.CalibrationTitan.CalibrationGroups
 {
     /// <summary>
-    /// Calibration group for the hardware screens; its only screen is one OutputCalibration2
+    /// Calibration group for the hardware screens; its only screen is one OutputCalibrationSimple
     /// instance, kept for the group's lifetime.
     /// </summary>
     internal class HardwareGroup : ICalibrationGroup
     {
-        private readonly OutputCalibration2 outputCalibration = new OutputCalibration2();
+        private readonly OutputCalibrationSimple outputCalibration = new OutputCalibrationSimple();
 
         /// <summary>
         /// Yields the same instance on every enumeration, so screen state survives re-enumeration.

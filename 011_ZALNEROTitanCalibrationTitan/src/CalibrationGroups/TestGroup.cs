@@ -13,7 +13,7 @@ namespace ZALNERO.Titan.CalibrationTitan.CalibrationGroups
     /// </summary>
     internal class TestGroup : ICalibrationGroup
     {
-        private readonly PressureTest pressureTest = new PressureTest();
+        private readonly PressureTest2 pressureTest = new PressureTest2();
 
         private readonly ColoredDiodeTest diodeTest = new ColoredDiodeTest();
 

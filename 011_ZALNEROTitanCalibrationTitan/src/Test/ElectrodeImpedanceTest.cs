@@ -8,7 +8,7 @@ using GroupBox = ZenveNo.UI.GroupBox;
 using Panel = ZenveNo.UI.Panel;
 
 namespace ZALNERO.Titan.CalibrationTitan.Test {
-  public class ElectrodeImpedanceTest : UserControlBase, ICalibrationControl {
+  public partial class ElectrodeImpedanceTest : UserControlBase, ICalibrationControl {
     private IElectrodeImpedanceTest measurement;
     private IProbeShoulderBoxStatus probeShoulderBoxStatus;
     private readonly string label1Text;

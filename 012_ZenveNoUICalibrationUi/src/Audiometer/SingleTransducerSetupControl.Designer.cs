@@ -1,3 +1,5 @@
+using ZenveNoControls = ZenveNo.UI;
+
 namespace ZenveNo.UI.CalibrationUi.Audiometer
 {
     partial class SingleTransducerSetupControl

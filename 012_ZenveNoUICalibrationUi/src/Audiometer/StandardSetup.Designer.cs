@@ -1,3 +1,5 @@
+using ZenveNoControls = ZenveNo.UI;
+
 namespace ZenveNo.UI.CalibrationUi.Audiometer
 {
     partial class StandardSetup
@@ -29,7 +31,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StandardSetup));
-            this.instructionsControl1 = new ZenveNo.UI.CalibrationUi.Audiometer.InstructionsControl();
+            this.instructionsControl1 = new ZenveNo.UI.CalibrationUi.InstructionsControl();
             this.comboBoxToneStandard = new ZenveNoControls.ComboBox();
             this.comboBoxSpeechStandard = new ZenveNoControls.ComboBox();
             this.comboBoxMethod = new ZenveNoControls.ComboBox();
@@ -203,7 +205,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 
         #endregion
 
-        private ZenveNo.UI.CalibrationUi.Audiometer.InstructionsControl instructionsControl1;
+        private ZenveNo.UI.CalibrationUi.InstructionsControl instructionsControl1;
         private ZenveNoControls.ComboBox comboBoxToneStandard;
         private ZenveNoControls.ComboBox comboBoxSpeechStandard;
         private ZenveNoControls.ComboBox comboBoxMethod;

@@ -29,10 +29,10 @@ namespace ZenveNo.UI.CalibrationUi.Hardware
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TalkbackCalibration));
-			this.adjustControlLevel = new ZenveNo.UI.CalibrationUi.Hardware.AdjustControl();
-			this.adjustControlOffset = new ZenveNo.UI.CalibrationUi.Hardware.AdjustControl();
-			this.adjustControlThd = new ZenveNo.UI.CalibrationUi.Hardware.AdjustControl();
-			this.adjustControlGain = new ZenveNo.UI.CalibrationUi.Hardware.AdjustControl();
+			this.adjustControlLevel = new ZenveNo.UI.CalibrationUi.AdjustControl();
+			this.adjustControlOffset = new ZenveNo.UI.CalibrationUi.AdjustControl();
+			this.adjustControlThd = new ZenveNo.UI.CalibrationUi.AdjustControl();
+			this.adjustControlGain = new ZenveNo.UI.CalibrationUi.AdjustControl();
 			this.instructionsControl = new InstructionsControl();
 			this.SuspendLayout();
 			// 

@@ -16,7 +16,7 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 	/// <summary>
 	/// User control for performing coupler calibration.
 	/// </summary>
-	public class CouplerCalibration : CalibrationControl
+	public class CouplerCalibration : CalibrationControl, ICalibrationControl
 	{
 		/// <summary>
 		/// The instance handling the communication.
@@ -427,8 +427,8 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 			xAxis.AddCustomLabel(250, "250");
 			xAxis.AddCustomLabel(1000, "1k");
 			xAxis.AddCustomLabel(10000, "10k");
-			xAxis.SetAutoGrid(5, LineStyle.Gray1Solid);
-			xAxis.AddGridLines(LineStyle.Hl1, new double[] { 250 });
+			xAxis.SetAutoGrid(5, LineStyle.Continuous);
+			xAxis.AddGridLines(LineStyle.Dashed, new double[] { 250 });
 			xAxis.SetUnits("Hz", 1);
 
 			yAxis.Min = -12;
@@ -436,7 +436,7 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 			yAxis.AddLabels(-20, 10, 15);
 			yAxis.LabelFormat = "0";
 			yAxis.SetUnits("dB", 1);
-			yAxis.SetAutoGrid(20, LineStyle.Gray1Solid);
+			yAxis.SetAutoGrid(20, LineStyle.Continuous);
 
 			var filledCurve = graph.LimitAreaCurve;
 			filledCurve.Color = Colors.LightGreen;
@@ -459,7 +459,7 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 		public void SetupAfterScroll()
 		{
 			yAxis.ClearGridLines();
-			yAxis.SetAutoGrid(20, LineStyle.Gray1Solid);
+			yAxis.SetAutoGrid(20, LineStyle.Continuous);
 		}
 
 		/// <summary>

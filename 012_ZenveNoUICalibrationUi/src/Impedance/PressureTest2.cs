@@ -13,7 +13,7 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 	/// <summary>
 	/// User control for performing pressure test calibration. This user control is part of the Impedance suite.
 	/// </summary>
-	public class PressureTest2 : CalibrationControl
+	public class PressureTest2 : CalibrationControl, ICalibrationControl
 	{
 		private IPressureTest measurement;
 		/// <summary>

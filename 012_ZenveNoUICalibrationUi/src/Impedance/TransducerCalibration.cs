@@ -269,8 +269,8 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TransducerCalibration));
-            this.instructionsControl = new ZenveNo.UI.CalibrationUi.Impedance.InstructionsControl();
-            this.adjustControlDamping = new ZenveNo.UI.CalibrationUi.Impedance.AdjustControl();
+            this.instructionsControl = new ZenveNo.UI.CalibrationUi.InstructionsControl();
+            this.adjustControlDamping = new ZenveNo.UI.CalibrationUi.AdjustControl();
             this.label1 = new Label();
             this.comboBoxOutput = new ComboBox();
             this.comboBoxSignal = new ComboBox();

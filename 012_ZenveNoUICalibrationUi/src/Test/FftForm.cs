@@ -34,13 +34,13 @@ namespace ZenveNo.UI.CalibrationUi.Test
       coordinateSystem1.XAxis.Max = 23000;
       coordinateSystem1.XAxis.Logarithmic = true;
       coordinateSystem1.XAxis.AddLabels(5);
-      coordinateSystem1.XAxis.SetAutoGrid(5, LineStyle.Dot);
+      coordinateSystem1.XAxis.SetAutoGrid(5, LineStyle.Dotted);
       //
       coordinateSystem1.YAxis.Min = 0;
       coordinateSystem1.YAxis.Max = 150;
       coordinateSystem1.YAxis.AddLabels(15);
       coordinateSystem1.YAxis.LabelFormat = "0";
-      coordinateSystem1.YAxis.SetAutoGrid(15, LineStyle.Dot);
+      coordinateSystem1.YAxis.SetAutoGrid(15, LineStyle.Dotted);
       // the measurement curves
       measuredCurves = new Curve[count];
       measuredData = new XYPoint[count][];

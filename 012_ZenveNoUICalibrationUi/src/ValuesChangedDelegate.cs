@@ -1,0 +1,4 @@
+namespace ZenveNo.UI.CalibrationUi
+{
+    public delegate void ValuesChangedDelegate();
+}
