@@ -24,6 +24,9 @@ namespace ZenveNo.UI
 
         public VScrollBar()
         {
+            // The Transparent paint type lets the parent show through, so a transparent back
+            // colour is allowed.
+            SetStyle(System.Windows.Forms.ControlStyles.SupportsTransparentBackColor, true);
             base.Maximum = maximum + base.LargeChange - 1;
         }
 
