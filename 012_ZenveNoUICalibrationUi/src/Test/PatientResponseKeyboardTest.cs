@@ -6,6 +6,7 @@ namespace ZenveNo.UI.CalibrationUi.Test
     using ZenveNo.GeneralHardware;
     using ZenveNo.GeneralHardware.Audiometer;
     using ZenveNo.GeneralHardware.Auxiliary;
+    using Key = ZenveNo.GeneralHardware.Audiometer.Key;
 
     using CalibrationUi.Properties;
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Audiometer;
 using ZenveNo.GeneralHardware.Auxiliary;
+using Key = ZenveNo.GeneralHardware.Audiometer.Key;
 
 namespace ZenveNo.UI.CalibrationUi.Test
 {
