@@ -11,11 +11,11 @@ namespace ZALNERO.VO.Common {
       double small = 0.001f;
       double x = pt.X - size.Width/2;
       double y = size.Height/2 - pt.Y;
-      // Offsets under 0.001 become ±1 (exactly zero becomes 1), so x/y never divides by zero.
+      // Offsets under 0.001 become ±0.001 (exactly zero becomes 0.001), so x/y never divides by zero.
       if (Math.Abs(x) < small)
-        x = small * Math.Sign(x) == 0 ? 1 : Math.Sign(x);
+        x = small * (Math.Sign(x) == 0 ? 1 : Math.Sign(x));
       if (Math.Abs(y) < small)
-        y = small * Math.Sign(y) == 0 ? 1 : Math.Sign(y);
+        y = small * (Math.Sign(y) == 0 ? 1 : Math.Sign(y));
       double alpha = Math.Atan(x/y);
       if (y < 0)
         alpha += Math.PI;

@@ -61,6 +61,9 @@ namespace ZenveNo.PrintWizard
 #if PART_039
             AddPrintables(manager, new ZALNERO.AUD.AUDTestUIPrint.PrintElements());
 #endif
+#if PART_079
+            AddPrintables(manager, new ZALNERO.VO.VOTestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------

@@ -18,7 +18,7 @@ namespace ZALNERO.VO.VOTestUIPrint
 
         #region IPrintableList Members
 
-        public Category Category { get { return Category.Audiology; } }
+        public Category Category { get { return Category.VO; } }
 
         /// <summary>
         /// With doNotInitializeUnnessarely set, elements get no session data and are built only for

@@ -8,7 +8,7 @@ namespace ZALNERO.VO.VOTestUIPrint
     using System.Drawing.Text;
     using System.Globalization;
     using Data;
-    using BasicPrint.UI;
+    using ZenveNo.GeneralSuiteAndModuleInterface;
     using ZenveNo.DatabaseInterface;
     using ZenveNo.PrintWizard;
     using ZenveNo.UI;
