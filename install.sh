@@ -60,3 +60,18 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+# 007-010, 039 AUD: the user settings file (GeneralSettings reads <settings path>\AUD\UserSettings.xml;
+# the suite's settings path is the program data folder's Titan Suite). It starts empty: the settings
+# fill in their defaults and the shortcut keys on the first load. A re-install leaves the user's file.
+aud="$data/Evrovex/Titan Suite/AUD"
+mkdir -p "$aud"
+[ -f "$aud/UserSettings.xml" ] || cp "$root/009_ZALNEROAUDSettingsData/data/UserSettings.xml" "$aud/"
+
+# 033, 034 HIT: the factory protocols, the settings schema and the session schema in the module data
+# folder (the install path given to MainData + "Hit"), where MainData and GeneralSettings read them;
+# the user's settings file is put there when there is none, and a re-install leaves it alone.
+hit="$data/Evrovex/Titan Suite/Hit"
+mkdir -p "$hit"
+cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
+cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
+[ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"
