@@ -1,4 +1,4 @@
-using IA.Services.Logging;
+using ZenveNo.Services.Logging;
 
 namespace ZenveNo.CrashReportIA {
 	///This component is NOT MT-safe

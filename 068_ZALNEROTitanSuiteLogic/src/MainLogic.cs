@@ -689,6 +689,14 @@ namespace ZALNERO.Titan.Suite.Logic
             }
         }
         
+        /// <summary>
+        /// Only a demonstration suite limits the number of its clients; this suite is none.
+        /// </summary>
+        public bool ClientCountOk()
+        {
+            return true;
+        }
+
         public void ReportLicenseChanged()
         {
             UpdateModuleHardware();
@@ -862,17 +870,17 @@ namespace ZALNERO.Titan.Suite.Logic
         /// </summary>
         public void ToggleEarSide()
         {
-            if (currentEarSide == EarSide.Right)
+            if (currentEarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right)
             {
-                CurrentEarSide = EarSide.Left;
+                CurrentEarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left;
             }
-            else if (currentEarSide == EarSide.Left)
+            else if (currentEarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left)
             {
-                CurrentEarSide = EarSide.Right;
+                CurrentEarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             }
             else
             {
-                CurrentEarSide = EarSide.Right;
+                CurrentEarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
             }
         }
 

@@ -1,11 +1,9 @@
 using System.Drawing;
 using ZenveNo.DatabaseInterface.Mts;
 using ZenveNo.MiaDatabase;
-using ZenveNo.MIA2.Sequence.Engine;
 using ZenveNo.MIA2.Shell;
 using ZALNERO.Titan.MiaDatabase.Properties;
 
-using ZALNERO.Titan.Suite.Engine;
 using ZALNERO.Titan.Suite.UI;
 using TitanConfiguration;
 

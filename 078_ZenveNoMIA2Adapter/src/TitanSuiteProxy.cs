@@ -8,9 +8,7 @@ namespace ZenveNo.MIA2.Adapter
     using ZenveNo.Remoting;
 
     using ZenveNo.MIA2.Shell;
-    using ZALNERO.Titan.ExceptionArgs;
 
-    using ZenveNo.MIA;
     using ZenveNo.MIA.SuiteProxy.Common;
     using global::System.Globalization;
     using ZALNERO.Titan.MIA.SuiteProxy;

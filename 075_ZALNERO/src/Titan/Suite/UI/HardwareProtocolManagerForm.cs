@@ -8,7 +8,7 @@ using ModuleId = ZenveNo.DatabaseInterface.ModuleId;
 using ZALNERO.Titan.SuiteData;
 using ZALNERO.Titan.Suite.Logic;
 
-using SuiteControls;
+using ZALNERO.Titan.SuiteControls;
 
 namespace ZALNERO.Titan.Suite.UI
 {

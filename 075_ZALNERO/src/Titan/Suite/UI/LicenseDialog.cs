@@ -8,10 +8,8 @@ using ZenveNo.UI;
 using ZenveNo.License;
 using ZenveNo.License.Enumerators;
 using ZenveNo.GeneralHardware;
-using ZenveNo.Logger.Enumerators;
-using ZenveNo.Logger;
 
-using SuiteControls;
+using ZALNERO.Titan.SuiteControls;
 
 using ZALNERO.Titan.Suite.UI.Properties;
 

@@ -16,13 +16,11 @@ using ZenveNo.Logic.Tools;
 using ZenveNo.ModuleControlInterface;
 using ZenveNo.PrintWizard;
 using ZenveNo.UI;
-using ZALNERO.Titan.GeneralSuiteUI;
 using ZALNERO.Titan.Suite.Logic;
 using ZALNERO.Titan.Suite.UI.CombinedProtocols;
 using ZALNERO.Titan.Suite.UI.Properties;
-using ZALNERO.Titan.Suite.UI.SynchronizationControl;
 using ZALNERO.Titan.SuiteData;
-using SuiteControls;
+using ZALNERO.Titan.SuiteControls;
 
 namespace ZALNERO.Titan.Suite.UI
 {

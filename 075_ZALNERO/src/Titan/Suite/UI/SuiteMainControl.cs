@@ -16,7 +16,6 @@ using Configuration;
 using ZenveNo.DatabaseInterface;
 using ZALNERO.Titan.Suite.UI.CombinedProtocols;
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZALNERO.Titan.Suite.UI.Common;
 
 namespace ZALNERO.Titan.Suite.UI
 {
@@ -80,7 +79,7 @@ namespace ZALNERO.Titan.Suite.UI
             // see this UI culture.
             System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo(data.Language);
 
-            serviceControl = new ServiceControl(this.MainLogic);
+            serviceControl = new ServiceControl(this.mainLogic);
             // Added before the modules so it becomes the first tab. Its wrapper is also the
             // selection used when MainLogic reports a null module.
             mainControlWrapper = AddControlModule(this.serviceControl);

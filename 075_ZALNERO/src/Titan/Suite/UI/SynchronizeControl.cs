@@ -14,7 +14,7 @@ namespace ZALNERO.Titan.Suite.UI
     using ZenveNo.UI;
     using ZALNERO.Titan.Suite.Logic;
     using ZALNERO.Titan.Suite.UI.Properties;
-    using SuiteControls;
+    using ZALNERO.Titan.SuiteControls;
     using Button = ZenveNo.UI.Button;
     using CheckBox = ZenveNo.UI.CheckBox;
     using GroupBox = ZenveNo.UI.GroupBox;

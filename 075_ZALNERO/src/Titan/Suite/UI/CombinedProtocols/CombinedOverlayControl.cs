@@ -8,6 +8,7 @@ using ZenveNo.PrintWizard;
 using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Logic;
 using ZALNERO.Titan.SuiteData;
+using ZALNERO.Titan.SuiteControls;
 using Panel = ZenveNo.UI.Panel;
 
 namespace ZALNERO.Titan.Suite.UI.CombinedProtocols

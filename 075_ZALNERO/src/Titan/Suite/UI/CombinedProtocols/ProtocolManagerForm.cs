@@ -9,7 +9,7 @@ using ZenveNo.UI;
 using ZALNERO.Titan.Suite.Logic;
 using ZALNERO.Titan.SuiteData;
 using ZALNERO.Titan.Suite.UI.Properties;
-using SuiteControls;
+using ZALNERO.Titan.SuiteControls;
 
 namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
 {
