@@ -149,6 +149,8 @@ namespace TitanConfiguration
 
         public bool IsScreener { get { return false; } }
 
+        public bool IsDemo { get { return false; } }
+
         /// <summary>
         /// Change datetime to string.
         /// </summary>
