@@ -88,6 +88,17 @@ namespace Tests.PrintWizard
             return ink;
         }
 
+        /// <summary>
+        /// The width and height in points at which the PDF's first page draws its images.
+        /// </summary>
+        private static double[][] ImageSizes(string pdfFile)
+        {
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            string content = string.Concat(document.Pages[0].Contents.Elements.Select(e => ((PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)e).Value).Stream.ToString()));
+            return System.Text.RegularExpressions.Regex.Matches(content, @"([\d.]+) 0 0 ([\d.]+) [\d.]+ [\d.]+ cm /I\d+ Do").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => new[] { double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) }).ToArray();
+        }
+
         [Fact]
         public void PrintToFileWritesAPdfCarryingTheClientsName()
         {
@@ -122,6 +133,11 @@ namespace Tests.PrintWizard
                 // more ink than with the labels alone.
                 Assert.True(Ink(unnamed) > 0);
                 Assert.True(Ink(named) > Ink(unnamed), "the client's name adds ink to the page");
+                // The element (400 x 60 pixels at 96 dpi in the template) is drawn at the page's
+                // scale of 0.93, as its position is: 279 x 42 points.
+                double[] size = ImageSizes(named).Single();
+                Assert.Equal(400 * 0.93 * 72 / 96, size[0], 0);
+                Assert.Equal(60 * 0.93 * 72 / 96, size[1], 0);
             }
             Directory.Delete(folder, true);
         }

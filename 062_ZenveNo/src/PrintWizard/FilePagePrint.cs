@@ -68,7 +68,9 @@ namespace ZenveNo.PrintWizard
                 graph = XGraphics.FromPdfPage(page);
                 foreach (var pElement in item)
                 {
-                    graph.DrawImage(pElement.Image, pElement.Position);
+                    // The PNG carries no resolution (libgdiplus writes none), and PDFsharp then takes
+                    // a pixel for a point; the bitmaps are 96 dpi, so the size is given in points.
+                    graph.DrawImage(pElement.Image, pElement.Position.X, pElement.Position.Y, pElement.Image.PixelWidth * 72 / 96.0, pElement.Image.PixelHeight * 72 / 96.0);
                 }
             }
 
