@@ -22,6 +22,7 @@ namespace Tests.VO
     public class VOPrintTests
     {
         private const string TemplateId = "3c9e5b17-82d4-4f6a-a0b3-6e1d7c2f9a48";
+        private const string BuiltInTemplateId = "3d0b8f7e-6b4b-4f43-9a55-3c1e0a000009";
 
         private static string Repo(params string[] parts)
         {
@@ -118,6 +119,11 @@ namespace Tests.VO
 
                 Assert.StartsWith("%PDF", File.ReadAllText(withImages).Substring(0, 4));
                 Assert.True(Ink(withImages) > Ink(withoutImages) + 10000, "the session's images and comments add ink to the page");
+
+                // The built-in VO template prints the session too.
+                wizard.TemplateId = BuiltInTemplateId;
+                string builtIn = wizard.PrintToFile(output, "VO", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+                Assert.StartsWith("%PDF", File.ReadAllText(builtIn).Substring(0, 4));
             }
             Directory.Delete(folder, true);
         }
