@@ -46,6 +46,16 @@ namespace ZenveNo.UI
             base.Show();
         }
 
+        /// <summary>
+        /// Hides the box; it can be shown again (the print wizard shows its one box for every
+        /// print). Dispose it to free it.
+        /// </summary>
+        public new void Close()
+        {
+            fadeTimer.Stop();
+            Hide();
+        }
+
         private void FadeTimer_Tick(object sender, EventArgs e)
         {
             double elapsed = (DateTime.Now - shownAt).TotalMilliseconds;

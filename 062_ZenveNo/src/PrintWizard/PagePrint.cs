@@ -32,7 +32,7 @@ namespace ZenveNo.PrintWizard
 		/// <summary>
 		/// Signals that the current settings have been read (if necessary).
 		/// </summary>
-		private static readonly ManualResetEvent settingsReady = new ManualResetEvent(false);
+		internal static readonly ManualResetEvent settingsReady = new ManualResetEvent(false);
 		/// <summary>
 		/// Stores the default page settings of Guess Printer for a faster performance.
 		/// </summary>
@@ -163,7 +163,11 @@ namespace ZenveNo.PrintWizard
 						// paper margin, both measured in the zoomed space.
 						loc.Offset(settingsCache.HardMarginX, settingsCache.HardMarginY);
 						loc.Offset((int)(pageToPrint.PaperMargin.Left * pageToPrint.Zoom), (int)(pageToPrint.PaperMargin.Top * pageToPrint.Zoom));
-						using (Graphics scaledG = Graphics.FromHdc(ev.Graphics.GetHdc()))
+						// Each element draws on the page's own graphics, saved before and restored
+						// after it: under libgdiplus a graphics made from a printer page's device
+						// context is that page's graphics itself, and disposing it ends the page.
+						Graphics scaledG = ev.Graphics;
+						GraphicsState pageState = scaledG.Save();
 						{
 							// The graphics are scaled by the zoom, so the bounds are divided by
 							// the zoom to come out at the right device size; for example, a zoom
@@ -204,9 +208,7 @@ namespace ZenveNo.PrintWizard
 							CurrentPrintMode.Instance().IsPreView = false;
 							scaledG.Restore(state);
 
-							// The device context taken for this element has to be released before
-							// the next element takes one.
-							ev.Graphics.ReleaseHdc();
+							scaledG.Restore(pageState);
 						}
 					}
 				}

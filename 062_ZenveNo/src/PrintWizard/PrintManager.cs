@@ -150,6 +150,9 @@ namespace ZenveNo.PrintWizard
 
         public void Print(PrintMode mode)
         {
+            // The printers are read once PagePrint's settings thread (started with this manager)
+            // is done: Mono's list of installed printers breaks when two threads fill it at once.
+            PagePrint.settingsReady.WaitOne(20000, false);
             // With no printer installed, every mode stops here, including template selection and
             // layout.
             if (PrinterSettings.InstalledPrinters.Count == 0)
