@@ -143,6 +143,33 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
+        /// A built-in template (GlobalTemplates) prints to a PDF: each module element reads the
+        /// settings the template stores for it. (Impedance, TEOAE and Audiometry wait for faults
+        /// in their modules' elements.)
+        /// </summary>
+        [Theory]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001", ModuleId.IMP, "General")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT")]
+        public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (InstallTemplates())
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+                wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+                wizard.CurrentSessionsList = SessionConverter.ToStringArray(database.CurrentClient.GetSessions(module));
+                wizard.TemplateId = templateId;
+                string pdf = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+                Assert.Equal(Path.Combine(folder, "Output", "Report " + name + ".pdf"), pdf);
+                Assert.True(Ink(pdf) > 0);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
         /// With no template chosen, PrintToFile opens the template selector; there one user template
         /// is hidden, one made a favourite and one deleted, and the selector is left with Cancel.
         /// </summary>
