@@ -5,7 +5,6 @@ using System.Globalization;
 
 using ZALNERO.REM.SettingsData;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZALNERO.REM.Tools;
 using ZenveNo.XmlTools;
 using REMCommon;
 
@@ -192,10 +191,10 @@ namespace ZALNERO.REM.TestData
             {
                 switch (this.EarSide)
                 {
-                    case EarSide.RightEar:
+                    case EarSide.Right:
                         this.CurveColor = this.testSetup.ColorRight;
                         break;
-                    case EarSide.LeftEar:
+                    case EarSide.Left:
                         this.CurveColor = this.testSetup.ColorLeft;
                         break;
                 }
@@ -318,8 +317,8 @@ namespace ZALNERO.REM.TestData
 
             // Frequency is shown only for the three single-tone style stimuli. For other stimuli
             // the stored frequency has no meaning in the display.
-            if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+            if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                || this.stimulusType == StimulusType.PureTone)
             {
                 labels.Add(REMCommon.Properties.Resource.textFrequency);
                 values.Add(this.frequency + " " + REMCommon.Properties.Resource.textHz);
@@ -332,7 +331,7 @@ namespace ZALNERO.REM.TestData
 
             labels.Add(REMCommon.Properties.Resource.textMeasuredIn);
 
-            if (this.couplerType == CouplerType.RealEar)
+            if (this.couplerType == CouplerType.Coupler_RealEar)
             {
                 values.Add(REMCommon.Properties.Resource.CouplerType_Coupler_RealEar);
             }
@@ -347,7 +346,7 @@ namespace ZALNERO.REM.TestData
 
         public  override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.RunningTest_Real_Ear_Input_Output;
+            return MeasurementGroup.InputOutput;
         }
 
         /// <summary>
@@ -358,8 +357,8 @@ namespace ZALNERO.REM.TestData
         {
             if (this.MeasurementData.Count > 0)
             {
-                if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                        || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+                if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                        || this.stimulusType == StimulusType.PureTone)
                 {
                     return this.frequency.ToString() + " " + REMCommon.Properties.Resource.textHz ;
                 }
@@ -367,8 +366,8 @@ namespace ZALNERO.REM.TestData
             }
             if (this.listGain.Count > 0)
             {
-                if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                        || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+                if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                        || this.stimulusType == StimulusType.PureTone)
                 {
                     return this.frequency.ToString() + " " + REMCommon.Properties.Resource.textHz ;
                 }
@@ -386,8 +385,8 @@ namespace ZALNERO.REM.TestData
         {
             if (this.MeasurementData.Count > 0)
             {
-                if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                        || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+                if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                        || this.stimulusType == StimulusType.PureTone)
                 {
                     
                     outputCurve = ((TestSetupInputOutput)this.testSetup).StimulusFrequencey.ToString() + " " + REMCommon.Properties.Resource.textHz;
@@ -399,8 +398,8 @@ namespace ZALNERO.REM.TestData
             }
             if (this.listGain.Count > 0)
             {
-                if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                        || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+                if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                        || this.stimulusType == StimulusType.PureTone)
                 {
                     gainCurve =  ((TestSetupInputOutput)this.testSetup).StimulusFrequencey.ToString() + " " + REMCommon.Properties.Resource.textHz;
                     return;
@@ -433,7 +432,7 @@ namespace ZALNERO.REM.TestData
                    String frequency = REMCommon.Properties.Resource.textFrequency + ": " + this.frequency + " " + REMCommon.Properties.Resource.textHz;
                    String inputLevel = REMCommon.Properties.Resource.textStimulus + ": " + StimulusTypeDictionary.GetStimulusTypeText( this.testSetup.StimulusType);
                    String couplerInformation = REMCommon.Properties.Resource.textMeasuredIn + ": ";
-                   if(this.couplerType == CouplerType.RealEar)
+                   if(this.couplerType == CouplerType.Coupler_RealEar)
                    {
                        couplerInformation+= REMCommon.Properties.Resource.CouplerType_Coupler_RealEar;
                    }
@@ -462,10 +461,10 @@ namespace ZALNERO.REM.TestData
             tempLabels.Add(Properties.Resources.textL_R);
             switch (this.EarSide)
             {
-                case EarSide.LeftEar:
+                case EarSide.Left:
                     tempValues.Add(Properties.Resources.textLeftAcronym);
                     break;
-                case EarSide.RightEar:
+                case EarSide.Right:
                     tempValues.Add(Properties.Resources.textRightAcronym);
                     break;
                 default:
@@ -475,7 +474,7 @@ namespace ZALNERO.REM.TestData
 
 
                 
-            if(TestData.Compare(printInfo, REMPrintTable.CurveType))
+            if(TestData.Compare(printInfo, REMPrintTable.Name))
             {
                 tempLabels.Add(REMCommon.Properties.Resource.textCurveType);
                 tempValues.Add(this.Settings.TestName);
@@ -507,7 +506,7 @@ namespace ZALNERO.REM.TestData
                 tempValues.Add("");
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.Stimulus))
+            if (TestData.Compare(printInfo, REMPrintTable.StimulusType))
             {               
                 tempLabels.Add(REMCommon.Properties.Resource.textStimulus);
                 tempValues.Add(REMCommon.StimulusTypeDictionary.GetStimulusTypeText(this.StimulusType));
@@ -516,8 +515,8 @@ namespace ZALNERO.REM.TestData
             if (TestData.Compare(printInfo, REMPrintTable.Frequency))
             {
                 tempLabels.Add(REMCommon.Properties.Resource.textFrequency);
-                if (this.stimulusType == StimulusType.Sinusoid || this.stimulusType == StimulusType.CC_Level
-                        || this.stimulusType == StimulusType.Sinusoidal_90dBSPL)
+                if (this.stimulusType == StimulusType.PureTone || this.stimulusType == StimulusType.WarbleTone
+                        || this.stimulusType == StimulusType.PureTone)
                 {
                     tempValues.Add(this.frequency + REMCommon.Properties.Resource.textHz);
                 }
@@ -527,10 +526,10 @@ namespace ZALNERO.REM.TestData
                 }
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.Coupler))
+            if (TestData.Compare(printInfo, REMPrintTable.MeasuredIn))
             {
                 tempLabels.Add(REMCommon.Properties.Resource.textMeasuredIn);
-                if (this.couplerType == CouplerType.RealEar)
+                if (this.couplerType == CouplerType.Coupler_RealEar)
                 {
                     tempValues.Add(REMCommon.Properties.Resource.CouplerType_Coupler_RealEar);
                 }
@@ -543,7 +542,7 @@ namespace ZALNERO.REM.TestData
             {
                 // The coupler type row is added only for non-real-ear measurements. The resource
                 // manager is set before EnumWrapper formats the value.
-                if (this.couplerType != CouplerType.RealEar)
+                if (this.couplerType != CouplerType.Coupler_RealEar)
                 {
                     tempLabels.Add(REMCommon.Properties.Resource.textCouplerType);
                     ZenveNo.Logic.Tools.EnumWrapper<CouplerType>.SetResourceManager(REMCommon.Properties.Resource.ResourceManager);
@@ -551,12 +550,12 @@ namespace ZALNERO.REM.TestData
                 }
             }
 
-            if(TestData.Compare(printInfo, REMPrintTable.CompressionRatio)){
+            if(TestData.Compare(printInfo, REMPrintTable.DynamicCompressionRatioPercentiles)){
 
                 this.GetCurveInformationDynamicCompressionRatio(tempLabels, tempValues, null, true);
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.TestResult))
+            if (TestData.Compare(printInfo, REMPrintTable.Comments))
             {
                 tempLabels.Add(REMCommon.Properties.Resource.textCurveComment);
                 tempValues.Add(this.curveComment);

@@ -2,10 +2,8 @@ using System;
 using System.Xml;
 
 using ZALNERO.REM.SettingsData;
-using ZALNERO.REM.Tools;
 using ZenveNo.Logic.Tools;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZALNERO.REM.SettingsData.Enums;
 
 using ZenveNo.XmlTools;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Xml;
 
 using ZALNERO.REM.SettingsData;
-using ZALNERO.REM.Tools;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 
 namespace ZALNERO.REM.TestData

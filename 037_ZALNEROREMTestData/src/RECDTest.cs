@@ -7,7 +7,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Globalization;
 using ZenveNo.Logic.Tools;
-using REMCommon.FittingPrescription;
 using ZenveNo.HitRemCommon.PercentileAnalysis;
 using ZenveNo.XmlTools;
 using System.Xml.Serialization;
@@ -38,7 +37,7 @@ namespace ZALNERO.REM.TestData
         protected IList<XYPoint> listPredictedCurve = new List<XYPoint>();
         private bool showPredictedCurve = true;
         private RECDType recdType = RECDType.RECD;
-        private CurveTypeFocused curveInFocus = CurveTypeFocused.RECD;
+        private CurveTypeFocused curveInFocus = CurveTypeFocused.Measured;
 
         /// <summary>
         /// Gets/sets age to be used in calculating the predicted curve.
@@ -107,13 +106,13 @@ namespace ZALNERO.REM.TestData
                 testSetup.RecordingMethod);
 
             labels.Add(REMCommon.Properties.Resource.textCurveType);
-            if (REMUtility.RecordingType(testSetup.StimulusType) == RecordingType.sweep)
+            if (REMUtility.RecordingType(testSetup.StimulusType) == RecordingType.Sweep)
             {
                 values.Add(REMCommon.Properties.Resource.textSweep + " " +
                     sweepRecordingMethod + " " + REMCommon.Properties.Resource.textOctaveShort);
             }
             else
-                if (testSetup.RecordingMethod != RecordingMethod.standardTime)
+                if (testSetup.RecordingMethod != RecordingMethod.FFT)
                 {
                     values.Add(REMCommon.Properties.Resource.textFFT + " " +
                         sweepRecordingMethod + " " + REMCommon.Properties.Resource.textOctaveShort);
@@ -132,7 +131,7 @@ namespace ZALNERO.REM.TestData
 			EnumWrapper<CouplerType>.SetResourceManager(REMCommon.Properties.Resource.ResourceManager);
 			// With the RE curve in focus the coupler is always reported as 2cc IEC 126, whatever
 			// coupler the setup holds.
-			if (curveInFocus == CurveTypeFocused.RE)
+			if (curveInFocus == CurveTypeFocused.Ear)
             {
                 values.Add(REMCommon.Properties.Resource.CouplerType_Coupler_2ccIEC126);
             }
@@ -148,9 +147,9 @@ namespace ZALNERO.REM.TestData
             labels.Add(REMCommon.Properties.Resource.textRecordedMethod);
             // The RE curve is always labelled as predicted, even when the test itself was
             // measured.
-            if ((curveInFocus == CurveTypeFocused.RE))
+            if ((curveInFocus == CurveTypeFocused.Ear))
             {
-                values.Add(REMUtility.CurveRecordedMethodToString(RecordedMethod.predicted));
+                values.Add(REMUtility.CurveRecordedMethodToString(RecordedMethod.Predicted));
             }
             else
             {
@@ -159,7 +158,7 @@ namespace ZALNERO.REM.TestData
 
             // Figure out where the measurement comes from.  The two options at this time
             // are either a SPL probe or an insitu measurement.
-            if (recordedMethod != RecordedMethod.predicted)
+            if (recordedMethod != RecordedMethod.Predicted)
             {
                 labels.Add(REMCommon.Properties.Resource.textMeasuringTransducer);
                 // The same TestSetupRECD cast applies here.
@@ -207,28 +206,28 @@ namespace ZALNERO.REM.TestData
             tmpLabel.Add(Properties.Resources.textL_R);
             switch (this.EarSide)
             {
-                case EarSide.left: tmpValue.Add(Properties.Resources.textLeftAcronym);
+                case EarSide.Left: tmpValue.Add(Properties.Resources.textLeftAcronym);
                     break;
-                case EarSide.right: tmpValue.Add(Properties.Resources.textRightAcronym);
+                case EarSide.Right: tmpValue.Add(Properties.Resources.textRightAcronym);
                     break;
                 // An unknown side prints the L/R label text itself as its value.
                 default: tmpValue.Add(Properties.Resources.textL_R);
                     break;
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.curveType))
+            if (TestData.Compare(printInfo, REMPrintTable.Name))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textCurveType);
                 tmpValue.Add(Settings.TestName);
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.smoothingIndex))
+            if (TestData.Compare(printInfo, REMPrintTable.SmoothingIndex))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textSmoothingIndex);
                 tmpValue.Add(smoothingIndex.ToString());
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.recordedMethod))
+            if (TestData.Compare(printInfo, REMPrintTable.RecordedMethod))
             {
                 // Negotiating the standard curves recorded method.               
                 tmpLabel.Add(REMCommon.Properties.Resource.textRecordedMethod);
@@ -236,7 +235,7 @@ namespace ZALNERO.REM.TestData
                 // method reads as predicted.
                 if (MeasurementData.Count == 0)
                 {
-                    tmpValue.Add(REMUtility.CurveRecordedMethodToString(RecordedMethod.predicted));
+                    tmpValue.Add(REMUtility.CurveRecordedMethodToString(RecordedMethod.Predicted));
                 }
                 else
                 {
@@ -244,7 +243,7 @@ namespace ZALNERO.REM.TestData
                     tmpString = REMUtility.RecordingMethodsToString(testSetup.RecordingMethod);
                     // Only standard time recording prints the method name alone; every other
                     // method is worded as a sweep with an octave suffix.
-                    if (testSetup.RecordingMethod == RecordingMethod.standardTime)
+                    if (testSetup.RecordingMethod == RecordingMethod.FFT)
                         tmpValue.Add(tmpString);
                     else
                         tmpValue.Add(REMCommon.Properties.Resource.textSweep + " " +
@@ -252,19 +251,19 @@ namespace ZALNERO.REM.TestData
                 }
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.inputLevel))
+            if (TestData.Compare(printInfo, REMPrintTable.InputLevel))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textInputLevel);
                 tmpValue.Add(InputLevel + " " + REMCommon.Properties.Resource.textDB);
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.stimulusType))
+            if (TestData.Compare(printInfo, REMPrintTable.StimulusType))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textStimulus);
                 tmpValue.Add(StimulusTypeDictionary.GetStimulusTypeText(stimulusType));
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.frequency))
+            if (TestData.Compare(printInfo, REMPrintTable.Frequency))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textFrequency);
                 // The frequency row is printed with an empty value so its label stays in the
@@ -272,10 +271,10 @@ namespace ZALNERO.REM.TestData
                 tmpValue.Add("");
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.measuredIn))
+            if (TestData.Compare(printInfo, REMPrintTable.MeasuredIn))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textMeasuredIn);
-                if (couplerType == CouplerType.RealEar)
+                if (couplerType == CouplerType.Coupler_RealEar)
                 {
                     tmpValue.Add(REMCommon.Properties.Resource.CouplerType_Coupler_RealEar);
                 }
@@ -283,19 +282,19 @@ namespace ZALNERO.REM.TestData
                     tmpValue.Add(REMCommon.Properties.Resource.textCoupler);
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.couplerType))
+            if (TestData.Compare(printInfo, REMPrintTable.CouplerType))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textCouplerType);
 				EnumWrapper<CouplerType>.SetResourceManager(REMCommon.Properties.Resource.ResourceManager);
                 tmpValue.Add((new EnumWrapper<CouplerType>(couplerType)).ToString());
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.crestFactor))
+            if (TestData.Compare(printInfo, REMPrintTable.CrestFactor))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textCrestFactor);
                 // A crest factor is printed only for FFT stimuli; -1 marks a value that was never
                 // set and prints blank. For example 3.456 prints as "3.46".
-                if ((REMUtility.RecordingType(stimulusType) == RecordingType.fft) && 
+                if ((REMUtility.RecordingType(stimulusType) == RecordingType.FFT) && 
                     (crestFactor != -1d))
                 {
                     tmpValue.Add(crestFactor.ToString("0.00"));
@@ -306,12 +305,12 @@ namespace ZALNERO.REM.TestData
                 }
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.dynamicCompressionRatio))
+            if (TestData.Compare(printInfo, REMPrintTable.DynamicCompressionRatioPercentiles))
             {
                 GetCurveInformationDynamicCompressionRatioForPrint(tmpLabel, tmpValue, dataDynamicCompressionRatio, true);
             }
 
-            if (TestData.Compare(printInfo, REMPrintTable.curveComment))
+            if (TestData.Compare(printInfo, REMPrintTable.Comments))
             {
                 tmpLabel.Add(REMCommon.Properties.Resource.textCurveComment);
                 // Newlines become spaces so the comment fits on one printed row.
@@ -400,7 +399,7 @@ namespace ZALNERO.REM.TestData
                 couplerCurve = REMCommon.Properties.Resource.textCoupler;
             }
 
-            if (this.recordedMethod == RecordedMethod.predicted)
+            if (this.recordedMethod == RecordedMethod.Predicted)
             {
                 difCurve = REMCommon.Properties.Resource.textPredicted;
             }
@@ -418,12 +417,12 @@ namespace ZALNERO.REM.TestData
         /// <returns>The curve handle text.</returns>
         public override string GetCurveHandleString()
         {
-            if (this.recordedMethod == RecordedMethod.predicted)
+            if (this.recordedMethod == RecordedMethod.Predicted)
             {
                 return (REMCommon.Properties.Resource.textPredicted);
             }
             else 
-                if (this.recordedMethod == RecordedMethod.manuallyEntered)
+                if (this.recordedMethod == RecordedMethod.ManualyEntered)
                 {
                     return ("RECD, " + REMCommon.Properties.Resource.textManualyEntered);
                 }
@@ -437,7 +436,7 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.earSimulator;
+            return MeasurementGroup.RECD;
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZALNERO.REM.SettingsData;
 using System.Collections.Generic;
 using ZenveNo.XmlTools;
-using REMCommon.FittingPrescription;
 
 namespace ZALNERO.REM.TestData
 {
@@ -63,7 +62,7 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.ear;
+            return MeasurementGroup.Gain;
         }
 
 

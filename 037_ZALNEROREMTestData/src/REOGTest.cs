@@ -25,7 +25,7 @@ namespace ZALNERO.REM.TestData
         public override MeasurementGroup TestGroup()
         {
             // Grouped with the ear tests, as REIGTest is.
-            return MeasurementGroup.ear;
+            return MeasurementGroup.Gain;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace ZALNERO.REM.TestData
 
         public override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.Unaided;
+            return MeasurementGroup.Response;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace ZALNERO.REM.TestData
 
         public override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.Aided;
+            return MeasurementGroup.Gain;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public override string GetCurveHandleString()
         {
-            if( recordedMethod == RecordedMethod.StandardCurve )
+            if( recordedMethod == RecordedMethod.Predicted )
                 return REMCommon.Properties.Resource.textPredicted;
             return inputLevel.ToString() + " " + REMCommon.Properties.Resource.textDB;
         }
@@ -76,7 +76,7 @@ namespace ZALNERO.REM.TestData
 
         public override MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.Unaided;
+            return MeasurementGroup.Response;
         }
 
         /// <summary>
@@ -221,9 +221,9 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public IList<XYPoint> GetEditDataGain(int[] intensities)
         {
-            if (recordedMethod == RecordedMethod.StandardCurve ||
-                recordedMethod == RecordedMethod.Manual ||
-                REMUtility.RecordingType(Settings.StimulusType) != RecordingType.SpeechMapping)
+            if (recordedMethod == RecordedMethod.Predicted ||
+                recordedMethod == RecordedMethod.ManualyEntered ||
+                REMUtility.RecordingType(Settings.StimulusType) != RecordingType.FFT)
                 return GainData;
             return Interpolate(GainData, intensities);
         }
@@ -246,7 +246,7 @@ namespace ZALNERO.REM.TestData
             foreach (XYPoint point in list)
                 GainData.Add(point);
             MeasurementData.Clear();
-            CurveRecordedMethod = RecordedMethod.Manual;
+            CurveRecordedMethod = RecordedMethod.ManualyEntered;
         }
 
         /// <summary>

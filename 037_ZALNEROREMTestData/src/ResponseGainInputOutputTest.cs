@@ -25,7 +25,7 @@ namespace ZALNERO.REM.TestData
             // Insertion gain is built from a clone of the response setup, retyped as
             // InsertionGain, rather than from the response setup object itself.
             reigTest = new REIGTest(
-                (TestSetupCommon)((TestSetup)(((TestSetupResponseGainInputOutput)Setup).ResponseSetup)).Clone(REMCommon.REMTestType.InsertionGain),
+                (TestSetupCommon)((TestSetup)(((TestSetupResponseGainInputOutput)Setup).ResponseSetup)).Clone(REMCommon.REMTestType.REIG),
                 Side, InputLevel, ReadOnly);
         }
 
@@ -39,7 +39,7 @@ namespace ZALNERO.REM.TestData
         {
             TestSetupCommon responseSetup = ((TestSetupResponseGainInputOutput)Setup).ResponseSetup;
             responseCurveTest = new REARTest(responseSetup, Side, InputLevel, ReadOnly);
-            reigTest = new REIGTest((TestSetupCommon)((TestSetup)responseSetup).Clone(REMCommon.REMTestType.InsertionGain),
+            reigTest = new REIGTest((TestSetupCommon)((TestSetup)responseSetup).Clone(REMCommon.REMTestType.REIG),
                 Side, InputLevel, ReadOnly);
             TestSetupInputOutput inputOutputSetup = ((TestSetupResponseGainInputOutput)Setup).InputOutputSetup;
             inputOutputTest = new InputOutputTest(inputOutputSetup, Side,

@@ -460,7 +460,7 @@ namespace ZALNERO.REM.TestData
             var mode = REMUtility.RecordingMethodsToString(testSetup.RecordingMethod);
 
             labels.Add(Resource.textRecordedMethod);
-            if (testSetup.RecordingMethod == RecordingMethod.FIXED)
+            if (testSetup.RecordingMethod == RecordingMethod.FFT)
             {
                 values.Add(mode);
             }
@@ -484,7 +484,7 @@ namespace ZALNERO.REM.TestData
 
             labels.Add(Resource.textMeasuredIn);
 
-            if (couplerType == CouplerType.RealEar)
+            if (couplerType == CouplerType.Coupler_RealEar)
             {
                 values.Add(Resource.CouplerType_Coupler_RealEar);
             }
@@ -495,7 +495,7 @@ namespace ZALNERO.REM.TestData
 
             // The coupler type row appears only for coupler measurements. Real-ear measurements
             // show just "measured in".
-            if (couplerType != CouplerType.RealEar)
+            if (couplerType != CouplerType.Coupler_RealEar)
             {
                 labels.Add(Resource.textCouplerType);
                 // The resource manager is set before the enum text is built so the coupler type
@@ -518,7 +518,7 @@ namespace ZALNERO.REM.TestData
         public override void GetCurveInformationForPrint(REMPrintTable printInfo, out List<string> labels, out List<string> values)
         {
             base.GetCurveInformationForPrint(printInfo, out labels, out values , percentileAnalysisData.DataDynamicCompressionRatio);
-            TestData.Compare(printInfo, REMPrintTable.DynamicCompressionRatio);
+            TestData.Compare(printInfo, REMPrintTable.DynamicCompressionRatioPercentiles);
         }
     }
 }

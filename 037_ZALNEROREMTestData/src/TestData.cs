@@ -85,11 +85,11 @@ namespace ZALNERO.REM.TestData
         /// <summary>
         /// The stimulus type.
         /// </summary>
-        protected StimulusType stimulusType = REMCommon.StimulusType.Undefined;
+        protected StimulusType stimulusType = REMCommon.StimulusType.UNDEF;
         /// <summary>
         /// The coupler type
         /// </summary>
-        protected CouplerType couplerType = CouplerType.RealEar;
+        protected CouplerType couplerType = CouplerType.Coupler_RealEar;
         /// <summary>
         /// Color the measured data as the overlay target curve,
         /// when true, use the color of the overlay target, 
@@ -581,12 +581,12 @@ namespace ZALNERO.REM.TestData
                     values1.Add(Properties.Resources.textL_R);
                     break;
             }
-            if (Compare(printInfo, REMPrintTable.CurveType))
+            if (Compare(printInfo, REMPrintTable.Name))
             {
                 labels1.Add(REMCommon.Properties.Resource.textCurveType);
                 values1.Add(Settings.TestName);
             }
-            if (Compare(printInfo, REMPrintTable.Smoothing))
+            if (Compare(printInfo, REMPrintTable.SmoothingIndex))
             {
                 labels1.Add(REMCommon.Properties.Resource.textSmoothingIndex);
                 values1.Add(smoothingIndex.ToString());
@@ -609,12 +609,12 @@ namespace ZALNERO.REM.TestData
                 else
                     values1.Add(InputLevel + " " + REMCommon.Properties.Resource.textDB);
             }
-            if (Compare(printInfo, REMPrintTable.Stimulus))
+            if (Compare(printInfo, REMPrintTable.StimulusType))
             {
                 labels1.Add(REMCommon.Properties.Resource.textStimulus);
                 values1.Add(StimulusTypeDictionary.GetStimulusTypeText(stimulusType));
             }
-            if (Compare(printInfo, REMPrintTable.FrequencyResolution))
+            if (Compare(printInfo, REMPrintTable.Frequency))
             {
                 labels1.Add(REMCommon.Properties.Resource.textFrequency);
                 values1.Add("");
@@ -622,7 +622,7 @@ namespace ZALNERO.REM.TestData
             if (Compare(printInfo, REMPrintTable.MeasuredIn))
             {
                 labels1.Add(REMCommon.Properties.Resource.textMeasuredIn);
-                if (couplerType == CouplerType.RealEar)
+                if (couplerType == CouplerType.Coupler_RealEar)
                     values1.Add(REMCommon.Properties.Resource.CouplerType_Coupler_RealEar);
                 else
                     values1.Add(REMCommon.Properties.Resource.textCoupler);
@@ -660,7 +660,7 @@ namespace ZALNERO.REM.TestData
                     true);
             }
 
-            if (Compare(printInfo, REMPrintTable.Comment))
+            if (Compare(printInfo, REMPrintTable.Comments))
             {
                 labels1.Add(REMCommon.Properties.Resource.textCurveComment);
                 // Newlines are turned into spaces so that the comment fits on one printed row.
@@ -783,14 +783,14 @@ namespace ZALNERO.REM.TestData
 
             // measured in
             labels.Add(REMCommon.Properties.Resource.textMeasuredIn);
-            if (couplerType == CouplerType.RealEar)
+            if (couplerType == CouplerType.Coupler_RealEar)
                 values.Add(REMCommon.Properties.Resource.CouplerType_Coupler_RealEar);
             else
                 values.Add(REMCommon.Properties.Resource.textCoupler);
 
             // A coupler row is added only for non-real-ear measurements, so the number of rows
             // this method produces changes with the coupler type.
-            if (couplerType != CouplerType.RealEar)
+            if (couplerType != CouplerType.Coupler_RealEar)
             {
                 labels.Add(REMCommon.Properties.Resource.textCoupler);
                 EnumWrapper<CouplerType>.SetResourceManager(REMCommon.Properties.Resource.ResourceManager);
@@ -851,7 +851,7 @@ namespace ZALNERO.REM.TestData
                 }
                 string stimulus = REMCommon.Properties.Resource.textStimulus + ": " + StimulusTypeDictionary.GetStimulusTypeText(this.StimulusType);
                 string measuredIn = REMCommon.Properties.Resource.textMeasuredIn;
-                if (this.CouplerType == CouplerType.RealEar)
+                if (this.CouplerType == CouplerType.Coupler_RealEar)
                     measuredIn = measuredIn + ": " + REMCommon.Properties.Resource.CouplerType_Coupler_RealEar;
                 else
                     measuredIn = measuredIn + ": " + REMCommon.Properties.Resource.textCoupler;
@@ -865,7 +865,7 @@ namespace ZALNERO.REM.TestData
         public void SetColor()
         {
             GeneralSettings generalSettings = GeneralSettings.Instance;
-            AutocolorProvider autocolorProv = AutocolorProvider.Instance;
+            ZALNERO.HIT.TestData.AutocolorProvider autocolorProv = ZALNERO.HIT.TestData.AutocolorProvider.Instance;
 
             // In automatic mode, each call takes the next colour from the shared provider and
             // stores it in the cloned setup for that side. Calling this again therefore changes

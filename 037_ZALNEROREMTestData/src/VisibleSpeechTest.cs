@@ -236,7 +236,7 @@ namespace ZALNERO.REM.TestData
 
         public override REMCommon.MeasurementGroup TestGroup()
         {
-            return MeasurementGroup.VISIBLE_SPEECH;
+            return MeasurementGroup.VisibleSpeech;
         }
 
         /// <summary>

@@ -13,6 +13,10 @@ namespace REMCommon
     /// </summary>
     Undef = -1,
     /// <summary>
+    /// No view chosen: the curves' own view applies.
+    /// </summary>
+    None = 0,
+    /// <summary>
     /// Response view measurement.
     /// </summary>
     Response = 0x1,

@@ -14,5 +14,7 @@ namespace REMCommon
     OpenFit,
     ResponseGainInputOutput,
     SpeechMap,
+    Directionality,
+    Comfort,
   }
 }

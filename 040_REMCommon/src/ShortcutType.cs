@@ -14,6 +14,16 @@ namespace REMCommon
     ReverseCoords = 6,
     GotoActualSession = 7,
     Overlay = 8,
-    FreezeCurve = 9
+    FreezeCurve = 9,
+    CyclePolarity = 10,
+    MoveBoxPlot = 11,
+    PerformTestAndContinue = 12,
+    ToggleMarkersOnGraph = 13,
+    ToggleOverlayAndIsoBand = 14,
+    ToggleCurves = 15,
+    PerformTestAndCancel = 16,
+    PerformManualTest = 17,
+    AbortTest = 18,
+    PerformTestAndSave = 19
   }
 }

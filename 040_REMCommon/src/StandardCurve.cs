@@ -23,8 +23,8 @@ namespace REMCommon
     /// </summary>
     public StandardCurve()
     {
-      EarSide = EarSide.Undef;
-      AzimuthAngle = AzimuthAngle.Azimuth45;
+      EarSide = EarSide.Undefined;
+      AzimuthAngle = AzimuthAngle.FortyFive;
       Age = Age.Undef;
       CalculateCurveForBothRECDAndREUR = true;
     }

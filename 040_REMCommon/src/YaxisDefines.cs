@@ -277,7 +277,7 @@ namespace REMCommon
         /// Argument order does not matter; the result is always ascending and includes both ends.
         /// Both bounds are expected to be grid values.
         /// </summary>
-        public static IList<double> GetRange(double min, double max)
+        public static double[] GetRange(double min, double max)
         {
             int size = 0;
             int startindex = 0;
@@ -295,7 +295,7 @@ namespace REMCommon
                 startindex = GetIndex(max);
             }
 
-            IList<double> range = new double[size];
+            double[] range = new double[size];
             for (int i = 0; i < size; i++)
             {
                 range[i] = intensityListList[startindex + i];

@@ -36,9 +36,9 @@ namespace ZALNERO.REM.SettingsData
         private const double batteryImpedance = 1;
         private const int linearizationLevel = 70;
 
-        private Loudspeaker insituLoudspeaker = Loudspeaker.CIRRUS_AUX1;
-        private Loudspeaker testBoxLoudspeaker = Loudspeaker.CIRRUS_AUX1;
-        private EarSide insituHeadset = EarSide.PROBE;
+        private Loudspeaker insituLoudspeaker = Loudspeaker.Internal;
+        private Loudspeaker testBoxLoudspeaker = Loudspeaker.Internal;
+        private EarSide insituHeadset = EarSide.Both;
 
         private double modulationRate = 25.0;
         private double frequencyDeviation = 3.0;
@@ -1349,7 +1349,7 @@ namespace ZALNERO.REM.SettingsData
         {
             // Only France hides the advanced settings. An unread or unparsable region (-1) counts
             // as another region and shows them.
-            if (selectedRegion == RegionCode.France)
+            if (selectedRegion == RegionCode.FR)
             {
                 return false;
             }

@@ -55,9 +55,9 @@ namespace ZALNERO.REM.SettingsData
             recordingMethod = TestSetup.generalSettings.DefaultSweepResolution;
 
             testType = type;
-            // PhonakComparison starts at 65 and every other type at 70. The list always holds
+            // ManufacturerComparison starts at 65 and every other type at 70. The list always holds
             // exactly one level after construction.
-            if (type == REMTestType.PhonakComparison)
+            if (type == REMTestType.ManufacturerComparison)
             {
                 inputLevel.Add(65);
             }
@@ -242,9 +242,9 @@ namespace ZALNERO.REM.SettingsData
 
         public override bool AllowCombinedScreenMode
         {
-            // PhonakComparison is the only type here that cannot use combined screen mode. Load
+            // ManufacturerComparison is the only type here that cannot use combined screen mode. Load
             // and save skip CombinedScreenIndex for it to match.
-            get { return testType != REMTestType.PhonakComparison; }
+            get { return testType != REMTestType.ManufacturerComparison; }
         }
 
         public override string SoundFileName
@@ -296,7 +296,7 @@ namespace ZALNERO.REM.SettingsData
                     ShowPredictedCurve = bool.Parse(XmlHelper.SelectSingleNode(parent, "ShowPredictedCurve").InnerText);
                 }
 
-                if (testType != REMTestType.PhonakComparison
+                if (testType != REMTestType.ManufacturerComparison
                     && XmlHelper.SelectSingleNode(parent, "CombinedScreenIndex") != null)
                 {
                     CombinedScreenIndex = int.Parse(XmlHelper.SelectSingleNode(parent, "CombinedScreenIndex").InnerText);
@@ -358,9 +358,9 @@ namespace ZALNERO.REM.SettingsData
                 }
 
 
-                // PhonakComparison keeps its constructor level of 65 even if the file lists input
+                // ManufacturerComparison keeps its constructor level of 65 even if the file lists input
                 // levels. For other types, an empty InputLevel node gives an empty list.
-                if (testType != REMTestType.PhonakComparison)
+                if (testType != REMTestType.ManufacturerComparison)
                 {
                     System.Xml.XmlNodeList inputLevelNodes = XmlHelper.SelectNodes(parent, "InputLevel/*");
                     List<int> inputLevelList = new List<int>();
@@ -477,7 +477,7 @@ namespace ZALNERO.REM.SettingsData
 
             
 
-            if (testType != REMTestType.PhonakComparison)
+            if (testType != REMTestType.ManufacturerComparison)
             {
                 XmlHelper.AddElement(testTypeNode, "CombinedScreenIndex", CombinedScreenIndex.ToString());
             }

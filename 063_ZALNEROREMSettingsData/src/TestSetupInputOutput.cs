@@ -27,7 +27,7 @@ namespace ZALNERO.REM.SettingsData
         /// </summary>
         public TestSetupInputOutput(REMTestType type) : base(type)
         {
-            recordingMethod = RecordingMethod.IC67;
+            recordingMethod = RecordingMethod.FFT;
 			printTemplateID = "75664257-d019-412f-87f7-a8867e8eb430";
         }
 

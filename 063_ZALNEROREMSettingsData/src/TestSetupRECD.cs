@@ -99,7 +99,7 @@ namespace ZALNERO.REM.SettingsData
         /// <summary>
         /// Hold currently used coupler type.
         /// </summary>
-        private REMCommon.CouplerType couplerUsed = REMCommon.CouplerType.CouplerType2cc;
+        private REMCommon.CouplerType couplerUsed = REMCommon.CouplerType.Coupler_2ccIEC126;
         /// <summary>
         /// Gets or sets couplerUsed
         /// </summary>
@@ -281,11 +281,11 @@ namespace ZALNERO.REM.SettingsData
                 // Store the stimulus before deriving the recording method, so the base class
                 // already holds the new type.
                 base.StimulusType = value;
-                // Transient stimuli force RECType2. All other stimuli fall back to the general
+                // Stimuli analysed as a spectrum (the chirp, noises) force FFT. Swept tones fall back to the general
                 // maximum sweep resolution.
-                if (REMCommon.REMUtility.RecordingType(value) == REMCommon.RecordingType.Transient)
+                if (REMCommon.REMUtility.RecordingType(value) == REMCommon.RecordingType.FFT)
                 {
-                    RecordingMethod = REMCommon.RecordingMethod.RECType2;
+                    RecordingMethod = REMCommon.RecordingMethod.FFT;
                 }
                 else
                 {
@@ -377,7 +377,7 @@ namespace ZALNERO.REM.SettingsData
                 }
                 catch
                 {
-                    CouplerUsed = REMCommon.CouplerType.CouplerType2cc;   // leave the default
+                    CouplerUsed = REMCommon.CouplerType.Coupler_2ccIEC126;   // leave the default
                 }
                 ShowPredictedCurve = bool.Parse(XmlHelper.SelectSingleNode(parent, "ShowPredictedCurve").InnerText);
                 // Optional. When absent, the current value stays.

@@ -14,28 +14,28 @@ namespace ZALNERO.REM.SettingsData
         private TestSetupCommon testsetupGain;
         private TestSetupInputOutput testsetupInputoutput;
         private TestSetupCommon testsetupResponse;
-        private REMTestType activeTestType = REMTestType.Response;
-        private ResponseGainInputOutputCurveState curveState = ResponseGainInputOutputCurveState.LevelOut;
+        private REMTestType activeTestType = REMTestType.REAR;
+        private ResponseGainInputOutputCurveState curveState = ResponseGainInputOutputCurveState.ShowResponseSPL | ResponseGainInputOutputCurveState.ShowInputOutSPL;
      
         public TestSetupResponseGainInputOutput()
-            : base(REMTestType.REAR)
+            : base(REMTestType.ResponseGainInputOutput)
         {
-            testsetupResponse = new TestSetupCommon(REMTestType.Response);
-            testsetupGain = new TestSetupCommon(REMTestType.Gain);
-            testsetupInputoutput = new TestSetupInputOutput(REMTestType.Input_as_Output);
+            testsetupResponse = new TestSetupCommon(REMTestType.REAR);
+            testsetupGain = new TestSetupCommon(REMTestType.REAG);
+            testsetupInputoutput = new TestSetupInputOutput(REMTestType.InputOutput);
         }
 
         public ResponseGainInputOutputCurveState CurvePrintState { get { return curveState; } set { curveState = value; } }
         public REMTestType ActiveTestType { get { return activeTestType; } set { activeTestType = value; } }
         /// <summary>
-        /// Any active type other than Input_as_Output, Gain included, reads and writes the Response
+        /// Any active type other than InputOutput, Gain included, reads and writes the Response
         /// setup.
         /// </summary>
         public override bool Continuous
         {
             get
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     return testsetupInputoutput.Continuous;
                 }
@@ -43,7 +43,7 @@ namespace ZALNERO.REM.SettingsData
             }
             set
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     testsetupInputoutput.Continuous = value;
                 }
@@ -57,7 +57,7 @@ namespace ZALNERO.REM.SettingsData
         {
             get
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     return testsetupInputoutput.RecordingMethod;
                 }
@@ -65,7 +65,7 @@ namespace ZALNERO.REM.SettingsData
             }
             set
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     testsetupInputoutput.RecordingMethod = value;
                 }
@@ -79,7 +79,7 @@ namespace ZALNERO.REM.SettingsData
         {
             get
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     return testsetupInputoutput.StimulusType;
                 }
@@ -87,7 +87,7 @@ namespace ZALNERO.REM.SettingsData
             }
             set
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     testsetupInputoutput.StimulusType = value;
                 }
@@ -102,7 +102,7 @@ namespace ZALNERO.REM.SettingsData
         {
             get
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     return testsetupInputoutput.SoundFileName;
                 }
@@ -110,7 +110,7 @@ namespace ZALNERO.REM.SettingsData
             }
             set
             {
-                if (activeTestType == REMTestType.Input_as_Output)
+                if (activeTestType == REMTestType.InputOutput)
                 {
                     testsetupInputoutput.SoundFileName = value;
                 }

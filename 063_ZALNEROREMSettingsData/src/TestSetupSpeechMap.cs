@@ -44,9 +44,9 @@ namespace ZALNERO.REM.SettingsData
 	    {
             percentileAnalysisSettings.PropertyChanged += PercentileAnalysisSettingsPropertyChanged;
 
-	        recordingMethod = RecordingMethod.ContinuousSpeechMap;
+	        recordingMethod = RecordingMethod.FFT;
 
-	        stimulusType = StimulusType.WarbledSongSpeechMap;
+	        stimulusType = StimulusType.ISTS;
 
 	        testType = type;
             printTemplateID = "f45aae15-c70f-40c0-9904-50b0a93d2f93";

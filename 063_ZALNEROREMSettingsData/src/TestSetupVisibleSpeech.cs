@@ -13,15 +13,15 @@ namespace ZALNERO.REM.SettingsData
         private int uclCorrection;
         private bool playSound;
         private double rollingAverage = 0.5;
-        private DisplayStyle displayStyle = DisplayStyle.Speechmap;
-        private DisplayRange displayRange = DisplayRange.Hearing_Level;
+        private DisplayStyle displayStyle = DisplayStyle.Boxes;
+        private DisplayRange displayRange = DisplayRange.None;
         private bool standardSpeech = true;
         private bool showExsample = true;
         private string soundFileName = "";
         public TestSetupVisibleSpeech(REMTestType type)
             : base(type)
         {
-            stimulusType = StimulusType.None;
+            stimulusType = StimulusType.UNDEF;
         }
 
         public override string SoundFileName

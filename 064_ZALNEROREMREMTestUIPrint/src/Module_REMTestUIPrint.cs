@@ -27,14 +27,14 @@ namespace ZALNERO.REM.REMTestUIPrint
 
 
         /// <summary>
-        /// Stops printout compilation when the session yields no HIT tests or titles; ThrowHITError
-        /// is expected not to return, so callers can assume at least one valid test afterward.
+        /// Stops printout compilation when the session has no tests: it throws, so callers can
+        /// assume at least one test afterward.
         /// </summary>
-        internal static void CheckForVoidTests(TestData tdTestsData)
+        internal static void CheckForVoidTests(ZALNERO.REM.TestData.SessionData tdTestsData)
         {
-            if (tdTestsData.ColTestsData.GetHITTestsAndTitles().Count == 0)
+            if (tdTestsData.TestDataSets.Count == 0)
             {
-                Session.VarsREM.ThrowHITError(System.String.Format("The session has no valid tests for printout compilation."));
+                throw new System.InvalidOperationException(System.String.Format("The session has no valid tests for printout compilation."));
             }
         }
     }

@@ -39,6 +39,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                     return new PrintUIDataTable( );
                 else if( type == typeof( PrintUIReport ) )
                     return new PrintUIReport( );
+                else if( type == typeof( PrintUISpeech ) )
+                    return new PrintUISpeech( );
                 else if( type == typeof( PrintUISpeechMap ) )
                     return new PrintUISpeechMap( );
                 else if( type == typeof( PrintUIResponseGainIOGraph ) )

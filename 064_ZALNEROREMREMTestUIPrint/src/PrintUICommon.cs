@@ -265,11 +265,11 @@ namespace ZALNERO.REM.REMTestUIPrint
             // In design mode there are no tests, so the graph layout comes from the selected test
             // types alone. With no recognised type, an untitled response graph is shown.
             MeasurementGroup group = GetGroup(ElementSettings.TestTypes);
-            if (group == MeasurementGroup.None)
+            if (group == MeasurementGroup.Undef)
                 InitializeGraph(MeasurementGroup.Response);
             else
                 InitializeGraph(group);
-            if (group == MeasurementGroup.None)
+            if (group == MeasurementGroup.Undef)
             {
                 chart.TitleText = "";
             }
@@ -383,7 +383,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         {
             bool graphview = false;
 
-            if (ElementSettings.CurveView == CurveViewType.Default ||
+            if (ElementSettings.CurveView == CurveViewType.Undef ||
                 ElementSettings.CurveView == CurveViewType.None)
             {
                 graphview = true;
@@ -584,7 +584,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                                     }
                                 }
                                 break;
-                            case REMTestType.SpeechInformationIndex:
+                            case REMTestType.SpeechMap:
                                 speechintelligessindex++;
                                 if (ElementSettings.TestIndexSpeechmap != 0)
                                 {
@@ -785,7 +785,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             // With Default or None, the axis range follows the view type found in the data. Any
             // other setting forces that view.
-            if (ElementSettings.CurveView == CurveViewType.Default ||
+            if (ElementSettings.CurveView == CurveViewType.Undef ||
                 ElementSettings.CurveView == CurveViewType.None)
             {
                 showAsGainOverride = true;
@@ -896,7 +896,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 // Labels the curve with the target's handle text at a fixed position, since
                 // automatic start placement is turned off.
                 text.CurveTextMarker.Text = ta.TargetHandle();
-                text.CurveTextMarker.TextBoxStyle = TextBoxStyle.Extended;
+                text.CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame;
                 text.CurveTextMarker.AutoMarkerStartPosition = false;
                 text.Color = Color.Gray;
                 text.DataChanged();
@@ -1007,8 +1007,8 @@ namespace ZALNERO.REM.REMTestUIPrint
             #region Response REOR REDD
             coordinateSystemResponse = chart.NewCoordinateSystem();
             coordinateSystemResponse.LockAxesAspectRatio(1, 50.0);
-            coordinateSystemResponse.XAxis.UnitTextPosition = UnitTextPlacement.Surrounding;
-            coordinateSystemResponse.YAxis.UnitTextPosition = UnitTextPlacement.Surrounding;
+            coordinateSystemResponse.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
+            coordinateSystemResponse.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             Axis xAxisResponse = coordinateSystemResponse.XAxis;
             // The frequency range is 100 Hz to 12 kHz on a log scale. The labels are in kHz, for
             // example 1600 is shown as "1.6".
@@ -1030,8 +1030,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                 xAxisResponse.AddCustomLabel(4000, "4");
                 xAxisResponse.AddCustomLabel(8000, "8");
                 xAxisResponse.AddCustomLabel(10000, "10");
-                xAxisResponse.AddGridLines(2, LineStyle.Solid, Color.DarkGray, new double[] { 1600, 2500 });
-                xAxisResponse.SetAutoGrid(10, LineStyle.Solid, 2, Color.DarkGray);
+                xAxisResponse.AddGridLines(2, LineStyle.Continuous, Color.DarkGray, new double[] { 1600, 2500 });
+                xAxisResponse.SetAutoGrid(10, LineStyle.Continuous, 2, Color.DarkGray);
             }
             else
             {
@@ -1043,7 +1043,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 xAxisResponse.AddCustomLabel(4000, "4");
                 xAxisResponse.AddCustomLabel(8000, "8");
                 xAxisResponse.AddCustomLabel(10000, "10");
-                xAxisResponse.AddGridLines(1, LineStyle.Solid, Color.DarkGray, new double[] {125, 250, 500, 1000, 2000, 4000, 8000, 10000});
+                xAxisResponse.AddGridLines(1, LineStyle.Continuous, Color.DarkGray, new double[] {125, 250, 500, 1000, 2000, 4000, 8000, 10000});
 
             }
             Axis yAxisResponse = coordinateSystemResponse.YAxis;
@@ -1070,12 +1070,12 @@ namespace ZALNERO.REM.REMTestUIPrint
             yAxisResponse.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxisResponse.SetAutoGrid(11, LineStyle.Solid, 2, Color.DarkGray);
-                yAxisResponse.SetAutoGrid(55, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisResponse.SetAutoGrid(11, LineStyle.Continuous, 2, Color.DarkGray);
+                yAxisResponse.SetAutoGrid(55, LineStyle.Continuous, 1, Color.DarkGray);
             }
             else
             {
-                yAxisResponse.SetAutoGrid(11, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisResponse.SetAutoGrid(11, LineStyle.Continuous, 1, Color.DarkGray);
             }
             //these are important to do, wont print labels if not
             yAxisResponse.AddMultipleLabels(1, YaxisDefines.GetRange(yAxisResponse.Min, yAxisResponse.Max));
@@ -1086,7 +1086,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             // Gain and RECD share the response X axis object, so frequency settings apply to all
             // three.
             coordinateSystemGain.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemGain.YAxis.UnitTextPosition = UnitTextPlacement.Surrounding;
+            coordinateSystemGain.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             Axis yAxisGain = coordinateSystemGain.YAxis;
             yAxisGain.LabelFormat = "0";
             yAxisGain.SetUnits("dB Gain", 1);
@@ -1098,12 +1098,12 @@ namespace ZALNERO.REM.REMTestUIPrint
             yAxisGain.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxisGain.SetAutoGrid(11, LineStyle.Solid, 2, Color.DarkGray);
-                yAxisGain.SetAutoGrid(55, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisGain.SetAutoGrid(11, LineStyle.Continuous, 2, Color.DarkGray);
+                yAxisGain.SetAutoGrid(55, LineStyle.Continuous, 1, Color.DarkGray);
             }
             else
             {
-                yAxisGain.SetAutoGrid(11, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisGain.SetAutoGrid(11, LineStyle.Continuous, 1, Color.DarkGray);
             }
 
             //these are important to do, wont print labels if not
@@ -1113,7 +1113,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             coordinateSystemRECD = chart.NewCoordinateSystem();
             coordinateSystemRECD.LockAxesAspectRatio(1, 50.0);
             coordinateSystemRECD.XAxis = coordinateSystemResponse.XAxis;
-            coordinateSystemRECD.YAxis.UnitTextPosition = UnitTextPlacement.Surrounding;
+            coordinateSystemRECD.YAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             Axis yAxisRECD = coordinateSystemRECD.YAxis;
             yAxisRECD.LabelFormat = "0";
             yAxisRECD.SetUnits("dB", 1);
@@ -1124,12 +1124,12 @@ namespace ZALNERO.REM.REMTestUIPrint
             yAxisRECD.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxisRECD.SetAutoGrid(11, LineStyle.Solid, 2, Color.DarkGray);
-                yAxisRECD.SetAutoGrid(55, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisRECD.SetAutoGrid(11, LineStyle.Continuous, 2, Color.DarkGray);
+                yAxisRECD.SetAutoGrid(55, LineStyle.Continuous, 1, Color.DarkGray);
             }
             else
             {
-                yAxisRECD.SetAutoGrid(11, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisRECD.SetAutoGrid(11, LineStyle.Continuous, 1, Color.DarkGray);
             }
             //these are important to do, wont print labels if not
             yAxisRECD.AddMultipleLabels(1, YaxisDefines.GetRange(yAxisRECD.Min, yAxisRECD.Max));
@@ -1139,7 +1139,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             // Input/Output has its own X axis from 40 to 100 dB SPL in, so it cannot share the
             // frequency axis.
             coordinateSystemInputOutput.LockAxesAspectRatio(1, 1.0);
-            coordinateSystemInputOutput.XAxis.UnitTextPosition = UnitTextPlacement.Surrounding;
+            coordinateSystemInputOutput.XAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             Axis xAxisInputOutput = coordinateSystemInputOutput.XAxis;
             xAxisInputOutput.Min = 40;
@@ -1149,15 +1149,15 @@ namespace ZALNERO.REM.REMTestUIPrint
             xAxisInputOutput.LabelFormat = "0";
             if (ElementSettings.GridLines)
             {
-                xAxisInputOutput.AddGridLines(2, LineStyle.Solid, Color.DarkGray, new double[]{40, 50, 60, 70, 80, 90, 100});
+                xAxisInputOutput.AddGridLines(2, LineStyle.Continuous, Color.DarkGray, new double[]{40, 50, 60, 70, 80, 90, 100});
                 // The fine lines fall every 2 dB between the 10 dB major lines at 40–100. The
                 // values 36 and 38 lie below the 40 minimum.
-                xAxisInputOutput.AddGridLines(1, LineStyle.Solid, Color.DarkGray, new double[] {36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68});
-                xAxisInputOutput.AddGridLines(1, LineStyle.Solid, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
+                xAxisInputOutput.AddGridLines(1, LineStyle.Continuous, Color.DarkGray, new double[] {36, 38, 42, 44, 46, 48, 52, 54, 56, 58, 62, 64, 66, 68});
+                xAxisInputOutput.AddGridLines(1, LineStyle.Continuous, Color.DarkGray, new double[] { 72, 74, 76, 78, 82, 84, 86, 88, 92, 94, 96, 98 });
             }
             else
             {
-                xAxisInputOutput.AddGridLines(LineStyle.Solid, Color.DarkGray, new double[] {40, 50, 60, 70, 80, 90, 100});
+                xAxisInputOutput.AddGridLines(LineStyle.Continuous, Color.DarkGray, new double[] {40, 50, 60, 70, 80, 90, 100});
             }
             // Fixed labels at every 10 dB match the major X grid lines.
             xAxisInputOutput.AddMultipleLabels(1, new[] { 40.0, 50.0, 60.0, 70.0, 80.0, 90.0, 100.0 });
@@ -1173,12 +1173,12 @@ namespace ZALNERO.REM.REMTestUIPrint
             yAxisInputOutput.Logarithmic = false;
             if (ElementSettings.GridLines)
             {
-                yAxisInputOutput.SetAutoGrid(11, LineStyle.Solid, 2, Color.DarkGray);
-                yAxisInputOutput.SetAutoGrid(55, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisInputOutput.SetAutoGrid(11, LineStyle.Continuous, 2, Color.DarkGray);
+                yAxisInputOutput.SetAutoGrid(55, LineStyle.Continuous, 1, Color.DarkGray);
             }
             else
             {
-                yAxisInputOutput.SetAutoGrid(11, LineStyle.Solid, 1, Color.DarkGray);
+                yAxisInputOutput.SetAutoGrid(11, LineStyle.Continuous, 1, Color.DarkGray);
             }
             //these are important to do, wont print labels if not
             yAxisInputOutput.AddMultipleLabels(1, YaxisDefines.GetRange(yAxisInputOutput.Min, yAxisInputOutput.Max));
@@ -1321,7 +1321,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             {
                 return MeasurementGroup.InputOutput;
             }
-            return MeasurementGroup.None;
+            return MeasurementGroup.Undef;
         }
 
         /// <summary>
@@ -1476,7 +1476,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     coordSystems.YAxis.Max = peak;
                     coordSystems.YAxis.Min = min1;
 
-                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid);
+                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous);
                     coordSystems.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(peak, min1));
                 }
                 if (coordSystems.YAxis.Max > YaxisDefines.MinValue())
@@ -1486,7 +1486,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     coordSystems.YAxis.Max = peak;
                     coordSystems.YAxis.Min = min1;
 
-                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid);
+                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous);
                     coordSystems.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(peak, min1));
                 }
 
@@ -1496,8 +1496,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                     // the axis range has already been changed.
                     if (numberOfAdvancedGrid != int.MaxValue)
                     {
-                        coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid, 2);
-                        coordSystems.YAxis.SetAutoGrid(numberOfAdvancedGrid, LineStyle.Solid, 1);
+                        coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous, 2);
+                        coordSystems.YAxis.SetAutoGrid(numberOfAdvancedGrid, LineStyle.Continuous, 1);
                     }
                     else
                     {
@@ -1506,7 +1506,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 }
                 else
                 {
-                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid);
+                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous);
                 }
                 coordSystems.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(peak, min1));
             }
@@ -1517,17 +1517,17 @@ namespace ZALNERO.REM.REMTestUIPrint
                 coordSystems.YAxis.Max = peak;
                 coordSystems.YAxis.Min = min1;
 
-                coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid);
+                coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous);
                 // Labels are generated from min1 to peak here, but from peak to min1 in the
                 // reversed branch.
                 coordSystems.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(min1, peak));
 
                 if (showExtraGridLines)
                 {
-                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid, 2);
+                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous, 2);
                     if (numberOfAdvancedGrid != int.MaxValue)
                     {
-                        coordSystems.YAxis.SetAutoGrid(numberOfAdvancedGrid, LineStyle.Solid, 1);
+                        coordSystems.YAxis.SetAutoGrid(numberOfAdvancedGrid, LineStyle.Continuous, 1);
                     }
                     else
                     {
@@ -1536,7 +1536,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 }
                 else
                 {
-                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Solid);
+                    coordSystems.YAxis.SetAutoGrid(numberOfNormalGrid, LineStyle.Continuous);
                 }
 
                 coordSystems.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(min1, peak));

@@ -202,7 +202,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
         private void DisplaySequenceDialog()
         {
-            SequenceSelector S = new SequenceSelector() { Sequence = ElementSettings.InstanceId };
+            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector S = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
 
             if (S.ShowDialog(this) == DialogResult.OK)
             {
@@ -326,7 +326,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 bool result = false;
                 bool userForceGain = false;
 
-                if (ElementSettings.CurveView == REMCommon.CurveViewType.Auto || (int)ElementSettings.CurveView == -1)
+                if (ElementSettings.CurveView == REMCommon.CurveViewType.None || (int)ElementSettings.CurveView == -1)
                 {
                     result = true;
                 }
@@ -388,7 +388,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     
                     // RECD adds its measured and predicted curves, each only when non-empty,
                     // whatever the gain setting.
-                    if (test.Settings.TestType == REMCommon.REMTestType.Recd)
+                    if (test.Settings.TestType == REMCommon.REMTestType.RECD)
                     {
                         RECDTest r = (RECDTest)test;
 
@@ -524,7 +524,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
                 // StimdB and PredictedGain are always added to whatever columns were chosen.
-                ElementSettings.SelectedColumns = columnSelector.Columns | REMCommon.REMPrintTable.StimdB | REMCommon.REMPrintTable.PredictedGain;
+                ElementSettings.SelectedColumns = columnSelector.Columns | REMCommon.REMPrintTable.InputLevel | REMCommon.REMPrintTable.RecordedMethod;
                 SetData();
                 
                 PopulateTable();

@@ -132,7 +132,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     {
                         // Binaural keeps tests from both ears. Any other setting keeps only tests
                         // whose EarSide matches exactly.
-                        if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Binaural)
+                        if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
                         {
                             TestDataList.Add(data);
                         }
@@ -155,7 +155,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 // This repeats the ear filter of PopulateTestData. Each kept test yields one item
                 // for Aided and one for UnAided. With both set it yields two, and with neither it
                 // yields none.
-                if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Binaural)
+                if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
                 {
                     if (ElementSettings.Aided)
                     {
@@ -261,7 +261,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             xA.Logarithmic = true;
             xA.LabelFormat = "0";
             xA.OrderIndex = -1;
-            xA.UnitTextPosition = UnitTextPlacement.BelowRightOfOrigin;
+            xA.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             xA.AddCustomLabel(125, ".125");
             xA.AddCustomLabel(250, ".25");
             xA.AddCustomLabel(500, ".5");
@@ -281,7 +281,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             Axis yA = coordinateSystem.YAxis;
             yA.LabelFormat = "0";
             yA.SetUnits("dB", 1);
-            yA.UnitTextPosition = UnitTextPlacement.BelowRightOfOrigin;
+            yA.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
             yA.Min = 0;
             yA.Max = 130;
             yA.Logarithmic = false;
@@ -327,35 +327,35 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             // Only BothEnds with Line or Smiley gets a LineCurve. Every other Line, Smiley or Bar
             // combination gets a FilledCurve.
-            if (testSetup.DisplayRange == MarkerExtremeStyle.BothEnds)
+            if (testSetup.DisplayRange == REMCommon.DisplayRange.Plus15ToMinus15)
             {
-                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Line || testSetup.DisplayStyle == REMCommon.DisplayStyle.Smiley)
+                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesAverage || testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesPeak)
                 {
                     curve = chart.NewCurve<LineCurve>();
                 }
-                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Bar)
+                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Boxes)
                 {
                     curve = chart.NewCurve<FilledCurve>();
                 }
             }
-            else if (testSetup.DisplayRange == MarkerExtremeStyle.None)
+            else if (testSetup.DisplayRange == REMCommon.DisplayRange.None)
             {
-                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Line || testSetup.DisplayStyle == REMCommon.DisplayStyle.Smiley)
+                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesAverage || testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesPeak)
                 {
                     curve = chart.NewCurve<FilledCurve>();
                 }
-                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Bar)
+                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Boxes)
                 {
                     curve = chart.NewCurve<FilledCurve>();
                 }
             }
             else
             {
-                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Line || testSetup.DisplayStyle == REMCommon.DisplayStyle.Smiley)
+                if (testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesAverage || testSetup.DisplayStyle == REMCommon.DisplayStyle.LinesPeak)
                 {
                     curve = chart.NewCurve<FilledCurve>();
                 }
-                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Bar)
+                else if (testSetup.DisplayStyle == REMCommon.DisplayStyle.Boxes)
                 {
                     curve = chart.NewCurve<FilledCurve>();
                 }

@@ -116,7 +116,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 new PageElementType(gridLines, Resources.ToggleGridlines, false)
                 );
 
-            ElementSettings.TestTypes = REMTestType.Speechmap;
+            ElementSettings.TestTypes = REMTestType.SpeechMap;
             base.PrintType = GetPrintTypes[0];
         }
 
@@ -315,7 +315,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                         var skipThisItem = false;
                         switch (data.TestType)
                         {
-                            case REMTestType.Speechmap:
+                            case REMTestType.SpeechMap:
                                 // totalTests counts speech map sets from 1 across all sessions. A
                                 // TestIndexSpeechmap of 0 keeps every set; any other value keeps
                                 // only the set with that position, e.g. 2 keeps the second one
@@ -715,7 +715,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             xAxis.ClearGridLines();
             xAxis.ClearLabels();
-            xAxis.UnitTextPosition = UnitTextPlacement.Far;
+            xAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             if (ElementSettings.GridLines)
             {
@@ -730,9 +730,9 @@ namespace ZALNERO.REM.REMTestUIPrint
 
                 // With gridlines on, 1.6 and 2.5 kHz get extra dark lines of width 2 on top of the
                 // automatic grid.
-                xAxis.AddGridLines(2, LineStyle.Solid, Color.DarkGray, 1600, 2500);
+                xAxis.AddGridLines(2, LineStyle.Continuous, Color.DarkGray, 1600, 2500);
 
-                xAxis.SetAutoGrid(10, LineStyle.Solid, 2, Color.DarkGray);
+                xAxis.SetAutoGrid(10, LineStyle.Continuous, 2, Color.DarkGray);
             }
             else
             {
@@ -745,7 +745,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 xAxis.AddCustomLabel(8000, "8");
                 xAxis.AddCustomLabel(10000, "10");
 
-                xAxis.AddGridLines(LineStyle.Solid, 1, 125, 250, 500, 1000, 2000, 4000, 8000, 10000);
+                xAxis.AddGridLines(LineStyle.Continuous, 1, 125, 250, 500, 1000, 2000, 4000, 8000, 10000);
             }
 
             var yAxis = sys.YAxis;
@@ -763,7 +763,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             }
             yAxis.Min = minResponseYCoordinateValue;
             yAxis.Max = maxResponseYCoordinateValue;
-            yAxis.UnitTextPosition = UnitTextPlacement.Far;
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             yAxis.Logarithmic = false;
 
@@ -772,12 +772,12 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(15, LineStyle.Solid, 2);
-                yAxis.SetAutoGrid(75, LineStyle.Solid, 1);
+                yAxis.SetAutoGrid(15, LineStyle.Continuous, 2);
+                yAxis.SetAutoGrid(75, LineStyle.Continuous, 1);
             }
             else
             {
-                yAxis.SetAutoGrid(15, LineStyle.Solid, 1);
+                yAxis.SetAutoGrid(15, LineStyle.Continuous, 1);
             }
             yAxis.ClearLabels();
             // Labels are taken from the range before the swap below, so GetRange always receives
@@ -824,7 +824,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             xAxis.ClearGridLines();
             xAxis.ClearLabels();
-            xAxis.UnitTextPosition = UnitTextPlacement.Far;
+            xAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             if (ElementSettings.GridLines)
             {
@@ -837,9 +837,9 @@ namespace ZALNERO.REM.REMTestUIPrint
                 xAxis.AddCustomLabel(8000, "8");
                 xAxis.AddCustomLabel(10000, "10");
 
-                xAxis.AddGridLines(2, LineStyle.Solid, Color.DarkGray, 1600, 2500);
+                xAxis.AddGridLines(2, LineStyle.Continuous, Color.DarkGray, 1600, 2500);
 
-                xAxis.SetAutoGrid(10, LineStyle.Solid, 2, Color.DarkGray);
+                xAxis.SetAutoGrid(10, LineStyle.Continuous, 2, Color.DarkGray);
             }
             else
             {
@@ -852,7 +852,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 xAxis.AddCustomLabel(8000, "8");
                 xAxis.AddCustomLabel(10000, "10");
 
-                xAxis.AddGridLines(LineStyle.Solid, 1, 125, 250, 500, 1000, 2000, 4000, 8000, 10000);
+                xAxis.AddGridLines(LineStyle.Continuous, 1, 125, 250, 500, 1000, 2000, 4000, 8000, 10000);
             }
 
             var yAxis = coordinateSystem.YAxis;
@@ -868,7 +868,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             }
             yAxis.Min = minResponseYCoordinateValue;
             yAxis.Max = maxResponseYCoordinateValue;
-            yAxis.UnitTextPosition = UnitTextPlacement.Far;
+            yAxis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
 
             yAxis.Logarithmic = false;
 
@@ -877,12 +877,12 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             if (ElementSettings.GridLines)
             {
-                yAxis.SetAutoGrid(15, LineStyle.Solid, 2);
-                yAxis.SetAutoGrid(75, LineStyle.Solid, 1);
+                yAxis.SetAutoGrid(15, LineStyle.Continuous, 2);
+                yAxis.SetAutoGrid(75, LineStyle.Continuous, 1);
             }
             else
             {
-                yAxis.SetAutoGrid(15, LineStyle.Solid, 1);
+                yAxis.SetAutoGrid(15, LineStyle.Continuous, 1);
             }
             yAxis.ClearLabels();
 

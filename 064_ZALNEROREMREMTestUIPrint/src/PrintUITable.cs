@@ -15,7 +15,7 @@ namespace ZALNERO.REM.REMTestUIPrint
     /// <summary>
     /// The print user interface table.
     /// </summary>
-    public class PrintUITable : PrintElementBase
+    public class PrintUITable : PrintElementBase, IPrintable
     {
         /// <summary>
         /// The default type.
@@ -229,7 +229,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         {
             // InstanceId is this element's place in the sequence. Values above 1 continue the
             // table of an earlier instance.
-            var dlg = new SequenceSelector { Sequence = this.ElementSettings.InstanceId };
+            var dlg = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector { Sequence = this.ElementSettings.InstanceId };
 
             var result = dlg.ShowDialog(this);
 
@@ -266,7 +266,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 {
                     // TestTypes is a flag set, so a test set is kept when its type shares any bit
                     // with the chosen types.
-                    if ((testSet.TestType & this.ElementSettings.TestTypes) != REMTestType.None)
+                    if ((testSet.TestType & this.ElementSettings.TestTypes) != REMTestType.Undef)
                     {
                         var skip = false;
                         // A TestIndex of 0 keeps every set of that type. A value of n keeps only
@@ -300,7 +300,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                                 }
 
                                 break;
-                            case REMTestType.REOL:
+                            case REMTestType.InputOutput:
                                 countREOL += 1;
                                 if (this.elementSettings.TestIndexInputOutput != 0 && this.elementSettings.TestIndexInputOutput != countREOL)
                                 {
@@ -308,7 +308,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                                 }
 
                                 break;
-                            case REMTestType.DIR:
+                            case REMTestType.Directionality:
                                 countDIR += 1;
                                 if (this.elementSettings.TestIndexDirectionality != 0 && this.elementSettings.TestIndexDirectionality != countDIR)
                                 {
@@ -316,7 +316,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                                 }
 
                                 break;
-                            case REMTestType.REFL:
+                            case REMTestType.SpeechMap:
                                 countREFL += 1;
                                 if (this.elementSettings.TestIndexSpeechmap != 0 && this.elementSettings.TestIndexSpeechmap != countREFL)
                                 {
@@ -403,7 +403,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
                 // Frequency and YAxis are always added back, so the user cannot remove them.
-                this.ElementSettings.SelectedColumns = columnSelector.Columns | REMPrintTable.Frequency | REMPrintTable.YAxis;
+                this.ElementSettings.SelectedColumns = columnSelector.Columns | REMPrintTable.Frequency | REMPrintTable.Name;
                 this.SetData();
                 this.PopulateTable();
             }

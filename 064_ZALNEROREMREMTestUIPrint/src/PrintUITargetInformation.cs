@@ -181,7 +181,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
         private void DisplaySequenceDialog()
         {
-            SequenceSelector S = new SequenceSelector() { Sequence = ElementSettings.InstanceId };
+            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector S = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
 
             // Only OK updates the instance number. Cancelling leaves it unchanged.
             if (S.ShowDialog(this) == DialogResult.OK)

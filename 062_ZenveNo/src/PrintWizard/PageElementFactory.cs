@@ -64,6 +64,9 @@ namespace ZenveNo.PrintWizard
 #if PART_044
             AddPrintables(manager, new ZALNERO.HIT.HITTestUIPrint.PrintElements());
 #endif
+#if PART_064
+            AddPrintables(manager, new ZALNERO.REM.REMTestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.UI;
 using REMCommon;
-using REMSettingsData;
 
 namespace ZALNERO.REM.REMTestUIPrint.UI
 {
@@ -77,7 +76,7 @@ namespace ZALNERO.REM.REMTestUIPrint.UI
             InitializeComponent();
             // Fields are set directly, so the controls are not synced here. The designer already
             // checks radioButtonLeft, which matches the Left default.
-            testTypes = REMTestType.None;
+            testTypes = REMTestType.Undef;
             earSide = EarSide.Left;
         }
 

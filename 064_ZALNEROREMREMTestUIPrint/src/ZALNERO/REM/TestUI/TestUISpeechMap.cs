@@ -111,7 +111,7 @@ namespace ZALNERO.REM.TestUI
             percentileAnalysisOverlayReference.Attach(chartRight, coord, filledCurveExtendedManager1);
             percentileAnalysisOverlayReference.ShowAsHL = showAsHL;
 
-            percentileAnalysisOverlayAided = new PercentileAnalysisOverlay(((SpeechMapTest)testdata).PercentileAnalysisData, PercentileAnalysisOverlay.ViewType.Aided);
+            percentileAnalysisOverlayAided = new PercentileAnalysisOverlay(((SpeechMapTest)testdata).PercentileAnalysisData, PercentileAnalysisOverlay.ViewType.Measurement);
 
             percentileAnalysisOverlayAided.SetupForPrint = true;
             // The aided overlay goes on the chart and coordinate system of the measured curve.
@@ -376,13 +376,13 @@ namespace ZALNERO.REM.TestUI
 
             // Alpha 100 of 255 keeps the filled bands partly transparent, so curves underneath
             // stay visible. The right ear and the left ear get different colour families.
-            colorAvgCurve0 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.DarkOrange) : Color.FromArgb(100, Color.FromArgb(114, 0, 114));
-            colorAvgCurve1 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.Brown) : Color.FromArgb(100, Color.FromArgb(55, 62, 114));
-            colorAvgCurve2 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.LightSalmon) : Color.FromArgb(100, Color.FromArgb(112, 0, 200));
-            colorAvgCurve3 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.DarkRed) : Color.FromArgb(100, Color.FromArgb(114, 59, 114));
-            colorAvgCurve4 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.Red) : Color.FromArgb(100, Color.FromArgb(114, 93, 114));
-            colorAvgCurve5 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.LightPink) : Color.FromArgb(100, Color.FromArgb(255, 135, 255));
-            colorAvgCurve6 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.RightEar ? Color.FromArgb(100, Color.Black) : Color.FromArgb(100, Color.DarkKhaki);
+            colorAvgCurve0 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.DarkOrange) : Color.FromArgb(100, Color.FromArgb(114, 0, 114));
+            colorAvgCurve1 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.Brown) : Color.FromArgb(100, Color.FromArgb(55, 62, 114));
+            colorAvgCurve2 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.LightSalmon) : Color.FromArgb(100, Color.FromArgb(112, 0, 200));
+            colorAvgCurve3 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.DarkRed) : Color.FromArgb(100, Color.FromArgb(114, 59, 114));
+            colorAvgCurve4 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.Red) : Color.FromArgb(100, Color.FromArgb(114, 93, 114));
+            colorAvgCurve5 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.LightPink) : Color.FromArgb(100, Color.FromArgb(255, 135, 255));
+            colorAvgCurve6 = earSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right ? Color.FromArgb(100, Color.Black) : Color.FromArgb(100, Color.DarkKhaki);
         }
         #endregion
 
@@ -466,25 +466,25 @@ namespace ZALNERO.REM.TestUI
                     ((LineCurve)curve).LineWidth = 3;
                     ((LineCurve)this.curve).CurveTextMarker.Marked = true;
                     ((LineCurve)this.curve).CurveTextMarker.FillColor = Color.FromArgb(50, Color.Orange);
-                    ((LineCurve)this.curve).CurveTextMarker.TextBoxStyle = TextBoxStyle.FilledTextBox;
+                    ((LineCurve)this.curve).CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame | TextBoxStyle.Fill;
                     ((LineCurve)this.curve).CurveTextMarker.TextColor = this.curve.Color;
 
                     ((LineCurve)referenceCurve).LineWidth = 3;
                     ((LineCurve)referenceCurve).CurveTextMarker.Marked = true;
                     ((LineCurve)referenceCurve).CurveTextMarker.FillColor = Color.FromArgb(50, Color.Orange);
-                    ((LineCurve)referenceCurve).CurveTextMarker.TextBoxStyle = TextBoxStyle.FilledTextBox;
+                    ((LineCurve)referenceCurve).CurveTextMarker.TextBoxStyle = TextBoxStyle.Frame | TextBoxStyle.Fill;
                     ((LineCurve)referenceCurve).CurveTextMarker.TextColor = this.curve.Color;
                 }
                 else
                 {
                     ((LineCurve)curve).LineWidth = 1;
                     ((LineCurve)curve).CurveTextMarker.Marked = false;
-                    ((LineCurve)curve).CurveTextMarker.TextBoxStyle = TextBoxStyle.OnlyText;
+                    ((LineCurve)curve).CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
                     ((LineCurve)curve).CurveTextMarker.TextColor = this.curve.Color;
 
                     ((LineCurve)referenceCurve).LineWidth = 1;
                     ((LineCurve)referenceCurve).CurveTextMarker.Marked = false;
-                    ((LineCurve)referenceCurve).CurveTextMarker.TextBoxStyle = TextBoxStyle.OnlyText;
+                    ((LineCurve)referenceCurve).CurveTextMarker.TextBoxStyle = TextBoxStyle.NoBox;
                     ((LineCurve)referenceCurve).CurveTextMarker.TextColor = this.curve.Color;
                 }
             }

@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.PrintWizard;
+using ZenveNo.UI;
+using REMCommon;
+using ZALNERO.REM.REMTestUIPrint.Properties;
+using ZALNERO.REM.REMTestUIPrint.UI;
+using ZALNERO.REM.TestData;
+
+using Label = ZenveNo.UI.Label;
+
+namespace ZALNERO.REM.REMTestUIPrint
+{
+    /// <summary>
+    /// Prints the curve information of the combined response/gain/input-output tests: one row
+    /// per shown curve (the chosen columns), in the curve's colour.
+    /// </summary>
+    public class PrintUIResponseGainIOTable : PrintElementBase, IPrintable
+    {
+        private const string defaultType = "ResponseGainIOTable";
+        private const string formatText = "FormatText";
+        private const string printElementName = "Table";
+        private const string rotateText = "Rotate";
+        private const string selectColumns = "SelectColumns";
+        private const string toggleBorder = "Border";
+
+        private readonly TableContainer tableContainer = new TableContainer();
+
+        public PrintUIResponseGainIOTable()
+        {
+            PrintName = printElementName;
+            PrintDisplayName = Resources.ResponseGainIOTable;
+            SetPrintTypes = new PageElementTypeCollection(
+                new PageElementType(defaultType, Resources.ResponseGainIOTable, true),
+                new PageElementType(selectColumns, Resources.SelectColumns, false),
+                new PageElementType(formatText, Resources.FormatText, false),
+                new PageElementType(toggleBorder, Resources.Border, false),
+                new PageElementType(rotateText, Resources.Rotate, false));
+            ElementSettings.TestTypes = REMTestType.ResponseGainInputOutput;
+            base.PrintType = GetPrintTypes[0];
+            tableContainer.Location = new Point(0, 0);
+            tableContainer.Dock = DockStyle.Fill;
+            Controls.Add(tableContainer);
+        }
+
+        public PrintUIResponseGainIOTable(IEnumerable<ISession> currentSessions)
+            : this()
+        {
+            PopulateSessions(currentSessions);
+            PopulateTable();
+        }
+
+        public new string PrintSettings
+        {
+            get { return base.PrintSettings; }
+            set
+            {
+                base.PrintSettings = value;
+                PopulateTable();
+            }
+        }
+
+        public new PageElementType PrintType
+        {
+            get { return base.PrintType; }
+            set
+            {
+                if (value == null)
+                {
+                    return;
+                }
+                switch (value.Name)
+                {
+                    case selectColumns:
+                        ColumnSelector columnSelector = new ColumnSelector { Columns = ElementSettings.SelectedColumns };
+                        if (columnSelector.ShowDialog(this) == DialogResult.OK)
+                        {
+                            ElementSettings.SelectedColumns = columnSelector.Columns | REMPrintTable.Name;
+                            SetData();
+                            PopulateTable();
+                        }
+                        break;
+                    case formatText:
+                        DisplayFormatDialog();
+                        PopulateTable();
+                        break;
+                    case toggleBorder:
+                        ElementSettings.Border = !ElementSettings.Border;
+                        SetData();
+                        break;
+                    case rotateText:
+                        ElementSettings.Rotation += 90;
+                        if (ElementSettings.Rotation >= 360)
+                        {
+                            ElementSettings.Rotation = 0;
+                        }
+                        SetData();
+                        break;
+                }
+            }
+        }
+
+        public new void Print(Graphics content, IControl controlRef, bool designMode)
+        {
+            content.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+            content.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            Rectangle rect = Rectangle.Truncate(controlRef.PrintBounds);
+            Shapes.Rotate(content, ref rect, ElementSettings.Rotation);
+            if (Size != rect.Size)
+            {
+                Size = rect.Size;
+            }
+
+            foreach (Control control in GetControls(tableContainer))
+            {
+                Label label = control as Label;
+                if (label == null)
+                {
+                    continue;
+                }
+                Point location = label.Location;
+                location.Offset(tableContainer.Location);
+                location.Offset(rect.Location);
+                if (location.Y + label.Height > rect.Bottom)
+                {
+                    break;
+                }
+                Rectangle cell = new Rectangle(location, label.Size);
+                if (label.BackColor != Color.White)
+                {
+                    content.FillRectangle(Brushes.LightGray, cell);
+                }
+                Rectangle grid = cell;
+                grid.Inflate(label.Margin.Left, label.Margin.Left);
+                content.DrawRectangle(Pens.LightGray, grid);
+                Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
+                Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
+            }
+
+            if (ElementSettings.Border)
+            {
+                DrawBorder(content, rect);
+            }
+        }
+
+        /// <summary>
+        /// The rows of the visible curves of the combined tests of the chosen ear; the header is
+        /// that of the last row. Without curves the table says there is no data.
+        /// </summary>
+        private void PopulateTable()
+        {
+            tableContainer.Font = Font;
+            List<string> header = new List<string>();
+            List<string> rows = new List<string>();
+            tableContainer.Colors.Clear();
+            foreach (SessionData session in SessionDataList ?? new List<SessionData>())
+            {
+                foreach (TestDataSet testSet in session.TestDataSets)
+                {
+                    if (testSet.TestType != REMTestType.ResponseGainInputOutput)
+                    {
+                        continue;
+                    }
+                    foreach (ZALNERO.REM.TestData.TestData test in testSet.Tests)
+                    {
+                        if (test.HideCurve || (ElementSettings.EarSide != EarSide.Both && ElementSettings.EarSide != test.EarSide))
+                        {
+                            continue;
+                        }
+                        List<string> values;
+                        test.GetCurveInformationForPrint(ElementSettings.SelectedColumns, out header, out values);
+                        rows.AddRange(values);
+                        tableContainer.Colors.Add(Color.FromArgb(test.CurveColor));
+                    }
+                }
+            }
+            if (rows.Count > 0)
+            {
+                tableContainer.Header = header.ToArray();
+                tableContainer.Rows = rows.ToArray();
+            }
+            else
+            {
+                tableContainer.Header = new[] { Resources.ResponseGainIOTable };
+                tableContainer.Rows = new[] { Resources.NoDataText };
+            }
+        }
+    }
+}
