@@ -75,3 +75,12 @@ mkdir -p "$hit"
 cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
 cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
 [ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"
+
+# 037, 040, 063 REM: the factory settings (with the factory protocol and speech map overlays) and the
+# settings schema in the module data folder (the install path given to MainData + "Rem"), where
+# GeneralSettings reads them; the user's settings file is put there when there is none, and a
+# re-install leaves it alone.
+rem="$data/Evrovex/Titan Suite/Rem"
+mkdir -p "$rem"
+cp "$root/063_ZALNEROREMSettingsData/data/FactorySettings.xml" "$root/063_ZALNEROREMSettingsData/data/REMSettings.xsd" "$rem/"
+[ -f "$rem/UserSettings.xml" ] || cp "$root/063_ZALNEROREMSettingsData/data/UserSettings.xml" "$rem/"
