@@ -12,7 +12,6 @@ using ZenveNo.UI;
 using ZALNERO.TEOAE.TETestUIPrint.Properties;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
-using ZALNERO.TEOAE.TEModuleInterface;
 
 namespace ZALNERO.TEOAE.TETestUIPrint {
     /// <summary>
@@ -74,7 +73,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint {
             this.responseCurve.CoordinateSystem = teChart.CoordinateSystem;
             this.responseCurve.Color = Color.Gray;
             
-            teChart.ChartType = TEChartType.ProbeResults;
+            teChart.ChartType = TEChartType.ProbeFFT;
             teChart.AddCurve(responseCurve);
         }
 

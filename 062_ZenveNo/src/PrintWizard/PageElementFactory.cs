@@ -67,6 +67,9 @@ namespace ZenveNo.PrintWizard
 #if PART_064
             AddPrintables(manager, new ZALNERO.REM.REMTestUIPrint.PrintElements());
 #endif
+#if PART_079
+            AddPrintables(manager, new ZALNERO.VO.VOTestUIPrint.PrintElements());
+#endif
         }
 
         ///-------------------------------------------------------------------
