@@ -673,10 +673,12 @@ namespace ZALNERO.REM.REMTestUIPrint
                     }
                 }
 
-                // Both loaders dereference lastModifiedSession, so this branch relies on at least
-                // one session being present.
-                PopulateAudData(lastModifiedSession);
-                PopulateSpeechBananaData(lastModifiedSession);
+                // Both loaders read the latest session; without a session there is nothing to load.
+                if (lastModifiedSession != null)
+                {
+                    PopulateAudData(lastModifiedSession);
+                    PopulateSpeechBananaData(lastModifiedSession);
+                }
             }
 
             // Coordinates are rebuilt here because curveViewType is only known now, and it selects

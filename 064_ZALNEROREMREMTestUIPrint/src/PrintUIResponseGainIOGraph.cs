@@ -91,7 +91,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         }
 
         /// <summary>
-        /// Draws both charts side by side (the frequency chart twice as wide); in design mode, or
+        /// Draws both charts side by side (the frequency chart the wider); in design mode, or
         /// without curves, the empty charts.
         /// </summary>
         public new void Print(Graphics content, IControl controlRef, bool designMode)
@@ -116,7 +116,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 PopulateTestUI();
             }
 
-            Rectangle left = new Rectangle(rect.X, rect.Y, rect.Width * 2 / 3, rect.Height);
+            Rectangle left = new Rectangle(rect.X, rect.Y, rect.Width * 3 / 5, rect.Height);
             Rectangle right = new Rectangle(left.Right, rect.Y, rect.Width - left.Width, rect.Height);
             chartResponseGain.Size = left.Size;
             chartInputOutput.Size = right.Size;
@@ -215,7 +215,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             DisposeCharts();
             testUI.Clear();
             chartResponseGain = NewChart(Resources.ResponseGainIO);
-            chartInputOutput = NewChart(REMCommon.Properties.Resource.textInputOutputForDual);
+            chartInputOutput = NewChart(REMCommon.Properties.Resource.textInput + "/" + REMCommon.Properties.Resource.textOutput);
 
             coordinateSystemResponseGain = chartResponseGain.NewCoordinateSystem();
             Axis xAxis = coordinateSystemResponseGain.XAxis;

@@ -19,7 +19,8 @@ namespace ZALNERO.REM.REMTestUIPrint
 {
     /// <summary>
     /// Prints the curve information of the combined response/gain/input-output tests: one row
-    /// per shown curve (the chosen columns), in the curve's colour.
+    /// per shown curve (the chosen columns), in the curve's colour; the response curves in one
+    /// table and the input/output curves, which have other columns, in a second one below.
     /// </summary>
     public class PrintUIResponseGainIOTable : PrintElementBase, IPrintable
     {
@@ -30,7 +31,8 @@ namespace ZALNERO.REM.REMTestUIPrint
         private const string selectColumns = "SelectColumns";
         private const string toggleBorder = "Border";
 
-        private readonly TableContainer tableContainer = new TableContainer();
+        private readonly TableContainer tableResponse = new TableContainer();
+        private readonly TableContainer tableInputOutput = new TableContainer();
 
         public PrintUIResponseGainIOTable()
         {
@@ -44,9 +46,10 @@ namespace ZALNERO.REM.REMTestUIPrint
                 new PageElementType(rotateText, Resources.Rotate, false));
             ElementSettings.TestTypes = REMTestType.ResponseGainInputOutput;
             base.PrintType = GetPrintTypes[0];
-            tableContainer.Location = new Point(0, 0);
-            tableContainer.Dock = DockStyle.Fill;
-            Controls.Add(tableContainer);
+            tableResponse.Dock = DockStyle.Fill;
+            tableInputOutput.Dock = DockStyle.Fill;
+            Controls.Add(tableResponse);
+            Controls.Add(tableInputOutput);
         }
 
         public PrintUIResponseGainIOTable(IEnumerable<ISession> currentSessions)
@@ -117,30 +120,36 @@ namespace ZALNERO.REM.REMTestUIPrint
                 Size = rect.Size;
             }
 
-            foreach (Control control in GetControls(tableContainer))
+            int top = rect.Y;
+            foreach (TableContainer table in new[] { tableResponse, tableInputOutput })
             {
-                Label label = control as Label;
-                if (label == null)
+                int bottom = 0;
+                foreach (Control control in GetControls(table))
                 {
-                    continue;
+                    Label label = control as Label;
+                    if (label == null)
+                    {
+                        continue;
+                    }
+                    Point location = label.Location;
+                    location.Offset(rect.X, top);
+                    if (location.Y + label.Height > rect.Bottom)
+                    {
+                        break;
+                    }
+                    Rectangle cell = new Rectangle(location, label.Size);
+                    if (label.BackColor != Color.White)
+                    {
+                        content.FillRectangle(Brushes.LightGray, cell);
+                    }
+                    Rectangle grid = cell;
+                    grid.Inflate(label.Margin.Left, label.Margin.Left);
+                    content.DrawRectangle(Pens.LightGray, grid);
+                    Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
+                    Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
+                    bottom = Math.Max(bottom, label.Bottom + label.Margin.Bottom);
                 }
-                Point location = label.Location;
-                location.Offset(tableContainer.Location);
-                location.Offset(rect.Location);
-                if (location.Y + label.Height > rect.Bottom)
-                {
-                    break;
-                }
-                Rectangle cell = new Rectangle(location, label.Size);
-                if (label.BackColor != Color.White)
-                {
-                    content.FillRectangle(Brushes.LightGray, cell);
-                }
-                Rectangle grid = cell;
-                grid.Inflate(label.Margin.Left, label.Margin.Left);
-                content.DrawRectangle(Pens.LightGray, grid);
-                Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
-                Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
+                top += bottom + 2 * Font.Height;
             }
 
             if (ElementSettings.Border)
@@ -150,15 +159,32 @@ namespace ZALNERO.REM.REMTestUIPrint
         }
 
         /// <summary>
-        /// The rows of the visible curves of the combined tests of the chosen ear; the header is
-        /// that of the last row. Without curves the table says there is no data.
+        /// The rows of the visible curves of the combined tests of the chosen ear: the response
+        /// curves into the first table, the input/output curves into the second. Without curves
+        /// the first table says there is no data.
         /// </summary>
         private void PopulateTable()
         {
-            tableContainer.Font = Font;
+            tableResponse.Font = Font;
+            tableInputOutput.Font = Font;
+            Fill(tableResponse, false);
+            Fill(tableInputOutput, true);
+            if (tableResponse.Rows.Length == 0 && tableInputOutput.Rows.Length == 0)
+            {
+                tableResponse.Header = new[] { Resources.ResponseGainIOTable };
+                tableResponse.Rows = new[] { Resources.NoDataText };
+            }
+        }
+
+        /// <summary>
+        /// The rows of the input/output curves or of the others; the header is that of the curves'
+        /// columns.
+        /// </summary>
+        private void Fill(TableContainer table, bool inputOutput)
+        {
             List<string> header = new List<string>();
             List<string> rows = new List<string>();
-            tableContainer.Colors.Clear();
+            table.Colors.Clear();
             foreach (SessionData session in SessionDataList ?? new List<SessionData>())
             {
                 foreach (TestDataSet testSet in session.TestDataSets)
@@ -169,27 +195,20 @@ namespace ZALNERO.REM.REMTestUIPrint
                     }
                     foreach (ZALNERO.REM.TestData.TestData test in testSet.Tests)
                     {
-                        if (test.HideCurve || (ElementSettings.EarSide != EarSide.Both && ElementSettings.EarSide != test.EarSide))
+                        if (test.HideCurve || (test is InputOutputTest) != inputOutput ||
+                            (ElementSettings.EarSide != EarSide.Both && ElementSettings.EarSide != test.EarSide))
                         {
                             continue;
                         }
                         List<string> values;
                         test.GetCurveInformationForPrint(ElementSettings.SelectedColumns, out header, out values);
                         rows.AddRange(values);
-                        tableContainer.Colors.Add(Color.FromArgb(test.CurveColor));
+                        table.Colors.Add(Color.FromArgb(test.CurveColor));
                     }
                 }
             }
-            if (rows.Count > 0)
-            {
-                tableContainer.Header = header.ToArray();
-                tableContainer.Rows = rows.ToArray();
-            }
-            else
-            {
-                tableContainer.Header = new[] { Resources.ResponseGainIOTable };
-                tableContainer.Rows = new[] { Resources.NoDataText };
-            }
+            table.Header = header.ToArray();
+            table.Rows = rows.ToArray();
         }
     }
 }

@@ -16,9 +16,9 @@ using Label = ZenveNo.UI.Label;
 namespace ZALNERO.REM.REMTestUIPrint
 {
     /// <summary>
-    /// Prints the information of the (first) REM session: its date and protocol and the
-    /// prescription settings the targets were given with (rule, head orientation, client, hearing
-    /// aid, vent, reserve gain, transducer), as a two-column table.
+    /// Prints the information of the (first) REM session: its protocol and date (the title) and
+    /// the prescription settings the targets were given with (rule, head orientation, client,
+    /// hearing aid, vent, reserve gain, transducer), as a two-column table.
     /// </summary>
     public class PrintUISessionInformation : PrintElementBase, IPrintable
     {
@@ -140,10 +140,9 @@ namespace ZALNERO.REM.REMTestUIPrint
             }
             SessionData session = SessionDataList[0];
             TargetSettingsCommon target = session.Protocol.TargetSettings;
+            tableContainer.Header = REMCommon.Properties.Resource.textSessionInfoTitle + " - " + session.Protocol.ProtocolName + ", " + session.CreateDateTime;
             List<string[]> rows = new List<string[]>
                 {
-                    new[] { REMCommon.Properties.Resource.textTestName, session.Protocol.ProtocolName },
-                    new[] { REMCommon.Properties.Resource.textCurrentSession, session.CreateDateTime.ToString() },
                     new[] { REMCommon.Properties.Resource.textFittingPrescription, target.FittingPrescriptionType.ToString() },
                     new[] { REMCommon.Properties.Resource.textAzimuth, target.HeadOrientation.ToString() },
                     new[] { REMCommon.Properties.Resource.textAge, target.Age.ToString() },

@@ -1429,6 +1429,9 @@ namespace ZALNERO.REM.REMTestUIPrint
             // tableLayoutPanelMain
             // 
             resources.ApplyResources(this.tableLayoutPanelMain, "tableLayoutPanelMain");
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 10F));
+            this.tableLayoutPanelMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanelMain.Controls.Add(this.chartLeft, 2, 0);
             this.tableLayoutPanelMain.Controls.Add(this.chartRight, 0, 0);
             this.tableLayoutPanelMain.Name = "tableLayoutPanelMain";

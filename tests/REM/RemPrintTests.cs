@@ -1,0 +1,137 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.PrintWizard;
+using REMCommon;
+using ZALNERO.REM.REMTestUIPrint;
+using ZALNERO.REM.REMTestUIPrint.Data;
+
+namespace Tests.REM
+{
+    /// <summary>
+    /// A REM session in the database printed to PDF through the print wizard's list of page
+    /// elements (064's PrintElements, registered in the wizard's factory).
+    /// </summary>
+    public class RemPrintTests
+    {
+        private const string TemplateId = "2b7e4f10-9c3d-4a5e-8f61-0d2c3b4a5e71";
+
+        private static ProgramData InstallTemplates()
+        {
+            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
+            string templates = Path.Combine(data.Folder, "Templates");
+            Directory.CreateDirectory(templates);
+            foreach (string file in Directory.GetFiles(RemData.Repo("062_ZenveNo", "data", "Templates")))
+                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+            return data;
+        }
+
+        private static string Settings(REMTestType types)
+        {
+            var settings = new REMPrintSettings
+                {
+                    TestTypes = types, EarSide = EarSide.Both, Border = true, Aided = true, UnAided = true,
+                    SelectedColumns = REMPrintTable.All, HeaderOverideText = "", InstanceId = 1
+                };
+            return ZenveNo.UI.Logic.Serializer.XmlSerialize(settings);
+        }
+
+        private static string Template(string type, string typeName, REMTestType types)
+        {
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"REM\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"680\" Height=\"500\" Locked=\"false\" PrintName=\"" + type
+                + "\" PrintTypename=\"" + typeName + "\" PrintType=\"ZALNERO.REM.REMTestUIPrint." + type + "\"><Settings><![CDATA[" + Settings(types) + "]]></Settings></PageElement>"
+                + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        /// <summary>
+        /// Each REM element (the report but prints its locked-report text) prints the stored
+        /// session with more ink than without a REM session.
+        /// </summary>
+        [Theory]
+        [InlineData("PrintUICommon", "REM Graph", REMTestType.REAR)]
+        [InlineData("PrintUICommon", "REM Graph", REMTestType.REIG)]
+        [InlineData("PrintUITable", "Curve Infomation", REMTestType.REIG | REMTestType.REUR)]
+        [InlineData("PrintUIDataTable", "REM Table", REMTestType.REAR)]
+        [InlineData("PrintUISpeechMap", "default", REMTestType.SpeechMap)]
+        [InlineData("PrintUISpeech", "default", REMTestType.VisibleSpeech)]
+        [InlineData("PrintUITargetInformation", "Target Infomation", REMTestType.REIG)]
+        [InlineData("PrintUIResponseGainIOGraph", "ResponseGainIO", REMTestType.ResponseGainInputOutput)]
+        [InlineData("PrintUIResponseGainIOTable", "ResponseGainIOTable", REMTestType.ResponseGainInputOutput)]
+        [InlineData("PrintUISessionInformation", "Session Information", REMTestType.REIG)]
+        public void ARemElementPrintsAStoredSessionToPdf(string type, string typeName, REMTestType types)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rem-pw-" + Guid.NewGuid());
+            using (InstallTemplates())
+            {
+                try
+                {
+                    var database = new SAInterface(Path.Combine(folder, "Database"));
+                    var client = (Client)database.CurrentClient;
+                    IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+                    wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+                    Assert.True(wizard.AddTemplate(Template(type, typeName, types)));
+                    wizard.TemplateId = TemplateId;
+                    string output = Path.Combine(folder, "Output");
+
+                    wizard.CurrentSessionsList = new string[0];
+                    string empty = wizard.PrintToFile(output, "Empty", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+
+                    RemSessions.Store(RemSessions.MakeSession(), client, DateTime.Now);
+                    wizard.CurrentSessionsList = SessionConverter.ToStringArray(client.GetSessions(ModuleId.REM));
+                    string pdf = wizard.PrintToFile(output, "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+
+                    Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                    Assert.True(Ink(pdf) > Ink(empty), "the session's results add ink to the page");
+                }
+                finally
+                {
+                    if (Directory.Exists(folder))
+                        Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The wizard creates elements without sessions for its lists and editor: every element
+        /// the list offers is created that way too (the visible speech element was missing).
+        /// </summary>
+        [Fact]
+        public void EveryOfferedElementIsCreatedWithoutSessions()
+        {
+            var list = new PrintElements();
+            foreach (Type type in list.Printables)
+            {
+                using (IPrintable element = list.Create(type, true))
+                {
+                    Assert.IsType(type, element);
+                }
+            }
+        }
+    }
+}
