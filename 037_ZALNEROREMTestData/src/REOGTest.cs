@@ -24,7 +24,7 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public override MeasurementGroup TestGroup()
         {
-            // Grouped with the ear tests, as REIGTest is.
+            // Grouped with the gains, as REIGTest is.
             return MeasurementGroup.Gain;
         }
     }

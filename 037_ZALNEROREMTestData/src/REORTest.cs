@@ -12,7 +12,7 @@ namespace ZALNERO.REM.TestData
         private IList<XYPoint> gainValues = new List<XYPoint>();
 
         /// <summary>
-        /// A REOR test reads as an unaided measurement, so it reports the unaided group.
+        /// A REOR test reads as an unaided measurement, so it reports the response group.
         /// </summary>
         public REORTest(TestSetup setup, EarSide side, int inputLevel, bool readOnly)
             : base(setup, side, inputLevel, readOnly)

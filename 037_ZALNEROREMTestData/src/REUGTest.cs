@@ -8,7 +8,7 @@ namespace ZALNERO.REM.TestData
     public class REUGTest : TestData
     {
         /// <summary>
-        /// Aided measurement, so the test reports the aided group.
+        /// A gain measurement, so the test reports the gain group.
         /// </summary>
         public REUGTest(TestSetup Setup, EarSide Side, int InputLevel, bool ReadOnly)
             : base(Setup, Side, InputLevel, ReadOnly)

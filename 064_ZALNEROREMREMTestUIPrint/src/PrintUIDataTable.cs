@@ -245,7 +245,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                         // An index of 0 keeps every set of that type. A nonzero index N keeps only
                         // the Nth set; the others get isValid and are skipped. With TestIndexREAR
                         // 2 and three REAR sets, only the second is kept. Types without a case
-                        // here, such as Recd, are never skipped by index.
+                        // here, such as RECD, are never skipped by index.
                         switch (testSet.TestType)
                         {
                             case REMCommon.REMTestType.REOR:

@@ -130,7 +130,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     }
                     foreach (var data in testDataSet.Tests)
                     {
-                        // Binaural keeps tests from both ears. Any other setting keeps only tests
+                        // Both keeps tests from both ears. Any other setting keeps only tests
                         // whose EarSide matches exactly.
                         if (ElementSettings.EarSide == ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Both)
                         {
@@ -325,7 +325,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             var testSetup = (SettingsData.TestSetupVisibleSpeech)data.Settings;
             Curve curve = null;
 
-            // Only BothEnds with Line or Smiley gets a LineCurve. Every other Line, Smiley or Bar
+            // Only the +15/-15 range with a line style gets a LineCurve. Every other line or boxes
             // combination gets a FilledCurve.
             if (testSetup.DisplayRange == REMCommon.DisplayRange.Plus15ToMinus15)
             {
@@ -360,7 +360,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     curve = chart.NewCurve<FilledCurve>();
                 }
             }
-            // curve stays null when DisplayStyle is none of Line, Smiley or Bar.
+            // curve stays null when DisplayStyle is none of the line styles or Boxes.
             if (curve != null)
             {
                 curve.CoordinateSystem = coordinateSystem;

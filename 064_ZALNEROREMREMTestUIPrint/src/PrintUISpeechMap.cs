@@ -388,7 +388,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 }
 
                 // The cast assumes every kept test has speech map settings, which holds while
-                // TestTypes is limited to Speechmap.
+                // TestTypes is limited to SpeechMap.
                 var settings = (TestSetupSpeechMap)testData.Settings;
                 showAidedSpeechBanana = settings.ShowAidedSpeechBanana;
                 showPhonemes = settings.ShowPhonemes;

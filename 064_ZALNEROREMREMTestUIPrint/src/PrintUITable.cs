@@ -272,8 +272,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                         // A TestIndex of 0 keeps every set of that type. A value of n keeps only
                         // the n-th set of that type, counted across all sessions in order. For
                         // example, TestIndexREAR = 2 keeps only the second REAR set. Only sets
-                        // that pass the type filter are counted. REOL uses the input/output index,
-                        // DIR the directionality index and REFL the speechmap index.
+                        // that pass the type filter are counted. InputOutput uses the input/output index,
+                        // Directionality the directionality index and SpeechMap the speechmap index.
                         switch (testSet.TestType)
                         {
                             case REMTestType.REOR:
