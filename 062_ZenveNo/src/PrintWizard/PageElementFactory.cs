@@ -64,11 +64,11 @@ namespace ZenveNo.PrintWizard
 #if PART_044
             AddPrintables(manager, new ZALNERO.HIT.HITTestUIPrint.PrintElements());
 #endif
-#if PART_064
-            AddPrintables(manager, new ZALNERO.REM.REMTestUIPrint.PrintElements());
-#endif
 #if PART_079
             AddPrintables(manager, new ZALNERO.VO.VOTestUIPrint.PrintElements());
+#endif
+#if PART_064
+            AddPrintables(manager, new ZALNERO.REM.REMTestUIPrint.PrintElements());
 #endif
         }
 
