@@ -24,8 +24,8 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public override MeasurementGroup TestGroup()
         {
-            // Grouped with the ear tests, as REIGTest is.
-            return MeasurementGroup.ear;
+            // Grouped with the gains, as REIGTest is.
+            return MeasurementGroup.Gain;
         }
     }
 }
