@@ -152,6 +152,7 @@ namespace Tests.PrintWizard
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000008", ModuleId.REM, "REM")]
         public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
