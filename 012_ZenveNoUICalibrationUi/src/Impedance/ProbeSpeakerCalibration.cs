@@ -203,8 +203,15 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 
 		private void adjustControlAdjust_Enter(object sender, EventArgs e)
 		{
+			// Mono raises Enter again from Select while the control has no focus yet.
+			if (selectingAdjust)
+				return;
+			selectingAdjust = true;
 			adjustControlAdjust.Select();
+			selectingAdjust = false;
 		}
+
+		private bool selectingAdjust;
 		#endregion
 
 	}

@@ -87,10 +87,11 @@ namespace ZALNERO.Titan.Common.Simulated
         /// </summary>
         public SimulatedHardware()
         {
-            this.comm = new ZenveNo.StandardCommunication.Tools.SimulatedCommunication("Titan");
+            var channel = new ZenveNo.StandardCommunication.Tools.SimulatedCommunication("Titan");
+            this.comm = new SimulatedDeviceCommunication(channel);
             this.DataDirectory = ZALNERO.Titan.Common.TitanHardware.TitanHwCreator.DataPath + @"SimulatedHardwareData\";
             this.calibrationInformation = new CalibrationInformation(this);
-            this.hardwareSetup = new HardwareSetup(null); 
+            this.hardwareSetup = new HardwareSetup(this.dummyHardware);
 
             this.LastFileIndex = 1;
             try
@@ -128,9 +129,9 @@ namespace ZALNERO.Titan.Common.Simulated
             this.setTestEar = new SetTestEar(this);
             this.deviceSpecs = new DeviceSpecs(this);
 
-            // The license object shares the simulated communication, so license traffic goes
-            // through the same fake channel.
-            this.license.Communication = this.comm;
+            // The license object gets the plain simulated channel, which it knows as the
+            // simulation's; the device parts' answers come from the simulated device's channel.
+            this.license.Communication = channel;
 
             // The device class's own services (see GetInterface) talk through the same channel.
             this.dummyHardware.Communication = this.comm;
@@ -214,6 +215,10 @@ namespace ZALNERO.Titan.Common.Simulated
                 this.serial = 1;
                 this.comm.Connect(this.serial);
                 this.connected = true;
+                // As the device class does on connecting, the calibration setups (its own and the
+                // device class's, whose calibrations it hands on) are read from the device.
+                this.calibrationManager.Connect();
+                this.dummyHardware.CalibrationSetup.Load();
                 return true;
             }
 
