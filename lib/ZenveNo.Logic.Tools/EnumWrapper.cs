@@ -7,7 +7,8 @@ namespace ZenveNo.Logic.Tools
     /// <summary>
     /// Wraps a value (mostly an enum member) for lists and combo boxes: its text is the localized
     /// string of the resource manager set for the type, under the key "Type_Member" (or the key
-    /// NameLookUp gives), else the value's own name. Two wrappers of the same value are equal.
+    /// NameLookUp gives), else the value's own name. Two wrappers of the same value are equal, and a
+    /// wrapper equals its value.
     /// </summary>
     public class EnumWrapper<T>
     {
@@ -66,6 +67,9 @@ namespace ZenveNo.Logic.Tools
 
         public override bool Equals(object obj)
         {
+            // A wrapper also equals the value it wraps, so a list of wrappers finds a plain value.
+            if (obj is T)
+                return EqualityComparer<T>.Default.Equals(value, (T)obj);
             EnumWrapper<T> other = obj as EnumWrapper<T>;
             return other != null && EqualityComparer<T>.Default.Equals(value, other.value);
         }

@@ -81,8 +81,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters = Answer(0, 0, (short)probeType, (short)contraType, (short)HwTransducerType.Undefined, (short)headsetType);
                     break;
                 case Command.GetHardwareAndTransducerConfig:
-                    parameters = Answer(probeStatus, (short)shoulderBoxStatus, (short)ShortExtensionCableStatus.Absent,
-                        (short)probeType, (short)contraType, (short)headsetType, (short)(contraControlLocked ? 1 : 0));
+                    parameters = PartsStatus();
                     break;
                 case Command.SetTransducerType:
                     // The cable decides where the transducer is plugged: bone (contra), headset or none.
@@ -174,6 +173,15 @@ namespace ZALNERO.Titan.Common.Simulated
             }
         }
 
+        /// <summary>
+        /// The status of the plugged parts as the device reports it (answer and event).
+        /// </summary>
+        private Parameters PartsStatus()
+        {
+            return Answer(probeStatus, (short)shoulderBoxStatus, (short)ShortExtensionCableStatus.Absent,
+                (short)probeType, (short)contraType, (short)headsetType, (short)(contraControlLocked ? 1 : 0));
+        }
+
         private static Parameters Answer(params short[] values)
         {
             var answer = new Parameters();
@@ -238,6 +246,9 @@ namespace ZALNERO.Titan.Common.Simulated
         {
             eventReceivers[command] = eventReciever;
             channel.SetEventReceiver(command, eventReciever);
+            // The device reports its parts to a new listener.
+            if (command == (ushort)Events.ProbeShoulderBoxStatus)
+                eventReciever(command, PartsStatus(), null, 0);
         }
 
         public void RemoveEventReceiver(ushort command)

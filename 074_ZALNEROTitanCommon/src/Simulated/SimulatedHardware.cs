@@ -216,8 +216,10 @@ namespace ZALNERO.Titan.Common.Simulated
                 this.comm.Connect(this.serial);
                 this.connected = true;
                 // As the device class does on connecting, the calibration setups (its own and the
-                // device class's, whose calibrations it hands on) are read from the device.
+                // device class's, whose calibrations it hands on) are read from the device, and its
+                // own listens to the device's reports of the plugged parts.
                 this.calibrationManager.Connect();
+                this.CalibrationSetup.Connect(this.dummyHardware);
                 this.dummyHardware.CalibrationSetup.Load();
                 return true;
             }
