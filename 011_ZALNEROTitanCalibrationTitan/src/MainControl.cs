@@ -391,6 +391,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 				var elm = XmlTools.XmlHelper.AutoGetElement(localSettings.Root, "Calibration/Password");
 				elm.InnerText = ns == "" ? "0" : XmlConvert.ToString(ns.GetHashCode());
 				localSettings.Save();
+				passwordCode = XmlConvert.ToInt32(elm.InnerText);
 			}
 		}
 

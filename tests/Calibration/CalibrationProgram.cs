@@ -108,7 +108,7 @@ namespace Tests.Calibration
         /// Runs the action on the next shown form that matches, from inside the message loop of the
         /// modal dialog that the following call opens.
         /// </summary>
-        public static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> action)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
@@ -125,41 +125,51 @@ namespace Tests.Calibration
                 }
             };
             timer.Start();
+            return timer;
         }
 
-        public static void WhenShown<T>(Action<T> action) where T : Form
+        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action) where T : Form
         {
-            WhenShown(f => f is T, f => action((T)f));
+            return WhenShown(f => f is T, f => action((T)f));
         }
 
         /// <summary>
         /// Answers the next message box with the button of that text and keeps its text.
         /// </summary>
-        public static void AnswerMessageBox(string buttonText, List<string> shown = null)
+        public static System.Windows.Forms.Timer AnswerMessageBox(string buttonText, List<string> shown = null)
         {
-            WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
+            return WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
             {
                 if (shown != null)
-                    shown.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    shown.Add(MessageText(f));
                 Press(f, buttonText);
             });
         }
 
         /// <summary>
-        /// Presses the button of that text on a form.
+        /// The caption and text of a message box (the text is a field of the box, not a control).
         /// </summary>
-        public static void Press(Control form, string buttonText)
+        public static string MessageText(Form box)
         {
-            foreach (Control c in form.Controls)
+            var texts = box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Where(field => field.FieldType == typeof(string))
+                .Select(field => (string)field.GetValue(box));
+            return box.Text + ": " + string.Join(" ", texts.Where(text => !string.IsNullOrEmpty(text)));
+        }
+
+        /// <summary>
+        /// Presses the button of that text on a form; a form without it is closed, so that no test
+        /// waits on it.
+        /// </summary>
+        public static void Press(Form form, string buttonText)
+        {
+            var button = Controls(form).OfType<ButtonBase>().FirstOrDefault(b => b.Text.Replace("&", "") == buttonText);
+            if (button == null)
             {
-                if (c is ButtonBase && c.Text.Replace("&", "") == buttonText)
-                {
-                    ((ButtonBase)c).PerformClick();
-                    return;
-                }
-                if (c.HasChildren)
-                    Press(c, buttonText);
+                form.Close();
+                return;
             }
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         /// <summary>
@@ -167,11 +177,7 @@ namespace Tests.Calibration
         /// </summary>
         public static void AnswerFileDialog(string fileName)
         {
-            WhenShown(f => f.GetType().Name.Contains("FileDialog"), f =>
-            {
-                var dialog = f.GetType().GetProperty("FileDialog", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                SetFileName(f, fileName);
-            });
+            WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), f => SetFileName(f, fileName));
         }
 
         private static void SetFileName(Form f, string fileName)
@@ -211,8 +217,11 @@ namespace Tests.Calibration
         {
             // Unsaved values are dropped without the save question.
             typeof(MainForm).GetField("valuesChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, false);
-            Form.Close();
-            Form.Dispose();
+            if (!Form.IsDisposed)
+            {
+                Form.Close();
+                Form.Dispose();
+            }
             Application.DoEvents();
         }
     }

@@ -40,7 +40,6 @@ namespace ZenveNo.UI.CalibrationUi.Hardware
 			// 
 			this.comboBoxOutput.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxOutput.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxOutput.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxOutput.FormattingEnabled = true;
 			this.comboBoxOutput.Location = new System.Drawing.Point(6, 218);
 			this.comboBoxOutput.Name = "comboBoxOutput";

@@ -60,7 +60,6 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			this.comboBoxSensor.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxSensor.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxSensor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxSensor.FormattingEnabled = true;
 			this.comboBoxSensor.Location = new System.Drawing.Point(160, 218);
 			this.comboBoxSensor.Name = "comboBoxSensor";
@@ -81,7 +80,6 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			this.comboBoxPressure.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxPressure.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxPressure.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxPressure.FormattingEnabled = true;
 			this.comboBoxPressure.Location = new System.Drawing.Point(160, 248);
 			this.comboBoxPressure.Name = "comboBoxPressure";

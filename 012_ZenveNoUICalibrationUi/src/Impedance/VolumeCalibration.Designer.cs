@@ -58,7 +58,6 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			this.comboBoxCavity.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxCavity.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxCavity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxCavity.FormattingEnabled = true;
 			this.comboBoxCavity.Location = new System.Drawing.Point(160, 218);
 			this.comboBoxCavity.Name = "comboBoxCavity";
@@ -79,7 +78,6 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			this.comboBoxFrequency.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxFrequency.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxFrequency.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxFrequency.FormattingEnabled = true;
 			this.comboBoxFrequency.Location = new System.Drawing.Point(160, 248);
 			this.comboBoxFrequency.Name = "comboBoxFrequency";

@@ -43,7 +43,6 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			this.comboBoxFrequency.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxFrequency.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.comboBoxFrequency.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.comboBoxFrequency.FormattingEnabled = true;
 			this.comboBoxFrequency.Location = new System.Drawing.Point(160, 10);
 			this.comboBoxFrequency.Name = "comboBoxFrequency";

@@ -12,7 +12,9 @@ namespace ZALNERO.Titan.Common.Simulated
     /// interface shoulder box with a contra phone and an insert phone: the plugged parts, their
     /// serial numbers, the clock, the versions, the setup block and the calibration date, and it
     /// keeps what is written there (cable, shoulder box type, serial numbers, clock, setup,
-    /// calibration date). Every other command goes to the plain channel.
+    /// calibration date); it sends the events that end a calibration save and a card format, and
+    /// reports the parts to a new listener and after a change. Every other command goes to the
+    /// plain channel.
     /// </summary>
     internal sealed class SimulatedDeviceCommunication : IStandardCommunication
     {
@@ -71,6 +73,9 @@ namespace ZALNERO.Titan.Common.Simulated
 
         public void SendCommand(ushort command, ref Parameters parameters)
         {
+            // The command's values are read from the start of the block.
+            var request = parameters;
+            request.ResetPosition();
             switch ((Command)command)
             {
                 case Command.GetHardwareConfig:
@@ -85,8 +90,8 @@ namespace ZALNERO.Titan.Common.Simulated
                     break;
                 case Command.SetTransducerType:
                     // The cable decides where the transducer is plugged: bone (contra), headset or none.
-                    var transducerType = (HwTransducerType)parameters.ReadInt16();
-                    switch ((CableType)parameters.ReadInt16())
+                    var transducerType = (HwTransducerType)request.ReadInt16();
+                    switch ((CableType)request.ReadInt16())
                     {
                         case CableType.Bone:
                             contraType = transducerType;
@@ -107,8 +112,10 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters = new Parameters();
                     break;
                 case Command.SetShoulderBoxModelId:
-                    shoulderBoxStatus = (ShoulderBoxStatus)parameters.ReadInt16();
+                    shoulderBoxStatus = (ShoulderBoxStatus)request.ReadInt16();
                     parameters = new Parameters();
+                    // The device reports its parts after the change.
+                    Raise(Events.ProbeShoulderBoxStatus, PartsStatus());
                     break;
                 case Command.GetSerialNumber:
                     parameters = new Parameters();
@@ -117,8 +124,8 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters.ResetPosition();
                     break;
                 case Command.SetSerialNumber:
-                    int serial = parameters.ReadInt32();
-                    serialNumbers[parameters.ReadInt16()] = serial;
+                    int serial = request.ReadInt32();
+                    serialNumbers[request.ReadInt16()] = serial;
                     parameters = new Parameters();
                     break;
                 case Command.GetRtcDateTime:
@@ -133,8 +140,8 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters.ResetPosition();
                     break;
                 case Command.SetDateTime:
-                    var set = new DateTime(parameters.ReadByte() + 2000, parameters.ReadByte(), parameters.ReadByte(),
-                        parameters.ReadByte(), parameters.ReadByte(), parameters.ReadByte());
+                    var set = new DateTime(request.ReadByte() + 2000, request.ReadByte(), request.ReadByte(),
+                        request.ReadByte(), request.ReadByte(), request.ReadByte());
                     clockOffset = set - DateTime.Now;
                     parameters = new Parameters();
                     break;
@@ -148,7 +155,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters.ResetPosition();
                     break;
                 case Command.SetTimeOfCalibration:
-                    calibrationDate = parameters.ReadUInt32();
+                    calibrationDate = request.ReadUInt32();
                     parameters = new Parameters();
                     break;
                 case Command.GetTimeOfCalibration:
@@ -161,16 +168,30 @@ namespace ZALNERO.Titan.Common.Simulated
                     break;
                 case Command.LoadFlashWithCalibDataFromDSP:
                     // The write request (0, 1) is answered with the event that the data is saved.
-                    bool write = parameters.ReadInt16() == 0 && parameters.ReadInt16() == 1;
+                    bool write = request.ReadInt16() == 0 && request.ReadInt16() == 1;
                     parameters = new Parameters();
-                    NewEventDelegate saved;
-                    if (write && eventReceivers.TryGetValue((ushort)Events.CalibrationDataSaved, out saved))
-                        saved((ushort)Events.CalibrationDataSaved, new Parameters(), null, 0);
+                    if (write)
+                        Raise(Events.CalibrationDataSaved, new Parameters());
+                    break;
+                case Command.FormatSDCard:
+                    // The card is formatted at once.
+                    parameters = new Parameters();
+                    Raise(Events.FormateringFinished, new Parameters());
                     break;
                 default:
                     channel.SendCommand(command, ref parameters);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Sends a device event to its receiver, if one is set.
+        /// </summary>
+        private void Raise(Events deviceEvent, Parameters parameters)
+        {
+            NewEventDelegate receiver;
+            if (eventReceivers.TryGetValue((ushort)deviceEvent, out receiver) && receiver != null)
+                receiver((ushort)deviceEvent, parameters, null, 0);
         }
 
         /// <summary>
@@ -248,7 +269,7 @@ namespace ZALNERO.Titan.Common.Simulated
             channel.SetEventReceiver(command, eventReciever);
             // The device reports its parts to a new listener.
             if (command == (ushort)Events.ProbeShoulderBoxStatus)
-                eventReciever(command, PartsStatus(), null, 0);
+                Raise(Events.ProbeShoulderBoxStatus, PartsStatus());
         }
 
         public void RemoveEventReceiver(ushort command)

@@ -75,27 +75,19 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
         {
             get
             {
-                // One year after the last calibration. AddYears moves a leap day to the 28th of
-                // February. Every read queries the unit again.
-                return LastCalibrationDate.AddYears(1);
+                // Unless one was set: one year after the last calibration. AddYears moves a leap
+                // day to the 28th of February. Every read queries the unit again.
+                return nextCalibrationDate ?? LastCalibrationDate.AddYears(1);
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
+                nextCalibrationDate = value;
             }
         }
 
-        public string CalibrationContact
-        {
-            get
-            {
-                throw new Exception("The method or operation is not implemented.");
-            }
-            set
-            {
-                throw new Exception("The method or operation is not implemented.");
-            }
-        }
+        private DateTime? nextCalibrationDate;
+
+        public string CalibrationContact { get; set; } = "";
         #endregion
     }
 }
