@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZALNERO.Titan.CalibrationTitan.General;
+using ZALNERO.Titan.CalibrationTitan.Miscellaneous;
+using ZALNERO.Titan.CalibrationTitan.Test;
+using ZenveNo.GeneralHardware;
+using ZenveNo.GeneralHardware.Auxiliary;
+using ZenveNo.GeneralHardware.Common;
+using TransducerType = ZenveNo.GeneralHardware.Common.TransducerType;
+using ZenveNo.GeneralHardware.Common.Calibration;
+using ZenveNo.GeneralHardware.HardwareCalibration;
+using ZenveNo.GeneralHardware.Impedance.Calibration;
+using ZenveNo.Logic.Tools;
+using ZenveNo.UI.CalibrationUi;
+using ZenveNo.UI.CalibrationUi.Hardware;
+using ZenveNo.UI.CalibrationUi.Impedance;
+using static Tests.Calibration.CalibrationProgram;
+
+namespace Tests.Calibration
+{
+    /// <summary>
+    /// The pages of the program's groups, shown from their buttons on the simulated hardware.
+    /// </summary>
+    public class GroupTests
+    {
+        /// <summary>
+        /// Moves an adjuster one step, up unless it is at the top of its range.
+        /// </summary>
+        private static void StepUp(object page, string adjuster)
+        {
+            var control = Get<AdjustControl>(page, adjuster);
+            double value = control.Value + control.StepSize;
+            if (value > Math.Max(control.Minimum, control.Maximum))
+                value = control.Value - control.StepSize;
+            control.Value = value;
+        }
+
+        private static bool Changed(CalibrationProgram program)
+        {
+            return program.Form.Text.StartsWith("Calibration* - ");
+        }
+
+        [Fact]
+        public void HardwareGroupCalibratesTheOutputs()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Assert.Equal(new[] { "Output" }, program.Group("Hardware"));
+
+                var page = program.Show<OutputCalibrationSimple>();
+                var output = Get<IOutputCalibration>(page, "measurement");
+                Assert.True(output.Running, "check 1");
+                Assert.Equal(new[] { "Channel 1", "Channel 2" }, Get<ComboBox>(page, "comboBoxOutput").Items.Cast<string>());
+                Assert.Contains("TP4/MP2.", Get<InstructionsControl>(page, "instructionsControl").Text);
+
+                // At 0 dB the offset is adjusted, at -60 dB the gain.
+                StepUp(page, "adjustControlOffset");
+                Assert.Equal(3701, output.Offset);
+                Get<RadioButton>(page, "radioButton60db").Checked = true;
+                Assert.Equal(-60, output.Level);
+                Assert.True(Get<AdjustControl>(page, "adjustControlGain").Enabled, "check 2");
+                Assert.False(Get<AdjustControl>(page, "adjustControlOffset").Enabled, "check 3");
+
+                Get<ComboBox>(page, "comboBoxOutput").SelectedIndex = 1;
+                Assert.Equal(1, output.Channel);
+                Assert.Contains("TP5/MP9.", Get<InstructionsControl>(page, "instructionsControl").Text);
+                Assert.True(Changed(program), "check 4");
+            }
+        }
+
+        [Fact]
+        public void GeneralGroupSetsUpTransducersAndCableAndCalibratesTheClickMonitor()
+        {
+            using (Data())
+            {
+                using (var program = new CalibrationProgram())
+                {
+                    program.ConnectSimulatedHardware();
+                    Assert.Equal(new[] { "Transducer Setup", "Click Monitor Calibration" }, program.Group("General"));
+
+                    var setupPage = program.Show<TransducerSetup>();
+                    var calibrationSetup = Get<IGeneralHardware>(program.Form, "hardware").GetInterface<ICalibrationSetup>();
+                    // The probe is chosen in service mode only.
+                    Assert.False(Get<ComboBox>(setupPage, "comboBoxProbe").Enabled, "check 5");
+                    Assert.Equal(TransducerType.Probe, (TransducerType)(EnumWrapper<TransducerType>)Get<ComboBox>(setupPage, "comboBoxProbe").SelectedItem);
+                    Assert.Equal(TransducerType.TDH39, (TransducerType)(EnumWrapper<TransducerType>)Get<ComboBox>(setupPage, "comboBoxContra").SelectedItem);
+
+                    // The bone cable becomes a headset cable.
+                    var cable = Get<ComboBox>(setupPage, "comboBoxCableType");
+                    Assert.True(cable.Visible, "check 6");
+                    cable.SelectedItem = new EnumWrapper<CableType>(CableType.Headset);
+                    AnswerMessageBox("Yes");
+                    Call(setupPage, "buttonProgramCableType_Click", null, EventArgs.Empty);
+                    Assert.Equal(CableType.Headset, calibrationSetup.CableType);
+                    Assert.False(Get<ComboBox>(setupPage, "comboBoxContra").Enabled, "check 7");
+                    Assert.True(Get<ComboBox>(setupPage, "comboBoxStereoHeadset").Enabled, "check 8");
+                    // The device's report of its parts reaches the program's status line.
+                    Assert.Equal("Probe: IPSI", Get<Label>(program.Form, "labelProbe").Text);
+
+                    // The click monitor: the click signal's level is adjusted and its gain calculated.
+                    var click = program.Show<ClickMonitorCalibration>();
+                    Assert.True(click.Enabled, "check 9");
+                    Get<ComboBox>(click, "comboBoxSignal").SelectedIndex = 1;
+                    Assert.True(Get<Button>(click, "buttonCalculateGain").Enabled, "check 10");
+                    StepUp(click, "adjustControlDamping");
+                    Assert.True(Changed(program), "check 11");
+                    Call(click, "buttonCalculateGain_Click", null, EventArgs.Empty);
+                    Assert.StartsWith("Stored microphone gain:", Get<Label>(click, "labelStoredMic").Text);
+                }
+
+                using (var program = new CalibrationProgram(serviceMode: true))
+                {
+                    program.ConnectSimulatedHardware();
+                    Assert.True(Get<ComboBox>(program.Show<TransducerSetup>(), "comboBoxProbe").Enabled, "check 12");
+                }
+            }
+        }
+
+        [Fact]
+        public void ImpedanceGroupCalibratesTransducersProbePressureVolumeAndWideBand()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Assert.Equal(new[] { "Transducer Calibration", "Probe Tone Speaker", "Pressure", "Volume", "Wide Band" }, program.Group("Impedance"));
+
+                // Transducer output: the probe and the contra phone, each signal adjusted.
+                var transducers = program.Show<ZenveNo.UI.CalibrationUi.Impedance.TransducerCalibration>();
+                Assert.True(transducers.Enabled, "transducers");
+                Assert.Equal(2, Get<ComboBox>(transducers, "comboBoxOutput").Items.Count);
+                Assert.NotEmpty(Get<ComboBox>(transducers, "comboBoxSignal").Items);
+                StepUp(transducers, "adjustControlDamping");
+                Assert.True(Changed(program), "changed");
+
+                // Probe tone speaker and microphone: the level is adjusted at each frequency and the
+                // microphone gain calculated.
+                var probe = program.Show<ProbeSpeakerCalibration>();
+                Assert.True(probe.Enabled, "probe");
+                Assert.Equal(6, Get<ComboBox>(probe, "comboBoxFrequency").Items.Count);
+                StepUp(probe, "adjustControlAdjust");
+                Get<MeterControl>(probe, "meterControlGain").Value = 10;
+                Call(probe, "buttonCalculateGain_Click", null, EventArgs.Empty);
+                Assert.True(WaitFor(() => Get<MeterControl>(probe, "meterControlGain").Value == 0), "gain shown");
+
+                // Pressure: every sensor is read; the simulated sensors read 0, outside the window.
+                var pressure = program.Show<PressureCalibration>();
+                Get<ComboBox>(pressure, "comboBoxSensor").SelectedItem = new EnumWrapper<SensorType>(SensorType.AllSensors);
+                Call(pressure, "buttonCalibrate_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Equal(3, Get<Label>(pressure, "labelResult").Text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
+                Assert.StartsWith("Pressure not confirmed", Get<Label>(pressure, "labelStatus").Text);
+
+                // Volume: the cavity is measured and the next frequency chosen.
+                var volume = program.Show<VolumeCalibration>();
+                Call(volume, "buttonCalibrate_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Equal("Measured volume: 0.00 ml", Get<Label>(volume, "labelVolume").Text);
+                Assert.Equal(1, Get<ComboBox>(volume, "comboBoxFrequency").SelectedIndex);
+
+                // Wide band: the long tube is measured first.
+                var wideBand = program.Show<WideBandCalibration>();
+                Call(wideBand, "buttonMeasure_Click", null, EventArgs.Empty);
+                Assert.Equal("Measuring the long tube...", Get<ListBox>(wideBand, "listBoxMessages").Items.Cast<string>().Single());
+                Assert.True(Get<IWideBandCalibration>(wideBand, "measurement").Running, "wide band running");
+            }
+        }
+
+        [Fact]
+        public void DpoaeAbrisAndTeoaeTransducersAreCalibrated()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Assert.Equal(new[] { "Transducer Calibration" }, program.Group("DPOAE"));
+                Assert.Equal(new[] { "Transducer Calibration" }, program.Group("Abris"));
+                Assert.Equal(new[] { "TEOAE Calibration" }, program.Group("TEOAE"));
+
+                var dpoae = program.Show<ZenveNo.UI.CalibrationUi.Dpoae.TransducerCalibration>();
+                Assert.True(dpoae.Enabled, "dpoae");
+                Assert.Equal(2, Get<ComboBox>(dpoae, "comboBoxOutput").Items.Count);
+                StepUp(dpoae, "adjustControlDamping");
+
+                // ABRIS calibrates with the ABR shoulder box only: with the interface box the page is
+                // off, with an ABR box plugged it offers the box's outputs.
+                var abris = program.Show<ZenveNo.UI.CalibrationUi.Abris.TransducerCalibration>();
+                Assert.False(abris.Enabled, "abris with interface box");
+                Get<IGeneralHardware>(program.Form, "hardware").GetInterface<IProbeShoulderBoxStatus>().ProgramShoulderBoxStatus(ShoulderBoxStatus.Abr);
+                program.Show<ZenveNo.UI.CalibrationUi.TEOAE.TeoaeCalibration>();
+                abris = program.Show<ZenveNo.UI.CalibrationUi.Abris.TransducerCalibration>();
+                Assert.True(abris.Enabled, "abris with ABR box");
+                Assert.NotEmpty(Get<ComboBox>(abris, "comboBoxOutput").Items);
+                StepUp(abris, "adjustControlDamping");
+
+                var teoae = program.Show<ZenveNo.UI.CalibrationUi.TEOAE.TeoaeCalibration>();
+                Assert.True(teoae.Enabled, "teoae");
+                Assert.NotEmpty(Get<ComboBox>(teoae, "comboBoxSignal").Items);
+                StepUp(teoae, "adjustControlDamping");
+                Assert.True(Changed(program), "changed");
+            }
+        }
+
+        [Fact]
+        public void TestGroupRunsPressureLedVolumePuretoneAndElectrodeTests()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Assert.Equal(new[] { "Pressure Test", "Diode", "Volume Test", "Puretone Test", "Electrode Imp. Test" }, program.Group("Test"));
+
+                var pressure = program.Show<PressureTest2>();
+                var pump = Get<IPressureTest>(pressure, "measurement");
+                Assert.True(pump.Running, "pump");
+                Get<AdjustControl>(pressure, "adjustControlTarget").Value = 200;
+                Call(pressure, "buttonSetTarget_Click", null, EventArgs.Empty);
+                Assert.Equal(200, pump.DesiredPressure);
+
+                var diode = program.Show<ZenveNo.UI.CalibrationUi.Test.ColoredDiodeTest>();
+                var colors = Get<ComboBox>(diode, "comboBoxColor");
+                Assert.Equal("Black", colors.Items[0].ToString());
+                colors.SelectedIndex = 1;
+                Assert.Equal("Green", colors.SelectedItem.ToString());
+
+                var volume = program.Show<VolumeTest>();
+                var volumeTest = Get<IVolumeTest>(volume, "measurement");
+                Assert.Equal(226, volumeTest.Frequency);
+                Get<ComboBox>(volume, "comboBoxFrequency").SelectedItem = 1000;
+                Assert.Equal(1000, volumeTest.Frequency);
+
+                var puretone = program.Show<PuretoneTest>();
+                Call(puretone, "buttonOnOff_Click", null, EventArgs.Empty);
+                Assert.Equal("Turn off", Get<Button>(puretone, "buttonOnOff").Text);
+
+                var electrodes = program.Show<ElectrodeImpedanceTest>();
+                Assert.True(Get<ZenveNo.GeneralHardware.ABRIS.Calibration.IElectrodeImpedanceTest>(electrodes, "measurement").Running, "electrodes");
+                Assert.Equal("Electrode 1: 0", Get<Label>(electrodes, "label1").Text);
+            }
+        }
+    }
+}
