@@ -31,7 +31,7 @@ namespace ZALNERO.Titan.CalibrationTitan
             {
                 // Case-insensitive. Slashes and dashes are trimmed from both ends, so "/service",
                 // "-SERVICE" and "service/" all match.
-                if (arg.ToLower().Trim(new[] { '/', '-' }) == "service")
+                if (arg.ToLowerInvariant().Trim(new[] { '/', '-' }) == "service")
                     return true;
             }
             return false;

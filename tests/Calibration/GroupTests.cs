@@ -55,7 +55,7 @@ namespace Tests.Calibration
 
                 var page = program.Show<OutputCalibrationSimple>();
                 var output = Get<IOutputCalibration>(page, "measurement");
-                Assert.True(output.Running, "check 1");
+                Assert.True(output.Running);
                 Assert.Equal(new[] { "Channel 1", "Channel 2" }, Get<ComboBox>(page, "comboBoxOutput").Items.Cast<string>());
                 Assert.Contains("TP4/MP2.", Get<InstructionsControl>(page, "instructionsControl").Text);
 
@@ -64,13 +64,13 @@ namespace Tests.Calibration
                 Assert.Equal(3701, output.Offset);
                 Get<RadioButton>(page, "radioButton60db").Checked = true;
                 Assert.Equal(-60, output.Level);
-                Assert.True(Get<AdjustControl>(page, "adjustControlGain").Enabled, "check 2");
-                Assert.False(Get<AdjustControl>(page, "adjustControlOffset").Enabled, "check 3");
+                Assert.True(Get<AdjustControl>(page, "adjustControlGain").Enabled);
+                Assert.False(Get<AdjustControl>(page, "adjustControlOffset").Enabled);
 
                 Get<ComboBox>(page, "comboBoxOutput").SelectedIndex = 1;
                 Assert.Equal(1, output.Channel);
                 Assert.Contains("TP5/MP9.", Get<InstructionsControl>(page, "instructionsControl").Text);
-                Assert.True(Changed(program), "check 4");
+                Assert.True(Changed(program));
             }
         }
 
@@ -87,29 +87,29 @@ namespace Tests.Calibration
                     var setupPage = program.Show<TransducerSetup>();
                     var calibrationSetup = Get<IGeneralHardware>(program.Form, "hardware").GetInterface<ICalibrationSetup>();
                     // The probe is chosen in service mode only.
-                    Assert.False(Get<ComboBox>(setupPage, "comboBoxProbe").Enabled, "check 5");
+                    Assert.False(Get<ComboBox>(setupPage, "comboBoxProbe").Enabled);
                     Assert.Equal(TransducerType.Probe, (TransducerType)(EnumWrapper<TransducerType>)Get<ComboBox>(setupPage, "comboBoxProbe").SelectedItem);
                     Assert.Equal(TransducerType.TDH39, (TransducerType)(EnumWrapper<TransducerType>)Get<ComboBox>(setupPage, "comboBoxContra").SelectedItem);
 
                     // The bone cable becomes a headset cable.
                     var cable = Get<ComboBox>(setupPage, "comboBoxCableType");
-                    Assert.True(cable.Visible, "check 6");
+                    Assert.True(cable.Visible);
                     cable.SelectedItem = new EnumWrapper<CableType>(CableType.Headset);
                     AnswerMessageBox("Yes");
                     Call(setupPage, "buttonProgramCableType_Click", null, EventArgs.Empty);
                     Assert.Equal(CableType.Headset, calibrationSetup.CableType);
-                    Assert.False(Get<ComboBox>(setupPage, "comboBoxContra").Enabled, "check 7");
-                    Assert.True(Get<ComboBox>(setupPage, "comboBoxStereoHeadset").Enabled, "check 8");
+                    Assert.False(Get<ComboBox>(setupPage, "comboBoxContra").Enabled);
+                    Assert.True(Get<ComboBox>(setupPage, "comboBoxStereoHeadset").Enabled);
                     // The device's report of its parts reaches the program's status line.
                     Assert.Equal("Probe: IPSI", Get<Label>(program.Form, "labelProbe").Text);
 
                     // The click monitor: the click signal's level is adjusted and its gain calculated.
                     var click = program.Show<ClickMonitorCalibration>();
-                    Assert.True(click.Enabled, "check 9");
+                    Assert.True(click.Enabled);
                     Get<ComboBox>(click, "comboBoxSignal").SelectedIndex = 1;
-                    Assert.True(Get<Button>(click, "buttonCalculateGain").Enabled, "check 10");
+                    Assert.True(Get<Button>(click, "buttonCalculateGain").Enabled);
                     StepUp(click, "adjustControlDamping");
-                    Assert.True(Changed(program), "check 11");
+                    Assert.True(Changed(program));
                     Call(click, "buttonCalculateGain_Click", null, EventArgs.Empty);
                     Assert.StartsWith("Stored microphone gain:", Get<Label>(click, "labelStoredMic").Text);
                 }
@@ -117,7 +117,7 @@ namespace Tests.Calibration
                 using (var program = new CalibrationProgram(serviceMode: true))
                 {
                     program.ConnectSimulatedHardware();
-                    Assert.True(Get<ComboBox>(program.Show<TransducerSetup>(), "comboBoxProbe").Enabled, "check 12");
+                    Assert.True(Get<ComboBox>(program.Show<TransducerSetup>(), "comboBoxProbe").Enabled);
                 }
             }
         }
