@@ -33,7 +33,7 @@ namespace Tests.Device
                 monitor.Stop();
 
                 Assert.True(found);
-                Assert.Equal(ProbeStatus.DetectingStimulus, statuses[0]);
+                Assert.Equal(ProbeStatus.Unknown, statuses[0]);
                 Assert.True(monitor.ProbeConnected);
                 Assert.False(monitor.IsRunning);
             }

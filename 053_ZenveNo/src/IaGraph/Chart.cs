@@ -275,6 +275,7 @@ namespace ZenveNo.IaGraph
                 while (index > 0 && curves[index - 1].Key > sortingKey)
                     index--;
                 curves.Insert(index, new KeyValuePair<double, Curve>(sortingKey, curve));
+                KeepCoordinateSystem(curve);
             }
             curve.UiChanged = true;
             UpdateUi();
@@ -322,12 +323,22 @@ namespace ZenveNo.IaGraph
                 if (markers.Contains(marker))
                     return;
                 markers.Add(marker);
+                KeepCoordinateSystem(marker);
             }
             CurveTextMarker curveTextMarker = marker as CurveTextMarker;
             if (curveTextMarker != null)
                 curveTextMarker.MarkerAdded = true;
             marker.UiChanged = true;
             UpdateUi();
+        }
+
+        /// <summary>
+        /// An element added after ClearAll brings its coordinate system back into the chart.
+        /// </summary>
+        private void KeepCoordinateSystem(GuiElement element)
+        {
+            if (element.coordinateSystem != null && !coordSystems.ContainsKey(element.coordinateSystem))
+                coordSystems.Add(element.coordinateSystem, Rectangle.Empty);
         }
 
         public void RemoveMarker(Marker marker)

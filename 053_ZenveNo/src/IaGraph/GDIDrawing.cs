@@ -567,6 +567,11 @@ namespace ZenveNo.IaGraph
                 case LineStyle.DashDotDotDash:
                     pattern = dashDotDotPattern;
                     return DashStyle.DashDotDot;
+                case LineStyle.None:
+                    // Grid lines given None draw as the device draws its bit pattern, a long
+                    // dash (curves given None draw no line at all, see LineCurve).
+                    pattern = null;
+                    return DashStyle.Dash;
             }
             // Any other LineStyle value throws NotSupportedException.
             throw new NotSupportedException();

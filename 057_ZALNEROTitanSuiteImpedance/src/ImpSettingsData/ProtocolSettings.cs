@@ -130,7 +130,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         public ProtocolSettings Clone()
         {
             ProtocolSettings clone = (ProtocolSettings)MemberwiseClone();
-            clone.testsList = testsList.ConvertAll(x => x.Clone());
+            clone.testsList = testsList.ConvertAll(x =>
+            {
+                TestSettings test = x.Clone();
+                test.testView = x.testView.Clone();
+                return test;
+            });
             if (combinedView != null)
                 clone.combinedView = combinedView.Clone();
             return clone;

@@ -61,13 +61,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         }
 
         /// <summary>
-        /// A deep copy with its own view.
+        /// A copy of the values that shares the view: the main control builds the screen controls
+        /// into the views of the current protocol and shows them through the tests' copies.
         /// </summary>
         public virtual TestSettings Clone()
         {
-            TestSettings clone = (TestSettings)MemberwiseClone();
-            clone.testView = testView.Clone();
-            return clone;
+            return (TestSettings)MemberwiseClone();
         }
 
         #region XML

@@ -103,7 +103,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 				    if (!started)
 					    break;
 
-				    InvokeProbeStatus(ProbeStatus.DetectingStimulus);
+				    InvokeProbeStatus(ProbeStatus.Unknown);
 				
 				    if (!probeConnected)
 				    {
