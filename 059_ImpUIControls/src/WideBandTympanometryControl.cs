@@ -63,10 +63,19 @@ namespace ImpUIControls
             // added to them.
             InitializeComponent();
 
-            this.tymp3DGraphControl = new WideBandTymp3DGraphControl();
-            this.tymp3DGraphControl.ParentControl = this;
-            ((Control)this.tymp3DGraphControl).Dock = System.Windows.Forms.DockStyle.Fill;
-            ((Control)this.panel3DTymp).Controls.Add(((Control)this.tymp3DGraphControl));
+            // The 3D graph is a WPF view. Where WPF cannot load, the 3D tab stays empty and the
+            // tympanogram and absorbance tabs work without it.
+            try
+            {
+                this.tymp3DGraphControl = new WideBandTymp3DGraphControl();
+                this.tymp3DGraphControl.ParentControl = this;
+                ((Control)this.tymp3DGraphControl).Dock = System.Windows.Forms.DockStyle.Fill;
+                ((Control)this.panel3DTymp).Controls.Add(((Control)this.tymp3DGraphControl));
+            }
+            catch (TypeLoadException)
+            {
+                this.tymp3DGraphControl = null;
+            }
 
             this.absorbanceControl = new WideBandTympDualAbsorbanceControl();
             this.absorbanceControl.ParentControl = this;
@@ -124,14 +133,15 @@ namespace ImpUIControls
             // setting it here from the flags is enough.
             UpdateContextMenu();
 
-            this.tymp3DGraphControl.LoadedByDisplayWizard(testes);
+            this.tymp3DGraphControl?.LoadedByDisplayWizard(testes);
             this.tripleTympControl.LoadedByDisplayWizard(testes);
             this.absorbanceControl.LoadedByDisplayWizard(testes);
 
             // This must be set before the loop below, which adds items through
             // this.ContextMenuStrip.
             this.ContextMenuStrip = this.contextMenuStrip1;
-            ((Control)this.tymp3DGraphControl).ContextMenuStrip = this.contextMenuStrip1;
+            if (this.tymp3DGraphControl != null)
+                ((Control)this.tymp3DGraphControl).ContextMenuStrip = this.contextMenuStrip1;
             ((Control)this.tripleTympControl).ContextMenuStrip = this.contextMenuStrip1;
             ((Control)this.absorbanceControl).ContextMenuStrip = this.contextMenuStrip1;
 
@@ -213,7 +223,7 @@ namespace ImpUIControls
             this.showSelectedEar = false;
             UpdateContextMenu();
             this.absorbanceControl.leftToolStripMenuItem_Click(sender, e);
-            this.tymp3DGraphControl.leftToolStripMenuItem_Click(sender, e);
+            this.tymp3DGraphControl?.leftToolStripMenuItem_Click(sender, e);
             this.tripleTympControl.leftToolStripMenuItem_Click(sender, e);
         }
 
@@ -225,7 +235,7 @@ namespace ImpUIControls
             this.showSelectedEar = false;
             UpdateContextMenu();
             this.absorbanceControl.rightToolStripMenuItem_Click(sender, e);
-            this.tymp3DGraphControl.rightToolStripMenuItem_Click(sender, e);
+            this.tymp3DGraphControl?.rightToolStripMenuItem_Click(sender, e);
             this.tripleTympControl.rightToolStripMenuItem_Click(sender, e);
         }
 
@@ -239,7 +249,7 @@ namespace ImpUIControls
             UpdateContextMenu();
             this.absorbanceControl.showSelectedToolStripMenuItem_Click(sender, e);
             this.tripleTympControl.showSelectedToolStripMenuItem_Click(sender, e);
-            this.tymp3DGraphControl.showSelectedToolStripMenuItem_Click(sender, e);
+            this.tymp3DGraphControl?.showSelectedToolStripMenuItem_Click(sender, e);
         }
 
         /// <summary>
@@ -308,14 +318,14 @@ namespace ImpUIControls
 
                 this.absorbanceControl.OnStartTest(testIndex, subIndex, AssociatedTests);
                 this.tripleTympControl.OnStartTest(testIndex, subIndex, AssociatedTests);
-                this.tymp3DGraphControl.OnStartTest(testIndex, subIndex, AssociatedTests);
+                this.tymp3DGraphControl?.OnStartTest(testIndex, subIndex, AssociatedTests);
             }
         }
 
         private void SetCurrentTestIndex(int index)
         {
             this.currentTestIndex = index;
-            this.tymp3DGraphControl.SetTestIndex(index);
+            this.tymp3DGraphControl?.SetTestIndex(index);
             this.tripleTympControl.SetTestIndex(index);
             this.absorbanceControl.SetTestIndex(index);
 
@@ -358,7 +368,7 @@ namespace ImpUIControls
             }
 
             // call the subcontrols to update themselves
-            this.tymp3DGraphControl.OnDataReady(p);
+            this.tymp3DGraphControl?.OnDataReady(p);
             this.tripleTympControl.OnDataReady(p);
             this.absorbanceControl.OnDataReady(p);
         }
@@ -390,7 +400,7 @@ namespace ImpUIControls
             // runThisTest stays true.
             try
             {
-                this.tymp3DGraphControl.OnTestDone(testIndex, subIndex);
+                this.tymp3DGraphControl?.OnTestDone(testIndex, subIndex);
                 this.tripleTympControl.OnTestDone(testIndex, subIndex);
                 this.absorbanceControl.OnTestDone(testIndex, subIndex);
                 this.runThisTest = false;
@@ -451,7 +461,7 @@ namespace ImpUIControls
         /// </summary>
         public void ClearControl()
         {
-            this.tymp3DGraphControl.ClearCurrentControl(0, 0);
+            this.tymp3DGraphControl?.ClearCurrentControl(0, 0);
             this.tripleTympControl.ClearControl();
             this.absorbanceControl.ClearControl();
             // Resetting this flag lets the next SetView take the view from the test settings
@@ -488,7 +498,7 @@ namespace ImpUIControls
 
             this.earSide = side;
 
-            this.tymp3DGraphControl.OnChangeSelectedEar(side);
+            this.tymp3DGraphControl?.OnChangeSelectedEar(side);
             this.tripleTympControl.OnChangeSelectedEar(side);
             this.absorbanceControl.OnChangeSelectedEar(side);
 
@@ -503,7 +513,7 @@ namespace ImpUIControls
         /// <param name="testIndex"></param>
         public void Activate(int testIndex)
         {
-            this.tymp3DGraphControl.Activate(testIndex);
+            this.tymp3DGraphControl?.Activate(testIndex);
             this.tripleTympControl.Activate(testIndex);
             this.absorbanceControl.Activate(testIndex);
 
@@ -565,7 +575,7 @@ namespace ImpUIControls
         /// </summary>
         public void Deactivate()
         {
-            this.tymp3DGraphControl.Deactivate();
+            this.tymp3DGraphControl?.Deactivate();
             this.tripleTympControl.Deactivate();
             this.absorbanceControl.Deactivate();
         }
@@ -626,7 +636,7 @@ namespace ImpUIControls
         /// explicitly set.</param>
         public void SendMessageToControls(object obj)
         {
-            this.tymp3DGraphControl.SendMessageToControls(obj);
+            this.tymp3DGraphControl?.SendMessageToControls(obj);
             this.tripleTympControl.SendMessageToControls(obj);
             this.absorbanceControl.SendMessageToControls(obj);
         }
@@ -729,7 +739,7 @@ namespace ImpUIControls
             {
                 WideBandTympanometrySettings wts = (WideBandTympanometrySettings)LogicManager.Instance().GetTestSettings(this.currentTestIndex);
                 this.defaultView = wts.WbtDefaultView;
-                this.tymp3DGraphControl.SetDefaultView();
+                this.tymp3DGraphControl?.SetDefaultView();
             }
 
             // This is the reverse of the mapping in tabControl1_SelectedIndexChanged. A value
@@ -755,7 +765,7 @@ namespace ImpUIControls
         {
             this.absorbanceControl.UpdateAbsorbanceGraphs();
             this.tripleTympControl.UpdateTympGraphs();
-            this.tymp3DGraphControl.Update3DGraph();
+            this.tymp3DGraphControl?.Update3DGraph();
         }
 
         internal void UpdateDataSet()
@@ -809,7 +819,7 @@ namespace ImpUIControls
 
             this.absorbanceControl.SetControlSettings(settings);
             this.tripleTympControl.SetControlSettings(settings);
-            this.tymp3DGraphControl.SetControlSettings(settings);
+            this.tymp3DGraphControl?.SetControlSettings(settings);
 
             // The associated tests are replaced only after the sub-views have taken the settings.
             this.AssociatedTests = settings.AssociatedTests;

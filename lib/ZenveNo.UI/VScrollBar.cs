@@ -24,6 +24,8 @@ namespace ZenveNo.UI
 
         public VScrollBar()
         {
+            // Callers give the Transparent paint type a transparent back colour.
+            SetStyle(System.Windows.Forms.ControlStyles.SupportsTransparentBackColor, true);
             base.Maximum = maximum + base.LargeChange - 1;
         }
 

@@ -384,8 +384,10 @@ namespace ZenveNo.IaGraph
                 markers.Clear();
                 coordSystems.Clear();
             }
+            // A curve disposed before ClearAll has no chart left to take its markers from.
             foreach (Curve curve in removedCurves)
-                curve.RemoveCurveMarkers();
+                if (curve.parent != null)
+                    curve.RemoveCurveMarkers();
             lockedMarker = null;
             draggedMarker = null;
             UpdateUi();
@@ -791,7 +793,9 @@ namespace ZenveNo.IaGraph
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            // A chart can be disposed twice (by its parent and by the control that built it); the
+            // measuring strategy is disposed the first time only.
+            if (disposing && !IsDisposed)
             {
                 if (titleBitmap != null)
                     titleBitmap.Dispose();

@@ -329,7 +329,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			this.leftTableLayoutPanel.Controls.Add(this.panel3, 0, 3);
 			this.leftTableLayoutPanel.Controls.Add(this.menuGroupBox2, 0, 2);
 			this.leftTableLayoutPanel.Name = "leftTableLayoutPanel";
-			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 300F));
+			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 330F));
 			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 30F));
 			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 44F));
 			this.leftTableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 110F));

@@ -16,7 +16,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             testtype = TestType.Etf2;
         }
 
-        public int StartPressure { get; set; } = 400;
+        public int StartPressure { get; set; } = 300;
 
         /// <summary>
         /// Duration of the test (s).

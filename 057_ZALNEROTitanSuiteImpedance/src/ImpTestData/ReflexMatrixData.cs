@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         private List<int> columnsLevelList = new List<int>();
         private List<Stimulus> rowsStimulusList = new List<Stimulus>();
         private List<Output> rowsOutputList = new List<Output>();
-        private EarSide earSide = EarSide.Undefined;
+        protected EarSide earSide = EarSide.Undefined;
 
         public ReflexMatrixData()
         {
@@ -89,9 +89,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             {
                 List<TestData> cells = new List<TestData>();
                 for (int col = 0; col < columnsLevelList.Count; col++)
-                    cells.Add(new TestData(testType));
+                    cells.Add(NewCell());
                 matrix.Add(cells);
             }
+        }
+
+        /// <summary>
+        /// An empty cell of the matrix.
+        /// </summary>
+        protected virtual TestData NewCell()
+        {
+            return new TestData(testType);
         }
 
         public void AddRow(Stimulus stimulus, Output output, ProbeToneFrequency probeToneFrequency)
@@ -105,7 +113,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             rowsOutputList.Insert(index, output);
             List<TestData> cells = new List<TestData>();
             for (int col = 0; col < columnsLevelList.Count; col++)
-                cells.Add(new TestData(testType));
+                cells.Add(NewCell());
             matrix.Insert(index, cells);
             ProbeToneFrequency = probeToneFrequency;
         }
@@ -126,7 +134,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         {
             columnsLevelList.Insert(index, level);
             foreach (List<TestData> cells in matrix)
-                cells.Insert(index, new TestData(testType));
+                cells.Insert(index, NewCell());
             ProbeToneFrequency = probeToneFrequency;
         }
 

@@ -24,12 +24,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         }
 
         /// <summary>
-        /// Adds a point and returns its index.
+        /// Adds a point and returns the number of points, which the live views take as the
+        /// 1-based number of the newest sample.
         /// </summary>
         public int AddXYPoint(XYPoint point)
         {
             dataList.Add(point);
-            return dataList.Count - 1;
+            return dataList.Count;
         }
 
         public void AddPhase(double phase)

@@ -14,6 +14,17 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         {
         }
 
+        /// <summary>
+        /// A wide band reflex cell holds a data line from the start: the test clears and fills
+        /// the cell's last line when the level is played.
+        /// </summary>
+        protected override TestData NewCell()
+        {
+            TestData cell = base.NewCell();
+            cell.AddTestDataLine(new WideBandReflexTestDataLine { earSide = earSide });
+            return cell;
+        }
+
         public void InitNewMatrix(int numberOfRows, int numberOfColumns, List<int> levelList, List<Stimulus> stimulusList,
             List<Output> outputList, ProbeToneFrequency probeToneFrequency)
         {
