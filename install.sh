@@ -17,6 +17,18 @@ for f in "$root"/032_ZenveNoSymbolEditor/data/Symbols/*.iasym; do
 done
 [ -f "$symbols/GlobalSelection.xml" ] || cp "$root/032_ZenveNoSymbolEditor/data/Symbols/GlobalSelection.xml" "$symbols/"
 
+# 016-022 DPOAE: the protocols (factory and user), their schema, the norm data sets and the user
+# guide in the suite's settings folder <CommonApplicationData>\Evrovex\Titan Suite\DPOAE\, where
+# ProtocolSettingsCollection, TestManager.GetNormData and the user guide read them. A re-install
+# puts the factory files back; the user's protocols and guide stay.
+dpoae="$data/Evrovex/Titan Suite/DPOAE"
+mkdir -p "$dpoae/NormData" "$dpoae/GuideData"
+cp "$root"/018_ZALNERODPOAEDataDPSettings/data/FactorySettings.xml "$root"/018_ZALNERODPOAEDataDPSettings/data/DPOAESettings.xsd "$dpoae/"
+[ -f "$dpoae/UserSettings.xml" ] || cp "$root/018_ZALNERODPOAEDataDPSettings/data/UserSettings.xml" "$dpoae/"
+cp "$root"/017_ZALNERODPOAEDataDPNormData/data/NormData/* "$dpoae/NormData/"
+cp "$root/022_ZALNERODPOAEDPUserGuide/data/GuideData/UserGuide.xsd" "$dpoae/GuideData/"
+[ -f "$dpoae/GuideData/default.xml" ] || cp "$root/022_ZALNERODPOAEDPUserGuide/data/GuideData/default.xml" "$dpoae/GuideData/"
+
 # 074 device layer: the simulated hardware's recordings, where its simulations read them under the
 # program data folder's Titan Suite: the DPOAE simulation's noise spectra (DPOAE\Simulation) and
 # the ABRIS simulation's replays (ABRIS: probe and electrode monitor, pass and fail tests).
@@ -24,6 +36,7 @@ titan="$data/Evrovex/Titan Suite"
 mkdir -p "$titan/DPOAE/Simulation" "$titan/ABRIS"
 cp "$root"/074_ZALNEROTitanCommon/data/DPOAE/Simulation/RawSimData.txt "$titan/DPOAE/Simulation/"
 cp "$root"/074_ZALNEROTitanCommon/data/ABRIS/*.dem "$titan/ABRIS/"
+
 # 062 print wizard: the template schema and the special templates into the program data folder's
 # Print Wizard\Templates, as the installer's copy step (047 PostProcessor) does it: every shipped file
 # but User.xml, and only while no schema is there yet. The user's templates file (User.xml) is put
@@ -36,6 +49,7 @@ if [ ! -f "$templates/Templates.xsd" ]; then
     done
 fi
 [ -f "$templates/User.xml" ] || cp "$root/062_ZenveNo/data/Templates/User.xml" "$templates/"
+
 # 001-006, 027 ABRIS: the factory protocols, their schema, the electrode positions and the report
 # template in the module data folder (the suite's settings path + "ABRIS"), where SettingHolder reads
 # them; the intro guidance pictures (blank placeholders) in Common\Images, where GuidanceSettings
@@ -46,3 +60,18 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+# 007-010, 039 AUD: the user settings file (GeneralSettings reads <settings path>\AUD\UserSettings.xml;
+# the suite's settings path is the program data folder's Titan Suite). It starts empty: the settings
+# fill in their defaults and the shortcut keys on the first load. A re-install leaves the user's file.
+aud="$data/Evrovex/Titan Suite/AUD"
+mkdir -p "$aud"
+[ -f "$aud/UserSettings.xml" ] || cp "$root/009_ZALNEROAUDSettingsData/data/UserSettings.xml" "$aud/"
+
+# 033, 034 HIT: the factory protocols, the settings schema and the session schema in the module data
+# folder (the install path given to MainData + "Hit"), where MainData and GeneralSettings read them;
+# the user's settings file is put there when there is none, and a re-install leaves it alone.
+hit="$data/Evrovex/Titan Suite/Hit"
+mkdir -p "$hit"
+cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
+cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
+[ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"

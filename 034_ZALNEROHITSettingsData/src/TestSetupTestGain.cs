@@ -21,16 +21,16 @@ namespace ZALNERO.HIT.SettingsData
             // ReferenceFrequency is accessed field by field without construction, so it is a
             // struct. Its list has to be created before any Add.
             referenceFrequencies.Frequency = new List<int>();
-            // ETY starts as Manual with 1600 only. Every other protocol starts as Defined with
+            // IEC1983 starts with the single reference frequency 1600. Every other protocol starts with
             // 1000, 1600 and 2500.
-            if (protocolType == ProtocolType.ETY)
+            if (protocolType == ProtocolType.IEC1983)
             {
-                referenceFrequencies.RefType = ReferenceFrequencyType.Manual;
+                referenceFrequencies.RefType = ReferenceFrequencyType.ReferenceFrequency;
                 referenceFrequencies.Frequency.Add(1600);
             }
             else
             {
-                referenceFrequencies.RefType = ReferenceFrequencyType.Defined;
+                referenceFrequencies.RefType = ReferenceFrequencyType.HfaFrequency;
                 referenceFrequencies.Frequency.Add(1000);
                 referenceFrequencies.Frequency.Add(1600);
                 referenceFrequencies.Frequency.Add(2500);

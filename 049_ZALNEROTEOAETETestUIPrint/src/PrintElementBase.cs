@@ -9,6 +9,8 @@ using System.IO;
 using ZenveNo.Compress;
 using ZALNERO.TEOAE.TETestUIPrint.SelectionDialogs;
 using ZALNERO.TEOAE.TETestUIPrint.Data;
+using ZALNERO.TEOAE.TECommon;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 
 namespace ZALNERO.TEOAE.TETestUIPrint
 {
@@ -202,7 +204,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             elementSettings.EarSide = EarSide.Right;
             elementSettings.Index = 1;
             elementSettings.Border = true;
-            elementSettings.ViewType = EchoViewType.All;
+            elementSettings.ViewType = EchoViewType.Advanced;
             SetData();
 
             this.printTypes = new PageElementTypeCollection(new PageElementType[] {

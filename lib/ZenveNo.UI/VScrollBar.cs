@@ -24,7 +24,8 @@ namespace ZenveNo.UI
 
         public VScrollBar()
         {
-            // Callers give the Transparent paint type a transparent back colour.
+            // The Transparent paint type lets the parent show through, so a transparent back
+            // colour is allowed.
             SetStyle(System.Windows.Forms.ControlStyles.SupportsTransparentBackColor, true);
             base.Maximum = maximum + base.LargeChange - 1;
         }
