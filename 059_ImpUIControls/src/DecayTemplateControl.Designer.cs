@@ -64,7 +64,7 @@ namespace ImpUIControls
             this.tableLayoutPanel3 = new ZenveNo.UI.TableLayoutPanel();
             this.PresurreLabel2 = new ZenveNo.UI.Label();
             this.LatencyLabel2 = new ZenveNo.UI.Label();
-            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.toolTip1 = new ZenveNo.UI.ToolTip(this.components);
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
@@ -665,7 +665,7 @@ namespace ImpUIControls
         private ZenveNo.UI.TableLayoutPanel tableLayoutPanel3;
         private ZenveNo.UI.Label PresurreLabel2;
         private ZenveNo.UI.Label LatencyLabel2;
-        private System.Windows.Forms.ToolTip toolTip1;
+        private ZenveNo.UI.ToolTip toolTip1;
         #endregion
     }
 }

@@ -17,6 +17,12 @@ namespace ZenveNo.UI
             Draw += ToolTip_Draw;
         }
 
+        public ToolTip(System.ComponentModel.IContainer container)
+            : base(container)
+        {
+            Draw += ToolTip_Draw;
+        }
+
         public new Color BackColor
         {
             get { return backColor; }
