@@ -35,6 +35,21 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         /// <summary>
         /// Empties the three curves of the ear.
         /// </summary>
+        /// <summary>
+        /// The lines of an ear are known by their place (the test does not mark them with the
+        /// ear).
+        /// </summary>
+        public override bool HasData(EarSide earSide)
+        {
+            for (int subIndex = 0; subIndex < 3; subIndex++)
+            {
+                TympanometryTestDataLine line = GetTestDataLine(subIndex, earSide);
+                if (line != null && line.HasData())
+                    return true;
+            }
+            return false;
+        }
+
         public void ClearTestDataLine(EarSide earSide)
         {
             for (int subIndex = 0; subIndex < 3; subIndex++)
