@@ -160,11 +160,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
             volCurve.CoordinateSystem.YAxis.SetUnits(Properties.Resources.Ml, 1);
             xAxis = volCurve.CoordinateSystem.YAxis;
-            xAxis.TextPlacement = Placement.Bottom;
-            xAxis.TextPlacementSide = Placement.Bottom;
+            xAxis.TextPlacement = Placement.Right;
+            xAxis.TextPlacementSide = Placement.Right;
             xAxis.LabelFormat = "0";
             xAxis.SetUnits("ml", 1);
-            xAxis.AxisPlacement = Placement.Bottom;
+            xAxis.AxisPlacement = Placement.Right;
             xAxis.AddLabels(0, 3, 3);
             xAxis = volCurve.CoordinateSystem.XAxis;
             xAxis.Min = -600.0;

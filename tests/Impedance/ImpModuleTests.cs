@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.PrintWizard;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// Jobs through the impedance module as the suite creates it, on simulated hardware.
+    /// </summary>
+    public class ImpModuleTests
+    {
+        [Fact]
+        public void StartRunsTheProtocolAndShowsTheTympanogram()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                LogicManager logic = LogicManager.Instance();
+                host.ChooseProtocol("Tympanometry");
+
+                host.RunProtocol(30000);
+
+                var line = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(logic.Earside);
+                Assert.True(line.HasData());
+                // The right ear's tympanogram on the screen shows the measured curve.
+                var graph = host.Module.Controls.Find("TympControl", true).Cast<ImpUIControls.TympControl>().First();
+                Assert.True(graph.Visible);
+                ImpHost.Screenshot("/tmp/imp-module.png");
+            }
+        }
+
+        [Fact]
+        public void ManualModeRecordsTheTympanogramUntilStopped()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                LogicManager logic = LogicManager.Instance();
+                host.ChooseProtocol("Tympanometry");
+                host.Find<RadioButton>("radioManual").Checked = true;
+                ImpHost.WaitFor(() => false, 300);
+                Assert.True(logic.ManualMode);
+                Assert.Contains(host.Find<Control>("manualTableLayoutPanel").Controls.Cast<Control>(), c => c is ZALNERO.Titan.Suite.Impedance.ManualSettings.ManualTympSettings);
+                Assert.Equal(TitanTestState.Playing, logic.TestState);
+
+                ImpHost.WaitFor(() => false, 2000);
+                host.Click("startButton");
+                Assert.Equal(TitanTestState.Stoped, logic.TestState);
+                var line = TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(logic.Earside);
+                Assert.True(line.ResultData.Count > 5);
+            }
+        }
+
+        [Fact]
+        public void SetupButtonOpensTheSetupOfTheSelectedTest()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Diagnostic");
+                var pages = new System.Collections.Generic.List<string>();
+                host.AnswerDialog = dialog =>
+                {
+                    foreach (Control c in All(dialog))
+                        if (c is ZALNERO.Titan.Suite.Impedance.Common_controls.IAUserControl && c.GetType().Name.EndsWith("SetupControl"))
+                            pages.Add(c.GetType().Name);
+                    dialog.DialogResult = DialogResult.Cancel;
+                };
+                host.Click("setupButton");
+
+                Assert.Contains(host.Dialogs, d => d.StartsWith("SettingsDialog"));
+                Assert.Equal(new[] { "TympanometrySetupControl" }, pages.Distinct());
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                    yield return d;
+            }
+        }
+
+        [Fact]
+        public void SavedSessionIsShownFromTheHistoryAndTheCurrentOneComesBack()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                LogicManager logic = LogicManager.Instance();
+                host.ChooseProtocol("Tympanometry");
+                host.RunProtocol(30000);
+                double peak = ((TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(EarSide.Right)).PeakPressure;
+
+                host.Click("saveButton");
+                Assert.Single(host.Client.GetSessions(ModuleId.IMP));
+                Assert.False(TestDataManager.Instance().HasData());
+
+                ComboBox sessions = host.Find<ComboBox>("sessionComboBox");
+                Assert.Equal(2, sessions.Items.Count);
+                host.Choose("sessionComboBox", 1);
+                Assert.Equal(TitanViewState.PreviewView, logic.ViewState);
+                var stored = (TympanometryTestDataLine)TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(EarSide.Right);
+                Assert.Equal(peak, stored.PeakPressure);
+
+                host.Click("jumptoActual");
+                Assert.Equal(0, sessions.SelectedIndex);
+                Assert.Equal(TitanViewState.EditView, logic.ViewState);
+            }
+        }
+
+        private const string TemplateId = "5f0e2b7c-1d3a-4e6b-9c8d-7a2f4b6e1c03";
+
+        [Fact]
+        public void PrintButtonWritesTheTympanogramIntoAPdf()
+        {
+            var print = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
+            using (print)
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost(printToFile: true))
+            {
+                string templates = Path.Combine(print.Folder, "Templates");
+                Directory.CreateDirectory(templates);
+                foreach (string file in Directory.GetFiles(ImpHost.Repo("062_ZenveNo", "data", "Templates")))
+                    File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+
+                host.ChooseProtocol("Tympanometry");
+                host.RunProtocol(30000);
+
+                // The element's settings are stored in the template as the element writes them.
+                string settings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = EarSide.Right, Index = 1, Border = true });
+                IPrintWizard wizard = host.Suite.GetInterface<IPrintWizard>();
+                Assert.True(wizard.AddTemplate("<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                    + "<Template Id=\"" + TemplateId + "\" Name=\"Tymp\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                    + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                    + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"600\" Height=\"400\" Locked=\"false\" PrintName=\"PrintUITymp\" PrintTypename=\"PrintUITymp\" PrintType=\"ZALNERO.IMP.ImpTestUIPrint.PrintUITymp\"><Settings>" + System.Security.SecurityElement.Escape(settings) + "</Settings></PageElement>"
+                    + "</PageElements></Page></Pages></Template></Templates>"));
+                LogicManager.Instance().CurrentSettings.PrintTempletId = TemplateId;
+                if (Directory.Exists(host.Suite.PrintFilePath))
+                    Directory.Delete(host.Suite.PrintFilePath, true);
+
+                host.Click("printButton");
+
+                string pdf = Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                PdfDocument document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import);
+                Assert.Equal(1, document.PageCount);
+            }
+        }
+    }
+}

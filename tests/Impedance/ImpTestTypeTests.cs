@@ -1,0 +1,171 @@
+using System.Linq;
+using Xunit;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// Each test type family run through LogicManager and TestManager on the simulated hardware,
+    /// from the start of a shipped protocol to its end, with the result the test computed.
+    /// </summary>
+    public class ImpTestTypeTests
+    {
+        /// <summary>
+        /// Runs the protocol from the screen's start button until the logic stops.
+        /// </summary>
+        private static void Run(ImpModuleHost host, string protocol, int milliseconds)
+        {
+            LogicManager logic = LogicManager.Instance();
+            host.ChooseProtocol(protocol);
+            Assert.Equal(protocol, logic.CurrentSettings.name);
+            host.Click("startButton");
+            Assert.True(ImpHost.WaitFor(() => logic.TestState == TitanTestState.Playing, 5000));
+            Assert.True(ImpHost.WaitFor(() => logic.TestState == TitanTestState.Stoped, milliseconds));
+            ImpHost.WaitFor(() => false, 300);
+        }
+
+        private static T Data<T>(int index) where T : TestData
+        {
+            return (T)TestDataManager.Instance().GetTestData(index);
+        }
+
+        [Fact]
+        public void TympanometryFindsThePeakOfTheSimulatedCurve()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Tympanometry", 30000);
+                var line = (TympanometryTestDataLine)Data<TympanometryTestData>(0).GetTestDataLineEarSide(EarSide.Right);
+                Assert.True(line.ResultData.Count > 20);
+                Assert.InRange(line.PeakPressure, -100, 50);
+                Assert.True(line.PeakCompliance > 0);
+                Assert.True(line.EarChannelVolume > 0);
+            }
+        }
+
+        [Fact]
+        public void DiagnosticProtocolRunsThresholdsThenMeasuresDecayAndLatency()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Diagnostic", 120000);
+                ReflexMatrixData threshold = Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right);
+                Assert.True(threshold.HasData());
+                Assert.Equal(8, threshold.GetNumberOfRows());
+
+                var decay = (ReflexDecayTestDataLine)Data<ReflexTestData>(2).GetReflexMatrixData(EarSide.Right).GetTestData(0, 0).GetLastDataLine();
+                Assert.True(decay.ResultData.Count > 0);
+                var latency = (ReflexLatencyTestDataLine)Data<ReflexTestData>(3).GetReflexMatrixData(EarSide.Right).GetTestData(0, 0).GetLastDataLine();
+                Assert.True(latency.LatencyValue > 0);
+            }
+        }
+
+        [Fact]
+        public void ReflexGrowthDetectsAReflexAtTheHigherLevels()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Reflex growth", 90000);
+                ReflexMatrixData growth = Data<ReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+                var levels = new System.Collections.Generic.List<string>();
+                for (int col = 0; col < growth.GetNumberOfColumns(); col++)
+                {
+                    var cell = (ReflexTestDataLine)growth.GetTestData(0, col).GetLastDataLine();
+                    levels.Add(cell.Level + ":" + cell.ReflexDetected);
+                }
+                Assert.Contains(levels, l => l.EndsWith(":reflex"));
+            }
+        }
+
+        [Fact]
+        public void EtfPerforatedRecordsThePressureUntilTheTubeOpens()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "ETF perforated eardrum", 60000);
+                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog"));
+                var line = (ETF2TestDataLine)Data<TestData>(0).GetTestDataLineEarSide(EarSide.Right);
+                Assert.True(line.ResultData.Count > 0);
+                Assert.True(line.TubeOpenList.PointList.Count > 0);
+            }
+        }
+
+        [Fact]
+        public void SweptProbeToneFindsTheCrossoverForThePostTympanogram()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Swept probe tone", 60000);
+                var data = Data<SweptProbeToneTestData>(0);
+                Assert.True(data.HasData(EarSide.Right));
+                Assert.True(data.GetTestDataLine(1, EarSide.Right).ResultData.Count > 10);
+                int crossover = ((SweptProbeToneSettings)data.GetTestSettings()).PostProbeToneFrequency;
+                Assert.InRange(crossover, 226, 2000);
+                Assert.True(data.GetTestDataLine(2, EarSide.Right).HasData());
+            }
+        }
+
+        [Fact]
+        public void WidebandTympanometryWithPredictorsFindsTheResonance()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Wideband tympanometry with predictors", 60000);
+                WideBandTympTestDataMatrix result = Data<WideBandTympanometryTestData>(0).Results.Last(r => r.EarSide == EarSide.Right);
+                Assert.True(result.Pressures.Count > 10);
+                Assert.InRange(result.ResonanceFrequency, 226, 8000);
+                Assert.True(result.EarVolume > 0);
+            }
+        }
+
+        [Fact]
+        public void WidebandAbsorbanceMeasuresAnAbsorbanceCurve()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Wideband absorbance", 30000);
+                WBAResultData result = Data<WideBandAbsorbanceTestData>(0).GetWideBandTestDataLineEarSide(EarSide.Right).WBAResultData;
+                Assert.True(result.Count > 10);
+                Assert.InRange(result.DataList.Max(p => p.Y), 0.2, 1);
+            }
+        }
+
+        [Fact]
+        public void WidebandReflexGrowthDetectsAReflex()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Wideband reflex", 90000);
+                ReflexMatrixData matrix = Data<WideBandReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+                Assert.True(matrix.HasData());
+                var line = (WideBandReflexTestDataLine)matrix.GetTestData(0, 5).GetLastDataLine();
+                Assert.Equal(ReflexLabalMode.reflex, line.ReflexDetected);
+            }
+        }
+
+        [Fact]
+        public void PauseStopsTheProtocolUntilTheUserGoesOn()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Tympanometry with pause", 60000);
+                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog"));
+                Assert.True(Data<TympanometryTestData>(0).HasData(EarSide.Right));
+                Assert.True(Data<TympanometryTestData>(2).HasData(EarSide.Right));
+            }
+        }
+    }
+}
