@@ -24,6 +24,8 @@ namespace ImpUIControls
         private readonly PanelWithHeadline panel;
         private readonly Chart chart;
         private readonly LineCurve absorbanceCurve;
+        private readonly LineCurve exampleCurve;
+        private readonly WideBandAbsorbanceExamplePanel examplePanel;
         private readonly ContextMenuStrip contextMenu = new ContextMenuStrip();
         private readonly ToolStripMenuItem leftMenuItem = new ToolStripMenuItem();
         private readonly ToolStripMenuItem rightMenuItem = new ToolStripMenuItem();
@@ -50,11 +52,26 @@ namespace ImpUIControls
             absorbanceCurve.CoordinateSystem = chart.NewCoordinateSystem();
             InitAxes(absorbanceCurve.CoordinateSystem);
             chart.AddCurve(absorbanceCurve);
+            // The example curve a user picks in the examples panel, drawn over the measured one.
+            exampleCurve = chart.NewCurve<LineCurve>();
+            exampleCurve.LineWidth = 2;
+            exampleCurve.LineStyle = LineStyle.Dashed;
+            exampleCurve.CoordinateSystem = absorbanceCurve.CoordinateSystem;
+            chart.AddCurve(exampleCurve);
+
+            // The examples panel (the examples button shows and hides it) sits below the graph
+            // and can be dragged higher.
+            examplePanel = new WideBandAbsorbanceExamplePanel();
+            examplePanel.Dock = DockStyle.Bottom;
+            examplePanel.Visible = false;
+            examplePanel.SetHeight += h => examplePanel.Height = h;
+            examplePanel.ShowWbaExampleData += ShowExample;
 
             panel = new PanelWithHeadline();
             panel.Dock = DockStyle.Fill;
             panel.Heading = Properties.Resources.StringWBA;
             panel.Content.Controls.Add(chart);
+            panel.Content.Controls.Add(examplePanel);
             Controls.Add(panel);
 
             leftMenuItem.Click += (s, e) => SetEar(true, false, false, EarSide.Left);
@@ -325,8 +342,38 @@ namespace ImpUIControls
             }
         }
 
+        /// <summary>
+        /// The examples button's message shows the examples panel, or hides it together with the
+        /// example curve.
+        /// </summary>
         public void SendMessageToControls(object obj)
         {
+            if (!(obj is ZALNERO.Titan.Suite.Impedance.ControlMessage.ShowWBAExampelsMessage))
+                return;
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<object>(SendMessageToControls), obj);
+                return;
+            }
+            examplePanel.Visible = !examplePanel.Visible;
+            if (!examplePanel.Visible)
+            {
+                examplePanel.ClearSelection();
+                exampleCurve.DataList.Clear();
+                chart.UpdateUi();
+            }
+        }
+
+        /// <summary>
+        /// The example the user picked, in its colour.
+        /// </summary>
+        private void ShowExample(WBAExampleCondition condition, List<XYPoint> data, Color color)
+        {
+            exampleCurve.DataList.Clear();
+            foreach (XYPoint point in data)
+                exampleCurve.DataList.Add(point);
+            exampleCurve.Color = color;
+            chart.UpdateUi();
         }
 
         public void ShowWarning(int subIndex, string text, int level)

@@ -122,6 +122,28 @@ namespace Tests.Impedance
             }
         }
 
+        [Fact]
+        public void ExamplesButtonShowsTheAbsorbanceExamplesBesideTheMeasurement()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Wideband absorbance");
+                host.RunProtocol(30000);
+                var examples = All(host.Module).OfType<ImpUIControls.WideBandAbsorbanceExamplePanel>().Single();
+                Assert.False(examples.Visible);
+
+                host.Click("iconButtonAbsorbanceExamples");
+                Assert.True(examples.Visible);
+                var pictures = All(examples).OfType<ImpUIControls.WideBandAbsorbanceExampleControl>().ToList();
+                Assert.Equal(7, pictures.Count);
+                ImpHost.Screenshot("/tmp/imp-wba-examples.png");
+
+                host.Click("iconButtonAbsorbanceExamples");
+                Assert.False(examples.Visible);
+            }
+        }
+
         private const string TemplateId = "5f0e2b7c-1d3a-4e6b-9c8d-7a2f4b6e1c03";
 
         [Fact]
