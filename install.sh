@@ -75,3 +75,9 @@ mkdir -p "$hit"
 cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
 cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
 [ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"
+
+# 057 Impedance: the factory protocols in the module data folder (ProtocolSettingsHolder reads
+# <settings path>\Impedance\ImpFactorySettings.xml; the user's protocols go beside it when saved).
+imp="$data/Evrovex/Titan Suite/Impedance"
+mkdir -p "$imp"
+cp "$root/057_ZALNEROTitanSuiteImpedance/data/ImpFactorySettings.xml" "$imp/"

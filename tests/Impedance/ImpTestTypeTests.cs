@@ -167,5 +167,37 @@ namespace Tests.Impedance
                 Assert.True(Data<TympanometryTestData>(2).HasData(EarSide.Right));
             }
         }
+    
+
+        [Fact]
+        public void ProtocolSavedByTheUserLoadsBackWithItsSettings()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                ProtocolSettingsHolder holder = ProtocolSettingsHolder.Instance();
+                ProtocolSettings copy = holder.GetProtocolSettings("Diagnostic").Clone();
+                copy.name = "My diagnostic";
+                copy.GUID = System.Guid.NewGuid().ToString();
+                copy.FactorySetting = false;
+                copy.ReadOnly = false;
+                ((TympanometrySettings)copy.TestsList[0]).StartPressure = 100;
+                ((ReflexSettings)copy.TestsList[1]).SubReflexSettingsList[0].StopLevel = 95;
+                holder.AddProtocol(copy);
+                holder.SaveProtocol(copy.name);
+
+                holder.LoadFromXML();
+                ProtocolSettings loaded = holder.GetProtocolSettings("My diagnostic");
+                Assert.NotNull(loaded);
+                Assert.False(loaded.FactorySetting);
+                Assert.Equal(copy.GUID, loaded.GUID);
+                Assert.Equal(new[] { TestType.Tympanometry, TestType.ReflexThreshold, TestType.ReflexDecay, TestType.ReflexLatency },
+                    loaded.TestsList.Select(t => t.Testtype).ToArray());
+                Assert.Equal(100, ((TympanometrySettings)loaded.TestsList[0]).StartPressure);
+                Assert.Equal(95, ((ReflexSettings)loaded.TestsList[1]).SubReflexSettingsList[0].StopLevel);
+                Assert.Equal("My diagnostic", holder.GetLastProtocolName());
+                Assert.Contains("Tympanometry", holder.GetNamesOfAllProtocols());
+            }
+        }
     }
 }
