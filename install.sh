@@ -84,3 +84,8 @@ rem="$data/Evrovex/Titan Suite/Rem"
 mkdir -p "$rem"
 cp "$root/063_ZALNEROREMSettingsData/data/FactorySettings.xml" "$root/063_ZALNEROREMSettingsData/data/REMSettings.xsd" "$rem/"
 [ -f "$rem/UserSettings.xml" ] || cp "$root/063_ZALNEROREMSettingsData/data/UserSettings.xml" "$rem/"
+# 057 Impedance: the factory protocols in the module data folder (ProtocolSettingsHolder reads
+# <settings path>\Impedance\ImpFactorySettings.xml; the user's protocols go beside it when saved).
+imp="$data/Evrovex/Titan Suite/Impedance"
+mkdir -p "$imp"
+cp "$root/057_ZALNEROTitanSuiteImpedance/data/ImpFactorySettings.xml" "$imp/"

@@ -64,7 +64,7 @@ namespace ImpUIControls
             this.tableLayoutPanel3 = new ZenveNo.UI.TableLayoutPanel();
             this.PresurreLabel2 = new ZenveNo.UI.Label();
             this.LatencyLabel2 = new ZenveNo.UI.Label();
-            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.toolTip1 = new ZenveNo.UI.ToolTip(this.components);
             this.panel1.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
@@ -82,6 +82,15 @@ namespace ImpUIControls
             // tableLayoutPanel1
             // 
             resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
+            // Row and column styles stand here: the code sizes them by index.
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
             this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel2, 0, 3);
             this.tableLayoutPanel1.Controls.Add(this.DecayValueLabel, 3, 2);
             this.tableLayoutPanel1.Controls.Add(this.DecayValueText, 2, 2);
@@ -656,7 +665,7 @@ namespace ImpUIControls
         private ZenveNo.UI.TableLayoutPanel tableLayoutPanel3;
         private ZenveNo.UI.Label PresurreLabel2;
         private ZenveNo.UI.Label LatencyLabel2;
-        private System.Windows.Forms.ToolTip toolTip1;
+        private ZenveNo.UI.ToolTip toolTip1;
         #endregion
     }
 }

@@ -296,6 +296,7 @@ namespace ZenveNo.IaGraph
                 while (index > 0 && curves[index - 1].Key > sortingKey)
                     index--;
                 curves.Insert(index, new KeyValuePair<double, Curve>(sortingKey, curve));
+                KeepCoordinateSystem(curve);
             }
             curve.UiChanged = true;
             UpdateUi();
@@ -343,12 +344,22 @@ namespace ZenveNo.IaGraph
                 if (markers.Contains(marker))
                     return;
                 markers.Add(marker);
+                KeepCoordinateSystem(marker);
             }
             CurveTextMarker curveTextMarker = marker as CurveTextMarker;
             if (curveTextMarker != null)
                 curveTextMarker.MarkerAdded = true;
             marker.UiChanged = true;
             UpdateUi();
+        }
+
+        /// <summary>
+        /// An element added after ClearAll brings its coordinate system back into the chart.
+        /// </summary>
+        private void KeepCoordinateSystem(GuiElement element)
+        {
+            if (element.coordinateSystem != null && !coordSystems.ContainsKey(element.coordinateSystem))
+                coordSystems.Add(element.coordinateSystem, Rectangle.Empty);
         }
 
         public void RemoveMarker(Marker marker)
@@ -394,8 +405,10 @@ namespace ZenveNo.IaGraph
                 markers.Clear();
                 coordSystems.Clear();
             }
+            // A curve disposed before ClearAll has no chart left to take its markers from.
             foreach (Curve curve in removedCurves)
-                curve.RemoveCurveMarkers();
+                if (curve.parent != null)
+                    curve.RemoveCurveMarkers();
             lockedMarker = null;
             draggedMarker = null;
             UpdateUi();
@@ -836,7 +849,9 @@ namespace ZenveNo.IaGraph
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            // A chart can be disposed twice (by its parent and by the control that built it); the
+            // measuring strategy is disposed the first time only.
+            if (disposing && !IsDisposed)
             {
                 if (titleBitmap != null)
                     titleBitmap.Dispose();
