@@ -32,7 +32,7 @@ namespace TitanConfiguration
                 // callers always see the same exception.
                 try
                 {
-                    RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\IA\Titan Suite\");
+                    RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZALNERO\Titan Suite\");
                     folder = rKey.GetValue("InstallPath").ToString();
                 }
                 catch

@@ -124,8 +124,7 @@ namespace ZALNERO.Titan.Suite.UI
         }
 
         /// <summary>
-        /// Returns the first module with the id, or null. A null result makes the dictionary lookup
-        /// in CheckLicenses throw, and its caller handles that as a failed license check.
+        /// Returns the first module with the id, or null.
         /// </summary>
         private IModule GetModule(ModuleId id)
         {
@@ -247,7 +246,10 @@ namespace ZALNERO.Titan.Suite.UI
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.DPOAE)]);
                 if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.Impedance))
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.IMP)]);
-                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.CombinedOverlayModule))
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.ABRIS))
+                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.ABRIS)]);
+                // The combined protocols have no module of their own while they are switched off.
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.CombinedOverlayModule) && GetModule(ModuleId.Combined) != null)
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Combined)]);
                 tabPanelModules.Invalidate(true);
             }

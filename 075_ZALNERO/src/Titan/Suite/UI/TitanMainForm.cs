@@ -69,13 +69,29 @@ namespace ZALNERO.Titan.Suite.UI
             suiteControl.CloseRequest += suiteControl_CloseRequest;
 
             // We need to run 1 dummy window, to make the readout window always show up on top.
-            DummyWindow wd = new DummyWindow();
-            wd.Show();
-            wd.Close();
+            // Where WPF is missing (under Mono) there is no WPF window to bring up either.
+            try
+            {
+                ShowDummyWindow();
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+            }
             WindowState = FormWindowState.Maximized;
 
         }
         #endregion
+        /// <summary>
+        /// Kept apart, so that the WPF window types are only loaded here.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ShowDummyWindow()
+        {
+            DummyWindow wd = new DummyWindow();
+            wd.Show();
+            wd.Close();
+        }
+
         #region public properties
         public string DataPath
         {

@@ -26,7 +26,7 @@ namespace ZALNERO.Titan.Suite
             TitanMainForm frm = new TitanMainForm(new TitanConfiguration.TitanConfiguration(), new TitanConfiguration.ModuleCreator(), 
                 new TitanConfiguration.HardwareCreator());
             //..add the standalone database ..
-            frm.Database = new ZALNERO.Database.StandaloneDatabaseInterface.SAInterface(frm.DataPath);
+            frm.Database = new ZALNERO.Database.StandaloneDatabaseInterface.SAInterface(frm.ClientDataPath);
             frm.Initialize();
             //..run the main form..
             Application.Run(frm);
