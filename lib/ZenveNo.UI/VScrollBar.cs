@@ -24,6 +24,7 @@ namespace ZenveNo.UI
 
         public VScrollBar()
         {
+            SetStyle(System.Windows.Forms.ControlStyles.SupportsTransparentBackColor, true);
             base.Maximum = maximum + base.LargeChange - 1;
         }
 
