@@ -30,13 +30,13 @@ namespace ZenveNo.UI
         }
 
         /// <summary>
-        /// Raised before another item is selected, with that item as sender; setting Cancel keeps
-        /// the selection.
+        /// Raised before the user selects another item by its tab, with that item as sender;
+        /// setting Cancel keeps the selection.
         /// </summary>
         public event CancelEventHandler SelectedItemChanging;
 
         /// <summary>
-        /// Raised after another item has been selected.
+        /// Raised after the user has selected another item by its tab.
         /// </summary>
         public event EventHandler SelectedItemChanged;
 
@@ -50,13 +50,17 @@ namespace ZenveNo.UI
         }
 
         /// <summary>
-        /// The item whose tab is selected.
+        /// The item whose tab is selected. Setting it selects the tab without raising the events.
         /// </summary>
         [Browsable(false), DefaultValue(null)]
         public object SelectedItem
         {
             get { return selectedItem; }
-            set { Select(value); }
+            set
+            {
+                selectedItem = value;
+                Invalidate();
+            }
         }
 
         /// <summary>
