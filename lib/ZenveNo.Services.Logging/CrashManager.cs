@@ -69,6 +69,10 @@ namespace ZenveNo.Services.Logging
                 if (NewReportCrashView != null)
                     ShowReport(report);
             }
+            catch (System.IO.FileNotFoundException)
+            {
+                // Where WPF is missing (under Mono) the report stays in the trace.
+            }
             finally
             {
                 if (!continueAfterCrash)

@@ -335,7 +335,7 @@ namespace ZALNERO.Titan.Suite.UI
 
         public string ModuleName
         {
-            get { throw new Exception("The method or operation is not implemented."); }
+            get { return Resources.MainTabName; }
         }
 
         public object MainUi
