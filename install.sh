@@ -60,3 +60,33 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+
+# 073, 075, 077, 078 suite: its data folder <CommonApplicationData>\Evrovex\Titan Suite\ (settings,
+# client database, regional settings, which the suite writes itself) with the instructions for use in
+# doc\ (placeholder documents), where MainLogic.ShowInstructions looks; and the registry values the
+# suite reads under HKEY_LOCAL_MACHINE\SOFTWARE\ZALNERO\Titan Suite, set in Mono's registry by a tiny
+# C# program: InstallPath (the program's folder; the impedance module takes it from the configuration,
+# and the older host's loader finds TitanMiaDatabase.dll there) and InstallVersion (named in crash
+# reports).
+suite="$data/Evrovex/Titan Suite"
+mkdir -p "$suite/doc"
+cp "$root"/068_ZALNEROTitanSuiteLogic/data/doc/*.pdf "$suite/doc/"
+reg=$(mktemp -d)
+cat > "$reg/SetRegistry.cs" <<'CS'
+using Microsoft.Win32;
+
+// SetRegistry.exe <key below HKEY_LOCAL_MACHINE> <name> <value> [<name> <value> ...]
+class SetRegistry
+{
+    static void Main(string[] args)
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(args[0]))
+            for (int i = 1; i + 1 < args.Length; i += 2)
+                key.SetValue(args[i], args[i + 1]);
+    }
+}
+CS
+mcs -out:"$reg/SetRegistry.exe" "$reg/SetRegistry.cs" >/dev/null
+mono "$reg/SetRegistry.exe" 'SOFTWARE\ZALNERO\Titan Suite' \
+    InstallPath "$root/projects/TitanSuite/bin/Debug/net48/" InstallVersion 3.3.0.0
+rm -rf "$reg"
