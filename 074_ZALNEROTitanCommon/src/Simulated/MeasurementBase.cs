@@ -228,7 +228,7 @@ namespace ZALNERO.Titan.Common.Simulated
             EventInfo[] events = type.GetEvents();
             foreach(EventInfo ei in events)
             {
-                FieldInfo fi = GetEventField(this.GetType(), ei.Name);
+                FieldInfo fi = GetEventField(this.GetType(), ei);
                 MethodInfo mi = ei.EventHandlerType.GetMethod("GetInvocationList");
                 object val = fi.GetValue(this);
                 if(val != null)
@@ -245,19 +245,24 @@ namespace ZALNERO.Titan.Common.Simulated
         /// looks in the base classes.
         /// </summary>
         /// <param name="type">Type</param>
-        /// <param name="name">Name of the member.</param>
+        /// <param name="ei">The event.</param>
         /// <returns>FieldInfo for the member.</returns>
-        private FieldInfo GetEventField(Type type, string name)
+        private FieldInfo GetEventField(Type type, EventInfo ei)
         {
             // Walks up base types; reaching past object without a match throws
             // MissingFieldException.
             if(type == null)
                 throw new System.MissingFieldException();
 
-            // Get the proper FieldInfo and assign it to its property
-            FieldInfo fi = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            // Get the proper FieldInfo and assign it to its property. An event with its own add
+            // and remove keeps its handlers in a field of another name: the class's one field of
+            // the event's delegate type.
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            FieldInfo fi = type.GetField(ei.Name, flags);
             if(fi == null)
-                return GetEventField(type.BaseType, name);
+                fi = Array.Find(type.GetFields(flags), field => field.FieldType == ei.EventHandlerType);
+            if(fi == null)
+                return GetEventField(type.BaseType, ei);
             else
                 return fi;
         }

@@ -1,0 +1,184 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TitanConfiguration;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZALNERO.Titan.Suite.Logic;
+using ZALNERO.Titan.Suite.UI;
+using ZALNERO.Titan.Suite.UI.RegionalSettings;
+using ZenveNo.ModuleControlInterface;
+
+namespace Tests.Suite
+{
+    /// <summary>
+    /// The suite as Program.Main starts it: its configuration, module creator and hardware creator,
+    /// the standalone database on the client data path, Initialize, and the first idle moment, where
+    /// it looks for the device. None answers, so the user takes the simulation in the connect dialog
+    /// (and, at this first start, a region in the regional settings dialog). The window is a plain
+    /// form holding the suite's main control, as TitanMainForm does; the main form's crash reporting
+    /// stays out of the test process. The suite's data folder is the test's copy of the installed
+    /// one. The suite's data class is set up once a process, so one suite serves every test.
+    /// </summary>
+    public sealed class SuiteHost : IDisposable
+    {
+        private readonly ProgramData data;
+
+        public SuiteHost()
+        {
+            data = new ProgramData(Path.Combine("Evrovex", "Titan Suite"));
+            CopyInstalledData(data.Folder + ".saved-by-test", data.Folder);
+
+            Form = new Form { Size = new Size(1040, 800) };
+            WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
+            Control = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator());
+            Control.Dock = DockStyle.Fill;
+            Form.Controls.Add(Control);
+            Control.Database = new SAInterface(Logic.SuiteClientDataPath);
+            Control.Initialize();
+            Form.Show();
+
+            WhenShown<ConnectHardwareDialog>(dialog => dialog.AcceptButton.PerformClick());
+            Control.ForceApplicationIdle();
+            Pump(500);
+        }
+
+        public Form Form { get; private set; }
+
+        public SuiteMainControl Control { get; private set; }
+
+        public MainLogic Logic
+        {
+            get { return (MainLogic)Control.Suite; }
+        }
+
+        public string DataFolder
+        {
+            get { return data.Folder; }
+        }
+
+        public IModule Module(ZenveNo.DatabaseInterface.ModuleId id)
+        {
+            return Logic.Modules.Single(module => module.ModuleId == id);
+        }
+
+        public T Find<T>(string name) where T : System.Windows.Forms.Control
+        {
+            return (T)Control.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The installed module data (protocols, schemas, norm data ...), without the installation's
+        /// device, clients and suite settings.
+        /// </summary>
+        private static void CopyInstalledData(string from, string to)
+        {
+            if (!Directory.Exists(from))
+                return;
+            foreach (string directory in Directory.GetDirectories(from))
+            {
+                string name = Path.GetFileName(directory);
+                if (name == "Clients" || name == "SimulatedHardwareData")
+                    continue;
+                CopyDirectory(directory, Path.Combine(to, name));
+            }
+            foreach (string file in Directory.GetFiles(from))
+            {
+                string name = Path.GetFileName(file);
+                if (name != "SuiteSettings.xml" && name != "RegionalSettings.xml")
+                    File.Copy(file, Path.Combine(to, name));
+            }
+        }
+
+        private static void CopyDirectory(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string directory in Directory.GetDirectories(from))
+                CopyDirectory(directory, Path.Combine(to, Path.GetFileName(directory)));
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds or the time is up.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                if (condition())
+                    return true;
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Runs the action on the first shown form that matches, also from inside the message loop
+        /// of a modal dialog opened after this call.
+        /// </summary>
+        public static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            WhenShown(form => form is T, form => action((T)form));
+        }
+
+        public static void WhenShown(string typeName, Action<Form> action)
+        {
+            WhenShown(form => form.GetType().Name == typeName, action);
+        }
+
+        /// <summary>
+        /// Answers the next message box with the button of that text.
+        /// </summary>
+        public static void AnswerMessageBox(string buttonText)
+        {
+            WhenShown(form => form.GetType().Name.Contains("MessageBox"), form =>
+                form.Controls.OfType<Button>().First(button => button.Text.Replace("&", "") == buttonText).PerformClick());
+        }
+
+        public static T Find<T>(Form form, string name) where T : System.Windows.Forms.Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public void Dispose()
+        {
+            Control.Deinitialize();
+            Form.Dispose();
+            data.Dispose();
+        }
+    }
+}

@@ -1,0 +1,248 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZALNERO.Database.StandaloneDatabaseInterface;
+using ZALNERO.Titan.Suite.Logic;
+using ZALNERO.Titan.Suite.UI;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralHardware;
+using ZenveNo.ModuleControlInterface;
+using ZenveNo.UI;
+using Button = System.Windows.Forms.Button;
+using ListView = System.Windows.Forms.ListView;
+using TextBox = System.Windows.Forms.TextBox;
+
+namespace Tests.Suite
+{
+    /// <summary>
+    /// The suite's jobs, one test each, on the suite started as the program starts it.
+    /// </summary>
+    public class SuiteTests : IClassFixture<SuiteHost>
+    {
+        private readonly SuiteHost suite;
+
+        public SuiteTests(SuiteHost suite)
+        {
+            this.suite = suite;
+        }
+
+        [Fact]
+        public void StartsOnTheSimulatedDeviceWhenNoDeviceAnswers()
+        {
+            Assert.False(suite.Logic.RealHardware.Connected);
+            Assert.Equal(ConnectionType.Simulated, suite.Logic.Hardware.ConnectionType);
+            Assert.Equal("Titan Suite - Simulation mode", suite.Form.Text);
+        }
+
+        [Fact]
+        public void ShowsATabForEveryModuleOfTheSimulatedDeviceAndSwitchesBetweenThem()
+        {
+            var tabs = suite.Find<TabPanel>("tabPanelModules");
+            var modules = new TitanConfiguration.TitanConfiguration().AvailableModuleIds.Select(id => id.ToString());
+            Assert.Equal(new[] { "MAIN" }.Concat(modules), tabs.Items.Select(item => item.ToString()));
+
+            suite.Logic.CurrentModule = suite.Module(ModuleId.DPOAE);
+            SuiteHost.Pump(300);
+            Assert.Equal("DPOAE", tabs.SelectedItem.ToString());
+            Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
+
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            SuiteHost.Pump(300);
+            Assert.Equal("MAIN", tabs.SelectedItem.ToString());
+            Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
+        }
+
+        /// <summary>
+        /// The suite shows its main screen with the service content of that button.
+        /// </summary>
+        private void ShowService(string button)
+        {
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            SuiteHost.Pump(200);
+            suite.Find<RoundButton>(button).PerformClick();
+            SuiteHost.Pump(200);
+        }
+
+        [Fact]
+        public void QuickTransferCopiesTheDeviceSessionOfTheCurrentClientIntoTheDatabase()
+        {
+            Client current = (Client)suite.Logic.Database.CurrentClient;
+            current.FirstName = "Grace";
+            current.LastName = "Hopper";
+            current.BirthDate = new DateTime(1986, 12, 9);
+            current.Save();
+
+            // The current client goes to the device's client list.
+            ShowService("roundButtonTransferPatients");
+            suite.Find<TextBox>("textBoxSearchText").Text = "hopper";
+            ListView found = suite.Find<ListView>("listDbPatients");
+            Assert.Equal(1, found.Items.Count);
+            found.Items[0].Selected = true;
+            suite.Find<Button>("buttonAdd").PerformClick();
+            SuiteHost.AnswerMessageBox("OK");
+            suite.Find<Button>("buttonApply").PerformClick();
+            SuiteHost.Pump(300);
+
+            // There it is tested.
+            DateTime tested = new DateTime(2024, 3, 5, 10, 20, 30);
+            int protocol = Handheld.SendTympanometryProtocol(suite.Logic.DeviceSync, suite.Module(ModuleId.IMP));
+            Handheld.RecordTympanometry(current.UniqueId, tested, protocol);
+
+            ShowService("roundButtonQuickStart");
+            Assert.Contains("Tympanometry", suite.Find<ZenveNo.UI.Label>("labelQuick").Text);
+            SuiteHost.AnswerMessageBox("OK");
+            suite.Find<RoundButton>("roundButtonQuickTransfer").PerformClick();
+            SuiteHost.Pump(300);
+
+            ISession session = current.GetSessions(ModuleId.IMP).Single();
+            Assert.Equal(tested, session.CreateDate);
+            Assert.Equal("There is nothing to transfer.", suite.Find<ZenveNo.UI.Label>("labelQuick").Text);
+        }
+
+        [Fact]
+        public void SynchronizeMakesANewClientOfAnUnknownDeviceClientWhichIsFoundAgainAfterARestart()
+        {
+            // A client made on the device: the database holds no client of its unique id.
+            var patients = suite.Logic.DeviceSync.PatientList;
+            patients.Load();
+            Guid deviceClient = Guid.NewGuid();
+            patients.NewPatient(deviceClient, "Ada", "Lovelace", "", "", new DateTime(1990, 12, 10), "", "A-17");
+            patients.Save();
+            DateTime tested = new DateTime(2024, 4, 6, 9, 30, 0);
+            int protocol = Handheld.SendTympanometryProtocol(suite.Logic.DeviceSync, suite.Module(ModuleId.IMP));
+            Handheld.RecordTympanometry(deviceClient, tested, protocol);
+
+            // Synchronizing asks for its database client; the user makes a new one.
+            ShowService("roundButtonSync");
+            SuiteHost.WhenShown("UnknownPatientForm", form =>
+            {
+                SuiteHost.WhenShown<NewClientForm>(newClient =>
+                {
+                    SuiteHost.Find<TextBox>(newClient, "textboxFirstName").Text = "Ada";
+                    SuiteHost.Find<TextBox>(newClient, "textboxLastName").Text = "Lovelace";
+                    SuiteHost.Find<Button>(newClient, "buttonOK").PerformClick();
+                });
+                form.Controls.OfType<Button>().Single(button => button.Text == "New client").PerformClick();
+            });
+            suite.Find<Button>("buttonSync").PerformClick();
+            SuiteHost.Pump(300);
+
+            // A restart of the database finds the client with the device's session.
+            var database = new SAInterface(suite.Logic.SuiteClientDataPath);
+            var search = new ClientSearch();
+            search.LoadList(database);
+            IClient client = search.Search("lovelace", ZenveNo.GeneralHardware.DeviceSync.Match.LastName).Single();
+            Assert.Equal("Ada", client.FirstName);
+            Assert.Equal(tested, client.GetSessions(ModuleId.IMP).Single().CreateDate);
+        }
+
+        private ToolStripMenuItem MenuItem(params string[] path)
+        {
+            ToolStripItemCollection items = suite.Find<MenuStrip>("menuStrip").Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in new[] { "Menu" }.Concat(path))
+            {
+                item = items.OfType<ToolStripMenuItem>().Single(i => i.Text == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        [Fact]
+        public void StartupScreenIsChosenInTheSetupMenuAndKeptInTheSuiteSettings()
+        {
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            SuiteHost.WhenShown<StartupScreenSelector>(dialog =>
+            {
+                SuiteHost.Find<System.Windows.Forms.RadioButton>(dialog, "radioButtonDp").Checked = true;
+                SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
+            });
+            MenuItem("Setup", "Startup screen").PerformClick();
+
+            Assert.Equal(ModuleId.DPOAE, suite.Logic.StartupModuleId);
+            suite.Logic.SaveMainData();
+            string settings = File.ReadAllText(Path.Combine(suite.DataFolder, "SuiteSettings.xml"));
+            Assert.Contains("<StartupModule>DPOAE</StartupModule>", settings);
+        }
+
+        [Fact]
+        public void AboutBoxShowsTheSuiteVersionAndItsLicenceDialogTheDevicesKeys()
+        {
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            string version = null;
+            string licenceTitle = null;
+            SuiteHost.WhenShown("TitanSuiteAboutBox", about =>
+            {
+                version = SuiteHost.Find<ZenveNo.UI.Label>(about, "labelSuiteVersionValue").Text;
+                SuiteHost.WhenShown<LicenseDialog>(licences =>
+                {
+                    licenceTitle = licences.Text;
+                    SuiteHost.Find<Button>(licences, "button1").PerformClick();
+                    SuiteHost.WhenShown("TitanSuiteAboutBox", form => form.Close());
+                });
+                SuiteHost.Find<Button>(about, "licenseButton").PerformClick();
+            });
+            MenuItem("Help", "About").PerformClick();
+
+            Assert.Equal("3.3.0", version);
+            Assert.Equal("Licences of device 1", licenceTitle);
+        }
+
+        [Fact]
+        public void PasswordIsSetAndUnlocksTheProtectedSettings()
+        {
+            var protection = suite.Logic.GetInterface<ZenveNo.GeneralSuiteAndModuleInterface.IPasswordProtection>();
+            SuiteHost.WhenShown<PasswordSettingsDialog>(dialog =>
+            {
+                SuiteHost.Find<Button>(dialog, "buttonChange").PerformClick();
+                SuiteHost.Find<TextBox>(dialog, "textBoxOldPassword").Text = suite.Logic.Password;
+                SuiteHost.Find<TextBox>(dialog, "textBoxPassword").Text = "4711";
+                SuiteHost.Find<TextBox>(dialog, "textBoxPasswordConfirm").Text = "4711";
+                SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
+            });
+            protection.ShowPasswordDialog();
+            Assert.Equal("4711", suite.Logic.Password);
+            Assert.True(protection.Locked);
+
+            SuiteHost.WhenShown<UnLockPasswordForm>(dialog =>
+            {
+                dialog.Controls.OfType<TextBox>().Single().Text = "4711";
+                dialog.AcceptButton.PerformClick();
+            });
+            protection.ShowUnlockDialog();
+            Assert.False(protection.Locked);
+        }
+
+        [Fact]
+        public void ClosingAsksToSaveTheDataOfAModuleAndSavesIt()
+        {
+            IModule abris = suite.Module(ModuleId.ABRIS);
+            suite.Logic.CurrentModule = abris;
+            var testManager = ZALNERO.ABRIS.ABRISLogic.TestManager.Instance();
+            testManager.SetTransducer(ZALNERO.ABRIS.ABRISCommon.TransducerChoiceEnum.EARMUFFIN);
+            testManager.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
+            Control abrisScreen = ((ModuleWrapper)suite.Find<TabPanel>("tabPanelModules").SelectedItem).Ui;
+            abrisScreen.Controls.Find("startButton1", true).OfType<Button>().Single().PerformClick();
+            Assert.True(SuiteHost.WaitFor(() => !testManager.IsRunning, 60000), "the test ends");
+            Assert.True(abris.HasUnsavedData);
+
+            SuiteHost.AnswerMessageBox("Yes");
+            var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            suite.Control.ParentForm_FormClosing(suite.Form, closing);
+
+            Assert.False(closing.Cancel);
+            Assert.False(abris.HasUnsavedData);
+            Assert.NotEmpty(suite.Logic.Database.CurrentClient.GetSessions(ModuleId.ABRIS));
+        }
+
+        [Fact]
+        public void FirmwareCheckAtConnectAsksNothingOfTheSimulatedDevice()
+        {
+            // Only a device on USB has its firmware compared; the simulated device is booted at once.
+            Assert.True(((IBoot)suite.Logic.Hardware).IsDeviceBooted);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is UpgradeMessage);
+        }
+    }
+}
