@@ -30,6 +30,14 @@ namespace Tests.Suite
         {
             data = new ProgramData(Path.Combine("Evrovex", "Titan Suite"));
             CopyInstalledData(data.Folder + ".saved-by-test", data.Folder);
+            // The impedance module's factory protocols as its part ships them, where no install
+            // step has put them.
+            string impedance = Path.Combine(data.Folder, "Impedance");
+            if (!File.Exists(Path.Combine(impedance, "ImpFactorySettings.xml")))
+            {
+                Directory.CreateDirectory(impedance);
+                File.Copy(Repo("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
+            }
 
             Form = new Form { Size = new Size(1040, 800) };
             WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
@@ -99,6 +107,11 @@ namespace Tests.Suite
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             foreach (string directory in Directory.GetDirectories(from))
                 CopyDirectory(directory, Path.Combine(to, Path.GetFileName(directory)));
+        }
+
+        private static string Repo(params string[] parts)
+        {
+            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
         }
 
         public static void Pump(int milliseconds)
