@@ -60,3 +60,16 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+
+# 023-071 TEOAE: the factory protocols and the report template in the module data folder (the
+# suite's settings path + "TEOAE"), where SettingHolder reads them; the norm data sets and their
+# schema in its NormData folder (TestManager); the user guide pictures (blank placeholders) in
+# Common\Images (UserGuideData). A re-install puts the factory files back; the user's settings stay.
+teoae="$data/Evrovex/Titan Suite/TEOAE"
+mkdir -p "$teoae/NormData" "$data/Evrovex/Common/Images"
+cp "$root"/035_ZALNEROTEOAETETestData/data/TEOAEFactorySettings.xml "$root"/035_ZALNEROTEOAETETestData/data/ReportTemplate.xml "$teoae/"
+[ -f "$teoae/TEOAEUserSettings.xml" ] || cp "$root/035_ZALNEROTEOAETETestData/data/TEOAEUserSettings.xml" "$teoae/"
+cp "$root"/042_ZALNEROTEOAE/data/NormData/* "$teoae/NormData/"
+for f in "$root"/035_ZALNEROTEOAETETestData/data/Images/*; do
+    [ -f "$data/Evrovex/Common/Images/$(basename "$f")" ] || cp "$f" "$data/Evrovex/Common/Images/"
+done

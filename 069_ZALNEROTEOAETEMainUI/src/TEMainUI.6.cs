@@ -354,8 +354,28 @@ namespace ZALNERO.TEOAE.TEMainUI
             }
             TESession session = testManager.IsHistoric ? testManager.DataManagerObj.LoadedSession : testManager.DataManagerObj.CurrentSession;
             test.PinSpacing = session.PinSpacing > 0 ? session.PinSpacing : testManager.PinSpacing;
-            bandSummaryTable1.FillTable(test, testManager.EarSide, testManager.PinSpacing);
+            FillBandTable(test);
             testSummaryTable1.SetData(test, testManager.EarSide);
+        }
+
+        /// <summary>
+        /// A stopped test is judged by the band table itself; while a test runs the manager judges
+        /// its bands (a judgement as stopped would end it as incomplete) and the table only shows
+        /// them.
+        /// </summary>
+        private void FillBandTable(TETest test)
+        {
+            EarSide side = testManager.EarSide;
+            if (testManager.TestStatus == TestStatus.Stopped)
+            {
+                bandSummaryTable1.FillTable(test, side, testManager.PinSpacing);
+            }
+            else if (test.HasData(side) && test.GetCalcLinesCount(side) == test.Settings.TestLineData.Count)
+            {
+                bandSummaryTable1.EarSide = side;
+                bandSummaryTable1.Settings = test.Settings;
+                bandSummaryTable1.Data = test;
+            }
         }
 
         /// <summary>
@@ -508,7 +528,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             }
             TETest test = CurrentTest;
             if (test != null && testManager.CurrentTestIndex == testIndex)
-                bandSummaryTable1.FillTable(test, testManager.EarSide, testManager.PinSpacing);
+                FillBandTable(test);
         }
 
         private void testManager_onProbeStatus(ProbesStatus status)

@@ -155,7 +155,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                         double signal = value.GetSignal(line, side);
                         double noise = value.GetNoise(line, side);
                         ScreenerStatus result = value.GetLineResult(line, side);
-                        tsi.SetData(signal, noise, result == ScreenerStatus.Refer);
+                        tsi.SetData(signal, noise, result == ScreenerStatus.Pass);
                         line++;
                     }
                 }

@@ -262,6 +262,10 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // tableLayoutPanelEchoView
             // 
             resources.ApplyResources(this.tableLayoutPanelEchoView, "tableLayoutPanelEchoView");
+            this.tableLayoutPanelEchoView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelEchoView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelEchoView.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 0F));
+            this.tableLayoutPanelEchoView.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanelEchoView.Controls.Add(this.panel4, 0, 0);
             this.tableLayoutPanelEchoView.Controls.Add(this.panel3, 0, 1);
             this.tableLayoutPanelEchoView.Controls.Add(this.panel1, 1, 1);

@@ -1280,6 +1280,12 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // tableLayoutPanelProbeView
             // 
             resources.ApplyResources(this.tableLayoutPanelProbeView, "tableLayoutPanelProbeView");
+            this.tableLayoutPanelProbeView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanelProbeView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanelProbeView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanelProbeView.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25F));
+            this.tableLayoutPanelProbeView.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.tableLayoutPanelProbeView.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanelProbeView.Controls.Add(this.panel4, 3, 0);
             this.tableLayoutPanelProbeView.Controls.Add(this.panelClickLeft, 2, 0);
             this.tableLayoutPanelProbeView.Controls.Add(this.panel2, 1, 0);
