@@ -82,8 +82,19 @@ namespace Tests.TEOAE
         public void ShowInstructions(RegionCode region) { }
         public void ShowAdditionalInformation() { }
         public bool ClientCountOk() { return ClientCountAllowed; }
-        public event SuiteLoadedDelegate SuiteLoaded { add { } remove { } }
+        public event SuiteLoadedDelegate SuiteLoaded;
         public event SuiteRequestClosingDelegate SuiteRequestClosing { add { } remove { } }
+
+        /// <summary>
+        /// The suite has loaded its modules and the client.
+        /// </summary>
+        public void Loaded()
+        {
+            if (SuiteLoaded != null)
+            {
+                SuiteLoaded(this, EventArgs.Empty);
+            }
+        }
 
         /// <summary>
         /// The middle-ear pressure the impedance module measured (NaN: none).
@@ -137,7 +148,7 @@ namespace Tests.TEOAE
 
     /// <summary>
     /// The TEOAE module as the suite's ModuleCreator creates it (new TEMainUI(config)), on its tab
-    /// in a window, initialized with the suite, on simulated hardware, and activated.
+    /// in a window, initialized with the suite, activated, and given the simulated hardware.
     /// </summary>
     internal sealed class TeoaeHost : IDisposable
     {
@@ -147,9 +158,9 @@ namespace Tests.TEOAE
         private readonly Form form;
 
         /// <param name="withHardware">On simulated hardware, or with none.</param>
-        /// <param name="prepare">Settings made before the module gets its hardware and is activated;
-        /// without, the user guide is not shown on activation.</param>
-        public TeoaeHost(bool withHardware = true, Action<TestManager> prepare = null)
+        /// <param name="prepare">Settings made before the module is initialized, gets its hardware
+        /// and is activated; without, the user guide is not shown on activation.</param>
+        public TeoaeHost(bool withHardware = true, Action<TeoaeHost> prepare = null)
         {
             databaseFolder = Path.Combine(Path.GetTempPath(), "teoae-db-" + Guid.NewGuid());
             Database = new SAInterface(databaseFolder);
@@ -169,20 +180,24 @@ namespace Tests.TEOAE
             Suite.Modules.Add(module);
             if (prepare != null)
             {
-                prepare(TestManager);
+                prepare(this);
             }
             else
             {
                 TestManager.SettingHolderObj.UserGuideData.showGuidance = false;
             }
             module.Initialize(Suite);
+            Suite.Loaded();
+            module.Activate();
+            Pump(100);
+            // The suite hands the hardware to its modules once it has found the device (or the
+            // simulation was chosen), after the module's tab is up.
             if (withHardware)
             {
                 Hardware = TitanHwCreator.CreateSimulatedHardware();
                 Hardware.Connect(0);
+                module.SetHardware(Hardware);
             }
-            module.SetHardware(Hardware);
-            module.Activate();
             Pump(300);
         }
 
