@@ -189,7 +189,7 @@ namespace Tests.Suite
 
         public void Dispose()
         {
-            Control.Deinitialize();
+            Logic.Hardware.Disconnect();
             Form.Dispose();
             data.Dispose();
         }
