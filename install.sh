@@ -60,6 +60,20 @@ for f in ABRISFactorySettings.xml ABRISSettings.xsd ABRISElectrodes.xml ReportTe
     cp "$root/027_ZALNEROABRISABRISTestData/data/$f" "$abris/"
 done
 cp "$root"/027_ZALNEROABRISABRISTestData/data/Images/* "$data/Evrovex/Common/Images/"
+
+# 023-071 TEOAE: the factory protocols and the report template in the module data folder (the
+# suite's settings path + "TEOAE"), where SettingHolder reads them; the norm data sets and their
+# schema in its NormData folder (TestManager); the user guide pictures (blank placeholders) in
+# Common\Images (UserGuideData). A re-install puts the factory files back; the user's settings stay.
+teoae="$data/Evrovex/Titan Suite/TEOAE"
+mkdir -p "$teoae/NormData" "$data/Evrovex/Common/Images"
+cp "$root"/035_ZALNEROTEOAETETestData/data/TEOAEFactorySettings.xml "$root"/035_ZALNEROTEOAETETestData/data/ReportTemplate.xml "$teoae/"
+[ -f "$teoae/TEOAEUserSettings.xml" ] || cp "$root/035_ZALNEROTEOAETETestData/data/TEOAEUserSettings.xml" "$teoae/"
+cp "$root"/042_ZALNEROTEOAE/data/NormData/* "$teoae/NormData/"
+for f in "$root"/035_ZALNEROTEOAETETestData/data/Images/*; do
+    [ -f "$data/Evrovex/Common/Images/$(basename "$f")" ] || cp "$f" "$data/Evrovex/Common/Images/"
+done
+
 # 007-010, 039 AUD: the user settings file (GeneralSettings reads <settings path>\AUD\UserSettings.xml;
 # the suite's settings path is the program data folder's Titan Suite). It starts empty: the settings
 # fill in their defaults and the shortcut keys on the first load. A re-install leaves the user's file.
@@ -89,3 +103,32 @@ cp "$root/063_ZALNEROREMSettingsData/data/FactorySettings.xml" "$root/063_ZALNER
 imp="$data/Evrovex/Titan Suite/Impedance"
 mkdir -p "$imp"
 cp "$root/057_ZALNEROTitanSuiteImpedance/data/ImpFactorySettings.xml" "$imp/"
+# 073, 075, 077, 078 suite: its data folder <CommonApplicationData>\Evrovex\Titan Suite\ (settings,
+# client database, regional settings, which the suite writes itself) with the instructions for use in
+# doc\ (placeholder documents), where MainLogic.ShowInstructions looks; and the registry values the
+# suite reads under HKEY_LOCAL_MACHINE\SOFTWARE\ZALNERO\Titan Suite, set in Mono's registry by a tiny
+# C# program: InstallPath (the program's folder; the impedance module takes it from the configuration,
+# and the older host's loader finds TitanMiaDatabase.dll there) and InstallVersion (named in crash
+# reports).
+suite="$data/Evrovex/Titan Suite"
+mkdir -p "$suite/doc"
+cp "$root"/068_ZALNEROTitanSuiteLogic/data/doc/*.pdf "$suite/doc/"
+reg=$(mktemp -d)
+cat > "$reg/SetRegistry.cs" <<'CS'
+using Microsoft.Win32;
+
+// SetRegistry.exe <key below HKEY_LOCAL_MACHINE> <name> <value> [<name> <value> ...]
+class SetRegistry
+{
+    static void Main(string[] args)
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(args[0]))
+            for (int i = 1; i + 1 < args.Length; i += 2)
+                key.SetValue(args[i], args[i + 1]);
+    }
+}
+CS
+mcs -out:"$reg/SetRegistry.exe" "$reg/SetRegistry.cs" >/dev/null
+mono "$reg/SetRegistry.exe" 'SOFTWARE\ZALNERO\Titan Suite' \
+    InstallPath "$root/projects/TitanSuite/bin/Debug/net48/" InstallVersion 3.3.0.0
+rm -rf "$reg"
