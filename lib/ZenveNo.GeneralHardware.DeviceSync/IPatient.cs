@@ -31,5 +31,11 @@ namespace ZenveNo.GeneralHardware.DeviceSync
         void RemoveCombinedSessions(IEnumerable<ICombinedSession> combinedSessions);
 
         bool ChangesSaved { get; }
+
+        /// <summary>
+        /// Reads the client's data from its file on the device; the device's list holds only its
+        /// name.
+        /// </summary>
+        void LoadInfo();
     }
 }

@@ -61,6 +61,9 @@ namespace Tests.Suite
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
             SuiteHost.Pump(200);
+            // A content shown already is read anew when the user comes back to it from another.
+            if (suite.Find<RoundButton>(button).Checked)
+                suite.Find<RoundButton>(button == "roundButtonSync" ? "roundButtonQuickStart" : "roundButtonSync").PerformClick();
             suite.Find<RoundButton>(button).PerformClick();
             SuiteHost.Pump(200);
         }
@@ -115,7 +118,6 @@ namespace Tests.Suite
             Handheld.RecordTympanometry(deviceClient, tested, protocol);
 
             // Synchronizing asks for its database client; the user makes a new one.
-            ShowService("roundButtonSync");
             SuiteHost.WhenShown("UnknownPatientForm", form =>
             {
                 SuiteHost.WhenShown<NewClientForm>(newClient =>
@@ -126,8 +128,7 @@ namespace Tests.Suite
                 });
                 form.Controls.OfType<Button>().Single(button => button.Text == "New client").PerformClick();
             });
-            suite.Find<Button>("buttonSync").PerformClick();
-            SuiteHost.Pump(300);
+            Synchronize();
 
             // A restart of the database finds the client with the device's session.
             var database = new SAInterface(suite.Logic.SuiteClientDataPath);
@@ -136,6 +137,19 @@ namespace Tests.Suite
             IClient client = search.Search("lovelace", ZenveNo.GeneralHardware.DeviceSync.Match.LastName).Single();
             Assert.Equal("Ada", client.FirstName);
             Assert.Equal(tested, client.GetSessions(ModuleId.IMP).Single().CreateDate);
+        }
+
+        /// <summary>
+        /// The user copies every session of the device that the database does not hold yet.
+        /// </summary>
+        private void Synchronize()
+        {
+            ShowService("roundButtonSync");
+            var copyAll = suite.Find<System.Windows.Forms.CheckBox>("checkBoxAllCopy");
+            copyAll.CheckState = CheckState.Unchecked;
+            copyAll.CheckState = CheckState.Checked;
+            suite.Find<Button>("buttonSync").PerformClick();
+            SuiteHost.Pump(300);
         }
 
         private ToolStripMenuItem MenuItem(params string[] path)
@@ -243,6 +257,147 @@ namespace Tests.Suite
             // Only a device on USB has its firmware compared; the simulated device is booted at once.
             Assert.True(((IBoot)suite.Logic.Hardware).IsDeviceBooted);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is UpgradeMessage);
+        }
+    
+        /// <summary>
+        /// A client of the standalone database, known to the client search as the clients are
+        /// that the suite finds at its start.
+        /// </summary>
+        private Client DatabaseClient(string firstName, string lastName, DateTime birthDate)
+        {
+            Client client = ((SAInterface)suite.Logic.Database).NewClient();
+            client.FirstName = firstName;
+            client.LastName = lastName;
+            client.BirthDate = birthDate;
+            client.Save();
+            suite.Logic.ClientSearch.LoadList(suite.Logic.Database);
+            return client;
+        }
+
+        /// <summary>
+        /// Answers the question for the unknown device client of that last name; others are skipped.
+        /// </summary>
+        private static void AnswerUnknownClient(string lastName, Action<Form> answer)
+        {
+            SuiteHost.WhenShown("UnknownPatientForm", form =>
+            {
+                if (form.Text.Contains(lastName))
+                    answer(form);
+                else
+                {
+                    AnswerUnknownClient(lastName, answer);
+                    form.Controls.OfType<Button>().Single(button => button.Text == "Skip").PerformClick();
+                }
+            });
+        }
+
+        [Fact]
+        public void SynchronizeOffersTheDatabaseClientOfTheSameNameAndBirthDateForAnUnknownDeviceClient()
+        {
+            Client turing = DatabaseClient("Alan", "Turing", new DateTime(1912, 6, 23));
+            DatabaseClient("Alan", "Smith", new DateTime(1950, 1, 1));
+
+            // The same client, made anew on the device, is tested there.
+            var patients = suite.Logic.DeviceSync.PatientList;
+            patients.Load();
+            Guid deviceClient = Guid.NewGuid();
+            patients.NewPatient(deviceClient, "Alan", "Turing", "", "", new DateTime(1912, 6, 23), "", "");
+            patients.Save();
+            DateTime tested = new DateTime(2024, 5, 7, 11, 0, 0);
+            Handheld.RecordTympanometry(deviceClient, tested, Handheld.SendTympanometryProtocol(suite.Logic.DeviceSync, suite.Module(ModuleId.IMP)));
+
+            string[] offered = null;
+            AnswerUnknownClient("Turing", form =>
+            {
+                ListView clients = form.Controls.OfType<ListView>().Single();
+                offered = clients.Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+                clients.Items[0].Selected = true;
+                form.Controls.OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+            });
+            Synchronize();
+
+            Assert.Equal(new[] { "Turing" }, offered);
+            Assert.Equal(tested, turing.GetSessions(ModuleId.IMP).Single().CreateDate);
+        }
+
+        [Fact]
+        public void TransferPatientsPutsTheClientFoundInTheDatabaseOnTheDevicesClientList()
+        {
+            Client curie = DatabaseClient("Marie", "Curie", new DateTime(1967, 11, 7));
+
+            ShowService("roundButtonTransferPatients");
+            suite.Find<TextBox>("textBoxSearchText").Text = "curie";
+            ListView found = suite.Find<ListView>("listDbPatients");
+            Assert.Equal(new[] { "Curie" }, found.Items.Cast<ListViewItem>().Select(item => item.Text));
+            found.Items[0].Selected = true;
+            suite.Find<Button>("buttonAdd").PerformClick();
+            SuiteHost.AnswerMessageBox("OK");
+            suite.Find<Button>("buttonApply").PerformClick();
+
+            // The device's list, as the device reads it.
+            var patients = suite.Logic.DeviceSync.PatientList;
+            patients.Load();
+            var patient = patients.Clients.Single(client => client.UniqueId == curie.UniqueId);
+            patient.LoadInfo();
+            Assert.Equal("Curie", patient.LastName);
+            Assert.Equal(curie.BirthDate, patient.BirthDate);
+        }
+
+        [Fact]
+        public void HardwareProtocolsPutsAModuleProtocolOnTheDevice()
+        {
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            string chosen = null;
+            SuiteHost.WhenShown<HardwareProtocolManagerForm>(dialog =>
+            {
+                ListViewItem protocol = SuiteHost.Find<ListView>(dialog, "listProtocols").Items.Cast<ListViewItem>()
+                    .First(item => item.Group.Header == suite.Module(ModuleId.DPOAE).ModuleName);
+                chosen = protocol.Text;
+                protocol.Selected = true;
+                SuiteHost.Find<Button>(dialog, "buttonAdd").PerformClick();
+                SuiteHost.AnswerMessageBox("OK");
+                SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
+            });
+            MenuItem("Setup", "Hardware protocols").PerformClick();
+
+            var protocols = suite.Logic.DeviceSync.CombinedProtocolList;
+            protocols.Load();
+            Assert.True(protocols.Contains(chosen), chosen);
+        }
+
+        [Fact]
+        public void SetTimeOnHardwareSetsTheDevicesClockWhenItConnects()
+        {
+            var clock = suite.Logic.Hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IRealTimeClock>();
+            clock.DateTime = new DateTime(2020, 1, 1, 12, 0, 0);
+            Assert.True(MenuItem("Setup", "Set time on hardware").Checked);
+
+            // The device connects again.
+            suite.Logic.SetHardware(suite.Logic.Hardware);
+
+            Assert.InRange(clock.DateTime, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+        }
+
+        [Fact]
+        public void InstructionsForUseAreTheDocumentInTheDataFolder()
+        {
+            // The document opens in an outside viewer; the test takes the viewer's place.
+            string opened = null;
+            ShowOperationManualDelegate viewer = path => opened = path;
+            suite.Logic.ShowOperationManual -= suite.Control.ShowOperationManual;
+            suite.Logic.ShowOperationManual += viewer;
+            try
+            {
+                MenuItem("Help", "Instructions for use").PerformClick();
+            }
+            finally
+            {
+                suite.Logic.ShowOperationManual -= viewer;
+                suite.Logic.ShowOperationManual += suite.Control.ShowOperationManual;
+            }
+
+            Assert.EndsWith("Instructions for Use - Titan.pdf", opened);
+            Assert.True(File.Exists(opened), opened);
         }
     }
 }

@@ -40,6 +40,8 @@ namespace ZALNERO.Titan.Suite.UI
             this.patient = patient;
             this.database = database;
             this.clientSearch = clientSearch;
+            // The device's list holds only the client's name; its data is read from its file.
+            patient.Patient.LoadInfo();
 
             Text = patient.Patient + patientString;
             FormBorderStyle = FormBorderStyle.FixedDialog;
