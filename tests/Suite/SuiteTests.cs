@@ -344,6 +344,34 @@ namespace Tests.Suite
         }
 
         [Fact]
+        public void RemovingADeviceClientWithSessionsAsksFirstAndTakesItOffTheDevice()
+        {
+            var patients = suite.Logic.DeviceSync.PatientList;
+            patients.Load();
+            Guid tesla = Guid.NewGuid();
+            patients.NewPatient(tesla, "Nikola", "Tesla", "", "", new DateTime(1956, 7, 10), "", "");
+            patients.Save();
+            Handheld.RecordTympanometry(tesla, new DateTime(2024, 6, 1, 8, 0, 0), Handheld.SendTympanometryProtocol(suite.Logic.DeviceSync, suite.Module(ModuleId.IMP)));
+
+            ShowService("roundButtonTransferPatients");
+            ListView device = suite.Find<ListView>("listHwPatients");
+            device.Items.Cast<ListViewItem>().Single(item => item.Text == "Nikola Tesla").Selected = true;
+            string question = null;
+            SuiteHost.WhenShown(form => form.GetType().Name.Contains("MessageBox"), form =>
+            {
+                question = string.Join(" ", form.Controls.OfType<System.Windows.Forms.Control>().Select(control => control.Text));
+                form.Controls.OfType<Button>().First(button => button.Text.Replace("&", "") == "Yes").PerformClick();
+            });
+            suite.Find<Button>("buttonRemove").PerformClick();
+            SuiteHost.AnswerMessageBox("OK");
+            suite.Find<Button>("buttonApply").PerformClick();
+
+            Assert.NotNull(question);
+            patients.Load();
+            Assert.DoesNotContain(patients.Clients, client => client.UniqueId == tesla);
+        }
+
+        [Fact]
         public void HardwareProtocolsPutsAModuleProtocolOnTheDevice()
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
