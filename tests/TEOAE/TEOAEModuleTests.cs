@@ -136,5 +136,71 @@ namespace Tests.TEOAE
                 Assert.NotEmpty(test.LeftProbeData);
             }
         }
+
+        private static T Child<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Temporary settings make a starred copy of the protocol with the change; a protocol
+        /// copied in the protocol setup is kept in the user settings; a hidden protocol leaves
+        /// the list; the general setup's default ear goes to the suite.
+        /// </summary>
+        [Fact]
+        public void TemporarySettingsProtocolSetupShowHideAndGeneralSetup()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "TEOAE Diagnostic");
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+
+                bool okEnabled = false;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(dialog =>
+                {
+                    Child<ZenveNo.UI.Slider>(dialog, "sliderStimulusLevel").Value = 75;
+                    Button ok = Child<Button>(dialog, "buttonOK");
+                    okEnabled = ok.Enabled;
+                    ok.PerformClick();
+                });
+                TeoaeHost.Click(host.Find<Control>("iconButtonTempSetup"));
+                Assert.True(okEnabled, "a change enables OK");
+                ProtocolSettings temporary = host.TestManager.SettingHolderObj.CurrentProtocol;
+                Assert.True(temporary.Temporary);
+                Assert.Equal("TEOAE Diagnostic*", temporary.Name);
+                Assert.Equal(75, temporary.Tests[0].StimulusLevel);
+                Assert.Equal("TEOAE Diagnostic*", protocols.Text);
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    TeoaeHost.AnswerMessageBox("Yes");
+                    Child<Button>(dialog, "newButton").PerformClick();
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Contains(host.TestManager.SettingHolderObj.GetVisibleProtocols(), p => p.Name.StartsWith("TEOAE Diagnostic") && p.Name.Length > "TEOAE Diagnostic*".Length);
+                string user = File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName));
+                Assert.Contains("<NAME>TEOAE Diagnostic", user);
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog>(dialog =>
+                {
+                    ListView list = Child<ListView>(dialog, "protocolView");
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "TEOAE Screening").Checked = false;
+                    Child<Button>(dialog, "okButton").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Show hide protocols").PerformClick();
+                Assert.DoesNotContain("TEOAE Screening", protocols.Items.Cast<string>());
+                Assert.Contains("TEOAE Diagnostic", protocols.Items.Cast<string>());
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.GeneralSetup>(dialog =>
+                {
+                    Child<RadioButton>(dialog, "radioButtonLeft").Checked = true;
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "General setup").PerformClick();
+                Assert.Equal(EarSide.Left, host.Suite.DefaultEarSide);
+                Assert.Equal(EarSide.Left, host.TestManager.SettingHolderObj.GeneralSettings.DefaultEarside);
+            }
+        }
     }
 }

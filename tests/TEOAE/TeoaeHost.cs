@@ -152,7 +152,7 @@ namespace Tests.TEOAE
     /// </summary>
     internal sealed class TeoaeHost : IDisposable
     {
-        private static string settingsPath;
+        private static bool managerMade;
         private readonly string databaseFolder;
         private readonly ProgramData printNormData;
         private readonly Form form;
@@ -162,13 +162,22 @@ namespace Tests.TEOAE
         /// and is activated; without, the user guide is not shown on activation.</param>
         public TeoaeHost(bool withHardware = true, Action<TeoaeHost> prepare = null)
         {
+            SettingsPath = CopySettings();
             databaseFolder = Path.Combine(Path.GetTempPath(), "teoae-db-" + Guid.NewGuid());
             Database = new SAInterface(databaseFolder);
             Suite = new TestSuite(Database);
 
             // The main screen writes the norm data set for printing into the common data folder.
             printNormData = new ProgramData(Path.Combine("Evrovex", "Common", "TEOAENormData"));
+            bool first = !managerMade;
             Module = new TEMainUI(new TestConfiguration());
+            managerMade = true;
+            if (!first)
+            {
+                // The test manager lives as long as the process; a later module reads the fresh
+                // settings folder again.
+                TestManager.SettingHolderObj.LoadFromXML();
+            }
             form = new Form { Size = new Size(1024, 740) };
             Control control = Module;
             control.Dock = DockStyle.Fill;
@@ -202,31 +211,25 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
-        /// The test's copy of the module data folder (the shipped factory and user settings, the
-        /// report template and the norm data), made once a test run: the module's settings are
-        /// process-wide.
+        /// The test's own copy of the module data folder (the shipped factory and user settings,
+        /// the report template and the norm data), fresh for each host.
         /// </summary>
-        public static string SettingsPath
+        public static string SettingsPath { get; private set; }
+
+        private static string CopySettings()
         {
-            get
+            string root = Path.Combine(Path.GetTempPath(), "teoae-settings-" + Guid.NewGuid()) + "/";
+            string module = Path.Combine(root, "TEOAE");
+            Directory.CreateDirectory(Path.Combine(module, "NormData"));
+            foreach (string file in Directory.GetFiles(Repo("035_ZALNEROTEOAETETestData", "data")))
             {
-                if (settingsPath == null)
-                {
-                    string root = Path.Combine(Path.GetTempPath(), "teoae-settings-" + Guid.NewGuid()) + "/";
-                    string module = Path.Combine(root, "TEOAE");
-                    Directory.CreateDirectory(Path.Combine(module, "NormData"));
-                    foreach (string file in Directory.GetFiles(Repo("035_ZALNEROTEOAETETestData", "data")))
-                    {
-                        File.Copy(file, Path.Combine(module, Path.GetFileName(file)));
-                    }
-                    foreach (string file in Directory.GetFiles(Repo("042_ZALNEROTEOAE", "data", "NormData")))
-                    {
-                        File.Copy(file, Path.Combine(module, "NormData", Path.GetFileName(file)));
-                    }
-                    settingsPath = root;
-                }
-                return settingsPath;
+                File.Copy(file, Path.Combine(module, Path.GetFileName(file)));
             }
+            foreach (string file in Directory.GetFiles(Repo("042_ZALNEROTEOAE", "data", "NormData")))
+            {
+                File.Copy(file, Path.Combine(module, "NormData", Path.GetFileName(file)));
+            }
+            return root;
         }
 
         public static string Repo(params string[] parts)
@@ -344,9 +347,33 @@ namespace Tests.TEOAE
                 .Invoke(control, new object[] { EventArgs.Empty });
         }
 
+        private static void Detach(object source)
+        {
+            foreach (System.Reflection.FieldInfo field in source.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
+            {
+                Delegate handlers = field.GetValue(source) as Delegate;
+                if (handlers == null)
+                {
+                    continue;
+                }
+                foreach (Delegate handler in handlers.GetInvocationList())
+                {
+                    Control target = handler.Target as Control;
+                    if (target != null && target.IsDisposed)
+                    {
+                        handlers = Delegate.Remove(handlers, handler);
+                    }
+                }
+                field.SetValue(source, handlers);
+            }
+        }
+
         public void Dispose()
         {
-            ((IModule)Module).RequestDeactivate();
+            // The suite closes its modules when it ends.
+            IModule module = Module;
+            module.RequestDeactivate();
+            module.Close();
             form.Close();
             form.Dispose();
             if (Hardware != null)
@@ -354,10 +381,16 @@ namespace Tests.TEOAE
                 Hardware.Disconnect();
             }
             printNormData.Dispose();
+            // The suite keeps one module a process; the test manager outlives this one, so the
+            // closed screen's handlers are taken off its events.
+            Detach(TestManager);
+            Detach(TestManager.SettingHolderObj);
+            Detach(TestManager.DataManagerObj);
             if (Directory.Exists(databaseFolder))
             {
                 Directory.Delete(databaseFolder, true);
             }
+            Directory.Delete(SettingsPath, true);
         }
     }
 }
