@@ -202,5 +202,99 @@ namespace Tests.TEOAE
                 Assert.Equal(EarSide.Left, host.TestManager.SettingHolderObj.GeneralSettings.DefaultEarside);
             }
         }
+
+        /// <summary>
+        /// The norm data set of the module's NormData folder shows in the response view for the
+        /// client's category (a newborn here), the setup dialog keeps the chosen set, and the
+        /// set and its limits are left for printing in the common data folder.
+        /// </summary>
+        [Fact]
+        public void NormDataForTheClientsCategoryShowsAndIsHandedToPrinting()
+        {
+            using (var host = new TeoaeHost(prepare: h =>
+            {
+                h.TestManager.SettingHolderObj.UserGuideData.showGuidance = false;
+                var client = (ZALNERO.Database.StandaloneDatabaseInterface.Client)h.Database.CurrentClient;
+                client.BirthDate = DateTime.Now.AddDays(-30);
+                client.Gender = ZenveNo.DatabaseInterface.Gender.Female;
+                client.Save();
+            }))
+            {
+                Assert.Equal(NormCategory.Newborn, host.TestManager.SettingHolderObj.GeneralSettings.NormCategory);
+                Assert.Equal(NormCategory.Newborn, host.Find<ZALNERO.TEOAE.TECommonTestUI.EchoFFTBarView>("echoFFTBarViewRight").NormCategory);
+
+                ITENormDataCollection normData = host.TestManager.GetNormData("");
+                Assert.Equal("TEOAE norm data", normData.ToString());
+                Assert.Equal(new[] { 1000, 1500, 2000, 3000, 4000 }, normData.GetItems(NormCategory.Newborn).Select(l => l.CF));
+
+                string shown = null;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.NormDataSetupDialog>(dialog =>
+                {
+                    ListView lines = Child<ListView>(dialog, "listViewLines");
+                    shown = lines.Items[0].SubItems[0].Text + "/" + lines.Items[0].SubItems[1].Text;
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Norm data setup").PerformClick();
+                Assert.Equal("1000/12", shown);
+                Assert.Same(normData, host.TestManager.GetNormData(""));
+
+                // Printing takes the set and the limits from the common data folder.
+                host.TestManager.CreatePrintNormDataSettings();
+                string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Common", "TEOAENormData");
+                TENormDataCollection printSet = TENormDataCollection.Load(Path.Combine(common, "CurrentPrintSet.xml"), Path.Combine(common, "NormData.xsd"));
+                Assert.Equal(normData.Guid, printSet.Guid);
+                string settings = File.ReadAllText(Path.Combine(common, "NormDataSettings.xml"));
+                Assert.Contains("<Category>Newborn</Category>", settings);
+                Assert.Contains("<Lower>_5Perc</Lower>", settings);
+            }
+        }
+
+        private static string[] GuidanceTexts(Form dialog)
+        {
+            return dialog.Controls.OfType<ZenveNo.UI.Label>().Select(l => l.Text).ToArray();
+        }
+
+        /// <summary>
+        /// The user guide comes up when the tab opens until it is switched off there; the guide
+        /// button brings it back, and the setup changes its entries.
+        /// </summary>
+        [Fact]
+        public void UserGuideShowsOnOpeningOnTheButtonAndAsSetUp()
+        {
+            string[] onOpening = null;
+            using (var host = new TeoaeHost(prepare: h => TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+            {
+                onOpening = GuidanceTexts(dialog);
+                Child<CheckBox>(dialog, "checkBoxShowGuidance").Checked = false;
+                Child<Button>(dialog, "buttonOK").PerformClick();
+            })))
+            {
+                Assert.True(TeoaeHost.WaitFor(() => onOpening != null, 5000), "the guide shows on opening");
+                Assert.Equal(4, onOpening.Length);
+                Assert.StartsWith("Check all connections", onOpening[1]);
+                UserGuideData guide = host.TestManager.SettingHolderObj.UserGuideData;
+                Assert.False(guide.showGuidance);
+                Assert.Contains("<ShowGuidance>false</ShowGuidance>", File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName)));
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.UserGuideSetup>(dialog =>
+                {
+                    Child<TextBox>(dialog, "textBox1").Text = "Seal the probe";
+                    Child<CheckBox>(dialog, "checkBoxShow4").Checked = false;
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "User guide setup").PerformClick();
+                Assert.Equal("Seal the probe", guide.guideText[0]);
+                Assert.False(guide.guideShow[3]);
+
+                string[] onButton = null;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+                {
+                    onButton = GuidanceTexts(dialog);
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                TeoaeHost.Click(host.Find<Control>("iconButtonGuide"));
+                Assert.Equal(new[] { "Seal the probe", onOpening[1], onOpening[2] }, onButton);
+            }
+        }
     }
 }
