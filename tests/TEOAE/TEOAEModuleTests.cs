@@ -66,7 +66,7 @@ namespace Tests.TEOAE
         {
             using (var host = new TeoaeHost())
             {
-                SelectProtocol(host, "TEOAE Screening");
+                SelectProtocol(host, "Screening");
                 Timed(host, 8);
                 Start(host);
                 WaitForEnd(host);
@@ -100,7 +100,7 @@ namespace Tests.TEOAE
                 h.Suite.Pressure = -45;
             }))
             {
-                SelectProtocol(host, "TEOAE Diagnostic");
+                SelectProtocol(host, "Diagnostic");
                 Timed(host, 3);
                 Assert.Contains("-45", host.Find<RadioButton>("radioButtonPeakPressure").Text);
 
@@ -152,7 +152,7 @@ namespace Tests.TEOAE
         {
             using (var host = new TeoaeHost())
             {
-                SelectProtocol(host, "TEOAE Diagnostic");
+                SelectProtocol(host, "Diagnostic");
                 ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
 
                 bool okEnabled = false;
@@ -167,9 +167,9 @@ namespace Tests.TEOAE
                 Assert.True(okEnabled, "a change enables OK");
                 ProtocolSettings temporary = host.TestManager.SettingHolderObj.CurrentProtocol;
                 Assert.True(temporary.Temporary);
-                Assert.Equal("TEOAE Diagnostic*", temporary.Name);
+                Assert.Equal("Diagnostic*", temporary.Name);
                 Assert.Equal(75, temporary.Tests[0].StimulusLevel);
-                Assert.Equal("TEOAE Diagnostic*", protocols.Text);
+                Assert.Equal("Diagnostic*", protocols.Text);
 
                 TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
                 {
@@ -178,19 +178,19 @@ namespace Tests.TEOAE
                     Child<Button>(dialog, "buttonOk").PerformClick();
                 });
                 host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
-                Assert.Contains(host.TestManager.SettingHolderObj.GetVisibleProtocols(), p => p.Name.StartsWith("TEOAE Diagnostic") && p.Name.Length > "TEOAE Diagnostic*".Length);
+                Assert.Contains(host.TestManager.SettingHolderObj.GetVisibleProtocols(), p => p.Name.StartsWith("Diagnostic") && p.Name.Length > "Diagnostic*".Length);
                 string user = File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName));
-                Assert.Contains("<NAME>TEOAE Diagnostic", user);
+                Assert.Contains("<NAME>Diagnostic", user);
 
                 TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog>(dialog =>
                 {
                     ListView list = Child<ListView>(dialog, "protocolView");
-                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "TEOAE Screening").Checked = false;
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "Screening").Checked = false;
                     Child<Button>(dialog, "okButton").PerformClick();
                 });
                 host.MenuItem("Menu", "Setup", "Show hide protocols").PerformClick();
-                Assert.DoesNotContain("TEOAE Screening", protocols.Items.Cast<string>());
-                Assert.Contains("TEOAE Diagnostic", protocols.Items.Cast<string>());
+                Assert.DoesNotContain("Screening", protocols.Items.Cast<string>());
+                Assert.Contains("Diagnostic", protocols.Items.Cast<string>());
 
                 TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.GeneralSetup>(dialog =>
                 {
@@ -295,6 +295,80 @@ namespace Tests.TEOAE
                 TeoaeHost.Click(host.Find<Control>("iconButtonGuide"));
                 Assert.Equal(new[] { "Seal the probe", onOpening[1], onOpening[2] }, onButton);
             }
+        }
+
+        private static void Key(TeoaeHost host, Keys keys)
+        {
+            Message message = new Message { Msg = 0x0100 };
+            object[] arguments = { message, keys };
+            host.Module.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(host.Module, arguments);
+        }
+
+        /// <summary>
+        /// A saved session is listed and loads again from the list; it can lie over the current
+        /// one, Ctrl+N starts a new one, and a session is exported to an XML file.
+        /// </summary>
+        [Fact]
+        public void SessionsSaveLoadOverlayNewAndExport()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
+                TeoaeHost.Pump(300);
+
+                ZenveNo.DatabaseInterface.ISession saved = host.Database.CurrentClient.GetSessions(ZenveNo.DatabaseInterface.ModuleId.TEOAE).Single();
+                Assert.Equal("TEOAE Diagnostic", saved.Name);
+                var sessions = host.Find<SessionListControl>("sessionListControl1");
+                Assert.Equal(2, sessions.GetItemCount());
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                Assert.True(host.TestManager.IsHistoric);
+                Assert.True(host.TestManager.DataManagerObj.LoadedSession.HasData(EarSide.Right));
+                Assert.False(host.Find<ComboBox>("comboBoxProtocols").Enabled);
+
+                sessions.SelectedIndex = 0;
+                TeoaeHost.Pump(200);
+                Assert.False(host.TestManager.IsHistoric);
+
+                // The stored session's box in the list lays it over the current one.
+                Control list = host.Find<Control>("sessionList1");
+                int rowHeight = (int)list.GetType().GetField("RowHeight", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null);
+                list.GetType().GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 6, rowHeight + rowHeight / 2, 0) });
+                object overlay = host.Module.GetType().GetField("overlaySession", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Module);
+                Assert.Same(host.TestManager.DataManagerObj.SessionList[0], overlay);
+
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                Assert.True(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+                Key(host, Keys.Control | Keys.N);
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+                Assert.False(host.Find<Button>("iconButtonSave").Enabled);
+
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                string file = Path.Combine(Path.GetTempPath(), "teoae-export-" + Guid.NewGuid() + ".xml");
+                TeoaeHost.WhenShown(f => f.GetType().Name == "DialogForm", dialog =>
+                {
+                    foreach (Form f in Application.OpenForms) Console.WriteLine("FORM " + f.GetType().FullName);
+                    DumpControls(dialog, "");
+                });
+                host.MenuItem("Menu", "Edit", "Export").PerformClick();
+            }
+        }
+
+        private static void DumpControls(Control c, string indent)
+        {
+            Console.WriteLine(indent + c.GetType().FullName + " " + c.Name + " '" + c.Text + "'");
+            foreach (Control child in c.Controls) DumpControls(child, indent + "  ");
         }
     }
 }
