@@ -73,3 +73,62 @@ cp "$root"/042_ZALNEROTEOAE/data/NormData/* "$teoae/NormData/"
 for f in "$root"/035_ZALNEROTEOAETETestData/data/Images/*; do
     [ -f "$data/Evrovex/Common/Images/$(basename "$f")" ] || cp "$f" "$data/Evrovex/Common/Images/"
 done
+
+# 007-010, 039 AUD: the user settings file (GeneralSettings reads <settings path>\AUD\UserSettings.xml;
+# the suite's settings path is the program data folder's Titan Suite). It starts empty: the settings
+# fill in their defaults and the shortcut keys on the first load. A re-install leaves the user's file.
+aud="$data/Evrovex/Titan Suite/AUD"
+mkdir -p "$aud"
+[ -f "$aud/UserSettings.xml" ] || cp "$root/009_ZALNEROAUDSettingsData/data/UserSettings.xml" "$aud/"
+
+# 033, 034 HIT: the factory protocols, the settings schema and the session schema in the module data
+# folder (the install path given to MainData + "Hit"), where MainData and GeneralSettings read them;
+# the user's settings file is put there when there is none, and a re-install leaves it alone.
+hit="$data/Evrovex/Titan Suite/Hit"
+mkdir -p "$hit"
+cp "$root/033_ZALNEROHITTestData/data/FactorySettings.xml" "$root/033_ZALNEROHITTestData/data/HITData.xsd" "$hit/"
+cp "$root/034_ZALNEROHITSettingsData/data/HITSettings.xsd" "$hit/"
+[ -f "$hit/UserSettings.xml" ] || cp "$root/034_ZALNEROHITSettingsData/data/UserSettings.xml" "$hit/"
+
+# 037, 040, 063 REM: the factory settings (with the factory protocol and speech map overlays) and the
+# settings schema in the module data folder (the install path given to MainData + "Rem"), where
+# GeneralSettings reads them; the user's settings file is put there when there is none, and a
+# re-install leaves it alone.
+rem="$data/Evrovex/Titan Suite/Rem"
+mkdir -p "$rem"
+cp "$root/063_ZALNEROREMSettingsData/data/FactorySettings.xml" "$root/063_ZALNEROREMSettingsData/data/REMSettings.xsd" "$rem/"
+[ -f "$rem/UserSettings.xml" ] || cp "$root/063_ZALNEROREMSettingsData/data/UserSettings.xml" "$rem/"
+# 057 Impedance: the factory protocols in the module data folder (ProtocolSettingsHolder reads
+# <settings path>\Impedance\ImpFactorySettings.xml; the user's protocols go beside it when saved).
+imp="$data/Evrovex/Titan Suite/Impedance"
+mkdir -p "$imp"
+cp "$root/057_ZALNEROTitanSuiteImpedance/data/ImpFactorySettings.xml" "$imp/"
+# 073, 075, 077, 078 suite: its data folder <CommonApplicationData>\Evrovex\Titan Suite\ (settings,
+# client database, regional settings, which the suite writes itself) with the instructions for use in
+# doc\ (placeholder documents), where MainLogic.ShowInstructions looks; and the registry values the
+# suite reads under HKEY_LOCAL_MACHINE\SOFTWARE\ZALNERO\Titan Suite, set in Mono's registry by a tiny
+# C# program: InstallPath (the program's folder; the impedance module takes it from the configuration,
+# and the older host's loader finds TitanMiaDatabase.dll there) and InstallVersion (named in crash
+# reports).
+suite="$data/Evrovex/Titan Suite"
+mkdir -p "$suite/doc"
+cp "$root"/068_ZALNEROTitanSuiteLogic/data/doc/*.pdf "$suite/doc/"
+reg=$(mktemp -d)
+cat > "$reg/SetRegistry.cs" <<'CS'
+using Microsoft.Win32;
+
+// SetRegistry.exe <key below HKEY_LOCAL_MACHINE> <name> <value> [<name> <value> ...]
+class SetRegistry
+{
+    static void Main(string[] args)
+    {
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(args[0]))
+            for (int i = 1; i + 1 < args.Length; i += 2)
+                key.SetValue(args[i], args[i + 1]);
+    }
+}
+CS
+mcs -out:"$reg/SetRegistry.exe" "$reg/SetRegistry.cs" >/dev/null
+mono "$reg/SetRegistry.exe" 'SOFTWARE\ZALNERO\Titan Suite' \
+    InstallPath "$root/projects/TitanSuite/bin/Debug/net48/" InstallVersion 3.3.0.0
+rm -rf "$reg"

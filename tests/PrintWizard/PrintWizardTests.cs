@@ -88,6 +88,17 @@ namespace Tests.PrintWizard
             return ink;
         }
 
+        /// <summary>
+        /// The width and height in points at which the PDF's first page draws its images.
+        /// </summary>
+        private static double[][] ImageSizes(string pdfFile)
+        {
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            string content = string.Concat(document.Pages[0].Contents.Elements.Select(e => ((PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)e).Value).Stream.ToString()));
+            return System.Text.RegularExpressions.Regex.Matches(content, @"([\d.]+) 0 0 ([\d.]+) [\d.]+ [\d.]+ cm /I\d+ Do").Cast<System.Text.RegularExpressions.Match>()
+                .Select(m => new[] { double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) }).ToArray();
+        }
+
         [Fact]
         public void PrintToFileWritesAPdfCarryingTheClientsName()
         {
@@ -122,6 +133,39 @@ namespace Tests.PrintWizard
                 // more ink than with the labels alone.
                 Assert.True(Ink(unnamed) > 0);
                 Assert.True(Ink(named) > Ink(unnamed), "the client's name adds ink to the page");
+                // The element (400 x 60 pixels at 96 dpi in the template) is drawn at the page's
+                // scale of 0.93, as its position is: 279 x 42 points.
+                double[] size = ImageSizes(named).Single();
+                Assert.Equal(400 * 0.93 * 72 / 96, size[0], 0);
+                Assert.Equal(60 * 0.93 * 72 / 96, size[1], 0);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A built-in template (GlobalTemplates) prints to a PDF: each module element reads the
+        /// settings the template stores for it. (Impedance, TEOAE and Audiometry wait for faults
+        /// in their modules' elements.)
+        /// </summary>
+        [Theory]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001", ModuleId.IMP, "General")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000008", ModuleId.REM, "REM")]
+        public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (InstallTemplates())
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
+                wizard.SetDatabase((int)database.DatabaseType, database.DatabaseIdentifier);
+                wizard.CurrentSessionsList = SessionConverter.ToStringArray(database.CurrentClient.GetSessions(module));
+                wizard.TemplateId = templateId;
+                string pdf = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
+                Assert.Equal(Path.Combine(folder, "Output", "Report " + name + ".pdf"), pdf);
+                Assert.True(Ink(pdf) > 0);
             }
             Directory.Delete(folder, true);
         }
