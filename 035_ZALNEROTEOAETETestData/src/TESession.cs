@@ -38,6 +38,11 @@ namespace ZALNERO.TEOAE.TETestData
             SetReport( ses.Report );
             foreach ( TETest test in ses.tests )
                 tests.Add( test.Copy );
+            // The copied tests keep their settings, and the copied protocol holds those same
+            // settings, as SetProtocolSettings links them.
+            if ( protocolSettings != null )
+                for ( int i = 0; i < tests.Count && i < protocolSettings.Tests.Count; i++ )
+                    protocolSettings.Tests[ i ] = tests[ i ].Settings;
             createdate = ses.createdate;
             ISession = ses.ISession;
 

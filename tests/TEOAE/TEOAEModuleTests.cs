@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -356,19 +357,32 @@ namespace Tests.TEOAE
                 sessions.SelectedIndex = 1;
                 TeoaeHost.Pump(200);
                 string file = Path.Combine(Path.GetTempPath(), "teoae-export-" + Guid.NewGuid() + ".xml");
-                TeoaeHost.WhenShown(f => f.GetType().Name == "DialogForm", dialog =>
+                TeoaeHost.WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), dialog =>
                 {
-                    foreach (Form f in Application.OpenForms) Console.WriteLine("FORM " + f.GetType().FullName);
-                    DumpControls(dialog, "");
+                    foreach (ComboBox box in All(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                    {
+                        box.Text = file;
+                    }
+                    TeoaeHost.Click(All(dialog).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Save"));
                 });
                 host.MenuItem("Menu", "Edit", "Export").PerformClick();
+                string exported = File.ReadAllText(file);
+                File.Delete(file);
+                Assert.Contains("Diagnostic", exported);
+                Assert.Contains("TEOAE", exported);
             }
         }
 
-        private static void DumpControls(Control c, string indent)
+        private static IEnumerable<Control> All(Control parent)
         {
-            Console.WriteLine(indent + c.GetType().FullName + " " + c.Name + " '" + c.Text + "'");
-            foreach (Control child in c.Controls) DumpControls(child, indent + "  ");
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                {
+                    yield return d;
+                }
+            }
         }
     }
 }

@@ -175,8 +175,10 @@ namespace Tests.TEOAE
             if (!first)
             {
                 // The test manager lives as long as the process; a later module reads the fresh
-                // settings folder again.
+                // settings folder again and, like the first, has no protocol loaded yet.
                 TestManager.SettingHolderObj.LoadFromXML();
+                typeof(ZALNERO.TEOAE.TETestData.SettingHolder).GetField("currentProtocol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(TestManager.SettingHolderObj, new ZALNERO.TEOAE.TETestData.ProtocolSettings());
             }
             form = new Form { Size = new Size(1024, 740) };
             Control control = Module;
@@ -386,6 +388,8 @@ namespace Tests.TEOAE
             Detach(TestManager);
             Detach(TestManager.SettingHolderObj);
             Detach(TestManager.DataManagerObj);
+            // Nor does it stay on a session loaded from the history.
+            TestManager.IsHistoric = false;
             if (Directory.Exists(databaseFolder))
             {
                 Directory.Delete(databaseFolder, true);
