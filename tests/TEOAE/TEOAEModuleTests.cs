@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -66,7 +67,7 @@ namespace Tests.TEOAE
         {
             using (var host = new TeoaeHost())
             {
-                SelectProtocol(host, "TEOAE Screening");
+                SelectProtocol(host, "Screening");
                 Timed(host, 8);
                 Start(host);
                 WaitForEnd(host);
@@ -100,7 +101,7 @@ namespace Tests.TEOAE
                 h.Suite.Pressure = -45;
             }))
             {
-                SelectProtocol(host, "TEOAE Diagnostic");
+                SelectProtocol(host, "Diagnostic");
                 Timed(host, 3);
                 Assert.Contains("-45", host.Find<RadioButton>("radioButtonPeakPressure").Text);
 
@@ -134,6 +135,253 @@ namespace Tests.TEOAE
                 // The probe check of the test: the stimulus spectrum matched the probe's.
                 Assert.Equal(98, test.LeftProbeCheckCorrelation);
                 Assert.NotEmpty(test.LeftProbeData);
+            }
+        }
+
+        private static T Child<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Temporary settings make a starred copy of the protocol with the change; a protocol
+        /// copied in the protocol setup is kept in the user settings; a hidden protocol leaves
+        /// the list; the general setup's default ear goes to the suite.
+        /// </summary>
+        [Fact]
+        public void TemporarySettingsProtocolSetupShowHideAndGeneralSetup()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+
+                bool okEnabled = false;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(dialog =>
+                {
+                    Child<ZenveNo.UI.Slider>(dialog, "sliderStimulusLevel").Value = 75;
+                    Button ok = Child<Button>(dialog, "buttonOK");
+                    okEnabled = ok.Enabled;
+                    ok.PerformClick();
+                });
+                TeoaeHost.Click(host.Find<Control>("iconButtonTempSetup"));
+                Assert.True(okEnabled, "a change enables OK");
+                ProtocolSettings temporary = host.TestManager.SettingHolderObj.CurrentProtocol;
+                Assert.True(temporary.Temporary);
+                Assert.Equal("Diagnostic*", temporary.Name);
+                Assert.Equal(75, temporary.Tests[0].StimulusLevel);
+                Assert.Equal("Diagnostic*", protocols.Text);
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    TeoaeHost.AnswerMessageBox("Yes");
+                    Child<Button>(dialog, "newButton").PerformClick();
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Contains(host.TestManager.SettingHolderObj.GetVisibleProtocols(), p => p.Name.StartsWith("Diagnostic") && p.Name.Length > "Diagnostic*".Length);
+                string user = File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName));
+                Assert.Contains("<NAME>Diagnostic", user);
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog>(dialog =>
+                {
+                    ListView list = Child<ListView>(dialog, "protocolView");
+                    list.Items.Cast<ListViewItem>().Single(i => i.Text == "Screening").Checked = false;
+                    Child<Button>(dialog, "okButton").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Show hide protocols").PerformClick();
+                Assert.DoesNotContain("Screening", protocols.Items.Cast<string>());
+                Assert.Contains("Diagnostic", protocols.Items.Cast<string>());
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.GeneralSetup>(dialog =>
+                {
+                    Child<RadioButton>(dialog, "radioButtonLeft").Checked = true;
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "General setup").PerformClick();
+                Assert.Equal(EarSide.Left, host.Suite.DefaultEarSide);
+                Assert.Equal(EarSide.Left, host.TestManager.SettingHolderObj.GeneralSettings.DefaultEarside);
+            }
+        }
+
+        /// <summary>
+        /// The norm data set of the module's NormData folder shows in the response view for the
+        /// client's category (a newborn here), the setup dialog keeps the chosen set, and the
+        /// set and its limits are left for printing in the common data folder.
+        /// </summary>
+        [Fact]
+        public void NormDataForTheClientsCategoryShowsAndIsHandedToPrinting()
+        {
+            using (var host = new TeoaeHost(prepare: h =>
+            {
+                h.TestManager.SettingHolderObj.UserGuideData.showGuidance = false;
+                var client = (ZALNERO.Database.StandaloneDatabaseInterface.Client)h.Database.CurrentClient;
+                client.BirthDate = DateTime.Now.AddDays(-30);
+                client.Gender = ZenveNo.DatabaseInterface.Gender.Female;
+                client.Save();
+            }))
+            {
+                Assert.Equal(NormCategory.Newborn, host.TestManager.SettingHolderObj.GeneralSettings.NormCategory);
+                Assert.Equal(NormCategory.Newborn, host.Find<ZALNERO.TEOAE.TECommonTestUI.EchoFFTBarView>("echoFFTBarViewRight").NormCategory);
+
+                ITENormDataCollection normData = host.TestManager.GetNormData("");
+                Assert.Equal("TEOAE norm data", normData.ToString());
+                Assert.Equal(new[] { 1000, 1500, 2000, 3000, 4000 }, normData.GetItems(NormCategory.Newborn).Select(l => l.CF));
+
+                string shown = null;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.NormDataSetupDialog>(dialog =>
+                {
+                    ListView lines = Child<ListView>(dialog, "listViewLines");
+                    shown = lines.Items[0].SubItems[0].Text + "/" + lines.Items[0].SubItems[1].Text;
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Norm data setup").PerformClick();
+                Assert.Equal("1000/12", shown);
+                Assert.Same(normData, host.TestManager.GetNormData(""));
+
+                // Printing takes the set and the limits from the common data folder.
+                host.TestManager.CreatePrintNormDataSettings();
+                string common = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Common", "TEOAENormData");
+                TENormDataCollection printSet = TENormDataCollection.Load(Path.Combine(common, "CurrentPrintSet.xml"), Path.Combine(common, "NormData.xsd"));
+                Assert.Equal(normData.Guid, printSet.Guid);
+                string settings = File.ReadAllText(Path.Combine(common, "NormDataSettings.xml"));
+                Assert.Contains("<Category>Newborn</Category>", settings);
+                Assert.Contains("<Lower>_5Perc</Lower>", settings);
+            }
+        }
+
+        private static string[] GuidanceTexts(Form dialog)
+        {
+            return dialog.Controls.OfType<ZenveNo.UI.Label>().Select(l => l.Text).ToArray();
+        }
+
+        /// <summary>
+        /// The user guide comes up when the tab opens until it is switched off there; the guide
+        /// button brings it back, and the setup changes its entries.
+        /// </summary>
+        [Fact]
+        public void UserGuideShowsOnOpeningOnTheButtonAndAsSetUp()
+        {
+            string[] onOpening = null;
+            using (var host = new TeoaeHost(prepare: h => TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+            {
+                onOpening = GuidanceTexts(dialog);
+                Child<CheckBox>(dialog, "checkBoxShowGuidance").Checked = false;
+                Child<Button>(dialog, "buttonOK").PerformClick();
+            })))
+            {
+                Assert.True(TeoaeHost.WaitFor(() => onOpening != null, 5000), "the guide shows on opening");
+                Assert.Equal(4, onOpening.Length);
+                Assert.StartsWith("Check all connections", onOpening[1]);
+                UserGuideData guide = host.TestManager.SettingHolderObj.UserGuideData;
+                Assert.False(guide.showGuidance);
+                Assert.Contains("<ShowGuidance>false</ShowGuidance>", File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName)));
+
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.UserGuideSetup>(dialog =>
+                {
+                    Child<TextBox>(dialog, "textBox1").Text = "Seal the probe";
+                    Child<CheckBox>(dialog, "checkBoxShow4").Checked = false;
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "User guide setup").PerformClick();
+                Assert.Equal("Seal the probe", guide.guideText[0]);
+                Assert.False(guide.guideShow[3]);
+
+                string[] onButton = null;
+                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+                {
+                    onButton = GuidanceTexts(dialog);
+                    Child<Button>(dialog, "buttonOK").PerformClick();
+                });
+                TeoaeHost.Click(host.Find<Control>("iconButtonGuide"));
+                Assert.Equal(new[] { "Seal the probe", onOpening[1], onOpening[2] }, onButton);
+            }
+        }
+
+        private static void Key(TeoaeHost host, Keys keys)
+        {
+            Message message = new Message { Msg = 0x0100 };
+            object[] arguments = { message, keys };
+            host.Module.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(host.Module, arguments);
+        }
+
+        /// <summary>
+        /// A saved session is listed and loads again from the list; it can lie over the current
+        /// one, Ctrl+N starts a new one, and a session is exported to an XML file.
+        /// </summary>
+        [Fact]
+        public void SessionsSaveLoadOverlayNewAndExport()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
+                TeoaeHost.Pump(300);
+
+                ZenveNo.DatabaseInterface.ISession saved = host.Database.CurrentClient.GetSessions(ZenveNo.DatabaseInterface.ModuleId.TEOAE).Single();
+                Assert.Equal("TEOAE Diagnostic", saved.Name);
+                var sessions = host.Find<SessionListControl>("sessionListControl1");
+                Assert.Equal(2, sessions.GetItemCount());
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                Assert.True(host.TestManager.IsHistoric);
+                Assert.True(host.TestManager.DataManagerObj.LoadedSession.HasData(EarSide.Right));
+                Assert.False(host.Find<ComboBox>("comboBoxProtocols").Enabled);
+
+                sessions.SelectedIndex = 0;
+                TeoaeHost.Pump(200);
+                Assert.False(host.TestManager.IsHistoric);
+
+                // The stored session's box in the list lays it over the current one.
+                Control list = host.Find<Control>("sessionList1");
+                int rowHeight = (int)list.GetType().GetField("RowHeight", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(null);
+                list.GetType().GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 6, rowHeight + rowHeight / 2, 0) });
+                object overlay = host.Module.GetType().GetField("overlaySession", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(host.Module);
+                Assert.Same(host.TestManager.DataManagerObj.SessionList[0], overlay);
+
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                Assert.True(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+                Key(host, Keys.Control | Keys.N);
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+                Assert.False(host.Find<Button>("iconButtonSave").Enabled);
+
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                string file = Path.Combine(Path.GetTempPath(), "teoae-export-" + Guid.NewGuid() + ".xml");
+                TeoaeHost.WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), dialog =>
+                {
+                    foreach (ComboBox box in All(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                    {
+                        box.Text = file;
+                    }
+                    TeoaeHost.Click(All(dialog).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Save"));
+                });
+                host.MenuItem("Menu", "Edit", "Export").PerformClick();
+                string exported = File.ReadAllText(file);
+                File.Delete(file);
+                Assert.Contains("Diagnostic", exported);
+                Assert.Contains("TEOAE", exported);
+            }
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                {
+                    yield return d;
+                }
             }
         }
     }
