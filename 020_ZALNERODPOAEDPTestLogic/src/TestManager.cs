@@ -226,10 +226,13 @@ namespace ZALNERO.DPOAE.DPTestLogic
         }
 
         /// <summary>
-        /// Makes the test the current test, sets up its measurement and runs it.
+        /// Makes the test the current test, sets up its measurement and runs it. TestChanged is
+        /// raised even when the test already was the current one, so the screen shows the test
+        /// that runs (it cleared its charts for the new run).
         /// </summary>
         internal void RunTest(Test test)
         {
+            currentTest = null;
             CurrentTest = test;
             test.InitTest();
             test.Run();
