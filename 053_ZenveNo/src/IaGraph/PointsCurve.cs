@@ -209,7 +209,7 @@ namespace ZenveNo.IaGraph
 
         internal override void Render(IDrawingStrategy drawingStrategy)
         {
-            if (lineVisible && lines != null && lines.Length > 1)
+            if (lineVisible && lines != null && lines.Length > 1 && lineStyle != LineStyle.None)
             {
                 lock (this)
                 {
