@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
+using System.Windows.Forms;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard;
@@ -94,10 +95,34 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                 return;
             table.Size = rect.Size;
             table.PerformLayout();
-            using (var bitmap = new Bitmap(rect.Width, rect.Height))
+            GraphicsState state = content.Save();
+            content.TranslateTransform(rect.X, rect.Y);
+            DrawControl(table, content);
+            content.Restore(state);
+        }
+
+        /// <summary>
+        /// Paints the control and then its children, back to front, each at its place. The table
+        /// is never shown, and DrawToBitmap of a control that was never shown paints only the
+        /// control itself on some runtimes.
+        /// </summary>
+        private void DrawControl(Control control, Graphics g)
+        {
+            GraphicsState state = g.Save();
+            Rectangle bounds = new Rectangle(Point.Empty, control.Size);
+            g.IntersectClip(bounds);
+            var e = new PaintEventArgs(g, bounds);
+            InvokePaintBackground(control, e);
+            InvokePaint(control, e);
+            g.Restore(state);
+
+            for (int i = control.Controls.Count - 1; i >= 0; i--)
             {
-                table.DrawToBitmap(bitmap, new Rectangle(0, 0, rect.Width, rect.Height));
-                content.DrawImage(bitmap, rect);
+                Control child = control.Controls[i];
+                state = g.Save();
+                g.TranslateTransform(child.Left, child.Top);
+                DrawControl(child, g);
+                g.Restore(state);
             }
         }
 

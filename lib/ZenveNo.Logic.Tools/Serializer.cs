@@ -62,23 +62,42 @@ namespace ZenveNo.Logic.Tools
         }
 
         /// <summary>
-        /// Reads a T from XML text; with utf8 the text is read as UTF-8 bytes (the form GetXml
-        /// with utf8 writes, declaring encoding="utf-8"), else as characters.
+        /// Reads a T from XML text; with ignoreNamespaces the elements are read as if they had no
+        /// namespace, so the object also reads where a session document (the print wizard's
+        /// SaData) carries it in its own namespace. Text is read as characters, so the declared
+        /// encoding (utf-8 as GetXml with utf8 writes it, utf-16 as a StringWriter does) does not
+        /// matter.
         /// </summary>
-        public static T LoadFromString(string xml, bool utf8)
+        public static T LoadFromString(string xml, bool ignoreNamespaces)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
-            if (utf8)
-            {
-                using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
-                {
-                    return (T)serializer.Deserialize(stream);
-                }
-            }
-
             using (StringReader reader = new StringReader(xml))
             {
-                return (T)serializer.Deserialize(reader);
+                if (!ignoreNamespaces)
+                {
+                    return (T)serializer.Deserialize(reader);
+                }
+
+                using (NamespaceIgnoringReader xmlReader = new NamespaceIgnoringReader(reader))
+                {
+                    return (T)serializer.Deserialize(xmlReader);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reports every element in no namespace.
+        /// </summary>
+        private sealed class NamespaceIgnoringReader : XmlTextReader
+        {
+            public NamespaceIgnoringReader(TextReader reader)
+                : base(reader)
+            {
+            }
+
+            public override string NamespaceURI
+            {
+                get { return NodeType == XmlNodeType.Element ? string.Empty : base.NamespaceURI; }
             }
         }
 
@@ -118,9 +137,6 @@ namespace ZenveNo.Logic.Tools
         }
 
         /// <summary>
-        /// Saves the object to the file it came from.
-        /// </summary>
-        /// <summary>
         /// This object as XML.
         /// </summary>
         public string GetXml()
@@ -128,6 +144,9 @@ namespace ZenveNo.Logic.Tools
             return GetXml((T)(object)this);
         }
 
+        /// <summary>
+        /// Saves the object to the file it came from.
+        /// </summary>
         public void Save()
         {
             Save(Filename);
