@@ -1,0 +1,347 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Schema;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using ZALNERO.DPOAE.Data.DPSettings;
+using ZALNERO.DPOAE.Data.DPTestData;
+using ZALNERO.DPOAE.DPCommon;
+using ZALNERO.DPOAE.DPMainUI;
+using ZALNERO.DPOAE.DPSettingsUI;
+using ZALNERO.DPOAE.DPTestLogic;
+using ZALNERO.DPOAE.DPTestUIPrint;
+using ZALNERO.DPOAE.UI.DPTestUI;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralHardware.DeviceSync;
+using ZenveNo.GeneralSuiteAndModuleInterface;
+using ZenveNo.ModuleControlInterface;
+using ZenveNo.PrintWizard;
+
+namespace Tests.DPOAE
+{
+    /// <summary>
+    /// The DPOAE module's jobs from its screen on the simulated hardware (see DpoaeModule). The
+    /// factory protocols: "DP-gram" (1 to 6 kHz, an SNR of 6 dB a point), "DP-I/O 2 kHz" (40 to
+    /// 70 dB) and a protocol running both.
+    /// </summary>
+    [Collection("DPOAE module")]
+    public class DpoaeModuleTests
+    {
+        private const string DpGram = "DP-gram";
+        private const string DpIo = "DP-I/O 2 kHz";
+
+        private readonly DpoaeModule module;
+
+        public DpoaeModuleTests(DpoaeModule module)
+        {
+            this.module = module;
+        }
+
+        /// <summary>
+        /// Selects the protocol in the screen's list. Measured data is discarded on the way (the
+        /// module asks, the fixture answers No), so the protocol starts without data.
+        /// </summary>
+        private ProtocolSettings SelectProtocol(string name)
+        {
+            module.Ui(() =>
+            {
+                var combo = module.Field<ComboBox>("comboBoxProtocols");
+                List<ProtocolSettings> items = combo.Items.Cast<ProtocolSettings>().ToList();
+                int index = items.FindIndex(p => p.Name == name);
+                if (combo.SelectedIndex == index)
+                    combo.SelectedIndex = index == 0 ? 1 : 0;
+                combo.SelectedIndex = index;
+            });
+            return module.Ui(() => LogicManager.Instance().CurrentProtocol);
+        }
+
+        /// <summary>
+        /// Runs the action that starts the measurement and waits until the test is done and the
+        /// screen has taken the end; returns the recorded test.
+        /// </summary>
+        private TestRecord Measure(string testName, Action start)
+        {
+            var done = new ManualResetEvent(false);
+            TestHandler onDone = test => done.Set();
+            TestManager.Instance().TestDone += onDone;
+            try
+            {
+                start();
+                Assert.True(done.WaitOne((DpoaeModule.MaxTestTime + 40) * 1000), "the test did not end");
+            }
+            finally
+            {
+                TestManager.Instance().TestDone -= onDone;
+            }
+            return module.Ui(() => DpSessionManager.Instance().GetTestRecordByName(testName));
+        }
+
+        private static List<DPTestLine> Lines(TestRecord record, EarSide earSide)
+        {
+            return record.Data.Single(d => d.Measured.Earside == earSide).Measured.TestLines.Cast<DPTestLine>().ToList();
+        }
+
+        private T GraphsField<T>(string name)
+        {
+            DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
+            return (T)typeof(DPGraphs).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graphs);
+        }
+
+        [Fact]
+        public void DpGramGivesAPointPerProtocolFrequencyFoundOnlyAboveItsSnr()
+        {
+            ProtocolSettings protocol = SelectProtocol(DpGram);
+            List<Frequency> frequencies = protocol.Tests[0].CommonSettings.Frequencies;
+
+            TestRecord record = Measure(DpGram, () => module.Click("startButton1"));
+
+            List<DPTestLine> lines = Lines(record, EarSide.Right);
+            Assert.Equal(frequencies.Select(f => f.Guid).OrderBy(g => g), lines.Select(l => l.FrequencyGuid).OrderBy(g => g));
+            foreach (Frequency frequency in frequencies)
+            {
+                DPTestLine line = lines.Single(l => l.FrequencyGuid == frequency.Guid);
+                Assert.InRange(line.F2, frequency.Value * 0.98, frequency.Value * 1.02);
+                if (line.DPFound)
+                    Assert.True(line.SnRelation > frequency.SignalNoiseRelation, frequency.Value + " Hz found below its SNR");
+            }
+            // The right ear's DP-gram chart follows the test that ran, so its points were drawn.
+            Assert.Same(TestManager.Instance().CurrentTest, module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").Test));
+            Assert.Equal("Start", module.Ui(() => module.Field<Control>("startButton1").Text));
+        }
+
+        [Fact]
+        public void DpIoGivesAPointPerProtocolLevel()
+        {
+            ProtocolSettings protocol = SelectProtocol(DpIo);
+            List<Level> levels = protocol.Tests[0].CommonSettings.Levels;
+
+            TestRecord record = Measure(DpIo, () => module.Click("startButton1"));
+
+            List<DPTestLine> lines = Lines(record, EarSide.Right);
+            Assert.Equal(levels.Select(l => l.Guid).OrderBy(g => g), lines.Select(l => l.LevelGuid).OrderBy(g => g));
+            foreach (Level level in levels)
+                Assert.Equal(level.Value, lines.Single(l => l.LevelGuid == level.Guid).L1);
+        }
+
+        [Fact]
+        public void EarButtonMovesTheTestsToTheOtherEarAndBack()
+        {
+            SelectProtocol(DpGram);
+            // The simulated probe monitor reports the probe in the open.
+            Assert.Equal("Probe open", module.Ui(() => module.Field<Control>("labelProbeStatus").Text));
+
+            module.Click("roundButtonEar");
+            DpoaeModule.WaitFor(() => module.Ui(() => LogicManager.Instance().EarSide) == EarSide.Left, 10, "the left ear is chosen");
+            Assert.All(module.Ui(() => TestManager.Instance().ToList()), test => Assert.Equal(EarSide.Left, test.EarSide));
+
+            module.Click("roundButtonEar");
+            DpoaeModule.WaitFor(() => module.Ui(() => LogicManager.Instance().EarSide) == EarSide.Right, 10, "the right ear is chosen again");
+            Assert.All(module.Ui(() => TestManager.Instance().ToList()), test => Assert.Equal(EarSide.Right, test.EarSide));
+        }
+
+        [Fact]
+        public void DualViewShowsBothEarsAndSingleViewTheTestEar()
+        {
+            SelectProtocol(DpGram);
+            DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
+
+            module.Ui(() => module.Field<CheckBox>("checkBoxDualView").Checked = true);
+            Assert.Equal(EarSide.Both, module.Ui(() => graphs.EarSide));
+
+            module.Ui(() => module.Field<CheckBox>("checkBoxDualView").Checked = false);
+            Assert.Equal(EarSide.Right, module.Ui(() => graphs.EarSide));
+        }
+
+        /// <summary>
+        /// Unticks or ticks the protocol in the module's show/hide dialog, opened from its menu,
+        /// and confirms.
+        /// </summary>
+        private void ShowProtocol(string name, bool show)
+        {
+            module.Click("showHideProtocolsToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ShowHideProtocolsDialog>().Any()), 10, "the show/hide dialog opens");
+            module.Ui(() =>
+            {
+                ShowHideProtocolsDialog dialog = Application.OpenForms.OfType<ShowHideProtocolsDialog>().Single();
+                var view = (ListView)dialog.Controls.Find("protocolView", true).Single();
+                view.Items.Cast<ListViewItem>().Single(i => i.Text == name).Checked = show;
+                ((ZenveNo.UI.Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
+            });
+            DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ShowHideProtocolsDialog>().Any()), 10, "the dialog closes");
+        }
+
+        private List<string> ListedProtocols()
+        {
+            return module.Ui(() => module.Field<ComboBox>("comboBoxProtocols").Items.Cast<ProtocolSettings>().Select(p => p.Name).ToList());
+        }
+
+        [Fact]
+        public void HiddenProtocolLeavesTheListAndIsStoredInTheValidUserSettings()
+        {
+            ProtocolSettings dpIo = SelectProtocol(DpIo);
+            SelectProtocol(DpGram);
+
+            ShowProtocol(DpIo, false);
+            try
+            {
+                Assert.DoesNotContain(DpIo, ListedProtocols());
+                Assert.Contains(DpGram, ListedProtocols());
+
+                // Saving writes the user settings as their schema has them.
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
+                var settings = new XmlReaderSettings { ValidationType = ValidationType.Schema };
+                settings.Schemas.Add(null, Path.Combine(folder, "DPOAESettings.xsd"));
+                var document = new XmlDocument();
+                using (XmlReader reader = XmlReader.Create(Path.Combine(folder, "UserSettings.xml"), settings))
+                    document.Load(reader);
+                Assert.Contains(dpIo.Guid.ToString(), document.DocumentElement.InnerXml);
+            }
+            finally
+            {
+                ShowProtocol(DpIo, true);
+            }
+            Assert.Contains(DpIo, ListedProtocols());
+        }
+
+        [Fact]
+        public void PasswordLockTakesTheSetupAwayUntilUnlocked()
+        {
+            module.Suite.Password = "1234";
+            try
+            {
+                module.Ui(() => module.Suite.Lock(true));
+                Assert.False(module.Ui(() => module.Field<ToolStripMenuItem>("protocolSetupToolStripMenuItem").Enabled));
+                Assert.True(module.Ui(() => module.Field<ToolStripMenuItem>("unlockProtectionToolStripMenuItem").Enabled));
+
+                module.Ui(() => module.Suite.Lock(false));
+                Assert.True(module.Ui(() => module.Field<ToolStripMenuItem>("protocolSetupToolStripMenuItem").Enabled));
+                Assert.False(module.Ui(() => module.Field<ToolStripMenuItem>("unlockProtectionToolStripMenuItem").Enabled));
+            }
+            finally
+            {
+                module.Suite.Password = "";
+            }
+        }
+
+        [Fact]
+        public void CtrlShiftDOpensTheTraceWindow()
+        {
+            SelectProtocol(DpGram);
+            module.Ui(() =>
+            {
+                var message = new Message();
+                MethodInfo processCmdKey = typeof(DPMainUI).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.True((bool)processCmdKey.Invoke(module.Module, new object[] { message, Keys.Control | Keys.Shift | Keys.D }));
+            });
+            Form trace = module.Ui(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.GetType().Name == "TraceOutput"));
+            Assert.NotNull(trace);
+            module.Ui(() => trace.Close());
+        }
+
+        [Fact]
+        public void ShippedNormDataIsTheModulesNormData()
+        {
+            IDPNormDataCollection normData = module.Ui(() => TestManager.Instance().GetNormData(string.Empty));
+            Assert.NotNull(normData);
+            Assert.Equal("8e2d1c0b-7a6f-4e5d-9c3b-2a1908f7e6d5", normData.Guid);
+        }
+
+        private static string PrintTemplate(string id)
+        {
+            const string settings = "<PrintSettings><Rotation>0</Rotation><Border>true</Border><EarSide>Right</EarSide></PrintSettings>";
+            string elements = "";
+            int y = 20;
+            foreach (string type in new[] { "PrintUIDPGram", "PrintUIDPTable" })
+            {
+                elements += "<PageElement Name=\"" + type + "\" X=\"20\" Y=\"" + y + "\" Width=\"500\" Height=\"360\" Locked=\"false\" PrintName=\"" + type
+                    + "\" PrintTypename=\"" + type + "\" PrintType=\"ZALNERO.DPOAE.DPTestUIPrint." + type + "\"><Settings><![CDATA[" + settings + "]]></Settings></PageElement>";
+                y += 400;
+            }
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\"><Template Id=\"" + id + "\" Name=\"DPOAE\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>" + elements
+                + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        /// <summary>
+        /// A DP-gram run as the device sync starts it, saved to the database as the suite saves on
+        /// exit; it is listed as the client's history, loads with its points when chosen, reaches
+        /// the print elements through the print wizard's session documents and prints to a PDF.
+        /// </summary>
+        [Fact]
+        public void SyncedDpGramIsSavedListedAsHistoryAndPrintsToPdf()
+        {
+            const string templateId = "7d0c2a8e-3b6d-4c1a-9e7f-2d4b8a6c1e02";
+            string output = Path.Combine(Path.GetTempPath(), "dpoae-print-" + Guid.NewGuid());
+            using (var printWizard = new ProgramData(Path.Combine("Evrovex", "Print Wizard")))
+            {
+                string templates = Path.Combine(printWizard.Folder, "Templates");
+                Directory.CreateDirectory(templates);
+                foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "062_ZenveNo", "data", "Templates")))
+                    File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+                Assert.True(module.Suite.GetInterface<IPrintWizard>().AddTemplate(PrintTemplate(templateId)));
+
+                ProtocolSettings protocol = SelectProtocol(DpGram);
+                module.Ui(() => protocol.GeneralProtocolSettings.PrintTemplateID = templateId);
+                int stored = module.Database.CurrentClient.GetSessions(ModuleId.DPOAE).Count();
+
+                Measure(DpGram, () => module.Ui(() => ((IModuleCombined)module.Module).StartTest(Side.Right, protocol.Guid, 0)));
+                module.Ui(() => module.Module.SaveToDatabase(module.Database.CurrentClient, DateTime.Now));
+                Assert.Equal(stored + 1, module.Database.CurrentClient.GetSessions(ModuleId.DPOAE).Count());
+
+                // The newest stored session follows the current one in the session list.
+                module.Ui(() => module.Field<ZALNERO.Titan.SuiteControls.SessionListControl>("sessionListControl1").SelectedIndex = 1);
+                Session history = module.Ui(() => DpSessionManager.Instance().SelectedSession);
+                Assert.False(history.IsCurrent);
+                int points = protocol.Tests[0].CommonSettings.Frequencies.Count;
+                Assert.Equal(points, Lines(history.Test.Single(t => t.TestName == DpGram), EarSide.Right).Count);
+
+                // The print wizard hands the elements its own copies of the sessions.
+                var manager = new PrintManager();
+                manager.CurrentSessionsList = SessionConverter.ToStringArray(module.Ui(() => module.Module.Sessions));
+                using (var table = new PrintUIDPTable(manager.CurrentISessionsList))
+                {
+                    var dpTable = (ZALNERO.DPOAE.DPTestUIPrint.UI.DPTable)typeof(PrintUIDPTable).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+                    Assert.Equal(points, dpTable.Rows.Count);
+                }
+
+                module.Suite.PrintToFileEnable = true;
+                module.Suite.PrintFilePath = output;
+                try
+                {
+                    module.Click("iconButtonPrint");
+                    DpoaeModule.WaitFor(() => Directory.Exists(output) && Directory.GetFiles(output, "*.pdf").Any(), 60, "the PDF is written");
+                }
+                finally
+                {
+                    module.Suite.PrintToFileEnable = false;
+                }
+                string pdf = Directory.GetFiles(output, "*.pdf").Single();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                Assert.True(Ink(pdf) > 0);
+
+                module.Ui(() => module.Field<ZALNERO.Titan.SuiteControls.SessionListControl>("sessionListControl1").SelectedIndex = 0);
+            }
+            Directory.Delete(output, true);
+        }
+    }
+}
