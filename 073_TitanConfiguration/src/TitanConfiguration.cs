@@ -32,7 +32,7 @@ namespace TitanConfiguration
                 // callers always see the same exception.
                 try
                 {
-                    RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\IA\Titan Suite\");
+                    RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZALNERO\Titan Suite\");
                     folder = rKey.GetValue("InstallPath").ToString();
                 }
                 catch
@@ -148,6 +148,8 @@ namespace TitanConfiguration
         public Image HardwareImageSimulation { get { return Properties.Resources.Simulation_200x100; } }
 
         public bool IsScreener { get { return false; } }
+
+        public bool IsDemo { get { return false; } }
 
         /// <summary>
         /// Change datetime to string.

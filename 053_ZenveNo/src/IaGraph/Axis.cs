@@ -364,6 +364,14 @@ namespace ZenveNo.IaGraph
         {
             SetAutoGrid(min, max, intervals, LineStyle.Continuous, 1.0f, gridColor);
         }
+
+        /// <summary>
+        /// Continuous grid lines of width 1 from min to max, in the last colour set.
+        /// </summary>
+        public void SetAutoGrid(Double min, Double max, Int32 intervals)
+        {
+            SetAutoGrid(min, max, intervals, LineStyle.Continuous, 1.0f, gridColor);
+        }
         #endregion
 
         /// <summary>
@@ -736,6 +744,9 @@ namespace ZenveNo.IaGraph
             foreach(KeyValuePair<GridLineInfo, List<Vector3>> keyValue in gridLines)
             {
                 GridLineInfo gridInfo = keyValue.Key;
+                // Grid lines of style None are not drawn, as curves of that style are not.
+                if (gridInfo.lineStyle == LineStyle.None)
+                    continue;
                 // A line object is created at the width of each batch, since widths can differ
                 // between groups.
                 this.gridLine = Chart.DxDevice.NewLine(keyValue.Key.width);

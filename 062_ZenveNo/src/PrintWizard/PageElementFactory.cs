@@ -50,13 +50,25 @@ namespace ZenveNo.PrintWizard
             AddPrintables(manager, new ZALNERO.DPOAE.DPTestUIPrint.PrintElements());
 #endif
 #if PART_006
-            AddPrintables(manager, new ZALNERO.ABRIS.ABRISTestUiPrint.PrintElements());
+            AddPrintables(manager, new ZALNERO.ABRIS.ABRISTestUIPrint.PrintElements());
 #endif
 #if PART_058
             AddPrintables(manager, new ZALNERO.IMP.ImpTestUIPrint.PrintElements());
 #endif
 #if PART_049
             AddPrintables(manager, new ZALNERO.TEOAE.TETestUIPrint.PrintElements());
+#endif
+#if PART_039
+            AddPrintables(manager, new ZALNERO.AUD.AUDTestUIPrint.PrintElements());
+#endif
+#if PART_044
+            AddPrintables(manager, new ZALNERO.HIT.HITTestUIPrint.PrintElements());
+#endif
+#if PART_079
+            AddPrintables(manager, new ZALNERO.VO.VOTestUIPrint.PrintElements());
+#endif
+#if PART_064
+            AddPrintables(manager, new ZALNERO.REM.REMTestUIPrint.PrintElements());
 #endif
         }
 

@@ -16,7 +16,6 @@ using Configuration;
 using ZenveNo.DatabaseInterface;
 using ZALNERO.Titan.Suite.UI.CombinedProtocols;
 using ZenveNo.GeneralHardware.Auxiliary;
-using ZALNERO.Titan.Suite.UI.Common;
 
 namespace ZALNERO.Titan.Suite.UI
 {
@@ -80,7 +79,7 @@ namespace ZALNERO.Titan.Suite.UI
             // see this UI culture.
             System.Threading.Thread.CurrentThread.CurrentUICulture = new CultureInfo(data.Language);
 
-            serviceControl = new ServiceControl(this.MainLogic);
+            serviceControl = new ServiceControl(this.mainLogic);
             // Added before the modules so it becomes the first tab. Its wrapper is also the
             // selection used when MainLogic reports a null module.
             mainControlWrapper = AddControlModule(this.serviceControl);
@@ -125,8 +124,7 @@ namespace ZALNERO.Titan.Suite.UI
         }
 
         /// <summary>
-        /// Returns the first module with the id, or null. A null result makes the dictionary lookup
-        /// in CheckLicenses throw, and its caller handles that as a failed license check.
+        /// Returns the first module with the id, or null.
         /// </summary>
         private IModule GetModule(ModuleId id)
         {
@@ -248,7 +246,10 @@ namespace ZALNERO.Titan.Suite.UI
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.DPOAE)]);
                 if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.Impedance))
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.IMP)]);
-                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.CombinedOverlayModule))
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.ABRIS))
+                    tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.ABRIS)]);
+                // The combined protocols have no module of their own while they are switched off.
+                if (mainLogic.IsLicensed(ZenveNo.License.Enumerators.GeneralTypes.CombinedOverlayModule) && GetModule(ModuleId.Combined) != null)
                     tabPanelModules.Items.Add(wrapperDictionary[GetModule(ModuleId.Combined)]);
                 tabPanelModules.Invalidate(true);
             }
