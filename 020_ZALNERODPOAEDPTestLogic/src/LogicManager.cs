@@ -486,11 +486,14 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         /// <summary>
         /// The specifications a stored session was measured with become the module's defaults,
-        /// so its data is shown as it was measured.
+        /// so its data is shown as it was measured. A session stored without them (no sampling
+        /// frequency, as the device sync stores it) keeps the current ones.
         /// </summary>
         public void InitSessionSpecifications(Session session)
         {
             GeneralProtocolSettings settings = session.Settings[0].Settings;
+            if (settings.SamplingFrequency <= 0)
+                return;
             DpSettingsDefaultValues.SamplingFrequency = settings.SamplingFrequency;
             DpSettingsDefaultValues.FftLength = settings.FFTlength;
             DpSettingsDefaultValues.FftLengthProbeCheck = settings.FFTlengthProbeCheck;

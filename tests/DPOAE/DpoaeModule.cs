@@ -217,6 +217,7 @@ namespace Tests.DPOAE
             public Version BuildVersion { get { return new Version(3, 3, 0, 0); } }
             public DevelopmentState DevelopmentState { get { return default(DevelopmentState); } }
             public bool UseLocalPrintWizard { get { return false; } }
+            public bool IsDemo { get { return false; } }
             public HardwareId HardwareID { get { return default(HardwareId); } }
             public SuiteType SuiteType { get { return SuiteType.Titan; } }
             public bool HasOnlineMode { get { return true; } }

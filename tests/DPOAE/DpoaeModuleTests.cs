@@ -152,10 +152,13 @@ namespace Tests.DPOAE
             SelectProtocol(DpGram);
             DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
 
-            module.Ui(() => module.Field<CheckBox>("checkBoxDualView").Checked = true);
+            // The box is ticked and unticked as the user clicks it (from where the last run left it).
+            if (module.Ui(() => module.Field<CheckBox>("checkBoxDualView").Checked))
+                module.Click("checkBoxDualView");
+            module.Click("checkBoxDualView");
             Assert.Equal(EarSide.Both, module.Ui(() => graphs.EarSide));
 
-            module.Ui(() => module.Field<CheckBox>("checkBoxDualView").Checked = false);
+            module.Click("checkBoxDualView");
             Assert.Equal(EarSide.Right, module.Ui(() => graphs.EarSide));
         }
 
