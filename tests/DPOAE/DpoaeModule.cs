@@ -55,6 +55,7 @@ namespace Tests.DPOAE
             var ready = new ManualResetEvent(false);
             uiThread = new Thread(() =>
             {
+                Application.ThreadException += (sender, e) => Messages.Add(e.Exception.ToString());
                 form = new Form { Size = new Size(1260, 880) };
                 Module = new DPMainUI(new TestConfiguration()) { Dock = DockStyle.Fill };
                 form.Controls.Add(Module);
@@ -82,6 +83,8 @@ namespace Tests.DPOAE
         }
 
         public DPMainUI Module { get; private set; }
+
+        public IGeneralHardware Hardware { get { return hardware; } }
 
         public TestSuite Suite { get; private set; }
 

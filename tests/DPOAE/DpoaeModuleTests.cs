@@ -286,12 +286,12 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
-        /// A DP-gram run as the device sync starts it, saved to the database as the suite saves on
+        /// A DP-gram run as the suite's combined test starts it, saved to the database as the suite saves on
         /// exit; it is listed as the client's history, loads with its points when chosen, reaches
         /// the print elements through the print wizard's session documents and prints to a PDF.
         /// </summary>
         [Fact]
-        public void SyncedDpGramIsSavedListedAsHistoryAndPrintsToPdf()
+        public void CombinedStartDpGramIsSavedListedAsHistoryAndPrintsToPdf()
         {
             const string templateId = "7d0c2a8e-3b6d-4c1a-9e7f-2d4b8a6c1e02";
             string output = Path.Combine(Path.GetTempPath(), "dpoae-print-" + Guid.NewGuid());
@@ -345,6 +345,78 @@ namespace Tests.DPOAE
                 module.Ui(() => module.Field<ZALNERO.Titan.SuiteControls.SessionListControl>("sessionListControl1").SelectedIndex = 0);
             }
             Directory.Delete(output, true);
+        }
+
+        /// <summary>
+        /// A session the device stored with a protocol of its list: the protocol's setup and a
+        /// test data per test of the protocol, which takes the measurements its test hands over.
+        /// </summary>
+        private sealed class DeviceSession : ZenveNo.GeneralHardware.DeviceSync.ISession
+        {
+            public DeviceSession(ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol)
+            {
+                Setup = protocol.Setup;
+                TestData = protocol.TestSetups.Select(t => (ITestData)new DeviceTestData(t.Id)).ToList();
+            }
+
+            public ModuleId ModuleId { get { return ModuleId.DPOAE; } }
+            public Side Side { get { return Side.Right; } }
+            public System.Xml.XmlElement Setup { get; private set; }
+            public IList<ITestData> TestData { get; private set; }
+        }
+
+        private sealed class DeviceTestData : ITestData
+        {
+            public DeviceTestData(int testId)
+            {
+                TestId = testId;
+            }
+
+            public int TestId { get; private set; }
+            public int HardwareMeasurementsCount { get; private set; }
+
+            public void SetHardwareMeasurements(params ZenveNo.GeneralHardware.IMeasurement[] measurements)
+            {
+                HardwareMeasurementsCount = measurements.Length;
+            }
+        }
+
+        /// <summary>
+        /// The DP-I/O protocol goes to the simulated device's protocol list as the suite sends it
+        /// (each test with its hardware measurements, the protocol in the setup); a session made
+        /// with it is prepared for the sync: the module takes the protocol (without
+        /// auto run) and hands each test's measurements to the session's test data.
+        /// </summary>
+        [Fact]
+        public void ProtocolSentToTheDeviceComesBackWithItsSyncedSession()
+        {
+            ProtocolSettings dpIo = SelectProtocol(DpIo);
+            IDeviceSync device = module.Hardware.GetInterface<IDeviceSync>();
+            ICombinedProtocolList protocols = device.CombinedProtocolList;
+            protocols.Load();
+            ICombinedProtocol combined = protocols.NewCombinedProtocol(DpIo, ModuleId.None);
+            ZenveNo.GeneralHardware.DeviceSync.IProtocol sent = combined.AddProtocol(ModuleId.DPOAE);
+            module.Ui(() => module.Module.ModuleSync.GetProtocolSetup(DpIo, sent));
+            combined.AddTest(sent.TestSetups[0], 0);
+            protocols.Save();
+
+            Assert.Equal((int)TestType.DPIO, sent.TestSetups.Single().Id);
+            Assert.True(sent.TestSetups.Single().MeasurementsCount > 0);
+            protocols.Load();
+            Assert.True(protocols.Contains(DpIo));
+
+            // The device's session carries the protocol as it was sent.
+            var session = new DeviceSession(sent);
+            module.Ui(() =>
+            {
+                module.Module.ModuleSync.PrepareSyncData(session);
+                module.Module.ModuleSync.CurrentSide = Side.Right;
+            });
+            ProtocolSettings synced = module.Ui(() => LogicManager.Instance().CurrentProtocol);
+            Assert.Equal(dpIo.Guid, synced.Guid);
+            Assert.False(synced.Tests.Single().CommonSettings.AutoRun);
+            Assert.True(session.TestData.Single().HardwareMeasurementsCount > 0);
+            Assert.Equal(EarSide.Right, module.Ui(() => LogicManager.Instance().EarSide));
         }
     }
 }
