@@ -144,6 +144,26 @@ namespace Tests.Impedance
             }
         }
 
+        [Fact]
+        public void CombinedProtocolStartsTheModulesTestAndHearsItsEnd()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                var combined = ((ZenveNo.ModuleControlInterface.IModule)host.Module.Tag).GetInterface<ZenveNo.ModuleControlInterface.IModuleCombined>();
+                Guid tymp = combined.ProtocolList.Single(guid => combined.GetProtocolName(guid) == "Tympanometry");
+                Assert.Single(combined.GetTestList(tymp));
+                bool ended = false;
+                combined.TestEnded += reason => ended = true;
+
+                combined.StartTest(ZenveNo.GeneralHardware.DeviceSync.Side.Right, tymp, 0);
+
+                Assert.True(ImpHost.WaitFor(() => ended, 30000));
+                Assert.True(combined.HasData(0));
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+            }
+        }
+
         private const string TemplateId = "5f0e2b7c-1d3a-4e6b-9c8d-7a2f4b6e1c03";
 
         [Fact]

@@ -156,6 +156,32 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void WidebandReflexAtOneLevelEndsAfterEachRowsLevel()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                // The user's copy of the wideband reflex protocol, each row at its start level.
+                ProtocolSettingsHolder holder = ProtocolSettingsHolder.Instance();
+                ProtocolSettings copy = holder.GetProtocolSettings("Wideband reflex").Clone();
+                copy.name = "Wideband reflex at one level";
+                copy.GUID = System.Guid.NewGuid().ToString();
+                copy.FactorySetting = false;
+                copy.ReadOnly = false;
+                ((WideBandReflexSettings)copy.TestsList[0]).IsReflexGrowthMode = false;
+                holder.AddProtocol(copy);
+                LogicManager.Instance().LoadSelectedProtocol(copy.name);
+                ImpHost.WaitFor(() => false, 300);
+
+                try { host.RunProtocol(60000); }
+                catch (System.TimeoutException) { Assert.Equal("", string.Join("\n", host.Dialogs)); throw; }
+
+                ReflexMatrixData matrix = Data<WideBandReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+                Assert.True(matrix.HasData());
+            }
+        }
+
+        [Fact]
         public void PauseStopsTheProtocolUntilTheUserGoesOn()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

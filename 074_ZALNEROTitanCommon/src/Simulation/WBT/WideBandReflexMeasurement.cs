@@ -62,9 +62,9 @@ namespace ZALNERO.Titan.Common.Simulation.WBT {
             double[] eshort = new double[256];
             bool stop = true;
             ZenveNo.GeneralHardware.Impedance.WBT.WideBandAbsorbanceAndFrequencyConverter conv = new ZenveNo.GeneralHardware.Impedance.WBT.WideBandAbsorbanceAndFrequencyConverter();
-            // A sweep overwrites the stored LevelStep with 1, and the value stays 1 after the run.
-            // Later reads of LevelStep return 1, not the value that was set.
-            if ((this.reflexType == ZenveNo.GeneralHardware.Impedance.WBT.ReflexType.IpsilateralSweep)) {
+            // Only growth steps by LevelStep; every other mode overwrites it with 1, so a single
+            // level (MaxLevel equal to StartLevel, LevelStep 0) plays once. Later reads return 1.
+            if ((this.reflexType != ZenveNo.GeneralHardware.Impedance.WBT.ReflexType.Growth)) {
                 this.levelStep = 1;
             }
             // With the defaults (80 to 90, step 5) this runs for levels 80, 85 and 90. The last
