@@ -37,10 +37,10 @@ namespace ImpUIControls
             // instantiate ActiveX component
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EntertainmentControl));
             string mediaPlayer = "WMPlayer.OCX";
-            // The second argument is false, so a missing ProgID returns null instead of throwing.
-            // This lets the control fall back to the notice label on machines without the media
+            // The ProgID is looked up in the registry (Mono has no COM activation); a missing ProgID
+            // lets the control fall back to the notice label on machines without the media
             // player.
-            if (System.Type.GetTypeFromProgID(mediaPlayer, false) != null) // is active X available?               
+            if (Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(mediaPlayer) != null) // is active X available?               
             {
                 this.axWindowsMediaPlayer1 = new AxWindowsMediaPlayer();
                 ((System.ComponentModel.ISupportInitialize)(this.axWindowsMediaPlayer1)).BeginInit();

@@ -156,11 +156,20 @@ namespace Tests.Impedance
                 bool ended = false;
                 combined.TestEnded += reason => ended = true;
 
-                combined.StartTest(ZenveNo.GeneralHardware.DeviceSync.Side.Right, tymp, 0);
+                try
+                {
+                    combined.StartTest(ZenveNo.GeneralHardware.DeviceSync.Side.Right, tymp, 0);
 
-                Assert.True(ImpHost.WaitFor(() => ended, 30000));
-                Assert.True(combined.HasData(0));
-                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+                    Assert.True(ImpHost.WaitFor(() => ended, 30000));
+                    Assert.True(combined.HasData(0));
+                    Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+                }
+                finally
+                {
+                    // The logic stays in combined mode for the rest of the process; the next
+                    // test's module runs its own protocols.
+                    LogicManager.Instance().CombinedProtocol = false;
+                }
             }
         }
 

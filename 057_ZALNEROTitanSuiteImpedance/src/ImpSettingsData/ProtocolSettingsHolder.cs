@@ -204,10 +204,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
         }
 
         /// <summary>
-        /// Stores the user's protocols after the protocol designer changed them.
+        /// Stores the user's protocols after the protocol designer changed them; the protocol the
+        /// designer worked on (CurrentProtocolSettings, a copy) replaces the stored one.
         /// </summary>
         public void SaveProtocol(string protocolName)
         {
+            if (currentProtocolSettings != null && currentProtocolSettings.name == protocolName)
+                AddProtocol(currentProtocolSettings);
             nameOfLastSelectedProtocol = protocolName;
             UpdateVisibility();
             SaveUserSettings();

@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// The protocol designer and the display wizard, from the module's menu.
+    /// </summary>
+    public class ImpDesignerTests
+    {
+        /// <summary>
+        /// A click on a control of a dialog, as the user gives it.
+        /// </summary>
+        private static void ClickOn(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+        }
+
+        private static T Named<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        [Fact]
+        public void DesignerCopiesAProtocolAndTheDisplayWizardLaysOutItsScreen()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry");
+                int opened = 0;
+                // The user's steps run after the dialog is up, so the questions they raise are
+                // answered (Yes) as they come.
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            if (opened++ == 0)
+                            {
+                                // A named copy of the factory protocol.
+                                ClickOn(Named<Control>(dialog, "newButton"));
+                                Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
+                            }
+                            else
+                                // The copy's screen, laid out by the display wizard.
+                                ClickOn(Named<Control>(dialog, "displayWizardButton"));
+                            ClickOn(Named<Control>(dialog, "okButton"));
+                        }));
+                    else if (dialog is DisplayWizard.DisplayWizardForm)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // The tympanogram docked on the display, shown for the protocol's test.
+                            ClickOn(Named<Control>(dialog, "buttonAddControl"));
+                            All(dialog).OfType<DisplayWizard.ProtocolEntry>().First().checkBox.Checked = true;
+                            dialog.DialogResult = DialogResult.OK;
+                        }));
+                    else
+                        dialog.DialogResult = DialogResult.Yes;
+                };
+
+                host.MenuClick("testSetupToolStripMenuItem");
+                Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
+                host.MenuClick("testSetupToolStripMenuItem");
+
+                // The copy is saved with the layout and is the protocol of the screen.
+                Assert.Contains(host.Dialogs, d => d.StartsWith("DisplayWizardForm"));
+                ProtocolSettings saved = ProtocolSettingsHolder.Instance().GetProtocolSettings("My tympanometry");
+                Assert.False(saved.FactorySetting);
+                Assert.Contains(saved.TestsList[0].testView.Panel.Controls.Cast<Control>(), c => c is ImpUIControls.TympControl);
+                Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
+                ImpHost.Screenshot("/tmp/imp-designer.png");
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                    yield return d;
+            }
+        }
+    }
+}
