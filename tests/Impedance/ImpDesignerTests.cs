@@ -8,7 +8,8 @@ using ZALNERO.Titan.Suite.Impedance.ImpTestLogic;
 namespace Tests.Impedance
 {
     /// <summary>
-    /// The protocol designer and the display wizard, from the module's menu.
+    /// The setup dialogs of the module's menu: protocol designer and display wizard, show/hide
+    /// protocols, general setup.
     /// </summary>
     public class ImpDesignerTests
     {
@@ -75,6 +76,50 @@ namespace Tests.Impedance
                 Assert.Contains(saved.TestsList[0].testView.Panel.Controls.Cast<Control>(), c => c is ImpUIControls.TympControl);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
                 ImpHost.Screenshot("/tmp/imp-designer.png");
+            }
+        }
+
+        [Fact]
+        public void ShowHideTakesAHiddenProtocolOffTheList()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry");
+                host.AnswerDialog = dialog =>
+                {
+                    Named<ListView>(dialog, "listViewShownProtocols").Items.Cast<ListViewItem>().Single(i => i.Text == "Reflex growth").Selected = true;
+                    ClickOn(Named<Control>(dialog, "buttonHide"));
+                    ClickOn(Named<Control>(dialog, "okButton"));
+                    dialog.DialogResult = DialogResult.OK;
+                };
+
+                host.MenuClick("showHideProtocolsMenuItem1");
+
+                ComboBox protocols = host.Find<ComboBox>("protocolComboBox");
+                Assert.Equal(-1, protocols.FindStringExact("Reflex growth"));
+                Assert.NotEqual(-1, protocols.FindStringExact("Tympanometry"));
+                Assert.Equal("Tympanometry", LogicManager.Instance().CurrentSettings.name);
+            }
+        }
+
+        [Fact]
+        public void GeneralSetupMakesTheLeftEarTheDefault()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.AnswerDialog = dialog =>
+                {
+                    All(dialog).OfType<RadioButton>().Single(r => r.Text == "Left").Checked = true;
+                    dialog.DialogResult = DialogResult.OK;
+                };
+
+                host.MenuClick("generalSetupToolStripMenuItem1");
+
+                Assert.Contains(host.Dialogs, d => d.StartsWith("GeneralSetupDialog2"));
+                Assert.Equal(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left, host.Suite.EarSettings.DefaultEarSide);
+                Assert.Equal(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left, host.Suite.EarSettings.CurrentEarSide);
             }
         }
 
