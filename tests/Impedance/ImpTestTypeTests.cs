@@ -85,6 +85,30 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ReflexZoomShowsTheCurveOfTheSelectedCell()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Reflex growth", 90000);
+                var matrix = host.Module.Controls.Find("reflexMatrixControl1", true).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControl>().First(m => m.Visible);
+
+                // Zoom in the matrix's menu opens the selected cell's curve in its own window.
+                var zoom = (System.Windows.Forms.ToolStripMenuItem)typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
+                    .GetField("display5ToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
+                zoom.PerformClick();
+                ImpHost.WaitFor(() => false, 300);
+
+                var form = System.Windows.Forms.Application.OpenForms.OfType<ImpUIControls.ReflexMatrixControl.ReflexZoomForm>().Single();
+                var curve = (ZenveNo.IaGraph.Curve)typeof(ImpUIControls.ReflexMatrixControl.ReflexZoomForm)
+                    .GetField("reflexCurve", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                Assert.True(curve.DataList.Count > 10);
+                ImpHost.Screenshot("/tmp/imp-reflex-zoom.png");
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void EtfPerforatedRecordsThePressureUntilTheTubeOpens()
         {
             using (new ProgramData(Device.Simulation.DataFolder))
