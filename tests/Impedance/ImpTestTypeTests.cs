@@ -85,6 +85,30 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ReflexZoomShowsTheCurveOfTheSelectedCell()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Run(host, "Reflex growth", 90000);
+                var matrix = host.Module.Controls.Find("reflexMatrixControl1", true).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControl>().First(m => m.Visible);
+
+                // Zoom in the matrix's menu opens the selected cell's curve in its own window.
+                var zoom = (System.Windows.Forms.ToolStripMenuItem)typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
+                    .GetField("display5ToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
+                zoom.PerformClick();
+                ImpHost.WaitFor(() => false, 300);
+
+                var form = System.Windows.Forms.Application.OpenForms.OfType<ImpUIControls.ReflexMatrixControl.ReflexZoomForm>().Single();
+                var curve = (ZenveNo.IaGraph.Curve)typeof(ImpUIControls.ReflexMatrixControl.ReflexZoomForm)
+                    .GetField("reflexCurve", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                Assert.True(curve.DataList.Count > 10);
+                ImpHost.Screenshot("/tmp/imp-reflex-zoom.png");
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void EtfPerforatedRecordsThePressureUntilTheTubeOpens()
         {
             using (new ProgramData(Device.Simulation.DataFolder))
@@ -152,6 +176,32 @@ namespace Tests.Impedance
                 Assert.True(matrix.HasData());
                 var line = (WideBandReflexTestDataLine)matrix.GetTestData(0, 5).GetLastDataLine();
                 Assert.Equal(ReflexLabalMode.reflex, line.ReflexDetected);
+            }
+        }
+
+        [Fact]
+        public void WidebandReflexAtOneLevelEndsAfterEachRowsLevel()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                // The user's copy of the wideband reflex protocol, each row at its start level.
+                ProtocolSettingsHolder holder = ProtocolSettingsHolder.Instance();
+                ProtocolSettings copy = holder.GetProtocolSettings("Wideband reflex").Clone();
+                copy.name = "Wideband reflex at one level";
+                copy.GUID = System.Guid.NewGuid().ToString();
+                copy.FactorySetting = false;
+                copy.ReadOnly = false;
+                ((WideBandReflexSettings)copy.TestsList[0]).IsReflexGrowthMode = false;
+                holder.AddProtocol(copy);
+                LogicManager.Instance().LoadSelectedProtocol(copy.name);
+                ImpHost.WaitFor(() => false, 300);
+
+                try { host.RunProtocol(60000); }
+                catch (System.TimeoutException) { Assert.Equal("", string.Join("\n", host.Dialogs)); throw; }
+
+                ReflexMatrixData matrix = Data<WideBandReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+                Assert.True(matrix.HasData());
             }
         }
 
