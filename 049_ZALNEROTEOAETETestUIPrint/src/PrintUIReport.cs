@@ -203,14 +203,23 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             {
                 if (CanLoad && (buffer == null || OldHeigth != rect.Height || OldWidth != rect.Width))
                 {
-                    new XamlToImage(rect.Height, rect.Width, content.DpiX, content.DpiY,
-                        System.Windows.Media.PixelFormats.Pbgra32, Xaml, ref buffer);
-                    OldHeigth = rect.Height;
-                    OldWidth = rect.Width;
+                    RenderXaml(content, rect);
                 }
                 if (buffer != null)
                     content.DrawImage(this.buffer, new Rectangle(position.X, position.Y, OldWidth, OldHeigth));
             }
+        }
+
+        /// <summary>
+        /// Draws the XAML report into the buffer; kept apart so that the WPF assemblies are loaded
+        /// only for a XAML report.
+        /// </summary>
+        private void RenderXaml(Graphics content, Rectangle rect)
+        {
+            new XamlToImage(rect.Height, rect.Width, content.DpiX, content.DpiY,
+                System.Windows.Media.PixelFormats.Pbgra32, Xaml, ref buffer);
+            OldHeigth = rect.Height;
+            OldWidth = rect.Width;
         }
     }
 }

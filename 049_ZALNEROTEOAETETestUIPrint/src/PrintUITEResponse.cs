@@ -16,7 +16,7 @@ using ZALNERO.TEOAE.TETestData;
 
 namespace ZALNERO.TEOAE.TETestUIPrint
 {
-    public class PrintUITEResponse : PrintElementBase
+    public class PrintUITEResponse : PrintElementBase, IPrintable
     {
         #region Members
         private TESession teSession, teOverlaySession;

@@ -373,6 +373,86 @@ namespace Tests.TEOAE
             }
         }
 
+        private const string TemplateId = "6e2d4c81-3b5a-4f97-a0c8-5d1e7f9b2a64";
+
+        /// <summary>
+        /// A template page with all seven TEOAE elements, for the right ear's first test.
+        /// </summary>
+        private static string Template()
+        {
+            string settings = System.Security.SecurityElement.Escape(ZenveNo.UI.Logic.Serializer.XmlSerialize(
+                new ZALNERO.TEOAE.TETestUIPrint.Data.PrintSettings { EarSide = EarSide.Right, Index = 1, Border = true, ViewType = EchoViewType.Advanced }));
+            string[] types = { "PrintUITEResponse", "PrintUITestSummary", "PrintUIBandTable", "PrintUIClick", "PrintUIProbeCheck", "PrintUIResponseWaveform", "PrintUIReport" };
+            string elements = "";
+            for (int i = 0; i < types.Length; i++)
+            {
+                elements += "<PageElement Name=\"PageElement\" X=\"" + (20 + i % 2 * 360) + "\" Y=\"" + (20 + i / 2 * 240) + "\" Width=\"340\" Height=\"220\" Locked=\"false\" PrintName=\""
+                    + types[i] + "\" PrintTypename=\"default\" PrintType=\"ZALNERO.TEOAE.TETestUIPrint." + types[i] + "\"><Settings>" + settings + "</Settings></PageElement>";
+            }
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"TEOAE\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + elements + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfSharp.Pdf.PdfDocument document = PdfSharp.Pdf.IO.PdfReader.Open(pdfFile, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
+            Assert.Equal(1, document.PageCount);
+            PdfSharp.Pdf.PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        /// <summary>
+        /// Ctrl+P prints the session to a PDF file with the protocol's template: the page
+        /// elements draw the test's results once it has run.
+        /// </summary>
+        [Fact]
+        public void CtrlPPrintsTheSessionToPdfWithThePageElements()
+        {
+            using (var print = new ProgramData(Path.Combine("Evrovex", "Print Wizard")))
+            using (var host = new TeoaeHost())
+            {
+                string templates = Path.Combine(print.Folder, "Templates");
+                Directory.CreateDirectory(templates);
+                foreach (string file in Directory.GetFiles(TeoaeHost.Repo("062_ZenveNo", "data", "Templates")))
+                {
+                    File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+                }
+                Assert.True(host.Suite.GetInterface<ZenveNo.PrintWizard.IPrintWizard>().AddTemplate(Template()));
+                host.Suite.PrintToFileEnable = true;
+                SelectProtocol(host, "Diagnostic");
+                host.TestManager.DataManagerObj.CurrentSession.ProtocolSettings.printTemplateID = TemplateId;
+
+                Func<string> printed = () =>
+                {
+                    if (Directory.Exists(host.Suite.PrintFilePath))
+                    {
+                        Directory.Delete(host.Suite.PrintFilePath, true);
+                    }
+                    Key(host, Keys.Control | Keys.P);
+                    return Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
+                };
+                int empty = Ink(printed());
+
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                string pdf = printed();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                Assert.True(Ink(pdf) > empty, "the test's results add ink to the page");
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
