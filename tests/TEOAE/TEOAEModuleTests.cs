@@ -453,6 +453,71 @@ namespace Tests.TEOAE
             }
         }
 
+        /// <summary>
+        /// The suite puts a TEOAE protocol on the device through the module's sync part: one test
+        /// setup for each test, the protocol's settings in its setup, and the device lists it
+        /// when its list is read again.
+        /// </summary>
+        [Fact]
+        public void ProtocolGoesToTheDeviceThroughTheModulesSync()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new TeoaeHost())
+            {
+                IModule module = (IModule)host.Module.Tag;
+                ZenveNo.GeneralHardware.DeviceSync.IDeviceSync device = host.Hardware.GetInterface<ZenveNo.GeneralHardware.DeviceSync.IDeviceSync>();
+                ZenveNo.GeneralHardware.DeviceSync.ICombinedProtocolList protocols = device.CombinedProtocolList;
+                protocols.Load();
+                ZenveNo.GeneralHardware.DeviceSync.ICombinedProtocol combined = protocols.NewCombinedProtocol("Screening and Diagnostic", ZenveNo.DatabaseInterface.ModuleId.None);
+                ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol = combined.AddProtocol(ZenveNo.DatabaseInterface.ModuleId.TEOAE);
+                module.ModuleSync.GetProtocolSetup("Screening and Diagnostic", protocol);
+
+                ProtocolSettings settings = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic");
+                Assert.Equal(settings.Tests.Count, protocol.TestSetups.Count);
+                for (int i = 0; i < protocol.TestSetups.Count; i++)
+                {
+                    combined.AddTest(protocol.TestSetups[i], i);
+                }
+                protocols.Save();
+
+                Assert.Contains("<NAME>Screening and Diagnostic</NAME>", protocol.Setup.OuterXml);
+
+                protocols.Load();
+                Assert.True(protocols.Contains("Screening and Diagnostic"));
+            }
+        }
+
+        /// <summary>
+        /// Back from a stored session, the current session's tests and protocol hold the same
+        /// settings again: the peak pressure chosen then is what the test is run with.
+        /// </summary>
+        [Fact]
+        public void AfterLookingAtAStoredSessionThePressureChoiceGoesToTheTest()
+        {
+            using (var host = new TeoaeHost(prepare: h =>
+            {
+                h.TestManager.SettingHolderObj.UserGuideData.showGuidance = false;
+                h.Suite.Pressure = -45;
+            }))
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
+                TeoaeHost.Pump(300);
+
+                var sessions = host.Find<SessionListControl>("sessionListControl1");
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                sessions.SelectedIndex = 0;
+                TeoaeHost.Pump(200);
+
+                host.Find<RadioButton>("radioButtonPeakPressure").PerformClick();
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.Tests[0].Settings.MeasureAtAmbPressure);
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
