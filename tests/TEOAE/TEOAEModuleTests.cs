@@ -518,6 +518,57 @@ namespace Tests.TEOAE
             }
         }
 
+        /// <summary>
+        /// The judgement of a screening with an emission, made again with other limits as a stored
+        /// session is judged again when loaded: a band passes when its signal is at least its
+        /// SNR above the noise; a mandatory band that does not pass refers the ear although enough
+        /// other bands pass; too few passing bands refer a test run to its end and leave one
+        /// stopped early incomplete.
+        /// </summary>
+        [Fact]
+        public void BandsPassBySnrAndTheEarIsJudgedByItsMandatoryAndCountedBands()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening");
+                Timed(host, 8);
+                Start(host);
+                WaitForEnd(host);
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                Assert.Equal(ScreenerStatus.Pass, test.GetScreenerResult(EarSide.Right));
+
+                TestSettings limits = test.Settings.Copy;
+                Func<ScreenerStatus> judge = () =>
+                {
+                    test.RecalculateBands(limits, EarSide.Right);
+                    return test.Evaluate(EarSide.Right, TestStatus.Stopped, true);
+                };
+                Assert.Equal(ScreenerStatus.Pass, judge());
+                int bands = limits.TestLineData.Count;
+                for (int i = 0; i < bands; i++)
+                {
+                    double snr = test.GetSignal(i, EarSide.Right) - test.GetNoise(i, EarSide.Right);
+                    Assert.Equal(snr >= limits.TestLineData[i].MinSNR ? ScreenerStatus.Pass : ScreenerStatus.Refer, test.GetLineResult(i, EarSide.Right));
+                }
+                int passing = Enumerable.Range(0, bands).First(i => test.GetLineResult(i, EarSide.Right) == ScreenerStatus.Pass);
+                double passingSnr = test.GetSignal(passing, EarSide.Right) - test.GetNoise(passing, EarSide.Right);
+                int minSnr = limits.TestLineData[passing].MinSNR;
+                limits.TestLineData[passing].MinSNR = (int)Math.Ceiling(passingSnr + 1);
+                limits.MinNumberBandsToPass = 1;
+                Assert.Equal(ScreenerStatus.Pass, judge());
+                Assert.Equal(ScreenerStatus.Refer, test.GetLineResult(passing, EarSide.Right));
+                limits.TestLineData[passing].Mandatory = true;
+                Assert.Equal(ScreenerStatus.Refer, judge());
+                limits.TestLineData[passing].Mandatory = false;
+                limits.TestLineData[passing].MinSNR = minSnr;
+
+                limits.MinNumberBandsToPass = bands + 1;
+                Assert.Equal(ScreenerStatus.Refer, judge());
+                limits.TestDuration = 60;
+                Assert.Equal(ScreenerStatus.Incomplete, judge());
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
