@@ -258,11 +258,12 @@ namespace ZenveNo.XmlTools
         }
 
         /// <summary>
-        /// The node the expression selects ("" selects the node itself), or null.
+        /// The node the expression selects ("" selects the node itself), or null; nothing is
+        /// selected below a missing node (a synced session's setup without a Settings element).
         /// </summary>
         private static XmlNode SelectNode(XmlNode node, string xpath)
         {
-            if (string.IsNullOrEmpty(xpath))
+            if (string.IsNullOrEmpty(xpath) || node == null)
             {
                 return node;
             }

@@ -454,12 +454,51 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A session the device stored with a protocol of its list: the protocol's setup and a
+        /// test data per test of the protocol with the count of measurements the device stored,
+        /// which takes the measurements the module hands over.
+        /// </summary>
+        private sealed class DeviceSession : ZenveNo.GeneralHardware.DeviceSync.ISession
+        {
+            public DeviceSession(ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol)
+            {
+                Setup = protocol.Setup;
+                TestData = protocol.TestSetups.Select(t => (ZenveNo.GeneralHardware.DeviceSync.ITestData)new DeviceTestData(t.Id, t.MeasurementsCount)).ToList();
+            }
+
+            public ZenveNo.DatabaseInterface.ModuleId ModuleId { get { return ZenveNo.DatabaseInterface.ModuleId.TEOAE; } }
+            public ZenveNo.GeneralHardware.DeviceSync.Side Side { get { return ZenveNo.GeneralHardware.DeviceSync.Side.Right; } }
+            public System.Xml.XmlElement Setup { get; private set; }
+            public IList<ZenveNo.GeneralHardware.DeviceSync.ITestData> TestData { get; private set; }
+        }
+
+        private sealed class DeviceTestData : ZenveNo.GeneralHardware.DeviceSync.ITestData
+        {
+            public DeviceTestData(int testId, int measurements)
+            {
+                TestId = testId;
+                HardwareMeasurementsCount = measurements;
+            }
+
+            public int TestId { get; private set; }
+            public int HardwareMeasurementsCount { get; private set; }
+
+            public ZenveNo.GeneralHardware.IMeasurement[] Measurements { get; private set; }
+
+            public void SetHardwareMeasurements(params ZenveNo.GeneralHardware.IMeasurement[] measurements)
+            {
+                Measurements = measurements;
+                HardwareMeasurementsCount = measurements.Length;
+            }
+        }
+
+        /// <summary>
         /// The suite puts a TEOAE protocol on the device through the module's sync part: one test
         /// setup for each test, the protocol's settings in its setup, and the device lists it
-        /// when its list is read again.
+        /// when its list is read again; a session made with it is prepared for the sync.
         /// </summary>
         [Fact]
-        public void ProtocolGoesToTheDeviceThroughTheModulesSync()
+        public void ProtocolGoesToTheDeviceAndItsSessionIsPreparedForTheSync()
         {
             using (new ProgramData(Device.Simulation.DataFolder))
             using (var host = new TeoaeHost())
@@ -484,6 +523,16 @@ namespace Tests.TEOAE
 
                 protocols.Load();
                 Assert.True(protocols.Contains("Screening and Diagnostic"));
+
+                // A session the device stored with it is prepared for the sync: the module takes
+                // the protocol and hands each test's measurement to the session's test data.
+                var session = new DeviceSession(protocol);
+                module.ModuleSync.PrepareSyncData(session);
+                module.ModuleSync.CurrentSide = ZenveNo.GeneralHardware.DeviceSync.Side.Right;
+                Assert.Equal(settings.GUID, host.TestManager.SettingHolderObj.CurrentProtocol.GUID);
+                Assert.All(session.TestData, t => Assert.IsAssignableFrom<ZenveNo.GeneralHardware.TEOAE.ITEOAEMeasurement>(((DeviceTestData)t).Measurements.Single()));
+                Assert.Equal(settings.Tests.Count, host.TestManager.DataManagerObj.CurrentSession.Tests.Count);
+                Assert.Equal(EarSide.Right, host.TestManager.EarSide);
             }
         }
 
