@@ -618,6 +618,30 @@ namespace Tests.TEOAE
             }
         }
 
+        /// <summary>
+        /// The tests of a protocol run one after the other from one start; a running test pauses
+        /// and resumes with the pause button.
+        /// </summary>
+        [Fact]
+        public void TheProtocolsTestsRunInTurnAndATestPausesAndResumes()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening and Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                Button pause = host.Find<Button>("pauseButton1");
+                pause.PerformClick();
+                Assert.Equal(TestStatus.Paused, host.TestManager.TestStatus);
+                pause.PerformClick();
+                Assert.Equal(TestStatus.Running, host.TestManager.TestStatus);
+                WaitForEnd(host);
+
+                Assert.All(host.TestManager.DataManagerObj.CurrentSession.Tests, t => Assert.True(t.HasData(EarSide.Right)));
+                Assert.True(TestButtons(host).All(b => b.HasDataChecked));
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
