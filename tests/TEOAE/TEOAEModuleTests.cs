@@ -642,6 +642,38 @@ namespace Tests.TEOAE
             }
         }
 
+        /// <summary>
+        /// A paused diagnostic test (without pass/refer) is extended from the response view's
+        /// menu and runs on.
+        /// </summary>
+        [Fact]
+        public void APausedDiagnosticTestIsExtendedFromTheResponseView()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                Assert.False(test.Settings.PassReferEnable);
+                Start(host);
+                Assert.True(TeoaeHost.WaitFor(() => test.HasData(EarSide.Right), TestTime), "the test records");
+                host.Find<Button>("pauseButton1").PerformClick();
+                Assert.Equal(TestStatus.Paused, host.TestManager.TestStatus);
+
+                Control view = host.Find<Control>("echoView1");
+                ContextMenuStrip menu = (ContextMenuStrip)view.GetType().GetField("contextMenuStrip1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                view.GetType().GetMethod("contextMenuStrip1_Opening", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { menu, new System.ComponentModel.CancelEventArgs() });
+                ToolStripItem extend = menu.Items.Find("ExtendToolStripMenuItem", true).Single();
+                Assert.True(extend.Enabled);
+                extend.PerformClick();
+                Assert.Equal(TestStatus.Running, host.TestManager.TestStatus);
+                Assert.True(test.extendedRun);
+                WaitForEnd(host);
+                Assert.True(test.RightRunningData.time > 3, "the test ran on past its duration");
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)

@@ -62,6 +62,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         private volatile bool paused;
         private bool emissionPresent = true;
         private double testTime;
+        private double endTime;
         private int accepted;
         private int rejected;
         private int currentPressure;
@@ -232,10 +233,18 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         #region ITEOAEMeasurement
 
         /// <summary>
-        /// Continues the ended test for another test duration, adding to its sweeps.
+        /// Continues the test for another test duration, adding to its sweeps: a paused test goes
+        /// on, an ended one starts again.
         /// </summary>
         public void Extend()
         {
+            Thread thread = measurementThread;
+            if (thread != null && thread.IsAlive)
+            {
+                endTime += GetDuration();
+                paused = false;
+                return;
+            }
             hardware.RunningMeasurement = this;
             lock (this)
             {
@@ -312,7 +321,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         /// </summary>
         private void DoMeasurement()
         {
-            double endTime = testTime + GetDuration();
+            endTime = testTime + GetDuration();
             while (!stopRequested)
             {
                 Thread.Sleep(UpdateInterval);
