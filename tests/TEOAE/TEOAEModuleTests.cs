@@ -373,6 +373,307 @@ namespace Tests.TEOAE
             }
         }
 
+        private const string TemplateId = "6e2d4c81-3b5a-4f97-a0c8-5d1e7f9b2a64";
+
+        /// <summary>
+        /// A template page with all seven TEOAE elements, for the right ear's first test.
+        /// </summary>
+        private static string Template()
+        {
+            string settings = System.Security.SecurityElement.Escape(ZenveNo.UI.Logic.Serializer.XmlSerialize(
+                new ZALNERO.TEOAE.TETestUIPrint.Data.PrintSettings { EarSide = EarSide.Right, Index = 1, Border = true, ViewType = EchoViewType.Advanced }));
+            string[] types = { "PrintUITEResponse", "PrintUITestSummary", "PrintUIBandTable", "PrintUIClick", "PrintUIProbeCheck", "PrintUIResponseWaveform", "PrintUIReport" };
+            string elements = "";
+            for (int i = 0; i < types.Length; i++)
+            {
+                elements += "<PageElement Name=\"PageElement\" X=\"" + (20 + i % 2 * 360) + "\" Y=\"" + (20 + i / 2 * 240) + "\" Width=\"340\" Height=\"220\" Locked=\"false\" PrintName=\""
+                    + types[i] + "\" PrintTypename=\"default\" PrintType=\"ZALNERO.TEOAE.TETestUIPrint." + types[i] + "\"><Settings>" + settings + "</Settings></PageElement>";
+            }
+            return "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                + "<Template Id=\"" + TemplateId + "\" Name=\"TEOAE\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                + elements + "</PageElements></Page></Pages></Template></Templates>";
+        }
+
+        /// <summary>
+        /// The dark samples of the images on the PDF's first page.
+        /// </summary>
+        private static int Ink(string pdfFile)
+        {
+            int ink = 0;
+            PdfSharp.Pdf.PdfDocument document = PdfSharp.Pdf.IO.PdfReader.Open(pdfFile, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
+            Assert.Equal(1, document.PageCount);
+            PdfSharp.Pdf.PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            foreach (string name in xObjects.Elements.Keys)
+            {
+                var image = (PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
+                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
+            }
+            return ink;
+        }
+
+        /// <summary>
+        /// Ctrl+P prints the session to a PDF file with the protocol's template: the page
+        /// elements draw the test's results once it has run.
+        /// </summary>
+        [Fact]
+        public void CtrlPPrintsTheSessionToPdfWithThePageElements()
+        {
+            using (var print = new ProgramData(Path.Combine("Evrovex", "Print Wizard")))
+            using (var host = new TeoaeHost())
+            {
+                string templates = Path.Combine(print.Folder, "Templates");
+                Directory.CreateDirectory(templates);
+                foreach (string file in Directory.GetFiles(TeoaeHost.Repo("062_ZenveNo", "data", "Templates")))
+                {
+                    File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
+                }
+                Assert.True(host.Suite.GetInterface<ZenveNo.PrintWizard.IPrintWizard>().AddTemplate(Template()));
+                host.Suite.PrintToFileEnable = true;
+                SelectProtocol(host, "Diagnostic");
+                host.TestManager.DataManagerObj.CurrentSession.ProtocolSettings.printTemplateID = TemplateId;
+
+                Func<string> printed = () =>
+                {
+                    if (Directory.Exists(host.Suite.PrintFilePath))
+                    {
+                        Directory.Delete(host.Suite.PrintFilePath, true);
+                    }
+                    Key(host, Keys.Control | Keys.P);
+                    return Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
+                };
+                int empty = Ink(printed());
+
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                string pdf = printed();
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+                Assert.True(Ink(pdf) > empty, "the test's results add ink to the page");
+            }
+        }
+
+        /// <summary>
+        /// A session the device stored with a protocol of its list: the protocol's setup and a
+        /// test data per test of the protocol with the count of measurements the device stored,
+        /// which takes the measurements the module hands over.
+        /// </summary>
+        private sealed class DeviceSession : ZenveNo.GeneralHardware.DeviceSync.ISession
+        {
+            public DeviceSession(ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol)
+            {
+                Setup = protocol.Setup;
+                TestData = protocol.TestSetups.Select(t => (ZenveNo.GeneralHardware.DeviceSync.ITestData)new DeviceTestData(t.Id, t.MeasurementsCount)).ToList();
+            }
+
+            public ZenveNo.DatabaseInterface.ModuleId ModuleId { get { return ZenveNo.DatabaseInterface.ModuleId.TEOAE; } }
+            public ZenveNo.GeneralHardware.DeviceSync.Side Side { get { return ZenveNo.GeneralHardware.DeviceSync.Side.Right; } }
+            public System.Xml.XmlElement Setup { get; private set; }
+            public IList<ZenveNo.GeneralHardware.DeviceSync.ITestData> TestData { get; private set; }
+        }
+
+        private sealed class DeviceTestData : ZenveNo.GeneralHardware.DeviceSync.ITestData
+        {
+            public DeviceTestData(int testId, int measurements)
+            {
+                TestId = testId;
+                HardwareMeasurementsCount = measurements;
+            }
+
+            public int TestId { get; private set; }
+            public int HardwareMeasurementsCount { get; private set; }
+
+            public ZenveNo.GeneralHardware.IMeasurement[] Measurements { get; private set; }
+
+            public void SetHardwareMeasurements(params ZenveNo.GeneralHardware.IMeasurement[] measurements)
+            {
+                Measurements = measurements;
+                HardwareMeasurementsCount = measurements.Length;
+            }
+        }
+
+        /// <summary>
+        /// The suite puts a TEOAE protocol on the device through the module's sync part: one test
+        /// setup for each test, the protocol's settings in its setup, and the device lists it
+        /// when its list is read again; a session made with it is prepared for the sync.
+        /// </summary>
+        [Fact]
+        public void ProtocolGoesToTheDeviceAndItsSessionIsPreparedForTheSync()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new TeoaeHost())
+            {
+                IModule module = (IModule)host.Module.Tag;
+                ZenveNo.GeneralHardware.DeviceSync.IDeviceSync device = host.Hardware.GetInterface<ZenveNo.GeneralHardware.DeviceSync.IDeviceSync>();
+                ZenveNo.GeneralHardware.DeviceSync.ICombinedProtocolList protocols = device.CombinedProtocolList;
+                protocols.Load();
+                ZenveNo.GeneralHardware.DeviceSync.ICombinedProtocol combined = protocols.NewCombinedProtocol("Screening and Diagnostic", ZenveNo.DatabaseInterface.ModuleId.None);
+                ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol = combined.AddProtocol(ZenveNo.DatabaseInterface.ModuleId.TEOAE);
+                module.ModuleSync.GetProtocolSetup("Screening and Diagnostic", protocol);
+
+                ProtocolSettings settings = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic");
+                Assert.Equal(settings.Tests.Count, protocol.TestSetups.Count);
+                for (int i = 0; i < protocol.TestSetups.Count; i++)
+                {
+                    combined.AddTest(protocol.TestSetups[i], i);
+                }
+                protocols.Save();
+
+                Assert.Contains("<NAME>Screening and Diagnostic</NAME>", protocol.Setup.OuterXml);
+
+                protocols.Load();
+                Assert.True(protocols.Contains("Screening and Diagnostic"));
+
+                // A session the device stored with it is prepared for the sync: the module takes
+                // the protocol and hands each test's measurement to the session's test data.
+                var session = new DeviceSession(protocol);
+                module.ModuleSync.PrepareSyncData(session);
+                module.ModuleSync.CurrentSide = ZenveNo.GeneralHardware.DeviceSync.Side.Right;
+                Assert.Equal(settings.GUID, host.TestManager.SettingHolderObj.CurrentProtocol.GUID);
+                Assert.All(session.TestData, t => Assert.IsAssignableFrom<ZenveNo.GeneralHardware.TEOAE.ITEOAEMeasurement>(((DeviceTestData)t).Measurements.Single()));
+                Assert.Equal(settings.Tests.Count, host.TestManager.DataManagerObj.CurrentSession.Tests.Count);
+                Assert.Equal(EarSide.Right, host.TestManager.EarSide);
+            }
+        }
+
+        /// <summary>
+        /// Back from a stored session, the current session's tests and protocol hold the same
+        /// settings again: the peak pressure chosen then is what the test is run with.
+        /// </summary>
+        [Fact]
+        public void AfterLookingAtAStoredSessionThePressureChoiceGoesToTheTest()
+        {
+            using (var host = new TeoaeHost(prepare: h =>
+            {
+                h.TestManager.SettingHolderObj.UserGuideData.showGuidance = false;
+                h.Suite.Pressure = -45;
+            }))
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
+                TeoaeHost.Pump(300);
+
+                var sessions = host.Find<SessionListControl>("sessionListControl1");
+                sessions.SelectedIndex = 1;
+                TeoaeHost.Pump(200);
+                sessions.SelectedIndex = 0;
+                TeoaeHost.Pump(200);
+
+                host.Find<RadioButton>("radioButtonPeakPressure").PerformClick();
+                Assert.False(host.TestManager.DataManagerObj.CurrentSession.Tests[0].Settings.MeasureAtAmbPressure);
+            }
+        }
+
+        /// <summary>
+        /// The judgement of a screening with an emission, made again with other limits as a stored
+        /// session is judged again when loaded: a band passes when its signal is at least its
+        /// SNR above the noise; a mandatory band that does not pass refers the ear although enough
+        /// other bands pass; too few passing bands refer a test run to its end and leave one
+        /// stopped early incomplete.
+        /// </summary>
+        [Fact]
+        public void BandsPassBySnrAndTheEarIsJudgedByItsMandatoryAndCountedBands()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening");
+                Timed(host, 8);
+                Start(host);
+                WaitForEnd(host);
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                Assert.Equal(ScreenerStatus.Pass, test.GetScreenerResult(EarSide.Right));
+
+                TestSettings limits = test.Settings.Copy;
+                Func<ScreenerStatus> judge = () =>
+                {
+                    test.RecalculateBands(limits, EarSide.Right);
+                    return test.Evaluate(EarSide.Right, TestStatus.Stopped, true);
+                };
+                Assert.Equal(ScreenerStatus.Pass, judge());
+                int bands = limits.TestLineData.Count;
+                for (int i = 0; i < bands; i++)
+                {
+                    double snr = test.GetSignal(i, EarSide.Right) - test.GetNoise(i, EarSide.Right);
+                    Assert.Equal(snr >= limits.TestLineData[i].MinSNR ? ScreenerStatus.Pass : ScreenerStatus.Refer, test.GetLineResult(i, EarSide.Right));
+                }
+                int passing = Enumerable.Range(0, bands).First(i => test.GetLineResult(i, EarSide.Right) == ScreenerStatus.Pass);
+                double passingSnr = test.GetSignal(passing, EarSide.Right) - test.GetNoise(passing, EarSide.Right);
+                int minSnr = limits.TestLineData[passing].MinSNR;
+                limits.TestLineData[passing].MinSNR = (int)Math.Ceiling(passingSnr + 1);
+                limits.MinNumberBandsToPass = 1;
+                Assert.Equal(ScreenerStatus.Pass, judge());
+                Assert.Equal(ScreenerStatus.Refer, test.GetLineResult(passing, EarSide.Right));
+                limits.TestLineData[passing].Mandatory = true;
+                Assert.Equal(ScreenerStatus.Refer, judge());
+                limits.TestLineData[passing].Mandatory = false;
+                limits.TestLineData[passing].MinSNR = minSnr;
+
+                limits.MinNumberBandsToPass = bands + 1;
+                Assert.Equal(ScreenerStatus.Refer, judge());
+                limits.TestDuration = 60;
+                Assert.Equal(ScreenerStatus.Incomplete, judge());
+            }
+        }
+
+        /// <summary>
+        /// The tests of a protocol run one after the other from one start; a running test pauses
+        /// and resumes with the pause button.
+        /// </summary>
+        [Fact]
+        public void TheProtocolsTestsRunInTurnAndATestPausesAndResumes()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening and Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                Button pause = host.Find<Button>("pauseButton1");
+                pause.PerformClick();
+                Assert.Equal(TestStatus.Paused, host.TestManager.TestStatus);
+                pause.PerformClick();
+                Assert.Equal(TestStatus.Running, host.TestManager.TestStatus);
+                WaitForEnd(host);
+
+                Assert.All(host.TestManager.DataManagerObj.CurrentSession.Tests, t => Assert.True(t.HasData(EarSide.Right)));
+                Assert.True(TestButtons(host).All(b => b.HasDataChecked));
+            }
+        }
+
+        /// <summary>
+        /// A paused diagnostic test (without pass/refer) is extended from the response view's
+        /// menu and runs on.
+        /// </summary>
+        [Fact]
+        public void APausedDiagnosticTestIsExtendedFromTheResponseView()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                Assert.False(test.Settings.PassReferEnable);
+                Start(host);
+                Assert.True(TeoaeHost.WaitFor(() => test.HasData(EarSide.Right), TestTime), "the test records");
+                host.Find<Button>("pauseButton1").PerformClick();
+                Assert.Equal(TestStatus.Paused, host.TestManager.TestStatus);
+
+                Control view = host.Find<Control>("echoView1");
+                ContextMenuStrip menu = (ContextMenuStrip)view.GetType().GetField("contextMenuStrip1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                view.GetType().GetMethod("contextMenuStrip1_Opening", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { menu, new System.ComponentModel.CancelEventArgs() });
+                ToolStripItem extend = menu.Items.Find("ExtendToolStripMenuItem", true).Single();
+                Assert.True(extend.Enabled);
+                extend.PerformClick();
+                Assert.Equal(TestStatus.Running, host.TestManager.TestStatus);
+                Assert.True(test.extendedRun);
+                WaitForEnd(host);
+                Assert.True(test.RightRunningData.time > 3, "the test ran on past its duration");
+            }
+        }
+
         private static IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
