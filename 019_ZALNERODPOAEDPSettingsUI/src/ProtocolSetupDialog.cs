@@ -721,7 +721,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
 
             // Preset to Cancel. With nothing pending the dialog returns OK at once, without
-            // validation or saving.
+            // validation or saving. Mono raises FormClosing as soon as DialogResult is set, so the
+            // flag that spares OK the cancel prompt is set first.
+            closebuttonpressed = true;
             DialogResult = DialogResult.Cancel;
 
 			if (!isDirty && !deletedProtocol)

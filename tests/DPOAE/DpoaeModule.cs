@@ -30,7 +30,7 @@ namespace Tests.DPOAE
     /// connected simulated hardware and activated, on a UI thread of its own. The module's data
     /// folder (the suite's settings path + DPOAE) is emptied and filled as install.sh fills it, with
     /// the factory protocols' test time shortened to 25 s. Message boxes the module shows are
-    /// answered No where offered (keep nothing), else OK, and kept in Messages.
+    /// answered No where offered (keep nothing; or the Answer set), else OK, and kept in Messages.
     /// </summary>
     public sealed class DpoaeModule : IDisposable
     {
@@ -91,6 +91,11 @@ namespace Tests.DPOAE
         public SAInterface Database { get; private set; }
 
         public List<string> Messages { get; } = new List<string>();
+
+        /// <summary>
+        /// The answer given to a message box that offers it (else OK).
+        /// </summary>
+        public string Answer { get; set; } = "No";
 
         private static string Repo(params string[] parts)
         {
@@ -172,8 +177,9 @@ namespace Tests.DPOAE
                 if (!open.GetType().FullName.Contains("MessageBox") || !open.Visible)
                     continue;
                 var buttons = Controls(open).OfType<ButtonBase>().ToList();
-                Messages.Add(string.Join(" ", Controls(open).OfType<Label>().Select(l => l.Text)) + open.Text);
-                ButtonBase answer = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "No")
+                FieldInfo text = open.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                Messages.Add(open.Text + ": " + (text != null ? text.GetValue(open) : string.Join(" ", Controls(open).OfType<Label>().Select(l => l.Text))));
+                ButtonBase answer = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == Answer)
                     ?? buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "OK") ?? buttons.FirstOrDefault();
                 if (answer is Button)
                     ((Button)answer).PerformClick();

@@ -213,6 +213,56 @@ namespace Tests.DPOAE
             Assert.Contains(DpIo, ListedProtocols());
         }
 
+        private static T DialogControl<T>(Form dialog, string name) where T : Control
+        {
+            return (T)dialog.Controls.Find(name, true).Single();
+        }
+
+        private static void Press(Control button)
+        {
+            button.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null)
+                .Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+        }
+
+        /// <summary>
+        /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
+        /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
+        /// </summary>
+        [Fact]
+        public void ProtocolCopiedInTheSetupIsListedChosenAndStored()
+        {
+            const string name = "Screening I/O";
+            ProtocolSettings dpIo = SelectProtocol(DpIo);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the protocol setup opens");
+            ProtocolSetupDialog dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single());
+
+            // Yes to the copy and to the new name.
+            module.Answer = "Yes";
+            try
+            {
+                module.Ui(() => Press(DialogControl<Control>(dialog, "newButton")));
+                module.Ui(() =>
+                {
+                    dialog.selectedProtocolComboBox.Text = name;
+                    Press(DialogControl<Control>(dialog, "buttonOk"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the dialog closes");
+            }
+            finally
+            {
+                module.Answer = "No";
+            }
+
+            Assert.Contains(name, ListedProtocols());
+            ProtocolSettings chosen = module.Ui(() => LogicManager.Instance().CurrentProtocol);
+            Assert.Equal(name, chosen.Name);
+            Assert.NotEqual(dpIo.Guid, chosen.Guid);
+            Assert.Equal(dpIo.Tests.Single().CommonSettings.Levels.Count, chosen.Tests.Single().CommonSettings.Levels.Count);
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
+            Assert.Contains(chosen.Guid.ToString(), File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
+        }
+
         [Fact]
         public void PasswordLockTakesTheSetupAwayUntilUnlocked()
         {
