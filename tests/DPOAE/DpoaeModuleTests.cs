@@ -177,7 +177,7 @@ namespace Tests.DPOAE
                 view.Items.Cast<ListViewItem>().Single(i => i.Text == name).Checked = show;
                 ((ZenveNo.UI.Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
             });
-            DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ShowHideProtocolsDialog>().Any()), 10, "the dialog closes");
+            DpoaeModule.WaitFor(() => ListedProtocols().Contains(name) == show, 10, "the protocol list follows");
         }
 
         private List<string> ListedProtocols()
@@ -213,7 +213,7 @@ namespace Tests.DPOAE
             Assert.Contains(DpIo, ListedProtocols());
         }
 
-        private static T DialogControl<T>(Form dialog, string name) where T : Control
+        private static T DialogControl<T>(Control dialog, string name) where T : Control
         {
             return (T)dialog.Controls.Find(name, true).Single();
         }
@@ -247,20 +247,96 @@ namespace Tests.DPOAE
                     dialog.selectedProtocolComboBox.Text = name;
                     Press(DialogControl<Control>(dialog, "buttonOk"));
                 });
-                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the dialog closes");
+                DpoaeModule.WaitFor(() => ListedProtocols().Contains(name), 10, "the new protocol is listed");
             }
             finally
             {
                 module.Answer = "No";
             }
 
-            Assert.Contains(name, ListedProtocols());
             ProtocolSettings chosen = module.Ui(() => LogicManager.Instance().CurrentProtocol);
             Assert.Equal(name, chosen.Name);
             Assert.NotEqual(dpIo.Guid, chosen.Guid);
             Assert.Equal(dpIo.Tests.Single().CommonSettings.Levels.Count, chosen.Tests.Single().CommonSettings.Levels.Count);
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
             Assert.Contains(chosen.Guid.ToString(), File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
+        }
+
+        /// <summary>
+        /// The last of the shipped guide's four items removed in the user guide setup and
+        /// confirmed: the guide file keeps three, and the guide opened from its button pages
+        /// through those three.
+        /// </summary>
+        [Fact]
+        public void GuideItemRemovedInTheSetupLeavesTheGuide()
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE", "GuideData", "default.xml");
+            string shipped = File.ReadAllText(file);
+            try
+            {
+                module.Click("userGuideSetupToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Any()), 10, "the guide setup opens");
+                module.Ui(() =>
+                {
+                    Form setup = Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Single();
+                    Control items = DialogControl<Control>(setup, "flowLayoutPanel1");
+                    Assert.Equal(4, items.Controls.Count);
+                    Press(DialogControl<Control>(items.Controls[3], "buttonRemove"));
+                    Press(DialogControl<Control>(setup, "buttonOk"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Any()), 10, "the guide setup closes");
+                Assert.Equal(3, new XmlDocument { InnerXml = File.ReadAllText(file) }.GetElementsByTagName("UserGuideItem").Count);
+
+                module.Click("iconButtonGuide");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Any()), 10, "the guide opens");
+                module.Ui(() =>
+                {
+                    Form guide = Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Single();
+                    Assert.Equal("1 / 3", DialogControl<Control>(guide, "labelPage").Text);
+                    Assert.StartsWith("Congratulations", DialogControl<Control>(guide, "labelText").Text);
+                    Press(DialogControl<Control>(guide, "buttonNext"));
+                    Press(DialogControl<Control>(guide, "buttonNext"));
+                    Assert.Equal("3 / 3", DialogControl<Control>(guide, "labelPage").Text);
+                    Press(DialogControl<Control>(guide, "buttonClose"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Any()), 10, "the guide closes");
+            }
+            finally
+            {
+                File.WriteAllText(file, shipped);
+            }
+        }
+
+        /// <summary>
+        /// The left ear chosen as the default ear in the general setup and confirmed becomes the
+        /// suite's default and current ear, and the module's test ear.
+        /// </summary>
+        [Fact]
+        public void DefaultEarChosenInTheGeneralSetupIsTheTestEar()
+        {
+            SelectProtocol(DpGram);
+            try
+            {
+                module.Click("generalSetupToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<GeneralSetupDialog>().Any()), 10, "the general setup opens");
+                module.Ui(() =>
+                {
+                    Form setup = Application.OpenForms.OfType<GeneralSetupDialog>().Single();
+                    Press(DialogControl<Control>(setup, "radioButtonLeft"));
+                    Press(DialogControl<Control>(setup, "buttonOK"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => module.Suite.DefaultEarSide == EarSide.Left), 10, "the left ear is the default");
+                Assert.Equal(EarSide.Left, module.Suite.CurrentEarSide);
+                Assert.Equal(EarSide.Left, module.Ui(() => LogicManager.Instance().EarSide));
+            }
+            finally
+            {
+                module.Ui(() =>
+                {
+                    module.Suite.DefaultEarSide = EarSide.Right;
+                    module.Suite.CurrentEarSide = EarSide.Right;
+                });
+            }
         }
 
         [Fact]
