@@ -339,6 +339,49 @@ namespace Tests.DPOAE
             }
         }
 
+        /// <summary>
+        /// Export writes the session on the screen into the XML file named in the save dialog:
+        /// the DPOAE session of the protocol with a test per protocol test.
+        /// </summary>
+        [Fact]
+        public void ExportWritesTheSessionIntoTheChosenXmlFile()
+        {
+            ProtocolSettings protocol = SelectProtocol(DpIo);
+            string file = Path.Combine(Path.GetTempPath(), "dpoae-export-" + Guid.NewGuid() + ".xml");
+            try
+            {
+                module.Click("exportToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible)), 10, "the save dialog opens");
+                module.Ui(() =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
+                    foreach (ComboBox box in AllControls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                        box.Text = file;
+                    Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == "Save"));
+                });
+                DpoaeModule.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0, 10, "the file is written");
+                var document = new XmlDocument();
+                document.Load(file);
+                Assert.Equal(protocol.Name, document.SelectSingleNode("/Session/Name").InnerText);
+                Assert.Equal("DPOAE", document.SelectSingleNode("/Session/Module").InnerText);
+                Assert.Equal(protocol.Tests.Select(t => t.TestName), document.SelectNodes("/Session/Test").Cast<XmlElement>().Select(t => t.GetAttribute("Name")));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                    yield return grandChild;
+            }
+        }
+
         [Fact]
         public void PasswordLockTakesTheSetupAwayUntilUnlocked()
         {
