@@ -114,6 +114,25 @@ namespace Tests.DPOAE
             // The right ear's DP-gram chart follows the test that ran, so its points were drawn.
             Assert.Same(TestManager.Instance().CurrentTest, module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").Test));
             Assert.Equal("Start", module.Ui(() => module.Field<Control>("startButton1").Text));
+            // A test with data keeps the pressure it was measured at.
+            Assert.False(module.Ui(() => module.Field<Control>("radioButtonPeak").Enabled));
+        }
+
+        /// <summary>
+        /// With the simulated device's licence to edit the peak pressure, the pressure buttons set
+        /// the pressure the test is run at.
+        /// </summary>
+        [Fact]
+        public void PressureButtonsSetTheTestsPressure()
+        {
+            SelectProtocol(DpGram);
+            Assert.True(module.Ui(() => module.Field<Control>("radioButtonPeak").Enabled));
+
+            module.Click("radioButtonPeak");
+            Assert.Equal(EarPressureType.Peak, module.Ui(() => TestManager.Instance().CurrentTest.TestSettings.CommonSettings.DpPressureType));
+
+            module.Click("radioButtonAmbient");
+            Assert.Equal(EarPressureType.Ambient, module.Ui(() => TestManager.Instance().CurrentTest.TestSettings.CommonSettings.DpPressureType));
         }
 
         [Fact]
