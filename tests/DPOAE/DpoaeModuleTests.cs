@@ -114,6 +114,25 @@ namespace Tests.DPOAE
             // The right ear's DP-gram chart follows the test that ran, so its points were drawn.
             Assert.Same(TestManager.Instance().CurrentTest, module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").Test));
             Assert.Equal("Start", module.Ui(() => module.Field<Control>("startButton1").Text));
+            // A test with data keeps the pressure it was measured at.
+            Assert.False(module.Ui(() => module.Field<Control>("radioButtonPeak").Enabled));
+        }
+
+        /// <summary>
+        /// With the simulated device's licence to edit the peak pressure, the pressure buttons set
+        /// the pressure the test is run at.
+        /// </summary>
+        [Fact]
+        public void PressureButtonsSetTheTestsPressure()
+        {
+            SelectProtocol(DpGram);
+            Assert.True(module.Ui(() => module.Field<Control>("radioButtonPeak").Enabled));
+
+            module.Click("radioButtonPeak");
+            Assert.Equal(EarPressureType.Peak, module.Ui(() => TestManager.Instance().CurrentTest.TestSettings.CommonSettings.DpPressureType));
+
+            module.Click("radioButtonAmbient");
+            Assert.Equal(EarPressureType.Ambient, module.Ui(() => TestManager.Instance().CurrentTest.TestSettings.CommonSettings.DpPressureType));
         }
 
         [Fact]
@@ -177,7 +196,7 @@ namespace Tests.DPOAE
                 view.Items.Cast<ListViewItem>().Single(i => i.Text == name).Checked = show;
                 ((ZenveNo.UI.Button)dialog.Controls.Find("okButton", true).Single()).PerformClick();
             });
-            DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ShowHideProtocolsDialog>().Any()), 10, "the dialog closes");
+            DpoaeModule.WaitFor(() => ListedProtocols().Contains(name) == show, 10, "the protocol list follows");
         }
 
         private List<string> ListedProtocols()
@@ -211,6 +230,175 @@ namespace Tests.DPOAE
                 ShowProtocol(DpIo, true);
             }
             Assert.Contains(DpIo, ListedProtocols());
+        }
+
+        private static T DialogControl<T>(Control dialog, string name) where T : Control
+        {
+            return (T)dialog.Controls.Find(name, true).Single();
+        }
+
+        private static void Press(Control button)
+        {
+            button.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(EventArgs) }, null)
+                .Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+        }
+
+        /// <summary>
+        /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
+        /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
+        /// </summary>
+        [Fact]
+        public void ProtocolCopiedInTheSetupIsListedChosenAndStored()
+        {
+            const string name = "Screening I/O";
+            ProtocolSettings dpIo = SelectProtocol(DpIo);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the protocol setup opens");
+            ProtocolSetupDialog dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single());
+
+            // Yes to the copy and to the new name.
+            module.Answer = "Yes";
+            try
+            {
+                module.Ui(() => Press(DialogControl<Control>(dialog, "newButton")));
+                module.Ui(() =>
+                {
+                    dialog.selectedProtocolComboBox.Text = name;
+                    Press(DialogControl<Control>(dialog, "buttonOk"));
+                });
+                DpoaeModule.WaitFor(() => ListedProtocols().Contains(name), 10, "the new protocol is listed");
+            }
+            finally
+            {
+                module.Answer = "No";
+            }
+
+            ProtocolSettings chosen = module.Ui(() => LogicManager.Instance().CurrentProtocol);
+            Assert.Equal(name, chosen.Name);
+            Assert.NotEqual(dpIo.Guid, chosen.Guid);
+            Assert.Equal(dpIo.Tests.Single().CommonSettings.Levels.Count, chosen.Tests.Single().CommonSettings.Levels.Count);
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
+            Assert.Contains(chosen.Guid.ToString(), File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
+        }
+
+        /// <summary>
+        /// The last of the shipped guide's four items removed in the user guide setup and
+        /// confirmed: the guide file keeps three, and the guide opened from its button pages
+        /// through those three.
+        /// </summary>
+        [Fact]
+        public void GuideItemRemovedInTheSetupLeavesTheGuide()
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE", "GuideData", "default.xml");
+            string shipped = File.ReadAllText(file);
+            try
+            {
+                module.Click("userGuideSetupToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Any()), 10, "the guide setup opens");
+                module.Ui(() =>
+                {
+                    Form setup = Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Single();
+                    Control items = DialogControl<Control>(setup, "flowLayoutPanel1");
+                    Assert.Equal(4, items.Controls.Count);
+                    Press(DialogControl<Control>(items.Controls[3], "buttonRemove"));
+                    Press(DialogControl<Control>(setup, "buttonOk"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideSetup>().Any()), 10, "the guide setup closes");
+                Assert.Equal(3, new XmlDocument { InnerXml = File.ReadAllText(file) }.GetElementsByTagName("UserGuideItem").Count);
+
+                module.Click("iconButtonGuide");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Any()), 10, "the guide opens");
+                module.Ui(() =>
+                {
+                    Form guide = Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Single();
+                    Assert.Equal("1 / 3", DialogControl<Control>(guide, "labelPage").Text);
+                    Assert.StartsWith("Congratulations", DialogControl<Control>(guide, "labelText").Text);
+                    Press(DialogControl<Control>(guide, "buttonNext"));
+                    Press(DialogControl<Control>(guide, "buttonNext"));
+                    Assert.Equal("3 / 3", DialogControl<Control>(guide, "labelPage").Text);
+                    Press(DialogControl<Control>(guide, "buttonClose"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<ZALNERO.DPOAE.DPUserGuide.UserGuideDialog>().Any()), 10, "the guide closes");
+            }
+            finally
+            {
+                File.WriteAllText(file, shipped);
+            }
+        }
+
+        /// <summary>
+        /// The left ear chosen as the default ear in the general setup and confirmed becomes the
+        /// suite's default and current ear, and the module's test ear.
+        /// </summary>
+        [Fact]
+        public void DefaultEarChosenInTheGeneralSetupIsTheTestEar()
+        {
+            SelectProtocol(DpGram);
+            try
+            {
+                module.Click("generalSetupToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<GeneralSetupDialog>().Any()), 10, "the general setup opens");
+                module.Ui(() =>
+                {
+                    Form setup = Application.OpenForms.OfType<GeneralSetupDialog>().Single();
+                    Press(DialogControl<Control>(setup, "radioButtonLeft"));
+                    Press(DialogControl<Control>(setup, "buttonOK"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => module.Suite.DefaultEarSide == EarSide.Left), 10, "the left ear is the default");
+                Assert.Equal(EarSide.Left, module.Suite.CurrentEarSide);
+                Assert.Equal(EarSide.Left, module.Ui(() => LogicManager.Instance().EarSide));
+            }
+            finally
+            {
+                module.Ui(() =>
+                {
+                    module.Suite.DefaultEarSide = EarSide.Right;
+                    module.Suite.CurrentEarSide = EarSide.Right;
+                });
+            }
+        }
+
+        /// <summary>
+        /// Export writes the session on the screen into the XML file named in the save dialog:
+        /// the DPOAE session of the protocol with a test per protocol test.
+        /// </summary>
+        [Fact]
+        public void ExportWritesTheSessionIntoTheChosenXmlFile()
+        {
+            ProtocolSettings protocol = SelectProtocol(DpIo);
+            string file = Path.Combine(Path.GetTempPath(), "dpoae-export-" + Guid.NewGuid() + ".xml");
+            try
+            {
+                module.Click("exportToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible)), 10, "the save dialog opens");
+                module.Ui(() =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
+                    foreach (ComboBox box in AllControls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                        box.Text = file;
+                    Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == "Save"));
+                });
+                DpoaeModule.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0, 10, "the file is written");
+                var document = new XmlDocument();
+                document.Load(file);
+                Assert.Equal(protocol.Name, document.SelectSingleNode("/Session/Name").InnerText);
+                Assert.Equal("DPOAE", document.SelectSingleNode("/Session/Module").InnerText);
+                Assert.Equal(protocol.Tests.Select(t => t.TestName), document.SelectNodes("/Session/Test").Cast<XmlElement>().Select(t => t.GetAttribute("Name")));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in AllControls(child))
+                    yield return grandChild;
+            }
         }
 
         [Fact]
