@@ -189,7 +189,8 @@ namespace Tests.Suite
 
         public void Dispose()
         {
-            Logic.Hardware.Disconnect();
+            // The suite leaves as its window does when it closes: the modules close, the device disconnects.
+            Control.Deinitialize();
             Form.Dispose();
             data.Dispose();
         }
