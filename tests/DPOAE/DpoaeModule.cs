@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using Configuration;
 using Xunit;
 using ZALNERO.Database.StandaloneDatabaseInterface;
-using ZALNERO.DPOAE.Data.DPSettings;
 using ZALNERO.DPOAE.DPMainUI;
-using ZALNERO.DPOAE.DPTestLogic;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware;
@@ -59,7 +57,7 @@ namespace Tests.DPOAE
             {
                 Application.ThreadException += (sender, e) => Messages.Add(e.Exception.ToString());
                 form = new Form { Size = new Size(1260, 880) };
-                NewProcess();
+                NewProcess.Start();
                 Module = new DPMainUI(new TestConfiguration()) { Dock = DockStyle.Fill };
                 form.Controls.Add(Module);
                 Suite.Modules.Add(Module);
@@ -126,16 +124,6 @@ namespace Tests.DPOAE
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-        }
-
-        /// <summary>
-        /// The program makes one module a process, and its shared logic stays subscribed to that screen:
-        /// this screen and the suite tests' screens each start on fresh instances, as in a new process.
-        /// </summary>
-        private static void NewProcess()
-        {
-            foreach (Type shared in new[] { typeof(LogicManager), typeof(TestManager), typeof(DpSessionManager), typeof(HardwareConnection), typeof(ProtocolSettingsCollection) })
-                shared.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         public void Ui(Action action)
@@ -219,7 +207,7 @@ namespace Tests.DPOAE
                 form.Close();
             });
             uiThread.Join(10000);
-            NewProcess();
+            NewProcess.Start();
             hardware.Disconnect();
             simulatorData.Dispose();
             moduleData.Dispose();

@@ -46,6 +46,7 @@ namespace Tests.Impedance
             Client.Save();
             Database.SetNewClient(Client);
 
+            NewProcess.Start();
             Module = new MainImpControl(new ImpConfiguration());
             form = new Form { Size = new Size(1280, 800) };
             Control control = Module;

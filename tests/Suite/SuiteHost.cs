@@ -41,6 +41,7 @@ namespace Tests.Suite
 
             Form = new Form { Size = new Size(1040, 800) };
             WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
+            NewProcess.Start();
             Control = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator());
             Control.Dock = DockStyle.Fill;
             Form.Controls.Add(Control);

@@ -152,7 +152,6 @@ namespace Tests.TEOAE
     /// </summary>
     internal sealed class TeoaeHost : IDisposable
     {
-        private static bool managerMade;
         private readonly string databaseFolder;
         private readonly ProgramData printNormData;
         private readonly Form form;
@@ -169,17 +168,12 @@ namespace Tests.TEOAE
 
             // The main screen writes the norm data set for printing into the common data folder.
             printNormData = new ProgramData(Path.Combine("Evrovex", "Common", "TEOAENormData"));
-            bool first = !managerMade;
             Module = new TEMainUI(new TestConfiguration());
-            managerMade = true;
-            if (!first)
-            {
-                // The test manager lives as long as the process; a later module reads the fresh
-                // settings folder again and, like the first, has no protocol loaded yet.
-                TestManager.SettingHolderObj.LoadFromXML();
-                typeof(ZALNERO.TEOAE.TETestData.SettingHolder).GetField("currentProtocol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .SetValue(TestManager.SettingHolderObj, new ZALNERO.TEOAE.TETestData.ProtocolSettings());
-            }
+            // The test manager lives as long as the process (the suite tests' TEOAE screens make it
+            // too); this module reads the fresh settings folder again and has no protocol loaded yet.
+            TestManager.SettingHolderObj.LoadFromXML();
+            typeof(ZALNERO.TEOAE.TETestData.SettingHolder).GetField("currentProtocol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(TestManager.SettingHolderObj, new ZALNERO.TEOAE.TETestData.ProtocolSettings());
             form = new Form { Size = new Size(1024, 740) };
             Control control = Module;
             control.Dock = DockStyle.Fill;
