@@ -161,6 +161,9 @@ namespace Tests.TEOAE
         /// and is activated; without, the user guide is not shown on activation.</param>
         public TeoaeHost(bool withHardware = true, Action<TeoaeHost> prepare = null)
         {
+            // The suite runs its modules on the thread of Application.Run, whose synchronization
+            // context is Windows Forms': the module's workers report back on it.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SettingsPath = CopySettings();
             databaseFolder = Path.Combine(Path.GetTempPath(), "teoae-db-" + Guid.NewGuid());
             Database = new SAInterface(databaseFolder);
