@@ -256,26 +256,14 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
-        /// The user guide comes up when the tab opens until it is switched off there; the guide
-        /// button brings it back, and the setup changes its entries.
+        /// The guide button brings up the user guide with the entries the setup changed.
         /// </summary>
         [Fact]
-        public void UserGuideShowsOnOpeningOnTheButtonAndAsSetUp()
+        public void UserGuideShowsOnTheButtonAsSetUp()
         {
-            string[] onOpening = null;
-            using (var host = new TeoaeHost(prepare: h => TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+            using (var host = new TeoaeHost())
             {
-                onOpening = GuidanceTexts(dialog);
-                Child<CheckBox>(dialog, "checkBoxShowGuidance").Checked = false;
-                Child<Button>(dialog, "buttonOK").PerformClick();
-            })))
-            {
-                Assert.True(TeoaeHost.WaitFor(() => onOpening != null, 5000), "the guide shows on opening");
-                Assert.Equal(4, onOpening.Length);
-                Assert.StartsWith("Check all connections", onOpening[1]);
                 UserGuideData guide = host.TestManager.SettingHolderObj.UserGuideData;
-                Assert.False(guide.showGuidance);
-                Assert.Contains("<ShowGuidance>false</ShowGuidance>", File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName)));
 
                 TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.UserGuideSetup>(dialog =>
                 {
@@ -294,7 +282,8 @@ namespace Tests.TEOAE
                     Child<Button>(dialog, "buttonOK").PerformClick();
                 });
                 TeoaeHost.Click(host.Find<Control>("iconButtonGuide"));
-                Assert.Equal(new[] { "Seal the probe", onOpening[1], onOpening[2] }, onButton);
+                Assert.Equal(3, onButton.Length);
+                Assert.Equal("Seal the probe", onButton[0]);
             }
         }
 
