@@ -34,6 +34,15 @@ namespace ZALNERO.Titan.SuiteControls
             return (SessionListItem)Items[index];
         }
 
+        /// <summary>
+        /// An index the list does not hold selects nothing, as in the expanded session list.
+        /// </summary>
+        public override int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { base.SelectedIndex = value >= 0 && value < Items.Count ? value : -1; }
+        }
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
