@@ -180,6 +180,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
             }
 
+            // A manual tympanogram runs until the user stops it; the end of the pressure sweep
+            // does not end it.
+            if (isManualMode)
+                return;
+
             if (testObserver != null)
             {
                 testObserver.SubTestDone(0);
