@@ -11,11 +11,26 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
     internal class PreRecordedCouplerSetup : IGraphSetup
     {
         private readonly Color color;
+        private readonly double yMin;
+        private readonly double yMax;
+        private readonly int yLines;
         private Axis yAxis;
 
         public PreRecordedCouplerSetup(Color color)
+            : this(color, -40, 40, 8)
+        {
+        }
+
+        /// <summary>
+        /// The same layout over another level range (dB), with a label and grid line every
+        /// (max - min) / lines.
+        /// </summary>
+        protected PreRecordedCouplerSetup(Color color, double yMin, double yMax, int yLines)
         {
             this.color = color;
+            this.yMin = yMin;
+            this.yMax = yMax;
+            this.yLines = yLines;
         }
 
         public void SetupGraph(Graph graph)
@@ -38,17 +53,17 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
             xAxis.SetAutoGrid(5, LineStyle.Continuous);
             xAxis.SetUnits("Hz", 1);
 
-            yAxis.Min = -40;
-            yAxis.Max = 40;
-            yAxis.AddLabels(8);
+            yAxis.Min = yMin;
+            yAxis.Max = yMax;
+            yAxis.AddLabels(yLines);
             yAxis.LabelFormat = "0";
             yAxis.SetUnits("dB", 1);
-            yAxis.SetAutoGrid(8, LineStyle.Continuous);
+            yAxis.SetAutoGrid(yLines, LineStyle.Continuous);
 
             chart.AddCurve(1, series);
         }
 
-        public GraphSetupType SetupType
+        public virtual GraphSetupType SetupType
         {
             get { return GraphSetupType.PreRecordedCoupler; }
         }
@@ -56,7 +71,7 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
         public void SetupAfterScroll()
         {
             yAxis.ClearGridLines();
-            yAxis.SetAutoGrid(8, LineStyle.Continuous);
+            yAxis.SetAutoGrid(yLines, LineStyle.Continuous);
         }
 
         public void ShowMaxMinLine(double max, double min, Color color)
