@@ -972,57 +972,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
-        
-        /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
-        /// </summary>
-        internal static System.Drawing.Icon connected {
-            get {
-                object obj = ResourceManager.GetObject("connected", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
-        /// </summary>
-        internal static System.Drawing.Icon disconnecting {
-            get {
-                object obj = ResourceManager.GetObject("disconnecting", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized string similar to HW connected.
-        /// </summary>
-        internal static string HWConnected {
-            get {
-                return ResourceManager.GetString("HWConnected", resourceCulture);
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized string similar to HW lost connection.
-        /// </summary>
-        internal static string HWLostConnection {
-            get {
-                return ResourceManager.GetString("HWLostConnection", resourceCulture);
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized string similar to HW not connected.
-        /// </summary>
-        internal static string HWNotConnected {
-            get {
-                return ResourceManager.GetString("HWNotConnected", resourceCulture);
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized string similar to Shoulder box not connected.
-        /// </summary>
-        internal static string ShoulderBoxNotConected {
-            get {
-                return ResourceManager.GetString("ShoulderBoxNotConected", resourceCulture);
-            }
-        }
         /// <summary>
         ///   Looks up a localized string similar to The hardware has had a problem during measurement.
         /// </summary>
@@ -1038,23 +987,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Properties {
         internal static string str_MeasurementRunning {
             get {
                 return ResourceManager.GetString("str_MeasurementRunning", resourceCulture);
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized string similar to ERROR.
-        /// </summary>
-        internal static string String {
-            get {
-                return ResourceManager.GetString("String", resourceCulture);
-            }
-        }
-        /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
-        /// </summary>
-        internal static System.Drawing.Icon unconnected {
-            get {
-                object obj = ResourceManager.GetObject("unconnected", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
             }
         }
         /// <summary>
