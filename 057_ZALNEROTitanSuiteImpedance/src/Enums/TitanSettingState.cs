@@ -1,11 +1,13 @@
 namespace ZALNERO.Titan.Suite.Impedance.Enums
 {
     /// <summary>
-    /// Active starts the protocol's first test automatically, Non_Active waits for the user.
+    /// The protocol's start as the protocol setup chooses it: Active (automatic start) or Non_Active
+    /// (manual start). SystemCreator sets the first test's AutoRun for the Manual state.
     /// </summary>
     public enum TitanSettingState
     {
         Active,
-        Non_Active
+        Non_Active,
+        Manual
     }
 }

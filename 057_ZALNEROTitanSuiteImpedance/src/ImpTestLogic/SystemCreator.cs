@@ -182,7 +182,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     // false otherwise. Later tests keep their saved flag.
                     if (firstTestInProtocol)
                     {
-                        if (pSettings.TitanSettingState == TitanSettingState.Active)
+                        if (pSettings.TitanSettingState == TitanSettingState.Manual)
                             aTestSetting.AutoRun = true;
                         else
                             aTestSetting.AutoRun = false;
