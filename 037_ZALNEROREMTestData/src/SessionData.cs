@@ -68,8 +68,8 @@ namespace ZALNERO.REM.TestData
         }
 
         /// <summary>
-        /// The protocol of the session. Setting a protocol (not in temporary mode) starts one empty
-        /// test set per protocol test.
+        /// The protocol of the session. Setting a protocol starts one empty test set per protocol
+        /// test.
         /// </summary>
         public ProtocolSetup Protocol
         {
@@ -81,7 +81,7 @@ namespace ZALNERO.REM.TestData
                     throw new InvalidOperationException("Only the actual session can change protocol setup.");
                 }
                 protocol = value;
-                if (protocol != null && !protocol.TemporaryMode)
+                if (protocol != null)
                 {
                     testSets = new TestDataSet[protocol.Tests.Count];
                     for (int i = 0; i < protocol.Tests.Count; i++)
@@ -100,12 +100,6 @@ namespace ZALNERO.REM.TestData
         public string Report
         {
             get { return report; }
-            set { report = value; }
-        }
-
-        public bool IsActualSession
-        {
-            get { return isActual; }
         }
 
         /// <summary>
@@ -137,14 +131,8 @@ namespace ZALNERO.REM.TestData
         }
 
         /// <summary>
-        /// The uncomfortable level of the left ear in dB HL.
+        /// The uncomfortable level of the right ear in dB HL.
         /// </summary>
-        public IList<XYPoint> UncomfortableLevelLeft
-        {
-            get { return uncomfortableLevelLeft; }
-            set { uncomfortableLevelLeft = value; }
-        }
-
         public IList<XYPoint> UncomfortableLevelRight
         {
             get { return uncomfortableLevelRight; }
@@ -177,13 +165,11 @@ namespace ZALNERO.REM.TestData
         public IList<XYPoint> SpeechBananaNormalMin
         {
             get { return speechBananaNormalMin; }
-            set { speechBananaNormalMin = value; }
         }
 
         public IList<XYPoint> SpeechBananaNormalMax
         {
             get { return speechBananaNormalMax; }
-            set { speechBananaNormalMax = value; }
         }
 
         /// <summary>
@@ -192,25 +178,21 @@ namespace ZALNERO.REM.TestData
         public IList<XYPoint> SpeechBananaWithHearingLossMinLeft
         {
             get { return speechBananaWithHearingLossMinLeft; }
-            set { speechBananaWithHearingLossMinLeft = value; }
         }
 
         public IList<XYPoint> SpeechBananaWithHearingLossMaxLeft
         {
             get { return speechBananaWithHearingLossMaxLeft; }
-            set { speechBananaWithHearingLossMaxLeft = value; }
         }
 
         public IList<XYPoint> SpeechBananaWithHearingLossMinRight
         {
             get { return speechBananaWithHearingLossMinRight; }
-            set { speechBananaWithHearingLossMinRight = value; }
         }
 
         public IList<XYPoint> SpeechBananaWithHearingLossMaxRight
         {
             get { return speechBananaWithHearingLossMaxRight; }
-            set { speechBananaWithHearingLossMaxRight = value; }
         }
 
         /// <summary>

@@ -14,16 +14,15 @@ namespace ZALNERO.REM.SettingsData
     /// Settings, Test...) or from a stored session (its settings document and one document per
     /// test).
     /// </summary>
-    public class ProtocolSetup : ICloneable
+    public class ProtocolSetup
     {
         private Guid guid = Guid.Empty;
         private string protocolName = "";
         private string printTemplateID = "";
         private bool displayCombinedScreen;
         private bool readonlyProtocol;
-        private bool temporary;
         private bool disableFittingPrescriptions;
-        private List<TestSetup> listTests = new List<TestSetup>();
+        private readonly List<TestSetup> listTests = new List<TestSetup>();
         private TargetSettingsCommon targetSettings = new TargetSettimgsNAL_NL1();
 
         public Guid Guid
@@ -38,12 +37,6 @@ namespace ZALNERO.REM.SettingsData
             set { protocolName = value; }
         }
 
-        public string PrintTemplateID
-        {
-            get { return printTemplateID; }
-            set { printTemplateID = value; }
-        }
-
         public bool DisplayCombinedScreen
         {
             get { return displayCombinedScreen; }
@@ -54,15 +47,6 @@ namespace ZALNERO.REM.SettingsData
         {
             get { return readonlyProtocol; }
             set { readonlyProtocol = value; }
-        }
-
-        /// <summary>
-        /// True while the protocol holds changes not saved to the settings.
-        /// </summary>
-        public bool TemporaryMode
-        {
-            get { return temporary; }
-            set { temporary = value; }
         }
 
         /// <summary>
@@ -86,12 +70,6 @@ namespace ZALNERO.REM.SettingsData
         public List<TestSetup> Tests
         {
             get { return listTests; }
-            set { listTests = value; }
-        }
-
-        public void AddNewTest(TestSetup test)
-        {
-            listTests.Add(test);
         }
 
         /// <summary>
@@ -161,25 +139,6 @@ namespace ZALNERO.REM.SettingsData
         }
 
         /// <summary>
-        /// A copy with copies of the tests.
-        /// </summary>
-        public object Clone()
-        {
-            ProtocolSetup copy = (ProtocolSetup)MemberwiseClone();
-            copy.Tests = new List<TestSetup>();
-            foreach (TestSetup test in Tests)
-            {
-                copy.Tests.Add((TestSetup)test.Clone());
-            }
-            return copy;
-        }
-
-        public override string ToString()
-        {
-            return TemporaryMode ? protocolName + "*" : protocolName;
-        }
-
-        /// <summary>
         /// Reads the Settings element of a protocol; DisableFittingPrescriptions and
         /// DefaultFittingPrescription are optional.
         /// </summary>
@@ -237,7 +196,7 @@ namespace ZALNERO.REM.SettingsData
             {
                 setup.Readonly = true;
             }
-            AddNewTest(setup);
+            listTests.Add(setup);
         }
     }
 }

@@ -61,11 +61,6 @@ namespace ZALNERO.REM.SettingsData
             get { return testType; }
         }
 
-        public string PrintTemplateID
-        {
-            get { return printTemplateID; }
-        }
-
         /// <summary>
         /// The name the protocol lists show.
         /// </summary>
