@@ -483,11 +483,6 @@ namespace ZALNERO.REM.TestData
             }
         }
 
-        public override string ToString()
-        {
-            return isActual ? REMCommon.Properties.Resource.textCurrentSession : createTime.ToString();
-        }
-
         /// <summary>
         /// A curve's Measured element (speech map and visible speech tests write their own).
         /// </summary>

@@ -240,11 +240,6 @@ namespace ZALNERO.REM.SettingsData
             return copy;
         }
 
-        public override string ToString()
-        {
-            return testName;
-        }
-
         protected void OnPropertyChanged(string propertyName)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
