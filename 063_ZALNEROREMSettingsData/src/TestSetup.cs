@@ -61,11 +61,6 @@ namespace ZALNERO.REM.SettingsData
             get { return testType; }
         }
 
-        public string PrintTemplateID
-        {
-            get { return printTemplateID; }
-        }
-
         /// <summary>
         /// The name the protocol lists show.
         /// </summary>
@@ -243,11 +238,6 @@ namespace ZALNERO.REM.SettingsData
             TestSetup copy = (TestSetup)Clone();
             copy.testType = type;
             return copy;
-        }
-
-        public override string ToString()
-        {
-            return testName;
         }
 
         protected void OnPropertyChanged(string propertyName)
