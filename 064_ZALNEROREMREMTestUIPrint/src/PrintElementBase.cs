@@ -251,6 +251,19 @@ namespace ZALNERO.REM.REMTestUIPrint
         }
 
         /// <summary>
+        /// Turns the element a quarter further (after 270 degrees back to 0) and stores it.
+        /// </summary>
+        protected void RotateElement()
+        {
+            elementSettings.Rotation += 90;
+            if (elementSettings.Rotation >= 360)
+            {
+                elementSettings.Rotation = 0;
+            }
+            SetData();
+        }
+
+        /// <summary>
         /// Lets the user choose the font and the border.
         /// </summary>
         protected void DisplayFormatDialog()
@@ -282,6 +295,43 @@ namespace ZALNERO.REM.REMTestUIPrint
             Rectangle borderInflated = bounds;
             borderInflated.Inflate(-1, -1);
             g.DrawRectangle(Pens.Black, borderInflated);
+        }
+
+        /// <summary>
+        /// Draws the labels of a table laid out from origin, down to the first that does not fit
+        /// above bottom: the gray cells filled, a light grid round each cell, the text in the
+        /// label's colour and bold where the label or the element font is. Returns the height the
+        /// labels take in the table.
+        /// </summary>
+        protected int DrawTableLabels(Graphics content, Control table, Point origin, int bottom)
+        {
+            int height = 0;
+            foreach (Control control in GetControls(table))
+            {
+                ZenveNo.UI.Label label = control as ZenveNo.UI.Label;
+                if (label == null)
+                {
+                    continue;
+                }
+                Point location = label.Location;
+                location.Offset(origin);
+                if (location.Y + label.Height > bottom)
+                {
+                    break;
+                }
+                Rectangle cell = new Rectangle(location, label.Size);
+                if (label.BackColor != Color.White)
+                {
+                    content.FillRectangle(Brushes.LightGray, cell);
+                }
+                Rectangle grid = cell;
+                grid.Inflate(label.Margin.Left, label.Margin.Left);
+                content.DrawRectangle(Pens.LightGray, grid);
+                Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
+                ZenveNo.UI.Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
+                height = Math.Max(height, label.Bottom + label.Margin.Bottom);
+            }
+            return height;
         }
 
         /// <summary>

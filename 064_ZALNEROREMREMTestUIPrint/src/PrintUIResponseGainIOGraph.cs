@@ -71,12 +71,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                 switch (value.Name)
                 {
                     case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                        {
-                            ElementSettings.Rotation = 0;
-                        }
-                        SetData();
+                        RotateElement();
                         break;
                     case printBorder:
                         ElementSettings.Border = !ElementSettings.Border;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
@@ -12,8 +11,6 @@ using REMCommon;
 using ZALNERO.REM.REMTestUIPrint.Properties;
 using ZALNERO.REM.REMTestUIPrint.UI;
 using ZALNERO.REM.TestData;
-
-using Label = ZenveNo.UI.Label;
 
 namespace ZALNERO.REM.REMTestUIPrint
 {
@@ -98,12 +95,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                         SetData();
                         break;
                     case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                        {
-                            ElementSettings.Rotation = 0;
-                        }
-                        SetData();
+                        RotateElement();
                         break;
                 }
             }
@@ -123,33 +115,7 @@ namespace ZALNERO.REM.REMTestUIPrint
             int top = rect.Y;
             foreach (TableContainer table in new[] { tableResponse, tableInputOutput })
             {
-                int bottom = 0;
-                foreach (Control control in GetControls(table))
-                {
-                    Label label = control as Label;
-                    if (label == null)
-                    {
-                        continue;
-                    }
-                    Point location = label.Location;
-                    location.Offset(rect.X, top);
-                    if (location.Y + label.Height > rect.Bottom)
-                    {
-                        break;
-                    }
-                    Rectangle cell = new Rectangle(location, label.Size);
-                    if (label.BackColor != Color.White)
-                    {
-                        content.FillRectangle(Brushes.LightGray, cell);
-                    }
-                    Rectangle grid = cell;
-                    grid.Inflate(label.Margin.Left, label.Margin.Left);
-                    content.DrawRectangle(Pens.LightGray, grid);
-                    Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
-                    Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
-                    bottom = Math.Max(bottom, label.Bottom + label.Margin.Bottom);
-                }
-                top += bottom + 2 * Font.Height;
+                top += DrawTableLabels(content, table, new Point(rect.X, top), rect.Bottom) + 2 * Font.Height;
             }
 
             if (ElementSettings.Border)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
@@ -10,8 +9,6 @@ using ZenveNo.UI;
 using ZALNERO.REM.REMTestUIPrint.UI;
 using ZALNERO.REM.SettingsData;
 using ZALNERO.REM.TestData;
-
-using Label = ZenveNo.UI.Label;
 
 namespace ZALNERO.REM.REMTestUIPrint
 {
@@ -72,12 +69,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                         PopulateTable();
                         break;
                     case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                        {
-                            ElementSettings.Rotation = 0;
-                        }
-                        SetData();
+                        RotateElement();
                         break;
                 }
             }
@@ -94,31 +86,9 @@ namespace ZALNERO.REM.REMTestUIPrint
                 Size = rect.Size;
             }
 
-            foreach (Control control in GetControls(tableContainer))
-            {
-                Label label = control as Label;
-                if (label == null)
-                {
-                    continue;
-                }
-                Point location = label.Location;
-                location.Offset(tableContainer.Location);
-                location.Offset(rect.Location);
-                if (location.Y + label.Height > rect.Bottom)
-                {
-                    break;
-                }
-                Rectangle cell = new Rectangle(location, label.Size);
-                if (label.BackColor != Color.White)
-                {
-                    content.FillRectangle(Brushes.LightGray, cell);
-                }
-                Rectangle grid = cell;
-                grid.Inflate(label.Margin.Left, label.Margin.Left);
-                content.DrawRectangle(Pens.LightGray, grid);
-                Font font = new Font(Font, (label.Font.Bold || Font.Bold) ? Font.Style | FontStyle.Bold : Font.Style);
-                Shapes.DrawText(content, cell, label.Text, font, label.TextAlign, label.ForeColor);
-            }
+            Point origin = tableContainer.Location;
+            origin.Offset(rect.Location);
+            DrawTableLabels(content, tableContainer, origin, rect.Bottom);
 
             if (ElementSettings.Border)
             {
