@@ -523,7 +523,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
-                // StimdB and PredictedGain are always added to whatever columns were chosen.
+                // InputLevel and RecordedMethod are always added to whatever columns were chosen.
                 ElementSettings.SelectedColumns = columnSelector.Columns | REMCommon.REMPrintTable.InputLevel | REMCommon.REMPrintTable.RecordedMethod;
                 SetData();
                 

@@ -402,7 +402,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             if (columnSelector.ShowDialog() == DialogResult.OK)
             {
-                // Frequency and YAxis are always added back, so the user cannot remove them.
+                // Frequency and Name are always added back, so the user cannot remove them.
                 this.ElementSettings.SelectedColumns = columnSelector.Columns | REMPrintTable.Frequency | REMPrintTable.Name;
                 this.SetData();
                 this.PopulateTable();
