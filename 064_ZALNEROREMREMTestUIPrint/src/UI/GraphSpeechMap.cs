@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using ZenveNo.GeneralSuiteAndModuleInterface;
 using REMCommon;
 
 namespace ZALNERO.REM.REMTestUIPrint.UI
@@ -11,12 +10,8 @@ namespace ZALNERO.REM.REMTestUIPrint.UI
     /// which speech map test to print (0: all; n: the n-th found in the sessions). The element
     /// prints speech map tests (TestTypes).
     /// </summary>
-    public class GraphSpeechMap : ZenveNo.UI.GradientForm
+    public class GraphSpeechMap : GraphSpeechBase
     {
-        private readonly RadioButton radioButtonLeft = new RadioButton();
-        private readonly RadioButton radioButtonRight = new RadioButton();
-        private readonly RadioButton radioButtonBoth = new RadioButton();
-        private readonly CheckBox checkBoxImages = new CheckBox();
         private readonly NumericUpDown numericSpeechmap = new NumericUpDown();
 
         public GraphSpeechMap()
@@ -29,30 +24,6 @@ namespace ZALNERO.REM.REMTestUIPrint.UI
             get { return REMTestType.SpeechMap; }
         }
 
-        public EarSide EarSide
-        {
-            get
-            {
-                if (radioButtonLeft.Checked)
-                {
-                    return EarSide.Left;
-                }
-                return radioButtonRight.Checked ? EarSide.Right : EarSide.Both;
-            }
-            set
-            {
-                radioButtonLeft.Checked = value == EarSide.Left;
-                radioButtonRight.Checked = value == EarSide.Right;
-                radioButtonBoth.Checked = value != EarSide.Left && value != EarSide.Right;
-            }
-        }
-
-        public bool Images
-        {
-            get { return checkBoxImages.Checked; }
-            set { checkBoxImages.Checked = value; }
-        }
-
         public int TestIndexSpeechmap
         {
             get { return (int)numericSpeechmap.Value; }
@@ -61,19 +32,7 @@ namespace ZALNERO.REM.REMTestUIPrint.UI
 
         private void InitializeComponent()
         {
-            SuspendLayout();
-            radioButtonLeft.Text = REMCommon.Properties.Resource.textLeftSmall;
-            radioButtonRight.Text = REMCommon.Properties.Resource.textRightSmall;
-            radioButtonBoth.Text = "Both";
-            checkBoxImages.Text = "Example pictures";
-            Control[] rows = { radioButtonLeft, radioButtonRight, radioButtonBoth, checkBoxImages };
-            for (int i = 0; i < rows.Length; i++)
-            {
-                rows[i].Location = new Point(16, 12 + 26 * i);
-                rows[i].Size = new Size(200, 20);
-                Controls.Add(rows[i]);
-            }
-            radioButtonBoth.Checked = true;
+            AddRows();
             Label label = new Label { Text = "SpeechMap", Location = new Point(16, 118), Size = new Size(120, 20) };
             numericSpeechmap.Minimum = 0;
             numericSpeechmap.Maximum = 99;
@@ -81,22 +40,7 @@ namespace ZALNERO.REM.REMTestUIPrint.UI
             numericSpeechmap.Size = new Size(64, 20);
             Controls.Add(label);
             Controls.Add(numericSpeechmap);
-
-            ZenveNo.UI.Button buttonOk = new ZenveNo.UI.Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(16, 150), Size = new Size(80, 26) };
-            ZenveNo.UI.Button buttonCancel = new ZenveNo.UI.Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(110, 150), Size = new Size(80, 26) };
-            Controls.Add(buttonOk);
-            Controls.Add(buttonCancel);
-            AcceptButton = buttonOk;
-            CancelButton = buttonCancel;
-
-            ClientSize = new Size(232, 188);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "GraphSpeechMap";
-            Text = Properties.Resources.SelectTypes;
-            ResumeLayout(false);
+            AddButtons("GraphSpeechMap", 150);
         }
     }
 }
