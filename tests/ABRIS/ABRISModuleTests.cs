@@ -44,8 +44,8 @@ namespace Tests.ABRIS
             host.Find<RadioButton>("radioButton" + ear).Checked = true;
             host.Find<Button>("startButton1").PerformClick();
             Assert.True(host.TestManager.IsRunning, "the test runs");
-            Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, TestTime), "the test ends");
-            AbrisHost.Pump(200);
+            Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, TestTime), "the test ends");
+            UiPump.Pump(200);
         }
 
         private static string UserSettingsFile
@@ -79,7 +79,7 @@ namespace Tests.ABRIS
             {
                 Label vertex = host.Find<Label>("labelElectrode1");
                 Label probe = host.Find<Label>("labelProbeStatus");
-                Assert.True(AbrisHost.WaitFor(() => vertex.Text != "Vertex: -" && probe.Text == "Probe OK", 10000),
+                Assert.True(UiPump.WaitFor(() => vertex.Text != "Vertex: -" && probe.Text == "Probe OK", 10000),
                     "electrodes: " + vertex.Text + ", probe: " + probe.Text);
                 Assert.Equal(ABRISConstants.PassColor, vertex.ForeColor);
                 Assert.True(host.TestManager.LastImpedances.Take(3).All(i => i > 0));
@@ -101,9 +101,9 @@ namespace Tests.ABRIS
             }))
             {
                 // The choice lists inserts, headsets, probe and ear cups; the probe is the third.
-                AbrisHost.WhenShown<TransducerChoice>(choice =>
-                    AbrisHost.Click(choice.Controls.OfType<TransducerChoiceButton>().Single(b => b.Index == 2)));
-                AbrisHost.WhenShown<IntroDialog>(intro =>
+                UiPump.WhenShown<TransducerChoice>(choice =>
+                    UiPump.Click(choice.Controls.OfType<TransducerChoiceButton>().Single(b => b.Index == 2)));
+                UiPump.WhenShown<IntroDialog>(intro =>
                 {
                     guidanceShown = true;
                     ((Button)intro.Controls.Find("buttonOK", true).Single()).PerformClick();
@@ -117,7 +117,7 @@ namespace Tests.ABRIS
                 Assert.True(host.TestManager.IsRunning);
 
                 host.Find<Button>("startButton1").PerformClick();
-                Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, 5000));
+                Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 5000));
             }
         }
 
@@ -130,9 +130,9 @@ namespace Tests.ABRIS
                 string copyName = "Chirp 35 dB nHL Copy";
                 host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
 
-                AbrisHost.WhenShown<SettingsDialog>(dialog =>
+                UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
-                    AbrisHost.AnswerMessageBox("Yes");
+                    UiPump.AnswerMessageBox("Yes");
                     ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
                     ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
                 });
@@ -157,7 +157,7 @@ namespace Tests.ABRIS
                 tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = true;
             }))
             {
-                AbrisHost.WhenShown<UserGuideSetup>(dialog =>
+                UiPump.WhenShown<UserGuideSetup>(dialog =>
                 {
                     ComboBox combo = (ComboBox)dialog.Controls.Find("comboBoxRightTransducer", true).Single();
                     combo.SelectedIndex = combo.Items.IndexOf("Probe");
@@ -216,13 +216,13 @@ namespace Tests.ABRIS
                 host.Find<RadioButton>("radioButtonLeft").Checked = true;
                 Button start = host.Find<Button>("startButton1");
                 start.PerformClick();
-                Assert.True(AbrisHost.WaitFor(() => host.TestManager.CurrentSession.DataLeftHi.Count >= 2, TestTime));
+                Assert.True(UiPump.WaitFor(() => host.TestManager.CurrentSession.DataLeftHi.Count >= 2, TestTime));
                 start.PerformClick();
-                AbrisHost.Pump(200);
+                UiPump.Pump(200);
                 Assert.False(host.TestManager.IsRunning);
                 Assert.Equal("INCOMPLETE", host.Find<Label>("labelLeftResult").Text);
 
-                AbrisHost.AnswerMessageBox("OK");
+                UiPump.AnswerMessageBox("OK");
                 RunTest(host, "Left");
                 Assert.Equal("REFER", host.Find<Label>("labelLeftResult").Text);
                 Assert.Equal(ABRISConstants.ReferColor, host.Find<ZenveNo.UI.Panel>("panelLeftResult").BackColor);

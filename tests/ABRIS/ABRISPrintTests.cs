@@ -17,16 +17,6 @@ namespace Tests.ABRIS
     {
         private const string TemplateId = "0b7c4e2a-6d1f-4a8e-b3c5-9e2f7a1d4c60";
 
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(AbrisHost.Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         private static string Element(string type, int y)
         {
             return "<PageElement Name=\"PageElement\" X=\"20\" Y=\"" + y + "\" Width=\"600\" Height=\"300\" Locked=\"false\" PrintName=\"" + type
@@ -46,26 +36,10 @@ namespace Tests.ABRIS
                 + "</PageElements></Page></Pages></Template></Templates>";
         }
 
-        /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
-        }
-
         [Fact]
         public void PrintButtonWritesTheTestedSessionIntoAPdfWhenPrintingToFile()
         {
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             using (var host = new AbrisHost(prepare: tm =>
             {
                 tm.SetTransducer(TransducerChoiceEnum.EARMUFFIN);
@@ -76,7 +50,7 @@ namespace Tests.ABRIS
                 protocols.SelectedIndex = protocols.Items.IndexOf("Click 35 dB nHL");
                 host.Find<RadioButton>("radioButtonRight").Checked = true;
                 host.Find<Button>("startButton1").PerformClick();
-                Assert.True(AbrisHost.WaitFor(() => !host.TestManager.IsRunning, 60000));
+                Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 60000));
 
                 IPrintWizard wizard = host.Suite.GetInterface<IPrintWizard>();
                 Assert.True(wizard.AddTemplate(AbrisTemplate()));
@@ -89,7 +63,7 @@ namespace Tests.ABRIS
 
                 string pdf = Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
-                Assert.True(Ink(pdf) > 0, "the ABRIS elements put ink on the page");
+                Assert.True(PrintFiles.Ink(pdf) > 0, "the ABRIS elements put ink on the page");
             }
         }
     }

@@ -22,21 +22,6 @@ namespace Tests.AUD
     {
         private const string TemplateId = "7a31c2d4-5e6f-4a8b-9c0d-1e2f3a4b5c6d";
 
-        private static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
-        }
-
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         /// <summary>
         /// A user template with one element of the type, filling most of an A4 page.
         /// </summary>
@@ -48,22 +33,6 @@ namespace Tests.AUD
                 + "<PageElement Name=\"PageElement\" X=\"20\" Y=\"20\" Width=\"600\" Height=\"600\" Locked=\"false\" PrintName=\"" + element.Name + "\" PrintTypename=\"default\" "
                 + "PrintType=\"" + element.FullName + "\"><Settings></Settings></PageElement>"
                 + "</PageElements></Page></Pages></Template></Templates>";
-        }
-
-        /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
         }
 
         /// <summary>
@@ -108,7 +77,7 @@ namespace Tests.AUD
                 wizard.TemplateId = TemplateId;
                 string file = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
                 Assert.StartsWith("%PDF", File.ReadAllText(file).Substring(0, 4));
-                return Ink(file);
+                return PrintFiles.Ink(file);
             }
             finally
             {
@@ -136,7 +105,7 @@ namespace Tests.AUD
         public void AnAudElementPrintsToPdf(string name)
         {
             Type element = typeof(ZALNERO.AUD.AUDTestUIPrint.PrintElements).Assembly.GetType("ZALNERO.AUD.AUDTestUIPrint." + name);
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             {
                 Assert.True(PrintToPdf(element) > 0);
             }

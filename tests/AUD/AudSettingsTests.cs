@@ -21,11 +21,6 @@ namespace Tests.AUD
     /// </summary>
     public class AudSettingsTests
     {
-        private static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
-        }
-
         [Fact]
         public void TheShippedUserSettingsGainTheDefaultShortcutKeysOnTheFirstLoad()
         {
@@ -36,7 +31,7 @@ namespace Tests.AUD
                 try
                 {
                     Directory.CreateDirectory(Path.Combine(folder, "AUD"));
-                    File.Copy(Repo("009_ZALNEROAUDSettingsData", "data", "UserSettings.xml"), Path.Combine(folder, "AUD", "UserSettings.xml"));
+                    File.Copy(Repo.Path("009_ZALNEROAUDSettingsData", "data", "UserSettings.xml"), Path.Combine(folder, "AUD", "UserSettings.xml"));
 
                     var first = new GeneralSettings();
                     Assert.True(first.LoadSettings(folder));

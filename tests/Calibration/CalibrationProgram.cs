@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using ZALNERO.Titan.CalibrationTitan;
 using ZenveNo.UI.CalibrationUi;
@@ -110,27 +109,12 @@ namespace Tests.Calibration
         /// </summary>
         public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> action)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
+            return UiPump.WhenShown(match, action);
         }
 
         public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action) where T : Form
         {
-            return WhenShown(f => f is T, f => action((T)f));
+            return UiPump.WhenShown(action);
         }
 
         /// <summary>
@@ -169,7 +153,7 @@ namespace Tests.Calibration
                 form.Close();
                 return;
             }
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+            UiPump.Click(button);
         }
 
         /// <summary>
@@ -202,15 +186,7 @@ namespace Tests.Calibration
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int seconds = 10)
         {
-            var end = DateTime.Now.AddSeconds(seconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (condition())
-                    return true;
-                Thread.Sleep(20);
-            }
-            return condition();
+            return UiPump.WaitFor(condition, seconds * 1000);
         }
 
         public void Dispose()

@@ -16,8 +16,8 @@ namespace Tests.HIT
         {
             InstallPath = Path.Combine(Path.GetTempPath(), "hit-" + Guid.NewGuid());
             Directory.CreateDirectory(ModuleFolder);
-            foreach (string file in new[] { Repo("033_ZALNEROHITTestData", "data", "FactorySettings.xml"), Repo("033_ZALNEROHITTestData", "data", "HITData.xsd"),
-                                            Repo("034_ZALNEROHITSettingsData", "data", "HITSettings.xsd"), Repo("034_ZALNEROHITSettingsData", "data", "UserSettings.xml") })
+            foreach (string file in new[] { Repo.Path("033_ZALNEROHITTestData", "data", "FactorySettings.xml"), Repo.Path("033_ZALNEROHITTestData", "data", "HITData.xsd"),
+                                            Repo.Path("034_ZALNEROHITSettingsData", "data", "HITSettings.xsd"), Repo.Path("034_ZALNEROHITSettingsData", "data", "UserSettings.xml") })
             {
                 File.Copy(file, Path.Combine(ModuleFolder, Path.GetFileName(file)));
             }
@@ -41,11 +41,6 @@ namespace Tests.HIT
             var document = new XmlDocument();
             document.Load(Path.Combine(ModuleFolder, "UserSettings.xml"));
             return document;
-        }
-
-        public static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
         }
 
         public void Dispose()

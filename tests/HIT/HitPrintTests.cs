@@ -25,16 +25,6 @@ namespace Tests.HIT
     {
         private const string TemplateId = "7d1e9a42-5c3b-4f60-8a2d-1b9c0e4f7a11";
 
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(HitData.Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         private static string Settings(HITTestTypes types)
         {
             var settings = new HITPrintSettings { TestTypes = types, EarSide = EarSide.Both, Border = true, HeaderOverideText = "", InstanceId = 1 };
@@ -55,22 +45,6 @@ namespace Tests.HIT
                 + "<Template Id=\"" + TemplateId + "\" Name=\"HIT\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
                 + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
                 + elements + "</PageElements></Page></Pages></Template></Templates>";
-        }
-
-        /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
         }
 
         /// <summary>
@@ -141,7 +115,7 @@ namespace Tests.HIT
         [Fact]
         public void TheGraphsAndTablesOfStoredSessionsGoToAPdf()
         {
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             using (var data = new HitData())
             {
                 var database = new SAInterface(Path.Combine(data.InstallPath, "Database"));
@@ -161,7 +135,7 @@ namespace Tests.HIT
                 string pdf = wizard.PrintToFile(output, "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
 
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
-                Assert.True(Ink(pdf) > Ink(empty), "the curves and results of the sessions add ink to the page");
+                Assert.True(PrintFiles.Ink(pdf) > PrintFiles.Ink(empty), "the curves and results of the sessions add ink to the page");
             }
         }
 

@@ -18,8 +18,7 @@ namespace Tests.Impedance
         /// </summary>
         private static void ClickOn(Control control)
         {
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            UiPump.Click(control, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
         }
 
         private static T Named<T>(Control parent, string name) where T : Control

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ZALNERO.Database.StandaloneDatabaseInterface;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZALNERO.Titan.Suite.Impedance.Main;
+using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware;
 using ZenveNo.ModuleControlInterface;
 
@@ -47,7 +48,7 @@ namespace Tests.Impedance
             Database.SetNewClient(Client);
 
             NewProcess.Start();
-            Module = new MainImpControl(new ImpConfiguration());
+            Module = new MainImpControl(new HostConfiguration(ModuleId.IMP, () => ImpHost.SettingsPath));
             form = new Form { Size = new Size(1280, 800) };
             Control control = Module;
             control.Dock = DockStyle.Fill;
@@ -77,9 +78,9 @@ namespace Tests.Impedance
                 Hardware.Connect(0);
             }
             module.SetHardware(Hardware);
-            Suite.RaiseSuiteLoaded();
+            Suite.Loaded();
             module.Activate();
-            ImpHost.WaitFor(() => false, 300);
+            UiPump.WaitFor(() => false, 300);
         }
 
         public SAInterface Database { get; private set; }
@@ -103,10 +104,8 @@ namespace Tests.Impedance
         /// </summary>
         public void Click(string name)
         {
-            Control control = Find<Control>(name);
-            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-            ImpHost.WaitFor(() => false, 100);
+            UiPump.Click(Find<Control>(name), new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            UiPump.WaitFor(() => false, 100);
         }
 
         /// <summary>
@@ -116,7 +115,7 @@ namespace Tests.Impedance
         {
             var item = (ToolStripMenuItem)typeof(MainImpControl).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(Module);
             item.PerformClick();
-            ImpHost.WaitFor(() => false, 100);
+            UiPump.WaitFor(() => false, 100);
         }
 
         /// <summary>
@@ -128,7 +127,7 @@ namespace Tests.Impedance
             combo.SelectedIndex = index;
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(combo, new object[] { EventArgs.Empty });
-            ImpHost.WaitFor(() => false, 300);
+            UiPump.WaitFor(() => false, 300);
         }
 
         /// <summary>
@@ -146,10 +145,10 @@ namespace Tests.Impedance
         {
             var logic = ZALNERO.Titan.Suite.Impedance.ImpTestLogic.LogicManager.Instance();
             Click("startButton");
-            if (!ImpHost.WaitFor(() => logic.TestState == ZALNERO.Titan.Suite.Impedance.Enums.TitanTestState.Playing, 5000)
-                || !ImpHost.WaitFor(() => logic.TestState == ZALNERO.Titan.Suite.Impedance.Enums.TitanTestState.Stoped, milliseconds))
+            if (!UiPump.WaitFor(() => logic.TestState == ZALNERO.Titan.Suite.Impedance.Enums.TitanTestState.Playing, 5000)
+                || !UiPump.WaitFor(() => logic.TestState == ZALNERO.Titan.Suite.Impedance.Enums.TitanTestState.Stoped, milliseconds))
                 throw new TimeoutException("the protocol did not run to its end");
-            ImpHost.WaitFor(() => false, 300);
+            UiPump.WaitFor(() => false, 300);
         }
 
         /// <summary>

@@ -49,12 +49,12 @@ namespace Tests.Impedance
                 LogicManager logic = LogicManager.Instance();
                 host.ChooseProtocol("Tympanometry");
                 host.Find<RadioButton>("radioManual").Checked = true;
-                ImpHost.WaitFor(() => false, 300);
+                UiPump.WaitFor(() => false, 300);
                 Assert.True(logic.ManualMode);
                 Assert.Contains(host.Find<Control>("manualTableLayoutPanel").Controls.Cast<Control>(), c => c is ZALNERO.Titan.Suite.Impedance.ManualSettings.ManualTympSettings);
                 Assert.Equal(TitanTestState.Playing, logic.TestState);
 
-                ImpHost.WaitFor(() => false, 2000);
+                UiPump.WaitFor(() => false, 2000);
                 host.Click("startButton");
                 Assert.Equal(TitanTestState.Stoped, logic.TestState);
                 var line = TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(logic.Earside);
@@ -160,7 +160,7 @@ namespace Tests.Impedance
                 {
                     combined.StartTest(ZenveNo.GeneralHardware.DeviceSync.Side.Right, tymp, 0);
 
-                    Assert.True(ImpHost.WaitFor(() => ended, 30000));
+                    Assert.True(UiPump.WaitFor(() => ended, 30000));
                     Assert.True(combined.HasData(0));
                     Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
                 }
@@ -185,7 +185,7 @@ namespace Tests.Impedance
             {
                 string templates = Path.Combine(print.Folder, "Templates");
                 Directory.CreateDirectory(templates);
-                foreach (string file in Directory.GetFiles(ImpHost.Repo("062_ZenveNo", "data", "Templates")))
+                foreach (string file in Directory.GetFiles(Repo.Path("062_ZenveNo", "data", "Templates")))
                     File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
 
                 host.ChooseProtocol("Tympanometry");

@@ -23,9 +23,9 @@ namespace Tests.Impedance
             host.ChooseProtocol(protocol);
             Assert.Equal(protocol, logic.CurrentSettings.name);
             host.Click("startButton");
-            Assert.True(ImpHost.WaitFor(() => logic.TestState == TitanTestState.Playing, 5000));
-            Assert.True(ImpHost.WaitFor(() => logic.TestState == TitanTestState.Stoped, milliseconds));
-            ImpHost.WaitFor(() => false, 300);
+            Assert.True(UiPump.WaitFor(() => logic.TestState == TitanTestState.Playing, 5000));
+            Assert.True(UiPump.WaitFor(() => logic.TestState == TitanTestState.Stoped, milliseconds));
+            UiPump.WaitFor(() => false, 300);
         }
 
         private static T Data<T>(int index) where T : TestData
@@ -97,7 +97,7 @@ namespace Tests.Impedance
                 var zoom = (System.Windows.Forms.ToolStripMenuItem)typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
                     .GetField("display5ToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
                 zoom.PerformClick();
-                ImpHost.WaitFor(() => false, 300);
+                UiPump.WaitFor(() => false, 300);
 
                 var form = System.Windows.Forms.Application.OpenForms.OfType<ImpUIControls.ReflexMatrixControl.ReflexZoomForm>().Single();
                 var curve = (ZenveNo.IaGraph.Curve)typeof(ImpUIControls.ReflexMatrixControl.ReflexZoomForm)
@@ -195,7 +195,7 @@ namespace Tests.Impedance
                 ((WideBandReflexSettings)copy.TestsList[0]).IsReflexGrowthMode = false;
                 holder.AddProtocol(copy);
                 LogicManager.Instance().LoadSelectedProtocol(copy.name);
-                ImpHost.WaitFor(() => false, 300);
+                UiPump.WaitFor(() => false, 300);
 
                 try { host.RunProtocol(60000); }
                 catch (System.TimeoutException) { Assert.Equal("", string.Join("\n", host.Dialogs)); throw; }

@@ -21,21 +21,6 @@ namespace Tests.PrintWizard
     {
         private const string TemplateId = "5f0c2a8e-3b6d-4c1a-9e7f-2d4b8a6c1e01";
 
-        private static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
-        }
-
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         /// <summary>
         /// A templates document with user templates of one client info element each, which prints
         /// the client's first and last name.
@@ -73,22 +58,6 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
-        }
-
-        /// <summary>
         /// The width and height in points at which the PDF's first page draws its images.
         /// </summary>
         private static double[][] ImageSizes(string pdfFile)
@@ -103,7 +72,7 @@ namespace Tests.PrintWizard
         public void PrintToFileWritesAPdfCarryingTheClientsName()
         {
             string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             {
                 var database = new SAInterface(Path.Combine(folder, "Database"));
                 var client = (Client)database.CurrentClient;
@@ -131,8 +100,8 @@ namespace Tests.PrintWizard
                 Assert.StartsWith("%PDF", File.ReadAllText(named).Substring(0, 4));
                 // The page carries the element as an image; with the name written in it, it holds
                 // more ink than with the labels alone.
-                Assert.True(Ink(unnamed) > 0);
-                Assert.True(Ink(named) > Ink(unnamed), "the client's name adds ink to the page");
+                Assert.True(PrintFiles.Ink(unnamed) > 0);
+                Assert.True(PrintFiles.Ink(named) > PrintFiles.Ink(unnamed), "the client's name adds ink to the page");
                 // The element (400 x 60 pixels at 96 dpi in the template) is drawn at the page's
                 // scale of 0.93, as its position is: 279 x 42 points.
                 double[] size = ImageSizes(named).Single();
@@ -156,7 +125,7 @@ namespace Tests.PrintWizard
         public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
         {
             string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             {
                 var database = new SAInterface(Path.Combine(folder, "Database"));
                 IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(database, false);
@@ -165,7 +134,7 @@ namespace Tests.PrintWizard
                 wizard.TemplateId = templateId;
                 string pdf = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
                 Assert.Equal(Path.Combine(folder, "Output", "Report " + name + ".pdf"), pdf);
-                Assert.True(Ink(pdf) > 0);
+                Assert.True(PrintFiles.Ink(pdf) > 0);
             }
             Directory.Delete(folder, true);
         }
@@ -179,7 +148,7 @@ namespace Tests.PrintWizard
         {
             string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
             string hidden = Guid.NewGuid().ToString(), favourite = Guid.NewGuid().ToString(), deleted = Guid.NewGuid().ToString();
-            using (var data = InstallTemplates())
+            using (var data = PrintFiles.InstallTemplates())
             {
                 IPrintWizard wizard = OpenWizard(folder);
                 Assert.True(wizard.AddTemplate(UserTemplates(hidden, "Hidden one", favourite, "Favourite one", deleted, "Deleted one")));

@@ -20,7 +20,7 @@ namespace Tests.REM
             Directory.CreateDirectory(ModuleFolder);
             foreach (string file in new[] { "FactorySettings.xml", "REMSettings.xsd", "UserSettings.xml" })
             {
-                File.Copy(Repo("063_ZALNEROREMSettingsData", "data", file), Path.Combine(ModuleFolder, file));
+                File.Copy(Repo.Path("063_ZALNEROREMSettingsData", "data", file), Path.Combine(ModuleFolder, file));
             }
         }
 
@@ -40,7 +40,7 @@ namespace Tests.REM
         public static ProtocolSetup FactoryProtocol()
         {
             var document = new XmlDocument();
-            document.Load(Repo("063_ZALNEROREMSettingsData", "data", "FactorySettings.xml"));
+            document.Load(Repo.Path("063_ZALNEROREMSettingsData", "data", "FactorySettings.xml"));
             return new ProtocolSetup().LoadSettings(XmlHelper.SelectSingleNode(document.DocumentElement, "Protocol"), true);
         }
 
@@ -57,11 +57,6 @@ namespace Tests.REM
         {
             return new[] { 200.0, 250, 315, 400, 500, 630, 800, 1000, 1250, 1600, 2000, 2500, 3150, 4000, 5000, 6300, 8000 }
                 .Select(f => new XYPoint(f, level(f))).ToArray();
-        }
-
-        public static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
         }
 
         public void Dispose()

@@ -23,16 +23,6 @@ namespace Tests.REM
     {
         private const string TemplateId = "2b7e4f10-9c3d-4a5e-8f61-0d2c3b4a5e71";
 
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(RemData.Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         private static string Settings(REMTestType types)
         {
             var settings = new REMPrintSettings
@@ -54,22 +44,6 @@ namespace Tests.REM
         }
 
         /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
-        }
-
-        /// <summary>
         /// Each REM element (the report but prints its locked-report text) prints the stored
         /// session with more ink than without a REM session.
         /// </summary>
@@ -87,7 +61,7 @@ namespace Tests.REM
         public void ARemElementPrintsAStoredSessionToPdf(string type, string typeName, REMTestType types)
         {
             string folder = Path.Combine(Path.GetTempPath(), "rem-pw-" + Guid.NewGuid());
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             {
                 try
                 {
@@ -107,7 +81,7 @@ namespace Tests.REM
                     string pdf = wizard.PrintToFile(output, "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
 
                     Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
-                    Assert.True(Ink(pdf) > Ink(empty), "the session's results add ink to the page");
+                    Assert.True(PrintFiles.Ink(pdf) > PrintFiles.Ink(empty), "the session's results add ink to the page");
                 }
                 finally
                 {

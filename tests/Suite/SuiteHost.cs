@@ -36,11 +36,11 @@ namespace Tests.Suite
             if (!File.Exists(Path.Combine(impedance, "ImpFactorySettings.xml")))
             {
                 Directory.CreateDirectory(impedance);
-                File.Copy(Repo("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
+                File.Copy(Repo.Path("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
             }
 
             Form = new Form { Size = new Size(1040, 800) };
-            WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
+            UiPump.WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
             NewProcess.Start();
             Control = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator());
             Control.Dock = DockStyle.Fill;
@@ -49,9 +49,9 @@ namespace Tests.Suite
             Control.Initialize();
             Form.Show();
 
-            WhenShown<ConnectHardwareDialog>(dialog => dialog.AcceptButton.PerformClick());
+            UiPump.WhenShown<ConnectHardwareDialog>(dialog => dialog.AcceptButton.PerformClick());
             Control.ForceApplicationIdle();
-            Pump(500);
+            UiPump.Pump(500);
         }
 
         public Form Form { get; private set; }
@@ -108,79 +108,6 @@ namespace Tests.Suite
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
             foreach (string directory in Directory.GetDirectories(from))
                 CopyDirectory(directory, Path.Combine(to, Path.GetFileName(directory)));
-        }
-
-        private static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
-        }
-
-        public static void Pump(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        /// <summary>
-        /// Runs the window's messages until the condition holds or the time is up.
-        /// </summary>
-        public static bool WaitFor(Func<bool> condition, int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (condition())
-                    return true;
-                Thread.Sleep(20);
-            }
-            return condition();
-        }
-
-        /// <summary>
-        /// Runs the action on the first shown form that matches, also from inside the message loop
-        /// of a modal dialog opened after this call.
-        /// </summary>
-        public static void WhenShown(Func<Form, bool> match, Action<Form> action)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Visible && match(open))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        action(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        public static void WhenShown<T>(Action<T> action) where T : Form
-        {
-            WhenShown(form => form is T, form => action((T)form));
-        }
-
-        public static void WhenShown(string typeName, Action<Form> action)
-        {
-            WhenShown(form => form.GetType().Name == typeName, action);
-        }
-
-        /// <summary>
-        /// Answers the next message box with the button of that text.
-        /// </summary>
-        public static void AnswerMessageBox(string buttonText)
-        {
-            WhenShown(form => form.GetType().Name.Contains("MessageBox"), form =>
-                form.Controls.OfType<Button>().First(button => button.Text.Replace("&", "") == buttonText).PerformClick());
         }
 
         public static T Find<T>(Form form, string name) where T : System.Windows.Forms.Control

@@ -44,12 +44,12 @@ namespace Tests.Suite
             Assert.Equal(new[] { "MAIN" }.Concat(modules), tabs.Items.Select(item => item.ToString()));
 
             suite.Logic.CurrentModule = suite.Module(ModuleId.DPOAE);
-            SuiteHost.Pump(300);
+            UiPump.Pump(300);
             Assert.Equal("DPOAE", tabs.SelectedItem.ToString());
             Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
 
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
-            SuiteHost.Pump(300);
+            UiPump.Pump(300);
             Assert.Equal("MAIN", tabs.SelectedItem.ToString());
             Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
         }
@@ -60,12 +60,12 @@ namespace Tests.Suite
         private void ShowService(string button)
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
-            SuiteHost.Pump(200);
+            UiPump.Pump(200);
             // A content shown already is read anew when the user comes back to it from another.
             if (suite.Find<RoundButton>(button).Checked)
                 suite.Find<RoundButton>(button == "roundButtonSync" ? "roundButtonQuickStart" : "roundButtonSync").PerformClick();
             suite.Find<RoundButton>(button).PerformClick();
-            SuiteHost.Pump(200);
+            UiPump.Pump(200);
         }
 
         [Fact]
@@ -84,9 +84,9 @@ namespace Tests.Suite
             Assert.Equal(1, found.Items.Count);
             found.Items[0].Selected = true;
             suite.Find<Button>("buttonAdd").PerformClick();
-            SuiteHost.AnswerMessageBox("OK");
+            UiPump.AnswerMessageBox("OK");
             suite.Find<Button>("buttonApply").PerformClick();
-            SuiteHost.Pump(300);
+            UiPump.Pump(300);
 
             // There it is tested.
             DateTime tested = new DateTime(2024, 3, 5, 10, 20, 30);
@@ -95,9 +95,9 @@ namespace Tests.Suite
 
             ShowService("roundButtonQuickStart");
             Assert.Contains("Tympanometry", suite.Find<ZenveNo.UI.Label>("labelQuick").Text);
-            SuiteHost.AnswerMessageBox("OK");
+            UiPump.AnswerMessageBox("OK");
             suite.Find<RoundButton>("roundButtonQuickTransfer").PerformClick();
-            SuiteHost.Pump(300);
+            UiPump.Pump(300);
 
             ISession session = current.GetSessions(ModuleId.IMP).Single();
             Assert.Equal(tested, session.CreateDate);
@@ -118,9 +118,9 @@ namespace Tests.Suite
             Handheld.RecordTympanometry(deviceClient, tested, protocol);
 
             // Synchronizing asks for its database client; the user makes a new one.
-            SuiteHost.WhenShown("UnknownPatientForm", form =>
+            UiPump.WhenShown("UnknownPatientForm", form =>
             {
-                SuiteHost.WhenShown<NewClientForm>(newClient =>
+                UiPump.WhenShown<NewClientForm>(newClient =>
                 {
                     SuiteHost.Find<TextBox>(newClient, "textboxFirstName").Text = "Ada";
                     SuiteHost.Find<TextBox>(newClient, "textboxLastName").Text = "Lovelace";
@@ -149,7 +149,7 @@ namespace Tests.Suite
             copyAll.CheckState = CheckState.Unchecked;
             copyAll.CheckState = CheckState.Checked;
             suite.Find<Button>("buttonSync").PerformClick();
-            SuiteHost.Pump(300);
+            UiPump.Pump(300);
         }
 
         private ToolStripMenuItem MenuItem(params string[] path)
@@ -168,7 +168,7 @@ namespace Tests.Suite
         public void StartupScreenIsChosenInTheSetupMenuAndKeptInTheSuiteSettings()
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
-            SuiteHost.WhenShown<StartupScreenSelector>(dialog =>
+            UiPump.WhenShown<StartupScreenSelector>(dialog =>
             {
                 SuiteHost.Find<System.Windows.Forms.RadioButton>(dialog, "radioButtonDp").Checked = true;
                 SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
@@ -187,14 +187,14 @@ namespace Tests.Suite
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
             string version = null;
             string licenceTitle = null;
-            SuiteHost.WhenShown("TitanSuiteAboutBox", about =>
+            UiPump.WhenShown("TitanSuiteAboutBox", about =>
             {
                 version = SuiteHost.Find<ZenveNo.UI.Label>(about, "labelSuiteVersionValue").Text;
-                SuiteHost.WhenShown<LicenseDialog>(licences =>
+                UiPump.WhenShown<LicenseDialog>(licences =>
                 {
                     licenceTitle = licences.Text;
                     SuiteHost.Find<Button>(licences, "button1").PerformClick();
-                    SuiteHost.WhenShown("TitanSuiteAboutBox", form => form.Close());
+                    UiPump.WhenShown("TitanSuiteAboutBox", form => form.Close());
                 });
                 SuiteHost.Find<Button>(about, "licenseButton").PerformClick();
             });
@@ -208,7 +208,7 @@ namespace Tests.Suite
         public void PasswordIsSetAndUnlocksTheProtectedSettings()
         {
             var protection = suite.Logic.GetInterface<ZenveNo.GeneralSuiteAndModuleInterface.IPasswordProtection>();
-            SuiteHost.WhenShown<PasswordSettingsDialog>(dialog =>
+            UiPump.WhenShown<PasswordSettingsDialog>(dialog =>
             {
                 SuiteHost.Find<Button>(dialog, "buttonChange").PerformClick();
                 SuiteHost.Find<TextBox>(dialog, "textBoxOldPassword").Text = suite.Logic.Password;
@@ -220,7 +220,7 @@ namespace Tests.Suite
             Assert.Equal("4711", suite.Logic.Password);
             Assert.True(protection.Locked);
 
-            SuiteHost.WhenShown<UnLockPasswordForm>(dialog =>
+            UiPump.WhenShown<UnLockPasswordForm>(dialog =>
             {
                 dialog.Controls.OfType<TextBox>().Single().Text = "4711";
                 dialog.AcceptButton.PerformClick();
@@ -239,10 +239,10 @@ namespace Tests.Suite
             testManager.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
             Control abrisScreen = ((ModuleWrapper)suite.Find<TabPanel>("tabPanelModules").SelectedItem).Ui;
             abrisScreen.Controls.Find("startButton1", true).OfType<Button>().Single().PerformClick();
-            Assert.True(SuiteHost.WaitFor(() => !testManager.IsRunning, 60000), "the test ends");
+            Assert.True(UiPump.WaitFor(() => !testManager.IsRunning, 60000), "the test ends");
             Assert.True(abris.HasUnsavedData);
 
-            SuiteHost.AnswerMessageBox("Yes");
+            UiPump.AnswerMessageBox("Yes");
             var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
             suite.Control.ParentForm_FormClosing(suite.Form, closing);
 
@@ -279,7 +279,7 @@ namespace Tests.Suite
         /// </summary>
         private static void AnswerUnknownClient(string lastName, Action<Form> answer)
         {
-            SuiteHost.WhenShown("UnknownPatientForm", form =>
+            UiPump.WhenShown("UnknownPatientForm", form =>
             {
                 if (form.Text.Contains(lastName))
                     answer(form);
@@ -331,7 +331,7 @@ namespace Tests.Suite
             Assert.Equal(new[] { "Curie" }, found.Items.Cast<ListViewItem>().Select(item => item.Text));
             found.Items[0].Selected = true;
             suite.Find<Button>("buttonAdd").PerformClick();
-            SuiteHost.AnswerMessageBox("OK");
+            UiPump.AnswerMessageBox("OK");
             suite.Find<Button>("buttonApply").PerformClick();
 
             // The device's list, as the device reads it.
@@ -357,13 +357,13 @@ namespace Tests.Suite
             ListView device = suite.Find<ListView>("listHwPatients");
             device.Items.Cast<ListViewItem>().Single(item => item.Text == "Nikola Tesla").Selected = true;
             string question = null;
-            SuiteHost.WhenShown(form => form.GetType().Name.Contains("MessageBox"), form =>
+            UiPump.WhenShown(form => form.GetType().Name.Contains("MessageBox"), form =>
             {
                 question = string.Join(" ", form.Controls.OfType<System.Windows.Forms.Control>().Select(control => control.Text));
                 form.Controls.OfType<Button>().First(button => button.Text.Replace("&", "") == "Yes").PerformClick();
             });
             suite.Find<Button>("buttonRemove").PerformClick();
-            SuiteHost.AnswerMessageBox("OK");
+            UiPump.AnswerMessageBox("OK");
             suite.Find<Button>("buttonApply").PerformClick();
 
             Assert.NotNull(question);
@@ -376,14 +376,14 @@ namespace Tests.Suite
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
             string chosen = null;
-            SuiteHost.WhenShown<HardwareProtocolManagerForm>(dialog =>
+            UiPump.WhenShown<HardwareProtocolManagerForm>(dialog =>
             {
                 ListViewItem protocol = SuiteHost.Find<ListView>(dialog, "listProtocols").Items.Cast<ListViewItem>()
                     .First(item => item.Group.Header == suite.Module(ModuleId.DPOAE).ModuleName);
                 chosen = protocol.Text;
                 protocol.Selected = true;
                 SuiteHost.Find<Button>(dialog, "buttonAdd").PerformClick();
-                SuiteHost.AnswerMessageBox("OK");
+                UiPump.AnswerMessageBox("OK");
                 SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
             });
             MenuItem("Setup", "Hardware protocols").PerformClick();

@@ -57,9 +57,9 @@ namespace Tests.TEOAE
 
         internal static void WaitForEnd(TeoaeHost host)
         {
-            Assert.True(TeoaeHost.WaitFor(() => host.TestManager.TestStatus == TestStatus.Stopped
+            Assert.True(UiPump.WaitFor(() => host.TestManager.TestStatus == TestStatus.Stopped
                 && host.Find<ComboBox>("comboBoxProtocols").Enabled, TestTime), "the test ends");
-            TeoaeHost.Pump(300);
+            UiPump.Pump(300);
         }
 
         [Fact]
@@ -78,7 +78,7 @@ namespace Tests.TEOAE
                 Assert.True(host.Find<Button>("iconButtonSave").Enabled);
 
                 // The same ear again, now without an emission: the data is overwritten after asking.
-                TeoaeHost.AnswerMessageBox("OK");
+                UiPump.AnswerMessageBox("OK");
                 Start(host);
                 WaitForEnd(host);
                 Assert.Equal(ScreenerStatus.Refer, test.GetScreenerResult(EarSide.Right));
@@ -105,8 +105,8 @@ namespace Tests.TEOAE
                 Timed(host, 3);
                 Assert.Contains("-45", host.Find<RadioButton>("radioButtonPeakPressure").Text);
 
-                TeoaeHost.Click(host.Find<Control>("roundButtonEar"));
-                TeoaeHost.Pump(100);
+                UiPump.Click(host.Find<Control>("roundButtonEar"));
+                UiPump.Pump(100);
                 Assert.Equal(EarSide.Left, host.TestManager.EarSide);
 
                 host.Find<RadioButton>("radioButtonPeakPressure").PerformClick();
@@ -115,7 +115,7 @@ namespace Tests.TEOAE
 
                 CheckBox off = host.Find<CheckBox>("checkBoxRLOff");
                 Assert.True(off.Checked);
-                TeoaeHost.Click(off);
+                UiPump.Click(off);
                 ZenveNo.UI.VUSlider slider = host.Find<ZenveNo.UI.VUSlider>("vuSliderRejectionLevel");
                 Assert.True(slider.Enabled);
                 slider.Value = 40;
@@ -125,7 +125,7 @@ namespace Tests.TEOAE
                 var button = host.Hardware.GetInterface<ZenveNo.GeneralHardware.Impedance.IShoulderBoxButton>();
                 button.GetType().GetMethod("Event_ShoulderBoxButtonPushed", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(button, new object[] { (ushort)0, null, null, 0 });
-                Assert.True(TeoaeHost.WaitFor(() => host.TestManager.TestStatus == TestStatus.Running, 2000), "the button starts the test");
+                Assert.True(UiPump.WaitFor(() => host.TestManager.TestStatus == TestStatus.Running, 2000), "the button starts the test");
                 WaitForEnd(host);
 
                 Assert.True(test.HasData(EarSide.Left));
@@ -157,14 +157,14 @@ namespace Tests.TEOAE
                 ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
 
                 bool okEnabled = false;
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(dialog =>
                 {
                     Child<ZenveNo.UI.Slider>(dialog, "sliderStimulusLevel").Value = 75;
                     Button ok = Child<Button>(dialog, "buttonOK");
                     okEnabled = ok.Enabled;
                     ok.PerformClick();
                 });
-                TeoaeHost.Click(host.Find<Control>("iconButtonTempSetup"));
+                UiPump.Click(host.Find<Control>("iconButtonTempSetup"));
                 Assert.True(okEnabled, "a change enables OK");
                 ProtocolSettings temporary = host.TestManager.SettingHolderObj.CurrentProtocol;
                 Assert.True(temporary.Temporary);
@@ -172,9 +172,9 @@ namespace Tests.TEOAE
                 Assert.Equal(75, temporary.Tests[0].StimulusLevel);
                 Assert.Equal("Diagnostic*", protocols.Text);
 
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
                 {
-                    TeoaeHost.AnswerMessageBox("Yes");
+                    UiPump.AnswerMessageBox("Yes");
                     Child<Button>(dialog, "newButton").PerformClick();
                     Child<Button>(dialog, "buttonOk").PerformClick();
                 });
@@ -183,7 +183,7 @@ namespace Tests.TEOAE
                 string user = File.ReadAllText(Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName));
                 Assert.Contains("<NAME>Diagnostic", user);
 
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ShowHideProtocolsDialog>(dialog =>
                 {
                     ListView list = Child<ListView>(dialog, "protocolView");
                     list.Items.Cast<ListViewItem>().Single(i => i.Text == "Screening").Checked = false;
@@ -193,7 +193,7 @@ namespace Tests.TEOAE
                 Assert.DoesNotContain("Screening", protocols.Items.Cast<string>());
                 Assert.Contains("Diagnostic", protocols.Items.Cast<string>());
 
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.GeneralSetup>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.GeneralSetup>(dialog =>
                 {
                     Child<RadioButton>(dialog, "radioButtonLeft").Checked = true;
                     Child<Button>(dialog, "buttonOK").PerformClick();
@@ -229,7 +229,7 @@ namespace Tests.TEOAE
                 Assert.Equal(new[] { 1000, 1500, 2000, 3000, 4000 }, normData.GetItems(NormCategory.Newborn).Select(l => l.CF));
 
                 string shown = null;
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.TESettingsUI.NormDataSetupDialog>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.NormDataSetupDialog>(dialog =>
                 {
                     ListView lines = Child<ListView>(dialog, "listViewLines");
                     shown = lines.Items[0].SubItems[0].Text + "/" + lines.Items[0].SubItems[1].Text;
@@ -265,7 +265,7 @@ namespace Tests.TEOAE
             {
                 UserGuideData guide = host.TestManager.SettingHolderObj.UserGuideData;
 
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.UserGuideSetup>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.UserGuideSetup>(dialog =>
                 {
                     Child<TextBox>(dialog, "textBox1").Text = "Seal the probe";
                     Child<CheckBox>(dialog, "checkBoxShow4").Checked = false;
@@ -276,12 +276,12 @@ namespace Tests.TEOAE
                 Assert.False(guide.guideShow[3]);
 
                 string[] onButton = null;
-                TeoaeHost.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
+                UiPump.WhenShown<ZALNERO.TEOAE.UI.TEUserGuide.GuidanceDialog>(dialog =>
                 {
                     onButton = GuidanceTexts(dialog);
                     Child<Button>(dialog, "buttonOK").PerformClick();
                 });
-                TeoaeHost.Click(host.Find<Control>("iconButtonGuide"));
+                UiPump.Click(host.Find<Control>("iconButtonGuide"));
                 Assert.Equal(3, onButton.Length);
                 Assert.Equal("Seal the probe", onButton[0]);
             }
@@ -308,8 +308,8 @@ namespace Tests.TEOAE
                 Timed(host, 3);
                 Start(host);
                 WaitForEnd(host);
-                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
-                TeoaeHost.Pump(300);
+                UiPump.Click(host.Find<Control>("iconButtonSave"));
+                UiPump.Pump(300);
 
                 ZenveNo.DatabaseInterface.ISession saved = host.Database.CurrentClient.GetSessions(ZenveNo.DatabaseInterface.ModuleId.TEOAE).Single();
                 Assert.Equal("TEOAE Diagnostic", saved.Name);
@@ -318,13 +318,13 @@ namespace Tests.TEOAE
                 Assert.False(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
 
                 sessions.SelectedIndex = 1;
-                TeoaeHost.Pump(200);
+                UiPump.Pump(200);
                 Assert.True(host.TestManager.IsHistoric);
                 Assert.True(host.TestManager.DataManagerObj.LoadedSession.HasData(EarSide.Right));
                 Assert.False(host.Find<ComboBox>("comboBoxProtocols").Enabled);
 
                 sessions.SelectedIndex = 0;
-                TeoaeHost.Pump(200);
+                UiPump.Pump(200);
                 Assert.False(host.TestManager.IsHistoric);
 
                 // The stored session's box in the list lays it over the current one.
@@ -344,15 +344,15 @@ namespace Tests.TEOAE
                 Assert.False(host.Find<Button>("iconButtonSave").Enabled);
 
                 sessions.SelectedIndex = 1;
-                TeoaeHost.Pump(200);
+                UiPump.Pump(200);
                 string file = Path.Combine(Path.GetTempPath(), "teoae-export-" + Guid.NewGuid() + ".xml");
-                TeoaeHost.WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), dialog =>
+                UiPump.WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), dialog =>
                 {
                     foreach (ComboBox box in All(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
                     {
                         box.Text = file;
                     }
-                    TeoaeHost.Click(All(dialog).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Save"));
+                    UiPump.Click(All(dialog).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Save"));
                 });
                 host.MenuItem("Menu", "Edit", "Export").PerformClick();
                 string exported = File.ReadAllText(file);
@@ -389,16 +389,8 @@ namespace Tests.TEOAE
         /// </summary>
         private static int Ink(string pdfFile)
         {
-            int ink = 0;
-            PdfSharp.Pdf.PdfDocument document = PdfSharp.Pdf.IO.PdfReader.Open(pdfFile, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
-            Assert.Equal(1, document.PageCount);
-            PdfSharp.Pdf.PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
+            Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(pdfFile, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+            return PrintFiles.Ink(pdfFile);
         }
 
         /// <summary>
@@ -413,7 +405,7 @@ namespace Tests.TEOAE
             {
                 string templates = Path.Combine(print.Folder, "Templates");
                 Directory.CreateDirectory(templates);
-                foreach (string file in Directory.GetFiles(TeoaeHost.Repo("062_ZenveNo", "data", "Templates")))
+                foreach (string file in Directory.GetFiles(Repo.Path("062_ZenveNo", "data", "Templates")))
                 {
                     File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
                 }
@@ -542,14 +534,14 @@ namespace Tests.TEOAE
                 Timed(host, 3);
                 Start(host);
                 WaitForEnd(host);
-                TeoaeHost.Click(host.Find<Control>("iconButtonSave"));
-                TeoaeHost.Pump(300);
+                UiPump.Click(host.Find<Control>("iconButtonSave"));
+                UiPump.Pump(300);
 
                 var sessions = host.Find<SessionListControl>("sessionListControl1");
                 sessions.SelectedIndex = 1;
-                TeoaeHost.Pump(200);
+                UiPump.Pump(200);
                 sessions.SelectedIndex = 0;
-                TeoaeHost.Pump(200);
+                UiPump.Pump(200);
 
                 host.Find<RadioButton>("radioButtonPeakPressure").PerformClick();
                 Assert.False(host.TestManager.DataManagerObj.CurrentSession.Tests[0].Settings.MeasureAtAmbPressure);
@@ -645,7 +637,7 @@ namespace Tests.TEOAE
                 TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
                 Assert.False(test.Settings.PassReferEnable);
                 Start(host);
-                Assert.True(TeoaeHost.WaitFor(() => test.HasData(EarSide.Right), TestTime), "the test records");
+                Assert.True(UiPump.WaitFor(() => test.HasData(EarSide.Right), TestTime), "the test records");
                 host.Find<Button>("pauseButton1").PerformClick();
                 Assert.Equal(TestStatus.Paused, host.TestManager.TestStatus);
 

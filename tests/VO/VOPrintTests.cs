@@ -24,21 +24,6 @@ namespace Tests.VO
         private const string TemplateId = "3c9e5b17-82d4-4f6a-a0b3-6e1d7c2f9a48";
         private const string BuiltInTemplateId = "3d0b8f7e-6b4b-4f43-9a55-3c1e0a000009";
 
-        private static string Repo(params string[] parts)
-        {
-            return Path.GetFullPath(Path.Combine(new[] { AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".." }.Concat(parts).ToArray()));
-        }
-
-        private static ProgramData InstallTemplates()
-        {
-            var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
-            string templates = Path.Combine(data.Folder, "Templates");
-            Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(Repo("062_ZenveNo", "data", "Templates")))
-                File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-            return data;
-        }
-
         private static string Element(string type, int y, VOPrintSettings settings)
         {
             return "<PageElement Name=\"PageElement\" X=\"20\" Y=\"" + y + "\" Width=\"600\" Height=\"300\" Locked=\"false\" PrintName=\"" + type
@@ -61,22 +46,6 @@ namespace Tests.VO
                 + "</PageElements></Page></Pages></Template></Templates>";
         }
 
-        /// <summary>
-        /// The dark samples of the images on the PDF's first page.
-        /// </summary>
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
-        }
-
         private static ImageData Image(int minutes, string comment)
         {
             var bitmap = new Bitmap(160, 120);
@@ -92,7 +61,7 @@ namespace Tests.VO
         public void AVOSessionsImagesAndCommentsGoToAPdfThroughThePrintWizard()
         {
             string folder = Path.Combine(Path.GetTempPath(), "vo-" + Guid.NewGuid());
-            using (InstallTemplates())
+            using (PrintFiles.InstallTemplates())
             {
                 var database = new SAInterface(Path.Combine(folder, "Database"));
                 var client = (Client)database.CurrentClient;
@@ -118,7 +87,7 @@ namespace Tests.VO
                 string withImages = wizard.PrintToFile(output, "VO", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
 
                 Assert.StartsWith("%PDF", File.ReadAllText(withImages).Substring(0, 4));
-                Assert.True(Ink(withImages) > Ink(withoutImages) + 10000, "the session's images and comments add ink to the page");
+                Assert.True(PrintFiles.Ink(withImages) > PrintFiles.Ink(withoutImages) + 10000, "the session's images and comments add ink to the page");
 
                 // The built-in VO template prints the session too.
                 wizard.TemplateId = BuiltInTemplateId;

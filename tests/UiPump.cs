@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// What the tests do on the windows of the screens they host: run the messages, wait for a
+    /// condition, answer the dialogs and message boxes the screens open, click and use menus.
+    /// </summary>
+    internal static class UiPump
+    {
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds or the time is up.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                if (condition())
+                {
+                    return true;
+                }
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Runs the action on the first shown form that matches, also from inside the message loop
+        /// of a modal dialog opened after this call.
+        /// </summary>
+        public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.Visible && match(open))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        action(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> action) where T : Form
+        {
+            return WhenShown(f => f is T, f => action((T)f));
+        }
+
+        public static void WhenShown(string typeName, Action<Form> action)
+        {
+            WhenShown(form => form.GetType().Name == typeName, action);
+        }
+
+        /// <summary>
+        /// Answers the next message box with the button of that text.
+        /// </summary>
+        public static void AnswerMessageBox(string buttonText)
+        {
+            WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
+            {
+                foreach (Control c in f.Controls)
+                {
+                    if (c is Button && c.Text.Replace("&", "") == buttonText)
+                    {
+                        ((Button)c).PerformClick();
+                        return;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// A click on the control, as the user gives it (a left mouse click where the caller gives one).
+        /// </summary>
+        public static void Click(Control control, EventArgs click = null)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { click ?? EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// The menu item reached by the texts of the menu path.
+        /// </summary>
+        public static ToolStripMenuItem MenuItem(MenuStrip menu, params string[] path)
+        {
+            ToolStripItemCollection items = menu.Items;
+            ToolStripMenuItem item = null;
+            foreach (string text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().Single(i => i.Text.Replace("&", "") == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+    }
+}
