@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZenveNo.PrintWizard;

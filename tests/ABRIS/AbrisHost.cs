@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using ZALNERO.ABRIS.ABRISLogic;
 using ZALNERO.ABRIS.MainUI;
@@ -11,9 +9,7 @@ using ZALNERO.Database.StandaloneDatabaseInterface;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware;
-using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.PrintWizard;
 
 namespace Tests.ABRIS
 {

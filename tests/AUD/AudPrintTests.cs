@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 using Xunit;
 using ZALNERO.AUD.AUDData;
 using ZALNERO.Database.StandaloneDatabaseInterface;

@@ -88,7 +88,6 @@ namespace Tests.Impedance
         public ImpSuite Suite { get; private set; }
         public MainImpControl Module { get; private set; }
         public IGeneralHardware Hardware { get; private set; }
-        public Form Form { get { return form; } }
 
         /// <summary>
         /// The control of the module's screen with that name.

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using TitanConfiguration;
 using ZALNERO.Database.StandaloneDatabaseInterface;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -14,7 +13,6 @@ using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface.IMP;
 using ZenveNo.ModuleControlInterface;
-using ZenveNo.PrintWizard;
 
 namespace Tests.TEOAE
 {

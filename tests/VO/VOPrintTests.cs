@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Linq;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 using Xunit;
 using ZALNERO.Database.StandaloneDatabaseInterface;
 using ZALNERO.VO.Data;
