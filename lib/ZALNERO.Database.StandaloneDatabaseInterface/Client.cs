@@ -189,21 +189,6 @@ namespace ZALNERO.Database.StandaloneDatabaseInterface
             return NewSession(sessionName, module, DateTime.Now);
         }
 
-        /// <summary>
-        /// The newest stored session of the module created no later than the given time (read
-        /// with its tests); null when there is none.
-        /// </summary>
-        public ISession LoadLastSession(ModuleId module, DateTime latest)
-        {
-            ISession last = null;
-            foreach (ISession session in GetSessions(module))
-            {
-                if (session.CreateDate <= latest)
-                    last = session;
-            }
-            return last;
-        }
-
         internal string NewSessionFilePath(Guid sessionId)
         {
             return Path.Combine(FolderPath, "Session_" + sessionId + ".xml");

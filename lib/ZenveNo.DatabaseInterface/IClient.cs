@@ -31,7 +31,6 @@ namespace ZenveNo.DatabaseInterface
         IEnumerable<ISession> GetSessions(ModuleId module);
         ISession NewSession(string sessionName, ModuleId module, DateTime createDate);
         ISession NewSession(string sessionName, ModuleId module);
-        ISession LoadLastSession(ModuleId module, DateTime before);
         event SessionListUpdatedDelegate SessionListUpdated;
     }
 }

@@ -25,11 +25,6 @@ namespace ZenveNo.GeneralHardware.Impedance.Calibration
 
         public double MaxLevelHL { get; private set; }
 
-        public double MaxLevelSPL
-        {
-            get { return MaxLevelHL + HlSplConversion; }
-        }
-
         /// <summary>
         /// The calibration level used before the transducer is calibrated (dB SPL).
         /// </summary>

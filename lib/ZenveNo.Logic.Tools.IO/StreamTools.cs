@@ -22,24 +22,5 @@ namespace ZenveNo.Logic.Tools.IO
                 destination.Write(buffer, 0, read);
             }
         }
-
-        /// <summary>
-        /// Copies length bytes of the source, from its position, into the destination.
-        /// </summary>
-        public static void Copy(Stream source, Stream destination, long length)
-        {
-            byte[] buffer = new byte[BufferSize];
-            while (length > 0)
-            {
-                int read = source.Read(buffer, 0, (int)System.Math.Min(buffer.Length, length));
-                if (read == 0)
-                {
-                    break;
-                }
-
-                destination.Write(buffer, 0, read);
-                length -= read;
-            }
-        }
     }
 }

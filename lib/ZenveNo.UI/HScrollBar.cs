@@ -24,8 +24,6 @@ namespace ZenveNo.UI
         }
 
         private int maximum = 100;
-        private int thumbSize;
-        private PaintTypes paintType = PaintTypes.Normal;
 
         public HScrollBar()
         {
@@ -62,37 +60,9 @@ namespace ZenveNo.UI
             }
         }
 
-        /// <summary>
-        /// The length of the thumb in the units of the range; LargeChange follows it.
-        /// </summary>
-        [DefaultValue(0)]
-        public int ThumbSize
-        {
-            get { return thumbSize; }
-            set
-            {
-                thumbSize = value;
-                if (value > 0)
-                    LargeChange = value;
-            }
-        }
-
-        /// <summary>
-        /// The style of the scroll bar.
-        /// </summary>
-        [DefaultValue(PaintTypes.Normal)]
-        public PaintTypes PaintType
-        {
-            get { return paintType; }
-            set { paintType = value; Invalidate(); }
-        }
-
         private void UpdateRange()
         {
-            int top = System.Math.Max(maximum, Minimum) + base.LargeChange - 1;
-            if (Value > System.Math.Max(maximum, Minimum))
-                Value = System.Math.Max(maximum, Minimum);
-            base.Maximum = top;
+            ScrollBarRange.Update(this, maximum);
         }
     }
 }

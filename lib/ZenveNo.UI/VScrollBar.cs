@@ -85,10 +85,7 @@ namespace ZenveNo.UI
 
         private void UpdateRange()
         {
-            int top = System.Math.Max(maximum, Minimum) + base.LargeChange - 1;
-            if (Value > System.Math.Max(maximum, Minimum))
-                Value = System.Math.Max(maximum, Minimum);
-            base.Maximum = top;
+            ScrollBarRange.Update(this, maximum);
         }
     }
 }
