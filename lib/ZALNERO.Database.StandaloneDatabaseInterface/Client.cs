@@ -229,7 +229,7 @@ namespace ZALNERO.Database.StandaloneDatabaseInterface
 
         #endregion
 
-        private static XmlElement AddElement(XmlElement parent, string name, string value)
+        internal static XmlElement AddElement(XmlElement parent, string name, string value)
         {
             XmlElement element = parent.OwnerDocument.CreateElement(name);
             if (!string.IsNullOrEmpty(value))

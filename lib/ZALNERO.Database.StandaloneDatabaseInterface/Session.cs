@@ -144,14 +144,14 @@ namespace ZALNERO.Database.StandaloneDatabaseInterface
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("Session");
             doc.AppendChild(root);
-            AddElement(root, "Name", session.Name);
-            AddElement(root, "Module", session.Module.ToString()).SetAttribute("Version", session.ModuleVersion);
-            AddElement(root, "Platform", session.Platform).SetAttribute("FirmwareVersion", session.FirmwareVersion);
-            AddElement(root, "Created", XmlConvert.ToString(session.CreateDate, XmlDateTimeSerializationMode.Local));
-            AddElement(root, "Changed", XmlConvert.ToString(session.LastModifiedDate, XmlDateTimeSerializationMode.Local));
-            AddElement(root, "Settings", Convert.ToBase64String(ReadAll(session.Settings)));
+            Client.AddElement(root, "Name", session.Name);
+            Client.AddElement(root, "Module", session.Module.ToString()).SetAttribute("Version", session.ModuleVersion);
+            Client.AddElement(root, "Platform", session.Platform).SetAttribute("FirmwareVersion", session.FirmwareVersion);
+            Client.AddElement(root, "Created", XmlConvert.ToString(session.CreateDate, XmlDateTimeSerializationMode.Local));
+            Client.AddElement(root, "Changed", XmlConvert.ToString(session.LastModifiedDate, XmlDateTimeSerializationMode.Local));
+            Client.AddElement(root, "Settings", Convert.ToBase64String(ReadAll(session.Settings)));
             foreach (ITest test in session.Tests)
-                AddElement(root, "Test", Convert.ToBase64String(ReadAll(test.Data))).SetAttribute("Name", test.Name);
+                Client.AddElement(root, "Test", Convert.ToBase64String(ReadAll(test.Data))).SetAttribute("Name", test.Name);
             return doc;
         }
 
@@ -169,15 +169,6 @@ namespace ZALNERO.Database.StandaloneDatabaseInterface
             stream.CopyTo(copy);
             stream.Position = position;
             return copy.ToArray();
-        }
-
-        private static XmlElement AddElement(XmlElement parent, string name, string value)
-        {
-            XmlElement element = parent.OwnerDocument.CreateElement(name);
-            if (!string.IsNullOrEmpty(value))
-                element.InnerText = value;
-            parent.AppendChild(element);
-            return element;
         }
 
         #region IProperties Members
