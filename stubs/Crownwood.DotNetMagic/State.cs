@@ -6,7 +6,6 @@ namespace Crownwood.DotNetMagic.Docking
         DockLeft,
         DockRight,
         DockTop,
-        DockBottom,
-        Floating
+        DockBottom
     }
 }

@@ -3,7 +3,6 @@ namespace Crownwood.DotNetMagic.Common
 {
     public enum VisualStyle
     {
-        IDE,
-        Plain
+        IDE
     }
 }

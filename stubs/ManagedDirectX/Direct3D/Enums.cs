@@ -5,12 +5,10 @@ namespace Microsoft.DirectX.Direct3D
 {
     public enum PrimitiveType
     {
-        PointList = 1,
         LineList = 2,
         LineStrip = 3,
         TriangleList = 4,
-        TriangleStrip = 5,
-        TriangleFan = 6
+        TriangleStrip = 5
     }
 
     public enum DeviceType
