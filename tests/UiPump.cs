@@ -74,6 +74,56 @@ namespace Tests
         }
 
         /// <summary>
+        /// Answers the next file dialog with this file name and its Save or Open button. A dialog still
+        /// open a second later (shown, but not yet taking the answer) is answered again.
+        /// </summary>
+        public static void AnswerFileDialog(string fileName)
+        {
+            Form dialog = null;
+            int ticks = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                if (dialog == null)
+                {
+                    dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("CommonDialog"));
+                }
+                else if (dialog.IsDisposed || !dialog.Visible)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    return;
+                }
+                else if (++ticks % 10 != 0)
+                {
+                    return;
+                }
+                if (dialog != null)
+                {
+                    foreach (ComboBox box in Controls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                    {
+                        box.Text = fileName;
+                    }
+                    ButtonBase[] buttons = Controls(dialog).OfType<ButtonBase>().ToArray();
+                    Click(buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "Save") ?? buttons.Single(b => b.Text.Replace("&", "") == "Open"));
+                }
+            };
+            timer.Start();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in Controls(c))
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        /// <summary>
         /// Answers the next message box with the button of that text.
         /// </summary>
         public static void AnswerMessageBox(string buttonText)

@@ -161,14 +161,7 @@ namespace Tests.Calibration
         /// </summary>
         public static void AnswerFileDialog(string fileName)
         {
-            WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), f => SetFileName(f, fileName));
-        }
-
-        private static void SetFileName(Form f, string fileName)
-        {
-            foreach (var box in Controls(f).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
-                box.Text = fileName;
-            Press(f, Controls(f).OfType<ButtonBase>().Any(b => b.Text.Replace("&", "") == "Save") ? "Save" : "Open");
+            UiPump.AnswerFileDialog(fileName);
         }
 
         private static IEnumerable<Control> Controls(Control parent)

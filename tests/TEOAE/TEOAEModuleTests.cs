@@ -346,14 +346,7 @@ namespace Tests.TEOAE
                 sessions.SelectedIndex = 1;
                 UiPump.Pump(200);
                 string file = Path.Combine(Path.GetTempPath(), "teoae-export-" + Guid.NewGuid() + ".xml");
-                UiPump.WhenShown(f => f.GetType().FullName.Contains("CommonDialog"), dialog =>
-                {
-                    foreach (ComboBox box in All(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
-                    {
-                        box.Text = file;
-                    }
-                    UiPump.Click(All(dialog).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Save"));
-                });
+                UiPump.AnswerFileDialog(file);
                 host.MenuItem("Menu", "Edit", "Export").PerformClick();
                 string exported = File.ReadAllText(file);
                 File.Delete(file);
