@@ -100,7 +100,11 @@ namespace Tests.TEOAE
             printNormData = new ProgramData(Path.Combine("Evrovex", "Common", "TEOAENormData"));
             Module = new TEMainUI(new HostConfiguration(ModuleId.TEOAE, () => SettingsPath));
             // The test manager lives as long as the process (the suite tests' TEOAE screens make it
-            // too); this module reads the fresh settings folder again and has no protocol loaded yet.
+            // too): the screens closed before are taken off its events, and this module reads the
+            // fresh settings folder again and has no protocol loaded yet.
+            Detach(TestManager);
+            Detach(TestManager.SettingHolderObj);
+            Detach(TestManager.DataManagerObj);
             TestManager.SettingHolderObj.LoadFromXML();
             typeof(ZALNERO.TEOAE.TETestData.SettingHolder).GetField("currentProtocol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .SetValue(TestManager.SettingHolderObj, new ZALNERO.TEOAE.TETestData.ProtocolSettings());
