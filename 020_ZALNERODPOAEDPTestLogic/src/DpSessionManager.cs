@@ -119,7 +119,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         /// <summary>
         /// Gives the current session one empty record per test of the test manager, with the
-        /// settings of each ear's protocol, and the current protocol's name and settings.
+        /// settings of each ear's protocol, and the current protocol's name and a copy of its
+        /// settings (marking the session temporary leaves the stored protocol as it is).
         /// </summary>
         public void CreateTestRecords()
         {
@@ -131,7 +132,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             }
 
             session.ProtocolName = protocol.Name;
-            session.Settings[0].Settings = protocol.GeneralProtocolSettings;
+            session.Settings[0].Settings = protocol.Clone().GeneralProtocolSettings;
 
             session.Test.Clear();
             foreach (Test test in TestManager.Instance())
@@ -157,7 +158,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 return;
             }
             session.ProtocolName = protocol.Name;
-            session.Settings[0].Settings = protocol.GeneralProtocolSettings;
+            session.Settings[0].Settings = protocol.Clone().GeneralProtocolSettings;
         }
 
         /// <summary>

@@ -251,7 +251,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
         }
 
         /// <summary>
-        /// Replaces the tests; the current test is cleared without notice.
+        /// Replaces the tests; the first one becomes the current test without notice (the screen
+        /// reads the current test's settings before it sets the index it shows).
         /// </summary>
         internal void SetTests(IEnumerable<Test> newTests)
         {
@@ -270,6 +271,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 test.ProbeStatusChanged += OnProbeStatusChanged;
                 tests.Add(test);
             }
+            currentTest = tests.Count > 0 ? tests[0] : null;
         }
 
         /// <summary>

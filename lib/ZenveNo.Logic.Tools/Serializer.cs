@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -174,16 +175,25 @@ namespace ZenveNo.Logic.Tools
         }
 
         /// <summary>
-        /// A deep copy, made through the object's XML.
+        /// A deep copy, made through the object's XML; the members the XML leaves out (XmlIgnore:
+        /// the file names, a protocol's Temporary and IsNew) take this object's values.
         /// </summary>
         public T Clone()
         {
             T copy = LoadFromString(GetXml((T)(object)this));
-            Serializer<T> serializer = copy as Serializer<T>;
-            if (serializer != null)
+            foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                serializer.Filename = Filename;
-                serializer.Schemaname = Schemaname;
+                if (field.IsDefined(typeof(XmlIgnoreAttribute), true))
+                {
+                    field.SetValue(copy, field.GetValue(this));
+                }
+            }
+            foreach (PropertyInfo property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.IsDefined(typeof(XmlIgnoreAttribute), true) && property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                {
+                    property.SetValue(copy, property.GetValue(this, null), null);
+                }
             }
 
             return copy;

@@ -41,18 +41,17 @@ namespace ZenveNo.UI
         }
 
         /// <summary>
-        /// Removes and disposes the content of the panel; the scroll bars stay.
+        /// Removes the content of the panel, as Controls.Clear does (not disposed: a control can be
+        /// shown again); the scroll bars stay.
         /// </summary>
         public void Clear()
         {
             SuspendLayout();
             for (int i = Controls.Count - 1; i >= 0; i--)
             {
-                Control control = Controls[i];
-                if (IsScrollBar(control))
+                if (IsScrollBar(Controls[i]))
                     continue;
                 Controls.RemoveAt(i);
-                control.Dispose();
             }
             offset = Point.Empty;
             hScrollBar.Value = 0;

@@ -37,6 +37,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
         private readonly List<TimeSpan> timeList = new List<TimeSpan>();
         private bool simulationPass;
         private bool paused;
+        private bool gotoNextMeasurepoint;
         private int totalTestTime;
         private TestStatusType currentStatus;
 
@@ -429,7 +430,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                 for (var i = 0; i < execPoints.Count; i++)
                 {
                     var sweepFinished = false;
-                    if (resultList[i].DpFound)
+                    if (resultList[i].DpFound || resultList[i].PointTimeout)
                     {
                         pointsToMeasure--;
                         continue;
@@ -442,6 +443,24 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                         {
                             Thread.Sleep(SWEEP_PAUSE_TIME);
                             break;
+                        }
+                        // The next point asked for ends this point unfound; it is not measured
+                        // again.
+                        if (gotoNextMeasurepoint)
+                        {
+                            gotoNextMeasurepoint = false;
+                            resultList[i].PointTimeout = true;
+                            break;
+                        }
+                        // While paused no frame is measured and the point's and the test's time
+                        // stand still.
+                        if (paused)
+                        {
+                            var pauseStart = DateTime.Now;
+                            Thread.Sleep(200);
+                            teststart += DateTime.Now - pauseStart;
+                            testpoint_start += DateTime.Now - pauseStart;
+                            continue;
                         }
                         // When the file is exhausted, replay steps back five rows and keeps
                         // cycling over the last rows. The file therefore needs at least five rows.
@@ -479,8 +498,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                         break;
                     }
                 }
-                // While paused, the outer loop keeps sweeping and sleeps 300 ms between passes. It
-                // only exits on HasRun or when every point is found.
+                // While paused, the outer loop sleeps 300 ms between passes. It only exits on HasRun
+                // or when every point is found or skipped and the run is not paused.
                 if (paused)
                 {
                     Thread.Sleep(300);
@@ -493,6 +512,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
 
             running = false;
             paused = false;
+            gotoNextMeasurepoint = false;
             // Stop sets the status to ShutDownHidden first, so a stopped run does not raise a
             // second end event.
             if (currentStatus == TestStatusType.EndedOk)
@@ -651,6 +671,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
             var parameters = new Parameters();
             parameters.Write((short)0);
             TitanHardware.SendCommand(standardCommunication, Command.GotoNextMeasurementPoint, ref parameters);
+            gotoNextMeasurepoint = true;
         }
 
         public void ResetLevelExceeded()
