@@ -564,6 +564,8 @@ namespace Tests.DPOAE
 
                 ProtocolSettings protocol = SelectProtocol(DpGram);
                 module.Ui(() => protocol.GeneralProtocolSettings.PrintTemplateID = templateId);
+                // The session takes a copy of the protocol's settings when the protocol is chosen.
+                SelectProtocol(DpGram);
                 int stored = module.Database.CurrentClient.GetSessions(ModuleId.DPOAE).Count();
 
                 Measure(DpGram, () => module.Ui(() => ((IModuleCombined)module.Module).StartTest(Side.Right, protocol.Guid, 0)));
