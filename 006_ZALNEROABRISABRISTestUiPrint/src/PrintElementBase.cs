@@ -10,9 +10,9 @@ using ZALNERO.ABRIS.ABRISTestUIPrint.Data;
 namespace ZALNERO.ABRIS.ABRISTestUIPrint
 {
     /// <summary>
-    /// Base class for the ABRIS print elements
+    /// Base class for the ABRIS print elements; each element implements IPrintable and its own Print
     /// </summary>
-    public class PrintElementBase : UserControl, IPrintable
+    public class PrintElementBase : UserControl
     {
         #region Variables
 
@@ -46,7 +46,6 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
         public PrintSettings ElementSettings
         {
             get { return elementSettings; }
-            set { elementSettings = value; }
         }
 
         /// <summary>
@@ -102,12 +101,6 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
         public Bitmap PrintDisplayImage
         {
             get { return printDisplayImage; }
-        }
-
-        public void Print(Graphics content, IControl control, bool designMode)
-        {
-            Rectangle area = Rectangle.Truncate(control.PrintBounds);
-            Shapes.DrawText(content, area, PrintDisplayName, Font, ContentAlignment.MiddleCenter, Color.Black);
         }
 
         #endregion

@@ -10,8 +10,6 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
     public class PrintElements : IPrintableList
     {
         private ISession[] sortedSessions;
-        private IDatabase database;
-        private ISession[] currentSessions;
 
         Category IPrintableList.Category
         {
@@ -45,10 +43,12 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
             return null;
         }
 
+        /// <summary>
+        /// Not kept: the elements draw from the sorted sessions only.
+        /// </summary>
         public ISession[] CurrentSessions
         {
-            get { return currentSessions; }
-            set { currentSessions = value; }
+            set { }
         }
 
         /// <summary>
@@ -56,17 +56,15 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
         /// </summary>
         public ISession[] SortedSessions
         {
-            get { return sortedSessions; }
             set { sortedSessions = value; }
         }
 
         /// <summary>
-        /// The database currently used
+        /// Not kept: the elements read their data from the sessions.
         /// </summary>
         public IDatabase Database
         {
-            get { return database; }
-            set { database = value; }
+            set { }
         }
 
         Type[] IPrintableList.Printables

@@ -265,7 +265,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 
         protected void DisplayEarSideSelector()
         {
-            EarSideSelector selector = new EarSideSelector();
+            EarSelectionForm selector = new EarSelectionForm();
             selector.EarSide = elementSettings.EarSide;
             // Settings change only when the dialog returns OK; cancelling keeps the earlier value
             // and the XML as they were.

@@ -30,7 +30,6 @@ namespace ZALNERO.TEOAE.TETestUIPrint
         private Image buffer;
         private int OldHeigth;
         private int OldWidth;
-        private bool CanLoad = true;
         private readonly System.ComponentModel.IContainer components;
 
         public PrintUIReport()
@@ -201,7 +200,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             }
             else if (!string.IsNullOrEmpty(Xaml))
             {
-                if (CanLoad && (buffer == null || OldHeigth != rect.Height || OldWidth != rect.Width))
+                if (buffer == null || OldHeigth != rect.Height || OldWidth != rect.Width)
                 {
                     RenderXaml(content, rect);
                 }

@@ -7,7 +7,7 @@ using ZALNERO.TEOAE.TECommon;
 namespace ZALNERO.TEOAE.TETestUIPrint.SelectionDialogs
 {
     /// <summary>
-    /// Chooses the ear of the test summary; EarSide follows the choice as it is made, so it holds the last choice however the dialog closes.
+    /// Chooses the ear a print element shows; EarSide follows the choice as it is made, so it holds the last choice however the dialog closes.
     /// </summary>
     public class EarSelectionForm : GradientForm
     {
@@ -40,7 +40,6 @@ namespace ZALNERO.TEOAE.TETestUIPrint.SelectionDialogs
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            earSide = radioButtonLeft.Checked ? EarSide.Left : EarSide.Right;
             DialogResult = DialogResult.OK;
             Close();
         }
