@@ -128,12 +128,8 @@ namespace ZenveNo.SymbolEditor.Editor
                 fill = ((SVGEllipse)svgObject).Fill;
             checkBoxFill.Checked = fill.A > 0;
             buttonFillColor.BackColor = fill.A > 0 ? fill : SystemColors.Control;
-            if (svgObject is SVGLine)
-                numericBorderWidth.Value = ((SVGLine)svgObject).BorderWidth;
-            if (svgObject is SVGPolygon)
-                numericBorderWidth.Value = ((SVGPolygon)svgObject).BorderWidth;
-            if (svgObject is SVGEllipse)
-                numericBorderWidth.Value = ((SVGEllipse)svgObject).BorderWidth;
+            if (svgObject is SVGObject)
+                numericBorderWidth.Value = ((SVGObject)svgObject).BorderWidth;
             updating = false;
 
             svgEditorControl1.Refresh();
@@ -215,12 +211,8 @@ namespace ZenveNo.SymbolEditor.Editor
             colorDialog1.Color = svgObject.GetColor();
             if (colorDialog1.ShowDialog(this) != DialogResult.OK)
                 return;
-            if (svgObject is SVGLine)
-                ((SVGLine)svgObject).Border = colorDialog1.Color;
-            if (svgObject is SVGPolygon)
-                ((SVGPolygon)svgObject).Border = colorDialog1.Color;
-            if (svgObject is SVGEllipse)
-                ((SVGEllipse)svgObject).Border = colorDialog1.Color;
+            if (svgObject is SVGObject)
+                ((SVGObject)svgObject).Border = colorDialog1.Color;
             SvgEditorControl1Notify(svgObject);
         }
 
@@ -229,13 +221,8 @@ namespace ZenveNo.SymbolEditor.Editor
             ISVGObject svgObject = svgEditorControl1.CurrentObject;
             if (updating || svgObject == null)
                 return;
-            int width = (int)numericBorderWidth.Value;
-            if (svgObject is SVGLine)
-                ((SVGLine)svgObject).BorderWidth = width;
-            if (svgObject is SVGPolygon)
-                ((SVGPolygon)svgObject).BorderWidth = width;
-            if (svgObject is SVGEllipse)
-                ((SVGEllipse)svgObject).BorderWidth = width;
+            if (svgObject is SVGObject)
+                ((SVGObject)svgObject).BorderWidth = (int)numericBorderWidth.Value;
             svgEditorControl1.Refresh();
         }
 
