@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Xml;
 using ZenveNo.XmlTools;
@@ -47,12 +46,8 @@ namespace ZenveNo.SymbolEditor.SVGobjects
         {
             if (PointList.Count < 2)
                 return;
-            using (Pen pen = new Pen(border, BorderWidth))
-            {
-                pen.StartCap = pen.EndCap = LineCap.Round;
-                pen.LineJoin = LineJoin.Round;
+            using (Pen pen = RoundPen(border))
                 graphics.DrawLines(pen, PointList.ToArray());
-            }
         }
 
         public override void ToXML(XmlElement parent)

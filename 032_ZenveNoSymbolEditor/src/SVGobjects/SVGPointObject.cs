@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -32,6 +33,17 @@ namespace ZenveNo.SymbolEditor.SVGobjects
         {
             foreach (XmlNode point in XmlHelper.SelectNodes(element, "Point"))
                 PointList.Add(point.ReadValue<Point>());
+        }
+
+        /// <summary>
+        /// A pen of the border width with round ends and corners.
+        /// </summary>
+        protected Pen RoundPen(Color border)
+        {
+            Pen pen = new Pen(border, BorderWidth);
+            pen.StartCap = pen.EndCap = LineCap.Round;
+            pen.LineJoin = LineJoin.Round;
+            return pen;
         }
 
         /// <summary>

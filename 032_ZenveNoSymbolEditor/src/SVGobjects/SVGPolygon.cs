@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Xml;
 using ZenveNo.XmlTools;
@@ -53,10 +52,8 @@ namespace ZenveNo.SymbolEditor.SVGobjects
         {
             if (PointList.Count < 2)
                 return;
-            using (Pen pen = new Pen(border, BorderWidth))
+            using (Pen pen = RoundPen(border))
             {
-                pen.StartCap = pen.EndCap = LineCap.Round;
-                pen.LineJoin = LineJoin.Round;
                 if (PointList.Count == 2)
                 {
                     graphics.DrawLines(pen, PointList.ToArray());
