@@ -15,7 +15,6 @@ namespace ZALNERO.AUD.SettingsData
         public List<ClassificationSetupItem> setupData = new List<ClassificationSetupItem>();
         public List<ClassificationSetupItem> setupDataClone = new List<ClassificationSetupItem>();
 
-        private bool isShowen;
         private bool isShowenClone;
 
         private ClassificationSetup()
@@ -36,7 +35,7 @@ namespace ZALNERO.AUD.SettingsData
             }
 
             if (parent.HasAttribute("Show"))
-                isShowen = isShowenClone = Convert.ToBoolean(parent.GetAttribute("Show"));
+                isShowenClone = Convert.ToBoolean(parent.GetAttribute("Show"));
 
             foreach (XmlNode node in XmlHelper.SelectNodes(parent, "Classification"))
             {
@@ -48,12 +47,6 @@ namespace ZALNERO.AUD.SettingsData
                 setupData.Add(item);
                 setupDataClone.Add(item.Clone());
             }
-        }
-
-        public bool IsShowen
-        {
-            get { return isShowen; }
-            set { isShowen = value; }
         }
 
         public bool IsShowenClone
@@ -104,7 +97,6 @@ namespace ZALNERO.AUD.SettingsData
                 result.setupData.Add(item.Clone());
             foreach (var item in setupDataClone)
                 result.setupDataClone.Add(item.Clone());
-            result.isShowen = isShowen;
             result.isShowenClone = isShowenClone;
             return result;
         }

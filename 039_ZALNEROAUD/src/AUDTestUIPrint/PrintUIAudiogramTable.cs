@@ -15,11 +15,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
     /// </summary>
     public class PrintUIAudiogramTable : PrintElementBase, IPrintable
     {
-        private const string defaultType = "default";
-        private const string formatText = "FormatText";
         private const string printElementName = "AudiogramTable";
-        private const string rotateText = "Rotate";
-        private const string toggleBorder = "Border";
 
         private static readonly int[] frequencies = { 125, 250, 500, 750, 1000, 1500, 2000, 3000, 4000, 6000, 8000 };
 
@@ -27,11 +23,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         {
             PrintName = printElementName;
             PrintDisplayName = Properties.Resources.AUDAudiogramTable;
-            SetPrintTypes = new PageElementTypeCollection(
-                new PageElementType(defaultType, Properties.Resources.AUDAudiogramTable, true),
-                new PageElementType(formatText, Properties.Resources.FormatText),
-                new PageElementType(toggleBorder, Properties.Resources.Border),
-                new PageElementType(rotateText, Properties.Resources.Rotate));
+            SetPrintTypes = TextPrintTypes(Properties.Resources.AUDAudiogramTable);
             base.PrintType = GetPrintTypes[0];
         }
 
@@ -44,27 +36,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         public new PageElementType PrintType
         {
             get { return base.PrintType; }
-            set
-            {
-                if (value == null)
-                    return;
-                switch (value.Name)
-                {
-                    case formatText:
-                        DisplayFormatDialog();
-                        break;
-                    case toggleBorder:
-                        ElementSettings.Border = !ElementSettings.Border;
-                        SetData();
-                        break;
-                    case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                            ElementSettings.Rotation = 0;
-                        SetData();
-                        break;
-                }
-            }
+            set { ApplyTextPrintType(value); }
         }
 
         /// <summary>

@@ -10,11 +10,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
     /// </summary>
     public class PrintUIExaminer : PrintElementBase, IPrintable
     {
-        private const string defaultType = "default";
-        private const string formatText = "FormatText";
         private const string printElementName = "Examiner";
-        private const string rotateText = "Rotate";
-        private const string toggleBorder = "Border";
 
         private readonly string examiner;
 
@@ -26,38 +22,14 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // An examiner line is plain text, printed without a frame unless asked for.
             ElementSettings.Border = false;
             SetData();
-            SetPrintTypes = new PageElementTypeCollection(
-                new PageElementType(defaultType, Properties.Resources.textExaminer, true),
-                new PageElementType(formatText, Properties.Resources.FormatText),
-                new PageElementType(toggleBorder, Properties.Resources.Border),
-                new PageElementType(rotateText, Properties.Resources.Rotate));
+            SetPrintTypes = TextPrintTypes(Properties.Resources.textExaminer);
             base.PrintType = GetPrintTypes[0];
         }
 
         public new PageElementType PrintType
         {
             get { return base.PrintType; }
-            set
-            {
-                if (value == null)
-                    return;
-                switch (value.Name)
-                {
-                    case formatText:
-                        DisplayFormatDialog();
-                        break;
-                    case toggleBorder:
-                        ElementSettings.Border = !ElementSettings.Border;
-                        SetData();
-                        break;
-                    case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                            ElementSettings.Rotation = 0;
-                        SetData();
-                        break;
-                }
-            }
+            set { ApplyTextPrintType(value); }
         }
 
         public new void Print(Graphics content, IControl controlRef, bool designMode)

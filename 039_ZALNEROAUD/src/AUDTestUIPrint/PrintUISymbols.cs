@@ -66,15 +66,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         ElementSettings.Symbols = Symbols.Speech;
                         SetData();
                         break;
-                    case toggleBorder:
-                        ElementSettings.Border = !ElementSettings.Border;
-                        SetData();
-                        break;
-                    case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                            ElementSettings.Rotation = 0;
-                        SetData();
+                    default:
+                        ApplyTextPrintType(value);
                         break;
                 }
             }

@@ -14,11 +14,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
     /// </summary>
     public class PrintUIWRComments : PrintElementBase, IPrintable
     {
-        private const string defaultType = "default";
-        private const string formatText = "FormatText";
         private const string printElementName = "WRComments";
-        private const string rotateText = "Rotate";
-        private const string toggleBorder = "Border";
 
         private readonly WRCommentsTable wrCommentsTable;
 
@@ -28,11 +24,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             Controls.Add(wrCommentsTable);
             PrintName = printElementName;
             PrintDisplayName = Properties.Resources.WRComments;
-            SetPrintTypes = new PageElementTypeCollection(
-                new PageElementType(defaultType, Properties.Resources.WRComments, true),
-                new PageElementType(formatText, Properties.Resources.FormatText),
-                new PageElementType(toggleBorder, Properties.Resources.Border),
-                new PageElementType(rotateText, Properties.Resources.Rotate));
+            SetPrintTypes = TextPrintTypes(Properties.Resources.WRComments);
             base.PrintType = GetPrintTypes[0];
         }
 
@@ -55,27 +47,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         public new PageElementType PrintType
         {
             get { return base.PrintType; }
-            set
-            {
-                if (value == null)
-                    return;
-                switch (value.Name)
-                {
-                    case formatText:
-                        DisplayFormatDialog();
-                        break;
-                    case toggleBorder:
-                        ElementSettings.Border = !ElementSettings.Border;
-                        SetData();
-                        break;
-                    case rotateText:
-                        ElementSettings.Rotation += 90;
-                        if (ElementSettings.Rotation >= 360)
-                            ElementSettings.Rotation = 0;
-                        SetData();
-                        break;
-                }
-            }
+            set { ApplyTextPrintType(value); }
         }
 
         public new void Print(Graphics content, IControl controlRef, bool designMode)

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Windows.Forms;
 using ZALNERO.AUD.AUDTestUIPrint.Properties;
 
 namespace ZALNERO.AUD.AUDTestUIPrint.UI
@@ -8,7 +6,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint.UI
     /// The speech reception threshold table: a header line, a PTA line, the column headers and
     /// one row of six cells per test (transducer, test type, intensity, masking, aided, word list).
     /// </summary>
-    public class SpeechTableSRT : UserControl
+    public class SpeechTableSRT : SpeechTableBase
     {
         /// <summary>
         /// Normal shows the transducers in words, US in their short forms.
@@ -19,36 +17,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint.UI
             US
         }
 
-        private const int Columns = 6;
-        private string[] values = new string[0];
-        private string pta = string.Empty;
         private string headerLabel = string.Empty;
-        private readonly List<IList<ZenveNo.UI.Label>> rows = new List<IList<ZenveNo.UI.Label>>();
-
-        public SpeechTableSRT()
-        {
-            BackColor = System.Drawing.Color.White;
-            Build();
-        }
 
         public DisplayMode CurrentDisplayMode { get; set; }
 
         public void SetMode(DisplayMode mode)
         {
             CurrentDisplayMode = mode;
-        }
-
-        /// <summary>
-        /// The cells row after row, six a row.
-        /// </summary>
-        public string[] Values
-        {
-            get { return values; }
-            set
-            {
-                values = value ?? new string[0];
-                Build();
-            }
         }
 
         /// <summary>
@@ -64,49 +39,21 @@ namespace ZALNERO.AUD.AUDTestUIPrint.UI
             }
         }
 
-        /// <summary>
-        /// The pure tone averages shown above the table.
-        /// </summary>
-        public string PTA
+        protected override string[] Lines
         {
-            get { return pta; }
-            set
-            {
-                pta = value ?? string.Empty;
-                Build();
-            }
+            get { return new[] { headerLabel, PTA }; }
         }
 
-        private void Build()
+        protected override string[] ColumnHeaders
         {
-            Controls.Clear();
-            rows.Clear();
-            rows.Add(new List<ZenveNo.UI.Label> { LabelGrid.NewCell(headerLabel, false) });
-            rows.Add(new List<ZenveNo.UI.Label> { LabelGrid.NewCell(pta, false) });
-            rows.Add(new List<ZenveNo.UI.Label>
+            get
             {
-                LabelGrid.NewCell(Resources.textTransducer, true), LabelGrid.NewCell(Resources.textTestType, true),
-                LabelGrid.NewCell(Resources.textIntensity, true), LabelGrid.NewCell(Resources.textMasking, true),
-                LabelGrid.NewCell(Resources.textAided, true),
-                LabelGrid.NewCell(Resources.textISF440List, true)
-            });
-            for (int start = 0; start + Columns <= values.Length; start += Columns)
-            {
-                var row = new List<ZenveNo.UI.Label>();
-                for (int i = 0; i < Columns; i++)
-                    row.Add(LabelGrid.NewCell(values[start + i], false));
-                rows.Add(row);
+                return new[]
+                {
+                    Resources.textTransducer, Resources.textTestType, Resources.textIntensity, Resources.textMasking,
+                    Resources.textAided, Resources.textISF440List
+                };
             }
-            foreach (IList<ZenveNo.UI.Label> row in rows)
-                foreach (ZenveNo.UI.Label cell in row)
-                    Controls.Add(cell);
-            LabelGrid.Layout(rows, Width);
-        }
-
-        protected override void OnResize(System.EventArgs e)
-        {
-            base.OnResize(e);
-            LabelGrid.Layout(rows, Width);
         }
     }
 }

@@ -2,6 +2,8 @@ namespace ZALNERO.VO.VOTestUIPrint
 {
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Drawing.Text;
     using System.Windows.Forms;
 
     using ZenveNo.PrintWizard;
@@ -114,11 +116,32 @@ namespace ZALNERO.VO.VOTestUIPrint
         }
 
         /// <summary>
-        /// Draws the element's name; the elements draw their content in their own Print.
+        /// Takes the size of the print bounds, turns by the rotation, draws the content and then
+        /// the border on top.
         /// </summary>
         public void Print(Graphics content, IControl controlRef, bool designMode)
         {
-            Rectangle rect = Rectangle.Truncate(controlRef.PrintBounds);
+            content.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
+            content.SmoothingMode = SmoothingMode.AntiAlias;
+            var rect = Rectangle.Truncate(controlRef.PrintBounds);
+            if (this.Size != rect.Size)
+            {
+                this.Size = rect.Size;
+            }
+
+            ZenveNo.UI.Shapes.Rotate(content, ref rect, this.ElementSettings.Rotation);
+            this.Print(content, rect);
+            if (this.ElementSettings.Border)
+            {
+                DrawBorder(content, rect);
+            }
+        }
+
+        /// <summary>
+        /// Draws the element's name; the elements draw their content in their own Print.
+        /// </summary>
+        protected virtual void Print(Graphics content, Rectangle rect)
+        {
             ZenveNo.UI.Shapes.DrawText(content, rect, this.PrintDisplayName, this.Font, ContentAlignment.MiddleCenter, Color.Black);
         }
 

@@ -2,7 +2,6 @@ namespace ZALNERO.VO.VOTestUIPrint
 {
     using System.Collections.Generic;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
     using System.Drawing.Text;
     using System.Globalization;
     using System.Windows.Forms;
@@ -106,29 +105,11 @@ namespace ZALNERO.VO.VOTestUIPrint
             }
         }
 
-        public new void Print(Graphics content, IControl controlRef, bool designMode)
-        {
-            content.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
-            content.SmoothingMode = SmoothingMode.AntiAlias;
-            var rect = Rectangle.Truncate(controlRef.PrintBounds);
-            if (this.Size != rect.Size)
-            {
-                this.Size = rect.Size;
-            }
-
-            Shapes.Rotate(content, ref rect, this.ElementSettings.Rotation);
-            this.Print(content, rect);
-            if (this.ElementSettings.Border)
-            {
-                DrawBorder(content, rect);
-            }
-        }
-
         /// <summary>
         /// Draws the header, then one row an image: the image at its aspect ratio on the left
         /// (at most half the width), and the image information and comment on the right.
         /// </summary>
-        protected void Print(Graphics content, Rectangle rectFull)
+        protected override void Print(Graphics content, Rectangle rectFull)
         {
             var gap = 6;
             var rectRows = rectFull;
