@@ -95,21 +95,6 @@ namespace ZenveNo.MiaDatabase
             return NewSession(sessionName, module, DateTime.Now);
         }
 
-        /// <summary>
-        /// The newest session of the module created no later than the given time; null when there
-        /// is none.
-        /// </summary>
-        public ZenveNo.DatabaseInterface.ISession LoadLastSession(ModuleId module, DateTime before)
-        {
-            ZenveNo.DatabaseInterface.ISession last = null;
-            foreach (ZenveNo.DatabaseInterface.ISession session in GetSessions(module))
-            {
-                if (session.CreateDate <= before)
-                    last = session;
-            }
-            return last;
-        }
-
         public event SessionListUpdatedDelegate SessionListUpdated;
 
         internal void NotifySessionListUpdated()
