@@ -238,6 +238,9 @@ namespace Tests.Suite
             testManager.SetTransducer(ZALNERO.ABRIS.ABRISCommon.TransducerChoiceEnum.EARMUFFIN);
             testManager.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
             Control abrisScreen = ((ModuleWrapper)suite.Find<TabPanel>("tabPanelModules").SelectedItem).Ui;
+            // The ABRIS logic lives as long as the process: where an earlier test left data on the
+            // ear, the screen asks to test it again.
+            UiPump.AnswerMessageBox("OK");
             abrisScreen.Controls.Find("startButton1", true).OfType<Button>().Single().PerformClick();
             Assert.True(UiPump.WaitFor(() => !testManager.IsRunning, 60000), "the test ends");
             Assert.True(abris.HasUnsavedData);
