@@ -486,19 +486,6 @@ namespace Tests.DPOAE
                 + "</PageElements></Page></Pages></Template></Templates>";
         }
 
-        private static int Ink(string pdfFile)
-        {
-            int ink = 0;
-            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
-            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-            foreach (string name in xObjects.Elements.Keys)
-            {
-                var image = (PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)xObjects.Elements[name]).Value;
-                ink += image.Stream.UnfilteredValue.Count(b => b < 128);
-            }
-            return ink;
-        }
-
         /// <summary>
         /// A DP-gram run as the suite's combined test starts it, saved to the database as the suite saves on
         /// exit; it is listed as the client's history, loads with its points when chosen, reaches
@@ -556,7 +543,7 @@ namespace Tests.DPOAE
                 }
                 string pdf = Directory.GetFiles(output, "*.pdf").Single();
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
-                Assert.True(Ink(pdf) > 0);
+                Assert.True(PrintFiles.Ink(pdf) > 0);
 
                 module.Ui(() => module.Field<ZALNERO.Titan.SuiteControls.SessionListControl>("sessionListControl1").SelectedIndex = 0);
             }
