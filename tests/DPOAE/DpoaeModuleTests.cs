@@ -119,6 +119,35 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// A frequency added from the DP-gram chart's menu after a test makes the protocol a
+        /// temporary copy and the start button Continue, which measures the added point alone into
+        /// the same test.
+        /// </summary>
+        [Fact]
+        public void FrequencyAddedOnTheChartIsMeasuredOnContinue()
+        {
+            SelectProtocol(DpGram);
+            Dictionary<string, double> measured = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right)
+                .ToDictionary(l => l.FrequencyGuid, l => l.Noise);
+
+            module.Ui(() =>
+            {
+                DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
+                typeof(DPGraphs).GetField("selectedGraph", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(graphs, GraphsField<TestUIGram>("chartLowerRight"));
+                typeof(DPGraphs).GetMethod("frequencyToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(graphs, new object[] { new ToolStripMenuItem { Tag = 1500 }, EventArgs.Empty });
+            });
+            Assert.Equal(DpGram + "*", module.Ui(() => LogicManager.Instance().CurrentProtocol.Name));
+            Assert.Equal("Continue", module.Ui(() => module.Field<Control>("startButton1").Text));
+
+            List<DPTestLine> lines = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right);
+            DPTestLine added = lines.Single(l => !measured.ContainsKey(l.FrequencyGuid));
+            Assert.InRange(added.F2, 1470, 1530);
+            // The points measured before keep their values.
+            Assert.Equal(measured, lines.Where(l => l != added).ToDictionary(l => l.FrequencyGuid, l => l.Noise));
+        }
+
+        /// <summary>
         /// With the simulated device's licence to edit the peak pressure, the pressure buttons set
         /// the pressure the test is run at.
         /// </summary>
