@@ -565,6 +565,8 @@ namespace Tests.DPOAE
                 {
                     module.Click("iconButtonPrint");
                     DpoaeModule.WaitFor(() => Directory.Exists(output) && Directory.GetFiles(output, "*.pdf").Any(), 60, "the PDF is written");
+                    // The click runs on the screen's thread, which has closed the file once it takes the next call.
+                    module.Ui(() => { });
                 }
                 finally
                 {

@@ -108,7 +108,11 @@ namespace Tests.TEOAE
             TestManager.SettingHolderObj.LoadFromXML();
             typeof(ZALNERO.TEOAE.TETestData.SettingHolder).GetField("currentProtocol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .SetValue(TestManager.SettingHolderObj, new ZALNERO.TEOAE.TETestData.ProtocolSettings());
-            form = new Form { Size = new Size(1024, 740) };
+            // The mouse rests outside the window, which opens at a place of its own: a band bar of
+            // the response view that comes to lie under a resting pointer shows its test info under
+            // the pointer, which leaves the bar and hides it again, without end.
+            Cursor.Position = Point.Empty;
+            form = new Form { Size = new Size(1024, 740), StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) };
             Control control = Module;
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
