@@ -38,7 +38,9 @@ namespace Tests.Suite
                 File.Copy(Repo.Path("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
             }
 
-            Form = new Form { Size = new Size(1040, 800) };
+            // The mouse rests outside the window, as for the TEOAE module's own tests (see TeoaeHost).
+            Cursor.Position = Point.Empty;
+            Form = new Form { Size = new Size(1040, 800), StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) };
             UiPump.WhenShown<RegionalSettingsDialog>(dialog => dialog.AcceptButton.PerformClick());
             NewProcess.Start();
             Control = new SuiteMainControl(new TitanConfiguration.TitanConfiguration(), new ModuleCreator(), new HardwareCreator());
