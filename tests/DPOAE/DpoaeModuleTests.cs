@@ -311,6 +311,51 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// A change made in the temporary setup (the DP-gram run descending) and confirmed is what
+        /// the test runs with, in a temporary "*" copy that the screen lists and chooses and the
+        /// session records as temporary; the stored protocol and the user settings keep what they
+        /// had.
+        /// </summary>
+        [Fact]
+        public void TemporarySetupChangeIsUsedForTheSessionOnly()
+        {
+            ProtocolSettings stored = SelectProtocol(DpGram);
+            bool descending = stored.Tests[0].CommonSettings.RunDescending;
+            try
+            {
+                module.Click("temporarySetupToolStripMenuItem");
+                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<SettingsDialog>().Any()), 10, "the temporary setup opens");
+                module.Ui(() =>
+                {
+                    Form dialog = Application.OpenForms.OfType<SettingsDialog>().Single();
+                    ListViewItem test = DialogControl<ListView>(dialog, "testListView").Items[0];
+                    test.Selected = false;
+                    test.Selected = true;
+                    CheckBox runDescending = DialogControl<CheckBox>(dialog, "checkBoxRunDescending");
+                    runDescending.Checked = !runDescending.Checked;
+                    Press(DialogControl<Control>(dialog, "buttonOK"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<SettingsDialog>().Any()), 10, "the temporary setup closes");
+
+                ProtocolSettings used = module.Ui(() => LogicManager.Instance().CurrentProtocol);
+                Assert.Equal(DpGram + "*", used.Name);
+                Assert.True(used.Temporary);
+                Assert.Equal(!descending, module.Ui(() => TestManager.Instance()[0].TestSettings.CommonSettings.RunDescending));
+                Assert.Same(used, module.Ui(() => module.Field<ComboBox>("comboBoxProtocols").SelectedItem));
+                Assert.True(module.Ui(() => DpSessionManager.Instance().SelectedSession.Settings[0].Settings.Temporary));
+
+                Assert.False(stored.Temporary);
+                Assert.Equal(descending, stored.Tests[0].CommonSettings.RunDescending);
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
+                Assert.DoesNotContain(DpGram + "*", File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
+            }
+            finally
+            {
+                SelectProtocol(DpGram);
+            }
+        }
+
+        /// <summary>
         /// The norm data set chosen in the norm data setup, opened from the menu, shows its lines
         /// and, confirmed, is the set the DP-gram charts draw.
         /// </summary>
