@@ -161,6 +161,42 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// A running DP-gram stands still while paused from the pause button and goes on from it;
+        /// the right arrow key ends the point being measured unfound and goes to the next one.
+        /// </summary>
+        [Fact]
+        public void DpGramPausesGoesOnAndSkipsToTheNextPoint()
+        {
+            // A point gives way to the next on its own when the test runs in loops, as the factory
+            // DP-gram does, and only on the key otherwise.
+            CommonSettings settings = SelectProtocol(DpGram).Tests[0].CommonSettings;
+            module.Ui(() => settings.RunInLoops = false);
+            SelectProtocol(DpGram);
+            Func<int> sweeps = () => module.Ui(() =>
+            {
+                TestRecord running = DpSessionManager.Instance().GetTestRecordByName(DpGram);
+                var data = running == null ? null : running.Data.FirstOrDefault(d => d.Measured != null && d.Measured.Earside == EarSide.Right);
+                return data == null ? 0 : data.Measured.TestLines.Cast<DPTestLine>().Sum(l => l.Measured);
+            });
+            TestRecord record = Measure(DpGram, () =>
+            {
+                module.Click("startButton1");
+                DpoaeModule.WaitFor(() => sweeps() > 0, 30, "the first point is measured");
+                module.Click("pauseButton1");
+                DpoaeModule.WaitFor(() => module.Ui(() => module.Field<Control>("pauseButton1").Text) == "Resume", 10, "the test pauses");
+                Thread.Sleep(500);
+                int paused = sweeps();
+                Thread.Sleep(2000);
+                Assert.Equal(paused, sweeps());
+                module.Click("pauseButton1");
+                module.Ui(() => typeof(DPMainUI).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(module.Module, new object[] { new Message(), Keys.Right }));
+            });
+            module.Ui(() => settings.RunInLoops = true);
+            Assert.Single(Lines(record, EarSide.Right), l => l.TimeElapsed);
+        }
+
+        /// <summary>
         /// With the simulated device's licence to edit the peak pressure, the pressure buttons set
         /// the pressure the test is run at.
         /// </summary>

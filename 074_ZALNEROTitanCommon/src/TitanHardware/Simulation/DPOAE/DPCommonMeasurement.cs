@@ -444,12 +444,13 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
                             Thread.Sleep(SWEEP_PAUSE_TIME);
                             break;
                         }
-                        // The next point asked for ends this point unfound; it is not measured
-                        // again.
+                        // The next point asked for ends this point unfound, which its last frame
+                        // reports; it is not measured again.
                         if (gotoNextMeasurepoint)
                         {
                             gotoNextMeasurepoint = false;
                             resultList[i].PointTimeout = true;
+                            MakeDPDataEvent((double[])rawData[Math.Max(0, rawdataindex[i] - 1)].Clone(), ExecutionPoints[i], i);
                             break;
                         }
                         // While paused no frame is measured and the point's and the test's time
