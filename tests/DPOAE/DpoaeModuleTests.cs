@@ -171,29 +171,35 @@ namespace Tests.DPOAE
             // DP-gram does, and only on the key otherwise.
             CommonSettings settings = SelectProtocol(DpGram).Tests[0].CommonSettings;
             module.Ui(() => settings.RunInLoops = false);
-            SelectProtocol(DpGram);
-            Func<int> sweeps = () => module.Ui(() =>
+            try
             {
-                TestRecord running = DpSessionManager.Instance().GetTestRecordByName(DpGram);
-                var data = running == null ? null : running.Data.FirstOrDefault(d => d.Measured != null && d.Measured.Earside == EarSide.Right);
-                return data == null ? 0 : data.Measured.TestLines.Cast<DPTestLine>().Sum(l => l.Measured);
-            });
-            TestRecord record = Measure(DpGram, () =>
+                SelectProtocol(DpGram);
+                Func<int> sweeps = () => module.Ui(() =>
+                {
+                    TestRecord running = DpSessionManager.Instance().GetTestRecordByName(DpGram);
+                    var data = running == null ? null : running.Data.FirstOrDefault(d => d.Measured != null && d.Measured.Earside == EarSide.Right);
+                    return data == null ? 0 : data.Measured.TestLines.Cast<DPTestLine>().Sum(l => l.Measured);
+                });
+                TestRecord record = Measure(DpGram, () =>
+                {
+                    module.Click("startButton1");
+                    DpoaeModule.WaitFor(() => sweeps() > 0, 30, "the first point is measured");
+                    module.Click("pauseButton1");
+                    DpoaeModule.WaitFor(() => module.Ui(() => module.Field<Control>("pauseButton1").Text) == "Resume", 10, "the test pauses");
+                    Thread.Sleep(1000);
+                    int paused = sweeps();
+                    Thread.Sleep(2000);
+                    Assert.Equal(paused, sweeps());
+                    module.Click("pauseButton1");
+                    module.Ui(() => typeof(DPMainUI).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(module.Module, new object[] { new Message(), Keys.Right }));
+                });
+                Assert.Single(Lines(record, EarSide.Right), l => l.TimeElapsed);
+            }
+            finally
             {
-                module.Click("startButton1");
-                DpoaeModule.WaitFor(() => sweeps() > 0, 30, "the first point is measured");
-                module.Click("pauseButton1");
-                DpoaeModule.WaitFor(() => module.Ui(() => module.Field<Control>("pauseButton1").Text) == "Resume", 10, "the test pauses");
-                Thread.Sleep(500);
-                int paused = sweeps();
-                Thread.Sleep(2000);
-                Assert.Equal(paused, sweeps());
-                module.Click("pauseButton1");
-                module.Ui(() => typeof(DPMainUI).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(module.Module, new object[] { new Message(), Keys.Right }));
-            });
-            module.Ui(() => settings.RunInLoops = true);
-            Assert.Single(Lines(record, EarSide.Right), l => l.TimeElapsed);
+                module.Ui(() => settings.RunInLoops = true);
+            }
         }
 
         /// <summary>
