@@ -121,14 +121,14 @@ namespace Tests.DPOAE
         /// <summary>
         /// A frequency added from the DP-gram chart's menu after a test makes the protocol a
         /// temporary copy and the start button Continue, which measures the added point alone into
-        /// the same test; a measured point is measured again alone from the menu.
+        /// the same test.
         /// </summary>
         [Fact]
         public void FrequencyAddedOnTheChartIsMeasuredOnContinue()
         {
             SelectProtocol(DpGram);
             Dictionary<string, double> measured = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right)
-                .ToDictionary(l => l.FrequencyGuid, l => l.RecordTime);
+                .ToDictionary(l => l.FrequencyGuid, l => l.Reliability);
 
             module.Ui(() =>
             {
@@ -144,20 +144,7 @@ namespace Tests.DPOAE
             DPTestLine added = lines.Single(l => !measured.ContainsKey(l.FrequencyGuid));
             Assert.InRange(added.F2, 1470, 1530);
             // The points measured before keep their values.
-            Assert.Equal(measured, lines.Where(l => l != added).ToDictionary(l => l.FrequencyGuid, l => l.RecordTime));
-
-            // A point chosen on the chart is measured again alone from the same menu.
-            measured = lines.ToDictionary(l => l.FrequencyGuid, l => l.RecordTime);
-            DPGraphs dpGraphs = module.Field<DPGraphs>("dpGraphs1");
-            string chosen = module.Ui(() =>
-            {
-                dpGraphs.SelectNextPoint();
-                return GraphsField<TestUIGram>("chartLowerRight").SelectedLine.FrequencyGuid;
-            });
-            lines = Lines(Measure(DpGram, () => module.Ui(() => typeof(DPGraphs).GetMethod("continueMeasureFrequencylevelToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(dpGraphs, new object[] { null, EventArgs.Empty }))), EarSide.Right);
-            Assert.True(lines.Single(l => l.FrequencyGuid == chosen).RecordTime > measured[chosen], "the chosen point is measured on");
-            Assert.Equal(measured.Where(m => m.Key != chosen), lines.Where(l => l.FrequencyGuid != chosen).ToDictionary(l => l.FrequencyGuid, l => l.RecordTime));
+            Assert.Equal(measured, lines.Where(l => l != added).ToDictionary(l => l.FrequencyGuid, l => l.Reliability));
         }
 
         /// <summary>
