@@ -11,7 +11,7 @@ namespace Tests
     /// The suite as a hosted module sees it: a standalone database, the module list, the test's
     /// data folder, print to file and the print wizard.
     /// </summary>
-    internal class HostSuite : ISuite
+    public class HostSuite : ISuite
     {
         private readonly Func<string> dataPath;
         private IPrintWizard printWizard;
@@ -28,7 +28,7 @@ namespace Tests
         public string SuiteDataPath { get { return dataPath(); } }
         public string SuiteClientDataPath { get { return dataPath(); } }
         public string Language { get; set; }
-        public string Password { get { return ""; } }
+        public string Password { get; set; } = "";
         public bool IsBetaVersion { get { return false; } }
         public bool AllowHardwareControl { get { return true; } }
         public string PrintFilePath { get; set; }

@@ -77,7 +77,7 @@ namespace Tests.DPOAE
             hardware.Connect(0);
             Ui(() =>
             {
-                Suite.Load();
+                Suite.Loaded();
                 Module.SetHardware(hardware);
                 Module.Activate();
             });
@@ -241,53 +241,21 @@ namespace Tests.DPOAE
     }
 
     /// <summary>
-    /// The suite as the modules reach it: the database, the ear choice, the password lock and the
-    /// print wizard (PrintWizardFactory on the suite's database).
+    /// The suite as the modules reach it (see HostSuite), with the ear choice and the password lock.
     /// </summary>
-    public sealed class TestSuite : ISuite, IEarSettings, IPasswordProtection
+    public sealed class TestSuite : HostSuite, IEarSettings, IPasswordProtection
     {
         private EarSide currentEarSide = EarSide.Right;
 
         public TestSuite(IDatabase database)
+            : base(database, Path.GetTempPath, null)
         {
-            Database = database;
+            Language = "en";
         }
 
-        public T GetInterface<T>() where T : class
+        public override T GetInterface<T>()
         {
-            if (typeof(T) == typeof(IPrintWizard))
-            {
-                IPrintWizard wizard = PrintWizardFactory.Instance.GetPrintWizard(Database, false);
-                wizard.SetDatabase((int)Database.DatabaseType, Database.DatabaseIdentifier);
-                return (T)wizard;
-            }
-            return this as T;
-        }
-
-        public IDatabase Database { get; private set; }
-        public string SuiteDataPath { get { return Path.GetTempPath(); } }
-        public string SuiteClientDataPath { get { return Path.GetTempPath(); } }
-        public string Language { get; set; } = "en";
-        public string Password { get; set; } = "";
-        public bool IsBetaVersion { get { return false; } }
-        public bool AllowHardwareControl { get { return true; } }
-        public string PrintFilePath { get; set; }
-        public bool PrintToFileEnable { get; set; }
-        public bool PrintToFileOpenAfterCreation { get; set; }
-        public IList<IModule> Modules { get; } = new List<IModule>();
-        public void SaveAndExit() { }
-        public void AboutSuite() { }
-        public void PasswordDialog() { }
-        public void ShowInstructions(RegionCode region) { }
-        public void ShowAdditionalInformation() { }
-        public bool ClientCountOk() { return true; }
-        public event SuiteLoadedDelegate SuiteLoaded;
-        public event SuiteRequestClosingDelegate SuiteRequestClosing;
-
-        public void Load()
-        {
-            if (SuiteLoaded != null)
-                SuiteLoaded(this, EventArgs.Empty);
+            return base.GetInterface<T>() ?? this as T;
         }
 
         public EarSide DefaultEarSide { get; set; } = EarSide.Right;

@@ -36,19 +36,26 @@ namespace ZALNERO.AUD.AUDTestUIPrint.UI
         /// </summary>
         protected abstract List<IList<ZenveNo.UI.Label>> NewHeaderRows();
 
-        protected void Build()
+        /// <summary>
+        /// New cells for the values, row after row, as many a row as the last header row has cells.
+        /// </summary>
+        protected virtual IEnumerable<IList<ZenveNo.UI.Label>> NewValueRows(int columns)
         {
-            Controls.Clear();
-            rows.Clear();
-            rows.AddRange(NewHeaderRows());
-            int columns = rows[rows.Count - 1].Count;
             for (int start = 0; start + columns <= values.Length; start += columns)
             {
                 var row = new List<ZenveNo.UI.Label>();
                 for (int i = 0; i < columns; i++)
                     row.Add(LabelGrid.NewCell(values[start + i], false));
-                rows.Add(row);
+                yield return row;
             }
+        }
+
+        protected void Build()
+        {
+            Controls.Clear();
+            rows.Clear();
+            rows.AddRange(NewHeaderRows());
+            rows.AddRange(NewValueRows(rows[rows.Count - 1].Count));
             foreach (IList<ZenveNo.UI.Label> row in rows)
                 foreach (ZenveNo.UI.Label cell in row)
                     Controls.Add(cell);
