@@ -74,7 +74,6 @@ namespace Tests.Impedance
                 Assert.False(saved.FactorySetting);
                 Assert.Contains(saved.TestsList[0].testView.Panel.Controls.Cast<Control>(), c => c is ImpUIControls.TympControl);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
-                ImpHost.Screenshot("/tmp/imp-designer.png");
             }
         }
 

@@ -103,14 +103,5 @@ namespace Tests.Impedance
                     settingsPath = root;
                 }
         }
-
-        /// <summary>
-        /// A screenshot of the X display, taken while the window keeps painting.
-        /// </summary>
-        public static void Screenshot(string path)
-        {
-            var import = System.Diagnostics.Process.Start("import", "-window root " + path);
-            UiPump.WaitFor(() => import.HasExited, 20000);
-        }
     }
 }

@@ -36,7 +36,6 @@ namespace Tests.Impedance
                 // The right ear's tympanogram on the screen shows the measured curve.
                 var graph = host.Module.Controls.Find("TympControl", true).Cast<ImpUIControls.TympControl>().First();
                 Assert.True(graph.Visible);
-                ImpHost.Screenshot("/tmp/imp-module.png");
             }
         }
 
@@ -137,7 +136,6 @@ namespace Tests.Impedance
                 Assert.True(examples.Visible);
                 var pictures = All(examples).OfType<ImpUIControls.WideBandAbsorbanceExampleControl>().ToList();
                 Assert.Equal(7, pictures.Count);
-                ImpHost.Screenshot("/tmp/imp-wba-examples.png");
 
                 host.Click("iconButtonAbsorbanceExamples");
                 Assert.False(examples.Visible);

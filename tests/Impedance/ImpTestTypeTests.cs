@@ -103,7 +103,6 @@ namespace Tests.Impedance
                 var curve = (ZenveNo.IaGraph.Curve)typeof(ImpUIControls.ReflexMatrixControl.ReflexZoomForm)
                     .GetField("reflexCurve", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                 Assert.True(curve.DataList.Count > 10);
-                ImpHost.Screenshot("/tmp/imp-reflex-zoom.png");
                 form.Close();
             }
         }
