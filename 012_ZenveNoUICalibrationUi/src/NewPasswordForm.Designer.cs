@@ -92,7 +92,7 @@ namespace ZenveNo.UI.CalibrationUi
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonOK.ImageTransparentColor = System.Drawing.Color.Empty;
 			resources.ApplyResources(this.buttonOK, "buttonOK");
 			this.buttonOK.Name = "buttonOK";

@@ -32,7 +32,10 @@ namespace ZenveNo.UI.CalibrationUi
 				DialogResult = DialogResult.None;
 			}
 			else
+			{
 				MessageBox.Show(Resources.PasswordChanged);
+				DialogResult = DialogResult.OK;
+			}
 		}
 
 		private void textBoxNewPassword_TextChanged(object sender, EventArgs e)

@@ -50,7 +50,7 @@ namespace ZenveNo.UI.CalibrationUi
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.buttonOK.ImageTransparentColor = System.Drawing.Color.Empty;
 			this.buttonOK.Location = new System.Drawing.Point(116, 70);
 			this.buttonOK.Name = "buttonOK";

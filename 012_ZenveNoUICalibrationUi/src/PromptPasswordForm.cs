@@ -36,6 +36,8 @@ namespace ZenveNo.UI.CalibrationUi
 				textBoxPassword.Select();
 				DialogResult = DialogResult.None;
 			}
+			else
+				DialogResult = DialogResult.OK;
 		}
 
 		private void PromptPasswordForm_Load(object sender, EventArgs e)

@@ -123,13 +123,15 @@ namespace Tests.Calibration
                 }
                 try
                 {
-                    // A wrong password is refused; the right one opens the program.
+                    // A wrong password is refused and asked again; the right one opens the program.
                     var tries = new List<string>();
                     WhenShown<PromptPasswordForm>(form =>
                     {
+                        bool closing = false;
+                        form.FormClosing += (sender, e) => closing = true;
                         Enter(form, "textBoxPassword", "wrong");
                         Press(form, "OK");
-                        tries.Add(form.DialogResult == DialogResult.OK ? "accepted" : "refused");
+                        tries.Add(closing ? "closed" : form.DialogResult == DialogResult.OK ? "accepted" : "refused");
                         Enter(form, "textBoxPassword", "secret");
                         Press(form, "OK");
                         tries.Add(form.DialogResult == DialogResult.OK ? "accepted" : "refused");
@@ -181,20 +183,22 @@ namespace Tests.Calibration
 
         /// <summary>
         /// Changes the password through the main page's dialog; false when the dialog refused the
-        /// old password (and was cancelled).
+        /// old password and stayed open (it is then cancelled), null when it closed on the refusal.
         /// </summary>
-        private static bool SetPassword(CalibrationProgram program, string oldPassword, string newPassword)
+        private static bool? SetPassword(CalibrationProgram program, string oldPassword, string newPassword)
         {
-            bool accepted = false;
+            bool? accepted = null;
             WhenShown<NewPasswordForm>(form =>
             {
+                bool closing = false;
+                form.FormClosing += (sender, e) => closing = true;
                 Enter(form, "textBoxOldPassword", oldPassword);
                 Enter(form, "textBoxNewPassword", newPassword);
                 Enter(form, "textBoxConfirmNewPassword", newPassword);
                 var answer = AnswerMessageBox("OK");
                 Press(form, "OK");
-                accepted = form.DialogResult == DialogResult.OK;
-                if (!accepted)
+                accepted = form.DialogResult == DialogResult.OK ? true : closing ? (bool?)null : false;
+                if (accepted != true)
                 {
                     answer.Dispose();
                     Press(form, "Cancel");
