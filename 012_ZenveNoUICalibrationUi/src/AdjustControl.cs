@@ -178,12 +178,14 @@ namespace ZenveNo.UI.CalibrationUi
         {
             // A vertical bar's value grows downward, so the difference is subtracted and the up
             // arrow raises the slider.
-            int diff = e.NewValue - e.OldValue;
+            int diff = e.NewValue - vScrollBar.Value;
             int newValue = sliderAdjust.Value - diff;
             if (newValue > sliderAdjust.Maximum) newValue = sliderAdjust.Maximum;
             else
                 if (newValue < sliderAdjust.Minimum) newValue = sliderAdjust.Minimum;
             sliderAdjust.Value = newValue;
+            // The bar keeps the slider's value (the scroll bar takes NewValue after this event).
+            e.NewValue = newValue;
         }
 
         void AdjustControl_Load(object sender, EventArgs e)

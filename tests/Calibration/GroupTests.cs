@@ -28,15 +28,17 @@ namespace Tests.Calibration
     public class GroupTests
     {
         /// <summary>
-        /// Moves an adjuster one step, up unless it is at the top of its range.
+        /// Moves an adjuster one step with a click on its arrows, up unless it is at the top of its
+        /// range.
         /// </summary>
         private static void StepUp(object page, string adjuster)
         {
             var control = Get<AdjustControl>(page, adjuster);
-            double value = control.Value + control.StepSize;
-            if (value > Math.Max(control.Minimum, control.Maximum))
-                value = control.Value - control.StepSize;
-            control.Value = value;
+            var slider = Get<ZenveNo.UI.Slider>(control, "sliderAdjust");
+            var bar = Get<ScrollBar>(control, "vScrollBar");
+            var arrow = new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, slider.Value < slider.Maximum ? 2 : bar.Height - 2, 0);
+            Call(bar, "OnMouseDown", arrow);
+            Call(bar, "OnMouseUp", arrow);
         }
 
         private static bool Changed(CalibrationProgram program)
