@@ -262,6 +262,8 @@ namespace ZALNERO.Titan.CalibrationTitan
             // One subscription per call; ConnectionLost removes one. Calls must stay paired per
             // connection.
             probeShoulderBoxStatus.ProbeShoulderBoxStatusChanged += calibrationSetup_ProbeShoulderBoxStatusChanged;
+            // The parts reported while connecting, before this subscription, are shown at once.
+            calibrationSetup_ProbeShoulderBoxStatusChanged(probeShoulderBoxStatus.ProbeStatusOn, probeShoulderBoxStatus.ShoulderBoxStatusOn);
         }
 
         private void calibrationSetup_ProbeShoulderBoxStatusChanged(bool probeStatusOn, bool shoulderBoxStatusOn)
@@ -288,6 +290,9 @@ namespace ZALNERO.Titan.CalibrationTitan
                     case ShoulderBoxStatus.Abr:
                         labelShoulderBox.Text += Properties.Resources.Abr;
                         break;                    
+                    case ShoulderBoxStatus.Interface:
+                        labelShoulderBox.Text += Properties.Resources.ShoulderBoxStatus_Interface;
+                        break;
                 }
 
             }

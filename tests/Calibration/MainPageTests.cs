@@ -30,6 +30,9 @@ namespace Tests.Calibration
                 program.ConnectSimulatedHardware();
 
                 Assert.EndsWith("Connected", program.Form.Text);
+                // The connected parts: the simulated device has the interface box and the probe.
+                Assert.Equal("Shoulder box: Interface", Get<Label>(program.Form, "labelShoulderBox").Text);
+                Assert.Equal("Probe: IPSI", Get<Label>(program.Form, "labelProbe").Text);
                 Assert.Equal("Hardware version: 1.0", Get<Label>(program.Main, "labelHardwareVersion").Text);
                 Assert.Equal("Firmware version: 1.1", Get<Label>(program.Main, "labelFirmwareVersion").Text);
                 // The simulated device was never calibrated: its date reads as the device's default.

@@ -370,6 +370,15 @@ namespace ZALNERO.Titan.CalibrationTitan.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Interface.
+        /// </summary>
+        internal static string ShoulderBoxStatus_Interface {
+            get {
+                return ResourceManager.GetString("ShoulderBoxStatus_Interface", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Undefined.
         /// </summary>
         internal static string ShoulderBoxStatus_Undefined {
