@@ -18,11 +18,12 @@ namespace ZenveNo.CommonTools.VersionTools
 
         /// <summary>
         /// The version in a composite format whose items 0 to 3 are major, minor, build and
-        /// revision, e.g. "{0:#}.{1:00}.{2:0000}" gives "3.01.0042".
+        /// revision, e.g. "{0:#}.{1:00}.{2:0000}" gives "3.01.0042"; a part the version lacks
+        /// (a device's hardware version has two) is 0.
         /// </summary>
         public static string FormatVersion(this Version version, string format)
         {
-            return string.Format(format, version.Major, version.Minor, version.Build, version.Revision);
+            return string.Format(format, version.Major, version.Minor, Math.Max(version.Build, 0), Math.Max(version.Revision, 0));
         }
     }
 }

@@ -30,8 +30,8 @@ namespace Tests.Calibration
                 program.ConnectSimulatedHardware();
 
                 Assert.EndsWith("Connected", program.Form.Text);
-                Assert.Equal("Hardware version: 1.0", Get<Label>(program.Main, "labelHardwareVersion").Text);
-                Assert.Equal("Firmware version: 1.1", Get<Label>(program.Main, "labelFirmwareVersion").Text);
+                Assert.Equal("Hardware version: 1.00.0000", Get<Label>(program.Main, "labelHardwareVersion").Text);
+                Assert.Equal("Firmware version: 1.01.0001.0000", Get<Label>(program.Main, "labelFirmwareVersion").Text);
                 // The simulated device was never calibrated: its date reads as the device's default.
                 Assert.Equal("Last calibration: " + new DateTime(1980, 1, 1).ToLongDateString(), Get<Label>(program.Main, "labelLastCalibrationDate").Text);
                 Assert.Equal("Next calibration: " + new DateTime(1981, 1, 1).ToLongDateString(), Get<Label>(program.Main, "labelNextCalibrationDate").Text);

@@ -397,6 +397,31 @@ namespace Tests.Suite
         }
 
         [Fact]
+        public void HardwareProtocolsWeighsAReflexProtocolAgainstTheFirmwareTheDeviceReports()
+        {
+            // The simulated device reports firmware 1.1 at its connect; a reflex test needs 1.5.
+            suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
+            string message = null;
+            UiPump.WhenShown<HardwareProtocolManagerForm>(dialog =>
+            {
+                SuiteHost.Find<ListView>(dialog, "listProtocols").Items.Cast<ListViewItem>().First(item => item.Text == "Diagnostic").Selected = true;
+                SuiteHost.Find<Button>(dialog, "buttonAdd").PerformClick();
+                UiPump.WhenShown(f => f.GetType().Name == "MessageBoxForm", box =>
+                {
+                    message = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                });
+                SuiteHost.Find<Button>(dialog, "buttonApply").PerformClick();
+                UiPump.AnswerMessageBox("No");
+                dialog.Close();
+            });
+            MenuItem("Setup", "Hardware protocols").PerformClick();
+
+            Assert.Equal("1.1.1.0", suite.Logic.Hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IVersionInfo>().FirmwareVersion.ToString());
+            Assert.Equal("The protocols could not be transferred to the device.", message);
+        }
+
+        [Fact]
         public void SetTimeOnHardwareSetsTheDevicesClockWhenItConnects()
         {
             var clock = suite.Logic.Hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IRealTimeClock>();

@@ -215,9 +215,12 @@ namespace ZALNERO.Titan.Common.Simulated
                 this.serial = 1;
                 this.comm.Connect(this.serial);
                 this.connected = true;
-                // As the device class does on connecting, the calibration setups (its own and the
-                // device class's, whose calibrations it hands on) are read from the device, and its
-                // own listens to the device's reports of the plugged parts.
+                // As the device class does on connecting, the versions are read from the device
+                // (into the device class's version info, which the measurements it creates read),
+                // the calibration setups (its own and the device class's, whose calibrations it
+                // hands on) are read from the device, and its own listens to the device's reports
+                // of the plugged parts.
+                ((IHardwareUser)this.dummyHardware.GetInterface<IVersionInfo>()).Connect(this.dummyHardware);
                 this.calibrationManager.Connect();
                 this.CalibrationSetup.Connect(this.dummyHardware);
                 this.dummyHardware.CalibrationSetup.Load();
@@ -403,8 +406,9 @@ namespace ZALNERO.Titan.Common.Simulated
 
             // Services of the device class that work through the simulated communication as they
             // do through the device's: clock, forced saving, data and protocol files, calibration
-            // data, pure tone, buttons, Bluetooth module and local settings.
+            // data, pure tone, buttons, Bluetooth module, local settings and versions.
             if (typeof(T) == typeof(IRealTimeClock) ||
+                typeof(T) == typeof(IVersionInfo) ||
                 typeof(T) == typeof(IForcedSaving) ||
                 typeof(T) == typeof(IDataManagement) ||
                 typeof(T) == typeof(IProtocolList) ||
