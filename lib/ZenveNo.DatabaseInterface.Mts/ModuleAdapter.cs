@@ -10,7 +10,7 @@ namespace ZenveNo.DatabaseInterface.Mts
 {
     /// <summary>
     /// Runs a program window (an IDatabaseModule) as a module of the host program: the window gets
-    /// the host's database, and the host is told when the window closes.
+    /// the host's database and is set up, and the host is told when the window closes.
     /// </summary>
     public class ModuleAdapter : EternalMarshalByRefObject, IModule
     {
@@ -47,6 +47,8 @@ namespace ZenveNo.DatabaseInterface.Mts
             this.shell = shell;
             databaseModule.Database = new MiaDatabaseAdapter(database);
             databaseModule.FormClosing = ModuleClosed;
+            // As the program's own start: the window is set up once it has its database.
+            databaseModule.Initialize();
         }
 
         public void Activate()

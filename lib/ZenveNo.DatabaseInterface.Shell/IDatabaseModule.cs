@@ -11,6 +11,10 @@ namespace ZenveNo.DatabaseInterface.Shell
         string Name { get; }
         IDatabase Database { set; }
         CrossAppDomainDelegate FormClosing { set; }
+        /// <summary>
+        /// Sets the window up once it has its database, before it is shown.
+        /// </summary>
+        void Initialize();
         void Activate();
         void Deactivate();
         void Finalizer();
