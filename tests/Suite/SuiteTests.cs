@@ -381,8 +381,9 @@ namespace Tests.Suite
             string chosen = null;
             UiPump.WhenShown<HardwareProtocolManagerForm>(dialog =>
             {
+                // An impedance protocol with a reflex test: the device's firmware (1.5.1) runs it.
                 ListViewItem protocol = SuiteHost.Find<ListView>(dialog, "listProtocols").Items.Cast<ListViewItem>()
-                    .First(item => item.Group.Header == suite.Module(ModuleId.DPOAE).ModuleName);
+                    .First(item => item.Text == "Diagnostic");
                 chosen = protocol.Text;
                 protocol.Selected = true;
                 SuiteHost.Find<Button>(dialog, "buttonAdd").PerformClick();

@@ -146,11 +146,12 @@ namespace ZALNERO.Titan.Common.Simulated
                     parameters = new Parameters();
                     break;
                 case Command.GetVersions:
-                    // Hardware 1.0, processor and signal processor firmware 1 and 1, firmware dates unknown.
+                    // Hardware 1.0, processor and signal processor firmware 5 and 1 (firmware 1.5.1, which
+                    // runs every test the modules set up), firmware dates unknown.
                     parameters = new Parameters();
                     parameters.Write((byte)1);
                     parameters.Write((byte)0);
-                    parameters.Write((byte)1);
+                    parameters.Write((byte)5);
                     parameters.Write((byte)1);
                     parameters.ResetPosition();
                     break;
