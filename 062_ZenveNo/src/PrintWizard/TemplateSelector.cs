@@ -433,11 +433,11 @@ namespace ZenveNo.PrintWizard
 
                 XmlDocument doc = templateNode.OwnerDocument;
 
-                if (doc != null)
+                if (doc != null && doc.BaseURI.Length > 0)
                 {
                     // The owning document is saved back to the file it was loaded from, taken from
-                    // its BaseURI. This needs that BaseURI to be a file URI. LoadTemplates
-                    // afterwards redraws the lock overlay.
+                    // its BaseURI. The global templates' document is built in (no file, empty
+                    // BaseURI) and is not saved. LoadTemplates afterwards redraws the lock overlay.
                     doc.Save(new Uri(doc.BaseURI).LocalPath);
                 }
 

@@ -61,10 +61,9 @@ namespace ZenveNo.PrintWizard.Data
                 {
                     if (Validate(file.FullName) && !file.FullName.ToLower().Contains("global.xml")&&!file.FullName.ToLower().Contains("teprinttemplates.xml"))
                     {
-                        // The same XmlDocument is reused for each file. Elements already yielded
-                        // keep the OwnerDocument they were loaded with, but a caller that reads
-                        // BaseURI after iteration has moved on should check which file it points
-                        // to.
+                        // Each file is loaded into a document of its own, so every yielded
+                        // element's OwnerDocument (and its BaseURI) stays the file it came from.
+                        xml = new XmlDocument();
                         xml.Load(file.FullName);
                         foreach (XmlElement templateNode in XmlHelper.SelectNodes(xml.DocumentElement, "Template"))
                         {
