@@ -1004,13 +1004,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             // The most recent session is added after the grey ones, so its entries come last in
             // TestDataListX and in the UI logic lists built from it.
             PopulateTestData(mostRecent, true);
-            // The PTA and CPT-AMA indexes come from the most recent session only. If session is
-            // empty, mostRecent may be null, and these calls dereference data without a check.
-            numRightPTA = GetPTAFletcherIndex(mostRecent, EarSide.Right);
-            numLeftPTA = GetPTAFletcherIndex(mostRecent, EarSide.Left);
+            // The PTA and CPT-AMA indexes come from the most recent session only. With no session
+            // (mostRecent null) there is no index: double.MinValue, which prints as a dash.
+            numRightPTA = mostRecent != null ? GetPTAFletcherIndex(mostRecent, EarSide.Right) : double.MinValue;
+            numLeftPTA = mostRecent != null ? GetPTAFletcherIndex(mostRecent, EarSide.Left) : double.MinValue;
 
-            numRightCPTAMA = GetCPTAMAIndex(mostRecent, EarSide.Right);
-            numLeftCPTAMA = GetCPTAMAIndex(mostRecent, EarSide.Left);
+            numRightCPTAMA = mostRecent != null ? GetCPTAMAIndex(mostRecent, EarSide.Right) : double.MinValue;
+            numLeftCPTAMA = mostRecent != null ? GetCPTAMAIndex(mostRecent, EarSide.Left) : double.MinValue;
 		}
 
         /// <summary>
