@@ -79,7 +79,7 @@ namespace Spire.Designer
         public bool InDesign { get; private set; }
 
         /// <summary>
-        /// Whether anything was placed, moved, sized or deleted since StartDesign.
+        /// Whether anything was placed, moved, sized or deleted since StartDesign; StopDesign clears it.
         /// </summary>
         public bool IsDirty { get; private set; }
 
@@ -127,6 +127,7 @@ namespace Spire.Designer
             if (!InDesign)
                 return;
             InDesign = false;
+            IsDirty = false;
             ClearSelection();
             designedForm.MouseDown -= DesignedForm_MouseDown;
             designedForm.Paint -= DesignedForm_Paint;
