@@ -113,13 +113,14 @@ namespace Tests.PrintWizard
 
         /// <summary>
         /// A built-in template (GlobalTemplates) prints to a PDF: each module element reads the
-        /// settings the template stores for it. (Impedance, TEOAE and Audiometry wait for faults
-        /// in their modules' elements.)
+        /// settings the template stores for it; the client has no session of the module.
+        /// (Impedance and TEOAE wait for faults in their modules' elements.)
         /// </summary>
         [Theory]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001", ModuleId.IMP, "General")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS")]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000006", ModuleId.AUD, "Audiometry")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT")]
         [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000008", ModuleId.REM, "REM")]
         public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
@@ -208,6 +209,123 @@ namespace Tests.PrintWizard
                 Assert.Contains(favourite, user);
             }
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A template renamed in the selector is saved to its own templates file and the other
+        /// file stays as it was. The renamed template is the one in the file listed first.
+        /// </summary>
+        [Fact]
+        public void ARenamedTemplateIsSavedToItsOwnFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (var data = PrintFiles.InstallTemplates())
+            {
+                IPrintWizard wizard = OpenWizard(folder);
+                Assert.True(wizard.AddTemplate(UserTemplates(Guid.NewGuid().ToString(), "User one")));
+                Assert.True(wizard.AddTemplate(UserTemplates(Guid.NewGuid().ToString(), "Special one").Replace("Type=\"0\"", "Type=\"2\"")));
+                wizard.TemplateId = "";
+                FileInfo[] files = new DirectoryInfo(Path.Combine(data.Folder, "Templates")).GetFiles("*.xml");
+                string renamed = files[0].Name == "User.xml" ? "User one" : "Special one";
+                byte[] other = File.ReadAllBytes(files[1].FullName);
+
+                UiPump.WhenShown("TemplateSelector", selector =>
+                {
+                    var tree = (TreeView)selector.Controls.Find("treeViewTemplateCategories", true).Single();
+                    tree.SelectedNode = tree.Nodes[0]; // every template
+                    var list = (ListView)selector.Controls.Find("listViewTemplates", true).Single();
+                    ListViewItem item = list.Items.Cast<ListViewItem>().Single(i => i.Text == renamed);
+                    item.Selected = true;
+                    typeof(ListView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(list, new object[] { new LabelEditEventArgs(item.Index, "Renamed one") });
+                    ((Button)selector.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                });
+                Assert.Equal("", wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false));
+                Assert.Contains("Name=\"Renamed one\"", File.ReadAllText(files[0].FullName));
+                Assert.Equal(other, File.ReadAllBytes(files[1].FullName));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// A new template with an element placed from the editor's toolbox, saved with Save: the
+        /// editor asks for the name and closes without asking whether to save the changes.
+        /// </summary>
+        [Fact]
+        public void SaveInTheTemplateEditorAsksOnce()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (var data = PrintFiles.InstallTemplates())
+            {
+                IPrintWizard wizard = OpenWizard(folder);
+                wizard.TemplateId = "";
+                int step = 0, questions = 0;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                    Form dialog = forms.FirstOrDefault(f => new[] { "Hint", "TemplateName", "MessageBoxForm" }.Contains(f.GetType().Name));
+                    if (dialog != null)
+                    {
+                        // The hint and the name are answered with OK, "Save the changes?" with No.
+                        bool question = dialog.GetType().Name == "MessageBoxForm";
+                        questions += question ? 1 : 0;
+                        dialog.DialogResult = question ? DialogResult.No : DialogResult.OK;
+                        return;
+                    }
+                    Form editor = forms.FirstOrDefault(f => f.GetType().Name == "TemplateEditor");
+                    Form selector = forms.FirstOrDefault(f => f.GetType().Name == "TemplateSelector");
+                    if (editor != null && step == 1)
+                    {
+                        step++;
+                        var toolBox = (Spire.Designer.Components.ToolBoxControl)editor.Controls.Find("toolBox1", true).Single();
+                        // A double click on the toolbox's first element places it on the page.
+                        var elements = (TreeView)toolBox.Controls[0];
+                        typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(elements, new object[] { new TreeNodeMouseClickEventArgs(elements.Nodes[0].Nodes[0], MouseButtons.Left, 2, 0, 0) });
+                        ToolStripItem save = ((MenuStrip)editor.Controls.Find("menuStrip1", true).Single()).Items.Find("saveToolStripMenuItem", true).Single();
+                        editor.BeginInvoke((Action)save.PerformClick);
+                    }
+                    else if (editor == null && selector != null && step == 0)
+                    {
+                        step++;
+                        selector.BeginInvoke((Action)((Button)selector.Controls.Find("iconButton1", true).Single()).PerformClick);
+                    }
+                    else if (editor == null && selector != null && step == 2)
+                    {
+                        timer.Stop();
+                        ((Button)selector.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                    }
+                };
+                timer.Start();
+                Assert.Equal("", wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false));
+                Assert.Equal(2, step);
+                Assert.Equal(0, questions);
+                Assert.Contains("PrintType=", File.ReadAllText(Path.Combine(data.Folder, "Templates", "User.xml")));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// PrintShell, the print wizard's own program, opens the wizard (its template selection,
+        /// or the message that no printer is installed) and ends when it is closed.
+        /// </summary>
+        [Fact]
+        public void PrintShellOpensTheWizardAndEndsWhenItCloses()
+        {
+            using (PrintFiles.InstallTemplates())
+            using (new ProgramData(Path.Combine("Evrovex", "Titan Suite")))
+            {
+                string shown = null;
+                Timer timer = UiPump.WhenShown(f => f.GetType().Name == "TemplateSelector" || f.GetType().Name == "MessageBoxForm", form =>
+                {
+                    shown = form.GetType().Name;
+                    form.DialogResult = DialogResult.Cancel;
+                });
+                Type.GetType("ZenveNo.PrintShell.Program, PrintShell").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                timer.Dispose();
+                Assert.NotNull(shown);
+            }
         }
     }
 }
