@@ -433,11 +433,11 @@ namespace ZenveNo.PrintWizard
 
                 XmlDocument doc = templateNode.OwnerDocument;
 
-                if (doc != null)
+                if (doc != null && doc.BaseURI.Length > 0)
                 {
                     // The owning document is saved back to the file it was loaded from, taken from
-                    // its BaseURI. This needs that BaseURI to be a file URI. LoadTemplates
-                    // afterwards redraws the lock overlay.
+                    // its BaseURI. The global templates' document is built in (no file, empty
+                    // BaseURI) and is not saved. LoadTemplates afterwards redraws the lock overlay.
                     doc.Save(new Uri(doc.BaseURI).LocalPath);
                 }
 
@@ -1027,6 +1027,13 @@ namespace ZenveNo.PrintWizard
 
             // tableLayoutPanel1
             resources.ApplyResources(tableLayoutPanel1, "tableLayoutPanel1");
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 156F));
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 156F));
+            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 36F));
+            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 36F));
+            tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 36F));
             tableLayoutPanel1.Controls.Add(treeViewTemplateCategories, 0, 1);
             tableLayoutPanel1.Controls.Add(labelTemplates, 1, 0);
             tableLayoutPanel1.Controls.Add(listViewTemplates, 1, 1);
