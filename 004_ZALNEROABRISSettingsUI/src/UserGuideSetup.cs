@@ -209,21 +209,21 @@ namespace ZALNERO.ABRIS.SettingsUI
         
         private void ReadFromSettings()
         {
-            // Matches the item text against the stored transducer's ToString. When nothing
+            // Matches the item text against the stored transducer's display text. When nothing
             // matches, the selection made in GeneralSetup_Load stays. Selecting an item raises
             // SelectedIndexChanged, which sets righttrsd or lefttrsd and clears isSaved. When the
             // combo boxes have no items, these loops do nothing and both transducer fields keep
             // ttUnknown.
             for (int i = 0; i < comboBoxRightTransducer.Items.Count; i++)
             {
-                if (comboBoxRightTransducer.Items[i].ToString() == testsettings.RightTransducer.transducer.ToString())
+                if (comboBoxRightTransducer.Items[i].ToString() == ABRISConstants.GetTransducerTypeStr(testsettings.RightTransducer.transducer, true))
                 {
                     comboBoxRightTransducer.SelectedIndex = i;
                 }
             }
             for (int i = 0; i < comboBoxLeftTransducer.Items.Count; i++)
             {
-                if (comboBoxLeftTransducer.Items[i].ToString() == testsettings.LeftTransducer.transducer.ToString())
+                if (comboBoxLeftTransducer.Items[i].ToString() == ABRISConstants.GetTransducerTypeStr(testsettings.LeftTransducer.transducer, true))
                 {
                     comboBoxLeftTransducer.SelectedIndex = i;
                 }

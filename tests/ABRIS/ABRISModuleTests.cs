@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -48,6 +50,25 @@ namespace Tests.ABRIS
             UiPump.Pump(200);
         }
 
+        /// <summary>
+        /// The shown controls that stick out of their group or window, or that carry a
+        /// placeholder caption such as "Label1".
+        /// </summary>
+        private static string[] BadlyLaidOut(Control parent)
+        {
+            var bad = new List<string>();
+            foreach (Control c in parent.Controls)
+            {
+                if (!c.Visible)
+                    continue;
+                if (!parent.ClientRectangle.Contains(c.Bounds) || Regex.IsMatch(c.Text, @"^(Label|Groupbox)\d+$"))
+                    bad.Add(c.Name);
+                if (c is GroupBox || c is Panel)
+                    bad.AddRange(BadlyLaidOut(c));
+            }
+            return bad.ToArray();
+        }
+
         private static string UserSettingsFile
         {
             get { return Path.Combine(AbrisHost.SettingsPath, "ABRIS", ABRISConstants.userProtocolname); }
@@ -83,6 +104,8 @@ namespace Tests.ABRIS
                     "electrodes: " + vertex.Text + ", probe: " + probe.Text);
                 Assert.Equal(ABRISConstants.PassColor, vertex.ForeColor);
                 Assert.True(host.TestManager.LastImpedances.Take(3).All(i => i > 0));
+                // The device reports Ohm; the screen shows kOhm.
+                Assert.Matches(@"^Vertex: [1-9]\d*\.\d kOhm$", vertex.Text);
                 Assert.False(host.TestManager.IsRunning);
             }
         }
@@ -130,14 +153,17 @@ namespace Tests.ABRIS
                 string copyName = "Chirp 35 dB nHL Copy";
                 host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
 
+                string[] badlyLaidOut = null;
                 UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
+                    badlyLaidOut = BadlyLaidOut(dialog);
                     UiPump.AnswerMessageBox("Yes");
                     ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
                     ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
                 });
                 host.Find<Button>("iconButtonSetup").PerformClick();
 
+                Assert.Empty(badlyLaidOut);
                 ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
                 Assert.Equal(copyName, protocols.SelectedItem);
                 ProtocolSettings current = host.TestManager.SettingHolderObj.ProtocolSettings;
@@ -157,8 +183,10 @@ namespace Tests.ABRIS
                 tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = true;
             }))
             {
+                string[] badlyLaidOut = null;
                 UiPump.WhenShown<UserGuideSetup>(dialog =>
                 {
+                    badlyLaidOut = BadlyLaidOut(dialog);
                     ComboBox combo = (ComboBox)dialog.Controls.Find("comboBoxRightTransducer", true).Single();
                     combo.SelectedIndex = combo.Items.IndexOf("Probe");
                     ((CheckBox)dialog.Controls.Find("ShownIntroCheckBox", true).Single()).Checked = false;
@@ -166,6 +194,7 @@ namespace Tests.ABRIS
                 });
                 host.MenuItem("Menu", "Setup", "Transducer and user guide setup...").PerformClick();
 
+                Assert.Empty(badlyLaidOut);
                 GeneralSettings settings = host.TestManager.SettingHolderObj.GeneralSettings;
                 Assert.Equal(TransducerType.IOW, settings.RightTransducer.transducer);
                 Assert.Equal(TransducerType.IOW, settings.LeftTransducer.transducer);
@@ -174,6 +203,17 @@ namespace Tests.ABRIS
                 saved.Load(UserSettingsFile);
                 Assert.Equal("IOW", saved.DocumentElement["Settings"]["LeftTransducer"].InnerText);
                 Assert.Equal("false", saved.DocumentElement["Settings"]["ShowGuidance"].InnerText);
+
+                // Opened again, the dialog shows the stored transducer; Cancel leaves it as it is.
+                string shown = null;
+                UiPump.WhenShown<UserGuideSetup>(dialog =>
+                {
+                    shown = ((ComboBox)dialog.Controls.Find("comboBoxRightTransducer", true).Single()).Text;
+                    ((Button)dialog.Controls.Find("Cancel", true).Single()).PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Transducer and user guide setup...").PerformClick();
+                Assert.Equal("Probe", shown);
+                Assert.Equal(TransducerType.IOW, settings.RightTransducer.transducer);
             }
         }
 
