@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.Advanced;
+using PdfSharp.Pdf.IO;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
 using ZenveNo.PrintWizard;
@@ -14,6 +17,7 @@ namespace Tests.ABRIS
     public class ABRISPrintTests
     {
         private const string TemplateId = "0b7c4e2a-6d1f-4a8e-b3c5-9e2f7a1d4c60";
+        private const string ShippedTemplateId = "3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005";
 
         private static string Element(string type, int y)
         {
@@ -34,6 +38,22 @@ namespace Tests.ABRIS
                 + "</PageElements></Page></Pages></Template></Templates>";
         }
 
+        /// <summary>
+        /// The dark samples of each image on the PDF's first page, in the order they are drawn.
+        /// </summary>
+        private static int[] InkOfEachImage(string pdfFile)
+        {
+            PdfDocument document = PdfReader.Open(pdfFile, PdfDocumentOpenMode.Import);
+            PdfDictionary xObjects = document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+            return xObjects.Elements.Keys.OrderBy(name => int.Parse(name.Substring(2)))
+                .Select(name => ((PdfDictionary)((PdfReference)xObjects.Elements[name]).Value).Stream.UnfilteredValue.Count(b => b < 128))
+                .ToArray();
+        }
+
+        /// <summary>
+        /// A session tested on both ears prints through the print button, with a user template
+        /// and with the shipped ABRIS template, which holds the result and the summary of each ear.
+        /// </summary>
         [Fact]
         public void PrintButtonWritesTheTestedSessionIntoAPdfWhenPrintingToFile()
         {
@@ -46,7 +66,7 @@ namespace Tests.ABRIS
             {
                 ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
                 protocols.SelectedIndex = protocols.Items.IndexOf("Click 35 dB nHL");
-                host.Find<RadioButton>("radioButtonRight").Checked = true;
+                host.Find<RadioButton>("radioButtonBoth").Checked = true;
                 host.Find<Button>("startButton1").PerformClick();
                 Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 60000));
 
@@ -62,6 +82,17 @@ namespace Tests.ABRIS
                 string pdf = Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single();
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
                 Assert.True(PrintFiles.Ink(pdf) > 0, "the ABRIS elements put ink on the page");
+
+                host.TestManager.CurrentSession.GetProtocolSettings().printTemplateID = ShippedTemplateId;
+                Directory.Delete(host.Suite.PrintFilePath, true);
+                host.Find<Button>("iconButtonPrint").PerformClick();
+
+                // The module's elements are drawn first: the result of each ear, then the summary of
+                // each ear; an ear without data would leave its two elements nearly empty.
+                int[] ink = InkOfEachImage(Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single());
+                Assert.Equal(8, ink.Length);
+                Assert.InRange(ink[1], ink[0] * 9 / 10, ink[0] * 11 / 10);
+                Assert.InRange(ink[3], ink[2] * 9 / 10, ink[2] * 11 / 10);
             }
         }
     }
