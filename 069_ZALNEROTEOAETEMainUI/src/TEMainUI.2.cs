@@ -143,6 +143,8 @@ namespace ZALNERO.TEOAE.TEMainUI
 
             UpdateProtocolCombo(true);
             currentClient_SessionListUpdated();
+            // The protocol was loaded before the session list was filled; Start follows the list.
+            UpdateStartButton();
 
             // The default ear side is applied after the session list update, so it overrides the
             // side set during first-time setup.

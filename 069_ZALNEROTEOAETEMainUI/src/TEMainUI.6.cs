@@ -368,6 +368,9 @@ namespace ZALNERO.TEOAE.TEMainUI
             EarSide side = testManager.EarSide;
             if (testManager.TestStatus == TestStatus.Stopped)
             {
+                // A test without data shows its bands without values.
+                if (!test.HasData(side))
+                    bandSummaryTable1.Settings = test.Settings;
                 bandSummaryTable1.FillTable(test, side, testManager.PinSpacing);
             }
             else if (test.HasData(side) && test.GetCalcLinesCount(side) == test.Settings.TestLineData.Count)

@@ -65,8 +65,12 @@ namespace Tests.TEOAE
         [Fact]
         public void ScreeningPassesOnAnEmissionAndRefersWithoutOne()
         {
-            using (var host = new TeoaeHost())
+            using (var host = new TeoaeHost(tabLater: true))
             {
+                // The tab opens ready to start, with the bands of its test.
+                Assert.True(host.Find<Button>("startButton1").Enabled);
+                Assert.Equal(host.TestManager.DataManagerObj.CurrentSession.Tests[0].Settings.TestLineData.Count,
+                    All(host.Find<Control>("bandSummaryTable1")).OfType<ZALNERO.TEOAE.UI.TETestUI.BandSummaryItem>().Count());
                 SelectProtocol(host, "Screening");
                 Timed(host, 8);
                 Start(host);

@@ -86,7 +86,9 @@ namespace Tests.TEOAE
         /// <param name="withHardware">On simulated hardware, or with none.</param>
         /// <param name="prepare">Settings made before the module is initialized, gets its hardware
         /// and is activated; without, the user guide is not shown on activation.</param>
-        public TeoaeHost(bool withHardware = true, Action<TeoaeHost> prepare = null)
+        /// <param name="tabLater">The module's tab is opened after the hardware was found, as when
+        /// the user chooses it after the simulation.</param>
+        public TeoaeHost(bool withHardware = true, Action<TeoaeHost> prepare = null, bool tabLater = false)
         {
             // The suite runs its modules on the thread of Application.Run, whose synchronization
             // context is Windows Forms': the module's workers report back on it.
@@ -131,15 +133,23 @@ namespace Tests.TEOAE
             }
             module.Initialize(Suite);
             Suite.Loaded();
-            module.Activate();
-            UiPump.Pump(100);
+            if (!tabLater)
+            {
+                module.Activate();
+                UiPump.Pump(100);
+            }
             // The suite hands the hardware to its modules once it has found the device (or the
-            // simulation was chosen), after the module's tab is up.
+            // simulation was chosen), after the module's tab is up or before the user opens it.
             if (withHardware)
             {
                 Hardware = TitanHwCreator.CreateSimulatedHardware();
                 Hardware.Connect(0);
                 module.SetHardware(Hardware);
+            }
+            if (tabLater)
+            {
+                UiPump.Pump(100);
+                module.Activate();
             }
             UiPump.Pump(300);
         }
