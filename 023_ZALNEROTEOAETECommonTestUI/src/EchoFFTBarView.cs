@@ -471,6 +471,10 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			if (earside != side)
 				return;
 
+			// The test has ended: while the manager still runs (a next test may follow), this
+			// test is no longer in progress.
+			if (status == TestStatus.Running)
+				status = TestStatus.Stopped;
 			currentTestStatus = status;
 			screenerStatus = currentTest.Evaluate(earside, status, false);
 			RefreshWindow();

@@ -154,6 +154,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         /// </summary>
         void tm_onBulkData(int testIndex)
         {
+            // As in the probe view, the data is shown on the screen's thread, with the manager's
+            // status there: a packet that comes in as the test ends shows the ended test.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<int>(tm_onBulkData), testIndex);
+                return;
+            }
             TETest test;
 
             if (tm.IsHistoric)

@@ -78,6 +78,14 @@ namespace Tests.TEOAE
 
                 TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
                 Assert.Equal(ScreenerStatus.Pass, test.GetScreenerResult(EarSide.Right));
+                // The response view shows the result as soon as the test ends.
+                var bars = host.Find<ZALNERO.TEOAE.TECommonTestUI.EchoFFTBarView>("echoFFTBarViewRight");
+                Assert.Equal(ScreenerStatus.Pass, bars.ScreenerStatus);
+                using (var picture = new System.Drawing.Bitmap(bars.Width, bars.Height))
+                {
+                    bars.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, bars.Width, bars.Height));
+                    Assert.Contains(Enumerable.Range(0, picture.Width * picture.Height / 4), i => picture.GetPixel(i % picture.Width, i / picture.Width).ToArgb() == System.Drawing.Color.LimeGreen.ToArgb());
+                }
                 Assert.True(TestButtons(host)[0].HasDataChecked);
                 Assert.True(host.Find<Button>("iconButtonSave").Enabled);
 
