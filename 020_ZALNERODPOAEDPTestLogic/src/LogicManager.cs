@@ -119,7 +119,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
         }
 
         /// <summary>
-        /// The hardware is the simulated device; it gets the simulation licences.
+        /// The hardware is the simulated device. As in the other modules, a simulated device that
+        /// answers for its licences keeps them (see Hardware); one without a connection gets the
+        /// simulation licences.
         /// </summary>
         public bool IsSimulated
         {
@@ -129,7 +131,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 isSimulated = value;
                 DpSettingsDefaultValues.IsSimulated = value;
                 HardwareConnection.Instance().UseSimulation = value;
-                if (value)
+                if (value && ConnectionType == ConnectionType.None)
                 {
                     LicenseHolder.Instance().InitSimulationLicense();
                 }

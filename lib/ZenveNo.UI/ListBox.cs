@@ -1,14 +1,28 @@
+using System.Windows.Forms;
+
 namespace ZenveNo.UI
 {
     /// <summary>
     /// A list box of the maker's screens; it may take a transparent background, as the screens
-    /// give it one.
+    /// give it one. Set to owner drawing, it draws its items' text itself.
     /// </summary>
     public class ListBox : System.Windows.Forms.ListBox
     {
         public ListBox()
         {
             SetStyle(System.Windows.Forms.ControlStyles.SupportsTransparentBackColor, true);
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+            {
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
         }
     }
 }

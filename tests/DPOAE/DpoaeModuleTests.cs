@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -119,32 +120,50 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
-        /// A frequency added from the DP-gram chart's menu after a test makes the protocol a
-        /// temporary copy and the start button Continue, which measures the added point alone into
-        /// the same test.
+        /// With pass/refer off, a frequency added from the DP-gram chart's menu after a test makes
+        /// the protocol a temporary copy and the start button Continue, which measures the added
+        /// point alone into the same test.
         /// </summary>
         [Fact]
         public void FrequencyAddedOnTheChartIsMeasuredOnContinue()
         {
-            SelectProtocol(DpGram);
-            Dictionary<string, double> measured = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right)
-                .ToDictionary(l => l.FrequencyGuid, l => l.Reliability);
-
-            module.Ui(() =>
+            CommonSettings settings = SelectProtocol(DpGram).Tests[0].CommonSettings;
+            bool passRefer = settings.EnablePassRefer;
+            module.Ui(() => settings.EnablePassRefer = false);
+            try
             {
-                DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
-                typeof(DPGraphs).GetField("selectedGraph", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(graphs, GraphsField<TestUIGram>("chartLowerRight"));
-                typeof(DPGraphs).GetMethod("frequencyToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(graphs, new object[] { new ToolStripMenuItem { Tag = 1500 }, EventArgs.Empty });
-            });
-            Assert.Equal(DpGram + "*", module.Ui(() => LogicManager.Instance().CurrentProtocol.Name));
-            Assert.Equal("Continue", module.Ui(() => module.Field<Control>("startButton1").Text));
+                SelectProtocol(DpGram);
+                Dictionary<string, double> measured = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right)
+                    .ToDictionary(l => l.FrequencyGuid, l => l.Reliability);
 
-            List<DPTestLine> lines = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right);
-            DPTestLine added = lines.Single(l => !measured.ContainsKey(l.FrequencyGuid));
-            Assert.InRange(added.F2, 1470, 1530);
-            // The points measured before keep their values.
-            Assert.Equal(measured, lines.Where(l => l != added).ToDictionary(l => l.FrequencyGuid, l => l.Reliability));
+                module.Ui(() =>
+                {
+                    DPGraphs graphs = module.Field<DPGraphs>("dpGraphs1");
+                    var menu = GraphsField<ContextMenuStrip>("contextMenuStripGraph");
+                    var frequency = GraphsField<ToolStripMenuItem>("frequencyToolStripMenuItem");
+                    // The chart asked for its menu, as a right click asks.
+                    TestUIGram chart = GraphsField<TestUIGram>("chartLowerRight");
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(chart, new object[] { Message.Create(chart.Handle, 0x007B, chart.Handle, new IntPtr(-1)) });
+                    menu.Close();
+                    Assert.True(frequency.Enabled, "the chart's menu offers no frequency to add");
+                    frequency.Tag = 1500;
+                    typeof(DPGraphs).GetMethod("frequencyToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(graphs, new object[] { frequency, EventArgs.Empty });
+                });
+                Assert.Equal(DpGram + "*", module.Ui(() => LogicManager.Instance().CurrentProtocol.Name));
+                Assert.Equal("Continue", module.Ui(() => module.Field<Control>("startButton1").Text));
+
+                List<DPTestLine> lines = Lines(Measure(DpGram, () => module.Click("startButton1")), EarSide.Right);
+                DPTestLine added = lines.Single(l => !measured.ContainsKey(l.FrequencyGuid));
+                Assert.InRange(added.F2, 1470, 1530);
+                // The points measured before keep their values.
+                Assert.Equal(measured, lines.Where(l => l != added).ToDictionary(l => l.FrequencyGuid, l => l.Reliability));
+            }
+            finally
+            {
+                module.Ui(() => settings.EnablePassRefer = passRefer);
+            }
         }
 
         /// <summary>
@@ -353,16 +372,16 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
-        /// A change made in the temporary setup (the DP-gram run descending) and confirmed is what
-        /// the test runs with, in a temporary "*" copy that the screen lists and chooses and the
-        /// session records as temporary; the stored protocol and the user settings keep what they
-        /// had.
+        /// A stop criterion changed in the temporary setup (the DP-gram run in loops, on the common
+        /// settings' stop criteria tab in view) and confirmed is what the test runs with, in a
+        /// temporary "*" copy that the screen lists and chooses and the session records as
+        /// temporary; the stored protocol and the user settings keep what they had.
         /// </summary>
         [Fact]
         public void TemporarySetupChangeIsUsedForTheSessionOnly()
         {
             ProtocolSettings stored = SelectProtocol(DpGram);
-            bool descending = stored.Tests[0].CommonSettings.RunDescending;
+            bool inLoops = stored.Tests[0].CommonSettings.RunInLoops;
             try
             {
                 module.Click("temporarySetupToolStripMenuItem");
@@ -373,8 +392,11 @@ namespace Tests.DPOAE
                     ListViewItem test = DialogControl<ListView>(dialog, "testListView").Items[0];
                     test.Selected = false;
                     test.Selected = true;
-                    CheckBox runDescending = DialogControl<CheckBox>(dialog, "checkBoxRunDescending");
-                    runDescending.Checked = !runDescending.Checked;
+                    CheckBox runInLoops = DialogControl<CheckBox>(dialog, "checkBoxRunInLoops");
+                    Rectangle box = runInLoops.RectangleToScreen(runInLoops.ClientRectangle);
+                    for (Control parent = runInLoops.Parent; parent != dialog; parent = parent.Parent)
+                        Assert.True(parent.RectangleToScreen(parent.ClientRectangle).Contains(box), "the stop criteria are cut off by " + parent.Name);
+                    Press(runInLoops);
                     Press(DialogControl<Control>(dialog, "buttonOK"));
                 });
                 DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<SettingsDialog>().Any()), 10, "the temporary setup closes");
@@ -382,12 +404,12 @@ namespace Tests.DPOAE
                 ProtocolSettings used = module.Ui(() => LogicManager.Instance().CurrentProtocol);
                 Assert.Equal(DpGram + "*", used.Name);
                 Assert.True(used.Temporary);
-                Assert.Equal(!descending, module.Ui(() => TestManager.Instance()[0].TestSettings.CommonSettings.RunDescending));
+                Assert.Equal(!inLoops, module.Ui(() => TestManager.Instance()[0].TestSettings.CommonSettings.RunInLoops));
                 Assert.Same(used, module.Ui(() => module.Field<ComboBox>("comboBoxProtocols").SelectedItem));
                 Assert.True(module.Ui(() => DpSessionManager.Instance().SelectedSession.Settings[0].Settings.Temporary));
 
                 Assert.False(stored.Temporary);
-                Assert.Equal(descending, stored.Tests[0].CommonSettings.RunDescending);
+                Assert.Equal(inLoops, stored.Tests[0].CommonSettings.RunInLoops);
                 string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
                 Assert.DoesNotContain(DpGram + "*", File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
             }
