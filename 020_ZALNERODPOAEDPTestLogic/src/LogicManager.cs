@@ -405,6 +405,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             }
             probeStatusMonitor.ProbeStatusEvent += OnProbeStatus;
             probeStatusMonitor.ShoulderBoxStatusEvent += OnShoulderBoxStatus;
+            probeStatusMonitor.ProbeDataReady += OnProbeData;
             lastProbeStatus = ProbeStatus.HardwareStarting;
             InvokeProbeStatusChanged(ProbeStatus.HardwareStarting);
             probeStatusMonitor.Start();
@@ -432,6 +433,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
             {
                 probeStatusMonitor.ProbeStatusEvent -= OnProbeStatus;
                 probeStatusMonitor.ShoulderBoxStatusEvent -= OnShoulderBoxStatus;
+                probeStatusMonitor.ProbeDataReady -= OnProbeData;
                 probeStatusMonitor.Stop();
                 probeStatusMonitor = null;
             }
@@ -516,7 +518,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         /// <summary>
         /// Passes the probe monitor's status on in the module's terms, and only when it changes. A
-        /// level that was too high reports LevelNormal once it is not any more.
+        /// level that was too high reports LevelNormal once it is not any more; an unknown status
+        /// changes nothing.
         /// </summary>
         private void OnProbeStatus(ZenveNo.GeneralHardware.Auxiliary.ProbeStatus status)
         {
@@ -549,6 +552,10 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 case ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTypeDisagree:
                     probeStatus = ProbeStatus.CalibrationMissing;
                     break;
+                case ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.Unknown:
+                    // An unknown status tells nothing about the probe (the ABRIS module shows it
+                    // apart from an open probe), so the last known status stays.
+                    return;
                 default:
                     probeStatus = ProbeStatus.Undefined;
                     break;
@@ -564,6 +571,30 @@ namespace ZALNERO.DPOAE.DPTestLogic
             }
             lastProbeStatus = probeStatus;
             InvokeProbeStatusChanged(probeStatus);
+        }
+
+        /// <summary>
+        /// The probe check spectra of the monitor's two channels (dB SPL a bin of the probe check
+        /// FFT) go to the current test as its probe check data for the test ear.
+        /// </summary>
+        private void OnProbeData(double[] channel1, double[] channel2)
+        {
+            Test test = GetTestManager.CurrentTest;
+            if (test == null)
+            {
+                return;
+            }
+            var data = new ProbeCheckData(false, test.TestSettings, EarSide);
+            foreach (double[] channel in new[] { channel1, channel2 })
+            {
+                var line = new PCTestLine();
+                for (int i = 0; i < channel.Length; i++)
+                {
+                    line.MeasurementData.Add(new XYPoint(i * (double)DpSettingsDefaultValues.SamplingFrequency / DpSettingsDefaultValues.FftLengthProbeCheck, channel[i]));
+                }
+                data.DataSet.Add(line);
+            }
+            test.InvokeProbeDataReady(data);
         }
 
         private void OnTestProbeStatusChanged(ProbeStatus status)

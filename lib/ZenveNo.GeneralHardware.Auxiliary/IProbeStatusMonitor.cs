@@ -9,6 +9,11 @@ namespace ZenveNo.GeneralHardware.Auxiliary
 
         event ShoulderBoxStatusDelegate ShoulderBoxStatusEvent;
 
+        /// <summary>
+        /// The probe check spectra of the probe's two channels.
+        /// </summary>
+        event ProbeDataReadyDelegate ProbeDataReady;
+
         bool IsRunning { get; }
 
         ProbeStatusType Type { get; set; }

@@ -243,8 +243,6 @@ namespace Tests.DPOAE
         public void EarButtonMovesTheTestsToTheOtherEarAndBack()
         {
             SelectProtocol(DpGram);
-            // The simulated probe monitor reports the probe in the open.
-            Assert.Equal("Probe open", module.Ui(() => module.Field<Control>("labelProbeStatus").Text));
 
             module.Click("roundButtonEar");
             DpoaeModule.WaitFor(() => module.Ui(() => LogicManager.Instance().EarSide) == EarSide.Left, 10, "the left ear is chosen");
@@ -253,6 +251,30 @@ namespace Tests.DPOAE
             module.Click("roundButtonEar");
             DpoaeModule.WaitFor(() => module.Ui(() => LogicManager.Instance().EarSide) == EarSide.Right, 10, "the right ear is chosen again");
             Assert.All(module.Ui(() => TestManager.Instance().ToList()), test => Assert.Equal(EarSide.Right, test.EarSide));
+        }
+
+        /// <summary>
+        /// The simulated probe monitor sends its probe check spectra, which the right ear's probe
+        /// check chart draws, and reports the probe put in the ear; the unknown statuses it sends
+        /// after that leave the status in the ear.
+        /// </summary>
+        [Fact]
+        public void ProbeCheckChartAndStatusShowTheProbeInTheEar()
+        {
+            SelectProtocol(DpGram);
+            TestUIProbeCheck chart = GraphsField<TestUIProbeCheck>("chartUpperRightAlternate");
+            DpoaeModule.WaitFor(() => module.Ui(() => chart.Curves.Count == 2 && chart.Curves.All(c => c.DataList.Count > 0)), 10, "the probe check chart draws both channels");
+
+            object monitor = module.Hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IProbeStatusMonitor>();
+            MethodInfo report = monitor.GetType().GetMethod("InvokeProbeStatus", BindingFlags.Instance | BindingFlags.NonPublic);
+            lock (monitor)
+            {
+                foreach (var status in new[] { ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.DetectingStimulus, ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.ProbeTipInEar, ZenveNo.GeneralHardware.Auxiliary.ProbeStatus.Unknown })
+                    report.Invoke(monitor, new object[] { status });
+            }
+            // The screen takes the statuses in order, before this call.
+            module.Ui(() => { });
+            Assert.Equal("Probe in ear", module.Ui(() => module.Field<Control>("labelProbeStatus").Text));
         }
 
         [Fact]

@@ -112,6 +112,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 					    probeConnected = true;
 					    InvokeProbeStatus(ProbeStatus.ProbeTipInEar);
 				    }
+
+				    InvokeProbeDataReady();
 			    }
 
 			    Thread.Sleep(100);
@@ -149,6 +151,26 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
 	    public int Frequency { get; set; }
 
         public event ProbeDataReadyDelegate ProbeDataReady;
+
+	    /// <summary>
+	    /// The probe check spectra as the device sends them, 512 bins a channel in dB SPL: here a
+	    /// probe in an ear canal (about 60 dB SPL with the canal's resonance near 3 kHz).
+	    /// </summary>
+	    private void InvokeProbeDataReady()
+	    {
+		    if (ProbeDataReady == null)
+			    return;
+
+		    var channel1 = new double[512];
+		    var channel2 = new double[512];
+		    for (int i = 0; i < 512; i++)
+		    {
+			    double frequency = i * 22050.0 / 1024;
+			    channel1[i] = 60 + 8 * Math.Exp(-Math.Pow((frequency - 3000) / 1500, 2)) - frequency / 1000;
+			    channel2[i] = channel1[i] - 4;
+		    }
+		    ProbeDataReady(channel1, channel2);
+	    }
 
 	    private void InvokeProbeStatus(ProbeStatus status)
 	    {
