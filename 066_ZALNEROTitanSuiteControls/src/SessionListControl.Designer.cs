@@ -64,7 +64,7 @@ namespace ZALNERO.Titan.SuiteControls
             this.menuGroupBox.Padding = new System.Windows.Forms.Padding(21, 14, 48, 16);
             this.menuGroupBox.Size = new System.Drawing.Size(269, 117);
             this.menuGroupBox.TabIndex = 8;
-            this.menuGroupBox.Text = "menuGroupBox2";
+            this.menuGroupBox.Text = "Session";
             this.menuGroupBox.Collapsed += new ZenveNo.UI.MenuGroupBox.CollapsedHandler(this.menuGroupBox_Collapsed);
             this.menuGroupBox.Expanded += new ZenveNo.UI.MenuGroupBox.ExpandedHandler(this.menuGroupBox_Expanded);
             // 
