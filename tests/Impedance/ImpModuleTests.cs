@@ -40,6 +40,28 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AfterTheRightEarTheIdleScreenStartsTheLeftEar()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                LogicManager logic = LogicManager.Instance();
+                host.ChooseProtocol("Tympanometry");
+                host.RunProtocol(30000);
+
+                // The idle screen after the test: protocol list, Start, ear selection and menu.
+                foreach (string name in new[] { "protocolComboBox", "startButton", "earSelectionButton", "menuStrip1" })
+                    Assert.True(host.Find<Control>(name).Enabled, name);
+                host.Click("earSelectionButton");
+                Assert.Equal(EarSide.Left, logic.Earside);
+                host.RunProtocol(30000);
+
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Left));
+            }
+        }
+
+        [Fact]
         public void ManualModeRecordsTheTympanogramUntilStopped()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

@@ -715,7 +715,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     {
                         HWMaximalConvert.InitHWMaximaler(maximalReader, logicManager.GetConnectionType());
                         HWMaximalConvert.NewHWMaximalAvailable = false;
-                        if (logicManager.TestState != TitanTestState.Stoped)
+                        if (logicManager.TestState != TitanTestState.SyncListening)
                         {
                             // The first control of mainPanel is assumed to be the left table; this
                             // cast throws when it is not, and the catch below swallows that.

@@ -54,7 +54,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             }
             else if ((this.logicManager.ViewState == TitanViewState.PreviewView
                 && this.logicManager.TestState == TitanTestState.Stoped)
-                || this.logicManager.TestState == TitanTestState.Stoped)
+                || this.logicManager.TestState == TitanTestState.SyncListening)
             {
                 progressIndicator1.Active = false;
                 earSelectionButton.Enabled = true;
@@ -151,7 +151,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
                     //set test results to complete
-                    if (this.logicManager.TestState == TitanTestState.Stoped)
+                    if (this.logicManager.TestState == TitanTestState.SyncListening)
                     {
                         //end of the test must enable to print and save in the last print window
                         EnabledSaveButton(hasData);
@@ -575,7 +575,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (!this.isActivated)
                 return false;
 
-            if (logicManager.TestState == TitanTestState.Stoped)
+            if (logicManager.TestState == TitanTestState.SyncListening)
                 return false;
 
             if (keyData == System.Windows.Forms.Keys.Space)
@@ -691,7 +691,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "S, Control")
                 {
                     //Shortcut for save handler code
-                    if (logicManager.TestState != TitanTestState.Stoped &&
+                    if (logicManager.TestState != TitanTestState.SyncListening &&
                         logicManager.ViewState == TitanViewState.EditView &&
                         !logicManager.IsSimulatiomHardware())
                         saveButton_Click(null, null);
@@ -702,7 +702,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "P, Control")
                 {
                     //Shortcut for print  handler code
-                    if (logicManager.TestState != TitanTestState.Stoped && TestDataManager.Instance().HasData())
+                    if (logicManager.TestState != TitanTestState.SyncListening && TestDataManager.Instance().HasData())
                     {
                         this.Print();
                         return true;
@@ -712,7 +712,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 if (keyData.ToString() == "N, Control")
                 {
                     //Shortcut for new handler code
-                    if (logicManager.TestState != TitanTestState.Stoped && logicManager.ViewState == TitanViewState.EditView)
+                    if (logicManager.TestState != TitanTestState.SyncListening && logicManager.ViewState == TitanViewState.EditView)
                     {
                         this.comboBox1_SelectionChangeCommitted(null, null);
                         return true;
