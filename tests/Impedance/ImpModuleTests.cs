@@ -91,17 +91,22 @@ namespace Tests.Impedance
             {
                 host.ChooseProtocol("Diagnostic");
                 var pages = new System.Collections.Generic.List<string>();
+                bool laidOut = false;
                 host.AnswerDialog = dialog =>
                 {
                     foreach (Control c in All(dialog))
                         if (c is ZALNERO.Titan.Suite.Impedance.Common_controls.IAUserControl && c.GetType().Name.EndsWith("SetupControl"))
                             pages.Add(c.GetType().Name);
+                    // The page beside the test list, OK below it inside the dialog.
+                    Control ok = All(dialog).Single(c => c.Name == "buttonOK"), table = All(dialog).Single(c => c.Name == "tableLayoutPanel1");
+                    laidOut = dialog.ClientRectangle.Contains(ok.Bounds) && ok.Top >= table.Bottom && All(dialog).Single(c => c.Name == "panel1").Left > 0;
                     dialog.DialogResult = DialogResult.Cancel;
                 };
                 host.Click("setupButton");
 
                 Assert.Contains(host.Dialogs, d => d.StartsWith("SettingsDialog"));
                 Assert.Equal(new[] { "TympanometrySetupControl" }, pages.Distinct());
+                Assert.True(laidOut);
             }
         }
 
