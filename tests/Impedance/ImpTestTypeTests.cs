@@ -63,6 +63,17 @@ namespace Tests.Impedance
                 Assert.True(decay.ResultData.Count > 0);
                 var latency = (ReflexLatencyTestDataLine)Data<ReflexTestData>(3).GetReflexMatrixData(EarSide.Right).GetTestData(0, 0).GetLastDataLine();
                 Assert.True(latency.LatencyValue > 0);
+
+                // The threshold's view: its matrix over the view, a row a stimulus, and the probe
+                // tone in the headline.
+                var buttons = host.Find<System.Windows.Forms.Control>("testPanelGroupBox").Controls[0].Controls.OfType<ZALNERO.Titan.Suite.Impedance.Main.TestButton>().ToList();
+                UiPump.Click(buttons[1], new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 100, 10, 0));
+                UiPump.WaitFor(() => false, 500);
+                var view = host.Module.Controls.Find("ReflexControl", true).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal>().Single(v => v.Visible);
+                var matrix = view.Controls.Find("reflexMatrixControl1", true)[0];
+                Assert.True(matrix.Width > view.Width / 2);
+                Assert.Equal(8, matrix.Controls.Cast<System.Windows.Forms.Control>().Count(c => c.Text.EndsWith("Ipsi") || c.Text.EndsWith("Contra")));
+                Assert.Contains("226 Hz", view.Controls.Find("headingLabel", true)[0].Text);
             }
         }
 

@@ -916,7 +916,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
-                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                 {
                     StandardReflexSettings rs = (StandardReflexSettings)ts;
                     ReflexTestData rtd = (ReflexTestData)td;
@@ -1014,7 +1014,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         TestSettings ts = LogicManager.Instance().GetTestSettings(i);
                         TestData td = TestDataManager.Instance().GetTestData(i);
-                        if (ts != null && (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth))
+                        if (ts != null && (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth))
                         {
                             StandardReflexSettings rs = (StandardReflexSettings)ts;
                             ReflexTestData rtd = (ReflexTestData)td;
@@ -1154,7 +1154,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 runThisTest = false;
                 return;
             }
-            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
             {
                 foreach (int i in AssociatedTests)
                 {
@@ -1274,7 +1274,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 return;
             }
 
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1295,7 +1295,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings ts = LogicManager.Instance().GetTestSettings(testID);
                             if (ts != null)
                             {
-                                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                                 {
                                     StandardReflexSettings srs = (StandardReflexSettings)ts;
                                     // Re-laying out is considered only when the test view has a
@@ -1342,7 +1342,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                         if (ts != null)
                         {
-                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (((StandardReflexSettings)ts).ReflexAdvancedSettings.NoPressureCompensation)
                                 {
@@ -1372,7 +1372,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 return;
             }
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1423,7 +1423,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
             TestData td = TestDataManager.Instance().GetTestData(testIndex);
 
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
             {
                 testID = testIndex;
 
@@ -1556,7 +1556,7 @@ namespace ImpUIControls.ReflexMatrixControl
             int index = 0;
             foreach (TestEntry te in testes)
             {
-                if (te.testType == DWTestType.ReflexDecay || te.testType == DWTestType.ReflexGrowth)
+                if (te.testType == DWTestType.ReflexFixedIntensity || te.testType == DWTestType.ReflexGrowth)
                 {
                     if (initiallyAssociate)
                     {
@@ -1662,7 +1662,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                    if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                     {
                         EnabledSpeakersButton();
                     }
@@ -1681,7 +1681,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                    if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                     {
                         ShallRunThisTest(testIndex);
                         if (runThisTest)
@@ -1706,7 +1706,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
+                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1716,14 +1716,14 @@ namespace ImpUIControls.ReflexMatrixControl
                         if (2 <= indexMatrix)
                         {
                             TestSettings matrixTs = LogicManager.Instance().GetTestSettings(testIndex);
-                            if (matrixTs.Testtype == TestType.ReflexDecay || matrixTs.Testtype == TestType.ReflexGrowth)
+                            if (matrixTs.Testtype == TestType.ReflexThreshold || matrixTs.Testtype == TestType.ReflexGrowth)
                             {
                                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
                                 if (td == null)
                                 {
                                     return;
                                 }
-                                if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+                                if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
                                 {
                                     ReflexTestData rtd = (ReflexTestData)td;
                                     ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1757,7 +1757,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
+                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1768,7 +1768,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         TestData td = TestDataManager.Instance().GetTestData(testIndex);
                         if (ts != null && td != null)
                         {
-                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (2 <= indexMatrix)
                                 {
