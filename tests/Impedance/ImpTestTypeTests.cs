@@ -159,6 +159,15 @@ namespace Tests.Impedance
                 Assert.True(result.Pressures.Count > 10);
                 Assert.InRange(result.ResonanceFrequency, 226, 8000);
                 Assert.True(result.EarVolume > 0);
+
+                // The predictors run after the tympanometry and rate its absorbance on their screen
+                // for the age group the user chooses.
+                var ages = host.Find<System.Windows.Forms.ComboBox>("comboBoxAgeSelection");
+                ages.SelectedIndex = ages.FindStringExact("Adult");
+                UiPump.WaitFor(() => false, 300);
+                var predictors = host.Module.Controls.Find("panel1", true).Where(p => p.Parent is ImpUIControls.WBT.PredictorPanel).Single();
+                Assert.True(predictors.Visible);
+                Assert.Equal(3, predictors.Controls.OfType<ZenveNo.UI.Panel>().Count());
             }
         }
 
@@ -186,6 +195,13 @@ namespace Tests.Impedance
                 Assert.True(matrix.HasData());
                 var line = (WideBandReflexTestDataLine)matrix.GetTestData(0, 5).GetLastDataLine();
                 Assert.Equal(ReflexLabalMode.reflex, line.ReflexDetected);
+
+                // The view: the reflex matrix, a cell a stimulus and level, the reflexes of the
+                // 95 dB column marked.
+                var view = host.Module.Controls.Find("reflexMatrixControl1", true).Single(v => v.Visible);
+                var cells = view.Controls.OfType<ZenveNo.IaGraph.Chart>().ToList();
+                Assert.Equal(24, cells.Count);
+                Assert.Equal(new[] { 5, 11, 17, 23 }, Enumerable.Range(0, 24).Where(i => cells[i].BackColor != cells[0].BackColor));
             }
         }
 

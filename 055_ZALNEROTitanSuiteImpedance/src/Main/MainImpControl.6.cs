@@ -577,6 +577,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     break;
                 case TestType.ReflexThreshold:
                 case TestType.ReflexGrowth:
+                case TestType.WideBandReflex:
                     uc = new IMPUI.ReflexMatrixControl.ReflexMatrixControlFinal{IsDeferoMode = isDeferoMode,
                         DeferoReflexDirection = TestManager.Instance().DeferoReflexDirection};
                     uc.Dock = DockStyle.Fill;
@@ -632,6 +633,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     break;
                 case TestType.WideBandTympanometry:
                     uc = new IMPUI.WideBandTympanometryControl();
+                    uc.Dock = DockStyle.Fill;
+                    tsl[associatedTest].testView.Panel.Controls.Add(uc);
+                    break;
+                case TestType.ClassificationPredictors:
+                    uc = new IMPUI.WBT.PredictorControl();
                     uc.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.Controls.Add(uc);
                     break;

@@ -979,7 +979,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 return;
             }
             // Only reflex test types carry matrix data. Other types leave the curves as they are.
-            if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth)
+            if (ambientTestData.TestType == TestType.ReflexThreshold || ambientTestData.TestType == TestType.ReflexGrowth || ambientTestData.TestType == TestType.WideBandReflex)
             {
                 // ambientData for Graph-Curves
                 ReflexTestData reflexTestData = (ReflexTestData)ambientTestData;
@@ -1026,6 +1026,25 @@ namespace ImpUIControls.ReflexMatrixControl
                             // The curve takes the stored point list directly, not a copy of it.
                             reflexMatrix.GetCurve(roCounter, colCounter).DataList =
                                 listData[roCounter][colCounter].PointList;
+                            // A wide band reflex curve is no compliance over 0-1500 ms: the cell's
+                            // axes span the measured curve.
+                            if (ambientTestData.TestType == TestType.WideBandReflex && 0 < listData[roCounter][colCounter].PointList.Count)
+                            {
+                                List<XYPoint> points = listData[roCounter][colCounter].PointList;
+                                CoordinateSystem axes = reflexMatrix.GetCurve(roCounter, colCounter).CoordinateSystem;
+                                double low = 0, high = 0;
+                                foreach (XYPoint p in points)
+                                {
+                                    low = Math.Min(low, p.Y);
+                                    high = Math.Max(high, p.Y);
+                                }
+                                axes.XAxis.Min = points[0].X;
+                                axes.XAxis.Max = points[points.Count - 1].X;
+                                axes.YAxis.ClearLabels();
+                                axes.YAxis.Min = low - 0.1 * (high - low);
+                                axes.YAxis.Max = high + 0.1 * (high - low);
+                                axes.YAxis.SetUnits("", 1.0);
+                            }
 
                             if (stimulusData != null)
                             {

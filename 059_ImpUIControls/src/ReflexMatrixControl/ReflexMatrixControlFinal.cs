@@ -916,9 +916,11 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
-                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
+                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth || ts.Testtype == TestType.WideBandReflex)
                 {
-                    StandardReflexSettings rs = (StandardReflexSettings)ts;
+                    // The wide band reflex has no display settings of its own; it is drawn with
+                    // the reflex defaults.
+                    StandardReflexSettings rs = ts as StandardReflexSettings ?? new StandardReflexSettings(ts.Testtype);
                     ReflexTestData rtd = (ReflexTestData)td;
                     ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
                     if (rmd != null)
@@ -1125,6 +1127,19 @@ namespace ImpUIControls.ReflexMatrixControl
                 ReflexTestDataInfo temp = (ReflexTestDataInfo)obj;
                 reflexMatrixControl1.SendMessageToControls(temp.Clone());
             }
+            // A wide band reflex cell's curves are in the test data when it is reported: the
+            // matrix is drawn again from there.
+            else if (obj.ToString() == "WideBandReflex")
+            {
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    reflexMatrixControl1.UpdateReflexCurves();
+                    reflexMatrixControl1.UpdateCurves();
+                    ReflexTestDataLine line = (ReflexTestDataLine)((ReflexTestData)TestDataManager.Instance().GetTestData(testID)).GetReflexMatrixData(earSide).GetTestData(0, 0).GetLastDataLine();
+                    if (line != null)
+                        UpdatePressureLevel((int)line.Pressure, ProbeToneFrequencyDictionary.ConvertProbeToneFrequencyToInt(line.ProbeToneFrequency));
+                }));
+            }
         }
 
         /// <summary>
@@ -1154,7 +1169,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 runThisTest = false;
                 return;
             }
-            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
+            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth || ts.Testtype == TestType.WideBandReflex)
             {
                 foreach (int i in AssociatedTests)
                 {
@@ -1423,7 +1438,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
             TestData td = TestDataManager.Instance().GetTestData(testIndex);
 
-            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth || td.TestType == TestType.WideBandReflex)
             {
                 testID = testIndex;
 
