@@ -125,7 +125,8 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 Run(host, "ETF perforated eardrum", 60000);
-                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog"));
+                // The instruction before the test, as the factory protocol words it.
+                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog") && d.Contains("until the Eustachian tube opens"));
                 var line = (ETF2TestDataLine)Data<TestData>(0).GetTestDataLineEarSide(EarSide.Right);
                 Assert.True(line.ResultData.Count > 0);
                 Assert.True(line.TubeOpenList.PointList.Count > 0);
