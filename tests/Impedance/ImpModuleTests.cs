@@ -40,6 +40,28 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AfterTheRightEarTheIdleScreenStartsTheLeftEar()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                LogicManager logic = LogicManager.Instance();
+                host.ChooseProtocol("Tympanometry");
+                host.RunProtocol(30000);
+
+                // The idle screen after the test: protocol list, Start, ear selection and menu.
+                foreach (string name in new[] { "protocolComboBox", "startButton", "earSelectionButton", "menuStrip1" })
+                    Assert.True(host.Find<Control>(name).Enabled, name);
+                host.Click("earSelectionButton");
+                Assert.Equal(EarSide.Left, logic.Earside);
+                host.RunProtocol(30000);
+
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Left));
+            }
+        }
+
+        [Fact]
         public void ManualModeRecordsTheTympanogramUntilStopped()
         {
             using (new ProgramData(Device.Simulation.DataFolder))
@@ -69,17 +91,22 @@ namespace Tests.Impedance
             {
                 host.ChooseProtocol("Diagnostic");
                 var pages = new System.Collections.Generic.List<string>();
+                bool laidOut = false;
                 host.AnswerDialog = dialog =>
                 {
                     foreach (Control c in All(dialog))
                         if (c is ZALNERO.Titan.Suite.Impedance.Common_controls.IAUserControl && c.GetType().Name.EndsWith("SetupControl"))
                             pages.Add(c.GetType().Name);
+                    // The page beside the test list, OK below it inside the dialog.
+                    Control ok = All(dialog).Single(c => c.Name == "buttonOK"), table = All(dialog).Single(c => c.Name == "tableLayoutPanel1");
+                    laidOut = dialog.ClientRectangle.Contains(ok.Bounds) && ok.Top >= table.Bottom && All(dialog).Single(c => c.Name == "panel1").Left > 0;
                     dialog.DialogResult = DialogResult.Cancel;
                 };
                 host.Click("setupButton");
 
                 Assert.Contains(host.Dialogs, d => d.StartsWith("SettingsDialog"));
                 Assert.Equal(new[] { "TympanometrySetupControl" }, pages.Distinct());
+                Assert.True(laidOut);
             }
         }
 

@@ -63,6 +63,17 @@ namespace Tests.Impedance
                 Assert.True(decay.ResultData.Count > 0);
                 var latency = (ReflexLatencyTestDataLine)Data<ReflexTestData>(3).GetReflexMatrixData(EarSide.Right).GetTestData(0, 0).GetLastDataLine();
                 Assert.True(latency.LatencyValue > 0);
+
+                // The threshold's view: its matrix over the view, a row a stimulus, and the probe
+                // tone in the headline.
+                var buttons = host.Find<System.Windows.Forms.Control>("testPanelGroupBox").Controls[0].Controls.OfType<ZALNERO.Titan.Suite.Impedance.Main.TestButton>().ToList();
+                UiPump.Click(buttons[1], new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 100, 10, 0));
+                UiPump.WaitFor(() => false, 500);
+                var view = host.Module.Controls.Find("ReflexControl", true).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal>().Single(v => v.Visible);
+                var matrix = view.Controls.Find("reflexMatrixControl1", true)[0];
+                Assert.True(matrix.Width > view.Width / 2);
+                Assert.Equal(8, matrix.Controls.Cast<System.Windows.Forms.Control>().Count(c => c.Text.EndsWith("Ipsi") || c.Text.EndsWith("Contra")));
+                Assert.Contains("226 Hz", view.Controls.Find("headingLabel", true)[0].Text);
             }
         }
 
@@ -114,7 +125,8 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 Run(host, "ETF perforated eardrum", 60000);
-                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog"));
+                // The instruction before the test, as the factory protocol words it.
+                Assert.Contains(host.Dialogs, d => d.StartsWith("PauseTestDialog") && d.Contains("until the Eustachian tube opens"));
                 var line = (ETF2TestDataLine)Data<TestData>(0).GetTestDataLineEarSide(EarSide.Right);
                 Assert.True(line.ResultData.Count > 0);
                 Assert.True(line.TubeOpenList.PointList.Count > 0);
@@ -148,6 +160,15 @@ namespace Tests.Impedance
                 Assert.True(result.Pressures.Count > 10);
                 Assert.InRange(result.ResonanceFrequency, 226, 8000);
                 Assert.True(result.EarVolume > 0);
+
+                // The predictors run after the tympanometry and rate its absorbance on their screen
+                // for the age group the user chooses.
+                var ages = host.Find<System.Windows.Forms.ComboBox>("comboBoxAgeSelection");
+                ages.SelectedIndex = ages.FindStringExact("Adult");
+                UiPump.WaitFor(() => false, 300);
+                var predictors = host.Module.Controls.Find("panel1", true).Where(p => p.Parent is ImpUIControls.WBT.PredictorPanel).Single();
+                Assert.True(predictors.Visible);
+                Assert.Equal(3, predictors.Controls.OfType<ZenveNo.UI.Panel>().Count());
             }
         }
 
@@ -175,6 +196,13 @@ namespace Tests.Impedance
                 Assert.True(matrix.HasData());
                 var line = (WideBandReflexTestDataLine)matrix.GetTestData(0, 5).GetLastDataLine();
                 Assert.Equal(ReflexLabalMode.reflex, line.ReflexDetected);
+
+                // The view: the reflex matrix, a cell a stimulus and level, the reflexes of the
+                // 95 dB column marked.
+                var view = host.Module.Controls.Find("reflexMatrixControl1", true).Single(v => v.Visible);
+                var cells = view.Controls.OfType<ZenveNo.IaGraph.Chart>().ToList();
+                Assert.Equal(24, cells.Count);
+                Assert.Equal(new[] { 5, 11, 17, 23 }, Enumerable.Range(0, 24).Where(i => cells[i].BackColor != cells[0].BackColor));
             }
         }
 

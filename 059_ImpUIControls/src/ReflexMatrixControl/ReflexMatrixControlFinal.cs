@@ -916,9 +916,11 @@ namespace ImpUIControls.ReflexMatrixControl
 
                 TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
-                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth || ts.Testtype == TestType.WideBandReflex)
                 {
-                    StandardReflexSettings rs = (StandardReflexSettings)ts;
+                    // The wide band reflex has no display settings of its own; it is drawn with
+                    // the reflex defaults.
+                    StandardReflexSettings rs = ts as StandardReflexSettings ?? new StandardReflexSettings(ts.Testtype);
                     ReflexTestData rtd = (ReflexTestData)td;
                     ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
                     if (rmd != null)
@@ -1014,7 +1016,7 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         TestSettings ts = LogicManager.Instance().GetTestSettings(i);
                         TestData td = TestDataManager.Instance().GetTestData(i);
-                        if (ts != null && (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth))
+                        if (ts != null && (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth))
                         {
                             StandardReflexSettings rs = (StandardReflexSettings)ts;
                             ReflexTestData rtd = (ReflexTestData)td;
@@ -1125,6 +1127,19 @@ namespace ImpUIControls.ReflexMatrixControl
                 ReflexTestDataInfo temp = (ReflexTestDataInfo)obj;
                 reflexMatrixControl1.SendMessageToControls(temp.Clone());
             }
+            // A wide band reflex cell's curves are in the test data when it is reported: the
+            // matrix is drawn again from there.
+            else if (obj.ToString() == "WideBandReflex")
+            {
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    reflexMatrixControl1.UpdateReflexCurves();
+                    reflexMatrixControl1.UpdateCurves();
+                    ReflexTestDataLine line = (ReflexTestDataLine)((ReflexTestData)TestDataManager.Instance().GetTestData(testID)).GetReflexMatrixData(earSide).GetTestData(0, 0).GetLastDataLine();
+                    if (line != null)
+                        UpdatePressureLevel((int)line.Pressure, ProbeToneFrequencyDictionary.ConvertProbeToneFrequencyToInt(line.ProbeToneFrequency));
+                }));
+            }
         }
 
         /// <summary>
@@ -1154,7 +1169,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 runThisTest = false;
                 return;
             }
-            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth || ts.Testtype == TestType.WideBandReflex)
             {
                 foreach (int i in AssociatedTests)
                 {
@@ -1274,7 +1289,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 return;
             }
 
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1295,7 +1310,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings ts = LogicManager.Instance().GetTestSettings(testID);
                             if (ts != null)
                             {
-                                if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                                if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                                 {
                                     StandardReflexSettings srs = (StandardReflexSettings)ts;
                                     // Re-laying out is considered only when the test view has a
@@ -1342,7 +1357,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                         if (ts != null)
                         {
-                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (((StandardReflexSettings)ts).ReflexAdvancedSettings.NoPressureCompensation)
                                 {
@@ -1372,7 +1387,7 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 return;
             }
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
             {
                 ReflexTestData rtd = (ReflexTestData)td;
                 ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1423,7 +1438,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
             TestData td = TestDataManager.Instance().GetTestData(testIndex);
 
-            if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+            if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth || td.TestType == TestType.WideBandReflex)
             {
                 testID = testIndex;
 
@@ -1556,7 +1571,7 @@ namespace ImpUIControls.ReflexMatrixControl
             int index = 0;
             foreach (TestEntry te in testes)
             {
-                if (te.testType == DWTestType.ReflexDecay || te.testType == DWTestType.ReflexGrowth)
+                if (te.testType == DWTestType.ReflexFixedIntensity || te.testType == DWTestType.ReflexGrowth)
                 {
                     if (initiallyAssociate)
                     {
@@ -1662,7 +1677,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                    if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                     {
                         EnabledSpeakersButton();
                     }
@@ -1681,7 +1696,7 @@ namespace ImpUIControls.ReflexMatrixControl
                 if (manualMode)
                 {
                     TestSettings ts = LogicManager.Instance().GetTestSettings(testIndex);
-                    if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                    if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                     {
                         ShallRunThisTest(testIndex);
                         if (runThisTest)
@@ -1706,7 +1721,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
+                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1716,14 +1731,14 @@ namespace ImpUIControls.ReflexMatrixControl
                         if (2 <= indexMatrix)
                         {
                             TestSettings matrixTs = LogicManager.Instance().GetTestSettings(testIndex);
-                            if (matrixTs.Testtype == TestType.ReflexDecay || matrixTs.Testtype == TestType.ReflexGrowth)
+                            if (matrixTs.Testtype == TestType.ReflexThreshold || matrixTs.Testtype == TestType.ReflexGrowth)
                             {
                                 TestData td = TestDataManager.Instance().GetTestData(testIndex);
                                 if (td == null)
                                 {
                                     return;
                                 }
-                                if (td.TestType == TestType.ReflexDecay || td.TestType == TestType.ReflexGrowth)
+                                if (td.TestType == TestType.ReflexThreshold || td.TestType == TestType.ReflexGrowth)
                                 {
                                     ReflexTestData rtd = (ReflexTestData)td;
                                     ReflexMatrixData rmd = rtd.GetReflexMatrixData(this.earSide);
@@ -1757,7 +1772,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             TestSettings temp = LogicManager.Instance().GetTestSettings(i);
                             if (temp != null)
                             {
-                                if (temp.Testtype == TestType.ReflexDecay || temp.Testtype == TestType.ReflexGrowth)
+                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1768,7 +1783,7 @@ namespace ImpUIControls.ReflexMatrixControl
                         TestData td = TestDataManager.Instance().GetTestData(testIndex);
                         if (ts != null && td != null)
                         {
-                            if (ts.Testtype == TestType.ReflexDecay || ts.Testtype == TestType.ReflexGrowth)
+                            if (ts.Testtype == TestType.ReflexThreshold || ts.Testtype == TestType.ReflexGrowth)
                             {
                                 if (2 <= indexMatrix)
                                 {
