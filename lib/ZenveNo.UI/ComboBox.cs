@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Windows.Forms;
 
 namespace ZenveNo.UI
@@ -9,14 +10,22 @@ namespace ZenveNo.UI
     {
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
+            DrawItemText(this, Items, e);
+            base.OnDrawItem(e);
+        }
+
+        /// <summary>
+        /// Draws an owner-drawn item of a list: its background, its text and the focus rectangle.
+        /// </summary>
+        internal static void DrawItemText(ListControl list, IList items, DrawItemEventArgs e)
+        {
             e.DrawBackground();
-            if (e.Index >= 0 && e.Index < Items.Count)
+            if (e.Index >= 0 && e.Index < items.Count)
             {
-                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor,
+                TextRenderer.DrawText(e.Graphics, list.GetItemText(items[e.Index]), e.Font, e.Bounds, e.ForeColor,
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
             }
             e.DrawFocusRectangle();
-            base.OnDrawItem(e);
         }
     }
 }

@@ -15,13 +15,7 @@ namespace ZenveNo.UI
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
-            e.DrawBackground();
-            if (e.Index >= 0 && e.Index < Items.Count)
-            {
-                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor,
-                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
-            }
-            e.DrawFocusRectangle();
+            ComboBox.DrawItemText(this, Items, e);
             base.OnDrawItem(e);
         }
     }

@@ -86,16 +86,14 @@ namespace ImpUIControls.WBT
             EarSide ear = LogicManager.Instance().Earside;
             panel.EarSide = ear;
             absorbanceCurve.Color = ear == EarSide.Left ? ZenveNo.UI.Colors.Blue : ZenveNo.UI.Colors.Red;
-            absorbanceCurve.DataList.Clear();
             predictorPanel.Clear();
+            List<XYPoint> absorbance = new List<XYPoint>();
+            absorbanceCurve.DataList = absorbance;
             WideBandTympTestDataMatrix result = WbtResult(ear);
             if (result != null && result.AbsorbancePeakPressure.Count == result.Frequencies.Count)
             {
-                List<XYPoint> absorbance = new List<XYPoint>();
                 for (int i = 0; i < result.Frequencies.Count; i++)
                     absorbance.Add(new XYPoint(result.Frequencies[i], result.AbsorbancePeakPressure[i]));
-                foreach (XYPoint point in absorbance)
-                    absorbanceCurve.DataList.Add(point);
                 predictorPanel.AddData(absorbance, result.PhaseResonanceFrequency, result.ComplianceResonanceFrequency);
                 predictorPanel.Age = result.AgeCategory != AgeCategory.AllAges ? result.AgeCategory : LogicManager.Instance().GetClientAgeCategory();
             }
