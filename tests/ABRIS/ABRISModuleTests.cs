@@ -231,15 +231,19 @@ namespace Tests.ABRIS
                 Assert.False(((IModule)host.Module).HasUnsavedData);
                 Assert.Equal("", host.Find<Label>("labelRightResult").Text);
 
+                // The stored session shows the protocol it was tested with, not the current one.
+                SelectProtocol(host, "Chirp 35 dB nHL");
                 ComboBox sessions = host.Find<ComboBox>("comboBoxSessions");
                 Assert.Equal(2, sessions.Items.Count);
                 sessions.SelectedIndex = 1;
                 Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
+                Assert.Equal("Click 35 dB nHL", host.Find<Label>("labelProtocolName").Text);
                 Assert.False(host.Find<Button>("startButton1").Enabled);
                 Assert.Equal(stored.CreateDate, ((IModule)host.Module).Sessions.Single().CreateDate);
 
                 sessions.SelectedIndex = 0;
                 Assert.True(host.Find<Button>("startButton1").Enabled);
+                Assert.Equal("Chirp 35 dB nHL", host.Find<Label>("labelProtocolName").Text);
             }
         }
 

@@ -641,12 +641,12 @@ namespace ZALNERO.ABRIS.MainUI
         }
 
         /// <summary>
-        /// Shows the current protocol: name, intensity, rejection level, the electrode picture,
-        /// and the progress bars set up for its stimulus.
+        /// Shows the protocol of the session shown (a stored session's own, else the current
+        /// protocol): name, intensity, rejection level; and the current protocol's electrode picture.
         /// </summary>
         private void ShowProtocol()
         {
-            ProtocolSettings ps = testManager.SettingHolderObj.ProtocolSettings;
+            ProtocolSettings ps = (historicData != null ? historicData.GetProtocolSettings() : null) ?? testManager.SettingHolderObj.ProtocolSettings;
             if (ps == null)
             {
                 return;
@@ -887,6 +887,7 @@ namespace ZALNERO.ABRIS.MainUI
             {
                 historicSession = storedSessions[comboBoxSessions.SelectedIndex - 1];
                 historicData = new Session(historicSession);
+                ShowProtocol();
                 ShowSession(historicData);
             }
             UpdateButtons();
