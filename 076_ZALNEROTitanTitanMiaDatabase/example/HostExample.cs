@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using ZenveNo.MIA2;
 using ZenveNo.MIA2.Shell;
@@ -22,6 +23,10 @@ namespace ZALNERO.Titan.TitanMiaDatabase.Example
         [STAThread]
         private static void Main()
         {
+            // The host's part of the suite's own start (077 Program.cs), before any window is made.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
             var host = new Host(new ClientRecord { Id = 1, FirstName = "Ada", LastName = "Example", BirthDate = "05/17/1990" });
             var module = (IModule)Assembly.Load("TitanMiaDatabase").CreateInstance("ZALNERO.Titan.TitanMiaDatabase.TitanSuiteModule");
 
