@@ -549,6 +549,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // tableLayoutPanel2
             // 
             resources.ApplyResources(this.tableLayoutPanel2, "tableLayoutPanel2");
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 186F));
+            this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel2.Controls.Add(this.pointSummaryTable1, 0, 1);
             this.tableLayoutPanel2.Controls.Add(this.testSummaryTable1, 0, 0);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";

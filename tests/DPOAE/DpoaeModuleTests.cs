@@ -293,6 +293,23 @@ namespace Tests.DPOAE
             Assert.Equal(EarSide.Right, module.Ui(() => graphs.EarSide));
         }
 
+        [Fact]
+        public void SummaryViewFitsItsColumn()
+        {
+            SelectProtocol(DpGram);
+            var column = GraphsField<Control>("tableLayoutPanel2");
+
+            if (module.Ui(() => module.Field<CheckBox>("checkBoxSummary").Checked))
+                module.Click("checkBoxSummary");
+            module.Click("checkBoxSummary");
+            // The test summary stands above the points, both inside the column.
+            Rectangle tests = module.Ui(() => GraphsField<Control>("testSummaryTable1").Bounds);
+            Rectangle points = module.Ui(() => GraphsField<Control>("pointSummaryTable1").Bounds);
+            Assert.True(module.Ui(() => column.ClientRectangle.Contains(tests) && column.ClientRectangle.Contains(points)), tests + " " + points);
+            Assert.True(tests.Bottom <= points.Top);
+            module.Click("checkBoxSummary");
+        }
+
         /// <summary>
         /// Unticks or ticks the protocol in the module's show/hide dialog, opened from its menu,
         /// and confirms.
