@@ -32,14 +32,24 @@ namespace ZenveNo.UI
             Shapes.DrawGradientRectangle(g, rect, 8, top, bottom, 90);
             Shapes.DrawMediumReflex(g, rect, 8, Color.FromArgb(60, Color.White), Color.Transparent, 90);
 
+            // The bars stand beside the text, or above it where the button is too narrow for both.
+            Size textSize = TextRenderer.MeasureText(g, Text, Font);
+            Rectangle textRect = new Rectangle(rect.X + 26, rect.Y, rect.Width - 28, rect.Height);
             int barHeight = System.Math.Min(rect.Height - 10, 16);
+            int x = rect.X + 10;
             int y = rect.Y + (rect.Height - barHeight) / 2;
+            if (textSize.Width > textRect.Width)
+            {
+                barHeight = System.Math.Min(rect.Height - textSize.Height - 8, 12);
+                x = rect.X + (rect.Width - 11) / 2;
+                y = rect.Y + (rect.Height - barHeight - textSize.Height) / 2;
+                textRect = new Rectangle(rect.X, y + barHeight, rect.Width, textSize.Height);
+            }
             using (SolidBrush brush = new SolidBrush(Enabled ? ForeColor : Color.Gainsboro))
             {
-                g.FillRectangle(brush, rect.X + 10, y, 4, barHeight);
-                g.FillRectangle(brush, rect.X + 17, y, 4, barHeight);
+                g.FillRectangle(brush, x, y, 4, barHeight);
+                g.FillRectangle(brush, x + 7, y, 4, barHeight);
             }
-            Rectangle textRect = new Rectangle(rect.X + 26, rect.Y, rect.Width - 28, rect.Height);
             Shapes.DrawText(g, textRect, Text, Font, ContentAlignment.MiddleCenter, Enabled ? ForeColor : Color.Gainsboro,
                 System.Drawing.Text.HotkeyPrefix.Show);
         }
