@@ -146,6 +146,8 @@ namespace ZALNERO.Titan.SuiteControls
 			// Both views share one place, and only one is visible at a time.
 			comboBox1.Location = sessionList1.Location;
 			comboBox1.Size = sessionList1.Size;
+			// The caption ends where the views begin.
+			menuGroupBox.CaptionHeight = sessionList1.Top;
 
 			EnableResize = true;
 		}
