@@ -20,7 +20,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             PeakCompliance = double.NaN;
             VolumeGradient = double.NaN;
             PressureGradient = double.NaN;
-            EarChannelVolume = double.NaN;
+            EarChannelVolume = 0.0;
             TympType = "";
             ProbeFrequcncy = 226;
             GradientType = Gradient.Pressure;
@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public double PressureGradient { get; set; }
 
         /// <summary>
-        /// Equivalent ear canal volume (ml).
+        /// Equivalent ear canal volume (ml); 0 until measured, as the graphs draw it as a bar.
         /// </summary>
         public double EarChannelVolume { get; set; }
 
@@ -90,7 +90,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
             PeakCompliance = double.NaN;
             VolumeGradient = double.NaN;
             PressureGradient = double.NaN;
-            EarChannelVolume = double.NaN;
+            EarChannelVolume = 0.0;
         }
 
         public override void SaveToXML(XmlElement measured)

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using ZALNERO.IMP.ImpTestUIPrint;
+using ZenveNo.DatabaseInterface;
+using ZenveNo.PrintWizard;
+
+namespace Tests.Impedance
+{
+    /// <summary>
+    /// The impedance print wizard's tympanogram element (058) printed as the wizard prints it.
+    /// </summary>
+    public class ImpPrintTests
+    {
+        private sealed class Bounds : IControl
+        {
+            public RectangleF PrintBounds { get; set; }
+            public Size Size { get; set; }
+            public Point Location { get; set; }
+            public Rectangle ClientRectangle { get { return new Rectangle(Point.Empty, Size); } }
+            public double ScaleX { get { return 1; } }
+            public double ScaleY { get { return 1; } }
+        }
+
+        [Fact]
+        public void TheTympanogramOfAnEarWithoutDataPrintsNoLineAcrossAndItsLabelsApart()
+        {
+            var element = new PrintUITymp(new List<ISession>());
+            using (var bitmap = new Bitmap(400, 300))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                // The print preview draws the page scaled.
+                graphics.ScaleTransform(0.96f, 0.96f);
+                element.Print(graphics, new Bounds { PrintBounds = new RectangleF(0, 0, 400, 300), Size = bitmap.Size }, false);
+
+                // Nothing of the ear's colour crosses the chart left of the volume bar (at 350 daPa).
+                int earColour = Color.Blue.ToArgb();
+                for (int x = 0; x < bitmap.Width / 2; x++)
+                    for (int y = 0; y < bitmap.Height; y++)
+                        Assert.NotEqual(earColour, bitmap.GetPixel(x, y).ToArgb());
+            }
+
+            // The label panel (the element's first control) keeps the four value labels apart.
+            List<Control> labels = element.Controls[0].Controls.Cast<Control>().ToList();
+            Assert.Equal(4, labels.Count);
+            foreach (Control label in labels)
+            {
+                Assert.Single(labels, other => other.Bounds.IntersectsWith(label.Bounds));
+                Assert.DoesNotContain("NaN", label.Text);
+            }
+        }
+    }
+}
