@@ -312,6 +312,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 			this.mainTableLayoutPanel.Controls.Add(this.mainPanel, 1, 0);
 			this.mainTableLayoutPanel.Controls.Add(this.leftTableLayoutPanel, 0, 0);
 			this.mainTableLayoutPanel.Name = "mainTableLayoutPanel";
+			this.mainTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 256F));
+			this.mainTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			// 
 			// mainPanel
 			// 
