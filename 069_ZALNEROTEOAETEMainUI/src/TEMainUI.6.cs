@@ -400,6 +400,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             probeView1.Enabled = false;
             menuStrip1.Enabled = false;
             startButton1.Text = Properties.Resources.Str_Stop;
+            pauseButton1.Text = Properties.Resources.Str_Pause;
             pauseButton1.Enabled = true;
         }
 
@@ -705,6 +706,10 @@ namespace ZALNERO.TEOAE.TEMainUI
                 if (res == DialogResult.Yes)
                 {
                     SaveSession();
+                    // The save selects the protocol still loaded; the box shows the chosen one again.
+                    protocolChanging = true;
+                    comboBoxProtocols.SelectedIndex = index;
+                    protocolChanging = false;
                 }
                 else if (res == DialogResult.No)
                 {

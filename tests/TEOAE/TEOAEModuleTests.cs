@@ -100,6 +100,63 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// Five screenings in a row, the ears alternating and the same ear repeated, each stopped
+        /// by its own band criteria: the simulation's ears with and without an emission pass and
+        /// refer in turn. A protocol change then saves the session and the box names the new
+        /// protocol.
+        /// </summary>
+        [Fact]
+        public void ScreeningsInARowAreEachJudgedByTheirOwnBands()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening");
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                test.Settings.TestDuration = 5;
+                Assert.True(test.Settings.EnableStopCriteria);
+                EarSide[] ears = { EarSide.Right, EarSide.Left, EarSide.Right, EarSide.Right, EarSide.Left };
+                for (int i = 0; i < ears.Length; i++)
+                {
+                    if (host.TestManager.EarSide != ears[i])
+                    {
+                        UiPump.Click(host.Find<Control>("roundButtonEar"));
+                        UiPump.Pump(100);
+                    }
+                    if (test.HasData(ears[i]))
+                    {
+                        UiPump.AnswerMessageBox("OK");
+                    }
+                    Start(host);
+                    WaitForEnd(host);
+                    Assert.Equal(i % 2 == 0 ? ScreenerStatus.Pass : ScreenerStatus.Refer, test.GetScreenerResult(ears[i]));
+                }
+
+                UiPump.AnswerMessageBox("Yes");
+                SelectProtocol(host, "Diagnostic");
+                Assert.Equal("Diagnostic", host.Find<ComboBox>("comboBoxProtocols").Text);
+            }
+        }
+
+        /// <summary>
+        /// A diagnostic test (without pass/refer) with stop criteria stops early only when all its
+        /// bands pass.
+        /// </summary>
+        [Fact]
+        public void ADiagnosticTestStopsEarlyOnlyWhenAllItsBandsPass()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
+                test.Settings.TestDuration = 4;
+                Start(host);
+                WaitForEnd(host);
+                Assert.True(test.RightRunningData.time >= 4 || test.RightPassCount == test.Settings.TestLineData.Count,
+                    "stopped at " + test.RightRunningData.time + " s with " + test.RightPassCount + " bands passed");
+            }
+        }
+
+        /// <summary>
         /// The test checks the probe fit; it runs on the ear chosen with the
         /// ear button, at the middle-ear pressure the suite holds, with the rejection level set
         /// on the screen, and the shoulder-box button starts it.
@@ -654,6 +711,7 @@ namespace Tests.TEOAE
                 Assert.True(extend.Enabled);
                 extend.PerformClick();
                 Assert.Equal(TestStatus.Running, host.TestManager.TestStatus);
+                Assert.Equal("Pause", host.Find<Button>("pauseButton1").Text);
                 Assert.True(test.extendedRun);
                 WaitForEnd(host);
                 Assert.True(test.RightRunningData.time > 3, "the test ran on past its duration");

@@ -281,8 +281,16 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
         {
         }
 
+        /// <summary>
+        /// Each test's setup numbers its bands from 1, so band 1 replaces the bands of the test
+        /// before, as the device drops them.
+        /// </summary>
         public void AddbandCriteria(TEBandSettings set)
         {
+            if (set.bandNumber == 1)
+            {
+                bandSettings.Clear();
+            }
             bandSettings.Add(set);
         }
 
@@ -317,17 +325,23 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
 
         /// <summary>
         /// One update per UpdateInterval until the duration is over, the stop criteria are met or
-        /// the test is stopped.
+        /// the test is stopped. The test ends an interval after the update that ended it, so the
+        /// module has judged that update's data first.
         /// </summary>
         private void DoMeasurement()
         {
             endTime = testTime + GetDuration();
+            bool criteriaMet = false;
             while (!stopRequested)
             {
                 Thread.Sleep(UpdateInterval);
                 if (paused || stopRequested)
                 {
                     continue;
+                }
+                if (testTime >= endTime || criteriaMet)
+                {
+                    break;
                 }
 
                 testTime += UpdateInterval / 1000.0;
@@ -347,11 +361,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.TEOAE
                     onTEDataReady(runningData);
                 }
 
-                bool criteriaMet = StopCriteriaEnabled && passedBands >= Math.Max(1, NoOfBandsToPass) && accepted >= MinSweepCount;
-                if (testTime >= endTime || criteriaMet)
-                {
-                    break;
-                }
+                // As the setup tells the device: a test without pass/refer stops when all its bands pass.
+                int bandsToPass = PassReferEnabled ? NoOfBandsToPass : bandSettings.Count;
+                criteriaMet = StopCriteriaEnabled && passedBands >= Math.Max(1, bandsToPass) && accepted >= MinSweepCount;
             }
 
             emissionPresent = !emissionPresent;
