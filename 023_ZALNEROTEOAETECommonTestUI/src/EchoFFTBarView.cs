@@ -673,7 +673,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			if (ts.EchoViewType == EchoViewType.Advanced && !overlay) {
 				testInfo.SetSettings(ts.TestLineData[barIndex].StartFrequency, ts.TestLineData[barIndex].EndFrequency, center);
 				testInfo.SetValues(rd.accepted, rd.rejected, t.TeValue, t.NoiseValue, (int) rd.time, currentTest.GetFailReason(earside, currentTestStatus));
-				testInfo.Location = MousePosition;
+				p_MouseMove(sender, null);
 				testInfo.Show();
 			}
 			Focus();

@@ -82,8 +82,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
         {
             get
             {
-                // Fixed; does not follow the form's actual size.
-                return 135;
+                return Height;
             }
         }
     }

@@ -228,6 +228,8 @@ namespace ZALNERO.TEOAE.TEMainUI
 
             tableLayoutPanelGraphs.SuspendLayout();
             tableLayoutPanelGraphs.RowStyles.Clear();
+            tableLayoutPanelGraphs.ColumnStyles.Clear();
+            tableLayoutPanelGraphs.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tableLayoutPanelGraphs.RowStyles.Add(new RowStyle(SizeType.Percent, 40F));
             tableLayoutPanelGraphs.RowStyles.Add(new RowStyle(SizeType.Percent, 60F));
             tableLayoutPanelGraphs.ResumeLayout();
