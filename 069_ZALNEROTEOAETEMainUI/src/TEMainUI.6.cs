@@ -228,6 +228,8 @@ namespace ZALNERO.TEOAE.TEMainUI
 
             tableLayoutPanelGraphs.SuspendLayout();
             tableLayoutPanelGraphs.RowStyles.Clear();
+            tableLayoutPanelGraphs.ColumnStyles.Clear();
+            tableLayoutPanelGraphs.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tableLayoutPanelGraphs.RowStyles.Add(new RowStyle(SizeType.Percent, 40F));
             tableLayoutPanelGraphs.RowStyles.Add(new RowStyle(SizeType.Percent, 60F));
             tableLayoutPanelGraphs.ResumeLayout();
@@ -400,6 +402,7 @@ namespace ZALNERO.TEOAE.TEMainUI
             probeView1.Enabled = false;
             menuStrip1.Enabled = false;
             startButton1.Text = Properties.Resources.Str_Stop;
+            pauseButton1.Text = Properties.Resources.Str_Pause;
             pauseButton1.Enabled = true;
         }
 
@@ -705,6 +708,10 @@ namespace ZALNERO.TEOAE.TEMainUI
                 if (res == DialogResult.Yes)
                 {
                     SaveSession();
+                    // The save selects the protocol still loaded; the box shows the chosen one again.
+                    protocolChanging = true;
+                    comboBoxProtocols.SelectedIndex = index;
+                    protocolChanging = false;
                 }
                 else if (res == DialogResult.No)
                 {
