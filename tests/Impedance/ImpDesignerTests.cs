@@ -78,6 +78,29 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void TestSetupListsTheTestsOfEveryShippedProtocol()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                int listed = -1;
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        listed = Named<ListView>(dialog, "selectedListView").Items.Count;
+                    dialog.DialogResult = DialogResult.Cancel;
+                };
+                foreach (string name in host.Find<ComboBox>("protocolComboBox").Items.Cast<object>().Select(item => item.ToString()).ToList())
+                {
+                    host.ChooseProtocol(name);
+                    listed = -1;
+                    host.MenuClick("testSetupToolStripMenuItem");
+                    Assert.Equal(name + ": " + LogicManager.Instance().CurrentSettings.TestsList.Count, name + ": " + listed);
+                }
+            }
+        }
+
+        [Fact]
         public void ShowHideTakesAHiddenProtocolOffTheList()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

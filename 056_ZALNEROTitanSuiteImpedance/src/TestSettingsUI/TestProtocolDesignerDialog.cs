@@ -253,7 +253,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// </summary>
         private void InitDictionary()
         {
-            // The capacity is only a starting size; twelve entries are added. A test type with no
+            // The capacity is only a starting size; fourteen entries are added. A test type with no
             // entry here makes CreateTestListViewItem and AddListViewItem throw
             // KeyNotFoundException. Distortion shares the Reflex string.
             this.tagTestTypeDictionary = new Dictionary<DWTestType, string>(10);
@@ -269,6 +269,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             this.tagTestTypeDictionary[DWTestType.Etf3] = "ETFTube";
             this.tagTestTypeDictionary[DWTestType.SweptProbeTone] = "SweepedProbeTone";
             this.tagTestTypeDictionary[DWTestType.Pause] = "Pause";
+            this.tagTestTypeDictionary[DWTestType.WideBandReflex] = "WideBandReflex";
+            this.tagTestTypeDictionary[DWTestType.ClassificationPredictors] = "ClassificationPredictors";
         }
 
         // Handles the add button. Grabs all selected items from test selection list view and adds
