@@ -84,6 +84,43 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ReflexCurvesAreDrawnAgainTheWayTheyWereMeasured()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Reflex growth");
+                host.RunProtocol(90000);
+                var matrix = All(host.Module).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControl>().Single(m => m.Visible);
+
+                // Drawn from the stored data (as after a change of ear), the reflexes point
+                // downwards as the live graph drew them (display positive is off).
+                matrix.UpdateReflexCurves();
+                var curves = typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
+                    .GetField("reflexMatrix", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
+                var curve = (ZenveNo.IaGraph.Curve)curves.GetType().GetMethod("GetCurve").Invoke(curves, new object[] { 0, 3 });
+                Assert.True(curve.DataList.Min(p => p.Y) < -0.01);
+            }
+        }
+
+        [Fact]
+        public void PatulousTubeTestSendsTheChangeAroundTheRestingValue()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("ETF patulous Eustachian tube");
+                host.Click("startButton");
+                ResultData result = null;
+                Assert.True(UiPump.WaitFor(() => (result = TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(EarSide.Right)?.ResultData) != null && result.Count > 40, 10000));
+                host.Click("startButton");
+
+                // The ETF 3 chart shows -0.25 to 0.25 ml.
+                Assert.All(result.DataList, p => Assert.InRange(p.Y, -0.25, 0.25));
+            }
+        }
+
+        [Fact]
         public void SetupButtonOpensTheSetupOfTheSelectedTest()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

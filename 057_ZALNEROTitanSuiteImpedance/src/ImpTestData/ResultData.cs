@@ -76,14 +76,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         }
 
         /// <summary>
-        /// A copy of the points; with displayPositive the curve is turned upside down, as the
-        /// screens show a reflex pointing upwards.
+        /// A copy of the points; without displayPositive the curve is turned upside down, as the
+        /// live reflex graph draws it.
         /// </summary>
         public List<XYPoint> GetCopyOfDataList(bool displayPositive)
         {
             List<XYPoint> copy = new List<XYPoint>(dataList.Count);
             foreach (XYPoint point in dataList)
-                copy.Add(new XYPoint(point.X, displayPositive ? -point.Y : point.Y));
+                copy.Add(new XYPoint(point.X, displayPositive ? point.Y : -point.Y));
             return copy;
         }
 

@@ -4,19 +4,17 @@ using ZenveNo.GeneralHardware.Impedance;
 namespace ZALNERO.Titan.Common.Simulated
 {
     /// <summary>
-    /// Simulated Eustachian tube test for a patulous tube: the admittance at ambient pressure
-    /// while the patient breathes, which moves the ear drum with each breath because the tube
-    /// stays open.
+    /// Simulated Eustachian tube test for a patulous tube: the change of the admittance from its
+    /// resting value at ambient pressure while the patient breathes, which moves the ear drum with
+    /// each breath because the tube stays open.
     /// </summary>
     internal class EtfPatulousMeasurement : MeasurementBase, IEtfPatulousMeasurement
     {
         private const int TimeInterval = 50; // ms between samples
 
         /// <summary>
-        /// Admittance of the simulated ear at rest (ml), how far each breath moves it (ml) and how
-        /// long one breath takes (ms).
+        /// How far each breath moves the admittance (ml) and how long one breath takes (ms).
         /// </summary>
-        private const double RestAdmittance = 0.65;
         private const double BreathingSwing = 0.08;
         private const double BreathPeriod = 4000;
 
@@ -61,8 +59,7 @@ namespace ZALNERO.Titan.Common.Simulated
                     break;
                 }
 
-                double admittance = RestAdmittance
-                    + BreathingSwing * Math.Sin(2 * Math.PI * time / BreathPeriod)
+                double admittance = BreathingSwing * Math.Sin(2 * Math.PI * time / BreathPeriod)
                     + 0.005 * (random.NextDouble() - 0.5);
                 if (NewMeasurement != null)
                 {
