@@ -84,6 +84,24 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void TestsTickedWhenTheDeviceIsChosenRunInOrder()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry with pause");
+                // As at the suite's start: the protocol is listed before the simulated device is
+                // chosen, when no test is licensed yet.
+                ZALNERO.Titan.Suite.Impedance.ImpCommon.LicenseHolder.Instance().InitLicenseManager(null);
+                ((ZenveNo.ModuleControlInterface.IModule)host.Module.Tag).SetHardware(host.Hardware);
+
+                host.RunProtocol(60000);
+
+                Assert.True(TestDataManager.Instance().GetTestData(2).HasData(EarSide.Right));
+            }
+        }
+
+        [Fact]
         public void ReflexCurvesAreDrawnAgainTheWayTheyWereMeasured()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

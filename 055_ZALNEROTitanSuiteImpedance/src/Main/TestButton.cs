@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         private bool hasDataChecked;
 
         /// <summary>
-        /// The auto run check box was ticked or cleared by a click.
+        /// The auto run check box was ticked or cleared, by a click or by the screen.
         /// </summary>
         public event EventHandler CheckedStateChanged;
 
@@ -37,7 +37,15 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         public bool Checked
         {
             get { return isChecked; }
-            set { isChecked = value; Invalidate(); }
+            set
+            {
+                if (isChecked == value)
+                    return;
+                isChecked = value;
+                Invalidate();
+                if (CheckedStateChanged != null)
+                    CheckedStateChanged(this, EventArgs.Empty);
+            }
         }
 
         public bool CheckboxEnabled
@@ -77,8 +85,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (checkboxEnabled && mevent.Button == MouseButtons.Left && BoxBounds.Contains(mevent.Location))
             {
                 Checked = !Checked;
-                if (CheckedStateChanged != null)
-                    CheckedStateChanged(this, EventArgs.Empty);
                 return;
             }
             base.OnMouseUp(mevent);
