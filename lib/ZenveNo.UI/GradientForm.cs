@@ -5,16 +5,21 @@ using System.Windows.Forms;
 namespace ZenveNo.UI
 {
     /// <summary>
-    /// A form whose background runs from BackColor1 at the top to BackColor2 at the bottom.
+    /// A form whose background runs from BackColor1 at the top to BackColor2 at the bottom: by
+    /// default the maker's dark teal body (the teal of the suite's tab pages down to the darkest
+    /// teal of the screens), under white captions; controls that take the form's back colour take
+    /// the bottom one.
     /// </summary>
     public class GradientForm : Form
     {
-        private Color backColor1 = Color.FromArgb(244, 247, 250);
-        private Color backColor2 = Color.FromArgb(205, 217, 230);
+        private Color backColor1 = Color.FromArgb(58, 112, 125);
+        private Color backColor2 = Color.FromArgb(0, 68, 79);
 
         public GradientForm()
         {
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            BackColor = backColor2;
+            ForeColor = Color.White;
         }
 
         /// <summary>

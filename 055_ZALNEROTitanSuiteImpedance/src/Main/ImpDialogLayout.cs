@@ -13,7 +13,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
         {
             ZenveNo.UI.Label label = new ZenveNo.UI.Label();
             label.Text = text;
-            label.ForeColor = Color.Black;
             label.Location = new Point(15, top);
             label.Size = new Size(330, height);
             form.Controls.Add(label);
