@@ -91,13 +91,15 @@ namespace ZenveNo.UI
                 back = paintType == PaintTypes.OfficeXp ? ControlPaint.Dark(back, 0.05f) : Color.FromArgb(back.A / 2, back);
             Shapes.DrawRectangle(g, tab, paintType == PaintTypes.OfficeXp ? Corners.None : Corners.Top, 4, back);
 
+            // The strip under the tabs is drawn in the system colour, so the captions take the
+            // system's text colours.
             Rectangle textRect = tab;
             if (closeableTabs)
             {
                 textRect.Width -= CloseBoxSize + 4;
-                Shapes.DrawX(g, Rectangle.Inflate(CloseBox(e.Index), -1, -1), selected ? ForeColor : SystemColors.GrayText);
+                Shapes.DrawX(g, Rectangle.Inflate(CloseBox(e.Index), -1, -1), selected ? SystemColors.ControlText : SystemColors.GrayText);
             }
-            TextRenderer.DrawText(g, TabPages[e.Index].Text, Font, textRect, selected ? ForeColor : SystemColors.GrayText,
+            TextRenderer.DrawText(g, TabPages[e.Index].Text, Font, textRect, selected ? SystemColors.ControlText : SystemColors.GrayText,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             base.OnDrawItem(e);
         }
