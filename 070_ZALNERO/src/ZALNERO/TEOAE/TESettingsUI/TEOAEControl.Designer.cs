@@ -13,11 +13,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.labelCommonTabError = new ZenveNo.UI.Label();
             this.labelAdvancedTabError = new ZenveNo.UI.Label();
             this.Test = new ZenveNo.UI.TabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
-            this.tabPageWindow = new System.Windows.Forms.TabPage();
-            this.tabPageStopCriteria = new System.Windows.Forms.TabPage();
-            this.tabPageTECriteria = new System.Windows.Forms.TabPage();
+            this.tabPage1 = new ZenveNo.UI.TabPage();
+            this.tabPage2 = new ZenveNo.UI.TabPage();
+            this.tabPageWindow = new ZenveNo.UI.TabPage();
+            this.tabPageStopCriteria = new ZenveNo.UI.TabPage();
+            this.tabPageTECriteria = new ZenveNo.UI.TabPage();
             this.tabPageDisplay = new ZenveNo.UI.TabPage();
             this.groupBoxTESettings = new ZenveNo.UI.GroupBox();
             this.labelLevel = new ZenveNo.UI.Label();
@@ -207,6 +207,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPage1.Controls.Add(this.groupBoxTESettings);
             this.tabPage1.Controls.Add(this.groupBox1);
             this.tabPage1.Controls.Add(this.groupBoxBands);
+            this.tabPage1.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPage1.Location = new System.Drawing.Point(0, 0);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Size = new System.Drawing.Size(604, 424);
@@ -224,6 +225,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPage2.Controls.Add(this.label3);
             this.tabPage2.Controls.Add(this.sliderPressureTolerance);
             this.tabPage2.Controls.Add(this.labelPressureTolerance);
+            this.tabPage2.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPage2.Location = new System.Drawing.Point(0, 0);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Size = new System.Drawing.Size(604, 424);
@@ -248,6 +250,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPageWindow.Controls.Add(this.labelWaveRep);
             this.tabPageWindow.Controls.Add(this.label23);
             this.tabPageWindow.Controls.Add(this.labelClickrate);
+            this.tabPageWindow.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPageWindow.Location = new System.Drawing.Point(0, 0);
             this.tabPageWindow.Name = "tabPageWindow";
             this.tabPageWindow.Size = new System.Drawing.Size(604, 424);
@@ -283,6 +286,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPageStopCriteria.Controls.Add(this.label34);
             this.tabPageStopCriteria.Controls.Add(this.sliderMinTE);
             this.tabPageStopCriteria.Controls.Add(this.labelMinTE);
+            this.tabPageStopCriteria.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPageStopCriteria.Location = new System.Drawing.Point(0, 0);
             this.tabPageStopCriteria.Name = "tabPageStopCriteria";
             this.tabPageStopCriteria.Size = new System.Drawing.Size(604, 424);
@@ -296,6 +300,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPageTECriteria.Controls.Add(this.label38);
             this.tabPageTECriteria.Controls.Add(this.label39);
             this.tabPageTECriteria.Controls.Add(this.flowLayoutPanelFrequency);
+            this.tabPageTECriteria.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPageTECriteria.Location = new System.Drawing.Point(0, 0);
             this.tabPageTECriteria.Name = "tabPageTECriteria";
             this.tabPageTECriteria.Size = new System.Drawing.Size(604, 424);
@@ -308,6 +313,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             this.tabPageDisplay.Controls.Add(this.groupBox3);
             this.tabPageDisplay.Controls.Add(this.groupBox4);
             this.tabPageDisplay.Controls.Add(this.checkBoxSummaryView);
+            this.tabPageDisplay.BackColor = System.Drawing.Color.FromArgb(60, 255, 255, 255);
             this.tabPageDisplay.Location = new System.Drawing.Point(0, 0);
             this.tabPageDisplay.Name = "tabPageDisplay";
             this.tabPageDisplay.Size = new System.Drawing.Size(604, 424);
