@@ -1,13 +1,41 @@
 using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace ZenveNo.UI
 {
     /// <summary>
-    /// A combo box of the maker's screens. Set to owner drawing, it draws its items' text itself.
+    /// A combo box of the maker's screens; it may take a transparent background, as the screens
+    /// give it one, and draws it as the system's combo box does, without the transparency. Set to
+    /// owner drawing, it draws its items' text itself.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
+        public ComboBox()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
+        public override Color BackColor
+        {
+            get { return Color.FromArgb(255, base.BackColor); }
+            set { base.BackColor = value; }
+        }
+
+        /// <summary>
+        /// The selected item; as in the framework's combo box, an item that is not in the list
+        /// leaves the selection as it is.
+        /// </summary>
+        public new object SelectedItem
+        {
+            get { return base.SelectedItem; }
+            set
+            {
+                if (value == null || Items.Contains(value))
+                    base.SelectedItem = value;
+            }
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             DrawItemText(this, Items, e);

@@ -84,11 +84,18 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 int listed = -1;
+                string pages = null;
                 host.AnswerDialog = dialog =>
                 {
                     if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
                         listed = Named<ListView>(dialog, "selectedListView").Items.Count;
-                    dialog.DialogResult = DialogResult.Cancel;
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.SettingsDialog)
+                    {
+                        Named<Button>(dialog, "buttonOK").PerformClick();
+                        pages = dialog.DialogResult.ToString();
+                    }
+                    else
+                        dialog.DialogResult = DialogResult.Cancel;
                 };
                 foreach (string name in host.Find<ComboBox>("protocolComboBox").Items.Cast<object>().Select(item => item.ToString()).ToList())
                 {
@@ -96,6 +103,10 @@ namespace Tests.Impedance
                     listed = -1;
                     host.MenuClick("testSetupToolStripMenuItem");
                     Assert.Equal(name + ": " + LogicManager.Instance().CurrentSettings.TestsList.Count, name + ": " + listed);
+                    // The temporary setup builds a page for each of the protocol's tests and saves them with Ok.
+                    pages = null;
+                    host.MenuClick("temporarySetupToolStripMenuItem1");
+                    Assert.Equal(name + ": OK", name + ": " + pages);
                 }
             }
         }

@@ -157,6 +157,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     case (int)Titan.Suite.Impedance.Enums.TestType.WideBandReflex:
                         newControl = new WideBandReflexSetupControl(listTestSetup[i]);
                         break;
+                    case (int)Titan.Suite.Impedance.Enums.TestType.ClassificationPredictors:
+                        newControl = new ClassificationPredictorsSetupControl(listTestSetup[i]);
+                        break;
                     case (int)Titan.Suite.Impedance.Enums.TestType.NoTest:
                         newControl = new IAUserControl();
                             break;
