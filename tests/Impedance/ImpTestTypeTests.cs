@@ -58,6 +58,16 @@ namespace Tests.Impedance
                 ReflexMatrixData threshold = Data<ReflexTestData>(1).GetReflexMatrixData(EarSide.Right);
                 Assert.True(threshold.HasData());
                 Assert.Equal(8, threshold.GetNumberOfRows());
+                // Ipsi rows play 95 dB, contra rows 100 dB: a column each, where the simulated ear
+                // shows its reflex and mean change; a cell not played has no value.
+                Assert.Equal(new[] { 95, 100 }, threshold.GetColumnsLevelList());
+                for (int row = 0; row < 8; row++)
+                {
+                    var cell = (ReflexTestDataLine)threshold.GetTestData(row, row / 4).GetLastDataLine();
+                    Assert.Equal(ReflexLabalMode.reflex, cell.ReflexDetected);
+                    Assert.True(cell.MeanOfArea > 0);
+                }
+                Assert.Equal(-1, ((ReflexTestDataLine)threshold.GetTestData(0, 1).GetLastDataLine()).MeanOfArea);
 
                 var decay = (ReflexDecayTestDataLine)Data<ReflexTestData>(2).GetReflexMatrixData(EarSide.Right).GetTestData(0, 0).GetLastDataLine();
                 Assert.True(decay.ResultData.Count > 0);
@@ -73,6 +83,11 @@ namespace Tests.Impedance
                 var matrix = view.Controls.Find("reflexMatrixControl1", true)[0];
                 Assert.True(matrix.Width > view.Width / 2);
                 Assert.Equal(8, matrix.Controls.Cast<System.Windows.Forms.Control>().Count(c => c.Text.EndsWith("Ipsi") || c.Text.EndsWith("Contra")));
+                // The last row's value is written in its cell, as the first row's is.
+                object texts = typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
+                    .GetField("textCurveMatrix", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
+                var text = (ZenveNo.IaGraph.TextCurve)texts.GetType().BaseType.GetMethod("GetCurve").Invoke(texts, new object[] { 7, 1 });
+                Assert.Equal(((ReflexTestDataLine)threshold.GetTestData(7, 1).GetLastDataLine()).MeanOfArea.ToString("0.00"), text.TextLabels[0]);
                 Assert.Contains("226 Hz", view.Controls.Find("headingLabel", true)[0].Text);
             }
         }

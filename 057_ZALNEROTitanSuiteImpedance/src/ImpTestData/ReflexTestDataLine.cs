@@ -32,7 +32,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestData
         public double Pressure { get; set; }
 
         public ReflexLabalMode ReflexDetected { get; set; }
-        public double MeanOfArea { get; set; }
+        /// <summary>
+        /// Mean change while the stimulus was on (ml); -1 until the measurement reports it.
+        /// </summary>
+        public double MeanOfArea { get; set; } = -1;
         public double DeviationReflexCurve { get; set; }
 
         /// <summary>

@@ -23,7 +23,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
         }
 
         /// <summary>
-        /// Removes the points and texts of the curves in the row.
+        /// Blanks the texts of the curves in the row; each keeps its point, where the next value
+        /// is written.
         /// </summary>
         public new void ClearCurves(int rowIndex)
         {
@@ -31,10 +32,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             if (row != null)
                 foreach (TextCurve curve in row)
                 {
-                    if (curve == null)
+                    if (curve == null || curve.TextLabels.Count == 0)
                         continue;
-                    curve.DataList.Clear();
-                    curve.TextLabels.Clear();
+                    curve.TextLabels[0] = "";
                 }
         }
     }
