@@ -51,7 +51,7 @@ namespace ZenveNo.UI
             if (e.Index >= 0 && e.Index < items.Count)
             {
                 TextRenderer.DrawText(e.Graphics, list.GetItemText(items[e.Index]), e.Font, e.Bounds, e.ForeColor,
-                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
             }
             e.DrawFocusRectangle();
         }
