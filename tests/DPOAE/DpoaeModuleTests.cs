@@ -109,8 +109,9 @@ namespace Tests.DPOAE
             {
                 DPTestLine line = lines.Single(l => l.FrequencyGuid == frequency.Guid);
                 Assert.InRange(line.F2, frequency.Value * 0.98, frequency.Value * 1.02);
-                if (line.DPFound)
-                    Assert.True(line.SnRelation > frequency.SignalNoiseRelation, frequency.Value + " Hz found below its SNR");
+                // The simulated ear passes: each point's DP is found.
+                Assert.True(line.DPFound, frequency.Value + " Hz not found");
+                Assert.True(line.SnRelation > frequency.SignalNoiseRelation, frequency.Value + " Hz found below its SNR");
             }
             // The right ear's DP-gram chart follows the test that ran, so its points were drawn.
             Assert.Same(TestManager.Instance().CurrentTest, module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").Test));

@@ -304,12 +304,14 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
         }
 
         /// <summary>
-        /// The -90 threshold catches the -100 "no DP yet" marker. Any other value is scaled by a
-        /// factor in [0.75, 1.25); for example 10 becomes 7.5 to 12.5 before rounding.
+        /// The -90 threshold catches the -100 "no DP yet" marker; on the point's second frame the
+        /// level seeded below the noise on its first frame gives way to the point's DP as well.
+        /// Any other value is scaled by a factor in [0.75, 1.25); for example 10 becomes 7.5 to
+        /// 12.5 before rounding.
         /// </summary>
         private int GetDP(double val, int index)
         {
-            if (val < -90) return GetDP(index);
+            if (val < -90 || sweepcounter[index] == 2) return GetDP(index);
             var wiggle = 1 + ((rand.NextDouble() - 0.5) / 2);
             var retVal = Convert.ToInt16(val * wiggle);
             return retVal;
