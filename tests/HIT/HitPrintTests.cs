@@ -7,6 +7,7 @@ using ZALNERO.Database.StandaloneDatabaseInterface;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard;
+using ZenveNo.PrintWizard.UI;
 using ZALNERO.HIT.HITCommon;
 using ZALNERO.HIT.HITTestUIPrint;
 using ZALNERO.HIT.HITTestUIPrint.Data;
@@ -137,16 +138,6 @@ namespace Tests.HIT
             }
         }
 
-        private sealed class Bounds : IControl
-        {
-            public RectangleF PrintBounds { get; set; }
-            public Size Size { get; set; }
-            public Point Location { get; set; }
-            public Rectangle ClientRectangle { get { return new Rectangle(Point.Empty, Size); } }
-            public double ScaleX { get { return 1; } }
-            public double ScaleY { get { return 1; } }
-        }
-
         [Fact]
         public void TheGraphElementDrawsTheCurvesOfBothEarsWhenBothAreChosen()
         {
@@ -159,7 +150,7 @@ namespace Tests.HIT
                 using (var bitmap = new Bitmap(600, 400))
                 using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
-                    graph.Print(graphics, new Bounds { PrintBounds = new RectangleF(0, 0, 600, 400), Size = bitmap.Size }, false);
+                    graph.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 600, 400), Size = bitmap.Size }, false);
                 }
                 Assert.Equal(HITTestTypes.ResponseCurve, graph.TestDataList.Single().Settings.TestType);
             }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using ZALNERO.IMP.ImpTestUIPrint;
 using ZenveNo.DatabaseInterface;
-using ZenveNo.PrintWizard;
+using ZenveNo.PrintWizard.UI;
 
 namespace Tests.Impedance
 {
@@ -14,16 +14,6 @@ namespace Tests.Impedance
     /// </summary>
     public class ImpPrintTests
     {
-        private sealed class Bounds : IControl
-        {
-            public RectangleF PrintBounds { get; set; }
-            public Size Size { get; set; }
-            public Point Location { get; set; }
-            public Rectangle ClientRectangle { get { return new Rectangle(Point.Empty, Size); } }
-            public double ScaleX { get { return 1; } }
-            public double ScaleY { get { return 1; } }
-        }
-
         [Fact]
         public void TheTympanogramOfAnEarWithoutDataPrintsNoLineAcrossAndItsLabelsApart()
         {
@@ -34,7 +24,7 @@ namespace Tests.Impedance
                 graphics.Clear(Color.White);
                 // The print preview draws the page scaled.
                 graphics.ScaleTransform(0.96f, 0.96f);
-                element.Print(graphics, new Bounds { PrintBounds = new RectangleF(0, 0, 400, 300), Size = bitmap.Size }, false);
+                element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 400, 300), Size = bitmap.Size }, false);
 
                 // Nothing of the ear's colour crosses the chart left of the volume bar (at 350 daPa).
                 int earColour = Color.Blue.ToArgb();

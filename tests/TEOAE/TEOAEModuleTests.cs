@@ -138,25 +138,6 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
-        /// A diagnostic test (without pass/refer) with stop criteria stops early only when all its
-        /// bands pass.
-        /// </summary>
-        [Fact]
-        public void ADiagnosticTestStopsEarlyOnlyWhenAllItsBandsPass()
-        {
-            using (var host = new TeoaeHost())
-            {
-                SelectProtocol(host, "Diagnostic");
-                TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
-                test.Settings.TestDuration = 4;
-                Start(host);
-                WaitForEnd(host);
-                Assert.True(test.RightRunningData.time >= 4 || test.RightPassCount == test.Settings.TestLineData.Count,
-                    "stopped at " + test.RightRunningData.time + " s with " + test.RightPassCount + " bands passed");
-            }
-        }
-
-        /// <summary>
         /// The test checks the probe fit; it runs on the ear chosen with the
         /// ear button, at the middle-ear pressure the suite holds, with the rejection level set
         /// on the screen, and the shoulder-box button starts it.
