@@ -31,6 +31,10 @@ namespace ZALNERO.ABRIS.ABRISLogic
         /// The ears whose end the running test still waits for (2 for both ears).
         /// </summary>
         private int earsRunning;
+        /// <summary>
+        /// The test has ended: the device's next electrode check is the reading after the test.
+        /// </summary>
+        private bool electrodesAfterTest;
         private readonly Dictionary<LicenseType, bool> licenses = new Dictionary<LicenseType, bool>();
 
         public event ABRISTest.ElectrodeCheckDelegate ElectrodeCheck;
@@ -333,6 +337,11 @@ namespace ZALNERO.ABRIS.ABRISLogic
         private void OnElectrodeCheck(int[] impedances, ElectrodeStatus[] status)
         {
             lastImpedances = (int[])impedances.Clone();
+            if (electrodesAfterTest && !IsRunning)
+            {
+                electrodesAfterTest = false;
+                currentSession.SetElectrodes(earSide, false, lastImpedances);
+            }
             if (ElectrodeCheck != null)
             {
                 ElectrodeCheck(impedances, status);
@@ -369,7 +378,7 @@ namespace ZALNERO.ABRIS.ABRISLogic
                 return;
             }
             currentSession.SetResult(side, result);
-            currentSession.SetElectrodes(side, false, lastImpedances);
+            electrodesAfterTest = true;
             earsRunning--;
             if (EarTestEnded != null)
             {

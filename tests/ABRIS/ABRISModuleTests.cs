@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -244,6 +245,28 @@ namespace Tests.ABRIS
                 sessions.SelectedIndex = 0;
                 Assert.True(host.Find<Button>("startButton1").Enabled);
                 Assert.Equal("Chirp 35 dB nHL", host.Find<Label>("labelProtocolName").Text);
+            }
+        }
+
+        /// <summary>
+        /// The first test on the device: the session keeps the electrodes read after the test, as
+        /// the screen shows them (the device reads none during the test).
+        /// </summary>
+        [Fact]
+        public void FirstTestKeepsTheElectrodesShownAfterIt()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Right");
+                Assert.True(UiPump.WaitFor(() => host.Find<Label>("labelElectrode1").Text != "Vertex: -", 5000), "electrodes read after the test");
+
+                int[] after = host.TestManager.CurrentSession.GetElectrodes(EarSide.Right, false);
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.EndsWith(": " + (0.001 * after[i]).ToString("0.0", CultureInfo.InvariantCulture) + " kOhm",
+                        host.Find<Label>("labelElectrode" + (i + 1)).Text);
+                }
             }
         }
 
