@@ -451,7 +451,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to N.a..
+        ///   Looks up a localized string similar to The value entered is not a number..
         /// </summary>
         public static string NAN {
             get {
