@@ -439,10 +439,9 @@ namespace Tests.DPOAE
                     Press(runInLoops);
                     Press(DialogControl<Control>(dialog, "buttonOK"));
                 });
-                DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<SettingsDialog>().Any()), 10, "the temporary setup closes");
+                DpoaeModule.WaitFor(() => module.Ui(() => LogicManager.Instance().CurrentProtocol.Name) == DpGram + "*", 10, "the temporary protocol is chosen");
 
                 ProtocolSettings used = module.Ui(() => LogicManager.Instance().CurrentProtocol);
-                Assert.Equal(DpGram + "*", used.Name);
                 Assert.True(used.Temporary);
                 Assert.Equal(!inLoops, module.Ui(() => TestManager.Instance()[0].TestSettings.CommonSettings.RunInLoops));
                 Assert.Same(used, module.Ui(() => module.Field<ComboBox>("comboBoxProtocols").SelectedItem));
@@ -479,10 +478,9 @@ namespace Tests.DPOAE
                 Press(DialogControl<Control>(dialog, "buttonOk"));
                 return (IDPNormDataCollection)sets.SelectedItem;
             });
-            DpoaeModule.WaitFor(() => module.Ui(() => !Application.OpenForms.OfType<NormDataSetupDialog>().Any()), 10, "the norm data setup closes");
+            DpoaeModule.WaitFor(() => module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").NormData) == chosen, 10, "the charts draw the chosen norm data");
 
             Assert.Same(chosen, module.Ui(() => TestManager.Instance().GetNormData(string.Empty)));
-            Assert.Same(chosen, module.Ui(() => GraphsField<TestUIGram>("chartLowerRight").NormData));
         }
 
         /// <summary>
@@ -583,6 +581,8 @@ namespace Tests.DPOAE
                     Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == "Save"));
                 });
                 DpoaeModule.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0, 10, "the file is written");
+                // The export runs on the screen's thread, which has closed the file once it takes the next call.
+                module.Ui(() => { });
                 var document = new XmlDocument();
                 document.Load(file);
                 Assert.Equal(protocol.Name, document.SelectSingleNode("/Session/Name").InnerText);
