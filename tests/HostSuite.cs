@@ -61,7 +61,10 @@ namespace Tests
             {
                 if (printWizard == null)
                 {
-                    printWizard = PrintWizardFactory.Instance.GetPrintWizard(Database, false);
+                    // A database host runs the suite in a process of its own, where the factory's
+                    // wizard is a new one; here it would keep an earlier test's database.
+                    printWizard = Database.DatabaseType == DatabaseType.RemoteDatabase
+                        ? new PrintManager() : PrintWizardFactory.Instance.GetPrintWizard(Database, false);
                     printWizard.SetDatabase((int)Database.DatabaseType, Database.DatabaseIdentifier);
                 }
                 return (T)printWizard;

@@ -50,9 +50,11 @@ namespace ZALNERO.ABRIS.ABRISTestData
 
         /// <summary>
         /// Reads a stored session: the data from its (first) test, the protocol from its settings.
+        /// The session is loaded first, as the database may read its tests only then.
         /// </summary>
         public Session(ISession session)
         {
+            session.Load();
             foreach (ITest test in session.Tests)
             {
                 XmlDocument dataDocument = new XmlDocument();

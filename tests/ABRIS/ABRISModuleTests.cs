@@ -248,6 +248,24 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
+        /// In an outside database host, whose sessions read their tests when loaded, a saved
+        /// session shows its result again from the session list.
+        /// </summary>
+        [Fact]
+        public void SessionSavedInTheHostDatabaseShowsItsResultFromTheSessionList()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN), database: AbrisHost.HostDatabase()))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Right");
+                host.Find<Button>("iconButtonSave").PerformClick();
+
+                host.Find<ComboBox>("comboBoxSessions").SelectedIndex = 1;
+                Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
+            }
+        }
+
+        /// <summary>
         /// A test stopped by hand is incomplete; the simulation's next test (the referring
         /// recording) shows REFER in the refer colour.
         /// </summary>

@@ -95,5 +95,34 @@ namespace Tests.ABRIS
                 Assert.InRange(ink[3], ink[2] * 9 / 10, ink[2] * 11 / 10);
             }
         }
+
+        /// <summary>
+        /// In an outside database host, the tested session prints through the print button: the
+        /// host's database makes the unstored session that the print wizard is handed.
+        /// </summary>
+        [Fact]
+        public void PrintButtonWritesTheTestedSessionIntoAPdfInTheHostDatabase()
+        {
+            using (PrintFiles.InstallTemplates())
+            using (var host = new AbrisHost(prepare: tm =>
+            {
+                tm.SetTransducer(TransducerChoiceEnum.EARMUFFIN);
+                tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
+            }, database: AbrisHost.HostDatabase()))
+            {
+                host.Find<RadioButton>("radioButtonRight").Checked = true;
+                host.Find<Button>("startButton1").PerformClick();
+                Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 60000));
+
+                host.TestManager.CurrentSession.GetProtocolSettings().printTemplateID = ShippedTemplateId;
+                host.Suite.PrintToFileEnable = true;
+                if (Directory.Exists(host.Suite.PrintFilePath))
+                    Directory.Delete(host.Suite.PrintFilePath, true);
+
+                host.Find<Button>("iconButtonPrint").PerformClick();
+
+                Assert.True(PrintFiles.Ink(Directory.GetFiles(host.Suite.PrintFilePath, "*.pdf").Single()) > 0);
+            }
+        }
     }
 }

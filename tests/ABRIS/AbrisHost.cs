@@ -7,8 +7,10 @@ using ZALNERO.ABRIS.ABRISLogic;
 using ZALNERO.ABRIS.MainUI;
 using ZALNERO.Database.StandaloneDatabaseInterface;
 using ZALNERO.Titan.Common.TitanHardware;
+using ZALNERO.Titan.TitanMiaDatabase.Example;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralHardware;
+using ZenveNo.MiaDatabase;
 using ZenveNo.ModuleControlInterface;
 
 namespace Tests.ABRIS
@@ -26,10 +28,11 @@ namespace Tests.ABRIS
 
         /// <param name="withHardware">On simulated hardware, or with none.</param>
         /// <param name="prepare">Settings made before the module gets its hardware and is activated.</param>
-        public AbrisHost(bool withHardware = true, Action<TestManager> prepare = null)
+        /// <param name="database">The suite's database; the standalone database when none is given.</param>
+        public AbrisHost(bool withHardware = true, Action<TestManager> prepare = null, IDatabase database = null)
         {
             databaseFolder = Path.Combine(Path.GetTempPath(), "abris-db-" + Guid.NewGuid());
-            Database = new SAInterface(databaseFolder);
+            Database = database ?? new SAInterface(databaseFolder);
             Suite = new HostSuite(Database, () => SettingsPath, Path.Combine(Path.GetDirectoryName(SettingsPath.TrimEnd('/')), "Print"));
 
             Module = new ABRISMainUI(new HostConfiguration(ModuleId.ABRIS, () => SettingsPath));
@@ -91,7 +94,16 @@ namespace Tests.ABRIS
             }
         }
 
-        public SAInterface Database { get; private set; }
+        /// <summary>
+        /// The host example's database with its one client, as the module adapter hands it to the
+        /// suite (the suite as a module of an outside database host).
+        /// </summary>
+        public static IDatabase HostDatabase()
+        {
+            return new MiaDatabaseAdapter(new Host(new ClientRecord { Id = 1, FirstName = "Ada", LastName = "Example", BirthDate = "05/17/1990" }));
+        }
+
+        public IDatabase Database { get; private set; }
         public HostSuite Suite { get; private set; }
         public ABRISMainUI Module { get; private set; }
         public IGeneralHardware Hardware { get; private set; }

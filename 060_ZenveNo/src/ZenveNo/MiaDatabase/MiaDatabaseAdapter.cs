@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.MIA2;
+using ZenveNo.PrintWizard;
 using ZenveNo.Remoting;
 
 namespace ZenveNo.MiaDatabase
@@ -10,7 +12,7 @@ namespace ZenveNo.MiaDatabase
     /// The host program's database as the suite's database: the suite sees the client the host
     /// has open, with its sessions stored in the host's records.
     /// </summary>
-    public class MiaDatabaseAdapter : EternalMarshalByRefObject, IDatabase
+    public class MiaDatabaseAdapter : EternalMarshalByRefObject, IDatabase, IExportHelpers
     {
         private readonly IMia miaDatabase;
         private Client currentClient;
@@ -37,9 +39,12 @@ namespace ZenveNo.MiaDatabase
             get { return DatabaseType.RemoteDatabase; }
         }
 
+        /// <summary>
+        /// This database itself, which the print wizard takes for the client it prints.
+        /// </summary>
         public object DatabaseIdentifier
         {
-            get { return miaDatabase; }
+            get { return this; }
         }
 
         /// <summary>
@@ -82,6 +87,30 @@ namespace ZenveNo.MiaDatabase
         public T GetInterface<T>() where T : class
         {
             return this as T;
+        }
+
+        #endregion
+
+        #region IExportHelpers Members
+
+        /// <summary>
+        /// A new session of the current client, as the modules make one to print or export the
+        /// data on screen; it goes into the host's records only if saved.
+        /// </summary>
+        public ZenveNo.DatabaseInterface.ISession NewSession(string sessionName, ModuleId module)
+        {
+            return CurrentClient.NewSession(sessionName, module);
+        }
+
+        /// <summary>
+        /// The session written as the document the print wizard reads sessions from.
+        /// </summary>
+        public Stream ExportCurrentSession(ZenveNo.DatabaseInterface.ISession session)
+        {
+            MemoryStream stream = new MemoryStream();
+            SessionConverter.Convert(session).Save(stream);
+            stream.Position = 0;
+            return stream;
         }
 
         #endregion
