@@ -568,7 +568,7 @@ namespace ImpUIControls
                 case TitanControlSize.Medium:
                     tableLayoutPanel1.RowStyles[1].Height = 0;
                     tableLayoutPanel1.RowStyles[2].Height = 0;
-                    tableLayoutPanel1.RowStyles[3].Height = 25;
+                    tableLayoutPanel1.RowStyles[3].Height = 56;
                     tableLayoutPanel2.Visible = true;
                     GRG.ShowLabels(true);
                     GRG.SetGraphTitle(" ");

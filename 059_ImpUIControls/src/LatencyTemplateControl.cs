@@ -303,7 +303,7 @@ namespace ImpUIControls
                 {
                     tableLayoutPanel1.RowStyles[1].Height = 00;
                     tableLayoutPanel1.RowStyles[2].Height = 00;
-                    tableLayoutPanel1.RowStyles[3].Height = 25;
+                    tableLayoutPanel1.RowStyles[3].Height = 56;
                     tableLayoutPanel3.Visible = true;
                     GRG.SetGraphTitle(" ");
                     break;
