@@ -90,10 +90,16 @@ namespace Tests.Impedance
                     if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
                         listed = Named<ListView>(dialog, "selectedListView").Items.Count;
                     if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.SettingsDialog)
-                    {
-                        Named<Button>(dialog, "buttonOK").PerformClick();
-                        pages = dialog.DialogResult.ToString();
-                    }
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // Ok of a temporary setup is enabled by a change: the protocol
+                            // settings, confirmed (OK) below.
+                            ClickOn(Named<Control>(dialog, "buttonProtocolSettings"));
+                            Named<Button>(dialog, "buttonOK").PerformClick();
+                            pages = dialog.DialogResult.ToString();
+                        }));
+                    else if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.GeneralProtocolSettings)
+                        dialog.DialogResult = DialogResult.OK;
                     else
                         dialog.DialogResult = DialogResult.Cancel;
                 };
@@ -108,6 +114,31 @@ namespace Tests.Impedance
                     host.MenuClick("temporarySetupToolStripMenuItem1");
                     Assert.Equal(name + ": OK", name + ": " + pages);
                 }
+            }
+        }
+
+        [Fact]
+        public void TemporarySetupChangesTheProtocolOfTheNextRun()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry");
+                // Probe tone 1000 Hz, then Ok.
+                host.AnswerDialog = dialog => dialog.BeginInvoke(new MethodInvoker(() =>
+                {
+                    All(dialog).OfType<ComboBox>().Single(c => c.Items.Contains("1000 Hz")).SelectedItem = "1000 Hz";
+                    Named<Button>(dialog, "buttonOK").PerformClick();
+                }));
+
+                host.MenuClick("temporarySetupToolStripMenuItem1");
+                Assert.Contains(host.Dialogs, d => d.StartsWith("SettingsDialog"));
+                Assert.Equal("Tympanometry*", host.Find<ComboBox>("protocolComboBox").Text);
+                host.RunProtocol(30000);
+
+                // The changed protocol is the one that ran.
+                var line = (ZALNERO.Titan.Suite.Impedance.ImpTestData.TympanometryTestDataLine)ZALNERO.Titan.Suite.Impedance.ImpTestData.TestDataManager.Instance().GetTestData(0).GetTestDataLineEarSide(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right);
+                Assert.Equal(1000, line.ProbeFrequcncy);
             }
         }
 

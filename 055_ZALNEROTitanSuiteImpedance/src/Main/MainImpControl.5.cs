@@ -64,7 +64,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // Setup mode follows the view: historic (ExtraSettings) opens outside the current
             // protocol, the actual view opens ExtraSettings, and any other view keeps the current
             // protocol mode.
-            TitanSetupState titanSetupState = TitanSetupState.MenuSetup;
+            TitanSetupState titanSetupState = TitanSetupState.ResumtSetup;
             if (logicManager.ViewState == TitanViewState.PreviewView)
             {
                 titanSetupState = TitanSetupState.Completed;
@@ -72,7 +72,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             if (logicManager.ViewState == TitanViewState.EditView)
             {
-                titanSetupState = TitanSetupState.ResumtSetup;
+                titanSetupState = TitanSetupState.MenuSetup;
 
                 // The save prompt only appears on real hardware and only when test data exists;
                 // with simulated hardware unsaved data is left as is.
