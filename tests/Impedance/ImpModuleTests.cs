@@ -122,6 +122,25 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void ReflexHeadlineShowsProbeToneAndPressureOfTheLeftEarsRun()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Diagnostic");
+                // The reflex page is looked at, then the left ear chosen (which blanks the headline).
+                UiPump.Click(All(host.Module).OfType<ZALNERO.Titan.Suite.Impedance.Main.TestButton>().Single(b => b.Text == "Reflex threshold"));
+                host.Click("earSelectionButton");
+                host.RunProtocol(120000);
+
+                UiPump.Click(All(host.Module).OfType<ZALNERO.Titan.Suite.Impedance.Main.TestButton>().Single(b => b.Text == "Reflex threshold"));
+                UiPump.WaitFor(() => false, 300);
+                var reflex = All(host.Module).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal>().Single(m => m.Visible);
+                Assert.Matches(@"Probe: 226 Hz P: -?\d+ daPa$", All(reflex).OfType<ImpUIControls.HeadlineControl>().Single().Heading);
+            }
+        }
+
+        [Fact]
         public void PatulousTubeTestSendsTheChangeAroundTheRestingValue()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

@@ -46,6 +46,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
             return clone;
         }
 
+        /// <summary>
+        /// The fixed name the reflex control checks before it reads these settings.
+        /// </summary>
+        public override string ToString()
+        {
+            return "StandardReflexSettings";
+        }
+
         protected override void SaveTypeSettings(XmlElement typeNode)
         {
             base.SaveTypeSettings(typeNode);
