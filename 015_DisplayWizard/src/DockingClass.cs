@@ -31,6 +31,9 @@ namespace DisplayWizard
             toolStripContainer.Dock = DockStyle.Fill;
 
             tabControl = new ZenveNo.UI.TabPage();
+            // The page shows the module's screen as the suite window does, in the system text
+            // colour, not in the white of the wizard's dark body.
+            tabControl.ForeColor = SystemColors.ControlText;
             tabControl.Controls.Add(toolStripContainer);
 
             dockingManager = new DockingManager(toolStripContainer.ContentPanel,VisualStyle.IDE);

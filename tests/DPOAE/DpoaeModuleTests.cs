@@ -46,6 +46,43 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// After a DP-gram the points table (Summary ticked) shows each point's values: the DP cell
+        /// of a point's row, drawn as the row draws itself, holds text in a colour other than the
+        /// row's face.
+        /// </summary>
+        [Fact]
+        public void PointsTableShowsThePointsValuesAfterADpGram()
+        {
+            SelectProtocol(DpGram);
+            if (module.Ui(() => module.Field<CheckBox>("checkBoxSummary").Checked))
+                module.Click("checkBoxSummary");
+            module.Click("checkBoxSummary");
+            Measure(DpGram, () => module.Click("startButton1"));
+
+            var rows = (Control)typeof(PointSummaryTable).GetField("tableLayoutPanel1", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(GraphsField<PointSummaryTable>("pointSummaryTable1"));
+            bool drawn = module.Ui(() =>
+            {
+                PointSummaryItem item = rows.Controls.OfType<PointSummaryItem>().First();
+                using (var bitmap = new Bitmap(item.Width, item.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                        typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(item, new object[] { new PaintEventArgs(g, item.ClientRectangle) });
+                    // The DP cell, the second of six, above the line under the row.
+                    int cell = item.Width / 6;
+                    for (int x = cell; x < 2 * cell; x++)
+                        for (int y = 0; y < item.Height - 1; y++)
+                            if (bitmap.GetPixel(x, y).ToArgb() != item.BackColor.ToArgb())
+                                return true;
+                    return false;
+                }
+            });
+            module.Click("checkBoxSummary");
+            Assert.True(drawn, "the first point's DP cell is empty or drawn in the row's face colour");
+        }
+
+        /// <summary>
         /// Selects the protocol in the screen's list. Measured data is discarded on the way (the
         /// module asks, the fixture answers No), so the protocol starts without data.
         /// </summary>

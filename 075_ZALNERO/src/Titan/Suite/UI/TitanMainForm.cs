@@ -238,6 +238,7 @@ namespace ZALNERO.Titan.Suite.UI
             SuspendLayout();
             AutoScaleMode = AutoScaleMode.Inherit;
             BackColor = Color.Fuchsia;
+            ForeColor = SystemColors.ControlText;
             ClientSize = new Size(1024, 768);
             Icon = Resources.Evrovex;
             Name = "TitanMainForm";
