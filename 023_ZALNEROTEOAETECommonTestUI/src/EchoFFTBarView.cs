@@ -203,6 +203,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			UpdateBarWidthAndPosition();
 			CreateTEBars();
 			SetSignalNoiseForBars();
+			UpdateUI();
 			if (overlayTest != null) {
 				UpdateOverlay(overlayTest);
 			}

@@ -643,6 +643,39 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// After a diagnostic test each band's bar of the response view stands over its band's
+        /// frequency range on the chart's logarithmic axis, as high as the chart.
+        /// </summary>
+        [Fact]
+        public void EachBarOfTheResponseViewStandsOverItsBand()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+
+                var view = host.Find<ZALNERO.TEOAE.TECommonTestUI.EchoFFTBarView>("echoFFTBarViewRight");
+                Func<string, object> field = name => view.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                var chart = (System.Drawing.Rectangle)field("csRect");
+                int start = (int)field("startFreq");
+                int stop = (int)field("stopFreq");
+                Func<int, double> x = f => chart.Left + chart.Width * Math.Log((double)f / start) / Math.Log((double)stop / start);
+                List<TestLineSetting> bands = host.TestManager.DataManagerObj.CurrentSession.Tests[0].Settings.TestLineData;
+                Assert.Equal(bands.Count, view.Controls.Count);
+                for (int i = 0; i < bands.Count; i++)
+                {
+                    System.Drawing.Rectangle bar = view.Controls[i].Bounds;
+                    Assert.InRange(bar.Left - x(bands[i].StartFrequency), -1, 1);
+                    Assert.InRange(bar.Right - x(bands[i].EndFrequency), -1, 1);
+                    Assert.Equal(chart.Top, bar.Top);
+                    Assert.Equal(chart.Height, bar.Height);
+                }
+            }
+        }
+
+        /// <summary>
         /// The tests of a protocol run one after the other from one start; a running test pauses
         /// and resumes with the pause button.
         /// </summary>
