@@ -175,7 +175,7 @@ namespace Tests.TEOAE
                 var button = host.Hardware.GetInterface<ZenveNo.GeneralHardware.Impedance.IShoulderBoxButton>();
                 button.GetType().GetMethod("Event_ShoulderBoxButtonPushed", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(button, new object[] { (ushort)0, null, null, 0 });
-                Assert.True(UiPump.WaitFor(() => host.TestManager.TestStatus == TestStatus.Running, 2000), "the button starts the test");
+                Assert.True(UiPump.WaitFor(() => host.TestManager.TestStatus == TestStatus.Running, TestTime), "the button starts the test");
                 WaitForEnd(host);
 
                 Assert.True(test.HasData(EarSide.Left));
@@ -709,7 +709,8 @@ namespace Tests.TEOAE
             using (var host = new TeoaeHost())
             {
                 SelectProtocol(host, "Diagnostic");
-                Timed(host, 3);
+                // Long enough that the first data is on screen before the test has ended, however slow the screen is.
+                Timed(host, 6);
                 TETest test = host.TestManager.DataManagerObj.CurrentSession.Tests[0];
                 Assert.False(test.Settings.PassReferEnable);
                 Start(host);
@@ -728,7 +729,7 @@ namespace Tests.TEOAE
                 Assert.Equal("Pause", host.Find<Button>("pauseButton1").Text);
                 Assert.True(test.extendedRun);
                 WaitForEnd(host);
-                Assert.True(test.RightRunningData.time > 3, "the test ran on past its duration");
+                Assert.True(test.RightRunningData.time > 6, "the test ran on past its duration");
             }
         }
 
