@@ -111,6 +111,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // TestSummaryTable
             // 
             this.BackColor = Color.Transparent;
+            this.ForeColor = Color.White;
             this.Name = "TestSummaryTable";
             this.Size = new Size(230, 28 + 20 * captions.Length);
             this.ResumeLayout(false);
