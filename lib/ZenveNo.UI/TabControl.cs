@@ -92,14 +92,14 @@ namespace ZenveNo.UI
             Shapes.DrawRectangle(g, tab, paintType == PaintTypes.OfficeXp ? Corners.None : Corners.Top, 4, back);
 
             // The strip under the tabs is drawn in the system colour, so the captions take the
-            // system's text colours.
+            // system's text colour; the darker face marks the tabs not chosen.
             Rectangle textRect = tab;
             if (closeableTabs)
             {
                 textRect.Width -= CloseBoxSize + 4;
-                Shapes.DrawX(g, Rectangle.Inflate(CloseBox(e.Index), -1, -1), selected ? SystemColors.ControlText : SystemColors.GrayText);
+                Shapes.DrawX(g, Rectangle.Inflate(CloseBox(e.Index), -1, -1), SystemColors.ControlText);
             }
-            TextRenderer.DrawText(g, TabPages[e.Index].Text, Font, textRect, selected ? SystemColors.ControlText : SystemColors.GrayText,
+            TextRenderer.DrawText(g, TabPages[e.Index].Text, Font, textRect, SystemColors.ControlText,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             base.OnDrawItem(e);
         }
