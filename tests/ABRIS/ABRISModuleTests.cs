@@ -29,7 +29,7 @@ namespace Tests.ABRIS
         /// <summary>
         /// A known transducer and no intro guidance, so a start goes straight to the test.
         /// </summary>
-        private static void Ready(TestManager tm, TransducerChoiceEnum transducer)
+        internal static void Ready(TestManager tm, TransducerChoiceEnum transducer)
         {
             tm.SetTransducer(transducer);
             tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;

@@ -58,11 +58,7 @@ namespace Tests.ABRIS
         public void PrintButtonWritesTheTestedSessionIntoAPdfWhenPrintingToFile()
         {
             using (PrintFiles.InstallTemplates())
-            using (var host = new AbrisHost(prepare: tm =>
-            {
-                tm.SetTransducer(TransducerChoiceEnum.EARMUFFIN);
-                tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
-            }))
+            using (var host = new AbrisHost(prepare: tm => ABRISModuleTests.Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
             {
                 ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
                 protocols.SelectedIndex = protocols.Items.IndexOf("Click 35 dB nHL");
@@ -104,11 +100,7 @@ namespace Tests.ABRIS
         public void PrintButtonWritesTheTestedSessionIntoAPdfInTheHostDatabase()
         {
             using (PrintFiles.InstallTemplates())
-            using (var host = new AbrisHost(prepare: tm =>
-            {
-                tm.SetTransducer(TransducerChoiceEnum.EARMUFFIN);
-                tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
-            }, database: AbrisHost.HostDatabase()))
+            using (var host = new AbrisHost(prepare: tm => ABRISModuleTests.Ready(tm, TransducerChoiceEnum.EARMUFFIN), database: AbrisHost.HostDatabase()))
             {
                 host.Find<RadioButton>("radioButtonRight").Checked = true;
                 host.Find<Button>("startButton1").PerformClick();
