@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ZenveNo.UI
@@ -34,6 +35,19 @@ namespace ZenveNo.UI
                 if (value == null || Items.Contains(value))
                     base.SelectedItem = value;
             }
+        }
+
+        /// <summary>
+        /// Under Mono the editable box is a text box (textbox_ctrl) as high as the font, whose line
+        /// starts a row down and whose text is drawn lower than the font's height allows, so the
+        /// text's lower part was cut off; the line starts two rows up instead. The framework has no
+        /// such field, and nothing changes there.
+        /// </summary>
+        protected override void OnDropDownStyleChanged(System.EventArgs e)
+        {
+            object textBox = typeof(System.Windows.Forms.ComboBox).GetField("textbox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(this);
+            textBox?.GetType().GetProperty("TopMargin", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(textBox, -2, null);
+            base.OnDropDownStyleChanged(e);
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
