@@ -760,6 +760,8 @@ namespace ZALNERO.ABRIS.SettingsUI
                    stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.CHIRP, true));
             if(tm.HasLicense(LicenseType.HILOCHIRP))
                    stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true));
+            if(tm.HasLicense(LicenseType.NB_CHIRP))
+                   stimuliTypeCombo.Items.Add(ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true));
             // The placeholder is used only for a new protocol. An existing one gets its stored
             // type added as invalid in ReadFromSettings instead.
             if (stimuliTypeCombo.Items.Count == 0 && currentProtocol.isNew == true)

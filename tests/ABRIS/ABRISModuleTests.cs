@@ -175,6 +175,48 @@ namespace Tests.ABRIS
             }
         }
 
+        /// <summary>
+        /// The simulated device grants the narrow-band chirp: the factory protocol shows it valid with
+        /// its two frequencies, and a copy with another frequency pair is stored.
+        /// </summary>
+        [Fact]
+        public void ProtocolSetupShowsTheNarrowBandChirpAndSavesACopyWithOtherFrequencies()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "NB chirp 1 and 4 kHz");
+                string copyName = "NB chirp 1 and 4 kHz Copy";
+                host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
+
+                string stimulus = null;
+                string[] badlyLaidOut = null;
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    stimulus = dialog.Controls.Find("stimuliTypeCombo", true).Single().Text;
+                    badlyLaidOut = BadlyLaidOut(dialog);
+                    UiPump.AnswerMessageBox("Yes");
+                    ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
+                    ComboBox second = (ComboBox)dialog.Controls.Find("comboBoxNB2", true).Single();
+                    second.SelectedIndex = second.Items.IndexOf("2 kHz");
+                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                    // Should OK refuse the copy and leave the dialog open, this ends it, so the test fails instead of waiting.
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                Assert.Equal(ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true), stimulus);
+                Assert.Empty(badlyLaidOut);
+                ProtocolSettings current = host.TestManager.SettingHolderObj.ProtocolSettings;
+                Assert.Equal(copyName, current.testname);
+                Assert.Equal(StimuliType.NBCHIRP, current.Stimulitype);
+                Assert.Equal(new[] { 1000, 2000 }, new[] { current.NBFrequency1, current.NBFrequency2 });
+                XmlDocument saved = new XmlDocument();
+                saved.Load(UserSettingsFile);
+                XmlNode stored = saved.DocumentElement.ChildNodes.Cast<XmlNode>().Single(p => p["ProtocolName"] != null && p["ProtocolName"].InnerText == copyName);
+                Assert.Equal("2000", stored["Test"]["Settings"]["TypeSettings"]["ABRIS"]["NBFrequency2"].InnerText);
+            }
+        }
+
         [Fact]
         public void TransducerAndGuidanceSetupStoresTheTransducerForBothEars()
         {
