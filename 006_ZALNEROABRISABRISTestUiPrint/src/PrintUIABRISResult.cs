@@ -191,11 +191,11 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
             // Child controls are placed 5 px in from the element's top-left corner.
             int dx = rect.Location.X + 5,
                 dy = rect.Location.Y + 5;
-            // The control is sized to the page area first, so the child positions and sizes read
-            // below follow that layout.
+            // The control is sized to the page area less the 5 px inset on each side first, so the
+            // child positions and sizes read below keep the children inside the element.
             abrisDisplayControl.Location = rect.Location;
 
-            abrisDisplayControl.Size = rect.Size;
+            abrisDisplayControl.Size = new Size(rect.Width - 10, rect.Height - 10);
             abrisDisplayControl.Earside = ElementSettings.EarSide;
             abrisDisplayControl.ShowGraphView = ElementSettings.ShowGraphView;
             abrisDisplayControl.Invalidate();
@@ -318,6 +318,9 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
         /// </summary>
         public void DrawBorder(Graphics g, Rectangle bounds, int border)
         {
+            // The right and bottom lines go on the last column and row inside the bounds.
+            bounds.Width--;
+            bounds.Height--;
             using (GraphicsPath p = Shapes.GetRectanglePath(bounds, Corners.All, border))
             {
                 g.DrawPath(Pens.Black, p);

@@ -192,7 +192,8 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
                 dy = rect.Location.Y + 5;
             abrisControl.Location = rect.Location;
 
-            abrisControl.Size = rect.Size;
+            // Sized less the 5 px inset on each side, so the labels stay inside the element.
+            abrisControl.Size = new Size(rect.Width - 10, rect.Height - 10);
             abrisControl.Earside = ElementSettings.EarSide;
             // The control is shared by every print call, so the ear side and field flags are
             // applied again each time before its layout is read.
@@ -249,6 +250,9 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
 
         public void DrawBorder(Graphics g, Rectangle bounds)
         {
+            // The right and bottom lines go on the last column and row inside the bounds.
+            bounds.Width--;
+            bounds.Height--;
             using (GraphicsPath p = Shapes.GetRectanglePath(bounds, Corners.All, 0))
             {
                 g.DrawPath(Pens.Black, p);

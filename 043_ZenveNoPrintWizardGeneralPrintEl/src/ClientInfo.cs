@@ -183,6 +183,9 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 
         public new void DrawBorder(System.Drawing.Graphics g, System.Drawing.Rectangle bounds)
         {
+            // The right and bottom lines go on the last column and row inside the bounds.
+            bounds.Width--;
+            bounds.Height--;
             // The corner radius is 5 when RoundedCorners is set; otherwise the corners are square.
             using (System.Drawing.Drawing2D.GraphicsPath path = Shapes.GetRectanglePath(bounds, ElementSettings.RoundedCorners ? Corners.All : Corners.None, 5))
             {

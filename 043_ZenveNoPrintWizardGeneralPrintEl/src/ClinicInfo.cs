@@ -182,6 +182,9 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 
         public void DrawBorder(Graphics g, Rectangle bounds)
         {
+            // The right and bottom lines go on the last column and row inside the bounds.
+            bounds.Width--;
+            bounds.Height--;
             // The value 5 sets the rounding of the corners; it is used only when RoundedCorners is
             // on.
             using (GraphicsPath path = Shapes.GetRectanglePath(bounds, ElementSettings.RoundedCorners ? Corners.All : Corners.None, 5))

@@ -294,6 +294,9 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 		/// <param name="bounds">The bourdering box to print in.</param>
         public void DrawBorder(Graphics g, Rectangle bounds)
 		{
+			// The right and bottom lines go on the last column and row inside the bounds.
+			bounds.Width--;
+			bounds.Height--;
 			// Square corners with a 1-pixel black pen.
 			using (GraphicsPath path = Shapes.GetRectanglePath(bounds, Corners.None, 0))
 			{

@@ -625,6 +625,21 @@ namespace ZenveNo.IaGraph
         }
 
         /// <summary>
+        /// The width of the label of the tic at the axis maximum; 0 when no tic stands there.
+        /// </summary>
+        internal Int32 EndLabelWidth
+        {
+            get
+            {
+                Int32 width = 0;
+                foreach (Tic tick in ticks)
+                    if (tick.GetPosition() == max)
+                        width = Math.Max(width, tick.MeasureString.Width);
+                return width;
+            }
+        }
+
+        /// <summary>
         /// X axes reserve the unit text width, padding and half the widest label, because the unit
         /// is drawn to the right of the last label.
         /// </summary>

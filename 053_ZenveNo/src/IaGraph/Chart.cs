@@ -576,6 +576,9 @@ namespace ZenveNo.IaGraph
                         axis.CalculateLabelSizes(ref top, ref bottom, labelPadding);
                         if (axis.UnitTextPosition == UnitTextPlacement.OutsideCoordinate)
                             right = Math.Max(right, axis.UnitTextSize + labelPadding);
+                        // The labels are centred on their tics: the one at the axis end reaches
+                        // half its width past the plot area.
+                        right = Math.Max(right, (axis.EndLabelWidth + 1) / 2);
                     }
                     else
                     {
