@@ -78,6 +78,61 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AfterARunInTheCombinedViewAnotherProtocolShowsItsOwnView()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry");
+                int opened = 0;
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            if (opened++ == 0)
+                            {
+                                // A copy of Tympanometry with Reflex added.
+                                ClickOn(Named<Control>(dialog, "newButton"));
+                                Named<ComboBox>(dialog, "testComboBox").Text = "Combi";
+                                foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
+                                    test.Selected = test.Text == "Reflex";
+                                ClickOn(Named<Control>(dialog, "addButton"));
+                            }
+                            else
+                                ClickOn(Named<Control>(dialog, "displayWizardButton"));
+                            ClickOn(Named<Control>(dialog, "okButton"));
+                        }));
+                    else if (dialog is DisplayWizard.DisplayWizardForm)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // Both tests' charts on the combined display, the tests run in it.
+                            ClickOn(Named<Control>(dialog, "buttonAddCombined"));
+                            foreach (string chart in new[] { "Tympanometry", "Reflex" })
+                            {
+                                Named<ListBox>(dialog, "listBoxControls").SelectedItem = chart;
+                                ClickOn(Named<Control>(dialog, "buttonAddControl"));
+                            }
+                            Named<CheckBox>(dialog, "checkBoxShowInCombinedView").Checked = true;
+                            dialog.DialogResult = DialogResult.OK;
+                        }));
+                    else
+                        dialog.DialogResult = DialogResult.Yes;
+                };
+                host.MenuClick("testSetupToolStripMenuItem");
+                host.MenuClick("testSetupToolStripMenuItem");
+                host.RunProtocol(120000);
+                Control screen = host.Find<Control>("mainPanel");
+                Assert.Contains(All(screen), c => c is ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal);
+
+                host.ChooseProtocol("Wideband absorbance");
+
+                Assert.Contains(All(screen), c => c is ImpUIControls.WideBandAbsorbanceControl);
+                Assert.DoesNotContain(All(screen), c => c is ImpUIControls.ReflexMatrixControl.ReflexMatrixControlFinal);
+            }
+        }
+
+        [Fact]
         public void TestSetupListsTheTestsOfEveryShippedProtocol()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

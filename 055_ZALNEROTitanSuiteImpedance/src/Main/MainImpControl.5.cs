@@ -773,11 +773,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (i > 0)
             {
                 TestButton testButton;
-                // While a test runs the selected test stays selected; otherwise the first test is
-                // selected.
+                // While a test runs the selected test stays selected, if the protocol has it;
+                // otherwise the first test is selected.
                 if (autoRun == false)
                 {
-                    if (currentSettingsIndex <= i)
+                    if (currentSettingsIndex < i)
                     {
                         testButton = GetTestButton(currentSettingsIndex);
                     }

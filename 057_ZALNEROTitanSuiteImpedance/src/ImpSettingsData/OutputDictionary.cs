@@ -18,7 +18,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpSettingsData
 
         public static string GetOutputTextAsSmallFormat(Output output)
         {
-            return output == Output.Ipsi ? "Ipsi" : "Contra";
+            return output == Output.Ipsi ? "I" : "C";
         }
     }
 }
