@@ -26,6 +26,36 @@ namespace Tests.Impedance
             return (T)parent.Controls.Find(name, true).First();
         }
 
+        /// <summary>
+        /// Answers the protocol designer as the user does: its first opening runs design, a later one
+        /// opens the display wizard, where layOut runs; each closes with OK. The user's steps run after
+        /// the dialog is up, so the questions they raise are answered (Yes) as they come.
+        /// </summary>
+        private static void AnswerDesigner(ImpModuleHost host, Action<Form> design, Action<Form> layOut)
+        {
+            int opened = 0;
+            host.AnswerDialog = dialog =>
+            {
+                if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (opened++ == 0)
+                            design(dialog);
+                        else
+                            ClickOn(Named<Control>(dialog, "displayWizardButton"));
+                        ClickOn(Named<Control>(dialog, "okButton"));
+                    }));
+                else if (dialog is DisplayWizard.DisplayWizardForm)
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        layOut(dialog);
+                        dialog.DialogResult = DialogResult.OK;
+                    }));
+                else
+                    dialog.DialogResult = DialogResult.Yes;
+            };
+        }
+
         [Fact]
         public void DesignerCopiesAProtocolAndTheDisplayWizardLaysOutItsScreen()
         {
@@ -33,36 +63,17 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 host.ChooseProtocol("Tympanometry");
-                int opened = 0;
-                // The user's steps run after the dialog is up, so the questions they raise are
-                // answered (Yes) as they come.
-                host.AnswerDialog = dialog =>
+                AnswerDesigner(host, dialog =>
                 {
-                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
-                        dialog.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            if (opened++ == 0)
-                            {
-                                // A named copy of the factory protocol.
-                                ClickOn(Named<Control>(dialog, "newButton"));
-                                Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
-                            }
-                            else
-                                // The copy's screen, laid out by the display wizard.
-                                ClickOn(Named<Control>(dialog, "displayWizardButton"));
-                            ClickOn(Named<Control>(dialog, "okButton"));
-                        }));
-                    else if (dialog is DisplayWizard.DisplayWizardForm)
-                        dialog.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            // The tympanogram docked on the display, shown for the protocol's test.
-                            ClickOn(Named<Control>(dialog, "buttonAddControl"));
-                            All(dialog).OfType<DisplayWizard.ProtocolEntry>().First().checkBox.Checked = true;
-                            dialog.DialogResult = DialogResult.OK;
-                        }));
-                    else
-                        dialog.DialogResult = DialogResult.Yes;
-                };
+                    // A named copy of the factory protocol.
+                    ClickOn(Named<Control>(dialog, "newButton"));
+                    Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
+                }, dialog =>
+                {
+                    // The tympanogram docked on the display, shown for the protocol's test.
+                    ClickOn(Named<Control>(dialog, "buttonAddControl"));
+                    All(dialog).OfType<DisplayWizard.ProtocolEntry>().First().checkBox.Checked = true;
+                });
 
                 host.MenuClick("testSetupToolStripMenuItem");
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
@@ -84,41 +95,25 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 host.ChooseProtocol("Tympanometry");
-                int opened = 0;
-                host.AnswerDialog = dialog =>
+                AnswerDesigner(host, dialog =>
                 {
-                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
-                        dialog.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            if (opened++ == 0)
-                            {
-                                // A copy of Tympanometry with Reflex added.
-                                ClickOn(Named<Control>(dialog, "newButton"));
-                                Named<ComboBox>(dialog, "testComboBox").Text = "Combi";
-                                foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
-                                    test.Selected = test.Text == "Reflex";
-                                ClickOn(Named<Control>(dialog, "addButton"));
-                            }
-                            else
-                                ClickOn(Named<Control>(dialog, "displayWizardButton"));
-                            ClickOn(Named<Control>(dialog, "okButton"));
-                        }));
-                    else if (dialog is DisplayWizard.DisplayWizardForm)
-                        dialog.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            // Both tests' charts on the combined display, the tests run in it.
-                            ClickOn(Named<Control>(dialog, "buttonAddCombined"));
-                            foreach (string chart in new[] { "Tympanometry", "Reflex" })
-                            {
-                                Named<ListBox>(dialog, "listBoxControls").SelectedItem = chart;
-                                ClickOn(Named<Control>(dialog, "buttonAddControl"));
-                            }
-                            Named<CheckBox>(dialog, "checkBoxShowInCombinedView").Checked = true;
-                            dialog.DialogResult = DialogResult.OK;
-                        }));
-                    else
-                        dialog.DialogResult = DialogResult.Yes;
-                };
+                    // A copy of Tympanometry with Reflex added.
+                    ClickOn(Named<Control>(dialog, "newButton"));
+                    Named<ComboBox>(dialog, "testComboBox").Text = "Combi";
+                    foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
+                        test.Selected = test.Text == "Reflex";
+                    ClickOn(Named<Control>(dialog, "addButton"));
+                }, dialog =>
+                {
+                    // Both tests' charts on the combined display, the tests run in it.
+                    ClickOn(Named<Control>(dialog, "buttonAddCombined"));
+                    foreach (string chart in new[] { "Tympanometry", "Reflex" })
+                    {
+                        Named<ListBox>(dialog, "listBoxControls").SelectedItem = chart;
+                        ClickOn(Named<Control>(dialog, "buttonAddControl"));
+                    }
+                    Named<CheckBox>(dialog, "checkBoxShowInCombinedView").Checked = true;
+                });
                 host.MenuClick("testSetupToolStripMenuItem");
                 host.MenuClick("testSetupToolStripMenuItem");
                 host.RunProtocol(120000);
