@@ -810,8 +810,10 @@ namespace ZALNERO.TEOAE.TEMainUI
                 dialog.ShowDialog(this);
             }
             // The dialog may have changed, added or removed protocols, and made another the
-            // current one; the combo and the session follow the store.
-            ReloadProtocolCombo(true);
+            // current one (it leaves that one's GUID on the loaded protocol): the combo selects
+            // it and loads it, as a choice in the combo does.
+            lastSelectedProtocol = -1;
+            ReloadProtocolCombo(false);
             if (testManager.SettingHolderObj.CurrentProtocol != null)
                 testManager.SettingHolderObj.UpdateLoadedProtocol();
             lastSelectedProtocol = comboBoxProtocols.SelectedIndex;

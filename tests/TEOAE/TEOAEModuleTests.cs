@@ -255,6 +255,33 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// Another protocol chosen in the protocol setup and the dialog cancelled: the main
+        /// screen's box, its tests and the session are all that protocol.
+        /// </summary>
+        [Fact]
+        public void AfterProtocolSetupTheBoxAndTheLoadedProtocolAgree()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening");
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    ComboBox chosen = Child<ComboBox>(dialog, "selectedProtocolComboBox");
+                    chosen.SelectedIndex = chosen.Items.IndexOf("Diagnostic");
+                    Child<Button>(dialog, "buttonCancel").PerformClick();
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+                Assert.True(UiPump.WaitFor(() => host.TestManager.SettingHolderObj.CurrentProtocol.Name == protocols.Text
+                    && host.TestManager.DataManagerObj.CurrentSession.ProtocolSettings.Name == protocols.Text, 5000),
+                    protocols.Text + " is shown, " + host.TestManager.SettingHolderObj.CurrentProtocol.Name + " is loaded");
+                Assert.Equal("Diagnostic", protocols.Text);
+                Assert.Equal(host.TestManager.SettingHolderObj.CurrentProtocol.Tests.Select(t => t.Name), TestButtons(host).Select(b => b.Text));
+            }
+        }
+
+        /// <summary>
         /// The norm data set of the module's NormData folder shows in the response view for the
         /// client's category (a newborn here), the setup dialog keeps the chosen set, and the
         /// set and its limits are left for printing in the common data folder.
