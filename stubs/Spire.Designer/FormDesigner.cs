@@ -363,6 +363,14 @@ namespace Spire.Designer
         private void DesignedForm_MouseDown(object sender, MouseEventArgs e)
         {
             designedForm.Focus();
+            // The handle DesignedForm_Paint draws lies on the page, just past the control's corner.
+            Control grip = selection.Find(c => new Rectangle(c.Right - 1, c.Bottom - 1, 7, 7).Contains(e.Location));
+            if (grip != null)
+            {
+                grip.Capture = true;
+                Control_MouseDown(grip, new MouseEventArgs(e.Button, e.Clicks, grip.Width, grip.Height, e.Delta));
+                return;
+            }
             ClearSelection();
         }
 
