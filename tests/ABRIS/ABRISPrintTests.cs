@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -7,6 +8,8 @@ using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.IO;
 using Xunit;
 using ZALNERO.ABRIS.ABRISCommon;
+using ZALNERO.ABRIS.ABRISTestUIPrint;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard;
 
 namespace Tests.ABRIS
@@ -89,6 +92,45 @@ namespace Tests.ABRIS
                 Assert.Equal(8, ink.Length);
                 Assert.InRange(ink[1], ink[0] * 9 / 10, ink[0] * 11 / 10);
                 Assert.InRange(ink[3], ink[2] * 9 / 10, ink[2] * 11 / 10);
+            }
+        }
+
+        /// <summary>
+        /// The result of an ear tested with a narrow-band chirp, printed in an element of the shipped
+        /// ABRIS template's size (350 x 300) with room around it, lies inside the element: the chart
+        /// with its X axis to 180s and both band status bars leave no ink past its right or bottom line.
+        /// </summary>
+        [Fact]
+        public void NarrowBandResultLiesInsideItsElement()
+        {
+            using (var host = new AbrisHost(prepare: tm => ABRISModuleTests.Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
+                protocols.SelectedIndex = protocols.Items.IndexOf("NB chirp 1 and 4 kHz");
+                host.Find<RadioButton>("radioButtonBoth").Checked = true;
+                host.Find<Button>("startButton1").PerformClick();
+                Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 60000));
+
+                var element = new PrintUIABRISResult(host.Suite.Modules.Single().Sessions);
+                element.ElementSettings.EarSide = EarSide.Right;
+                using (var page = new Bitmap(500, 450))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    element.Print(g, new Rectangle(0, 0, 350, 300), false);
+                    int inside = 0, outside = 0;
+                    for (int x = 0; x < page.Width; x++)
+                        for (int y = 0; y < page.Height; y++)
+                            if (page.GetPixel(x, y).GetBrightness() < 0.5f)
+                            {
+                                if (x < 350 && y < 300)
+                                    inside++;
+                                else
+                                    outside++;
+                            }
+                    Assert.True(inside > 0, "the result is printed");
+                    Assert.Equal(0, outside);
+                }
             }
         }
 
