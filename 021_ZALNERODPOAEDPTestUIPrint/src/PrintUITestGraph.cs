@@ -33,6 +33,10 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
             this.chart = chart;
             this.testType = testType;
             chart.RenderForPrint = true;
+            // The screen margins (30, 30, 10, 25) are too small for the print fonts: the Y unit,
+            // right aligned over the labels and clipped at the chart's edge, needs a wider left
+            // margin; the top (unit below the title) and the right (end label) are calculated.
+            chart.CustomMargin = new Padding(55, -1, -1, 25);
 
             PrintName = Resources.DPOAE + " " + displayName;
             PrintDisplayName = displayName;
@@ -92,6 +96,9 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
 
         protected void Print(Graphics content, Rectangle rect)
         {
+            // Inset inside the element, as the other modules' print charts, so the labels keep
+            // clear of its border.
+            rect.Inflate(-3, -3);
             if (rect.Width <= 0 || rect.Height <= 0)
                 return;
             chart.Size = rect.Size;
