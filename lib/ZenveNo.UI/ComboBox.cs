@@ -1,4 +1,5 @@
 using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,13 +9,22 @@ namespace ZenveNo.UI
     /// <summary>
     /// A combo box of the maker's screens; it may take a transparent background, as the screens
     /// give it one, and draws it as the system's combo box does, without the transparency. Set to
-    /// owner drawing, it draws its items' text itself.
+    /// owner drawing, it draws its items' text itself. It is a pick list (DropDownList) unless set
+    /// otherwise; the screens make editable the boxes that take typed text.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
         public ComboBox()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            DropDownStyle = ComboBoxStyle.DropDownList;
+        }
+
+        [DefaultValue(ComboBoxStyle.DropDownList)]
+        public new ComboBoxStyle DropDownStyle
+        {
+            get { return base.DropDownStyle; }
+            set { base.DropDownStyle = value; }
         }
 
         public override Color BackColor
@@ -57,14 +67,16 @@ namespace ZenveNo.UI
         }
 
         /// <summary>
-        /// Draws an owner-drawn item of a list: its background, its text and the focus rectangle.
+        /// Draws an owner-drawn item of a list: its background, its text (grey when disabled, as the
+        /// system's) and the focus rectangle.
         /// </summary>
         internal static void DrawItemText(ListControl list, IList items, DrawItemEventArgs e)
         {
             e.DrawBackground();
             if (e.Index >= 0 && e.Index < items.Count)
             {
-                TextRenderer.DrawText(e.Graphics, list.GetItemText(items[e.Index]), e.Font, e.Bounds, e.ForeColor,
+                TextRenderer.DrawText(e.Graphics, list.GetItemText(items[e.Index]), e.Font, e.Bounds,
+                    list.Enabled ? e.ForeColor : SystemColors.GrayText,
                     TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
             }
             e.DrawFocusRectangle();
