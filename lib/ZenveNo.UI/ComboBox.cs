@@ -1,5 +1,4 @@
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,13 +17,6 @@ namespace ZenveNo.UI
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DropDownStyle = ComboBoxStyle.DropDownList;
-        }
-
-        [DefaultValue(ComboBoxStyle.DropDownList)]
-        public new ComboBoxStyle DropDownStyle
-        {
-            get { return base.DropDownStyle; }
-            set { base.DropDownStyle = value; }
         }
 
         public override Color BackColor
