@@ -173,6 +173,15 @@ namespace ZenveNo.PrintWizard
 							// the zoom to come out at the right device size; for example, a zoom
 							// of 0.5 doubles every coordinate.
 							float zFactor = (float)(1 / pageToPrint.Zoom);
+							// Mono's printer graphics (libgdiplus, PostScript) place and size text
+							// by the world transform alone, in points, while shapes also follow
+							// the Display page unit (1/100 inch, 0.72 point); in points with 0.72
+							// in the transform, text lies where the shapes and the preview put it.
+							if (printMode != PrintMode.PrintPreview && System.Type.GetType("Mono.Runtime") != null)
+							{
+								scaledG.PageUnit = GraphicsUnit.Point;
+								scaledG.ScaleTransform(0.72f, 0.72f);
+							}
 							scaledG.ScaleTransform((float)pageToPrint.Zoom, (float)pageToPrint.Zoom);
 
 							Rectangle bounds2 = new Rectangle((int)(loc.X * zFactor), (int)(loc.Y * zFactor), (int)(currElement.Width * zFactor), (int)(currElement.Height * zFactor));
