@@ -35,14 +35,14 @@ namespace Tests.ABRIS
             tm.SettingHolderObj.GeneralSettings.showIntroductionDialog = false;
         }
 
-        private static void SelectProtocol(AbrisHost host, string name)
+        internal static void SelectProtocol(AbrisHost host, string name)
         {
             ComboBox combo = host.Find<ComboBox>("comboBoxProtocols");
             combo.SelectedIndex = combo.Items.IndexOf(name);
             Assert.Equal(name, host.TestManager.SettingHolderObj.ProtocolSettings.testname);
         }
 
-        private static void RunTest(AbrisHost host, string ear)
+        internal static void RunTest(AbrisHost host, string ear)
         {
             host.Find<RadioButton>("radioButton" + ear).Checked = true;
             host.Find<Button>("startButton1").PerformClick();

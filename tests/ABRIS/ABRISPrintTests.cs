@@ -105,11 +105,8 @@ namespace Tests.ABRIS
         {
             using (var host = new AbrisHost(prepare: tm => ABRISModuleTests.Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
             {
-                ComboBox protocols = host.Find<ComboBox>("comboBoxProtocols");
-                protocols.SelectedIndex = protocols.Items.IndexOf("NB chirp 1 and 4 kHz");
-                host.Find<RadioButton>("radioButtonBoth").Checked = true;
-                host.Find<Button>("startButton1").PerformClick();
-                Assert.True(UiPump.WaitFor(() => !host.TestManager.IsRunning, 60000));
+                ABRISModuleTests.SelectProtocol(host, "NB chirp 1 and 4 kHz");
+                ABRISModuleTests.RunTest(host, "Both");
 
                 var element = new PrintUIABRISResult(host.Suite.Modules.Single().Sessions);
                 element.ElementSettings.EarSide = EarSide.Right;
