@@ -363,8 +363,7 @@ namespace Spire.Designer
         private void DesignedForm_MouseDown(object sender, MouseEventArgs e)
         {
             designedForm.Focus();
-            // The handle DesignedForm_Paint draws lies on the page, just past the control's corner.
-            Control grip = selection.Find(c => new Rectangle(c.Right - 1, c.Bottom - 1, 7, 7).Contains(e.Location));
+            Control grip = GripAt(e.Location);
             if (grip != null)
             {
                 grip.Capture = true;
@@ -377,6 +376,14 @@ namespace Spire.Designer
         private void Control_MouseDown(object sender, MouseEventArgs e)
         {
             Control control = (Control)sender;
+            // A press on the handle drawn for a selected control sizes that control, whatever control lies under the handle.
+            Point onPage = control.Location + (Size)e.Location;
+            Control grip = GripAt(onPage);
+            if (grip != null && grip != control)
+            {
+                DesignedForm_MouseDown(designedForm, new MouseEventArgs(e.Button, e.Clicks, onPage.X, onPage.Y, e.Delta));
+                return;
+            }
             control.Focus();
             if ((Control.ModifierKeys & Keys.Control) != 0)
             {
@@ -499,6 +506,15 @@ namespace Spire.Designer
             ToolboxItem item = (ToolboxItem)e.Data.GetData(typeof(ToolboxItem));
             if (item != null)
                 CreateComponent(item, designedForm.PointToClient(new Point(e.X, e.Y)));
+        }
+
+        /// <summary>
+        /// The selected control whose handle lies at the page location: the handle DesignedForm_Paint
+        /// draws lies on the page, just past the control's corner.
+        /// </summary>
+        private Control GripAt(Point location)
+        {
+            return selection.Find(c => new Rectangle(c.Right - 1, c.Bottom - 1, 7, 7).Contains(location));
         }
 
         private static bool InSizeGrip(Control control, Point location)
