@@ -9,10 +9,15 @@ namespace ZenveNo.UI
     /// A combo box of the maker's screens; it may take a transparent background, as the screens
     /// give it one, and draws it as the system's combo box does, without the transparency. Set to
     /// owner drawing, it draws its items' text itself. It is a pick list (DropDownList) unless set
-    /// otherwise; the screens make editable the boxes that take typed text.
+    /// otherwise; the screens make editable the boxes that take typed text. As in the framework, a
+    /// change of the selection that the user makes with the keys on the closed list (arrows, Home,
+    /// End, PageUp, PageDown, a typed letter) raises SelectionChangeCommitted, as a pick in the open
+    /// list does; Mono raises it for the pick alone.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
+        private bool keyChange;
+
         public ComboBox()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
@@ -50,6 +55,29 @@ namespace ZenveNo.UI
             object textBox = typeof(System.Windows.Forms.ComboBox).GetField("textbox_ctrl", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(this);
             textBox?.GetType().GetProperty("TopMargin", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(textBox, -2, null);
             base.OnDropDownStyleChanged(e);
+        }
+
+        /// <summary>
+        /// Mono changes the selection on a key in its own KeyDown and KeyPress handling, which runs
+        /// inside this; the change is committed as the framework commits it, before
+        /// SelectedIndexChanged. The framework changes it after this, natively, and marks nothing.
+        /// </summary>
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            keyChange = !DroppedDown;
+            bool processed = base.ProcessKeyEventArgs(ref m);
+            keyChange = false;
+            return processed;
+        }
+
+        protected override void OnSelectedIndexChanged(System.EventArgs e)
+        {
+            if (keyChange)
+            {
+                keyChange = false;
+                OnSelectionChangeCommitted(e);
+            }
+            base.OnSelectedIndexChanged(e);
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)

@@ -217,6 +217,66 @@ namespace Tests.ABRIS
             }
         }
 
+        /// <summary>
+        /// A key pressed on the control: the key-down message is posted to the control's window, as
+        /// Mono's X11 driver queues a key of the keyboard, and the message loop delivers it.
+        /// </summary>
+        private static void Key(Control control, Keys key)
+        {
+            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            xplatUI.GetMethod("PostMessage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x0100), new IntPtr((int)key), IntPtr.Zero });
+        }
+
+        /// <summary>
+        /// A new protocol's stimulus type changed with the arrow keys lays the dialog out for it:
+        /// the frequency boxes for the narrow-band chirp, the Low intensity for the Hi-Lo chirp.
+        /// </summary>
+        [Fact]
+        public void ProtocolSetupLaysOutTheStimulusTypeChosenWithTheArrowKeys()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Chirp 35 dB nHL");
+                string narrowBand = ABRISConstants.GetStimuliTypeString(StimuliType.NBCHIRP, true);
+                string hiLo = ABRISConstants.GetStimuliTypeString(StimuliType.HILOCHIRP, true);
+
+                string[] narrowBandShown = null;
+                string[] hiLoShown = null;
+                string lowLabel = null;
+                var types = new List<string>();
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    UiPump.AnswerMessageBox("No");
+                    ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
+                    ComboBox stimulus = (ComboBox)dialog.Controls.Find("stimuliTypeCombo", true).Single();
+                    Func<string[]> shown = () => new[] { "comboBoxNB1", "comboBoxNB2", "intensityCombo2" }
+                        .Where(name => dialog.Controls.Find(name, true).Single().Visible).ToArray();
+                    stimulus.Focus();
+                    for (int i = stimulus.SelectedIndex; i < stimulus.Items.IndexOf(narrowBand); i++)
+                    {
+                        Key(stimulus, Keys.Down);
+                        UiPump.WaitFor(() => stimulus.SelectedIndex == i + 1, 5000);
+                    }
+                    types.Add(stimulus.Text);
+                    narrowBandShown = shown();
+                    Key(stimulus, Keys.Up);
+                    UiPump.WaitFor(() => stimulus.Text == hiLo, 5000);
+                    types.Add(stimulus.Text);
+                    hiLoShown = shown();
+                    lowLabel = dialog.Controls.Find("labelIntensityLo", true).Single().Text;
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                Assert.Equal(new[] { narrowBand, hiLo }, types);
+                Assert.Equal(new[] { "comboBoxNB1", "comboBoxNB2", "intensityCombo2" }, narrowBandShown);
+                Assert.Equal(new[] { "intensityCombo2" }, hiLoShown);
+                Assert.Equal("Low", lowLabel);
+            }
+        }
+
         [Fact]
         public void TransducerAndGuidanceSetupStoresTheTransducerForBothEars()
         {
