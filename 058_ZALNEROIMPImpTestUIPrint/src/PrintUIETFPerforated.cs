@@ -406,7 +406,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (chart != null)
+            if (disposing && chart != null)
             {
                 chart.Dispose();
                 chart = null;

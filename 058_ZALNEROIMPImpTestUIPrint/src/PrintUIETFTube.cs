@@ -287,7 +287,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		#region IDisposable Members
 
 		protected override void Dispose(bool disposing) {
-			if(this.chart!=null) {
+			if(disposing && this.chart!=null) {
 				this.chart.Dispose(); this.chart=null;
 			}
 			base.Dispose(disposing);

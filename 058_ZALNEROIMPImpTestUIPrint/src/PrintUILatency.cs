@@ -230,12 +230,15 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		protected override void Dispose(bool disposing) {
 			// The sub-graphs are owned by this element and are disposed here before the base class
 			// is disposed.
-			for(int i=0;i<subGraphList.Count;i++)
+			if (disposing)
 			{
-				subGraphList[i].Dispose();
-				subGraphList[i]=null;
+				for(int i=0;i<subGraphList.Count;i++)
+				{
+					subGraphList[i].Dispose();
+					subGraphList[i]=null;
+				}
+				subGraphList.Clear();
 			}
-			subGraphList.Clear();
 
 			base.Dispose(disposing);
 		}

@@ -202,7 +202,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 components.Dispose();
             }
 
-            DisposeAllGUIElements();
+            if (disposing)
+                DisposeAllGUIElements();
 
             base.Dispose(disposing);
         }

@@ -430,7 +430,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (printMatrixControl != null)
+            if (disposing && printMatrixControl != null)
             {
                 printMatrixControl.Dispose();
                 printMatrixControl = null;

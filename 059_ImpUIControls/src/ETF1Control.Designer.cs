@@ -19,8 +19,11 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAll();
-            this.generelTympControl = null;
+            if (disposing)
+            {
+                DisposeAll();
+                this.generelTympControl = null;
+            }
         }
 
         private void DisposeAll()

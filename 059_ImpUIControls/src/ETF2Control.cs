@@ -1053,7 +1053,8 @@ namespace ImpUIControls
             base.Dispose(disposing);
             // The curves are disposed after the base disposal and then released by setting them to
             // null.
-            DisposeAll();
+            if (disposing)
+                DisposeAll();
             this.textCurve = null;
             this.lineCurve = null;
             this.frameCurve = null;

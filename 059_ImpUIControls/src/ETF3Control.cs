@@ -750,7 +750,8 @@ namespace ImpUIControls
 			if( disposing && components != null)
 				components.Dispose();
 			base.Dispose( disposing );
-			DisposeAll();
+			if (disposing)
+				DisposeAll();
 
 			lineCurve = null;
 			frameCurve = null;

@@ -1792,8 +1792,11 @@ namespace ImpUIControls
             base.Dispose(disposing);
             // The graph is disposed after the base class. Its event handlers are removed first, so
             // it no longer calls back into this control.
-            DisposeGeneralTympControl();
-            generelTympControl = null;
+            if (disposing)
+            {
+                DisposeGeneralTympControl();
+                generelTympControl = null;
+            }
         }
 
         /// <summary>

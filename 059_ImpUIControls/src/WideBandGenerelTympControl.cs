@@ -3594,7 +3594,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllUIElements();
+            if (disposing)
+                DisposeAllUIElements();
         }
 
         private void DisposeAllUIElements()

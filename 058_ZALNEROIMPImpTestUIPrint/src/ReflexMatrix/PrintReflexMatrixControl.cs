@@ -1087,9 +1087,10 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             {
                 components.Dispose();
             }
-            // Runs whether disposing is true or false, because the matrices hold charts created by
-            // this control.
-            DisposeAllGUIElements();
+            // The matrices hold charts created by this control; they are disposed when disposing
+            // is true, not on the finalizer thread.
+            if (disposing)
+                DisposeAllGUIElements();
             base.Dispose(disposing);
         }
 
