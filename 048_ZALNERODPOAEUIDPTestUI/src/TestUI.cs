@@ -1001,12 +1001,9 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     components.Dispose();
                 }
 
-                // Chart is disposed only once thanks to the disposed flag, and not on the
-                // finalizer thread.
-                if (disposing)
-                {
-                    this.Chart.Dispose();
-                }
+                // Chart is disposed even when disposing is false, and only once thanks to the
+                // disposed flag.
+                this.Chart.Dispose();
             }
 
             this.disposed = true;

@@ -170,9 +170,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       {
         components.Dispose();
       }
-      // The chart is disposed, as components are, only when disposing is true.
-      if (disposing)
-        DisposeAllGUIElements();
+      // The chart is disposed whether or not disposing is true; components only when it is.
+      DisposeAllGUIElements();
       base.Dispose(disposing);
     }
 

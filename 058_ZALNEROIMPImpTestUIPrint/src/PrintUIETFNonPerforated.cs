@@ -450,7 +450,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
    
     protected override void Dispose(bool disposing)
     {
-      if (disposing && this.chart != null)
+      if (this.chart != null)
       {
         this.chart.Dispose();
         this.chart = null;

@@ -406,7 +406,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && chart != null)
+            if (chart != null)
             {
                 chart.Dispose();
                 chart = null;

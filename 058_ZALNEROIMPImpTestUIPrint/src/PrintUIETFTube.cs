@@ -287,7 +287,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		#region IDisposable Members
 
 		protected override void Dispose(bool disposing) {
-			if(disposing && this.chart!=null) {
+			if(this.chart!=null) {
 				this.chart.Dispose(); this.chart=null;
 			}
 			base.Dispose(disposing);

@@ -230,15 +230,12 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		protected override void Dispose(bool disposing) {
 			// The sub-graphs are owned by this element and are disposed here before the base class
 			// is disposed.
-			if (disposing)
+			for(int i=0;i<subGraphList.Count;i++)
 			{
-				for(int i=0;i<subGraphList.Count;i++)
-				{
-					subGraphList[i].Dispose();
-					subGraphList[i]=null;
-				}
-				subGraphList.Clear();
+				subGraphList[i].Dispose();
+				subGraphList[i]=null;
 			}
+			subGraphList.Clear();
 
 			base.Dispose(disposing);
 		}

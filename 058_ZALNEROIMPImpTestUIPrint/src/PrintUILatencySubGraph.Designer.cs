@@ -202,8 +202,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 components.Dispose();
             }
 
-            if (disposing)
-                DisposeAllGUIElements();
+            DisposeAllGUIElements();
 
             base.Dispose(disposing);
         }

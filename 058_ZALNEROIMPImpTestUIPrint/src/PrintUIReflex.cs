@@ -430,7 +430,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && printMatrixControl != null)
+            if (printMatrixControl != null)
             {
                 printMatrixControl.Dispose();
                 printMatrixControl = null;

@@ -209,7 +209,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             if (disposing && (components != null))
                 components.Dispose();
 
-            if (disposing && (browser != null) && !browser.IsDisposed)
+            if ((browser != null) && !browser.IsDisposed)
             {
                 try
                 {

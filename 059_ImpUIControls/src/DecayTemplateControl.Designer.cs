@@ -21,7 +21,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing && GRG != null)
+            if (GRG != null)
             {
                 GRG.Dispose();
                 GRG = null;

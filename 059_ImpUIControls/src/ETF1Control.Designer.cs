@@ -19,11 +19,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing)
-            {
-                DisposeAll();
-                this.generelTympControl = null;
-            }
+            DisposeAll();
+            this.generelTympControl = null;
         }
 
         private void DisposeAll()

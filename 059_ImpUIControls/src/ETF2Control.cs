@@ -1053,8 +1053,7 @@ namespace ImpUIControls
             base.Dispose(disposing);
             // The curves are disposed after the base disposal and then released by setting them to
             // null.
-            if (disposing)
-                DisposeAll();
+            DisposeAll();
             this.textCurve = null;
             this.lineCurve = null;
             this.frameCurve = null;

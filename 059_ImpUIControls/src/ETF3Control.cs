@@ -750,8 +750,7 @@ namespace ImpUIControls
 			if( disposing && components != null)
 				components.Dispose();
 			base.Dispose( disposing );
-			if (disposing)
-				DisposeAll();
+			DisposeAll();
 
 			lineCurve = null;
 			frameCurve = null;

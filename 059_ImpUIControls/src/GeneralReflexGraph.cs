@@ -627,8 +627,7 @@ namespace ImpUIControls
             }
 
             base.Dispose(disposing);
-            if (disposing)
-                DisposeAllUIElements();
+            DisposeAllUIElements();
         }
 
         /// <summary>

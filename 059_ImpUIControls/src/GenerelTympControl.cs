@@ -1274,8 +1274,7 @@ namespace ImpUIControls {
 			base.Dispose(disposing);
 			// UI elements are released after the base dispose. They are also released at
 			// construction, so this method has to cope with fields that are already null.
-			if (disposing)
-				DisposeAllUIElements();
+			DisposeAllUIElements();
 		}
 
 		private void DisposeAllUIElements() {

@@ -390,7 +390,7 @@ namespace ImpUIControls
             base.Dispose(disposing);
             // The graph is disposed after the base and then set to null, so a second Dispose call
             // skips it.
-            if (disposing && GRG != null)
+            if (GRG != null)
             {
                 GRG.Dispose();
                 GRG = null;

@@ -1035,8 +1035,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing)
-                DisposeAllDecays();
+            DisposeAllDecays();
         }
     }
 }

@@ -1004,8 +1004,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing)
-                DisposeAllLatencies();
+            DisposeAllLatencies();
         }
     }
 }

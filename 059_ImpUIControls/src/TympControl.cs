@@ -1792,11 +1792,8 @@ namespace ImpUIControls
             base.Dispose(disposing);
             // The graph is disposed after the base class. Its event handlers are removed first, so
             // it no longer calls back into this control.
-            if (disposing)
-            {
-                DisposeGeneralTympControl();
-                generelTympControl = null;
-            }
+            DisposeGeneralTympControl();
+            generelTympControl = null;
         }
 
         /// <summary>

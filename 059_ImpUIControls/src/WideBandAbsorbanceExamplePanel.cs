@@ -397,8 +397,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing)
-                DisposeAll();
+            DisposeAll();
         }                
 
         private void DisposeAll()

@@ -3594,8 +3594,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (disposing)
-                DisposeAllUIElements();
+            DisposeAllUIElements();
         }
 
         private void DisposeAllUIElements()

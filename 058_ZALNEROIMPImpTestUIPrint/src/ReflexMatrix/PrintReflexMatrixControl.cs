@@ -1087,10 +1087,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             {
                 components.Dispose();
             }
-            // The matrices hold charts created by this control; they are disposed when disposing
-            // is true, not on the finalizer thread.
-            if (disposing)
-                DisposeAllGUIElements();
+            // Runs whether disposing is true or false, because the matrices hold charts created by
+            // this control.
+            DisposeAllGUIElements();
             base.Dispose(disposing);
         }
 

@@ -4496,10 +4496,6 @@ namespace ImpUIControls.ReflexMatrixControl
             // The base class is disposed first. Then the curves and graphs are released and the
             // zoom form is disposed.
             base.Dispose(isDisposing);
-            if (!isDisposing)
-            {
-                return;
-            }
             if (this.textCurveMatrix != null)
             {
                 DisposeAllTextCurves();

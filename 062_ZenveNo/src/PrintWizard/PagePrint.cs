@@ -315,19 +315,19 @@ namespace ZenveNo.PrintWizard
                     {
                         components.Dispose();
                     }
-                    // Page elements are disposed when disposing is true, and this happens only
-                    // once because of the disposed flag.
-                    foreach (Page page in pages)
+                }
+                // Page elements are disposed even when disposing is false, and this happens only
+                // once because of the disposed flag.
+                foreach (Page page in pages)
+                {
+                    for (int i = page.DesignContainer.Controls.Count - 1; i >= 0; i--)
                     {
-                        for (int i = page.DesignContainer.Controls.Count - 1; i >= 0; i--)
-                        {
-                            Control c = page.DesignContainer.Controls[i];
+                        Control c = page.DesignContainer.Controls[i];
 
-                            if (c is PageElement)
-                            {
-                                PageElement currElement = (PageElement)c;
-                                currElement.Dispose();
-                            }
+                        if (c is PageElement)
+                        {
+                            PageElement currElement = (PageElement)c;
+                            currElement.Dispose();
                         }
                     }
                 }

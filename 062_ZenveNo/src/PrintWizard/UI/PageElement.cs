@@ -203,8 +203,8 @@ namespace ZenveNo.PrintWizard.UI
         protected override void Dispose( bool disposing )
         {
             // The disposed flag stops a second Dispose call from disposing the printable element
-            // twice; the finalizer thread does not dispose it.
-            if (disposing && !disposed && Element != null)
+            // twice.
+            if (!disposed && Element != null)
             {
                 Element.Dispose();
             }

@@ -488,9 +488,9 @@ namespace ZALNERO.VO.VOTestUIPrint
                 this.components.Dispose();
             }
 
-            // Images are disposed when disposing is true, not on the finalizer thread. The list is
-            // then null, so a later Print returns before drawing any image.
-            if (disposing && this.images != null)
+            // Images are disposed whatever the value of disposing. The list is then null, so a
+            // later Print returns before drawing any image.
+            if (this.images != null)
             {
                 foreach (var image in images)
                 {
