@@ -905,6 +905,13 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
         private void ShowPassRefer(TestStatus status)
         {
+            // The status changes on the measurement's thread when a test ends; the pass/refer
+            // marker is drawn on the UI thread only.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => ShowPassRefer(status)));
+                return;
+            }
             if (!settings.CommonSettings.EnablePassRefer) return;
             if (!Chart.MarkerExist(passReferMarker))
                 Chart.AddMarker(passReferMarker);

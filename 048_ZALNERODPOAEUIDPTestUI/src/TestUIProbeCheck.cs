@@ -42,8 +42,10 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         protected override void TestDataReady(TestData testData)
         {
             // Data can arrive on a non-UI thread; the call is re-posted to the UI thread because
-            // the curves and chart may only be changed there.
-            if (this.InvokeRequired)
+            // the curves and chart may only be changed there. Until the panel has a window of its
+            // own, its form's window tells which thread that is.
+            Form form = FindForm();
+            if (this.InvokeRequired || (form != null && form.InvokeRequired))
             {
                 this.BeginInvoke((MethodInvoker)(() => TestDataReady(testData)));
                 return;

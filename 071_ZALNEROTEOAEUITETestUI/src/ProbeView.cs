@@ -449,6 +449,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
 
         private void tm_onEndTest(ZenveNo.GeneralHardware.TEOAE.EndTestData passresult)
         {
+            // The end of a test is raised on the measurement's thread; the charts are only drawn
+            // on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => tm_onEndTest(passresult)));
+                return;
+            }
             TETest td = this.tm.DataManagerObj.CurrentSession.Tests[this.tm.CurrentTestIndex];
             if (this.earside == EarSide.Left)
             {

@@ -736,14 +736,15 @@ namespace Tests.DPOAE
                 int points = protocol.Tests[0].CommonSettings.Frequencies.Count;
                 Assert.Equal(points, Lines(history.Test.Single(t => t.TestName == DpGram), EarSide.Right).Count);
 
-                // The print wizard hands the elements its own copies of the sessions.
-                var manager = new PrintManager();
-                manager.CurrentSessionsList = SessionConverter.ToStringArray(module.Ui(() => module.Module.Sessions));
-                using (var table = new PrintUIDPTable(manager.CurrentISessionsList))
+                // The print wizard hands the elements its own copies of the sessions. They are made on
+                // the screen's thread: text drawn on two threads at once breaks the drawing library.
+                Assert.Equal(points, module.Ui(() =>
                 {
-                    var dpTable = (ZALNERO.DPOAE.DPTestUIPrint.UI.DPTable)typeof(PrintUIDPTable).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
-                    Assert.Equal(points, dpTable.Rows.Count);
-                }
+                    var manager = new PrintManager();
+                    manager.CurrentSessionsList = SessionConverter.ToStringArray(module.Module.Sessions);
+                    using (var table = new PrintUIDPTable(manager.CurrentISessionsList))
+                        return ((ZALNERO.DPOAE.DPTestUIPrint.UI.DPTable)typeof(PrintUIDPTable).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table)).Rows.Count;
+                }));
 
                 module.Suite.PrintToFileEnable = true;
                 module.Suite.PrintFilePath = output;
