@@ -906,8 +906,10 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         private void ShowPassRefer(TestStatus status)
         {
             // The status changes on the measurement's thread when a test ends; the pass/refer
-            // marker is drawn on the UI thread only.
-            if (InvokeRequired)
+            // marker is drawn on the UI thread only, which the form's window tells while the chart
+            // has none of its own.
+            Form form = FindForm();
+            if (InvokeRequired || (form != null && form.InvokeRequired))
             {
                 BeginInvoke(new MethodInvoker(() => ShowPassRefer(status)));
                 return;

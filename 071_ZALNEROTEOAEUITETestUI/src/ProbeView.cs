@@ -450,8 +450,9 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         private void tm_onEndTest(ZenveNo.GeneralHardware.TEOAE.EndTestData passresult)
         {
             // The end of a test is raised on the measurement's thread; the charts are only drawn
-            // on the UI thread.
-            if (this.InvokeRequired)
+            // on the UI thread, which the form's window tells while the view has none of its own.
+            Form form = FindForm();
+            if (this.InvokeRequired || (form != null && form.InvokeRequired))
             {
                 this.BeginInvoke(new MethodInvoker(() => tm_onEndTest(passresult)));
                 return;
