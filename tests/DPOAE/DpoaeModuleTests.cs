@@ -717,7 +717,7 @@ namespace Tests.DPOAE
                 Directory.CreateDirectory(templates);
                 foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "062_ZenveNo", "data", "Templates")))
                     File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
-                Assert.True(module.Suite.GetInterface<IPrintWizard>().AddTemplate(PrintTemplate(templateId)));
+                Assert.True(module.Ui(() => module.Suite.GetInterface<IPrintWizard>().AddTemplate(PrintTemplate(templateId))));
 
                 ProtocolSettings protocol = SelectProtocol(DpGram);
                 module.Ui(() => protocol.GeneralProtocolSettings.PrintTemplateID = templateId);
