@@ -64,7 +64,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         /// </summary>
         public void SetRunningData(RunningData rd)
         {
-            values[0].Text = ((int)rd.time).ToString(CultureInfo.InvariantCulture) + " s";
+            values[0].Text = rd.time.ToString(0) + " s";
             values[1].Text = rd.accepted.ToString(CultureInfo.InvariantCulture);
             values[2].Text = rd.rejected.ToString(CultureInfo.InvariantCulture);
             values[3].Text = rd.stimLevel.ToString(CultureInfo.InvariantCulture) + " dB SPL";
