@@ -462,10 +462,12 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             {
                 // The probe fit comes from the end-of-test result for the ear this view is set to.
                 this.shadedChartProbeLeft.SetProbeFitResult(passresult.stimFFTCorr);
+                this.shadedChartProbeLeft.UpdateUi();
             }
             if (this.earside == EarSide.Right)
             {
                 this.shadedChartProbeRight.SetProbeFitResult(passresult.stimFFTCorr);
+                this.shadedChartProbeRight.UpdateUi();
             }
         }
 
