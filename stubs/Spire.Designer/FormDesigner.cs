@@ -306,7 +306,8 @@ namespace Spire.Designer
         /// <summary>
         /// The control gets a design-time site and its designer; the designer would take the
         /// control's window messages, so mouse and keys are handed back to the control and handled
-        /// here.
+        /// here. The right click's context menu message is kept back, as the design surface does:
+        /// the control shows no context menu of its own beside the designer's.
         /// </summary>
         private void Attach(Control control)
         {
@@ -318,7 +319,7 @@ namespace Spire.Designer
             {
                 IWindowTarget target = control.WindowTarget;
                 designer.Initialize(control);
-                control.WindowTarget = target;
+                control.WindowTarget = new DesignTarget(target);
             }
             designers[control] = designer;
             control.MouseDown += Control_MouseDown;
@@ -340,11 +341,7 @@ namespace Spire.Designer
             control.KeyDown -= Control_KeyDown;
             control.Paint -= Control_Paint;
             if (designer != null)
-            {
-                IWindowTarget target = control.WindowTarget;
                 designer.Dispose();
-                control.WindowTarget = target;
-            }
             control.Site = null;
         }
 
@@ -635,6 +632,30 @@ namespace Spire.Designer
             {
                 Undo = undo;
                 Redo = redo;
+            }
+        }
+
+        /// <summary>
+        /// The window target of a designed control: all its messages but WM_CONTEXTMENU.
+        /// </summary>
+        private class DesignTarget : IWindowTarget
+        {
+            private readonly IWindowTarget target;
+
+            public DesignTarget(IWindowTarget target)
+            {
+                this.target = target;
+            }
+
+            public void OnHandleChange(IntPtr newHandle)
+            {
+                target.OnHandleChange(newHandle);
+            }
+
+            public void OnMessage(ref Message m)
+            {
+                if (m.Msg != 0x7B)
+                    target.OnMessage(ref m);
             }
         }
 
