@@ -12,11 +12,13 @@ namespace ZenveNo.UI
     /// otherwise; the screens make editable the boxes that take typed text. As in the framework, a
     /// change of the selection that the user makes with the keys on the closed list (arrows, Home,
     /// End, PageUp, PageDown, a typed letter) raises SelectionChangeCommitted, as a pick in the open
-    /// list does; Mono raises it for the pick alone.
+    /// list does; Mono raises it for the pick alone. A new selection made with the keys in the open
+    /// list is committed once when Enter closes the list; Escape commits nothing.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
         private bool keyChange;
+        private int droppedIndex;
 
         public ComboBox()
         {
@@ -61,13 +63,25 @@ namespace ZenveNo.UI
         /// Mono changes the selection on a key in its own KeyDown and KeyPress handling, which runs
         /// inside this; the change is committed as the framework commits it, before
         /// SelectedIndexChanged. The framework changes it after this, natively, and marks nothing.
+        /// With the list open, Mono changes the selection on each arrow key and closes the list on
+        /// Enter as on Escape, committing nothing; Enter commits the selection if it is not the one
+        /// the list opened with.
         /// </summary>
         protected override bool ProcessKeyEventArgs(ref Message m)
         {
-            keyChange = !DroppedDown;
+            bool dropped = DroppedDown;
+            keyChange = !dropped;
             bool processed = base.ProcessKeyEventArgs(ref m);
             keyChange = false;
+            if (dropped && !DroppedDown && (Keys)m.WParam.ToInt32() == Keys.Enter && SelectedIndex != droppedIndex)
+                OnSelectionChangeCommitted(System.EventArgs.Empty);
             return processed;
+        }
+
+        protected override void OnDropDown(System.EventArgs e)
+        {
+            droppedIndex = SelectedIndex;
+            base.OnDropDown(e);
         }
 
         protected override void OnSelectedIndexChanged(System.EventArgs e)
