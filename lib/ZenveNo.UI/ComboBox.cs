@@ -78,6 +78,15 @@ namespace ZenveNo.UI
             return processed;
         }
 
+        /// <summary>
+        /// As in the framework, Enter and Escape close the open list and do not reach the form's
+        /// accept and cancel buttons; Mono hands them to the form.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (DroppedDown && (keyData == Keys.Enter || keyData == Keys.Escape)) || base.IsInputKey(keyData);
+        }
+
         protected override void OnDropDown(System.EventArgs e)
         {
             droppedIndex = SelectedIndex;
