@@ -22,6 +22,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// A key pressed on the control: the key-down message is posted to the control's window, as
+        /// Mono's X11 driver queues a key of the keyboard, and the message loop delivers it.
+        /// </summary>
+        public static void Key(Control control, Keys key)
+        {
+            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            xplatUI.GetMethod("PostMessage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x0100), new IntPtr((int)key), IntPtr.Zero });
+        }
+
+        /// <summary>
         /// Runs the window's messages until the condition holds or the time is up.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds)

@@ -218,18 +218,6 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
-        /// A key pressed on the control: the key-down message is posted to the control's window, as
-        /// Mono's X11 driver queues a key of the keyboard, and the message loop delivers it.
-        /// </summary>
-        private static void Key(Control control, Keys key)
-        {
-            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            xplatUI.GetMethod("PostMessage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
-                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x0100), new IntPtr((int)key), IntPtr.Zero });
-        }
-
-        /// <summary>
         /// A new protocol's stimulus type changed with the arrow keys lays the dialog out for it:
         /// the frequency boxes for the narrow-band chirp, the Low intensity for the Hi-Lo chirp.
         /// </summary>
@@ -256,12 +244,12 @@ namespace Tests.ABRIS
                     stimulus.Focus();
                     for (int i = stimulus.SelectedIndex; i < stimulus.Items.IndexOf(narrowBand); i++)
                     {
-                        Key(stimulus, Keys.Down);
+                        UiPump.Key(stimulus, Keys.Down);
                         UiPump.WaitFor(() => stimulus.SelectedIndex == i + 1, 5000);
                     }
                     types.Add(stimulus.Text);
                     narrowBandShown = shown();
-                    Key(stimulus, Keys.Up);
+                    UiPump.Key(stimulus, Keys.Up);
                     UiPump.WaitFor(() => stimulus.Text == hiLo, 5000);
                     types.Add(stimulus.Text);
                     hiLoShown = shown();

@@ -168,18 +168,6 @@ namespace Tests.Impedance
         }
 
         /// <summary>
-        /// A key pressed on the control: the key-down message is posted to the control's window, as
-        /// Mono's X11 driver queues a key of the keyboard, and the message loop delivers it.
-        /// </summary>
-        private static void Key(Control control, Keys key)
-        {
-            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            xplatUI.GetMethod("PostMessage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
-                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x0100), new IntPtr((int)key), IntPtr.Zero });
-        }
-
-        /// <summary>
         /// A protocol chosen in test setup's open protocol list with Down, Down and Enter is the one
         /// whose tests the dialog lists.
         /// </summary>
@@ -199,7 +187,7 @@ namespace Tests.Impedance
                     protocols.Focus();
                     protocols.DroppedDown = true;
                     foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Enter })
-                        Key(protocols, key);
+                        UiPump.Key(protocols, key);
                     UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
                     UiPump.WaitFor(() => false, 300);
                     chosen = protocols.Text;
