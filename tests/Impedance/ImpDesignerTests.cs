@@ -189,7 +189,7 @@ namespace Tests.Impedance
                     foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Enter })
                         UiPump.Key(protocols, key);
                     UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
-                    UiPump.WaitFor(() => false, 300);
+                    UiPump.Pump(300);
                     chosen = protocols.Text;
                     listed = Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
                     dialog.DialogResult = DialogResult.Cancel;
