@@ -1791,8 +1791,9 @@ namespace ImpUIControls
             }
             base.Dispose(disposing);
             // The graph is disposed after the base class. Its event handlers are removed first, so
-            // it no longer calls back into this control.
-            DisposeGeneralTympControl();
+            // it no longer calls back into this control. A finalizer leaves the graph to its own.
+            if (disposing)
+                DisposeGeneralTympControl();
             generelTympControl = null;
         }
 

@@ -5,8 +5,8 @@ namespace ZenveNo.Logic.Tools
 {
     /// <summary>
     /// Keeps objects that must be disposed when the program ends. Objects disposed earlier take
-    /// themselves out with Remove; Cleanup (called at the end of Main) disposes the rest, the
-    /// last added first.
+    /// themselves out with Remove; Cleanup (called at the end of Main) disposes the rest in the
+    /// order they were added, so an owner registered before its parts still has them when it closes.
     /// </summary>
     public static class AutoDispose
     {
@@ -39,7 +39,7 @@ namespace ZenveNo.Logic.Tools
         }
 
         /// <summary>
-        /// Disposes every object still registered, the last added first.
+        /// Disposes every object still registered, the first added first.
         /// </summary>
         public static void Cleanup()
         {
@@ -50,7 +50,6 @@ namespace ZenveNo.Logic.Tools
                 objects.Clear();
             }
 
-            remaining.Reverse();
             foreach (IDisposable disposable in remaining)
             {
                 disposable.Dispose();

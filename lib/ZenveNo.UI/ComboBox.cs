@@ -13,7 +13,8 @@ namespace ZenveNo.UI
     /// change of the selection that the user makes with the keys on the closed list (arrows, Home,
     /// End, PageUp, PageDown, a typed letter) raises SelectionChangeCommitted, as a pick in the open
     /// list does; Mono raises it for the pick alone. A new selection made with the keys in the open
-    /// list is committed once when Enter closes the list; Escape commits nothing.
+    /// list is committed once when Enter closes the list; Escape commits nothing and shows the
+    /// selection the list opened with again.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
@@ -65,7 +66,7 @@ namespace ZenveNo.UI
         /// SelectedIndexChanged. The framework changes it after this, natively, and marks nothing.
         /// With the list open, Mono changes the selection on each arrow key and closes the list on
         /// Enter as on Escape, committing nothing; Enter commits the selection if it is not the one
-        /// the list opened with.
+        /// the list opened with, and Escape puts that one back, as the framework does.
         /// </summary>
         protected override bool ProcessKeyEventArgs(ref Message m)
         {
@@ -73,8 +74,13 @@ namespace ZenveNo.UI
             keyChange = !dropped;
             bool processed = base.ProcessKeyEventArgs(ref m);
             keyChange = false;
-            if (dropped && !DroppedDown && (Keys)m.WParam.ToInt32() == Keys.Enter && SelectedIndex != droppedIndex)
-                OnSelectionChangeCommitted(System.EventArgs.Empty);
+            if (dropped && !DroppedDown && SelectedIndex != droppedIndex)
+            {
+                if ((Keys)m.WParam.ToInt32() == Keys.Enter)
+                    OnSelectionChangeCommitted(System.EventArgs.Empty);
+                else if ((Keys)m.WParam.ToInt32() == Keys.Escape)
+                    SelectedIndex = droppedIndex;
+            }
             return processed;
         }
 

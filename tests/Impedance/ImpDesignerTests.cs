@@ -182,14 +182,17 @@ namespace Tests.Impedance
                 string[] listed = null;
                 host.AnswerDialog = dialog => dialog.BeginInvoke(new MethodInvoker(() =>
                 {
-                    // The protocol list opened, Down, Down, Enter.
+                    // The protocol list opened, Down, Down, Enter; opened again, Down, Escape.
                     ComboBox protocols = Named<ComboBox>(dialog, "testComboBox");
                     protocols.Focus();
-                    protocols.DroppedDown = true;
-                    foreach (Keys key in new[] { Keys.Down, Keys.Down, Keys.Enter })
-                        UiPump.Key(protocols, key);
-                    UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
-                    UiPump.Pump(300);
+                    foreach (Keys[] keys in new[] { new[] { Keys.Down, Keys.Down, Keys.Enter }, new[] { Keys.Down, Keys.Escape } })
+                    {
+                        protocols.DroppedDown = true;
+                        foreach (Keys key in keys)
+                            UiPump.Key(protocols, key);
+                        UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
+                        UiPump.Pump(300);
+                    }
                     chosen = protocols.Text;
                     listed = Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
                     dialog.DialogResult = DialogResult.Cancel;
