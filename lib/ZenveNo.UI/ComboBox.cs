@@ -74,11 +74,12 @@ namespace ZenveNo.UI
             keyChange = !dropped;
             bool processed = base.ProcessKeyEventArgs(ref m);
             keyChange = false;
+            Keys key = (Keys)m.WParam.ToInt32();
             if (dropped && !DroppedDown && SelectedIndex != droppedIndex)
             {
-                if ((Keys)m.WParam.ToInt32() == Keys.Enter)
+                if (key == Keys.Enter)
                     OnSelectionChangeCommitted(System.EventArgs.Empty);
-                else if ((Keys)m.WParam.ToInt32() == Keys.Escape)
+                else if (key == Keys.Escape)
                     SelectedIndex = droppedIndex;
             }
             return processed;

@@ -169,7 +169,7 @@ namespace Tests.Impedance
 
         /// <summary>
         /// A protocol chosen in test setup's open protocol list with Down, Down and Enter is the one
-        /// whose tests the dialog lists.
+        /// whose tests the dialog lists; Down and Escape in the list again leave it shown.
         /// </summary>
         [Fact]
         public void TestSetupFollowsAProtocolChosenWithTheKeysInTheOpenList()
