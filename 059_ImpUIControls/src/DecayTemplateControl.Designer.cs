@@ -21,7 +21,7 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            if (GRG != null)
+            if (disposing && GRG != null)
             {
                 GRG.Dispose();
                 GRG = null;

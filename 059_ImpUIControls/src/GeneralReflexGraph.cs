@@ -627,7 +627,8 @@ namespace ImpUIControls
             }
 
             base.Dispose(disposing);
-            DisposeAllUIElements();
+            if (disposing)
+                DisposeAllUIElements();
         }
 
         /// <summary>

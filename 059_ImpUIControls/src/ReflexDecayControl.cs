@@ -1035,7 +1035,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllDecays();
+            if (disposing)
+                DisposeAllDecays();
         }
     }
 }

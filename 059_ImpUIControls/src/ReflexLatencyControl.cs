@@ -1004,7 +1004,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllLatencies();
+            if (disposing)
+                DisposeAllLatencies();
         }
     }
 }

@@ -14,12 +14,13 @@ namespace ZenveNo.UI
     /// End, PageUp, PageDown, a typed letter) raises SelectionChangeCommitted, as a pick in the open
     /// list does; Mono raises it for the pick alone. A new selection made with the keys in the open
     /// list is committed once when Enter closes the list; Escape commits nothing and shows the
-    /// selection the list opened with again.
+    /// selection and text the list opened with again.
     /// </summary>
     public class ComboBox : System.Windows.Forms.ComboBox
     {
         private bool keyChange;
         private int droppedIndex;
+        private string droppedText;
 
         public ComboBox()
         {
@@ -66,7 +67,8 @@ namespace ZenveNo.UI
         /// SelectedIndexChanged. The framework changes it after this, natively, and marks nothing.
         /// With the list open, Mono changes the selection on each arrow key and closes the list on
         /// Enter as on Escape, committing nothing; Enter commits the selection if it is not the one
-        /// the list opened with, and Escape puts that one back, as the framework does.
+        /// the list opened with, and Escape puts that one back with the text shown then, typed
+        /// text included, as the framework does.
         /// </summary>
         protected override bool ProcessKeyEventArgs(ref Message m)
         {
@@ -80,7 +82,10 @@ namespace ZenveNo.UI
                 if (key == Keys.Enter)
                     OnSelectionChangeCommitted(System.EventArgs.Empty);
                 else if (key == Keys.Escape)
+                {
                     SelectedIndex = droppedIndex;
+                    Text = droppedText;
+                }
             }
             return processed;
         }
@@ -97,6 +102,7 @@ namespace ZenveNo.UI
         protected override void OnDropDown(System.EventArgs e)
         {
             droppedIndex = SelectedIndex;
+            droppedText = Text;
             base.OnDropDown(e);
         }
 

@@ -169,7 +169,8 @@ namespace Tests.Impedance
 
         /// <summary>
         /// A protocol chosen in test setup's open protocol list with Down, Down and Enter is the one
-        /// whose tests the dialog lists; Down and Escape in the list again leave it shown.
+        /// whose tests the dialog lists; Down and Escape in the list again leave it shown. The name
+        /// typed for a new copy stands again after Up and Escape in the open list.
         /// </summary>
         [Fact]
         public void TestSetupFollowsAProtocolChosenWithTheKeysInTheOpenList()
@@ -178,30 +179,48 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 host.ChooseProtocol("Swept probe tone");
-                string chosen = null;
+                string chosen = null, typed = null;
                 string[] listed = null;
-                host.AnswerDialog = dialog => dialog.BeginInvoke(new MethodInvoker(() =>
+                host.AnswerDialog = dialog =>
                 {
-                    // The protocol list opened, Down, Down, Enter; opened again, Down, Escape.
-                    ComboBox protocols = Named<ComboBox>(dialog, "testComboBox");
-                    protocols.Focus();
-                    foreach (Keys[] keys in new[] { new[] { Keys.Down, Keys.Down, Keys.Enter }, new[] { Keys.Down, Keys.Escape } })
+                    // "Create a copy?": Yes.
+                    if (!(dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog))
                     {
-                        protocols.DroppedDown = true;
-                        foreach (Keys key in keys)
-                            UiPump.Key(protocols, key);
-                        UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
-                        UiPump.Pump(300);
+                        dialog.DialogResult = DialogResult.Yes;
+                        return;
                     }
-                    chosen = protocols.Text;
-                    listed = Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
-                    dialog.DialogResult = DialogResult.Cancel;
-                }));
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        ComboBox protocols = Named<ComboBox>(dialog, "testComboBox");
+                        protocols.Focus();
+                        Action<Keys[]> inOpenList = keys =>
+                        {
+                            protocols.DroppedDown = true;
+                            foreach (Keys key in keys)
+                                UiPump.Key(protocols, key);
+                            UiPump.WaitFor(() => !protocols.DroppedDown, 5000);
+                            UiPump.Pump(300);
+                        };
+                        // The protocol list opened, Down, Down, Enter; opened again, Down, Escape.
+                        inOpenList(new[] { Keys.Down, Keys.Down, Keys.Enter });
+                        inOpenList(new[] { Keys.Down, Keys.Escape });
+                        chosen = protocols.Text;
+                        listed = Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+                        // A new copy, its name typed (typing leaves no item selected); opened, Up, Escape.
+                        ClickOn(Named<Control>(dialog, "newButton"));
+                        protocols.SelectedIndex = -1;
+                        protocols.Text = "Diag K10x";
+                        inOpenList(new[] { Keys.Up, Keys.Escape });
+                        typed = protocols.Text;
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }));
+                };
 
                 host.MenuClick("testSetupToolStripMenuItem");
 
                 Assert.Equal("Wideband tympanometry", chosen);
                 Assert.Equal(new[] { "Wideband tympanometry" }, listed);
+                Assert.Equal("Diag K10x", typed);
             }
         }
 

@@ -113,17 +113,18 @@ namespace Tests.PrintWizard
 
         /// <summary>
         /// A built-in template (GlobalTemplates) prints to a PDF: each module element reads the
-        /// settings the template stores for it; the client has no session of the module.
+        /// settings the template stores for it and is drawn on the page as an image (DPOAE: the
+        /// DP-gram and the DP-I/O of each ear); the client has no session of the module.
         /// (Impedance and TEOAE wait for faults in their modules' elements.)
         /// </summary>
         [Theory]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001", ModuleId.IMP, "General")]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE")]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS")]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000006", ModuleId.AUD, "Audiometry")]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT")]
-        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000008", ModuleId.REM, "REM")]
-        public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name)
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001", ModuleId.IMP, "General", 7)]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000004", ModuleId.DPOAE, "DPOAE", 8)]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000005", ModuleId.ABRIS, "ABRIS", 8)]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000006", ModuleId.AUD, "Audiometry", 5)]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000007", ModuleId.HIT, "HIT", 5)]
+        [InlineData("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000008", ModuleId.REM, "REM", 5)]
+        public void ABuiltInTemplatePrintsToAPdf(string templateId, ModuleId module, string name, int elements)
         {
             string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
             using (PrintFiles.InstallTemplates())
@@ -136,6 +137,7 @@ namespace Tests.PrintWizard
                 string pdf = wizard.PrintToFile(Path.Combine(folder, "Output"), "Report", FileType.PDF, false).Replace('\\', Path.DirectorySeparatorChar);
                 Assert.Equal(Path.Combine(folder, "Output", "Report " + name + ".pdf"), pdf);
                 Assert.True(PrintFiles.Ink(pdf) > 0);
+                Assert.Equal(elements, ImageSizes(pdf).Length);
             }
             Directory.Delete(folder, true);
         }

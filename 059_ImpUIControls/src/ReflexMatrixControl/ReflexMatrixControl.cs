@@ -4494,8 +4494,12 @@ namespace ImpUIControls.ReflexMatrixControl
                 }
             }
             // The base class is disposed first. Then the curves and graphs are released and the
-            // zoom form is disposed.
+            // zoom form is disposed; a finalizer leaves them to their own.
             base.Dispose(isDisposing);
+            if (!isDisposing)
+            {
+                return;
+            }
             if (this.textCurveMatrix != null)
             {
                 DisposeAllTextCurves();

@@ -21,7 +21,7 @@ namespace ImpUIControls.ReflexMatrixControl
             base.Dispose(disposing);
 
 
-            if (reflexMatrixControl1 != null)
+            if (disposing && reflexMatrixControl1 != null)
             {
                 reflexMatrixControl1.startManualTestEvent -= StartManualTest;
                 reflexMatrixControl1.endOfManualTestEvent -= EndOfManualTest;

@@ -46,6 +46,10 @@ namespace ZALNERO.Titan.Suite.UI
         /// </summary>
         public SuiteMainControl(IConfiguration configuration, IModuleCreator modulecreator, IHardwareCreator hardwarecreator)
         {
+            // Registered before the modules and their charts, so that at the program's end
+            // AutoDispose.Cleanup closes the modules while their charts still stand.
+            // The id is released again in IDisposable.Dispose.
+            autoDisposeId = ZenveNo.Logic.Tools.AutoDispose.Add(this);
             this.moduleCreator = modulecreator;
 
             suiteConfiguration = configuration;
@@ -119,8 +123,6 @@ namespace ZALNERO.Titan.Suite.UI
             mainLogic.ShowPasswordDialog += ShowPasswordDialog;
             mainLogic.UnlockDialog += mainLogic_UnlockDialog;
             mainLogic.ShowOperationManual += ShowOperationManual;
-            // The id is released again in IDisposable.Dispose.
-            autoDisposeId = ZenveNo.Logic.Tools.AutoDispose.Add(this);
         }
 
         /// <summary>
