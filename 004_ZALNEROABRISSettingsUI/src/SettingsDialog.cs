@@ -1608,11 +1608,16 @@ namespace ZALNERO.ABRIS.SettingsUI
             if (e != null && e.GetType() == typeof(MouseEventArgs) && ((MouseEventArgs)e).Button != MouseButtons.Left)
                 return;
 
+            // The save stores the protocol under a new GUID. When it is the active protocol, its
+            // stored copy becomes the active one again, as on OK.
+            bool isActive = settingHolder.ProtocolSettings.GUID == currentProtocol.GUID;
             if (AttemptSave())
 			{
 				isDirty = false;
 				protocolDeleted = false;
 				buttonApply.Enabled = false;
+				if (isActive)
+					settingHolder.SetProtocolSettings(currentProtocol.Copy, true);
 			}
 		}
 

@@ -176,6 +176,42 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
+        /// Apply and then Cancel on the own current protocol: the main screen shows it with the
+        /// applied rejection, and it is the one to load at the next start.
+        /// </summary>
+        [Fact]
+        public void ProtocolSetupApplyThenCancelKeepsTheOwnProtocolCurrentWithTheAppliedValues()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                SelectProtocol(host, "Click 35 dB nHL");
+                string copyName = "Click 35 dB nHL Copy";
+                host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    UiPump.AnswerMessageBox("Yes");
+                    ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    ComboBox rejection = (ComboBox)dialog.Controls.Find("rejectionComboBox", true).Single();
+                    rejection.SelectedIndex = rejection.Items.IndexOf("± 60 µV");
+                    ((Button)dialog.Controls.Find("buttonApply", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                SettingHolder settings = host.TestManager.SettingHolderObj;
+                Assert.Equal(copyName, host.Find<ComboBox>("comboBoxProtocols").SelectedItem);
+                Assert.Equal(60, settings.ProtocolSettings.rejectionLevel);
+                Assert.Equal(copyName, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
+            }
+        }
+
+        /// <summary>
         /// The simulated device grants the narrow-band chirp: the factory protocol shows it valid with
         /// its two frequencies, and a copy with another frequency pair is stored.
         /// </summary>
