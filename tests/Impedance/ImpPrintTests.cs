@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using ZALNERO.IMP.ImpTestUIPrint;
 using ZenveNo.DatabaseInterface;
+using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard.UI;
 
 namespace Tests.Impedance
@@ -40,6 +41,34 @@ namespace Tests.Impedance
             {
                 Assert.Single(labels, other => other.Bounds.IntersectsWith(label.Bounds));
                 Assert.DoesNotContain("NaN", label.Text);
+            }
+        }
+
+        /// <summary>
+        /// The reflex element prints the reflex matrix of a Diagnostic session the module saved:
+        /// the cells of the thresholds found are filled in the pass colour, as on the screen.
+        /// </summary>
+        [Fact]
+        public void TheReflexMatrixOfASavedDiagnosticSessionShowsItsThresholds()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Diagnostic");
+                host.RunProtocol(120000);
+                host.Click("saveButton");
+
+                var element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
+                element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = EarSide.Right, Index = 1, Border = true });
+                using (var bitmap = new Bitmap(705, 300))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(Color.White);
+                    element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 705, 300), Size = bitmap.Size }, false);
+
+                    int pass = Color.FromArgb(192, 235, 192).ToArgb();
+                    Assert.True(Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass), "no threshold cell is drawn");
+                }
             }
         }
     }

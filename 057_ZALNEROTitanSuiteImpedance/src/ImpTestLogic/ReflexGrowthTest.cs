@@ -924,6 +924,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 ((TestData)reflexMatrixDataLeft).SetTestSettings(testSettings);
                 ((TestData)reflexMatrixDataRight).SetTestSettings(testSettings);
+                testData.SetTestSettings(testSettings);
             }
 
 
