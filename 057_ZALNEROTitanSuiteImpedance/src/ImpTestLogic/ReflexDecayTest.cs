@@ -803,6 +803,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             reflexMatrixDataRight = (testData as ReflexTestData).ReflexMatrixDataRight;
             reflexMatrixDataLeft.SetTestSettings(testSettings);
             reflexMatrixDataRight.SetTestSettings(testSettings);
+            testData.SetTestSettings(testSettings);
         }
 
 

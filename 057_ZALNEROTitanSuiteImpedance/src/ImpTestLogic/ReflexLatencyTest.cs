@@ -938,6 +938,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             this.reflexMatrixDataLeft.SetTestSettings(this.testSettings);
             this.reflexMatrixDataRight.SetTestSettings(this.testSettings);
+            this.testData.SetTestSettings(this.testSettings);
         }
 
         /// <summary>
