@@ -602,6 +602,8 @@ namespace ZALNERO.TEOAE.TEMainUI
 		private void ReloadProtocolCombo(bool noload = true)
 		{
 			this.comboBoxProtocols.Items.Clear();
+			// The box is refilled with the real protocols only: a stored session's protocol item is gone.
+			this.viewProtocolAdded = false;
 
             List<ProtocolSettings> pl = testManager.SettingHolderObj.GetVisibleProtocols();
 			int selectedIndex = -1;

@@ -619,6 +619,32 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// The module closed (as the suite does on exit) while a stored session of the last
+        /// protocol is shown: the box keeps all protocols and the settings are written.
+        /// </summary>
+        [Fact]
+        public void ClosingOnAStoredSessionOfTheLastProtocolWritesTheSettings()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Screening and Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                UiPump.Click(host.Find<Control>("iconButtonSave"));
+                UiPump.Pump(300);
+                host.Find<SessionListControl>("sessionListControl1").SelectedIndex = 1;
+                UiPump.Pump(200);
+
+                string user = Path.Combine(TeoaeHost.SettingsPath, "TEOAE", TEConstants.TEUserName);
+                File.Delete(user);
+                host.Module.Close();
+                Assert.True(File.Exists(user));
+                Assert.Equal(host.TestManager.SettingHolderObj.GetVisibleProtocols().Select(p => p.Name), host.Find<ComboBox>("comboBoxProtocols").Items.Cast<string>());
+            }
+        }
+
+        /// <summary>
         /// The judgement of a screening with an emission, made again with other limits as a stored
         /// session is judged again when loaded: a band passes when its signal is at least its
         /// SNR above the noise; a mandatory band that does not pass refers the ear although enough
