@@ -19,7 +19,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAll();
+            if (disposing)
+                DisposeAll();
             this.generelTympControl = null;
         }
 

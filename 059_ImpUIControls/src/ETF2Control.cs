@@ -1052,8 +1052,9 @@ namespace ImpUIControls
             }
             base.Dispose(disposing);
             // The curves are disposed after the base disposal and then released by setting them to
-            // null.
-            DisposeAll();
+            // null. A finalizer leaves them to their own.
+            if (disposing)
+                DisposeAll();
             this.textCurve = null;
             this.lineCurve = null;
             this.frameCurve = null;

@@ -746,11 +746,12 @@ namespace ImpUIControls
 		protected override void Dispose(bool disposing)
 		{
 			// The curves are released after the base dispose, and the fields are cleared so later
-			// calls find no released objects.
+			// calls find no released objects. A finalizer leaves them to their own.
 			if( disposing && components != null)
 				components.Dispose();
 			base.Dispose( disposing );
-			DisposeAll();
+			if( disposing )
+				DisposeAll();
 
 			lineCurve = null;
 			frameCurve = null;

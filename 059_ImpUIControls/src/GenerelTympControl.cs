@@ -1274,7 +1274,9 @@ namespace ImpUIControls {
 			base.Dispose(disposing);
 			// UI elements are released after the base dispose. They are also released at
 			// construction, so this method has to cope with fields that are already null.
-			DisposeAllUIElements();
+			// A finalizer leaves them to their own.
+			if (disposing)
+				DisposeAllUIElements();
 		}
 
 		private void DisposeAllUIElements() {

@@ -389,8 +389,8 @@ namespace ImpUIControls
             
             base.Dispose(disposing);
             // The graph is disposed after the base and then set to null, so a second Dispose call
-            // skips it.
-            if (GRG != null)
+            // skips it. A finalizer leaves the graph to its own.
+            if (disposing && GRG != null)
             {
                 GRG.Dispose();
                 GRG = null;

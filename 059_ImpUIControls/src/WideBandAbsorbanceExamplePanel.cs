@@ -397,7 +397,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAll();
+            if (disposing)
+                DisposeAll();
         }                
 
         private void DisposeAll()

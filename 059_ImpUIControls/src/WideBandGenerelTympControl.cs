@@ -3585,7 +3585,8 @@ namespace ImpUIControls
 
         /// <summary>
         /// The UI elements are torn down after base disposal, and the age category handler is
-        /// detached so the singleton stops holding this control.
+        /// detached so the singleton stops holding this control. A finalizer leaves the UI elements
+        /// to their own.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -3594,7 +3595,8 @@ namespace ImpUIControls
                 components.Dispose();
             }
             base.Dispose(disposing);
-            DisposeAllUIElements();
+            if (disposing)
+                DisposeAllUIElements();
         }
 
         private void DisposeAllUIElements()

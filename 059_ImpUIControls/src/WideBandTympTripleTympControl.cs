@@ -710,8 +710,9 @@ namespace ImpUIControls
 			base.Dispose(disposing);
 			// The graphs are disposed after the base class. If the base disposal already disposed
 			// them as child controls, this is a second Dispose call on each. The fields are nulled
-			// so a repeated Dispose skips them.
-			DisposeAll();
+			// so a repeated Dispose skips them. A finalizer leaves the graphs to their own.
+			if (disposing)
+				DisposeAll();
 		}
 
         private void DisposeAll()
