@@ -145,8 +145,12 @@ namespace Tests.ABRIS
             }
         }
 
+        /// <summary>
+        /// A new protocol copied from the current one is saved and becomes current; Apply and then
+        /// Cancel on it keep it current with the applied rejection, the one to load at the next start.
+        /// </summary>
         [Fact]
-        public void ProtocolSetupSavesANewProtocolCopiedFromTheCurrentOne()
+        public void ProtocolSetupSavesANewProtocolCopiedFromTheCurrentOneAndKeepsItCurrentAfterApplyThenCancel()
         {
             using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
             {
@@ -172,28 +176,6 @@ namespace Tests.ABRIS
                 XmlDocument saved = new XmlDocument();
                 saved.Load(UserSettingsFile);
                 Assert.Contains(copyName, saved.OuterXml);
-            }
-        }
-
-        /// <summary>
-        /// Apply and then Cancel on the own current protocol: the main screen shows it with the
-        /// applied rejection, and it is the one to load at the next start.
-        /// </summary>
-        [Fact]
-        public void ProtocolSetupApplyThenCancelKeepsTheOwnProtocolCurrentWithTheAppliedValues()
-        {
-            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
-            {
-                SelectProtocol(host, "Click 35 dB nHL");
-                string copyName = "Click 35 dB nHL Copy";
-                host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
-                UiPump.WhenShown<SettingsDialog>(dialog =>
-                {
-                    UiPump.AnswerMessageBox("Yes");
-                    ((Button)dialog.Controls.Find("newButton", true).Single()).PerformClick();
-                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
-                });
-                host.Find<Button>("iconButtonSetup").PerformClick();
 
                 UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
@@ -205,7 +187,7 @@ namespace Tests.ABRIS
                 host.Find<Button>("iconButtonSetup").PerformClick();
 
                 SettingHolder settings = host.TestManager.SettingHolderObj;
-                Assert.Equal(copyName, host.Find<ComboBox>("comboBoxProtocols").SelectedItem);
+                Assert.Equal(copyName, protocols.SelectedItem);
                 Assert.Equal(60, settings.ProtocolSettings.rejectionLevel);
                 Assert.Equal(copyName, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
             }
