@@ -1608,15 +1608,16 @@ namespace ZALNERO.ABRIS.SettingsUI
             if (e != null && e.GetType() == typeof(MouseEventArgs) && ((MouseEventArgs)e).Button != MouseButtons.Left)
                 return;
 
-            // The save stores the protocol under a new GUID. When it is the active protocol, its
-            // stored copy becomes the active one again, as on OK.
+            // The save stores the protocol under a new GUID. When it is the active protocol, or the
+            // active one was removed and no other took its place, the shown protocol's stored copy
+            // becomes the active one, as on OK.
             bool isActive = settingHolder.ProtocolSettings.GUID == currentProtocol.GUID;
             if (AttemptSave())
 			{
 				isDirty = false;
 				protocolDeleted = false;
 				buttonApply.Enabled = false;
-				if (isActive)
+				if (isActive || settingHolder.GetProtocol(settingHolder.ProtocolSettings.GUID) == null)
 					settingHolder.SetProtocolSettings(currentProtocol.Copy, true);
 			}
 		}

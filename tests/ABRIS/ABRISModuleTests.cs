@@ -154,9 +154,11 @@ namespace Tests.ABRIS
         {
             using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
             {
+                // The copy is to be the only own protocol.
+                foreach (ProtocolSettings own in host.TestManager.SettingHolderObj.GetProtocols().Where(p => p.type != ProtocolType.FACTORY).ToList())
+                    host.TestManager.SettingHolderObj.RemoveProtocol(own.testname);
                 SelectProtocol(host, "Chirp 35 dB nHL");
                 string copyName = "Chirp 35 dB nHL Copy";
-                host.TestManager.SettingHolderObj.RemoveProtocol(copyName);
 
                 string[] badlyLaidOut = null;
                 UiPump.WhenShown<SettingsDialog>(dialog =>
@@ -190,6 +192,20 @@ namespace Tests.ABRIS
                 Assert.Equal(copyName, protocols.SelectedItem);
                 Assert.Equal(60, settings.ProtocolSettings.rejectionLevel);
                 Assert.Equal(copyName, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
+
+                // Removed, then Apply then Cancel: the protocol the dialog then shows becomes current.
+                string shown = null;
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    ((Button)dialog.Controls.Find("removeProtocolButton", true).Single()).PerformClick();
+                    shown = dialog.Controls.Find("testComboBox", true).Single().Text;
+                    ((Button)dialog.Controls.Find("buttonApply", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+
+                Assert.Equal(shown, protocols.SelectedItem);
+                Assert.Equal(shown, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
             }
         }
 

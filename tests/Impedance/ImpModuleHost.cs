@@ -34,7 +34,8 @@ namespace Tests.Impedance
 
         /// <param name="withHardware">On simulated hardware, or with none.</param>
         /// <param name="printToFile">The suite prints to PDF files in its print folder.</param>
-        public ImpModuleHost(bool withHardware = true, bool printToFile = false)
+        /// <param name="activate">The module's tab is opened at once, or later by the test.</param>
+        public ImpModuleHost(bool withHardware = true, bool printToFile = false, bool activate = true)
         {
             ImpHost.NewSettingsFolder();
             Database = new SAInterface(Path.Combine(Path.GetTempPath(), "imp-db-" + Guid.NewGuid()));
@@ -79,7 +80,16 @@ namespace Tests.Impedance
             }
             module.SetHardware(Hardware);
             Suite.Loaded();
-            module.Activate();
+            if (activate)
+                Activate();
+        }
+
+        /// <summary>
+        /// The module's tab is opened.
+        /// </summary>
+        public void Activate()
+        {
+            ((IModule)Module.Tag).Activate();
             UiPump.WaitFor(() => false, 300);
         }
 

@@ -62,6 +62,23 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void AnEarChosenInAnotherModuleBeforeTheTabIsOpenedIsTested()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost(activate: false))
+            {
+                // Another module's ear circle: the suite changes the ear while this module is inactive.
+                host.Suite.EarSettings.CurrentEarSide = EarSide.Left;
+                host.Activate();
+                Assert.Equal("Tympanometry", host.Find<ComboBox>("protocolComboBox").Text);
+                host.RunProtocol(30000);
+
+                Assert.True(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Left));
+                Assert.False(TestDataManager.Instance().GetTestData(0).HasData(EarSide.Right));
+            }
+        }
+
+        [Fact]
         public void ManualModeRecordsTheTympanogramUntilStopped()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

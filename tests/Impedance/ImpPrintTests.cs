@@ -69,7 +69,23 @@ namespace Tests.Impedance
                     int pass = Color.FromArgb(192, 235, 192).ToArgb();
                     Assert.True(Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass), "no threshold cell is drawn");
                 }
+                Assert.Contains(":226 ", Title(element));
+
+                // The untested left ear's title shows no probe tone and no pressure, as the screen.
+                element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
+                element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = EarSide.Left, Index = 1, Border = true });
+                using (var bitmap = new Bitmap(705, 300))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                    element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 705, 300), Size = bitmap.Size }, false);
+                Assert.DoesNotMatch(":[0-9]", Title(element));
             }
+        }
+
+        private static string Title(PrintUIReflex element)
+        {
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object matrix = typeof(PrintUIReflex).GetField("printMatrixControl", hidden).GetValue(element);
+            return (string)matrix.GetType().GetMethod("GetReflexControlTitle", hidden).Invoke(matrix, null);
         }
     }
 }

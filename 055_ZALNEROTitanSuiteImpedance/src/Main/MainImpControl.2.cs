@@ -68,6 +68,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // OnClose release them all.
             InitAllHardwareConnections();
 
+            if (earSideChangedWhileInactive)
+            {
+                earSideChangedWhileInactive = false;
+                ChangeEarSideUpdateUIElements(null);
+            }
+
             isActivated = true;
 
             // Reset on each activation so a save made while leaving last time does not suppress

@@ -90,6 +90,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
         protected bool isTemporaryDialogBox;
         bool isActivated;
+        // An ear change came in while inactive; Activate brings the screen and the views to it.
+        bool earSideChangedWhileInactive;
         protected bool fromSaveAndExitClickEvent;
         protected bool dataHasBeenSavedFromSaveAndExit;
         bool hasBeenInLeftSideManual;
@@ -420,9 +422,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 logicManager.Earside = newEarSide;
 
                 // The ear side is stored even while inactive. UI and hardware updates run only
-                // when the module is active.
+                // when the module is active, or at its activation.
                 if (!isActivated)
+                {
+                    earSideChangedWhileInactive = true;
                     return;
+                }
 
                 ChangeEarSideUpdateUIElements(null);
 

@@ -15,6 +15,10 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexTable
     {
         private double pressureLevel;
 
+        // Set when a cell of the ear is measured; without one the title shows no probe tone and
+        // no pressure, as on the screen.
+        private bool hasMeasuredCell;
+
         public EarSide EarSide { get; set; }
 
         public ProbeToneFrequency ProbeToneFrequency { get; set; }
@@ -36,6 +40,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexTable
         /// </summary>
         protected void SetPressureLevel(ReflexTestData rxData)
         {
+            hasMeasuredCell = false;
             ReflexMatrixData matrixData = rxData.GetReflexMatrixData(EarSide);
             if (matrixData == null)
                 return;
@@ -49,6 +54,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexTable
                     {
                         pressureLevel = line.Pressure;
                         ProbeToneFrequency = line.ProbeToneFrequency;
+                        hasMeasuredCell = true;
                         return;
                     }
                 }
@@ -59,6 +65,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexTable
         {
             if (HasDifferencesprobeToneFrequency)
                 return "-";
+            if (!hasMeasuredCell)
+                return string.Empty;
             return ProbeToneFrequencyDictionary.ConvertProbeToneFrequencyToInt(ProbeToneFrequency).ToString(CultureInfo.CurrentCulture);
         }
 
@@ -66,6 +74,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexTable
         {
             if (HasDifferencesPressureLevel)
                 return "-";
+            if (!hasMeasuredCell)
+                return string.Empty;
             return ((int)pressureLevel).ToString(CultureInfo.CurrentCulture);
         }
     }
