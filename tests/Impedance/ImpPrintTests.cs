@@ -58,27 +58,32 @@ namespace Tests.Impedance
                 host.RunProtocol(120000);
                 host.Click("saveButton");
 
-                var element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
-                element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = EarSide.Right, Index = 1, Border = true });
                 using (var bitmap = new Bitmap(705, 300))
-                using (Graphics graphics = Graphics.FromImage(bitmap))
                 {
-                    graphics.Clear(Color.White);
-                    element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 705, 300), Size = bitmap.Size }, false);
-
+                    PrintUIReflex right = Printed(host, EarSide.Right, bitmap);
                     int pass = Color.FromArgb(192, 235, 192).ToArgb();
                     Assert.True(Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass), "no threshold cell is drawn");
-                }
-                Assert.Contains(":226 ", Title(element));
+                    Assert.Contains(":226 ", Title(right));
 
-                // The untested left ear's title shows no probe tone and no pressure, as the screen.
-                element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
-                element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = EarSide.Left, Index = 1, Border = true });
-                using (var bitmap = new Bitmap(705, 300))
-                using (Graphics graphics = Graphics.FromImage(bitmap))
-                    element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, 705, 300), Size = bitmap.Size }, false);
-                Assert.DoesNotMatch(":[0-9]", Title(element));
+                    // The untested left ear's title shows no probe tone and no pressure, as the screen.
+                    Assert.DoesNotMatch(":[0-9]", Title(Printed(host, EarSide.Left, bitmap)));
+                }
             }
+        }
+
+        /// <summary>
+        /// The reflex element of the ear, built from the client's sessions and printed on the bitmap.
+        /// </summary>
+        private static PrintUIReflex Printed(ImpModuleHost host, EarSide ear, Bitmap bitmap)
+        {
+            var element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
+            element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = ear, Index = 1, Border = true });
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(Color.White);
+                element.Print(graphics, new PageElement { PrintBounds = new RectangleF(0, 0, bitmap.Width, bitmap.Height), Size = bitmap.Size }, false);
+            }
+            return element;
         }
 
         private static string Title(PrintUIReflex element)
