@@ -138,9 +138,9 @@ namespace Tests
         /// <summary>
         /// Answers the next message box with the button of that text.
         /// </summary>
-        public static void AnswerMessageBox(string buttonText)
+        public static System.Windows.Forms.Timer AnswerMessageBox(string buttonText)
         {
-            WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
+            return WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
             {
                 foreach (Control c in f.Controls)
                 {

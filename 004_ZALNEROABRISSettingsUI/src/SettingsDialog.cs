@@ -2191,10 +2191,9 @@ namespace ZALNERO.ABRIS.SettingsUI
         {
             // TextUpdate fires only on user typing. The new name is kept in tmpName, and the
             // protocol's name changes only on save.
-            if (currentProtocol.testname.Trim() != testComboBox.Text.Trim())
+            tmpName = testComboBox.Text.Trim();
+            if (currentProtocol.testname.Trim() != tmpName)
             {
-
-                tmpName = testComboBox.Text.Trim();
                 nameChanged = true;
                 PropertyChanged(null, null);
             }

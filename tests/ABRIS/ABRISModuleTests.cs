@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -181,9 +182,18 @@ namespace Tests.ABRIS
 
                 UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
+                    // The name typed short and then whole again is no rename; a rename question answered Yes would take the short one.
+                    ComboBox name = (ComboBox)dialog.Controls.Find("testComboBox", true).Single();
+                    foreach (string typed in new[] { copyName.Substring(0, copyName.Length - 1), copyName })
+                    {
+                        name.Text = typed;
+                        typeof(ComboBox).GetMethod("OnTextUpdate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { EventArgs.Empty });
+                    }
+                    System.Windows.Forms.Timer rename = UiPump.AnswerMessageBox("Yes");
                     ComboBox rejection = (ComboBox)dialog.Controls.Find("rejectionComboBox", true).Single();
                     rejection.SelectedIndex = rejection.Items.IndexOf("± 60 µV");
                     ((Button)dialog.Controls.Find("buttonApply", true).Single()).PerformClick();
+                    rename.Dispose();
                     ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
                 });
                 host.Find<Button>("iconButtonSetup").PerformClick();

@@ -48,6 +48,14 @@ namespace Tests.Suite
             Assert.Equal("DPOAE", tabs.SelectedItem.ToString());
             Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
 
+            // The ear chosen on the ABRIS screen is the suite's current ear, which the other modules follow.
+            suite.Logic.CurrentModule = suite.Module(ModuleId.ABRIS);
+            UiPump.Pump(300);
+            Control abris = ((ModuleWrapper)tabs.SelectedItem).Ui;
+            ((System.Windows.Forms.RadioButton)abris.Controls.Find("radioButtonLeft", true).Single()).Checked = true;
+            Assert.Equal(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left, suite.Logic.CurrentEarSide);
+            ((System.Windows.Forms.RadioButton)abris.Controls.Find("radioButtonRight", true).Single()).Checked = true;
+
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
             UiPump.Pump(300);
             Assert.Equal("MAIN", tabs.SelectedItem.ToString());

@@ -445,6 +445,11 @@ namespace ZALNERO.ABRIS.MainUI
             if (((System.Windows.Forms.RadioButton)sender).Checked)
             {
                 testManager.EarSide = SelectedEar;
+                // A chosen ear is the suite's current ear; one that came from the suite is already it.
+                if (earSettings != null && SelectedEar != EarSide.Both && earSettings.CurrentEarSide != SelectedEar)
+                {
+                    earSettings.CurrentEarSide = SelectedEar;
+                }
                 if (activated)
                 {
                     StartMonitor();
