@@ -202,6 +202,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // position value.
             sessionListControl1.ExpandedHeight = ProtocolSettingsCollection.Instance().GlobalProtocolSettings.SidePanelPosition;
             UpdateSessionListCheckboxes(true);
+
+            // An ear chosen in another module while this one was inactive is taken over now.
+            earSettings_CurrentEarSideChanged(earSettings.CurrentEarSide);
          }
 
         /// <summary>

@@ -182,17 +182,30 @@ namespace Tests.ABRIS
 
                 UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
-                    // The name typed short and then whole again is no rename; a rename question answered Yes would take the short one.
+                    // Keys as the user types them: characters raise TextUpdate, BackSpace does not.
                     ComboBox name = (ComboBox)dialog.Controls.Find("testComboBox", true).Single();
-                    foreach (string typed in new[] { copyName.Substring(0, copyName.Length - 1), copyName })
+                    Action<Keys[]> type = keys =>
                     {
-                        name.Text = typed;
-                        typeof(ComboBox).GetMethod("OnTextUpdate", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(name, new object[] { EventArgs.Empty });
-                    }
-                    System.Windows.Forms.Timer rename = UiPump.AnswerMessageBox("Yes");
+                        name.Focus();
+                        foreach (Keys key in keys)
+                            UiPump.Key(name, key);
+                        UiPump.Pump(300);
+                    };
+                    Button apply = (Button)dialog.Controls.Find("buttonApply", true).Single();
+                    // A rename refused with No (the loss of the changes cancelled) is not saved by the next Apply.
+                    type(new[] { Keys.End, Keys.Space, Keys.D2 });
+                    UiPump.AnswerMessageBox("No");
+                    System.Windows.Forms.Timer keep = UiPump.AnswerMessageBox("Cancel");
+                    apply.PerformClick();
+                    keep.Dispose();
                     ComboBox rejection = (ComboBox)dialog.Controls.Find("rejectionComboBox", true).Single();
                     rejection.SelectedIndex = rejection.Items.IndexOf("± 60 µV");
-                    ((Button)dialog.Controls.Find("buttonApply", true).Single()).PerformClick();
+                    apply.PerformClick();
+                    // A character typed and taken back with BackSpace is no rename; a rename question answered Yes
+                    // would take the name with the character.
+                    type(new[] { Keys.End, Keys.D5, Keys.Back });
+                    System.Windows.Forms.Timer rename = UiPump.AnswerMessageBox("Yes");
+                    apply.PerformClick();
                     rename.Dispose();
                     ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
                 });

@@ -48,13 +48,17 @@ namespace Tests.Suite
             Assert.Equal("DPOAE", tabs.SelectedItem.ToString());
             Assert.True(((ModuleWrapper)tabs.SelectedItem).Ui.Visible);
 
-            // The ear chosen on the ABRIS screen is the suite's current ear, which the other modules follow.
+            // The ear chosen on the ABRIS screen is the suite's current ear, which the other modules follow,
+            // DPOAE also when it is opened after the choice.
             suite.Logic.CurrentModule = suite.Module(ModuleId.ABRIS);
             UiPump.Pump(300);
             Control abris = ((ModuleWrapper)tabs.SelectedItem).Ui;
             ((System.Windows.Forms.RadioButton)abris.Controls.Find("radioButtonLeft", true).Single()).Checked = true;
             Assert.Equal(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left, suite.Logic.CurrentEarSide);
-            ((System.Windows.Forms.RadioButton)abris.Controls.Find("radioButtonRight", true).Single()).Checked = true;
+            suite.Logic.CurrentModule = suite.Module(ModuleId.DPOAE);
+            UiPump.Pump(300);
+            Assert.Equal(ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Left, ZALNERO.DPOAE.DPTestLogic.LogicManager.Instance().EarSide);
+            suite.Logic.CurrentEarSide = ZenveNo.GeneralSuiteAndModuleInterface.EarSide.Right;
 
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
             UiPump.Pump(300);
