@@ -2196,9 +2196,10 @@ namespace ZALNERO.ABRIS.SettingsUI
         {
             // TextUpdate fires only on user typing. The new name is kept in tmpName, and the
             // protocol's name changes only on save.
-            tmpName = testComboBox.Text.Trim();
-            if (currentProtocol.testname.Trim() != tmpName)
+            if (currentProtocol.testname.Trim() != testComboBox.Text.Trim())
             {
+
+                tmpName = testComboBox.Text.Trim();
                 nameChanged = true;
                 PropertyChanged(null, null);
             }
