@@ -99,6 +99,22 @@ namespace ZenveNo.UI
             return (DroppedDown && (keyData == Keys.Enter || keyData == Keys.Escape)) || base.IsInputKey(keyData);
         }
 
+        /// <summary>
+        /// The framework raises TextUpdate for each edit the user makes in the editable box; Mono's
+        /// edit box raises it for a typed character alone. BackSpace (its character, also with Ctrl)
+        /// and Delete (its key) reach the edit box inside this, and an edit they make raises it too;
+        /// text set by code still raises none.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            int key = m.WParam.ToInt32();
+            bool erase = (m.Msg == 0x0100 && key == (int)Keys.Delete) || (m.Msg == 0x0102 && (key == 8 || key == 127));
+            string text = erase ? Text : null;
+            base.WndProc(ref m);
+            if (erase && Text != text)
+                OnTextUpdate(System.EventArgs.Empty);
+        }
+
         protected override void OnDropDown(System.EventArgs e)
         {
             droppedIndex = SelectedIndex;

@@ -182,7 +182,7 @@ namespace Tests.ABRIS
 
                 UiPump.WhenShown<SettingsDialog>(dialog =>
                 {
-                    // Keys as the user types them: characters raise TextUpdate, BackSpace does not.
+                    // Keys as the user types them.
                     ComboBox name = (ComboBox)dialog.Controls.Find("testComboBox", true).Single();
                     Action<Keys[]> type = keys =>
                     {
@@ -207,14 +207,19 @@ namespace Tests.ABRIS
                     System.Windows.Forms.Timer rename = UiPump.AnswerMessageBox("Yes");
                     apply.PerformClick();
                     rename.Dispose();
+                    // A name shortened with BackSpace alone is renamed after the question.
+                    type(new[] { Keys.End, Keys.Back });
+                    UiPump.AnswerMessageBox("Yes");
+                    apply.PerformClick();
                     ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
                 });
                 host.Find<Button>("iconButtonSetup").PerformClick();
 
                 SettingHolder settings = host.TestManager.SettingHolderObj;
-                Assert.Equal(copyName, protocols.SelectedItem);
+                string renamed = "Chirp 35 dB nHL Cop";
+                Assert.Equal(renamed, protocols.SelectedItem);
                 Assert.Equal(60, settings.ProtocolSettings.rejectionLevel);
-                Assert.Equal(copyName, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
+                Assert.Equal(renamed, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
 
                 // Removed, then Apply then Cancel: the protocol the dialog then shows becomes current.
                 string shown = null;
