@@ -1677,8 +1677,8 @@ namespace ZALNERO.ABRIS.SettingsUI
 
 		private bool AttemptSave()
 		{
-			// The name saved is the one in the box, also after a refused rename put the old name
-			// back.
+			// The name saved is the one in the box, also after it was typed back to the stored name
+			// and after a refused rename put the old name back.
 			tmpName = testComboBox.Text.Trim();
 			nameChanged = currentProtocol.testname.Trim() != tmpName;
 

@@ -107,8 +107,8 @@ namespace ZenveNo.UI
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            int key = m.WParam.ToInt32();
-            bool erase = (m.Msg == 0x0100 && key == (int)Keys.Delete) || (m.Msg == 0x0102 && (key == 8 || key == 127));
+            int key = m.Msg == 0x0100 || m.Msg == 0x0102 ? m.WParam.ToInt32() : 0;
+            bool erase = m.Msg == 0x0100 ? key == (int)Keys.Delete : key == 8 || key == 127;
             string text = erase ? Text : null;
             base.WndProc(ref m);
             if (erase && Text != text)
