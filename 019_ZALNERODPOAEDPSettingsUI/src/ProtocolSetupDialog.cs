@@ -720,12 +720,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 }
             }
 
-            // Preset to Cancel. With nothing pending the dialog returns OK at once, without
-            // validation or saving. Mono raises FormClosing as soon as DialogResult is set, so the
-            // flag that spares OK the cancel prompt is set first.
-            closebuttonpressed = true;
-            DialogResult = DialogResult.Cancel;
-
+            // With nothing pending the dialog returns OK at once, without validation or saving.
 			if (!isDirty && !deletedProtocol)
 			{
                 DialogResult = DialogResult.OK;
@@ -733,7 +728,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			}
 
             // Order matters: test checks first, then the name, then the global list is updated and
-            // saved. Any failure returns before isDirty is cleared.
+            // saved. Any failure returns before isDirty is cleared, with DialogResult None, so the
+            // dialog stays open for the correction.
             if (!ValidateSelectedProtocol(true)) { return; }
             if (!ValidateCurrentProtocol()) { return; }
             UpdateGlocalProtocolList();
@@ -743,11 +739,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 return;
             }
 
+            // Mono raises FormClosing as soon as DialogResult is set, so the flag that spares OK
+            // the cancel prompt is set first.
+            closebuttonpressed = true;
             DialogResult = DialogResult.OK;
             isDirty = false;
             selectedProtocol.IsNew = false;
-
-            closebuttonpressed = true;
         }
 
 		private void buttonApply_Click(object sender, System.EventArgs e)
@@ -790,7 +787,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         /// <summary>
         /// Fills the combo box from the visible protocols and selects the last selected one by
-        /// Guid, or the first one when it is not found. An empty list leaves nothing selected.
+        /// Guid, or the first one when it is not found. The protocol shown is the box's copy, so
+        /// its edits reach the stored protocols only on OK or Apply. An empty list leaves nothing
+        /// selected.
         /// </summary>
         private void ReloadProtocols()
         {
@@ -820,6 +819,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             if (protocolList.Count > 0)
             {
                 selectedProtocolComboBox.SelectedIndex = foundIndex;
+                selectedProtocol = protocolList[foundIndex];
             }
         }
 

@@ -100,10 +100,13 @@ namespace ZenveNo.UI
         }
 
         /// <summary>
-        /// The framework raises TextUpdate for each edit the user makes in the editable box; Mono's
-        /// edit box raises it for a typed character alone. BackSpace (its character, also with Ctrl)
-        /// and Delete (its key) reach the edit box inside this, and an edit they make raises it too;
-        /// text set by code still raises none.
+        /// The framework raises TextUpdate for each edit the user makes in the editable box, and
+        /// the box then has no selected item; Mono's edit box raises it for a typed character
+        /// alone, and drops the selected item on a character (BackSpace too) but not on Delete.
+        /// BackSpace (its character, also with Ctrl) and Delete (its key) reach the edit box inside
+        /// this, and an edit they make raises TextUpdate too; after a Delete the selected item is
+        /// dropped as Mono drops it, without a SelectedIndexChanged (the framework has no such
+        /// field). Text set by code still raises none.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
@@ -112,7 +115,11 @@ namespace ZenveNo.UI
             string text = erase ? Text : null;
             base.WndProc(ref m);
             if (erase && Text != text)
+            {
+                if (m.Msg == 0x0100)
+                    typeof(System.Windows.Forms.ComboBox).GetField("selected_index", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(this, -1);
                 OnTextUpdate(System.EventArgs.Empty);
+            }
         }
 
         protected override void OnDropDown(System.EventArgs e)

@@ -413,6 +413,8 @@ namespace Tests.DPOAE
         /// <summary>
         /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
         /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
+        /// Its test unticked in the setup opened again, then Cancel (Yes to losing the change): the
+        /// screen still runs the test.
         /// </summary>
         [Fact]
         public void ProtocolCopiedInTheSetupIsListedChosenAndStored()
@@ -446,6 +448,26 @@ namespace Tests.DPOAE
             Assert.Equal(dpIo.Tests.Single().CommonSettings.Levels.Count, chosen.Tests.Single().CommonSettings.Levels.Count);
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite", "DPOAE");
             Assert.Contains(chosen.Guid.ToString(), File.ReadAllText(Path.Combine(folder, "UserSettings.xml")));
+
+            Test shown = module.Ui(() => TestManager.Instance()[0]);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any(d => d != dialog)), 10, "the protocol setup opens again");
+            dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single(d => d != dialog));
+            module.Answer = "Yes";
+            try
+            {
+                module.Ui(() =>
+                {
+                    DialogControl<ListView>(dialog, "selectedListView").Items[0].Checked = false;
+                    Press(DialogControl<Control>(dialog, "buttonCancel"));
+                });
+                DpoaeModule.WaitFor(() => module.Ui(() => TestManager.Instance()[0]) != shown, 10, "the screen loads the protocol again");
+            }
+            finally
+            {
+                module.Answer = "No";
+            }
+            Assert.True(module.Ui(() => TestManager.Instance()[0].AutoRun));
         }
 
         /// <summary>
