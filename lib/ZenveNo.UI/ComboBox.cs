@@ -101,12 +101,12 @@ namespace ZenveNo.UI
 
         /// <summary>
         /// The framework raises TextUpdate for each edit the user makes in the editable box, and
-        /// the box then has no selected item; Mono's edit box raises it for a typed character
-        /// alone, and drops the selected item on a character (BackSpace too) but not on Delete.
-        /// BackSpace (its character, also with Ctrl) and Delete (its key) reach the edit box inside
-        /// this, and an edit they make raises TextUpdate too; after a Delete the selected item is
-        /// dropped as Mono drops it, without a SelectedIndexChanged (the framework has no such
-        /// field). Text set by code still raises none.
+        /// the box then has no selected item. Under Mono the edit box raises it for a typed
+        /// character alone, and the combo box drops its selected item for each character the edit
+        /// box gets (BackSpace too), not for the Delete key. BackSpace (its character, also with
+        /// Ctrl) and Delete (its key) reach the edit box inside this; an edit they make raises
+        /// TextUpdate too, and a Delete edit drops the selected item as a character does, without
+        /// SelectedIndexChanged (the framework has no such field). Text set by code raises none.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
