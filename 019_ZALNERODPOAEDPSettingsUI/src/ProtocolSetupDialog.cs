@@ -32,6 +32,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			initializing = true;
             validating = false;
             InitializeComponent();
+            // Cancel closes the form only once buttonCancel_Click confirms it.
+            buttonCancel.DialogResult = DialogResult.None;
 
             // Must precede FillInTestTypes, which takes its captions from EnumWrapper.ToString.
             EnumWrapper<TestType>.SetResourceManager(ZALNERO.DPOAE.DPSettingsUI.Properties.Resources.ResourceManager);
@@ -689,8 +691,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 }
             }
 
-            // The designer gives this button DialogResult.Cancel, so the form closes with Cancel
-            // unless the user answers No, which sets None and keeps the form open.
+            // The constructor clears this button's DialogResult, so the form closes only with the
+            // Cancel set here; No sets None and keeps the form open. The flag comes first, as Mono
+            // raises FormClosing as soon as DialogResult is set.
+            closebuttonpressed = true;
             if (IsDirty || deletedProtocol)
 			{
                 switch (MessageBox.Show(this, Properties.Resources.AreYouSureCancel, DPStatic.MessageCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
@@ -707,7 +711,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 						break;
 				}
 			}
-            closebuttonpressed = true;
+            else
+                DialogResult = DialogResult.Cancel;
         }
 
         private void buttonOk_Click(object sender, System.EventArgs e)
@@ -723,6 +728,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             // With nothing pending the dialog returns OK at once, without validation or saving.
 			if (!isDirty && !deletedProtocol)
 			{
+                closebuttonpressed = true;
                 DialogResult = DialogResult.OK;
 				return;
 			}
@@ -1308,6 +1314,15 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 {
                     collection.Protocols[i] = selectedProtocol;
                     break;
+                }
+            }
+            // A factory protocol is not in Protocols; its tests, the part this dialog lets change,
+            // are taken over into the stored one.
+            foreach (ProtocolSettings ps in collection.GetVisibleProtocols())
+            {
+                if (ps.FactoryProtocol && ps.Guid == selectedProtocol.Guid)
+                {
+                    ps.Tests = selectedProtocol.Tests;
                 }
             }
         }

@@ -414,7 +414,8 @@ namespace Tests.DPOAE
         /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
         /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
         /// Its test unticked in the setup opened again, then Cancel (Yes to losing the change): the
-        /// screen still runs the test.
+        /// screen still runs the test. A factory protocol's test unticked, then Cancel answered No:
+        /// the setup stays open, and Ok makes the screen skip the test.
         /// </summary>
         [Fact]
         public void ProtocolCopiedInTheSetupIsListedChosenAndStored()
@@ -468,6 +469,21 @@ namespace Tests.DPOAE
                 module.Answer = "No";
             }
             Assert.True(module.Ui(() => TestManager.Instance()[0].AutoRun));
+
+            SelectProtocol("DP-gram and DP-I/O");
+            shown = module.Ui(() => TestManager.Instance()[0]);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any(d => d != dialog)), 10, "the protocol setup opens a third time");
+            dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single(d => d != dialog));
+            module.Ui(() =>
+            {
+                DialogControl<ListView>(dialog, "selectedListView").Items[0].Checked = false;
+                Press(DialogControl<Control>(dialog, "buttonCancel"));
+            });
+            Assert.True(module.Ui(() => dialog.Visible));
+            module.Ui(() => Press(DialogControl<Control>(dialog, "buttonOk")));
+            DpoaeModule.WaitFor(() => module.Ui(() => TestManager.Instance()[0]) != shown, 10, "the screen loads the protocol again");
+            Assert.False(module.Ui(() => TestManager.Instance()[0].AutoRun));
         }
 
         /// <summary>

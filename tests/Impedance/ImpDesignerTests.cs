@@ -63,10 +63,12 @@ namespace Tests.Impedance
             using (var host = new ImpModuleHost())
             {
                 host.ChooseProtocol("Tympanometry");
+                string copyName = null;
                 AnswerDesigner(host, dialog =>
                 {
-                    // A named copy of the factory protocol.
+                    // A named copy of the factory protocol, the first one listed.
                     ClickOn(Named<Control>(dialog, "newButton"));
+                    copyName = Named<ComboBox>(dialog, "testComboBox").Text;
                     Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
                 }, dialog =>
                 {
@@ -76,6 +78,7 @@ namespace Tests.Impedance
                 });
 
                 host.MenuClick("testSetupToolStripMenuItem");
+                Assert.Equal("Tympanometry- copy", copyName);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
                 host.MenuClick("testSetupToolStripMenuItem");
 

@@ -1231,6 +1231,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             }
 
             protocols.Add(currentProtocol);
+            // Mono's insert keeps the selected index, so SelectedIndex = 0 would not show the new name.
+            testComboBox.SelectedIndex = -1;
             testComboBox.Items.Insert(0, currentProtocol);
             testComboBox.SelectedIndex = 0;
             previousProtocolIndex = 0;
