@@ -64,11 +64,25 @@ namespace Tests.Impedance
             {
                 host.ChooseProtocol("Tympanometry");
                 string copyName = null;
+                var loaded = new System.Collections.Generic.List<string>();
                 AnswerDesigner(host, dialog =>
                 {
+                    var protocol = Named<ComboBox>(dialog, "testComboBox");
+                    Action<string> pick = name =>
+                    {
+                        ImpModuleHost.Choose(protocol, protocol.FindStringExact(name));
+                        loaded.Add(protocol.Text + ": " + string.Join(", ", Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(test => test.Text)));
+                    };
+                    // A pick after an applied copy, then after an unsaved one, loads the protocol picked.
+                    ClickOn(Named<Control>(dialog, "newButton"));
+                    copyName = protocol.Text;
+                    ClickOn(Named<Control>(dialog, "applyButton"));
+                    pick("Diagnostic");
+                    ClickOn(Named<Control>(dialog, "newButton"));
+                    pick("Tympanometry");
+
                     // A named copy of the factory protocol, the first one listed.
                     ClickOn(Named<Control>(dialog, "newButton"));
-                    copyName = Named<ComboBox>(dialog, "testComboBox").Text;
                     Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
                 }, dialog =>
                 {
@@ -79,6 +93,7 @@ namespace Tests.Impedance
 
                 host.MenuClick("testSetupToolStripMenuItem");
                 Assert.Equal("Tympanometry- copy", copyName);
+                Assert.Equal(new[] { "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency", "Tympanometry: Tympanometry" }, loaded);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
                 host.MenuClick("testSetupToolStripMenuItem");
 

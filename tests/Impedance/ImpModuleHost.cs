@@ -132,7 +132,14 @@ namespace Tests.Impedance
         /// </summary>
         public void Choose(string comboName, int index)
         {
-            var combo = Find<ComboBox>(comboName);
+            Choose(Find<ComboBox>(comboName), index);
+        }
+
+        /// <summary>
+        /// Picks an entry of a combo box, as the user does.
+        /// </summary>
+        public static void Choose(ComboBox combo, int index)
+        {
             combo.SelectedIndex = index;
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(combo, new object[] { EventArgs.Empty });

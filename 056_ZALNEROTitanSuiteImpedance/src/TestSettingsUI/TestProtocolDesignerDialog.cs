@@ -1230,7 +1230,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 this.settingsButton.Enabled = false;
             }
 
-            protocols.Add(currentProtocol);
+            protocols.Insert(0, currentProtocol);
             // Mono's insert keeps the selected index, so SelectedIndex = 0 would not show the new name.
             testComboBox.SelectedIndex = -1;
             testComboBox.Items.Insert(0, currentProtocol);
@@ -1378,10 +1378,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         {
             if (this.isDirty)
             {
-                // CheckforChangesPromptAndReload rebuilds the combo and moves its selection, so
-                // the index the user picked is saved and restored. On cancel the previous protocol
-                // is reselected.
-                int tmp = testComboBox.SelectedIndex;
+                // CheckforChangesPromptAndReload rebuilds the combo without the unsaved protocols
+                // and moves its selection, so the protocol the user picked is found again by its
+                // name (an unsaved one keeps the reload's selection). On cancel the previous
+                // protocol is reselected.
+                string picked = Convert.ToString(testComboBox.SelectedItem);
 
                 if (!CheckforChangesPromptAndReload())
                 {
@@ -1390,7 +1391,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     return;
                 }
 
-                testComboBox.SelectedIndex = tmp;
+                if (testComboBox.Items.Contains(picked))
+                    testComboBox.SelectedIndex = testComboBox.Items.IndexOf(picked);
             }
 
             if (0 <= this.testComboBox.SelectedIndex)
