@@ -1318,13 +1318,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
             // A factory protocol is not in Protocols; its tests, the part this dialog lets change,
             // are taken over into the stored one.
-            foreach (ProtocolSettings ps in collection.GetVisibleProtocols())
-            {
-                if (ps.FactoryProtocol && ps.Guid == selectedProtocol.Guid)
-                {
-                    ps.Tests = selectedProtocol.Tests;
-                }
-            }
+            ProtocolSettings stored = collection.FindProtocolByGuid(selectedProtocol.Guid);
+            if (stored != null && stored.FactoryProtocol)
+                stored.Tests = selectedProtocol.Tests;
         }
         private void selectedProtocolComboBox_TextUpdate(object sender, EventArgs e)
         {

@@ -83,7 +83,7 @@ namespace Tests.Impedance
 
                     // A named copy of the factory protocol, the first one listed.
                     ClickOn(Named<Control>(dialog, "newButton"));
-                    Named<ComboBox>(dialog, "testComboBox").Text = "My tympanometry";
+                    protocol.Text = "My tympanometry";
                 }, dialog =>
                 {
                     // The tympanogram docked on the display, shown for the protocol's test.
