@@ -116,6 +116,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       // 
       // buttonCancel
       // 
+      this.buttonCancel.CausesValidation = false;
       this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.buttonCancel.ImageTransparentColor = System.Drawing.Color.Empty;
       resources.ApplyResources(this.buttonCancel, "buttonCancel");

@@ -42,8 +42,14 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       int nValue;
       if( !int.TryParse( ( (ZenveNo.UI.TextBox)sender ).Text, out nValue ) )
       {
-        ZenveNo.UI.MessageBox.Show( this, Resources.NAN, DPStatic.MessageCaption + " " + Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
-        ( (ZenveNo.UI.TextBox)sender ).Focus();
+        // Reported once per edit, and a box not edited since is not refocused: two bad boxes would
+        // otherwise take the focus from each other, each time with a message.
+        if( ( (ZenveNo.UI.TextBox)sender ).Modified )
+        {
+          ( (ZenveNo.UI.TextBox)sender ).Modified = false;
+          ZenveNo.UI.MessageBox.Show( this, Resources.NAN, DPStatic.MessageCaption + " " + Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+          ( (ZenveNo.UI.TextBox)sender ).Focus();
+        }
         valid = false;
         return;
       }

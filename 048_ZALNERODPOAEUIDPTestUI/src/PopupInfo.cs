@@ -434,8 +434,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             resources.ApplyResources(this.tableLayoutPanel2, "tableLayoutPanel2");
             this.tableLayoutPanel2.CellColor = System.Drawing.Color.White;
             this.tableLayoutPanel2.Controls.Add(this.labelReliabilityPercentage, 0, 12);
-            this.tableLayoutPanel2.Controls.Add(this.labelReliabilityPercentageValue, 0, 12);
-            this.tableLayoutPanel2.Controls.Add(this.labelReliabilityPercentageUnit, 0, 12);
+            this.tableLayoutPanel2.Controls.Add(this.labelReliabilityPercentageValue, 1, 12);
+            this.tableLayoutPanel2.Controls.Add(this.labelReliabilityPercentageUnit, 2, 12);
             this.tableLayoutPanel2.Controls.Add(this.labelMeasured, 0, 0);
             this.tableLayoutPanel2.Controls.Add(this.labelL2, 0, 9);
             this.tableLayoutPanel2.Controls.Add(this.labelMeasuredValue, 1, 0);

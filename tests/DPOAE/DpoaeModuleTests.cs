@@ -413,6 +413,8 @@ namespace Tests.DPOAE
         /// <summary>
         /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
         /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
+        /// Exported from the setup opened again and imported from that file, it comes back as a new
+        /// protocol of its name and tests.
         /// Its test unticked in the setup opened again, then Cancel (Yes to losing the change): the
         /// screen still runs the test. A factory protocol's test unticked, then Cancel answered No:
         /// the setup stays open, and Ok makes the screen skip the test.
@@ -454,6 +456,21 @@ namespace Tests.DPOAE
             module.Click("protocolSetupToolStripMenuItem");
             DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any(d => d != dialog)), 10, "the protocol setup opens again");
             dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single(d => d != dialog));
+
+            // Exported (No to read-only) and imported back: a new protocol of its name and tests.
+            string file = Path.Combine(Path.GetTempPath(), "dpoae-protocol-" + Guid.NewGuid() + ".dp");
+            int listed = module.Ui(() => dialog.selectedProtocolComboBox.Items.Count);
+            module.Ui(() => dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "exportButton")))));
+            AnswerFileDialog(file, "Save");
+            module.Ui(() => dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "importButton")))));
+            AnswerFileDialog(file, "Open");
+            DpoaeModule.WaitFor(() => module.Ui(() => dialog.selectedProtocolComboBox.Items.Count) > listed, 10, "the protocol is imported");
+            ProtocolSettings imported = module.Ui(() => (ProtocolSettings)dialog.selectedProtocolComboBox.SelectedItem);
+            File.Delete(file);
+            Assert.Equal(name, imported.Name);
+            Assert.NotEqual(chosen.Guid, imported.Guid);
+            Assert.Equal(chosen.Tests.Select(t => t.TestName), imported.Tests.Select(t => t.TestName));
+
             module.Answer = "Yes";
             try
             {
@@ -647,14 +664,7 @@ namespace Tests.DPOAE
             try
             {
                 module.Click("exportToolStripMenuItem");
-                DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible)), 10, "the save dialog opens");
-                module.Ui(() =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
-                    foreach (ComboBox box in AllControls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
-                        box.Text = file;
-                    Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == "Save"));
-                });
+                AnswerFileDialog(file, "Save");
                 DpoaeModule.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0, 10, "the file is written");
                 // The export runs on the screen's thread, which has closed the file once it takes the next call.
                 module.Ui(() => { });
@@ -668,6 +678,18 @@ namespace Tests.DPOAE
             {
                 File.Delete(file);
             }
+        }
+
+        private void AnswerFileDialog(string file, string button)
+        {
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible)), 10, "the file dialog opens");
+            module.Ui(() =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
+                foreach (ComboBox box in AllControls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                    box.Text = file;
+                Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == button));
+            });
         }
 
         private static IEnumerable<Control> AllControls(Control parent)

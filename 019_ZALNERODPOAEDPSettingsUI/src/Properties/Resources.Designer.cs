@@ -167,7 +167,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to DPOAE files (*.dp)|*.DP.
+        ///   Looks up a localized string similar to DPOAE files.
         /// </summary>
         public static string DpFiles {
             get {
