@@ -51,7 +51,7 @@ namespace Tests.Impedance
                         layOut(dialog);
                         dialog.DialogResult = DialogResult.OK;
                     }));
-                else
+                else if (!dialog.GetType().FullName.Contains("CommonDialog"))
                     dialog.DialogResult = DialogResult.Yes;
             };
         }
@@ -64,14 +64,16 @@ namespace Tests.Impedance
             {
                 host.ChooseProtocol("Tympanometry");
                 string copyName = null;
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "imp-export-" + Guid.NewGuid() + ".iaTIMP");
                 var loaded = new System.Collections.Generic.List<string>();
                 AnswerDesigner(host, dialog =>
                 {
                     var protocol = Named<ComboBox>(dialog, "testComboBox");
+                    Action shown = () => loaded.Add(protocol.Text + ": " + string.Join(", ", Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(test => test.Text)));
                     Action<string> pick = name =>
                     {
                         ImpModuleHost.Choose(protocol, protocol.FindStringExact(name));
-                        loaded.Add(protocol.Text + ": " + string.Join(", ", Named<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Select(test => test.Text)));
+                        shown();
                     };
                     // A pick after an applied copy, then after an unsaved one, loads the protocol picked.
                     ClickOn(Named<Control>(dialog, "newButton"));
@@ -79,6 +81,19 @@ namespace Tests.Impedance
                     ClickOn(Named<Control>(dialog, "applyButton"));
                     pick("Diagnostic");
                     ClickOn(Named<Control>(dialog, "newButton"));
+                    pick("Tympanometry");
+
+                    // The applied copy exported read-only (Yes), deleted and imported back is listed
+                    // with its test; a pick after the import loads the protocol picked.
+                    pick(copyName);
+                    UiPump.AnswerFileDialog(file);
+                    ClickOn(Named<Control>(dialog, "exportButton"));
+                    ClickOn(Named<Control>(dialog, "deleteButton"));
+                    ClickOn(Named<Control>(dialog, "applyButton"));
+                    UiPump.AnswerFileDialog(file);
+                    ClickOn(Named<Control>(dialog, "importButton"));
+                    shown();
+                    ClickOn(Named<Control>(dialog, "applyButton"));
                     pick("Tympanometry");
 
                     // A named copy of the factory protocol, the first one listed.
@@ -93,7 +108,8 @@ namespace Tests.Impedance
 
                 host.MenuClick("testSetupToolStripMenuItem");
                 Assert.Equal("Tympanometry- copy", copyName);
-                Assert.Equal(new[] { "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency", "Tympanometry: Tympanometry" }, loaded);
+                Assert.Equal(new[] { "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency", "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
+                Assert.True(ProtocolSettingsHolder.Instance().GetProtocolSettings("Tympanometry- copy").ReadOnly);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
                 host.MenuClick("testSetupToolStripMenuItem");
 

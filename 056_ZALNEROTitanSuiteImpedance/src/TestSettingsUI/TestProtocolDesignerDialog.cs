@@ -1683,15 +1683,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 if (!imageDirectoryExists )
                     Directory.CreateDirectory(imageDirectory);
                 
+                Directory.CreateDirectory(importDirectory);
                 ZipUtil.UnZipFile( protocolPath, importDirectory );
 
                 XmlDocument doc = XmlHelper.CreateDocument("ImpedanceExportImportDocument");
 
                 // The archive's file name, minus its 7-character ".iaTIMP" extension, names the
                 // XML inside it, as ExportProtocol wrote it. For example, "C:\in\Std.iaTIMP" gives
-                // "Std", so the file read is "<SuiteDataPath>Import\Std.xml". A path with no
-                // backslash makes LastIndexOf return -1, and Substring(-1) throws.
-                string nameAndExtension = protocolPath.Substring( protocolPath.LastIndexOf( "\\" ) );
+                // "Std", so the file read is "<SuiteDataPath>Import\Std.xml". The path is cut at the
+                // platform's separator, as the file dialog gives it.
+                string nameAndExtension = protocolPath.Substring( protocolPath.LastIndexOf( Path.DirectorySeparatorChar ) );
                 string fileAndExtension = nameAndExtension.Remove( 0, 1 );
                 string file = fileAndExtension.Remove( fileAndExtension.Length - 7, 7 );
                 string filePath = importDirectory + file + ".xml";
@@ -1762,8 +1763,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 {
                     // Stored media paths point at the exporting machine, so each is rewritten to
                     // the same file name inside folder1. For example, "D:\media\intro.wav" becomes
-                    // "<folder1>\intro.wav". Every stored path needs a backslash, or Substring(-1)
-                    // throws.
+                    // "<folder1>\intro.wav". Each stored path is cut at the platform's separator.
                     foreach ( TestSettings item in this.importSettings.TestsList )
                     {
                         switch ( item.Testtype )
@@ -1775,12 +1775,12 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     pauseInstruction2 = etf1.PauseSettingsInstruction2.MediaPath;
                                     if ( pauseInstruction1 != "" )
                                     {
-                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( "\\" ) );
+                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( Path.DirectorySeparatorChar ) );
                                         etf1.PauseSettingsInstruction1.MediaPath = pauseInstructionName;
                                     }
                                     if ( pauseInstruction2 != "" )
                                     {
-                                        pauseInstructionName = folder1 + pauseInstruction2.Substring( pauseInstruction2.LastIndexOf( "\\" ) );
+                                        pauseInstructionName = folder1 + pauseInstruction2.Substring( pauseInstruction2.LastIndexOf( Path.DirectorySeparatorChar ) );
                                         etf1.PauseSettingsInstruction2.MediaPath = pauseInstructionName;
                                     }
                                 }
@@ -1791,7 +1791,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     pauseInstruction1 = etf2.PauseSettings.MediaPath;
                                     if ( pauseInstruction1 != "" )
                                     {
-                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( "\\" ) );
+                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( Path.DirectorySeparatorChar ) );
                                         etf2.PauseSettings.MediaPath = pauseInstructionName;
                                     }
                                 }
@@ -1802,7 +1802,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     pauseInstruction1 = etf3.PauseSettings.MediaPath;
                                     if ( pauseInstruction1 != "" )
                                     {
-                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( "\\" ) );
+                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( Path.DirectorySeparatorChar ) );
                                         etf3.PauseSettings.MediaPath = pauseInstructionName;
                                     }
                                 }
@@ -1813,7 +1813,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                                     pauseInstruction1 = pause.MediaPath;
                                     if ( pauseInstruction1 != "" )
                                     {
-                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( "\\" ) );
+                                        pauseInstructionName = folder1 + pauseInstruction1.Substring( pauseInstruction1.LastIndexOf( Path.DirectorySeparatorChar ) );
                                         pause.MediaPath = pauseInstructionName;
                                     }
                                 }
