@@ -1922,6 +1922,8 @@ namespace ZALNERO.ABRIS.SettingsUI
             if (!IsValidFilename(filename))
                 filename = p.GUID;
 
+            // Only the written file is read-only; the protocol keeps its own flag.
+            bool wasReadOnly = p.isReadOnly;
             if (ABRISMessage.Show(this, Resources.String_SaveReadOnly, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 p.isReadOnly = true;
@@ -1946,6 +1948,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 
                 mydata.Save(ExportFileDialog.FileName);
             }
+            p.isReadOnly = wasReadOnly;
         }
 
         //!--------------------------------------------------------------------------

@@ -326,7 +326,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 string newfile = ABRISConstants.ImagePath + stripPath(fileDialog.FileName);
                 // A file whose full path already contains ImagePath is used where it is and not
                 // copied.
-                if (!fileDialog.FileName.Contains(ABRISConstants.ImagePath))
+                if (!fileDialog.FileName.Contains(ABRISConstants.ImagePath.Replace('\\', Path.DirectorySeparatorChar)))
                 {
                     if (!Directory.Exists(ABRISConstants.ImagePath))
                     {
@@ -374,11 +374,11 @@ namespace ZALNERO.ABRIS.SettingsUI
         private String stripPath(String file)
         {
             // Returns the part after the last '/' or '\\', e.g. "C:\\Images\\intro1.png" gives
-            // "intro1.png". A name without any backslash is returned as it is, so a path that uses
-            // only '/' keeps its folders. The loop stops before index 0, so a separator in the
-            // first position is never tested. A null file throws on Contains.
+            // "intro1.png". A name without any separator is returned as it is. The loop stops
+            // before index 0, so a separator in the first position is never tested. A null file
+            // throws on Contains.
             string ret = "";
-            if (!file.Contains("\\"))
+            if (!file.Contains("\\") && !file.Contains("/"))
             {
                 return file;
             }

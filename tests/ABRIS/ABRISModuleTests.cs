@@ -221,6 +221,21 @@ namespace Tests.ABRIS
                 Assert.Equal(60, settings.ProtocolSettings.rejectionLevel);
                 Assert.Equal(renamed, settings.GetProtocol(settings.GeneralSettings.lastLoadedProtocolGUID).testname);
 
+                // Exported read-only (Yes), then Apply: the file is read-only, the own protocol stays editable.
+                string file = Path.Combine(Path.GetTempPath(), "abris-" + Guid.NewGuid() + ".ptc");
+                UiPump.WhenShown<SettingsDialog>(dialog =>
+                {
+                    UiPump.AnswerMessageBox("Yes");
+                    UiPump.AnswerFileDialog(file);
+                    ((Button)dialog.Controls.Find("exportButton", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonApply", true).Single()).PerformClick();
+                    ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                });
+                host.Find<Button>("iconButtonSetup").PerformClick();
+                Assert.Contains("<ReadOnly>true</ReadOnly>", File.ReadAllText(file));
+                File.Delete(file);
+                Assert.False(settings.ProtocolSettings.isReadOnly);
+
                 // Removed, then Apply then Cancel: the protocol the dialog then shows becomes current.
                 string shown = null;
                 UiPump.WhenShown<SettingsDialog>(dialog =>
