@@ -77,6 +77,7 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 			// 
 			// listBoxMessages
 			// 
+			this.listBoxMessages.ForeColor = System.Drawing.Color.Black;
 			this.listBoxMessages.Location = new System.Drawing.Point(6, 250);
 			this.listBoxMessages.Name = "listBoxMessages";
 			this.listBoxMessages.Size = new System.Drawing.Size(470, 150);
