@@ -110,6 +110,7 @@ namespace Tests.Impedance
                 Assert.Equal("Tympanometry- copy", copyName);
                 Assert.Equal(new[] { "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency", "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
                 Assert.True(ProtocolSettingsHolder.Instance().GetProtocolSettings("Tympanometry- copy").ReadOnly);
+                System.IO.File.Delete(file);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);
                 host.MenuClick("testSetupToolStripMenuItem");
 
