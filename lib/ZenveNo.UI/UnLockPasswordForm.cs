@@ -23,7 +23,6 @@ namespace ZenveNo.UI
             Label labelPassword = new Label
             {
                 Text = "Password:",
-                ForeColor = Color.White,
                 BackColor = Color.Transparent,
                 AutoSize = true,
                 Location = new Point(12, 18)

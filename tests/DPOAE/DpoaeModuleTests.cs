@@ -460,10 +460,11 @@ namespace Tests.DPOAE
             // Exported (No to read-only) and imported back: a new protocol of its name and tests.
             string file = Path.Combine(Path.GetTempPath(), "dpoae-protocol-" + Guid.NewGuid() + ".dp");
             int listed = module.Ui(() => dialog.selectedProtocolComboBox.Items.Count);
-            module.Ui(() => dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "exportButton")))));
-            AnswerFileDialog(file, "Save");
-            module.Ui(() => dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "importButton")))));
-            AnswerFileDialog(file, "Open");
+            module.Ui(() => UiPump.AnswerFileDialog(file));
+            dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "exportButton"))));
+            DpoaeModule.WaitFor(() => File.Exists(file), 10, "the protocol file is written");
+            module.Ui(() => UiPump.AnswerFileDialog(file));
+            dialog.BeginInvoke((Action)(() => Press(DialogControl<Control>(dialog, "importButton"))));
             DpoaeModule.WaitFor(() => module.Ui(() => dialog.selectedProtocolComboBox.Items.Count) > listed, 10, "the protocol is imported");
             ProtocolSettings imported = module.Ui(() => (ProtocolSettings)dialog.selectedProtocolComboBox.SelectedItem);
             File.Delete(file);
@@ -663,8 +664,8 @@ namespace Tests.DPOAE
             string file = Path.Combine(Path.GetTempPath(), "dpoae-export-" + Guid.NewGuid() + ".xml");
             try
             {
+                module.Ui(() => UiPump.AnswerFileDialog(file));
                 module.Click("exportToolStripMenuItem");
-                AnswerFileDialog(file, "Save");
                 DpoaeModule.WaitFor(() => File.Exists(file) && new FileInfo(file).Length > 0, 10, "the file is written");
                 // The export runs on the screen's thread, which has closed the file once it takes the next call.
                 module.Ui(() => { });
@@ -677,28 +678,6 @@ namespace Tests.DPOAE
             finally
             {
                 File.Delete(file);
-            }
-        }
-
-        private void AnswerFileDialog(string file, string button)
-        {
-            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible)), 10, "the file dialog opens");
-            module.Ui(() =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
-                foreach (ComboBox box in AllControls(dialog).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
-                    box.Text = file;
-                Press(AllControls(dialog).OfType<ButtonBase>().Single(b => b.Text.Replace("&", "") == button));
-            });
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in AllControls(child))
-                    yield return grandChild;
             }
         }
 
