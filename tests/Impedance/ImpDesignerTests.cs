@@ -83,17 +83,22 @@ namespace Tests.Impedance
                     ClickOn(Named<Control>(dialog, "newButton"));
                     pick("Tympanometry");
 
-                    // The applied copy exported read-only (Yes), deleted and imported back is listed
-                    // with its test; a pick after the import loads the protocol picked.
+                    // The applied copy exported read-only (Yes), deleted and imported over Diagnostic
+                    // is listed with its own test; a file that holds no protocol is refused after it;
+                    // a pick after the import loads the protocol picked.
                     pick(copyName);
                     UiPump.AnswerFileDialog(file);
                     ClickOn(Named<Control>(dialog, "exportButton"));
                     ClickOn(Named<Control>(dialog, "deleteButton"));
                     ClickOn(Named<Control>(dialog, "applyButton"));
+                    pick("Diagnostic");
                     UiPump.AnswerFileDialog(file);
                     ClickOn(Named<Control>(dialog, "importButton"));
                     shown();
                     ClickOn(Named<Control>(dialog, "applyButton"));
+                    System.IO.File.WriteAllText(file, "no protocol");
+                    UiPump.AnswerFileDialog(file);
+                    ClickOn(Named<Control>(dialog, "importButton"));
                     pick("Tympanometry");
 
                     // A named copy of the factory protocol, the first one listed.
@@ -108,7 +113,9 @@ namespace Tests.Impedance
 
                 host.MenuClick("testSetupToolStripMenuItem");
                 Assert.Equal("Tympanometry- copy", copyName);
-                Assert.Equal(new[] { "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency", "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
+                string diagnostic = "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency";
+                Assert.Equal(new[] { diagnostic, "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", diagnostic, "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
+                Assert.Contains(host.Dialogs, d => d.Contains("The protocol could not be loaded."));
                 Assert.True(ProtocolSettingsHolder.Instance().GetProtocolSettings("Tympanometry- copy").ReadOnly);
                 System.IO.File.Delete(file);
                 Assert.Equal("My tympanometry", LogicManager.Instance().CurrentSettings.name);

@@ -1632,6 +1632,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 }
                 try
                 {
+                    // A file that holds no protocol leaves it null, so the catch reports it.
+                    this.importSettings = null;
                     string printTempletString = this.ImportProtocol( filePath );
                     // A read-only protocol cannot be imported under a name that already exists.
                     // Other imports go in, and the duplicate-name check in AttemptSave applies
@@ -1648,6 +1650,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     this.currentProtocol = this.importSettings;
                     currentProtocolName = currentProtocol.name;
                     this.UpdateProtocols();
+                    // Loads the imported protocol's tests and button states, as a pick does.
+                    testComboBox_SelectionChangeCommitted(null, null);
                     
                     if ( printTempletString != "" )
                     {
