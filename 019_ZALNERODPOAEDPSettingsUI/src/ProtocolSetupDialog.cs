@@ -526,6 +526,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 return;
             }
 
+            // The name box takes the imported protocol's style, as a pick gives it.
+            selectedProtocolComboBox.DropDownStyle = ps.ReadOnly ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
             // The template is added only after the protocol has been accepted, so a refused import
             // leaves the print templates unchanged.
             AddProtocol(ps);
