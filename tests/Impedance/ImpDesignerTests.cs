@@ -75,6 +75,19 @@ namespace Tests.Impedance
                         ImpModuleHost.Choose(protocol, protocol.FindStringExact(name));
                         shown();
                     };
+                    // An unsaved copy with Reflex added, discarded at Import (OK) with the Open dialog
+                    // cancelled, leaves the reloaded protocol shown and saved by Apply.
+                    ClickOn(Named<Control>(dialog, "newButton"));
+                    foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
+                        test.Selected = test.Text == "Reflex";
+                    ClickOn(Named<Control>(dialog, "addButton"));
+                    Action<Form> answer = host.AnswerDialog;
+                    host.AnswerDialog = d => d.DialogResult = d.GetType().FullName.Contains("CommonDialog") ? DialogResult.Cancel : DialogResult.OK;
+                    ClickOn(Named<Control>(dialog, "importButton"));
+                    host.AnswerDialog = answer;
+                    shown();
+                    ClickOn(Named<Control>(dialog, "applyButton"));
+
                     // A pick after an applied copy, then after an unsaved one, loads the protocol picked.
                     ClickOn(Named<Control>(dialog, "newButton"));
                     copyName = protocol.Text;
@@ -114,7 +127,7 @@ namespace Tests.Impedance
                 host.MenuClick("testSetupToolStripMenuItem");
                 Assert.Equal("Tympanometry- copy", copyName);
                 string diagnostic = "Diagnostic: Tympanometry, Reflex threshold, Reflex decay, Reflex latency";
-                Assert.Equal(new[] { diagnostic, "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", diagnostic, "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
+                Assert.Equal(new[] { "Tympanometry: Tympanometry", diagnostic, "Tympanometry: Tympanometry", "Tympanometry- copy: Tympanometry", diagnostic, "Tympanometry- copy: Tympanometry", "Tympanometry: Tympanometry" }, loaded);
                 Assert.Contains(host.Dialogs, d => d.Contains("The protocol could not be loaded."));
                 Assert.True(ProtocolSettingsHolder.Instance().GetProtocolSettings("Tympanometry- copy").ReadOnly);
                 System.IO.File.Delete(file);

@@ -1600,6 +1600,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             }
             if (!CheckforChangesPromptAndReload())
                 return;
+            // A discard leaves the reloaded selection unloaded; it is loaded as a pick loads it.
+            if (currentProtocol == null)
+                testComboBox_SelectionChangeCommitted(null, null);
 
             ImportFileDialog.FileName = "*.iaTIMP";
             ImportFileDialog.Filter = "IMP protocol (*.iaTIMP)|*.iaTIMP";
