@@ -540,6 +540,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
 			IsDirty = true;
 			UpdateLayout();
+            // Keeps the imported protocol as the one to return to if a later switch is declined.
+            previousProtocolIndex = selectedProtocolComboBox.SelectedIndex;
 		}
 
 
