@@ -81,10 +81,8 @@ namespace Tests.Impedance
                     foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
                         test.Selected = test.Text == "Reflex";
                     ClickOn(Named<Control>(dialog, "addButton"));
-                    Action<Form> answer = host.AnswerDialog;
-                    host.AnswerDialog = d => d.DialogResult = d.GetType().FullName.Contains("CommonDialog") ? DialogResult.Cancel : DialogResult.OK;
+                    UiPump.WhenShown(d => d.GetType().FullName.Contains("CommonDialog"), d => d.DialogResult = DialogResult.Cancel);
                     ClickOn(Named<Control>(dialog, "importButton"));
-                    host.AnswerDialog = answer;
                     shown();
                     ClickOn(Named<Control>(dialog, "applyButton"));
 
