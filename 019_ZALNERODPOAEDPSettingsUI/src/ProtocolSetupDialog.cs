@@ -788,6 +788,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             selectedProtocol.IsNew = false;
             isDirty = false;
             deletedProtocol = false;
+            // The tests, buttons and the row a declined switch returns to follow the protocol the
+            // box shows, as a pick of it loads them.
+            selectedProtocolComboBox_SelectionChangeCommitted(null, null);
 
             DisplayLogic();
 

@@ -412,7 +412,8 @@ namespace Tests.DPOAE
 
         /// <summary>
         /// A new protocol made in the protocol setup as a copy of the chosen DP-I/O protocol,
-        /// renamed and confirmed, is listed on the screen, chosen, and stored in the user settings.
+        /// renamed and applied (the setup then shows DP-I/O with its own test), picked and
+        /// confirmed, is listed on the screen, chosen, and stored in the user settings.
         /// Exported from the setup opened again and imported from that file, it comes back as a new
         /// protocol of its name and tests.
         /// Its test unticked in the setup opened again, then Cancel (Yes to losing the change): the
@@ -436,6 +437,16 @@ namespace Tests.DPOAE
                 module.Ui(() =>
                 {
                     dialog.selectedProtocolComboBox.Text = name;
+                    Press(DialogControl<Control>(dialog, "buttonApply"));
+                });
+                // Applied, the box returns to the screen's protocol and the list holds its test.
+                module.Ui(() =>
+                {
+                    ComboBox box = dialog.selectedProtocolComboBox;
+                    Assert.Equal(DpIo, ((ProtocolSettings)box.SelectedItem).Name);
+                    Assert.Same(((ProtocolSettings)box.SelectedItem).Tests.Single(), DialogControl<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Single().Tag);
+                    box.SelectedItem = box.Items.Cast<ProtocolSettings>().Single(p => p.Name == name);
+                    typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
                     Press(DialogControl<Control>(dialog, "buttonOk"));
                 });
                 DpoaeModule.WaitFor(() => ListedProtocols().Contains(name), 10, "the new protocol is listed");
