@@ -445,8 +445,7 @@ namespace Tests.DPOAE
                     ComboBox box = dialog.selectedProtocolComboBox;
                     Assert.Equal(DpIo, ((ProtocolSettings)box.SelectedItem).Name);
                     Assert.Same(((ProtocolSettings)box.SelectedItem).Tests.Single(), DialogControl<ListView>(dialog, "selectedListView").Items.Cast<ListViewItem>().Single().Tag);
-                    box.SelectedItem = box.Items.Cast<ProtocolSettings>().Single(p => p.Name == name);
-                    typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+                    Impedance.ImpModuleHost.Choose(box, box.FindStringExact(name));
                     Press(DialogControl<Control>(dialog, "buttonOk"));
                 });
                 DpoaeModule.WaitFor(() => ListedProtocols().Contains(name), 10, "the new protocol is listed");
