@@ -64,9 +64,8 @@ namespace ZALNERO.ABRIS.HUD
         /// <value><c>true</c> if enabled; otherwise, <c>false</c>.</value>
         public new bool Enabled
         {
-            // Reads the right half's current state but only the left half's last explicit setting,
-            // so disabling the left half through Enabled alone does not change what this returns.
-            get { return buttonRightEnabled && lastLeftEnable; }
+            // Reads the current state of both halves.
+            get { return buttonRightEnabled && buttonLeftEnabled; }
             set 
             {
                 // Hides Control.Enabled, so the base control stays enabled and keeps receiving
@@ -76,8 +75,8 @@ namespace ZALNERO.ABRIS.HUD
                 {
                     // Re-enabling restores only the halves whose last
                     // ButtonLeftEnabled/ButtonRightEnabled setting was true. Those last* fields
-                    // start false and change only through those two properties, so until they are
-                    // set, Enabled = true re-enables neither half.
+                    // start true and change only through those two properties, so until they are
+                    // set, Enabled = true re-enables both halves.
                     if (lastRightEnable) buttonRightEnabled = value;
                     if (lastLeftEnable) buttonLeftEnabled = value;
                 }
@@ -172,6 +171,8 @@ namespace ZALNERO.ABRIS.HUD
             this.Height = defaultHeight;
             buttonRightEnabled = true;
             buttonLeftEnabled = true;
+            lastRightEnable = true;
+            lastLeftEnable = true;
         }
         #region Events
         #region public declarations
