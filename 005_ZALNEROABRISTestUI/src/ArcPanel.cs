@@ -63,6 +63,11 @@ namespace ZALNERO.ABRIS.TestUI
 
         private void PaintArc(Graphics g)
         {
+            if (arcPath.PointCount == 0)
+            {
+                return;
+            }
+
             using (PathGradientBrush pgb = new PathGradientBrush(arcPath))
             {
                 ColorBlend cb = new ColorBlend(4);
