@@ -213,10 +213,14 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
                 }
 
                 int residual = session.GetResidualNoise(side);
-                // A residual of zero or less leaves the label with whatever text it already had.
+                // A residual of zero or less is shown as "-".
                 if (residual > 0)
                 {
                     this.labelResidualValue.Text = residual + " " + Properties.Resources.Str_nV;
+                }
+                else
+                {
+                    this.labelResidualValue.Text = "-";
                 }
 
                 // GetTestTime throws for EarSide.Both and reads the last point of the Hi data
