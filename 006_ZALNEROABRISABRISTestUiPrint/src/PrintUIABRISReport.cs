@@ -60,6 +60,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
         {
             
             components = new Container();
+            imageTimer.Tick += ImageTimerClick;
             browser = new WebBrowser();
             browser.ScrollBarsEnabled = false;
             PrintName = printElementName;
@@ -145,6 +146,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
 
         private void ImageTimerClick(object O1, object O2)
         {
+           imageTimer.Stop();
            CanLoad = true;
         }
 
@@ -297,6 +299,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
                         OldHeigth = rect.Height;
                         OldWidth = rect.Width;
                         this.CanLoad = false;
+                        imageTimer.Start();
                     }
                 }
                 {
