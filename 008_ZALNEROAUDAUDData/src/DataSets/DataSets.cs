@@ -395,9 +395,9 @@ namespace ZALNERO.AUD.AUDData.DataSets
             var speechData = list.FirstOrDefault();
             if (speechData != null)
             {
-                // Remove above already raises both events, so a successful call notifies
-                // subscribers twice.
-                Remove(speechData);
+                // The base list removal raises no events, so a successful call notifies
+                // subscribers once below.
+                base.Remove(speechData);
                 if (SpeechDataRemovedEvent != null)
                 {
                     SpeechDataRemovedEvent(this,speechData);
