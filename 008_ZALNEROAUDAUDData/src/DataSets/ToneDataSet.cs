@@ -61,9 +61,9 @@ namespace ZALNERO.AUD.AUDData.DataSets
             if(query.Count() > 1)            
                 query = query.Where(n => n.Conduction == conductionType);            
             var data = query.FirstOrDefault();
-            // This uses List.Remove directly, so no events are raised and CPT and PTA are not
+            // This goes through RemoveCurve, so removal events are raised and CPT and PTA are
             // recalculated. A null (no match) returns false.
-            return Remove(data);
+            return data != null && RemoveCurve(data);
         }
 
         /// <summary>
