@@ -39,7 +39,7 @@ namespace ZALNERO.AUD.AUDData
 
         public bool HasAnyAidedData
         {
-            get { return tracks.Any(m => m.SNR != int.MinValue); }
+            get { return tracks.Any(m => m.SNRAIDED != int.MinValue); }
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace ZALNERO.AUD.AUDData
 
         private void DataTrackSnrChanged(double snr, double snrAided)
         {
-            if (SnrChanged != null) SnrChanged(SNR, snrAided);
+            if (SnrChanged != null) SnrChanged(SNR, SNRAided);
         }
 
         public bool Has(string trackName)
