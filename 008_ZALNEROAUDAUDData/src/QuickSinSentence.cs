@@ -101,8 +101,8 @@ namespace ZALNERO.AUD.AUDData
         }
 
         /// <summary>
-        /// Writes the name without its extension. After reloading, SentenceAsWavefile returns that
-        /// shortened name, so lookups by the full file name no longer match.
+        /// Writes the name without its extension, so after reloading SentenceAsWavefile returns
+        /// that shortened name; QuickSinTrack therefore matches sentences by Sentence.
         /// </summary>
         internal void SaveData(XmlElement quicksinTrackElement, XmlElement calculatedElement)
         {
