@@ -146,14 +146,14 @@ namespace ZALNERO.AUD.AUDData
 
         /// <summary>
         /// Report goes through EnsureLoaded, so this property can trigger the lazy load.
-        /// testDataSet is checked first, before that load has happened.
+        /// TestDataSet also goes through EnsureLoaded, so the load happens before it is checked.
         /// </summary>
         public bool HasData
         {
             get
             {
                 bool data = false;
-                if (testDataSet.ContainData)
+                if (TestDataSet.ContainData)
                     data = true;
                 if (Report != "")
                     data = true;
