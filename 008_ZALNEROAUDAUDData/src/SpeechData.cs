@@ -664,6 +664,7 @@ namespace ZALNERO.AUD.AUDData
         internal void ResetEvent()
         {
             this.SpeechDataChanged = null;
+            this.SrtChanged = null;
         }
 
         /// <summary>
