@@ -84,7 +84,7 @@ namespace ZALNERO.AUD.AUDData
         /// <summary>
         /// Contains a list of all speechwords.
         /// </summary>
-        private readonly List<SpeechWord> speechWords = new List<SpeechWord>();
+        private List<SpeechWord> speechWords = new List<SpeechWord>();
 
         /// <summary>
         /// The name of the ISF-list that is used at 4.4 kHz for the results the
@@ -126,20 +126,20 @@ namespace ZALNERO.AUD.AUDData
         public SpeechPoint(XmlElement root)
         {
             // read the elements from XML
-            this.intensity = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(root, "Intensity1").InnerText);
+            this.intensity = System.Convert.ToDouble(XmlHelper.SelectSingleNode(root, "Intensity1").InnerText);
             // IntensityCh1 and IntensityCh2 are optional. When they are absent, the fields keep
             // int.MinValue, which marks the value as not set.
             if (XmlHelper.SelectSingleNode(root, "IntensityCh1") != null)
             {
-                this.intensityCh1 = System.Convert.ToInt32(XmlHelper.SelectSingleNode(root, "IntensityCh1").InnerText);
+                this.intensityCh1 = System.Convert.ToDouble(XmlHelper.SelectSingleNode(root, "IntensityCh1").InnerText);
             }
 
             if (XmlHelper.SelectSingleNode(root, "IntensityCh2") != null)
             {
-                this.intensityCh2 = System.Convert.ToInt32(XmlHelper.SelectSingleNode(root, "IntensityCh2").InnerText);
+                this.intensityCh2 = System.Convert.ToDouble(XmlHelper.SelectSingleNode(root, "IntensityCh2").InnerText);
             }
 
-            this.intensityMask = XmlConvert.ToInt32(XmlHelper.SelectSingleNode(root, "Intensity1Masked").InnerText);
+            this.intensityMask = System.Convert.ToDouble(XmlHelper.SelectSingleNode(root, "Intensity1Masked").InnerText);
             // Enum.Parse throws if the text does not match a ThresholdStatus member name. Status
             // is written with ToString, so saved values round-trip.
             this.status = (ThresholdStatus)System.Enum.Parse(
@@ -501,9 +501,10 @@ namespace ZALNERO.AUD.AUDData
             // MemberwiseClone copies every field by value or reference, including the delegate
             // fields, so handlers subscribed to this point are also attached to the copy.
             SpeechPoint p = this.MemberwiseClone() as SpeechPoint;
+            p.speechWords = new List<SpeechWord>();
             foreach (SpeechWord word in this.SpeechWords)
             {
-                p.AddWord((SpeechWord)word.Clone());
+                p.speechWords.Add((SpeechWord)word.Clone());
             }
 
             return p;

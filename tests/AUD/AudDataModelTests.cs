@@ -137,5 +137,22 @@ namespace Tests.AUD
                     Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// A speech point at a half-decibel level is saved and read back.
+        /// </summary>
+        [Fact]
+        public void ASpeechPointAtAHalfDecibelLevelReadsBackFromItsXml()
+        {
+            var doc = new System.Xml.XmlDocument();
+            System.Xml.XmlElement root = doc.CreateElement("SpeechData");
+            doc.AppendChild(root);
+            new SpeechPoint(42.5, int.MinValue, 70, 25, ThresholdStatus.Heard).SaveToXml(root);
+
+            var back = new SpeechPoint((System.Xml.XmlElement)root.FirstChild);
+
+            Assert.Equal(42.5, back.Intensity, 6);
+            Assert.Equal(70, back.Score);
+        }
     }
 }
