@@ -294,7 +294,7 @@ namespace ZALNERO.AUD.AUDData
 		/// <summary>
 		/// A shallow copy is enough, since every field is a number, an enum or an immutable string.
 		/// </summary>
-		public object Clone()
+		public virtual object Clone()
 		{
 			var newTonePoint = this.MemberwiseClone() as TonePoint;
 			return newTonePoint;
@@ -308,7 +308,17 @@ namespace ZALNERO.AUD.AUDData
 	/// </summary>
 	public class AutoPoint : TonePoint
 	{
-        private readonly List<double> subMeasurement = new List<double>();
+        private List<double> subMeasurement = new List<double>();
+
+        /// <summary>
+        /// Copies the point and gives the copy its own sub-measurement list.
+        /// </summary>
+        public override object Clone()
+        {
+            var newAutoPoint = (AutoPoint)base.Clone();
+            newAutoPoint.subMeasurement = new List<double>(subMeasurement);
+            return newAutoPoint;
+        }
 
             /// <summary>
 		/// geneerates an auto tone point from a xml node
@@ -332,8 +342,8 @@ namespace ZALNERO.AUD.AUDData
 		}
 
         /// <summary>
-        /// Writes no MaskingConductionTypes or CorrectlyMasked. On reload these fall back to AC and
-        /// the enum default.
+        /// Writes the auto point data, including MaskingConductionTypes, CorrectlyMasked and the
+        /// sub-measurements.
         /// </summary>
         public override void SaveAsXML(XmlElement autoElement, System.Globalization.CultureInfo cu)
         {
@@ -347,6 +357,8 @@ namespace ZALNERO.AUD.AUDData
             XmlHelper.AddElement(tonePointElement, "StatusUT", UmaskedThresholdStatus.ToString());
             XmlHelper.AddElement(tonePointElement, "Comment", Comment);
             XmlHelper.AddElement(tonePointElement, "Transducer", Transducer == null ? "" : Transducer);
+            XmlHelper.AddElement(tonePointElement, "MaskingConductionTypes", MaskingConduction.ToString());
+            XmlHelper.AddElement(tonePointElement, "CorrectlyMasked", this.correctlyMasked.ToString());
             var submeasurementelement = XmlHelper.AddElement(tonePointElement, "SubMeasurement");
             foreach (double t in subMeasurement)
             {
