@@ -414,8 +414,8 @@ namespace ZALNERO.AUD.SettingsData
         }
 
         /// <summary>
-        /// Clears every table except Masking_Protection, which keeps earlier entries, so loading
-        /// twice into one instance throws on its duplicate keys.
+        /// Clears every table, Masking_Protection included, so loading again into one instance
+        /// replaces earlier entries.
         /// </summary>
         private void LoadIAData(XmlElement parent)
         {
@@ -426,6 +426,7 @@ namespace ZALNERO.AUD.SettingsData
             Bone_IA = new Dictionary<int, int>();
             FF_IA = new Dictionary<int, int>();
             InsertMasking_IA = new Dictionary<int, int>();
+            Masking_Protection = new Dictionary<int, int>();
 
             XmlNodeList list = parent.ChildNodes;
             foreach (XmlNode n in list)
