@@ -133,12 +133,12 @@ namespace ZALNERO.AUD.SettingsData
             XmlElement root = XmlHelper.AddElement( parent, xmlName );
 
             XmlHelper.AddElement( root, "Id", this.Id );
-            // int.ToString uses the current culture, while XmlConvert.ToInt32 in Load expects
-            // invariant XML number format.
-            XmlHelper.AddElement( root, "X", this.X.ToString() );
-            XmlHelper.AddElement( root, "Y", this.Y.ToString() );
-            XmlHelper.AddElement( root, "Width", this.Width.ToString() );
-            XmlHelper.AddElement( root, "Height", this.Height.ToString() );
+            // XmlConvert.ToString writes the invariant XML number format that XmlConvert.ToInt32
+            // in Load expects.
+            XmlHelper.AddElement( root, "X", XmlConvert.ToString( this.X ) );
+            XmlHelper.AddElement( root, "Y", XmlConvert.ToString( this.Y ) );
+            XmlHelper.AddElement( root, "Width", XmlConvert.ToString( this.Width ) );
+            XmlHelper.AddElement( root, "Height", XmlConvert.ToString( this.Height ) );
             XmlHelper.AddElement( root, "WindowState", this.WindowState.ToString() );
 
             return;
