@@ -185,8 +185,8 @@ namespace ZALNERO.AUD.SettingsData
         /// </summary>
         private void CheckShortcut(List<ShortcutKey> currentKeys, List<ShortcutKey> defaultKeys, ref bool somethingChanged, TestType T)
         {
-            // currentKeys is a snapshot, so removing from functionKeyShortcuts here does not shift
-            // the indexes this loop walks.
+            // A removed entry is also taken out of currentKeys, and the index steps back so the
+            // next entry is not skipped. The second loop then sees only the kept entries.
             for (int i = 0; i < currentKeys.Count; i++)
             {
                 // An entry is kept only if both its command id and its default key still match a
@@ -195,6 +195,8 @@ namespace ZALNERO.AUD.SettingsData
                 if (defaultKeys.Where(Q => Q.Key == currentKeys[i].Key && Q.GetDefaultShortcut == currentKeys[i].GetDefaultShortcut).Count() == 0)
                 {
                     functionKeyShortcuts.Remove(currentKeys[i]);
+                    currentKeys.RemoveAt(i);
+                    i--;
                     somethingChanged = true;
                 }
             }
