@@ -1087,8 +1087,8 @@ namespace ZALNERO.AUD.SettingsData
         }
         /// <summary>
         /// Deep-copies the stimulus lists and keyboard settings so the copy can be edited alone.
-        /// normCurve is copied by reference, so the clone and the original share the curve arrays
-        /// until one side calls SetNormValues or a Load method.
+        /// The outer normCurve array is copied, but the clone and the original share the curve
+        /// arrays until one side calls SetNormValues or a Load method.
         /// </summary>
         public object Clone()
         {
@@ -1110,6 +1110,8 @@ namespace ZALNERO.AUD.SettingsData
             result.selectedSpeechStimulusSRT = new List<WaveSpeechStimulusType>();
             foreach (WaveSpeechStimulusType type in selectedSpeechStimulusSRT)
                 result.selectedSpeechStimulusSRT.Add(type);
+
+            result.normCurve = (XYPoint[][])normCurve.Clone();
 
             result.audiometerKeyboardSettings = (AudiometerKeyboardSettings)audiometerKeyboardSettings.Clone();
 
