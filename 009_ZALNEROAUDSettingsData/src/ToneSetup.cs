@@ -490,6 +490,7 @@ namespace ZALNERO.AUD.SettingsData {
             foreach (XmlNode node in XmlHelper.SelectNodes(parent, "ToneAudiometriUCL/Frequency"))
                 toneAudiometriUCL.Add(int.Parse(node.InnerText));
 
+            fletcherFrequencies.Clear();
             foreach (XmlNode node in XmlHelper.SelectNodes(parent, "FletcherFrequencies/Frequency"))
                 fletcherFrequencies.Add(int.Parse(node.InnerText));
 
