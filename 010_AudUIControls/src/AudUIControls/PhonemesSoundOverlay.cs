@@ -136,6 +136,8 @@ namespace ZALNERO.AUD.AUDUIControls
 		{
 			// Reported before the item exists, so listeners reading the data at this point do not
 			// see it yet.
+			dataChanged = true;
+
 			if(DataHasChanged != null)
 				DataHasChanged();
 
