@@ -71,11 +71,12 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
 		{
 			string filename = GetFileName(false);
 			if (filename != null)
+			{
 				calibrationData.SetMainboardCalibrationData(filename);
-			// Runs even when the dialog was cancelled and nothing was written, so listeners may be
-			// told of a change that did not happen. ValuesChanged has no null check, so it throws
-			// if no listener is subscribed.
-			ValuesChanged();
+				// Runs only when a file was chosen and written, and only when a listener is subscribed.
+				if (ValuesChanged != null)
+					ValuesChanged();
+			}
 		}
 
 		private void buttonSBGetData_Click(object sender, EventArgs e)
@@ -89,8 +90,11 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
 		{
 			string filename = GetFileName(false);
 			if (filename != null)
+			{
 				calibrationData.SetShoulderBoxCalibrationData(filename);
-			ValuesChanged();
+				if (ValuesChanged != null)
+					ValuesChanged();
+			}
 		}
 
 		private void buttonProbeGetData_Click(object sender, EventArgs e)
@@ -104,8 +108,11 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
 		{
 			string filename = GetFileName(false);
 			if (filename != null)
+			{
 				calibrationData.SetProbeCalibrationData(filename);
-			ValuesChanged();
+				if (ValuesChanged != null)
+					ValuesChanged();
+			}
 		}
 
 		/// <summary>
@@ -127,8 +134,11 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
 		{
 			string filename = GetFileName(false);
 			if (filename != null)
+			{
 				calibrationData.SetPreAmpTransducerCalibrationData(filename);
-			ValuesChanged();
+				if (ValuesChanged != null)
+					ValuesChanged();
+			}
 		}
 
 		/// <summary>
