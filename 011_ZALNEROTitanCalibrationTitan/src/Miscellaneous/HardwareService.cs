@@ -80,7 +80,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
             this.OnProbeShoulderBoxStatusChanged(this.probeShoulderBoxStatus.ProbeStatusOn, this.probeShoulderBoxStatus.ShoulderBoxStatusOn);
             // Captures the designer text as the format template before ReadClockError overwrites
             // the label, so it must run before that call.
-            this.clockErrorText = this.labelClockError.Text;
+            this.clockErrorText = this.clockErrorText ?? this.labelClockError.Text;
             // Cleared so activating again does not duplicate the units.
             this.comboBoxUnits.Items.Clear();
             foreach (UnitType type in this.serialNumber.GetUnitList())
