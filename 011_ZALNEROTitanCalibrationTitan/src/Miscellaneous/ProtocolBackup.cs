@@ -63,6 +63,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
             fileDialog.Filter = "Bak (*.bak)|*.*";
             fileDialog.DefaultExt = "bak";
             fileDialog.OverwritePrompt = promptForOverwirte;
+            fileDialog.CheckFileExists = !promptForOverwirte;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
                 return fileDialog.FileName;
