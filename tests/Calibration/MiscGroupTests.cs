@@ -151,5 +151,14 @@ namespace Tests.Calibration
                 Assert.Contains("All Bluetooth pairings have been removed.", shown[1]);
             }
         }
+
+        [Fact]
+        public void ProgramCableDialogWithNothingToProgramIsSkipped()
+        {
+            using (var form = new ZenveNo.UI.CalibrationUi.Audiometer.ProgramCableForm(new ZenveNo.GeneralHardware.Audiometer.OutputTransducer[0]))
+            {
+                Assert.NotEqual(DialogResult.OK, form.ShowDialog());
+            }
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
             // An array is used as is; other sequences are enumerated only once.
             var outputTransducers = invalidTransducers as OutputTransducer[] ?? invalidTransducers.ToArray();
             if (!outputTransducers.Any())
-                Close();
+                Load += (sender, e) => Close();
 
             foreach (var transducer in outputTransducers)
             {
