@@ -538,7 +538,11 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 
 				this.measurement.Start();
 				// Refreshes the slider and levels so the loaded values are shown.
-				this.UpdateAdjustSlider(this.comboBoxSignal.SelectedItem as SignalWrapper);
+				SignalWrapper signal = this.comboBoxSignal.SelectedItem as SignalWrapper;
+				if (signal != null)
+				{
+					this.UpdateAdjustSlider(signal);
+				}
 			}
 		}
 
