@@ -141,6 +141,7 @@ namespace ZenveNo.UI.CalibrationUi.Dpoae
           currentValue = minimumValue;
         else
           throw;
+        measurement.CalibrationValue = currentValue;
         // Reselecting the output stops the measurement, rebuilds the tone list and selects the
         // first tone, which enters this handler again.
         comboBoxOutput_SelectedIndexChanged(null, null);
