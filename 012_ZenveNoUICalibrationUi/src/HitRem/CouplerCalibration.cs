@@ -221,6 +221,12 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 		/// </summary>
 		private void OnNewMeasurement(int frequency, double referenceLevel, double measuredLevel)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(() => OnNewMeasurement(frequency, referenceLevel, measuredLevel)));
+				return;
+			}
+
 			if ((frequency >= 100) && (frequency <= 10000))
 			{
 				graph.AddPointToCurve1(frequency, measuredLevel, true);
