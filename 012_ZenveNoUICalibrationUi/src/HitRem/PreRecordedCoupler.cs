@@ -149,14 +149,15 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
                 // The graph is cleared so the sweep draws on an empty plot. If Start throws, the
                 // stored curve is shown again.
                 graph.ClearData();
+                // Start is re-enabled by EndMeasurement or Stop.
+                buttonStart.Enabled = false;
                 measurement.Start();
             }
             catch (System.Exception)
             {
                 SetCurveData();
+                buttonStart.Enabled = true;
             }
-            // Start is re-enabled by EndMeasurement or Stop.
-            buttonStart.Enabled = false;
         }
 
         void buttonDelete_Click(object sender, System.EventArgs e)
