@@ -206,6 +206,12 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
                 return;
             }
 
+            // The queued call can run after Deactivate has released the measurement.
+            if (this.measurement == null)
+            {
+                return;
+            }
+
             this.buttonStart.Enabled = true;
             this.SetCurveData();
 
