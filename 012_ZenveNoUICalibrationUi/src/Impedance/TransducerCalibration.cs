@@ -206,9 +206,9 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 				else
 					throw;
 
-                measurement.CalibrationLevel = desiredValue;
+                measurement.CalibrationValue = desiredValue;
                 // Re-running output selection rebuilds the signal list and reselects its first
-                // entry, so the signal handler runs again with the clamped level.
+                // entry, so the signal handler runs again with the clamped value.
                 comboBoxOutput_SelectedIndexChanged(null, null);
             }
         }
