@@ -137,6 +137,7 @@ namespace ZenveNo.UI.CalibrationUi.TEOAE
             catch (ArgumentOutOfRangeException)
             // ReSharper restore RedundantCatchClause
             {
+                updating = false;
                 double min = adjustControlDamping.Minimum;
                 double max = adjustControlDamping.Maximum;
                 double value = teoaeCalibration.CalibrationValue;
