@@ -128,6 +128,7 @@ namespace ZenveNo.UI.CalibrationUi.Test
         void fftForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             fftForm.FormClosed -= fftForm_FormClosed;
+            attenuatorTest.NewFft -= fftForm.OnNewMainFftMeasurement;
             fftForm = null;
         }
 
