@@ -23,6 +23,8 @@ namespace ZenveNo.UI.CalibrationUi.Test
         public void Activate(IGeneralHardware hardware)
         {
             measurement = hardware.CreateMeasurement<IBatterySimulatorCalibration>();
+            measurement.TestVoltage = adjustControlVoltage.Value;
+            measurement.TestImpedance = adjustControlImpedance.Value;
             // Subscribed before Start so readings that arrive right after starting reach the
             // meter.
             measurement.BatteryCurrent += measurement_BatteryCurrent;
