@@ -66,7 +66,8 @@ namespace ZenveNo.UI.CalibrationUi.Test
     private void adjustControlMonitor_ValueChanged(object sender, EventArgs e)
     {
       // Every slider change goes straight to the hardware, within the designer's 0–100 range.
-      attenuatorTest.MonitorLevel = adjustControlMonitor.Value;
+      if (attenuatorTest != null)
+        attenuatorTest.MonitorLevel = adjustControlMonitor.Value;
     }
     #endregion
 
@@ -78,7 +79,8 @@ namespace ZenveNo.UI.CalibrationUi.Test
     /// <param name="e">arguments for the event</param>
     private void adjustControlTalkBack_ValueChanged(object sender, EventArgs e)
     {
-      attenuatorTest.TalkBackLevel = adjustControlTalkBack.Value;
+      if (attenuatorTest != null)
+        attenuatorTest.TalkBackLevel = adjustControlTalkBack.Value;
     }
     #endregion
   }
