@@ -137,7 +137,14 @@ namespace ZenveNo.UI.CalibrationUi.Test
             // This is null when Deactivate runs before any Activate.
             if (this.audiometer != null)
             {
+                this.audiometer.OnPatientResponse -= this.audiometer_OnPatientResponse;
                 this.audiometer.Stop();
+            }
+
+            if (this.keyboard != null)
+            {
+                this.keyboard.KeyDown -= this.keyboard_KeyDown;
+                this.keyboard.KeyUp -= this.keyboard_KeyUp;
             }
         }
 
