@@ -61,6 +61,11 @@ namespace ZenveNo.Debug
 			{
 				components.Dispose();
 			}
+			if( disposing )
+			{
+				Trace.Listeners.Remove( listener );
+				Trace.AutoFlush = false;
+			}
 			base.Dispose( disposing );
 		}
 
