@@ -49,6 +49,8 @@ namespace DisplayWizard
             ret.panel.Dock = this.panel.Dock;
             ret.panel.ForeColor = this.panel.ForeColor;
             ret.panel.Location = this.panel.Location;
+            ret.panel.ColumnCount = this.panel.ColumnCount;
+            ret.panel.RowCount = this.panel.RowCount;
             // A style object can belong to only one panel's collection, so each column and row
             // style is rebuilt from its size type and value rather than shared.
             foreach (ColumnStyle s in this.panel.ColumnStyles)
