@@ -284,12 +284,14 @@ namespace DisplayWizard
         }
 
         /// <summary>
-        /// Checks corner containment both ways and then edge crossings, to catch rectangles that
+        /// Checks overlap of the spans on both axes first, then corner containment both ways and
+        /// edge crossings, to catch rectangles that
         /// overlap in a cross shape with no corner inside the other. All the comparisons are
         /// strict, so rectangles that only touch along an edge do not count as colliding.
         /// </summary>
         bool RectangleColideWithRectangle(Point location1, Size size1, Point location2, Size size2)
         {
+            if (location1.X < location2.X + size2.Width && location2.X < location1.X + size1.Width && location1.Y < location2.Y + size2.Height && location2.Y < location1.Y + size1.Height) return true;
             if (PointInsideRectangle(location2, location1, size1)) return true;
             if (PointInsideRectangle(new Point(location2.X, location2.Y + size2.Height), location1, size1)) return true;
             if (PointInsideRectangle(new Point(location2.X + size2.Width, location2.Y), location1, size1)) return true;
