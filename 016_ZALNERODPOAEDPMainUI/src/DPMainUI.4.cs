@@ -112,6 +112,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             {
                 vuSliderRejectionLevel.Value = test.GetTestSettings().CommonSettings.RejectionLevel;
                 checkBoxRLOff.Checked = test.GetTestSettings().CommonSettings.RejectionLevelOff;
+                rejectionLevelHasChanged = false;
             }
         }
 
@@ -642,8 +643,12 @@ namespace ZALNERO.DPOAE.DPMainUI
                     UpdateSessionListCheckboxes(false);
                 }
             }
-            catch (TimeoutException)
+            catch (TimeoutException ex)
             {
+                UpdateButtonState(true);
+                UpdateTestButtonState(true);
+                MessageBox.Show(this, ex.Message,
+                    DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             catch (CommandFailedException ex)
             {
