@@ -544,11 +544,11 @@ namespace ZALNERO.DPOAE.DPMainUI
             var settingsDialog = new SettingsDialog(currentProtocol, currentTestSettings, false);
             result = settingsDialog.ShowDialog();
 
-            // On cancel the original reference is dropped, and the temporary protocol that is
-            // currently loaded stays in use.
+            // On cancel the original reference is dropped unless a temporary protocol is
+            // currently loaded, which then stays in use.
             if (result != DialogResult.OK)
             {
-                logicManager.OriginalProtocol = null;
+                if (!logicManager.CurrentProtocol.Temporary) logicManager.OriginalProtocol = null;
             }
             else
             {
