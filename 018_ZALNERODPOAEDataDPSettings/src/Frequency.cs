@@ -47,16 +47,15 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             }
             else
             {
-                // Reached only when at least one neighbour is null, and when low is null high is
-                // dereferenced, so high must not be null here.
-                if (low == null)
+                // Reached only when at least one neighbour is null; with both null nothing changes.
+                if (low == null && high != null)
                 {
                     MinimumLevel = high.MinimumLevel;
                     SignalNoiseRelation = high.SignalNoiseRelation;
                     ResidualNoise = high.ResidualNoise;
                 }
                 // high is missing
-                else if (high == null)
+                else if (low != null)
                 {
                     MinimumLevel = low.MinimumLevel;
                     SignalNoiseRelation = low.SignalNoiseRelation;
