@@ -220,13 +220,13 @@ namespace ZALNERO.DPOAE.Data.DPSettings
         public static ProtocolSettingsCollection Instance()
         {
             // Instance is created once and cached in a static field. Every later call returns the
-            // cached object, even when it is null because the user file was missing.
+            // cached object. A missing user file gives an empty collection with that file path.
             if (instance == null)
             {
                 try
                 {
                     // Is stored in the users appLication data dir:
-                    instance = Load(Path.Combine(DpSettingsDefaultValues.ModuleDataPath, "UserSettings.xml"));
+                    instance = Load(Path.Combine(DpSettingsDefaultValues.ModuleDataPath, "UserSettings.xml")) ?? new ProtocolSettingsCollection { FilePath = Path.Combine(DpSettingsDefaultValues.ModuleDataPath, "UserSettings.xml") };
                     // Loaded with the factory flag, so every factory protocol has FactoryProtocol
                     // set. If this load throws, instance stays assigned from the line above,
                     // factorysettings stays null and no duplicates are removed, because the catch
@@ -302,9 +302,9 @@ namespace ZALNERO.DPOAE.Data.DPSettings
         {
             #region check for if the file is read only
 
-            // GetAttributes throws if the file does not exist, so Save can only overwrite an
-            // existing file. A read-only file is reported to the user and nothing is written.
-            bool isFileReadOnly = (File.GetAttributes(filename) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly;
+            // A missing file is created. A read-only file is reported to the user and nothing is
+            // written.
+            bool isFileReadOnly = File.Exists(filename) && (File.GetAttributes(filename) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly;
             if (isFileReadOnly)
             {
                 MessageBox.Show(Resources.FileIsReadOnly, DPStatic.MessageCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
