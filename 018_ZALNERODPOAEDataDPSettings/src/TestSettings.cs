@@ -35,10 +35,9 @@ namespace ZALNERO.DPOAE.Data.DPSettings
             List<XYPoint> result = new List<XYPoint>();
             while (tmp.Count > 0)
             {
-                // Sentinel start value: a point with X of 100000 or more never beats it, so the
-                // sentinel itself is added and nothing is removed from tmp, and the loop never
-                // ends.
-                XYPoint min = new XYPoint(100000, 100000);
+                // Start value: the first remaining point, so the chosen minimum is always an
+                // element of tmp and is removed from it on every pass.
+                XYPoint min = tmp[0];
                 foreach (XYPoint val in tmp)
                 {//finde das kleinste Element
                     if (val.X < min.X)
