@@ -115,8 +115,8 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       initializing = true;
       sliderRelation.Value = relation;
       // The slider holds the ratio times 100 within 110..136, so ratio should lie between 1.10 and
-      // 1.36. The cast truncates further decimals.
-      sliderRatio.Value = (int) ( ratio * 100 );
+      // 1.36. The value is rounded to whole hundredths.
+      sliderRatio.Value = (int) Math.Round( ratio * 100 );
       numericUpDownTolerance.Value = tolerance;
       checkBoxAmbientPressure.Checked = pressuretype == EarPressureType.Ambient;
       IsDirty = false;

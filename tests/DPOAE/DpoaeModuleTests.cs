@@ -888,5 +888,23 @@ namespace Tests.DPOAE
             Assert.True(session.TestData.Single().HardwareMeasurementsCount > 0);
             Assert.Equal(EarSide.Right, module.Ui(() => LogicManager.Instance().EarSide));
         }
+
+        /// <summary>
+        /// A ratio of 1.15 loaded into the advanced settings reads back as 1.15, so opening and
+        /// saving the protocol setup keeps the stored F2/F1 ratio.
+        /// </summary>
+        [Fact]
+        public void AdvancedSettingsKeepTheStoredRatio()
+        {
+            double ratio = module.Ui(() =>
+            {
+                using (var control = new AdvancedFeaturesControl())
+                {
+                    control.SetValues(10, 1.15, EarPressureType.Ambient, 5);
+                    return control.Ratio;
+                }
+            });
+            Assert.Equal(1.15, ratio);
+        }
     }
 }
