@@ -62,7 +62,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
       // Both boxes must parse. Generate is enabled only when stop exceeds start by more than the
       // point count, e.g. start 1000 with 3 points needs stop above 1003.
-      valid = buttonGenerate.Enabled = ( start + numericUpDownFrequencies.Value < stop );
+      valid = buttonGenerate.Enabled = ( start + numericUpDownFrequencies.Value < stop )
+        && start >= ZALNERO.DPOAE.Data.DPSettings.DpSettingsDefaultValues.MinFrequency
+        && stop <= ZALNERO.DPOAE.Data.DPSettings.DpSettingsDefaultValues.MaxFrequency;
 
     }
     #endregion
