@@ -127,7 +127,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 					return;
 			}
 
+			if ( frequencies.Count >= DpSettingsDefaultValues.MaximumMeasurementPoints )
+				return;
+
 			frequencies.Add( newOne );
+			buttonAdd.Enabled = frequencies.Count < DpSettingsDefaultValues.MaximumMeasurementPoints;
 			// Sorting keeps the list ascending, so the new item is selected only after the sort.
 			frequencies.Sort();
 
@@ -149,6 +153,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			// the selection.
 			commonDPSettingsControl1.RemoveFrequency( (Frequency)listBoxFrequencies.SelectedItem );
 			frequencies.Remove( (Frequency)listBoxFrequencies.SelectedItem );
+			buttonAdd.Enabled = frequencies.Count < DpSettingsDefaultValues.MaximumMeasurementPoints;
 
 			ResetFrequencyTextBox();
 
@@ -254,6 +259,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 			// The list is sorted and rebound once after all generated values are added.
 			frequencies.Sort();
 			frequencies.ResetBindings();
+			buttonAdd.Enabled = frequencies.Count < DpSettingsDefaultValues.MaximumMeasurementPoints;
 
 			OnHasChanged( new PropertyChangedEventArgs( "Frequencies" ) );
 		}
@@ -338,7 +344,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 		private void UpdateCommonDPSettingsControl()
 		{
 			commonDPSettingsControl1.SetValues( testSettings );
-			// This limit is evaluated only when a test is loaded.
+			// This limit is evaluated when a test is loaded and again whenever the list changes.
 			buttonAdd.Enabled = frequencies.Count < DpSettingsDefaultValues.MaximumMeasurementPoints;
 		}
 
