@@ -125,7 +125,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
         private void textBoxLevel_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if ((e.KeyCode == Keys.Return) && buttonAdd.Enabled)
             {
                 // Passing null skips the left-button check in buttonAdd_Click.
                 buttonAdd_Click(this, null);
