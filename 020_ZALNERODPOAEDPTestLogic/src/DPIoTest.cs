@@ -170,7 +170,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void Continue()
         {
-            if (!measurement.Running)
+            if (null == measurement || !measurement.Running)
             {
                 return;
             }
@@ -179,7 +179,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void Pause()
         {
-            if (!measurement.Running)
+            if (null == measurement || !measurement.Running)
             {
                 return;
             }
@@ -191,7 +191,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// </summary>
         public override void ClearData()
         {
-            if (dpIoMeasurement.HasRun)
+            if (null != dpIoMeasurement && dpIoMeasurement.HasRun)
             {
                 dpIoMeasurement.ClearMeasurement();
             }
@@ -217,7 +217,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void ResetLevelExceeded()
         {
-            if (measurement.Running)
+            if (null != measurement && measurement.Running)
             {
                 dpIoMeasurement.ResetLevelExceeded();
             }            
@@ -302,8 +302,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
             // If there is no Hardware or no measurement can be created, dpIoMeasurement keeps its
             // earlier value (null before the first init). Continue, Pause, ClearData,
-            // ResetLevelExceeded and Stop then dereference measurement or dpIoMeasurement without
-            // a null check.
+            // ResetLevelExceeded and Stop then do nothing.
             measurement = Hardware.CreateMeasurement<IDpIoMeasurement>();
             if (null == measurement)
             {
@@ -390,7 +389,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void Stop()
         {
-            if (measurement.Running)
+            if (null != measurement && measurement.Running)
             {
                 measurement.Stop();
             }
