@@ -211,7 +211,8 @@ namespace ZALNERO.DPOAE.DPTestLogic
                     ResidualNoise = frequency.ResidualNoise,
                     FrequencyGuid = frequency.Guid,
                     Stability = (int) frequency.Stability,
-                    Temporary = false
+                    Temporary = false,
+                    MinimumLevel = frequency.MinimumLevel
                 };
 
                 measurementDp.AddMeasurePoint(point);
