@@ -40,6 +40,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
 
         private void ImageTimerClick(object O1, object O2)
 		  {
+			  imageTimer.Stop();
 			  CanLoad = true;
 		  }
 
@@ -48,6 +49,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
         public PrintUIReport()
         {
            this.components = new System.ComponentModel.Container();
+           this.imageTimer.Tick += this.ImageTimerClick;
            this.browser = new WebBrowser();
            this.browser.ScrollBarsEnabled = false;
            this.PrintName = printElementName;
@@ -311,6 +313,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                         OldHeigth = rect.Height;
                         OldWidth = rect.Width;
                         CanLoad = false;
+                        imageTimer.Start();
                     }
                 }
                 // Drawn at the size the buffer was rendered at, so a held-back rebuild still shows
