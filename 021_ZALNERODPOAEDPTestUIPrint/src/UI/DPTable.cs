@@ -118,6 +118,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint.UI
             foreach (var spec in specs)
             {
                 tableLayoutPanel1.Controls.Remove(spec);
+                spec.Dispose();
             }
 
             if (TypeDPIO)
