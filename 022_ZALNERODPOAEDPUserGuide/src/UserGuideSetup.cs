@@ -109,7 +109,7 @@ namespace ZALNERO.DPOAE.DPUserGuide
                 return;
 
 
-            if (flowLayoutPanel1.Controls.Count >= userGuide.MaximumElements)
+            if (userGuide == null || flowLayoutPanel1.Controls.Count >= userGuide.MaximumElements)
             {
                 return;
             }
@@ -143,6 +143,13 @@ namespace ZALNERO.DPOAE.DPUserGuide
             if (e != null && e.GetType() == typeof(MouseEventArgs) && ((MouseEventArgs)e).Button != MouseButtons.Left)
                 return;
 
+
+            if (userGuide == null)
+            {
+                DialogResult = DialogResult.None;
+                Close();
+                return;
+            }
 
             // The guide is rebuilt from the panel in display order, so removed entries are dropped
             // and the saved order follows the screen.
