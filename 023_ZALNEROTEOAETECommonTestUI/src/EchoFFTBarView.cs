@@ -414,7 +414,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			clear = true;
 			screenerStatus = ScreenerStatus.Unknown;
 			// Every child control is a TEBar, so each is removed and disposed here.
-			foreach (TEBar bar in Controls) {
+			for (int i = Controls.Count - 1; i >= 0; i--) {
+				var bar = (TEBar) Controls[i];
 				Controls.Remove(bar);
 				bar.Dispose();
 			}
