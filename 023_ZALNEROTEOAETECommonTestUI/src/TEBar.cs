@@ -86,6 +86,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             noiseBrush = new SolidBrush(noiseColor);
             labelBrush = new SolidBrush(Color.White);
             progressBrush = new SolidBrush(Colors.Blue);
+            progressNoiseColor = noiseColor;
+            progressNoiseBrush = new SolidBrush(progressNoiseColor);
 
             drawFormat.FormatFlags = StringFormatFlags.NoWrap;
 
@@ -401,12 +403,13 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                 {
                     float diff = this.Width - width;
                     labelRect.X += diff;
-                    // This forces an immediate repaint of the on-screen control in the middle of
-                    // printing.
-                    Refresh();
                     
                     if(showBarLabel)
                         content.DrawString(str, labelfont, labelBrush, labelRect, drawFormat);
+
+                    // This forces an immediate repaint of the on-screen control in the middle of
+                    // printing.
+                    Refresh();
                 }
                 else
                     labelRect.Height = 0;
@@ -419,6 +422,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
         #region Protected Methods
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             CalcRectangles();
         }
 
