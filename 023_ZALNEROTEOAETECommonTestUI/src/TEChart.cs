@@ -411,11 +411,11 @@ namespace ZALNERO.TEOAE.TECommonTestUI
 			double diffX=xMax-xMin;
 			double diffY=yMax-yMin;
 			
-			// The bound is truncated to an integer here. A fractional bound such as 0.25 becomes
-			// 0.
+			// The X minimum keeps a fractional bound such as 0.25. The other bounds are truncated
+			// to integers.
 			if (xMin<chartMinimumX)
 			{
-				xMin=(int)chartMinimumX;
+				xMin=chartMinimumX;
 				xMax=xMin+diffX;
 			}
 
@@ -635,13 +635,20 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             double minReprodMarkerPos = lowReproducabilityMarker.Position.X;
             double maxReprodMarkerPos = highReproducabilityMarker.Position.X;
 
-            // The widened values are computed but not applied anywhere below.
+            // The widened values become the highlight limits applied below.
             if (minReprodMarkerPos == maxReprodMarkerPos)
             {
                 if (selectedMarker == MarkerType.ReproLow)
                     minReprodMarkerPos -= minMarkerDiff;
                 else
                     maxReprodMarkerPos += minMarkerDiff;
+                this.XAxisHighlightMin = minReprodMarkerPos;
+                this.XAxisHighlightMax = maxReprodMarkerPos;
+                if (this.ReproClickMarkerMoved != null)
+                {
+                    this.ReproClickMarkerMoved(true, minReprodMarkerPos);
+                    this.ReproClickMarkerMoved(false, maxReprodMarkerPos);
+                }
             }
 
 
