@@ -141,15 +141,14 @@ namespace ZALNERO.VO.Data
 
         public int CompareTo(object obj)
         {
-            // Throws if obj is not an ImageData; this gives equality only, and never a negative
-            // order.
+            // Throws if obj is not an ImageData; this orders by creation time.
             ImageData id = (ImageData)obj;
             if (this.CreatedDateTime == id.CreatedDateTime)
             {
                 return 0;
             }
             else
-                return 1;
+                return System.Collections.Comparer.Default.Compare(this.CreatedDateTime, id.CreatedDateTime);
         }
 
         #endregion
