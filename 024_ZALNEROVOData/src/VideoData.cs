@@ -208,15 +208,14 @@ namespace ZALNERO.VO.Data
 
         #region Interface methods
         /// <summary>
-        /// Returns only 0 or 1, never negative, so it is not a consistent ordering for sorting. A
-        /// non-VideoData argument throws InvalidCastException.
+        /// Orders by creation time. A non-VideoData argument throws InvalidCastException.
         /// </summary>
         public int CompareTo(object obj)
         {
             if(CreatedDateTime == ((VideoData)obj).CreatedDateTime)
                 return 0;
             
-            return 1;
+            return System.Collections.Comparer.Default.Compare(CreatedDateTime, ((VideoData)obj).CreatedDateTime);
         }
         #endregion		
     }
