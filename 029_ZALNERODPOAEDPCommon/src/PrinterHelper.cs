@@ -34,8 +34,7 @@ namespace ZALNERO.DPOAE.DPCommon
         
 
         /// <summary>
-        /// Returns "" when WMI fails; with no default printer at all, printer is null and the call
-        /// throws.
+        /// Returns "" when WMI fails or when no default printer is set.
         /// </summary>
         public static string GetDefaultPrinter()
         {
@@ -46,7 +45,8 @@ namespace ZALNERO.DPOAE.DPCommon
             try
             {
                 var printer = coll.Cast<ManagementObject>().FirstOrDefault();
-                return (String)printer.GetPropertyValue("Name");
+                if (printer != null)
+                    return (String)printer.GetPropertyValue("Name");
             }
             catch (ManagementException) { }
             return "";
