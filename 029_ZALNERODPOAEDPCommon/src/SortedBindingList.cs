@@ -58,7 +58,7 @@ namespace ZALNERO.DPOAE.DPCommon
                     // when descending.
                     if (lhsValue == null)
                     {
-                        result = -1; // nulls to end
+                        result = rhsValue == null ? 0 : -1; // nulls to end
                     }
                     else if (rhsValue == null)
                     {
