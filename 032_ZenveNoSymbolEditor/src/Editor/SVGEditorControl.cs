@@ -97,7 +97,6 @@ namespace ZenveNo.SymbolEditor.Editor
             {
                 ObjectList = new List<ISVGObject>();
             }
-            else
             {
                 // Builds new point lists for each copy, so the editor's shapes share no lists with
                 // the source. Only the exact types SVGEllipse, SVGLine and SVGPolygon are copied.
