@@ -166,7 +166,7 @@ namespace ZALNERO.HIT.TestData
                 maxAttackRipple = 2;
                 maxRecoveryRipple = 2;
             }
-            if (MeasurementData.Count > 0)
+            if (MeasurementData.Count > 1)
             {
                 // Delta is the spacing of the samples, so at least two points are needed. Example:
                 // X = 0, 2, 4, ... gives delta 2. PreStimulus 100 then gives preCnt 50, and
@@ -175,9 +175,9 @@ namespace ZALNERO.HIT.TestData
                 int preCnt = Convert.ToInt32(preStimulusTime / delta);
                 //Resolution of this data is milliseconds
                 int half = Convert.ToInt32(timeScale/delta / 2);
-                // With fewer samples than the pre-stimulus window, the times keep their previous
+                // With no more samples than the pre-stimulus window, the times keep their previous
                 // values.
-                if (MeasurementData.Count < preCnt)
+                if (MeasurementData.Count <= preCnt)
                 {
                     return;
                 }
