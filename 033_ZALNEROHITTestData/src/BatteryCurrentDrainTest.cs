@@ -184,8 +184,8 @@ namespace ZALNERO.HIT.TestData
         /// <param name="values">Values of above</param>
         public override void GetCurveInformation(ZALNERO.HIT.HITCommon.HITPrintTable printInfo, List<string> labels, List<string> values)
         {
-            // Recomputed before printing. The loop below may then replace the current with the Y
-            // value at 1000, while estBatteryLife stays as computed here.
+            // Recomputed before printing, and again after the loop below, so the printed current
+            // matches the current that estBatteryLife is based on.
             CalculateReferenceCurrent();
             if (Compare(printInfo, HITPrintTable.InputLevel))
             {
@@ -199,6 +199,7 @@ namespace ZALNERO.HIT.TestData
                     this.referenceCurrent = xypoint.Y;
                 }
             }
+            CalculateReferenceCurrent();
             if (Compare(printInfo, HITPrintTable.RefCurrent))
             {
                 if (((ZALNERO.HIT.SettingsData.TestSetupCommon)Settings).ReferenceFrequencies.RefType != ReferenceFrequencyType.NoReference)
