@@ -424,7 +424,7 @@ namespace ZALNERO.HIT.TestData
                     if (this.Protocols[i].Guid == protocol.Guid)
                         break;
                 }
-                if (i > -1)
+                if (i > -1 && i < this.Protocols.Count)
                     this.Protocols.RemoveAt(i);
                 dataDoc.DocumentElement.RemoveChild(nodProtocol); 
                 // The hidden list is rebuilt from the in-memory protocols after the removal, so
@@ -493,14 +493,17 @@ namespace ZALNERO.HIT.TestData
             
             nodProtocolName.SetAttribute("guid", protocol.Guid.ToString());
 
+            // add region
+            XmlHelper.AddElement(nodProtocol, "Region", protocol.Market.ToString());
+
             XmlElement nodProtocolSettings = XmlHelper.AddElement(nodProtocol, "Settings");
             nodProtocolSettings = (XmlElement)protocol.GetSettingsAsXml(nodProtocolSettings);
             XmlElement nodTests;
 
-            // The array is sized to the test count plus 3. Each test can add up to two files, so
-            // many sound and media files could exceed it. Slots that are never filled stay null
+            // The array is sized for up to two files per test plus the print template and the
+            // settings file. Slots that are never filled stay null
             // and are passed to ZipFiles as is.
-            string[] filesToExport = new String[protocol.Tests.Count + 3];
+            string[] filesToExport = new String[protocol.Tests.Count * 2 + 2];
             int tmpCount = 0;
             foreach (TestSetup ts in protocol.Tests)
             {
