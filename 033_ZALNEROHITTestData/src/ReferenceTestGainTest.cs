@@ -42,7 +42,7 @@ namespace ZALNERO.HIT.TestData
                 this.referenceResponseLevel = point.Y;
 
             if (this.MeasurementData.Count == 1)
-                this.actualResponseLevel = point.Y - point.X;
+                this.actualResponseLevel = point.Y;
 
             base.AddPoint(point);
         }
