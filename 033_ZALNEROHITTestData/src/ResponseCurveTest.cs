@@ -176,14 +176,13 @@ namespace ZALNERO.HIT.TestData
                     percentileAnalysisData.DataMeasurement.AddSinglePercentileCurve(percentileCurve);
                 }
 
-                // Reference percentile curves are also added to DataMeasurement, not to
-                // DataReference.
+                // Reference percentile curves are added to DataReference.
                 if (origin == "PercentileRefAnalysis1" || origin == "PercentileRefAnalysis2" || origin == "PercentileRefAnalysis3" || origin == "PercentileRefAnalysis4" || origin == "PercentileRefAnalysis5" ||
                     origin == "MinimumRefValue" || origin == "MaximumRefValue")
                 {
                     List<XYPoint> percentileRefCurve = new List<XYPoint>();
                     list = percentileRefCurve;
-                    percentileAnalysisData.DataMeasurement.AddSinglePercentileCurve(percentileRefCurve);
+                    percentileAnalysisData.DataReference.AddSinglePercentileCurve(percentileRefCurve);
                 }
 
                 foreach (XmlElement node in curveDataNodeList)
