@@ -599,11 +599,11 @@ namespace ZALNERO.HIT.TestData
                                         XmlElement testSettingsAndData = XmlHelper.AddElement(recordedDataXmlElement, "Measured");
                                         testSettingsAndData = t.SaveData(testSettingsAndData);
 
-                                        if (testDataSet.TestType == HITTestTypes.InputOutput)
+                                        if (t is InputOutputTest)
                                         {
                                             ((InputOutputTest)t).SaveCalculatedData(testSettingsAndData);
                                         }
-                                        else if (testDataSet.TestType == HITTestTypes.ResponseCurve)
+                                        else if (t is ResponseCurveTest)
                                         {
                                             ((ResponseCurveTest)t).SaveCalculatedData(testSettingsAndData);
                                         }
