@@ -398,6 +398,10 @@ namespace ZALNERO.HIT.SettingsData
                     ModulationRate = double.Parse(XmlHelper.SelectSingleNode(xp, "WarbleModulationFrequency").InnerText, culInfo);
                     FrequencyDeviation = double.Parse(XmlHelper.SelectSingleNode(xp, "WarbleFrequencyDeviation").InnerText, culInfo);
                     NumberOfFFTs = int.Parse(XmlHelper.SelectSingleNode(xp, "NumberOfFFTMeasurements").InnerText);
+                    if (XmlHelper.SelectSingleNode(xp, "NumberOfNoiseFFTMeasurements") != null)
+                    {
+                        NumberOfFFTsForNoise = int.Parse(XmlHelper.SelectSingleNode(xp, "NumberOfNoiseFFTMeasurements").InnerText);
+                    }
                     ShowNoiseWarning = bool.Parse(XmlHelper.SelectSingleNode(xp, "ShowNoiseWarning").InnerText);
                     ShowLimitWarning = bool.Parse(XmlHelper.SelectSingleNode(xp, "ShowLimitWarning").InnerText);
                     Autocolor = bool.Parse(XmlHelper.SelectSingleNode(xp, "Autocolor").InnerText);
