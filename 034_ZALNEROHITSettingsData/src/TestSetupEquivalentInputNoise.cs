@@ -356,8 +356,8 @@ namespace ZALNERO.HIT.SettingsData
         /// </summary>
         public override object Clone()
         {
-            // inputLevel is not rebuilt, so the copy and the original share the same input level
-            // list.
+            // inputLevel is rebuilt below, so the copy and the original do not share the same input
+            // level list.
             TestSetupEquivalentInputNoise that = this.MemberwiseClone() as TestSetupEquivalentInputNoise;
 
             ReferenceFrequency copyFrequencies;
@@ -381,6 +381,7 @@ namespace ZALNERO.HIT.SettingsData
             {
                 that.LowerLimits.Add(item.Key, item.Value);
             }
+            that.inputLevel = new ArrayList(this.inputLevel);
             that.BatterySimulator = new ArrayList();
             foreach (BatterySimulatorType item in this.BatterySimulator)
             {
