@@ -125,8 +125,8 @@ namespace ZALNERO.TEOAE.TETestData
             {
                 if (File.Exists(TEConstants.ModuleDataPath + TEConstants.TEUserName))
                 {
-                    // Factory protocols are not loaded yet at this point, so the duplicate check
-                    // in LoadProtocols has nothing to compare these user protocols against.
+                    // Factory protocols are not loaded yet at this point; user protocols with a
+                    // factory GUID are dropped when the factory file is read below.
                     LoadProtocols(ref doc, TEConstants.ModuleDataPath + TEConstants.TEUserName, ProtocolType.User);
                     XmlElement el = XmlHelper.SelectSingleNode(doc.DocumentElement, "Settings");
                     generalSetting.LoadFromXML(el);
@@ -208,6 +208,8 @@ namespace ZALNERO.TEOAE.TETestData
                     // Factory protocols are always read-only, whatever the file says.
                     ps.isReadOnly = true;
                     factoryProtocolSettings.Add(ps);
+                    // drop user protocols loaded earlier that are identical to this factory protocol
+                    userProtocolSettings.RemoveAll(u => u.GUID == ps.GUID);
                 }
                 else
                 { 
