@@ -146,12 +146,14 @@ namespace ZALNERO.TEOAE.TETestData
 
         public void Dispose()
         {
-            tests.Clear();
+            if ( tests != null )
+                tests.Clear();
             tests = null;
 
             protocolSettings = null;
 
-            ISession.Dispose();
+            if ( ISession != null )
+                ISession.Dispose();
             ISession = null;
         }
 
@@ -431,10 +433,7 @@ namespace ZALNERO.TEOAE.TETestData
 
             TESession otherTeSes = obj as TESession;
             if ( otherTeSes != null && otherTeSes.ISession != null )
-                if ( ISession.CreateDate < otherTeSes.ISession.CreateDate )
-                    return 1;
-                else
-                    return -1;
+                return otherTeSes.ISession.CreateDate.CompareTo( ISession.CreateDate );
             else
                 throw new ArgumentException( "Object is not a TESession" );
 
