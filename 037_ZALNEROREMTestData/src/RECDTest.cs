@@ -32,7 +32,7 @@ namespace ZALNERO.REM.TestData
         protected IList<XYPoint> listCouplerMeasurementData = new List<XYPoint>();
         /// <summary>
         /// Filled only by LoadCalculatedData from a "Predicted" block; ClearMeasurementData does
-        /// not empty it and Clone does not give the copy its own list.
+        /// not empty it, and Clone gives the copy its own list.
         /// </summary>
         protected IList<XYPoint> listPredictedCurve = new List<XYPoint>();
         private bool showPredictedCurve = true;
@@ -445,7 +445,7 @@ namespace ZALNERO.REM.TestData
         /// <returns>The copy.</returns>
         public override Object Clone()
         {
-            // Only the ear and coupler lists are rebuilt for the copy; XYPoint is used as a struct
+            // The ear, coupler and predicted lists are rebuilt for the copy; XYPoint is used as a struct
             // elsewhere here, so each point is copied by value.
             RECDTest copy = (RECDTest)base.Clone();
             XYPoint[] tmp = new XYPoint[listEarMeasurementData.Count];
@@ -459,6 +459,8 @@ namespace ZALNERO.REM.TestData
             copy.listCouplerMeasurementData = new List<XYPoint>();
             for (int i = 0; i < tmp.Length; i++)
                 copy.listCouplerMeasurementData.Add(tmp[i]);
+
+            copy.listPredictedCurve = new List<XYPoint>(listPredictedCurve);
 
             return copy;
         }
