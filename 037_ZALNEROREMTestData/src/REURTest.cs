@@ -242,8 +242,9 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public void SetManualDataGain(IList<XYPoint> list)
         {
+            List<XYPoint> points = new List<XYPoint>(list);
             GainData.Clear();
-            foreach (XYPoint point in list)
+            foreach (XYPoint point in points)
                 GainData.Add(point);
             MeasurementData.Clear();
             CurveRecordedMethod = RecordedMethod.ManualyEntered;

@@ -174,5 +174,18 @@ namespace Tests.REM
                 Assert.Equal(2, settings.OverlayManager.GetOverlays(factory.ToList()).Count);
             }
         }
+
+        [Fact]
+        public void AManualGainPassedBackFromItsEditListIsKept()
+        {
+            ProtocolSetup protocol = RemData.FactoryProtocol();
+            var reur = new REURTest(protocol.Tests[RemData.IndexOf(protocol, REMTestType.REUR)], EarSide.Left, 65, false);
+            XYPoint[] gain = { new XYPoint(500, 4.5), new XYPoint(1000, 6) };
+            reur.SetManualDataGain(gain);
+
+            // The edit list of a manual entry is handed back unchanged, as an editor would.
+            reur.SetManualDataGain(reur.GetEditDataGain(new[] { 1000 }));
+            Assert.Equal(gain, reur.GainData);
+        }
     }
 }
