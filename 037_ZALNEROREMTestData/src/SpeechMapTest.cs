@@ -302,9 +302,9 @@ namespace ZALNERO.REM.TestData
             XmlHelper.AddElement(measuredDataElement, "SIIValueUnAided", XmlConvert.ToString(siiValueUnAided));
             XmlHelper.AddElement(measuredDataElement, "SIIValueAided", XmlConvert.ToString(siiValueAided));
             XmlHelper.AddElement(measuredDataElement, "UsedForSII", XmlConvert.ToString(UsedForSII));
-            // RMSValue is written and read with the current culture, unlike the XmlConvert fields
-            // around it. A file saved under one decimal separator can fail to parse under another.
-            XmlHelper.AddElement(measuredDataElement, "RMSValue", rmsValue.ToString());
+            // RMSValue is written with XmlConvert like the fields around it. LoadData also accepts
+            // older files that stored it in the saving machine's culture.
+            XmlHelper.AddElement(measuredDataElement, "RMSValue", XmlConvert.ToString(rmsValue));
 
             #region Label Coordinate
 
@@ -396,7 +396,11 @@ namespace ZALNERO.REM.TestData
 
             if (XmlHelper.SelectSingleNode(measuredDataElement, "RMSValue") != null)
             {
-                rmsValue = Double.Parse(XmlHelper.SelectSingleNode(measuredDataElement, "RMSValue").InnerText);
+                string rmsText = XmlHelper.SelectSingleNode(measuredDataElement, "RMSValue").InnerText;
+                if (!Double.TryParse(rmsText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rmsValue))
+                {
+                    rmsValue = Double.Parse(rmsText);
+                }
             }
 
             
