@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.XmlTools;
@@ -408,10 +409,13 @@ namespace ZALNERO.REM.TestData
             }
             if (XmlHelper.SelectSingleNode(measuredDataElement, "CrestFactor") != null)
             {
-                // Read with the current culture, just as SaveData writes it with ToString, unlike
-                // the XmlConvert fields. A file written under one decimal separator may not read
-                // back under another.
-                CrestFactor = double.Parse(XmlHelper.SelectSingleNode(measuredDataElement, "CrestFactor").InnerText);
+                // Read with the invariant format that SaveData writes. Older files written with the
+                // current culture fall back to a current-culture read.
+                string crestText = XmlHelper.SelectSingleNode(measuredDataElement, "CrestFactor").InnerText;
+                double crest;
+                if (!double.TryParse(crestText, NumberStyles.Float, CultureInfo.InvariantCulture, out crest))
+                    crest = double.Parse(crestText);
+                CrestFactor = crest;
             }
             String fmModeText;
             if (XmlHelper.SelectSingleNode(measuredDataElement, "FMMode") != null)
@@ -477,7 +481,7 @@ namespace ZALNERO.REM.TestData
             // Taken from testSetup, which the SmoothingIndex setter and LoadData keep equal to the
             // field.
             XmlHelper.AddElement(root, "SmoothingIndex", testSetup.SmoothingIndex.ToString().ToLower());
-            XmlHelper.AddElement(root, "CrestFactor", CrestFactor.ToString());
+            XmlHelper.AddElement(root, "CrestFactor", XmlConvert.ToString(CrestFactor));
             XmlHelper.AddElement(root, "FMMode", fmMode.ToString());
             XmlElement newElement = XmlHelper.AddElement(root, "LabelCoordinates");
             XmlHelper.AddElement(newElement, "X", XmlConvert.ToString(labelCoordinates.X));
