@@ -240,19 +240,21 @@ namespace ZALNERO.REM.TestData
         }
 
         /// <summary>
-        /// The memberwise copy shares every list with the original, so the points added below go
-        /// into lists the source also holds.
+        /// The memberwise copy shares the other lists with the original; the measurement and
+        /// unaided max lists get their own copies below.
         /// </summary>
         public override object Clone()
         {
-            TestData td = this.MemberwiseClone() as TestData;
+            VisibleSpeechTest td = this.MemberwiseClone() as VisibleSpeechTest;
+            td.listMeasurementData = new List<XYPoint>();
             foreach (XYPoint p in this.listMeasurementData)
             {
                 td.AddPoint(p);
             }
+            td.listUnaidedDataMax = new List<XYPoint>();
             foreach (XYPoint p in this.listUnaidedDataMax)
             {
-                td.AddPoint(p);
+                td.listUnaidedDataMax.Add(p);
             }
             return td;
         }
@@ -302,12 +304,15 @@ namespace ZALNERO.REM.TestData
         public override void LoadData(XmlElement measuredDataElement, RecordingMethod recordingMethod)
         {
             CultureInfo ci = new CultureInfo("en-us");
-            // Each required child is read before the origin is checked; an element without
-            // UsingCoupler, CurveComment or FFTStep fails here, which includes any element saved
-            // from an empty list.
-            UsingCoupler = bool.Parse(XmlHelper.SelectSingleNode(measuredDataElement, "UsingCoupler").InnerText);
-            CurveComment = XmlHelper.SelectSingleNode(measuredDataElement, "CurveComment").InnerText;
-            fftStep = double.Parse(XmlHelper.SelectSingleNode(measuredDataElement, "FFTStep").InnerText, ci);
+            // The settings children are read before the origin is checked; an element saved from
+            // an empty list has none of them, so they are skipped there.
+            var usingCouplerNode = XmlHelper.SelectSingleNode(measuredDataElement, "UsingCoupler");
+            if (usingCouplerNode != null)
+            {
+                UsingCoupler = bool.Parse(usingCouplerNode.InnerText);
+                CurveComment = XmlHelper.SelectSingleNode(measuredDataElement, "CurveComment").InnerText;
+                fftStep = double.Parse(XmlHelper.SelectSingleNode(measuredDataElement, "FFTStep").InnerText, ci);
+            }
             XmlNodeList xydataNodeList = XmlHelper.SelectNodes(measuredDataElement, "XYData");
             string origin = XmlHelper.SelectSingleNode(measuredDataElement, "XYDataOrigin").InnerText;
             IList<XYPoint> destDataList = null;
