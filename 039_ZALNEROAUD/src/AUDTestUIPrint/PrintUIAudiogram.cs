@@ -369,7 +369,14 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         private void PopulateTestUI(int dpi)
         {
-            // The lists are appended to, not cleared, so they grow with each call to Print.
+            // The lists and their markers are cleared first so each call to Print starts from the
+            // current test data.
+            foreach (ToneUILogic tone in toneUILogicList)
+                tone.ClearAll();
+            foreach (WeberUILogic weber in weberUILogicList)
+                weber.ClearAll();
+            toneUILogicList.Clear();
+            weberUILogicList.Clear();
             foreach (KeyValuePair<TestData, bool> KVP in TestDataListX)
             {
                 TestData data = KVP.Key;
@@ -377,9 +384,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
                 if (data.TestType == TestType.Tone)
                 {
-                    // audProtocol is dereferenced here without a null check, unlike the other uses
-                    // in this class.
-                    ToneUILogic thisTone = ToneUILogicCreator.Create((ToneData)data, coordinateSystem, chart, inColor, this.audProtocol.CommonSettings.UseBSASymbols, dpi, ElementSettings.OffSetBC);
+                    // A default protocol is used when none is loaded, as elsewhere in this class.
+                    ToneUILogic thisTone = ToneUILogicCreator.Create((ToneData)data, coordinateSystem, chart, inColor, (this.audProtocol ?? new Protocol()).CommonSettings.UseBSASymbols, dpi, ElementSettings.OffSetBC);
                     thisTone.PrintSettingShowOnlyThresholdMarkers = base.ElementSettings.ShowMaskedThresholdsOnly;
                     toneUILogicList.Add( thisTone );
                 }
