@@ -428,6 +428,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         private void PopulateTestUI(int dpi)
         {
             ToneUILogic toneUILogic;
+            foreach (ToneUILogic oldToneUILogic in toneUILogicList)
+                oldToneUILogic.ClearAll();
+            toneUILogicList.Clear();
             foreach (KeyValuePair<TestData, bool> kvp in TestDataListX)
             {
                 TestData testData = kvp.Key;
@@ -439,7 +442,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         coordinateSystem,
                         chart,
                         useColor,
-                        audProtocol.CommonSettings.UseBSASymbols,
+                        (audProtocol ?? new Protocol()).CommonSettings.UseBSASymbols,
                         dpi,
                         ElementSettings.OffSetBC);
 
@@ -891,7 +894,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         public double GetCPTAMAIndex(Session data, EarSide earSide)
         {
-            if (audProtocol.ToneSettings.ShowCPTAMAindexOnAudiogram)
+            if (audProtocol == null || audProtocol.ToneSettings.ShowCPTAMAindexOnAudiogram)
             {
                 return data.TestDataSet.ToneDataSet.GetCPTValue(earSide);
             }
@@ -1108,10 +1111,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             this.PopulateTestData(mostRecent, true);
             // All four indexes come only from the most recent session. double.MinValue stands for
             // "no value", and the label then shows a dash.
-            this.numRightPTA = GetPTAFletcherIndex(mostRecent, EarSide.Right);
-            this.numLeftPTA = this.GetPTAFletcherIndex(mostRecent, EarSide.Left);
-            this.numRightCPTAMA = this.GetCPTAMAIndex(mostRecent, EarSide.Right);
-            this.numLeftCPTAMA = this.GetCPTAMAIndex(mostRecent, EarSide.Left);
+            this.numRightPTA = mostRecent != null ? GetPTAFletcherIndex(mostRecent, EarSide.Right) : double.MinValue;
+            this.numLeftPTA = mostRecent != null ? this.GetPTAFletcherIndex(mostRecent, EarSide.Left) : double.MinValue;
+            this.numRightCPTAMA = mostRecent != null ? this.GetCPTAMAIndex(mostRecent, EarSide.Right) : double.MinValue;
+            this.numLeftCPTAMA = mostRecent != null ? this.GetCPTAMAIndex(mostRecent, EarSide.Left) : double.MinValue;
         }
 
         private void PopulateTestData(Session s, bool inColor)
