@@ -199,6 +199,12 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
                     PopulateTestUI();
 
+                    // Charts rendered before the data was attached are rendered again.
+                    renderendImage1 = null;
+                    renderendImage2 = null;
+                    renderendImage3 = null;
+                    renderendImage4 = null;
+
                     Print(content, rect, false);
                 }                
             }
