@@ -720,6 +720,14 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         private void PopulatePhoneNormCurves()
         {
+            if (multiNormCurvePhone != null)
+            {
+                chart.RemoveCurve(multiNormCurvePhone);
+            }
+            if (singleNormCurvePhone != null)
+            {
+                chart.RemoveCurve(singleNormCurvePhone);
+            }
             // If speech does not include any phone curves, no need to draw the standard curves. 
             if (DoesDataInclude(ConductionTypes.AC) == false &&
                 DoesDataInclude(ConductionTypes.IP) == false)
@@ -845,6 +853,14 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
         private void PopulateFFNormCurves()
         {
+            if (multiNormCurveFF != null)
+            {
+                chart.RemoveCurve(multiNormCurveFF);
+            }
+            if (singleNormCurveFF != null)
+            {
+                chart.RemoveCurve(singleNormCurveFF);
+            }
             // Without free-field tests, no free-field norm curves or captions are built.
             if (DoesDataInclude(ConductionTypes.FF) == false)
             {
