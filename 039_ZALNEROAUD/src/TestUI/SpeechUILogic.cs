@@ -254,6 +254,11 @@ namespace ZALNERO.AUD.TestUI
                     // The curve segment is matched by the intensities of the two bracketing
                     // points.
                     LineCurve l = FindeCurve(beginPoint, endPoint);
+                    if (l == null)
+                    {
+                        Highlight = true;
+                        return;
+                    }
 
                     l.TextMarkerVisible = showSRTMarker;
 
