@@ -3,7 +3,7 @@ using System;
 namespace REMCommon
 {
   /// <summary>
-  /// All is 0x7FF and does not include DynamicCompressionRatioPercentiles.
+  /// All is 0xFFF and does not include DynamicCompressionRatioPercentiles.
   /// </summary>
   [Flags]
   public enum REMPrintTable
@@ -27,6 +27,6 @@ namespace REMCommon
     SmoothingIndex = 0x400,
     CrestFactor = 0x800,
     DynamicCompressionRatioPercentiles = 0x1000,
-    All = 0x7FF
+    All = 0xFFF
   }
 }
