@@ -221,9 +221,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
         /// </returns>
         public object Clone()
         {
-            // DPFound, PresentNoise, SimpleViewProgressIndicator, StableSignal, TimeElapsed and
-            // FailedCriteria are not in this list, so the clone keeps constructor defaults for
-            // them.
+            // Every stored value is copied into the clone.
             var myClone = new DPTestLine
                 {
                     DPFound = DPFound,
@@ -245,7 +243,12 @@ namespace ZALNERO.DPOAE.Data.DPTestData
                     SnLevel = SnLevel,
                     SnRelation = SnRelation,
                     Reliability = Reliability,
-                    TheoreticalLevel = TheoreticalLevel
+                    TheoreticalLevel = TheoreticalLevel,
+                    PresentNoise = PresentNoise,
+                    SimpleViewProgressIndicator = SimpleViewProgressIndicator,
+                    StableSignal = StableSignal,
+                    TimeElapsed = TimeElapsed,
+                    FailedCriteria = FailedCriteria
                 };
 
             // The point list is new, but the XYPoint items are the same objects as the original's.
@@ -273,9 +276,14 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 				return -1;
 			}
 
+			if (ReferenceEquals(this, other))
+			{
+				return 0;
+			}
+
 		    // A set FrequencyGuid orders by F2. Otherwise a set LevelGuid orders by
-		    // TheoreticalLevel. With neither set the result is always -1, so the order is not
-		    // symmetric.
+		    // TheoreticalLevel. With neither set on both lines the result is 0; with neither set
+		    // on this line only it is -1, so the order is not symmetric.
 		    if (this.FrequencyGuid != "")
 		    {
 		        if (other.F2 > F2)
@@ -311,6 +319,10 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 		        {
 		            return 1;
 		        }
+		    }
+		    else if (other.FrequencyGuid == "" && other.LevelGuid == "")
+		    {
+		        return 0;
 		    }
 
             // This is also reached when a NaN makes every comparison above false.
