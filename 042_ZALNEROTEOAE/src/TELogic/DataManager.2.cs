@@ -118,7 +118,8 @@ namespace ZALNERO.TEOAE.TELogic
                 XmlElement settings = XmlHelper.SelectSingleNode(sessionSetup, "Settings");
                 XmlElement restorePoints = XmlHelper.SelectSingleNode(sessionSetup, "TestRestorePoints");
                 XmlElement earsides = XmlHelper.SelectSingleNode(sessionSetup, "TestEarSides");
-                XmlElement tests = XmlHelper.SelectSingleNode(session.Data, "Tests");
+                XmlElement dataNode = XmlHelper.SelectSingleNode(session.Data, "Data");
+                XmlElement tests = dataNode != null ? XmlHelper.SelectSingleNode(dataNode, "Tests") : XmlHelper.SelectSingleNode(session.Data, "Tests");
 
                 // Restore points are applied only when both Settings and TestRestorePoints are
                 // present. TestEarSides may be null.
