@@ -130,7 +130,7 @@ namespace ZALNERO.TEOAE.TELogic
                 // current session is kept and the stored GUID is cleared.
                 if (this.currentSession.HasData(EarSide.Both))
                 {
-                    this.tmpProtocolSettingGUID = this.currentSession.GetProtocolSettings().GUID;
+                    this.tmpProtocolSettingGUID = this.currentSession.GetProtocolSettings() != null ? this.currentSession.GetProtocolSettings().GUID : "";
                     this.tmpCurrentSyncSession = this.currentSession.Copy();
                     this.currentSession = new TESession();
                 }
@@ -155,7 +155,7 @@ namespace ZALNERO.TEOAE.TELogic
         public string RestoreCurrentSession(bool sync)
         {
             // Check if coppy exist
-            if (tmpCurrentSession == null) return "";
+            if (!sync && tmpCurrentSession == null) return "";
             // If yes restore the data in current session
             if (sync)
             {
