@@ -334,6 +334,14 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
                 ElementSettings.UseGlobalSettings = true;
                 // The shared lists are replaced entirely. Every item is written to the sort order,
                 // and only the checked items to the selection.
+                if (Properties.Settings.Default.SelectedClientFields == null)
+                {
+                    Properties.Settings.Default.SelectedClientFields = new System.Collections.Specialized.StringCollection();
+                }
+                if (Properties.Settings.Default.SortedClientFields == null)
+                {
+                    Properties.Settings.Default.SortedClientFields = new System.Collections.Specialized.StringCollection();
+                }
                 Properties.Settings.Default.SelectedClientFields.Clear();
                 Properties.Settings.Default.SortedClientFields.Clear();
                 foreach (System.Windows.Forms.ListViewItem li in fs.Fields.Items)
