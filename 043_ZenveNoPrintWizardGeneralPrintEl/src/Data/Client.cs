@@ -145,7 +145,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
         /// </summary>
         public static string GetValue(IClient client, string propertyName)
         {
-            if (client == null)
+            if (client == null || propertyName == null)
                 return string.Empty;
 
             // Only the part before the marker picks the value, so an overridden field still maps
