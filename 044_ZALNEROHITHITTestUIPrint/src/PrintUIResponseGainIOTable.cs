@@ -350,6 +350,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             // Without a test list the table is left as it is.
             if (TestDataList == null)
                 return;
+            tableContainer1.Colors.Clear();
             #region Read data to fill the table
             if (TestDataList.Count > 0)
             {
