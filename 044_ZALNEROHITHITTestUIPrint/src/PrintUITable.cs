@@ -84,7 +84,6 @@ namespace ZALNERO.HIT.HITTestUIPrint
         public PrintUITable(IEnumerable<ZenveNo.DatabaseInterface.ISession> currentSessions)
             : this()
         {
-            InitializeComponent();
             this.PopulateSessions(currentSessions);
             this.testDataList = new List<ZALNERO.HIT.TestData.TestData>();
             this.PopulateTestData();
@@ -96,6 +95,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
         /// </summary>
         public PrintUITable()
         {
+            InitializeComponent();
             this.InitDictionary();
             this.PrintName = PrintUITable.printElementName;
             this.id = System.Guid.NewGuid();
@@ -278,6 +278,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                 List<string> headerData = new List<string>();
                 List<string> rowDataList = new List<string>();
                 List<string> rowData;
+                this.tableContainer1.Colors.Clear();
                 foreach (ZALNERO.HIT.TestData.TestData currentData in this.testDataList)
                 {
                     if (!currentData.HideCurve)
@@ -294,7 +295,10 @@ namespace ZALNERO.HIT.HITTestUIPrint
             }
             else
             {
-                this.tableContainer1.Header = new[] { this.tagTestTypeDictionary[this.ElementSettings.TestTypes] };
+                string typeHeader;
+                if (!this.tagTestTypeDictionary.TryGetValue(this.ElementSettings.TestTypes, out typeHeader))
+                    typeHeader = this.ElementSettings.TestTypes.ToString();
+                this.tableContainer1.Header = new[] { typeHeader };
                 this.tableContainer1.Rows = new[] {Resources.NoDataText};
             }
         }
