@@ -241,10 +241,12 @@ namespace ZALNERO.HIT.TestUI
                 // unchanged.
                 if (value < this.vScrollBarInputLevel.Minimum)
                 {
+                    this.sendValueChangedEvent = true;
                     return;
                 }
                 if (value > this.vScrollBarInputLevel.Maximum)
                 {
+                    this.sendValueChangedEvent = true;
                     return;
                 }
                 this.inputlevelValue = value;
@@ -258,6 +260,7 @@ namespace ZALNERO.HIT.TestUI
                     this.vScrollBarInputLevel.Value = this.vScrollBarInputLevel.Maximum;
                 else
                     vScrollBarInputLevel.Value = vScrollBarInputLevel.Maximum - (vScrollBarInputLevel.Maximum - vScrollBarInputLevel.Minimum - (vScrollBarInputLevel.Maximum - inputlevelValue));
+                this.sendValueChangedEvent = true;
 
             }
         }
@@ -909,14 +912,16 @@ namespace ZALNERO.HIT.TestUI
         /// <param name="level">Maximum value of the scroll bar</param>
         public void SetMaxInputLevel(int level)
         {
-            // When the new maximum is below the bar's current value, the level is set to the new
-            // maximum first. Then the maximum is lowered.
-            if (level < this.vScrollBarInputLevel.Value)
+            // When the new maximum is below the current level, the level is clamped to the new
+            // maximum. After the maximum changes, the level is applied again to the bar.
+            int current = this.inputlevelValue;
+            if (level < current)
             {
-                this.InputlevelValue = level;
+                current = level;
             }
             
             this.vScrollBarInputLevel.Maximum = level;
+            this.InputlevelValue = current;
         }
 
         /// <summary>
@@ -927,13 +932,15 @@ namespace ZALNERO.HIT.TestUI
         /// <param name="level">Minimum value of the scroll bar</param>
         public void SetMinInputLevel(int level)
         {
-            // When the new minimum is above the bar's current value, the level is set to the new
-            // minimum before the minimum is raised.
-            if (level > this.vScrollBarInputLevel.Value)
+            // When the new minimum is above the current level, the level is clamped to the new
+            // minimum. After the minimum changes, the level is applied again to the bar.
+            int current = this.inputlevelValue;
+            if (level > current)
             {
-                this.InputlevelValue = level;
+                current = level;
             }
             this.vScrollBarInputLevel.Minimum = level;
+            this.InputlevelValue = current;
         }
 
         #endregion
