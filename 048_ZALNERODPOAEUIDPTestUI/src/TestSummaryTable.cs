@@ -124,9 +124,10 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         public void SetTest(IDpTest testLogic)
         {
             if (testLogic == null) return;
+            if (Test != null) Test.DataReady -= TestOnDataReady;
             Test = testLogic;
-            // Each call adds another handler without removing earlier ones, so passing the same
-            // test twice counts each line twice.
+            // The handler on the previous test is removed first, so only one handler stays
+            // subscribed.
             Test.DataReady += TestOnDataReady;
             Init();
         }
