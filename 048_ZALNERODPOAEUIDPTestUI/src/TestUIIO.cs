@@ -341,7 +341,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
 			dpBelowMarker.Position = dpPoint;
 			dpAboveMarker.Hidden = true;
-			dpBelowMarker.Hidden = true;
+			dpBelowMarker.Hidden = false;
 		}
 
 		public virtual void AddMarker(XYPoint dpPoint)
