@@ -364,7 +364,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             currentLevels[0].HideLine = hideLevels;
             currentLevels[1].HideLine = hideLevels;
 
-            if (tolerances == null || tolerances.Length < 2)
+            if (tolerances == null || tolerances.Length < 2 || tolerances[0].DataList == null || tolerances[0].DataList.Count == 0)
                 return;
 
             // The level markers reuse the x extents of tolerances[0] and tolerances[2], so they
