@@ -47,6 +47,8 @@ namespace ZenveNo.FirmwareUpdate.Titan
             if (data == null)
             {
                 this.dataMain = null;
+                this.dataUi = null;
+                this.dataUnicodeFonts = null;
                 FileFirmwareVersion = version;
                 return;
             }
@@ -74,6 +76,8 @@ namespace ZenveNo.FirmwareUpdate.Titan
             {
                 dataMain = new MemoryStream(size);
                 StreamTools.Copy(data, dataMain);
+                dataUi = null;
+                dataUnicodeFonts = null;
                 FileFirmwareVersion = version;
             }
         }
@@ -102,7 +106,7 @@ namespace ZenveNo.FirmwareUpdate.Titan
         {
             var idString = new String(Encoding.ASCII.GetChars(buffer, 0, 20));
             DateTime dateTime;
-            if (DateTime.TryParse(idString, NumberFormatInfo.InvariantInfo, DateTimeStyles.AssumeLocal, out dateTime))
+            if (DateTime.TryParse(idString, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out dateTime))
             {
                 idString = new String(Encoding.ASCII.GetChars(buffer, 21, 1));
                 int version;
