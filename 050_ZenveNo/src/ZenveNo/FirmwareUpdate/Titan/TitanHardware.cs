@@ -164,6 +164,7 @@ namespace ZenveNo.FirmwareUpdate.Titan
             }
             catch (Exception ex)
             {
+                detected = false;
                 System.Windows.Forms.MessageBox.Show("Error: " + ex.Message);
             }
             comm.Disconnect();
@@ -346,12 +347,16 @@ namespace ZenveNo.FirmwareUpdate.Titan
                 }
                 catch (DeviceNotFoundException)
                 {
+                    comm.Disconnect();
                     throw;
                 }
                 catch (Exception)
                 {
                     if (i == 9)
+                    {
+                        comm.Disconnect();
                         throw;
+                    }
                     continue;
                 }
                 break;
