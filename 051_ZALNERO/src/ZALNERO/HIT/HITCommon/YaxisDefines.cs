@@ -462,8 +462,9 @@ namespace ZALNERO.HIT.HITCommon
                 minIndex = GetIndex(max);
             }
 
-            // A count of zero or less gives an empty array instead of a negative allocation.
-            if (count <=0)
+            // A count of zero or less, or a lower bound off the grid, gives an empty array instead
+            // of a negative allocation.
+            if (count <=0 || minIndex < 0)
             {
                 count = 0;
             }
