@@ -96,6 +96,12 @@ namespace ZenveNo.HitRemCommon
             return freqtable.Length;
         }
 
+        private static int WindowOffset(int tableIndex, int indexnew2)
+        {
+            tableIndex = Math.Max(0, Math.Min(tableIndex, freqtable.Length - 1));
+            return Math.Max(Convert.ToInt32(freqtable[tableIndex]) - indexnew2, 0);
+        }
+
         private static void EriksholmSmoothing(int smoothingfactorP, List<XYPoint> data, List<XYPoint> newData)
         {
             List<double> smoothedData = new List<double>();
@@ -107,7 +113,7 @@ namespace ZenveNo.HitRemCommon
             // the window that many entries on each side.
             int index1 = GetIndexForFrequency(Convert.ToInt32(data[0].X));
             int index2 = GetIndexForFrequency(Convert.ToInt32(data[data.Count - 1].X));
-            int indexnew1 = Convert.ToInt32(freqtable[index2 + smoothingfactorP]);
+            int indexnew1 = Convert.ToInt32(freqtable[Math.Min(index2 + smoothingfactorP, freqtable.Length - 1)]);
             int indexnew2;
             if ((index1 - smoothingfactorP - 1) < 0)
             {
@@ -161,10 +167,10 @@ namespace ZenveNo.HitRemCommon
             double smoothSum = 0.0;
             int smoothCount = 0;
 
-            // This reads freqtable at index1 minus factor minus 1, so data starting within that
-            // many entries of the table's start indexes out of range here.
-            int startIndex = Convert.ToInt32(freqtable[index1 - smoothingfactorP - 1]) - indexnew2;
-            int stopIndex = Convert.ToInt32(freqtable[index1 + smoothingfactorP - 1]) - indexnew2;
+            // This reads freqtable at index1 minus factor minus 1; positions outside the table are
+            // clamped to its ends and offsets below the buffer start are clamped to zero.
+            int startIndex = WindowOffset(index1 - smoothingfactorP - 1, indexnew2);
+            int stopIndex = WindowOffset(index1 + smoothingfactorP - 1, indexnew2);
 
             int i;
             for (i = startIndex; i < stopIndex; i++)
@@ -180,16 +186,16 @@ namespace ZenveNo.HitRemCommon
             {
                 double removeSum = 0.0;
                 double addSum = 0.0;
-                startIndex = Convert.ToInt32(freqtable[i - smoothingfactorP - 1]) - indexnew2;
-                stopIndex = Convert.ToInt32(freqtable[i - smoothingfactorP]) - indexnew2;
+                startIndex = WindowOffset(i - smoothingfactorP - 1, indexnew2);
+                stopIndex = WindowOffset(i - smoothingfactorP, indexnew2);
 
                 for (j = startIndex; j < stopIndex; j++)
                 {
                     removeSum += linInterpolatedData[j];
                     smoothCount--;
                 }
-                startIndex = Convert.ToInt32(freqtable[i - 1 + smoothingfactorP]) - indexnew2;
-                stopIndex = Convert.ToInt32(freqtable[i + smoothingfactorP]) - indexnew2;
+                startIndex = WindowOffset(i - 1 + smoothingfactorP, indexnew2);
+                stopIndex = WindowOffset(i + smoothingfactorP, indexnew2);
                 for (j = startIndex; j < stopIndex; j++)
                 {
                     addSum += linInterpolatedData[j];

@@ -91,6 +91,15 @@ namespace Tests.HIT
             HITREMTools.SmoothData(3, step, ref smoothed);
             double atStep = smoothed.First(p => p.X >= 1000).Y;
             Assert.True(atStep > 60 && atStep < 80, "smoothed level at the step: " + atStep);
+
+            // A flat curve that reaches the first (63 Hz) or last (20000 Hz) frequency of the
+            // table stays flat.
+            foreach (double[] frequencies in new[] { new double[] { 63, 125, 250, 500, 1000 }, new double[] { 4000, 8000, 16000, 20000 } })
+            {
+                HITREMTools.SmoothData(3, frequencies.Select(f => new XYPoint(f, 70)).ToList(), ref smoothed);
+                Assert.NotEmpty(smoothed);
+                Assert.All(smoothed, p => Assert.Equal(70, p.Y, 6));
+            }
         }
     }
 }
