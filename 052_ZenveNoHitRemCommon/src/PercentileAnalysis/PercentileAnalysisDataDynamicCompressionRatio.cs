@@ -45,11 +45,12 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis
                     return;
                 }
 
-                bool ratioChanged = false;
-                // The loop runs over the old array's length. A new array shorter than the old one
-                // throws IndexOutOfRangeException, and extra entries in a longer one are not
-                // reported.
-                for (int i = 0; i < oldRatios.Length; i++)
+                bool ratioChanged = dynamicCompressionRatios == null || dynamicCompressionRatios.Length != oldRatios.Length;
+                int sharedLength = dynamicCompressionRatios == null ? 0 : Math.Min(oldRatios.Length, dynamicCompressionRatios.Length);
+                // The loop runs over the indices both arrays share. A change of length, or null,
+                // counts as a change, but entries beyond the shared length are not reported per
+                // index.
+                for (int i = 0; i < sharedLength; i++)
                 {
                     // Ratios are compared exactly. Ratios computed in PercentileAnalysisLogic are
                     // rounded to 2 decimals first, so tiny jitter does not raise events.
@@ -251,8 +252,8 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis
                 compressionRatios.Add(double.Parse(valueXmlElement.InnerText, cu));
             }
 
-            // Loading assigns a new array, so a stored list shorter than the current ratios will
-            // throw in the setter.
+            // Loading assigns a new array, so a stored list of a different length than the
+            // current ratios is reported as a change by the setter.
             DynamicCompressionRatios = compressionRatios.ToArray();
         }
 
