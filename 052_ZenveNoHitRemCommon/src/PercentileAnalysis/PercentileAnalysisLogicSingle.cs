@@ -403,7 +403,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis
                         AddXYPoint(percentileCurves[j], startFrequency, interpolatedValue);
                     }
                 }
-                else if (currentFrequency < stopFrequency && nextFrequency > stopFrequency)
+                else if (nextMaxMin != null && currentFrequency < stopFrequency && nextFrequency > stopFrequency)
                 {
                     for (int j = 0; j < percentiles.Length; j++)
                     {
@@ -413,9 +413,8 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis
                         AddXYPoint(percentileCurvesIndexes[j], currentFrequency, listMaxMinList[i].GetIndex(percentiles[j]));
 
                         XYPoint p1 = new XYPoint(currentFrequency, listMaxMinList[i].GetValue(percentiles[j]));
-                        // Cannot run off the list: this branch needs nextFrequency >
-                        // stopFrequency, which the sentinel meets only when stopFrequency is below
-                        // 10001.
+                        // Cannot run off the list: this branch is entered only when a next
+                        // distribution exists.
                         XYPoint p2 = new XYPoint(nextFrequency, listMaxMinList[i + 1].GetValue(percentiles[j]));
 
                         double interpolatedValue = REMCommon.REMUtility.Interpolate(p1, p2, stopFrequency);
