@@ -150,7 +150,6 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                 {
                     // Markers are reused rather than recreated, so they stay registered with the
                     // chart. Y 100 is only a start value; Update moves it to sit above the curve.
-                    kvp.Value[i].Position = new XYPoint(availableFrequencies[i], 100.0);
                     textMarker[i] = kvp.Value[i];
 
                     // Copies i so the queued delegate reads the band it was made for, not the
@@ -161,6 +160,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                         kvp.Key.BeginInvoke(
                             (MethodInvoker)(() =>
                             {
+                                textMarker[iLocal].Position = new XYPoint(availableFrequencies[iLocal], 100.0);
                                 textMarker[iLocal].Text =
                                     GetRatioAsString(
                                         percentileAnalysisData.DataDynamicCompressionRatio.DynamicCompressionRatios[
@@ -169,6 +169,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                     }
                     else
                     {
+                        textMarker[iLocal].Position = new XYPoint(availableFrequencies[iLocal], 100.0);
                         textMarker[iLocal].Text =
                             GetRatioAsString(
                                 percentileAnalysisData.DataDynamicCompressionRatio.DynamicCompressionRatios[iLocal]);
@@ -179,7 +180,20 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                 // exceeds the real frequency count.
                 for (int i = availableFrequencies.Length; i < kvp.Value.Length; i++)
                 {
-                    kvp.Key.RemoveMarker(kvp.Value[i]);
+                    TextMarker surplusMarker = kvp.Value[i];
+                    Chart surplusChart = kvp.Key;
+                    if (surplusChart.InvokeRequired)
+                    {
+                        surplusChart.BeginInvoke(
+                            (MethodInvoker)(() =>
+                            {
+                                surplusChart.RemoveMarker(surplusMarker);
+                            }));
+                    }
+                    else
+                    {
+                        surplusChart.RemoveMarker(surplusMarker);
+                    }
                 }
                 dictionaryChartTextMarkersNew.Add(kvp.Key, textMarker);
             }
@@ -516,7 +530,19 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                         j++;
                     }
 
-                    kvp.Key.UpdateUi();
+                    Chart chartToRefresh = kvp.Key;
+                    if (chartToRefresh.InvokeRequired)
+                    {
+                        chartToRefresh.BeginInvoke(
+                            (MethodInvoker)(() =>
+                            {
+                                chartToRefresh.UpdateUi();
+                            }));
+                    }
+                    else
+                    {
+                        chartToRefresh.UpdateUi();
+                    }
                 }
 
                 // The boxes span from the lower to the upper percentile curve chosen by the
