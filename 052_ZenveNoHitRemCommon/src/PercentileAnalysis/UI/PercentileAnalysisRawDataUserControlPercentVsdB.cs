@@ -270,7 +270,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
             // Largest share 13.4 gives 15.4, then 1.54, rounded to 2, so the axis ends at 20.
             yMax += 2;
             yMax /= 10;
-            yMax = Math.Round(yMax, MidpointRounding.ToEven);
+            yMax = Math.Ceiling(yMax);
             yMax *= 10;
 
             UpdateCoordinateSystem(xMin,xMax,0,yMax);
