@@ -213,6 +213,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
 
 		public void Attach(Chart chart, CoordinateSystem coordinateSystem)
 		{
+			colorIndex = 0;
 			if (type == OverlayType.LTASS)
 			{
 				CreateCurve(chart, coordinateSystem, p30, PointType.FilledSquare, "30 percent");
@@ -330,8 +331,8 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
 
 			chart.AddMarker(CreateTextMarker(chart, coordinateSystem, x + 50, y, name, colors[colorIndex]));
 
-			// colorIndex is never reset. A second Attach goes past the five entries in colors and
-			// throws on the sixth curve.
+			// colorIndex is reset at the start of each Attach, so it stays within the five entries
+			// in colors.
 			colorIndex++;
 		}
 
