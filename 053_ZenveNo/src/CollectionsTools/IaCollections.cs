@@ -13,18 +13,19 @@ namespace ZenveNo.CollectionsTools
         public static double FindClosest(IList<double> list, double value)
         {
             int nbVals = list.Count;
-            int index = nbVals/2;
-            int step = index;
-            while (step > 1)
+            int lo = 0;
+            int hi = nbVals - 1;
+            while (lo < hi)
             {
-                step /= 2;
-                if (list[index] < value)
-                    index += step;
+                int mid = (lo + hi) / 2;
+                if (list[mid] < value)
+                    lo = mid + 1;
                 else
-                    index -= step;
+                    hi = mid;
             }
-            // The halving loop can stop one slot off, so step once toward value before the
-            // neighbour comparison.
+            int index = lo;
+            // The halving loop stops on the first element not below value, so step once to the
+            // lower neighbour before the neighbour comparison.
             if (list[index] < value)
                 index++;
             else
