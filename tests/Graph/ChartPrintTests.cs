@@ -51,5 +51,31 @@ namespace Tests.Graph
                 Assert.True(axis.R < 80 && axis.G < 80 && axis.B < 80, "axis pixel is " + axis);
             }
         }
+
+        [Fact]
+        public void RenderForPrintAfterPaddingOffAndMoreLabelsDoesNotThrow()
+        {
+            using (var chart = new Chart())
+            using (var bitmap = new Bitmap(400, 300))
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                chart.Size = bitmap.Size;
+                CoordinateSystem coordinateSystem = chart.NewCoordinateSystem();
+                coordinateSystem.XAxis.Min = 0;
+                coordinateSystem.XAxis.Max = 10;
+                coordinateSystem.XAxis.AddLabels(2);
+                coordinateSystem.YAxis.Min = 0;
+                coordinateSystem.YAxis.Max = 100;
+                coordinateSystem.YAxis.AddLabels(4);
+                chart.ShowCoordinateSystems = true;
+                chart.RenderForPrint(graphics, new Rectangle(Point.Empty, bitmap.Size));
+
+                // Padding is turned off and more labels are added: the next print must still draw.
+                coordinateSystem.XAxis.UsePadding = false;
+                coordinateSystem.XAxis.ClearLabels();
+                coordinateSystem.XAxis.AddLabels(10);
+                chart.RenderForPrint(graphics, new Rectangle(Point.Empty, bitmap.Size));
+            }
+        }
     }
 }

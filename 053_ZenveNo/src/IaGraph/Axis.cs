@@ -933,7 +933,7 @@ namespace ZenveNo.IaGraph
                 touse = drawingStrategy.MeasureString(ticFont, text, alignment);
                 touse.X += (int)tick.VectorPosition.X;
                 touse.Y = touse.Y + realTextLocation + ticTextOffsetTotal
-                    + (ticTextOffset != null ? ticTextOffset[ticCounter] : 0);
+                    + (ticTextOffset != null && ticCounter < ticTextOffset.Length ? ticTextOffset[ticCounter] : 0);
 
                 drawingStrategy.DrawText(ticFont, text, alignment, touse, Color.Black);
                 ticCounter++;
