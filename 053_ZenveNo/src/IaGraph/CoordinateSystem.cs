@@ -246,10 +246,9 @@ namespace ZenveNo.IaGraph
 				var aspect = (double)lx / ly;
 				// Example: lx 200, ly 400, height 300 gives aspect 0.5 and a new height of 150.
 				coordRect.Height = (int)(aspect * coordRect.Height + 0.5);
-				// The free space also subtracts the rectangle's top offset, so it is smaller than
-				// the plain height difference; the clamp below stops the rectangle from moving
-				// past the original edge.
-				var freeSpace = initialRect.Height - (initialRect.Y + coordRect.Height);
+				// The free space is the plain height difference; the clamp below stops the
+				// rectangle from moving past the original edge.
+				var freeSpace = initialRect.Height - coordRect.Height;
 				coordRect.Y += freeSpace / 2;
 				if (coordRect.Y < initialRect.Y)
 				{
@@ -260,7 +259,7 @@ namespace ZenveNo.IaGraph
 			{
 				var aspect = (double)ly / lx;
 				coordRect.Width = (int)(aspect * coordRect.Width + 0.5);
-				var freeSpace = initialRect.Width - (initialRect.X + coordRect.Width);
+				var freeSpace = initialRect.Width - coordRect.Width;
 				coordRect.X += freeSpace / 2;
 				if (coordRect.X < initialRect.X)
 				{
