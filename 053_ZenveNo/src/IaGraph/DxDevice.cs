@@ -136,8 +136,8 @@ namespace ZenveNo.IaGraph
 				catch (DeviceLostException)
 				{
 					// Attempt to recover
-					for (bool success = false; !success;
-						success = AttemptRecovery()) ;
+					if (!AttemptRecovery())
+						return false;
 				}
 				catch (OutOfVideoMemoryException)
 				{
@@ -378,8 +378,8 @@ namespace ZenveNo.IaGraph
 				{
 					if (swapChain.Disposed)
 						swapChain = new SwapChain(device, DxSettings.PresentParameters);
-					Surface surface = swapChain.GetBackBuffer(0, BackBufferType.Mono);
-					device.SetRenderTarget(0, surface);
+					using (Surface surface = swapChain.GetBackBuffer(0, BackBufferType.Mono))
+						device.SetRenderTarget(0, surface);
 				}
 				catch (OutOfVideoMemoryException)
 				{
