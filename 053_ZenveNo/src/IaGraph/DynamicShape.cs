@@ -118,13 +118,13 @@ namespace ZenveNo.IaGraph
 
 		public void AutoUpdateCenterPoint()
 		{
-			foreach (var vertex in vertexArray)
+			Vector3 sum = new Vector3(0, 0, 0);
+			for (int i = 1; i < vertexArray.Length; i++)
 			{
-				vertexArray[0].Position += vertex.Position;
+				sum += vertexArray[i].Position;
 			}
-			// The sum includes vertex 0 and is multiplied rather than divided, so the result is
-			// not an average.
-			vertexArray[0].Position *= vertexArray.Length - 1;
+			// The centre is the average of all vertices except vertex 0.
+			vertexArray[0].Position = sum * (1f / (vertexArray.Length - 1));
 		}
 
 		public void MoveSquareShape(Rectangle rect)
