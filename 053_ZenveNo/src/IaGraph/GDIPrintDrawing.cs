@@ -187,9 +187,9 @@ namespace ZenveNo.IaGraph
 
         private static float GetBrightness(Color color)
         {
-            // Weights the colour sum by transparency; a fully opaque colour always scores 0, so it
-            // wins over any translucent one.
-            float scale = (255 - color.A) * (color.R + color.G + color.B) / 1020F;
+            // Adds transparency to the colour sum, so a more transparent colour counts as
+            // brighter than an opaque one of the same shade.
+            float scale = (255 - color.A + color.R + color.G + color.B) / 1020F;
             return scale;
         }
 
