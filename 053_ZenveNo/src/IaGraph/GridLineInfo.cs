@@ -30,7 +30,7 @@ namespace ZenveNo.IaGraph
 		/// </summary>
 		public int CompareTo(GridLineInfo other)
 		{
-			if (color != other.color)
+			if (color.ToArgb() != other.color.ToArgb())
 				return color.ToArgb().CompareTo(other.color.ToArgb());
 			if (width != other.width)
 				return width.CompareTo(other.width);
