@@ -74,13 +74,13 @@ namespace ZenveNo.IaGraph
                     currOffset += shapeVertexes.Length;
                 }
 
-                // The primitive count follows from the index count: one per index for LineStrip,
-                // one per pair for LineList, and one per triple for TriangleList. Any other type
-                // throws.
+                // The primitive count follows from the index count: one less than the index count
+                // for LineStrip, one per pair for LineList, and one per triple for TriangleList.
+                // Any other type throws.
                 switch (primitiveType)
                 {
                     case PrimitiveType.LineStrip:
-                        numShapes = numIndices;
+                        numShapes = Math.Max(numIndices - 1, 0);
                         break;
                     case PrimitiveType.LineList:
                         numShapes = numIndices / 2;
