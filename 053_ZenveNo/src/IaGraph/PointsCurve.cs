@@ -185,14 +185,24 @@ namespace ZenveNo.IaGraph
                     throw new NotImplementedException();
             }
 
-            // DrawUnitShapes is skipped for empty data, so the vertexes from the previous update
-            // are kept and drawn again by Render.
+            // DrawUnitShapes is skipped for empty data, so the vertexes are replaced with empty
+            // ones and Render draws no points.
             if (points.Length > 0)
             {
                 // The full PointSize is used as the scale here, whereas PointMarker uses half of
                 // it, so the same value draws larger symbols on a curve.
                 vertexes.DrawUnitShapes(pointVertexes, pointSize, this.points,
                     new Vector3());
+            }
+            else
+            {
+                lock (this)
+                {
+                    RemoveDisposable(vertexes);
+                    vertexes = new MultiShapeVertexes(parent.Device.Device);
+                    AddDisposable(vertexes);
+                    vertexes.ShapeColor = color;
+                }
             }
 
             if (lineVisible)
