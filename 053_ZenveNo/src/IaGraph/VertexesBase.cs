@@ -69,9 +69,9 @@ namespace ZenveNo.IaGraph
 			{
 				if (vertexBuffer != null)
 				{
-					// Locking the buffer keeps SetData callers from writing while it is being
-					// disposed.
-					lock (vertexBuffer)
+					// Locking this object keeps SetData callers from writing while the buffer is
+					// being disposed.
+					lock (this)
 					{
 						vertexBuffer.Dispose();
 						vertexBuffer = null;
@@ -101,7 +101,7 @@ namespace ZenveNo.IaGraph
 			{
 				if (indexBuffer != null)
 				{
-					lock (indexBuffer)
+					lock (this)
 					{
 						indexBuffer.Dispose();
 						indexBuffer = null;
