@@ -380,6 +380,10 @@ namespace ZenveNo.PelviLio
             {
                 counter = 0;
                 LinePoints = null;
+                for (int i = 8; i < axisLinePoints.Count(); )
+                {
+                    axisLinePoints = RemoveIndices(axisLinePoints, i);
+                }
                 foreach (KeyValuePair<double, TextLabel> label in axesLabels)
                 {
                     var z2 = label.Value.Position;
