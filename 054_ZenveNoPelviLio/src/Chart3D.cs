@@ -260,9 +260,11 @@ namespace ZenveNo.PelviLio
                 if (curves.Contains(curve)) return;
                 curves.Add(curve);
                 curve.TriggerUpdate += TriggerUpdate;
-                // Every visual in the viewport shares scaleTransform, but a curve added after
-                // SetAxisScale does not get that transform here.
-                mainViewport.Children.Add(curve.CreateModelVisual3D);
+                // Every visual in the viewport shares scaleTransform, so a curve added after
+                // SetAxisScale gets that transform here as well.
+                var curveVisual = curve.CreateModelVisual3D;
+                curveVisual.Transform = scaleTransform;
+                mainViewport.Children.Add(curveVisual);
                 UpdateLedgends();
             }
             else
@@ -405,6 +407,7 @@ namespace ZenveNo.PelviLio
                         legentOverlay.Visibility = System.Windows.Visibility.Hidden;
                         break;
                 }
+                this.vievingMode = vievingMode;
                 this.spinAngle = newSpinAngle;
                 this.flipAngle = newFlipAngle;
                 this.zoomValue = newZoom;
