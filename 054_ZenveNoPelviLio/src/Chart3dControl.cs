@@ -131,9 +131,12 @@ namespace ZenveNo.PelviLio
                 {
                     IntPtr scan0 = new IntPtr(numPtr);
                     // The pixel data is read as 32bpp premultiplied ARGB whatever the source
-                    // format is, and the Bitmap is built over the pinned managed buffer.
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height, stride, System.Drawing.Imaging.PixelFormat.Format32bppPArgb, scan0);
-                    return bitmap;
+                    // format is; a Bitmap built over the pinned managed buffer is copied before
+                    // the buffer is unpinned.
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height, stride, System.Drawing.Imaging.PixelFormat.Format32bppPArgb, scan0))
+                    {
+                        return new System.Drawing.Bitmap(bitmap);
+                    }
                 }
             }
         }
