@@ -247,7 +247,8 @@ namespace ZenveNo.PelviLio
           i+=4;
         }
         // Skips the last point's four corners, because no segment starts from the end of a line.
-        i += 4;
+        if (lines >= 0)
+          i += 4;
       }
 
       triangleIndices.Freeze();
