@@ -91,7 +91,8 @@ namespace ZenveNo.PelviLio
 
                 // Each sample adds 3 points, so n samples give n - 1 segments; for example 10
                 // samples are 30 points and 9 segments.
-                lineLengthList.Add(count / 3 - 1);
+                if (count > 0)
+                    lineLengthList.Add(count / 3 - 1);
             }
 
             foreach (var j in yIndexes)
@@ -102,7 +103,8 @@ namespace ZenveNo.PelviLio
 
                 count = allPoints.Count - count;
 
-                lineLengthList.Add(count / 3 - 1);
+                if (count > 0)
+                    lineLengthList.Add(count / 3 - 1);
             }
 
             // Lifts the lines slightly toward +Z so they are not hidden by the surface drawn in
@@ -165,7 +167,7 @@ namespace ZenveNo.PelviLio
             {
                 var x = xValues[i];
                 // The row stops at the first NaN, so data after a gap is not drawn.
-                if (double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(nextY)) break;
+                if (double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(nextY) || double.IsNaN(lastY)) break;
 
                 var startingPoint = ToScreen(new Point3D(x, y, zValues[i, j]));
 
@@ -196,7 +198,7 @@ namespace ZenveNo.PelviLio
             for (var j = 0; j < masterCurve.YData.Length; j++)
             {
                 var y = yValues[j];
-                if (double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(nextX)) break;
+                if (double.IsNaN(x) || double.IsNaN(y) || double.IsNaN(nextX) || double.IsNaN(lastX)) break;
 
                 var startingPoint = ToScreen(new Point3D(x, y, zValues[i, j]));
 
