@@ -101,10 +101,10 @@ namespace ZenveNo.PelviLio
     
     #region Colors
     /// <summary>
-    /// Shared by every SurfaceCurve. Weak references let legends be collected, and dead entries are
+    /// Legends created by this SurfaceCurve. Weak references let legends be collected, and dead entries are
     /// dropped whenever the mapping changes.
     /// </summary>
-    static List<WeakReference> colorLegends = new List<WeakReference>();
+    List<WeakReference> colorLegends = new List<WeakReference>();
     public Color[] ColorMapping
     {
       set
@@ -256,7 +256,7 @@ namespace ZenveNo.PelviLio
       if (yData != null && yData.Any())
         yAxis.Scale.ToScreen(yData, ref yScreen);
 
-      if (data != null && data.Length != 0)
+      if (data != null && data.Length != 0 && xData != null && yData != null)
       {
         double minData = double.MaxValue;
         double maxData = double.MinValue;
