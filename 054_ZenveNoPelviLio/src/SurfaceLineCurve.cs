@@ -111,7 +111,7 @@ namespace ZenveNo.PelviLio
         {
             if (visible)
             {
-                line.Points = screenPoints;
+                line.Points = new Point3DCollection(screenPoints);
             }
             else
             {
