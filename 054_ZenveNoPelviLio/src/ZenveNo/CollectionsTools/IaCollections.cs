@@ -28,10 +28,10 @@ namespace ZenveNo.CollectionsTools
                     index = index - step;
             }
 
-            if (list[index] < value)
-                index++;
-            else
+            while (index > 0 && list[index] >= value)
                 index--;
+            while (index < length - 1 && list[index + 1] < value)
+                index++;
 
             index = Math.Max(0, Math.Min(index, length - 1));
 
