@@ -424,10 +424,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                 detectedLevel = level;
                         }
 
-                        // When subIndex is -1 the list is still indexed with it here, so callers
-                        // are expected to pass a valid sub-index for this path.
+                        // When subIndex is -1 there is no sub-reflex entry, so the reported level
+                        // serves as the maximum level.
                         ReflexWarninigDialog warningDialog = new ReflexWarninigDialog(detectedLevel,
-                            StimulusDictionary.GetMaxLevel(reflexLatSett.SubReflexSettingsList[index].Output, reflexLatSett.SubReflexSettingsList[index].Stimulus), TestType.ReflexLatency);
+                            index != -1 ? StimulusDictionary.GetMaxLevel(reflexLatSett.SubReflexSettingsList[index].Output, reflexLatSett.SubReflexSettingsList[index].Stimulus) : level, TestType.ReflexLatency);
 
                         warningDialog.SetReflexLevel(level);
                         // icloseDialog is set only while the modal dialog is up, so hardware
@@ -468,7 +468,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         
                         ReflexWarninigDialog warningDialog2 = new ReflexWarninigDialog(detectedLevel,
-                            StimulusDictionary.GetMaxLevel(decaySett.SubReflexSettingsList[index].Output, decaySett.SubReflexSettingsList[index].Stimulus), TestType.ReflexDecay);
+                            index != -1 ? StimulusDictionary.GetMaxLevel(decaySett.SubReflexSettingsList[index].Output, decaySett.SubReflexSettingsList[index].Stimulus) : level, TestType.ReflexDecay);
 
                         warningDialog2.SetReflexLevel(level);
                         icloseDialog = warningDialog2;
