@@ -104,7 +104,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     // gets loaded below, so the suffixed text never reaches LoadSelectedProtocol.
                     protocolName = logicManager.CurrentSettings.name;
                 }
-                if ((0 < protocolComboBox.Items.Count) && (protocolComboBox.SelectedIndex > -1))
+                if ((buffer == logicManager.CurrentSettings.name) && (0 < protocolComboBox.Items.Count) && (protocolComboBox.SelectedIndex > -1))
                 {
                     // Writes the trimmed name back into the selected entry, so the suffix no
                     // longer shows once the selection is committed.
