@@ -440,8 +440,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 var reflexdecaysettings = (ReflexDecaySettings) testSettings;
                 int currentIntensitylLevel = -1;
-                // A subindex of -1 keeps the level at -1, but the stimulus lookup below still
-                // indexes the list with it.
+                // A subindex of -1 shows no dialog, as there is no stimulus to look up.
+                if (subindex == -1)
+                {
+                    return DialogResult.None;
+                }
                 if (subindex != -1)
                 {
                     // The detected reflex level is passed to the dialog as its starting level,
@@ -488,6 +491,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // decay.
                 var reflexdecaysettings = (ReflexLatencySettings)testSettings;
                 int currentIntensitylLevel = -1;
+                if (subindex == -1)
+                {
+                    return DialogResult.None;
+                }
                 if (subindex != -1)
                 {
                     currentIntensitylLevel = LogicManager.Instance().GetDetectedReflex(logicManager.Earside, reflexdecaysettings.SubReflexSettingsList[subindex].Output,
