@@ -327,5 +327,19 @@ namespace Tests.Impedance
                 Assert.Equal(1, document.PageCount);
             }
         }
+
+        /// <summary>
+        /// The manual ETF 2 panel stores the start pressure as the step of 50 nearest to the
+        /// slider, below zero as above: -340 daPa is stored as -350.
+        /// </summary>
+        [Fact]
+        public void ManualEtf2StartPressureBelowZeroGoesToTheNearestStep()
+        {
+            using (var panel = new ZALNERO.Titan.Suite.Impedance.ManualSettings.ManualETF2Settings())
+            {
+                ((ZenveNo.UI.Slider)panel.Controls.Find("slider1", true).First()).Value = -340;
+                Assert.Equal("-350", panel.Controls.Find("label2", true).First().Text);
+            }
+        }
     }
 }

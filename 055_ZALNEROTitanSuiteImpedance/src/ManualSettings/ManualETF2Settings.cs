@@ -27,7 +27,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
         /// </summary>
         private void slider1_ValueChanged(object sender, EventArgs e)
         {
-            int steppart = slider1.Value / 50;
+            int steppart = (int)Math.Floor(slider1.Value / 50.0);
             int steppart1 = steppart * 50;
             int steppart2 = steppart1 + 50;
             int temp = 0;
