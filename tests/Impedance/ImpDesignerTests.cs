@@ -346,6 +346,25 @@ namespace Tests.Impedance
             }
         }
 
+        /// <summary>
+        /// A click on the empty area of test setup's list clears the selection but leaves the
+        /// editor shown; a name typed there then renames the shown test's row.
+        /// </summary>
+        [Fact]
+        public void ANameTypedAfterTheListSelectionIsClearedRenamesTheShownTest()
+        {
+            var protocol = new ProtocolSettings();
+            protocol.TestsList.Add(new TympanometrySettings { TestName = "Tymp" });
+            using (var dialog = new ZALNERO.Titan.Suite.Impedance.TestSettingsUI.SettingsDialog(protocol, 0, "P", ZALNERO.Titan.Suite.Impedance.Enums.TitanSetupState.MenuSetup, false))
+            {
+                dialog.Show();
+                ListView list = Named<ListView>(dialog, "testListView");
+                list.SelectedItems.Clear();
+                All(dialog).OfType<TextBox>().First(t => t.Text == "Tymp").Text = "Tymp 2";
+                Assert.Equal("Tymp 2", list.Items[0].Text);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)

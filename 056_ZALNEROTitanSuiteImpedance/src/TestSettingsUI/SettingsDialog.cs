@@ -231,7 +231,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 }
             }
 
-            changesWasMade = false;
+            // changesWasMade keeps the result of any earlier Apply, since those settings are already saved.
             // Setting DialogResult on a modal form closes it.
             DialogResult = DialogResult.Cancel;
         }
@@ -316,9 +316,13 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
         private void NameChanged(string name)
         {
-            // MultiSelect is off and this handler is hooked only on the shown editor, so
-            // SelectedItems[0] is the row being edited.
-            testListView.SelectedItems[0].Text = name;
+            // This handler is hooked only on the shown editor, and editors share their index
+            // with the rows, so the shown editor's index gives the row being edited.
+            int index = controlList.IndexOf(lastSettingsUserControl);
+            if (index >= 0 && index < testListView.Items.Count)
+            {
+                testListView.Items[index].Text = name;
+            }
         }
 
         private void SettingsDialog_KeyDown(object sender, KeyEventArgs e)
