@@ -176,9 +176,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         #region NewMeasurement
         private void tympMeas_NewMeasurement(double pressure, double impedance, double phase)
         {
-            // Integer division: 678/226 is 3, but 800/226 is 1 and 1000/226 is 4. A probe
-            // frequency below 226 gives 0 and the division then yields infinity or NaN.
-            double vol = impedance / (probeFrequency / 226);
+            // Divides by the ratio of the probe frequency to 226 Hz, kept as a fraction, so
+            // 678 gives 3 and 800 gives about 3.54.
+            double vol = impedance / (probeFrequency / 226.0);
 
             // The simulated source is scaled by 1000 and real hardware by 100.
             if (LogicManager.Instance().UseSimulation)
