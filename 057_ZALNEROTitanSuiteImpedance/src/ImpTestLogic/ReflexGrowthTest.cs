@@ -286,13 +286,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         }
 
         /// <summary>
-        /// The manual test reuses the pressure last stored by InitMeasurement, with the same clamp,
-        /// so it does not depend on the manual ear side.
+        /// The manual test uses the stored neutral tympanogram pressure of the manual ear side plus
+        /// the offset (0 when compensation is off), with the same clamp.
         /// </summary>
         public double GetTestPressureToManualTestOnly()
         {
             double retvalue = 0;
-            retvalue = testSettings.TestPressure;
+            if (!testSettings.ReflexAdvancedSettings.NoPressureCompensation)
+                retvalue = (manualEarSide == EarSide.Left ? LogicManager.Instance().neutralTympLeft : LogicManager.Instance().neutralTympRight) + testSettings.ReflexAdvancedSettings.PeakPressureOffset;
 
             if (retvalue > 300) retvalue = 300;
             if (retvalue < -600) retvalue = -600;
@@ -747,8 +748,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if (0 <= measurementCounter && measurementCounter < testSettings.SubReflexSettingsList.Count)
             {
-                int startLevel = testSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                int stopLevel = testSettings.SubReflexSettingsList[measurementCounter].StopLevel;
+                int startLevel = (this.earSide == EarSide.Left ? leftTestSettings : rightTestSettings).SubReflexSettingsList[measurementCounter].StartLevel;
+                int stopLevel = (this.earSide == EarSide.Left ? leftTestSettings : rightTestSettings).SubReflexSettingsList[measurementCounter].StopLevel;
 
                 Output output = testSettings.SubReflexSettingsList[measurementCounter].Output;
                 Stimulus stimulus = testSettings.SubReflexSettingsList[measurementCounter].Stimulus;
@@ -936,11 +937,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             this.testData = td;
 
 
-            // Unlike SetTestData, levelList is not cleared and the matrices are not
-            // re-initialised. The existing data is rebound, and levels are added to whatever list
-            // is already there.
+            // Unlike SetTestData, the matrices are not re-initialised. The existing data is
+            // rebound, and levelList is rebuilt from the settings.
             List<Output> outputList = new List<Output>();
             List<Stimulus> stimulusList = new List<Stimulus>();
+            levelList.Clear();
 
             int minStartLevel = 50;
             int maxStopLevel = 100;
@@ -1537,10 +1538,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private void reflexMeas_NewMeasurementFromSyncData(int time, double impedance, double stimulusLevel, double pressureLevel)
         {
             if (measurementCounter == -1) measurementCounter = 0;
-            // Unlike the live handler, there is no check for -1 or 32700 here. A level not in
-            // levelList gives column -1 for GetTestData.
+            // As in the live handler, a time of 32700 or a level not in levelList (column -1) is
+            // skipped.
             if (stimulusLevel != 0)
                 ColIndex = this.levelList.IndexOf((int)stimulusLevel);
+
+            if (time == 32700 || ColIndex == -1)
+                return;
 
             if (this.EarSide == EarSide.Left)
             {
