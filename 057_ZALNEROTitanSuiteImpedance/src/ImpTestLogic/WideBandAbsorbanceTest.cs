@@ -566,7 +566,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         /// <summary>
         /// The running check applies only to the base measurement. The hardware measurement is then
-        /// stopped unconditionally.
+        /// stopped whenever one exists.
         /// </summary>
         public override void Stop()
         {
@@ -576,7 +576,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     this.measurement.Stop();
             }
 
-            ((ZenveNo.GeneralHardware.IMeasurement)hwMeas).Stop();
+            if (hwMeas != null)
+                ((ZenveNo.GeneralHardware.IMeasurement)hwMeas).Stop();
         }
 
         public override void RunManualTest()
