@@ -136,7 +136,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                             }
                         }
 
-                        ReflexDecaySettings tempReflexDecaySettings = (ReflexDecaySettings)testData.ReflexMatrixDataRight.GetTestSettings();
+                        ReflexDecaySettings tempReflexDecaySettings = (ReflexDecaySettings)tempList.GetTestSettings();
 
                         PrintUIDecaySubGraph subGraph = new PrintUIDecaySubGraph(tempLine, tempReflexDecaySettings.TestDuration,
                             reflexDecaySettings.DisplayPositive, reflexDecaySettings.DisplayAs_0_15);
