@@ -200,7 +200,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 y.AxisPlacement = Placement.Left;
                 y.FloatingAxisLocation = 0;
 
-                for (int dataIndex = 0; dataIndex < testDataLine.TubeClosedList.PointList.Count; dataIndex++)
+                for (int dataIndex = 0; dataIndex < testDataLine.TubeOpenList.PointList.Count; dataIndex++)
                 {
                     XYPoint pt = testDataLine.TubeOpenList.PointList[dataIndex];
                     // checks for the pressures out of range.
