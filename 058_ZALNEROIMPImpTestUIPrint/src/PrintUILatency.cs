@@ -158,8 +158,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 		private void ResizeGraph() {
 			Size size=this.Size;
 			// Sub-graphs are stacked vertically in equal slices; for example a height of 300 with
-			// 3 graphs gives 100 each at tops 0, 100 and 200. The list must not be empty here, or
-			// this divides by zero.
+			// 3 graphs gives 100 each at tops 0, 100 and 200. An empty list leaves nothing to lay
+			// out.
+			if(subGraphList.Count==0) {
+				return;
+			}
 			size.Height=this.Height/subGraphList.Count;
 			int i=0;
 			foreach(var subGraph in subGraphList) {
