@@ -58,7 +58,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
             else
             {
-                cs1XAxis.FloatingAxisLocation = 0.25;
+                cs1XAxis.FloatingAxisLocation = displayAs0_15 ? 0.15 : 0.25;
             }
 
             cs1XAxis.Max = 300;
