@@ -177,13 +177,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             try
             {
                 // Deletes old files first so files from a previous report are not mixed in. An
-                // IOException, such as a file still in use, falls back to the existing folder.
+                // IOException, such as a file still in use, falls back to the existing folder,
+                // which is created if it does not exist yet.
                 Directory.Delete(str, true);
                 directoryInfo = Directory.CreateDirectory(str);
             }
             catch (IOException)
             {
-                directoryInfo = new DirectoryInfo(str);
+                directoryInfo = Directory.CreateDirectory(str);
             }
             bool success = obj.UnpackMHTString(htmlstring, directoryInfo.FullName, fileName, directoryInfo.FullName);
             if (!success)
@@ -303,9 +304,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             }
             else
             {
-                // CanLoad becomes false after the first render and is never set back. Later size
-                // changes reuse the first buffer and draw it at the first size.
-                if (CanLoad)
+                // CanLoad becomes false after the first render. Later size changes render the
+                // buffer again at the new size.
+                if (CanLoad || (OldHeigth != rect.Height) || (OldWidth != rect.Width))
                 {
                     if ((buffer == null) || (OldHeigth != rect.Height) || (OldWidth != rect.Width))
                     {
