@@ -28,7 +28,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint.UI
 			comboBoxZoomFactor.Items.Add(Properties.Resources.ZoomFactor_Fixed0_5);
 			comboBoxZoomFactor.Items.Add(Properties.Resources.ZoomFactor_Fixed2);
 			comboBoxZoomFactor.Items.Add(Properties.Resources.ZoomFactor_Fixed4);
-			// This raises SelectedIndexChanged, which writes zoomFactor.
+			// This raises SelectedIndexChanged, which writes zoomFactor only while Fixed is checked.
 			comboBoxZoomFactor.SelectedIndex = 0;
 		}
 
@@ -137,7 +137,10 @@ namespace ZALNERO.IMP.ImpTestUIPrint.UI
 		/// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
 		private void comboBoxZoomFactor_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			zoomFactor = GetZoomFactorFromCombobox();
+			if (radioButtonFixed.Checked)
+			{
+				zoomFactor = GetZoomFactorFromCombobox();
+			}
 		}
 
 		/// <summary>
