@@ -390,6 +390,7 @@ namespace ImpUIControls
             selectedEar = logicManager.Earside;
 
             TestData td = testDataManager.GetTestData(currentTestIndex);
+            currentDataLine = null;
             List<TestDataLine> tdll = td.GetTestDataLineList();
             for (int i = 0; i < tdll.Count; i++)
             {
