@@ -311,9 +311,8 @@ namespace ImpUIControls
             openFileDialog1.Filter = "Movie files |*.wmv;*.avi;*.mpeg|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.RestoreDirectory = true;
-            openFileDialog1.ShowDialog();
-            // If the dialog is cancelled, FileName is an empty string. The stored file is then
-            // cleared and the caption becomes empty.
+            // A cancelled dialog keeps the stored file and the caption.
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             file = openFileDialog1.FileName;
             this.groupBox1.Text = FileName(file);
         }
@@ -342,7 +341,7 @@ namespace ImpUIControls
             openFileDialog1.Filter = "Movie files |*.wmv;*.avi;*.mpeg|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.RestoreDirectory = true;
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
             file = openFileDialog1.FileName;
             // This handler assumes the player exists. It is only reachable when the player was
             // created, because the constructor removes this button otherwise.
