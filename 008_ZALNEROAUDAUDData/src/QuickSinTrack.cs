@@ -44,12 +44,14 @@ namespace ZALNERO.AUD.AUDData
         public int TotalAided => totalAided;
 
         /// <summary>
-        /// Sentences are matched by SentenceAsWavefile. For a known sentence, only scores above -1
-        /// replace the stored ones, so unaided and aided results can arrive in separate calls.
+        /// Sentences are matched by Sentence, the name without extension that is also stored, so a
+        /// reloaded sentence still matches its wave file name. For a known sentence, only scores
+        /// above -1 replace the stored ones, so unaided and aided results can arrive in separate
+        /// calls.
         /// </summary>
         public void Add(QuickSinSentence qsSentence)
         {
-            QuickSinSentence oldQS = sentences.Find(n => n.SentenceAsWavefile == qsSentence.SentenceAsWavefile);
+            QuickSinSentence oldQS = sentences.Find(n => n.Sentence == qsSentence.Sentence);
             if (oldQS == null)
             {
                 // Sentence not known, add sentence
