@@ -415,7 +415,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 				MessageBox.Show("Custom max value not set up for this transducer.");
 				comboBoxSignal.SelectedIndex = -1;
 			}
-			// The stored calibration value may lie outside the range allowed for this signal; then the output is set up again
+			// The stored calibration value may lie outside the range allowed for this signal; then it is clamped to that range and the output is set up again
 			catch (ArgumentOutOfRangeException)
 			{
 				double oldValue = measurement.CalibrationValue;
@@ -425,6 +425,7 @@ namespace ZenveNo.UI.CalibrationUi.Audiometer
 				{
 					throw;
 				}
+				measurement.CalibrationValue = Math.Max(measurement.MinCalibrationValue, Math.Min(measurement.MaxCalibrationValue, oldValue));
 				// Setting the output up again rebuilds the signal list and reselects its first
 				// entry.
 				comboBoxOutput_SelectedIndexChanged(null,null);
