@@ -248,6 +248,12 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 				BeginInvoke(new EndMeasurementDelegate(OnEndMeasurement), errorCode);
 				return;
 			}
+
+			// The queued call can run after Deactivate has released the measurement.
+			if (couplerCalibration == null)
+			{
+				return;
+			}
 			
             // Redraws from the stored curve, replacing the live points with the saved result.
             ApplyStoppedUi();
