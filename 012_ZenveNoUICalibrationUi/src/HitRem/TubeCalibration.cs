@@ -183,6 +183,14 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
         /// <param name="measuredLevel"></param>
         private void measurement_NewMeasurement(int frequency, double referenceLevel, double measuredLevel)
         {
+            // Points can arrive off the UI thread, so the handler re-posts itself before touching
+            // the graph.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new FrequencyMeasurementDelegate(this.measurement_NewMeasurement), new object[] { frequency, referenceLevel, measuredLevel });
+                return;
+            }
+
             // Only 100 to 10000 Hz is plotted. Points outside that range are dropped, but the
             // graph is still notified on every callback.
             if (frequency >= 100 && frequency <= 10000)
