@@ -104,6 +104,13 @@ namespace ZenveNo.UI.CalibrationUi.HitRem
 
         void measurement_NewSweepMeasurement(int frequency, double referenceLevel, double measuredLevel)
         {
+            // Points may arrive off the UI thread, so they are re-posted with BeginInvoke before
+            // touching the graph.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new FrequencyMeasurementDelegate(measurement_NewSweepMeasurement), new object[] { frequency, referenceLevel, measuredLevel });
+                return;
+            }
             // Only 100 to 10000 Hz is plotted, the same band as SetCurveData. The value is
             // relative to the reference: measured 92.5 with reference 94 plots -1.5.
             if (frequency >= 100 && frequency <= 10000)
