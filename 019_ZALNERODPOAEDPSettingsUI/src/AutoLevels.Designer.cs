@@ -117,7 +117,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       // buttonCancel
       // 
       this.buttonCancel.CausesValidation = false;
-      this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.OK;
+      this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.buttonCancel.ImageTransparentColor = System.Drawing.Color.Empty;
       resources.ApplyResources(this.buttonCancel, "buttonCancel");
       this.buttonCancel.Name = "buttonCancel";
