@@ -70,7 +70,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
       }
 
       // The levels are whole dB, so the range must hold at least one dB per level.
-      valid = buttonGenerate.Enabled = ( start + numericUpDownLevels.Value <= stop );
+      valid = buttonGenerate.Enabled = ( start + numericUpDownLevels.Value <= stop )
+        && start >= ZALNERO.DPOAE.Data.DPSettings.DpSettingsDefaultValues.MinLevel
+        && stop <= ZALNERO.DPOAE.Data.DPSettings.DpSettingsDefaultValues.MaxLevel;
     }
     #endregion
 
