@@ -334,13 +334,13 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// </summary>
         public override void Stop()
         {
-            if (measurement.Running)
+            if (measurement != null && measurement.Running)
                 measurement.Stop();
         }
 
         public override void ResetLevelExceeded()
         {
-            if (measurement.Running)
+            if (measurement != null && measurement.Running)
                 dpGramMeasurement.ResetLevelExceeded();
         }
 
@@ -360,7 +360,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// </summary>
         public override void Continue()
         {
-            if (!measurement.Running)
+            if (measurement == null || !measurement.Running)
                 return;
 
             dpGramMeasurement.ContinueMeasurement();
@@ -369,7 +369,7 @@ namespace ZALNERO.DPOAE.DPTestLogic
 
         public override void Pause()
         {
-            if (!measurement.Running)
+            if (measurement == null || !measurement.Running)
                 return;
 
             dpGramMeasurement.PauseMeasurement();
@@ -408,11 +408,11 @@ namespace ZALNERO.DPOAE.DPTestLogic
         }
 
         /// <summary>
-        /// Throws if InitTest never created the measurement; data is cleared only after a run.
+        /// Does nothing if InitTest never created the measurement; data is cleared only after a run.
         /// </summary>
         public override void ClearData ()
         {
-            if ( dpGramMeasurement.HasRun )
+            if ( dpGramMeasurement != null && dpGramMeasurement.HasRun )
                 dpGramMeasurement.ClearMeasurement ();
         }
 
