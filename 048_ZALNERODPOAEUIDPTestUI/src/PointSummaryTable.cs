@@ -58,6 +58,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             foreach (System.Windows.Forms.Control control in deleteControls)
             {
                 tableLayoutPanel1.Controls.Remove(control);
+                control.Dispose();
                 // Each point row owns one row style from index 2 on. Removing one style at index 2
                 // per removed row clears the old point rows and keeps the title and header styles
                 // at 0 and 1.
