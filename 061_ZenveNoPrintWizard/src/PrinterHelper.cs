@@ -132,13 +132,15 @@ namespace ZenveNo.PrintWizard
             ManagementObjectCollection col = searcher.Get();
             try
             {
-                ManagementObject printer = new ManagementObject();
+                ManagementObject printer = null;
                 foreach (ManagementObject p in col)
                 {
                     printer = p;
                 }
-                // With no default printer this reads from an unbound ManagementObject. Only a
-                // ManagementException maps to an empty string.
+                // With no default printer there is no object to read, so an empty string is
+                // returned, as when a ManagementException is caught.
+                if (printer == null)
+                    return "";
                 return ((string)printer.GetPropertyValue("Name"));
             }
             catch (ManagementException)
