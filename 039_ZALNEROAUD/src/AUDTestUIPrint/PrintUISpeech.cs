@@ -441,7 +441,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         {
             // Creates one SpeechUILogic per speech test on the first coordinate system, with
             // colour only for tests from the latest session. This must run after the norm curves
-            // exist, or both SRT values stay double.MinValue.
+            // exist, or both SRT values stay double.MinValue. The logic of an earlier print is
+            // cleared first.
+            foreach (var item in speechUILogicList)
+                item.ClearAll();
+            speechUILogicList.Clear();
             foreach (var item in TestDataListX)
             {
                 SpeechData speech = (SpeechData)item.Key;
