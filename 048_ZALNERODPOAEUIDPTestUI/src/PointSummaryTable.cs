@@ -149,6 +149,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         public void SetTest(IDpTest testLogic)
         {
             if (testLogic == null) return;
+            if (Test != null) Test.DataReady -= TestOnDataReady;
             Test = testLogic;
             Test.DataReady += TestOnDataReady;
             Init();
