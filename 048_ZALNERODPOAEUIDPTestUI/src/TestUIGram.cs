@@ -377,8 +377,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
         }
 
         /// <summary>
-        /// Shows the round marker at the point when the level is above the noise; otherwise both
-        /// markers end up hidden.
+        /// Shows the round marker at the point when the level is above the noise; otherwise the
+        /// below-noise marker.
         /// </summary>
         public virtual void UpdateMarker(XYPoint dpPoint, bool isAboveNoise)
         {
@@ -395,7 +395,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 if (dpBelowMarker == null) return;
                 dpBelowMarker.Position = dpPoint;
                 dpAboveMarker.Hidden = true;
-                dpBelowMarker.Hidden = true;
+                dpBelowMarker.Hidden = false;
             }
         }
 
