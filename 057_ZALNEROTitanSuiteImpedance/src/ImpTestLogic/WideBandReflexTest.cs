@@ -881,8 +881,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             {
                 // The contra licence is checked before the levels, so an unlicensed contra row
                 // reports only the licence error.
-                int startLevel = testSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                int stopLevel = testSettings.SubReflexSettingsList[measurementCounter].StopLevel;
+                int startLevel = (earSide == EarSide.Left ? leftTestSettings : rightTestSettings).SubReflexSettingsList[measurementCounter].StartLevel;
+                int stopLevel = (earSide == EarSide.Left ? leftTestSettings : rightTestSettings).SubReflexSettingsList[measurementCounter].StopLevel;
                 Enums.Output output = testSettings.SubReflexSettingsList[measurementCounter].Output;
                 Enums.Stimulus stimulus = testSettings.SubReflexSettingsList[measurementCounter].Stimulus;
 
@@ -970,13 +970,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         }
 
         /// <summary>
-        /// Points the matrix fields at existing test data and recomputes numberOfCol and
+        /// Points the matrix fields at existing test data and rebuilds levelList, numberOfCol and
         /// numberOfRow without re-initialising the matrices, so the stored results stay in place.
         /// </summary>
         public override void SetTestDataFromActual(TestData td)
         {
             numberOfCol = 0;
             testData = td;
+            levelList.Clear();
 
             int startLevel = 50;
             int stopLevel = 100;
@@ -1108,13 +1109,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
 
         /// <summary>
-        /// Uses the pressure last stored by InitMeasurement rather than the current ear's neutral
-        /// pressure, with the same limits.
+        /// Uses the stored neutral pressure of the manual ear side plus the offset, with the same
+        /// limits.
         /// </summary>
         public double GetTestPressureToManualTestOnly()
         {
             double testPressure = 0;
-            testPressure = (testSettings as WideBandReflexSettings).TestPressure;
+            testPressure = (manualEarSide == EarSide.Left ? LogicManager.Instance().neutralTympLeft : LogicManager.Instance().neutralTympRight) + testSettings.WbreflexAdvancedSettings.PeakPressureOffset;
 
             if (testPressure > 300)
                 testPressure = 300;
