@@ -46,7 +46,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
       if (displayAsPositive)
         x_axis.FloatingAxisLocation = -0.05;
       else
-        x_axis.FloatingAxisLocation = 0.25;
+        x_axis.FloatingAxisLocation = displayAs0_15 ? 0.15 : 0.25;
 			// Adds two seconds of headroom past the end of the test. Durations other than 10, 15,
 			// 20, 25 and 30 get no labels or grid.
 			x_axis.Max = testDuration+2;
