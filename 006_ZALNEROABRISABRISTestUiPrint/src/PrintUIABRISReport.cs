@@ -178,7 +178,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
             }
             catch (IOException)
             {
-                dir = new DirectoryInfo(tempPath);
+                dir = Directory.CreateDirectory(tempPath);
             }
             // The main document is written as report.htm inside dir and is read back from there.
             success = mht.UnpackMHTString(htmlstring, dir.FullName, "report.htm", dir.FullName);
