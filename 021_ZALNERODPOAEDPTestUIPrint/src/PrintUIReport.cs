@@ -193,13 +193,13 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
             {
                 // Clearing the folder first keeps files from an earlier unpack from being read
                 // back. DirectoryNotFoundException is an IOException, so a missing folder also
-                // lands in the catch.
+                // lands in the catch, where it is created.
                 Directory.Delete(path, true);
                 mainPath = Directory.CreateDirectory(path);
             }
             catch (IOException)
             {
-                mainPath = new DirectoryInfo(path);
+                mainPath = Directory.CreateDirectory(path);
             }
             // The archive is unpacked to disk and report.htm is read back as the page text.
             flag = ml.UnpackMHTString(htmlstring, mainPath.FullName, "report.htm", mainPath.FullName);
