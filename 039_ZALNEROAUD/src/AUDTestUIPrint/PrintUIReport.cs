@@ -316,13 +316,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 			try
 			{
 				// The folder is deleted and recreated so that files from an earlier report are not
-				// read back; an IOException leaves the path as it is.
+				// read back; on an IOException the folder is kept, or created if missing.
 				Directory.Delete(tempDirPath, true);
 				TempDir = Directory.CreateDirectory(tempDirPath);
 			}
 			catch (IOException)
 			{
-				TempDir = new DirectoryInfo(tempDirPath);
+				TempDir = Directory.CreateDirectory(tempDirPath);
 			}
 			// The HTML is written as report.htm, with its parts in the same folder, and read back
 			// below.
