@@ -124,7 +124,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             }
             catch (IOException)
             {
-                mainPath = new DirectoryInfo(path);
+                mainPath = Directory.CreateDirectory(path);
             }
             if (!ml.UnpackMHTString(htmlstring, mainPath.FullName, "report.htm", mainPath.FullName))
                 return string.Empty;
