@@ -275,14 +275,14 @@ namespace ZALNERO.VO.VOTestUIPrint
             DirectoryInfo info1;
             try
             {
-                // Removes everything left by an earlier unpack. On an IOException the path is used
-                // as it stands, without being recreated.
+                // Removes everything left by an earlier unpack. On an IOException the folder is kept,
+                // or created if it is missing.
                 Directory.Delete(outputDir, true);
                 info1 = Directory.CreateDirectory(outputDir);
             }
             catch(IOException)
             {
-                info1 = new DirectoryInfo(outputDir);
+                info1 = Directory.CreateDirectory(outputDir);
             }
 
             unlocked = m.UnpackMHTString(htmlstring, info1.FullName, "report.htm", info1.FullName);
