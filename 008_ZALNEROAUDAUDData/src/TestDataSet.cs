@@ -648,35 +648,26 @@ namespace ZALNERO.AUD.AUDData
         {
             TestDataSet result = new TestDataSet();
 
-            result.toneDataSet = new ToneDataSet();
-            result.toneDataSet.DataSetChanged += result.FireDataChanged;
+            // The constructor's sets are filled rather than replaced, so they keep the
+            // subscriptions that raise DataChanged.
+
             // Each entry is copied through its own Clone, so the result does not hold the source's
             // entry objects.
             foreach (ToneData td in ToneDataSet)
                 result.toneDataSet.Add((ToneData)td.Clone());
 
-            result.speechDataSet = new SpeechDataSet();
-            result.speechDataSet.DataSetChanged += result.FireDataChanged;
             foreach (SpeechData sd in SpeechDataSet)
                 result.speechDataSet.Add((SpeechData)sd.Clone());
 
-            result.mldDataSet = new MldDataSet();
-            result.mldDataSet.DataSetChanged += result.FireDataChanged;
             foreach (MLDData mData in MLDDataSet)
                 result.mldDataSet.Add((MLDData)mData.Clone());
 
-            result.sisiDataSet = new SisiDataSet();
-            result.sisiDataSet.DataSetChanged += result.FireDataChanged;
             foreach (SisiData sisid in SisiDataSet)
                 result.sisiDataSet.Add((SisiData)sisid.Clone());
 
-            result.weberDataSet = new WeberDataSet();
-            result.weberDataSet.DataSetChanged += result.FireDataChanged;
             foreach (WeberData wd in WeberDataSet)
                 result.weberDataSet.Add((WeberData)wd.Clone());
 
-            result.quicksinDataList = new QuickSinDataSet();
-            result.quicksinDataList.DataSetChanged += result.FireDataChanged;
             foreach (QuickSinData qd in QuickSinDataList)
                 result.quicksinDataList.Add((QuickSinData)qd.Clone());
 
@@ -689,35 +680,23 @@ namespace ZALNERO.AUD.AUDData
             // except QuickSin, which uses Clone.
             TestDataSet result = new TestDataSet();
 
-            result.toneDataSet = new ToneDataSet();
-            result.toneDataSet.DataSetChanged += result.FireDataChanged;
             ToneDataSet newToneDataSet = new ToneDataSet();
             foreach (ToneData td in ToneDataSet)
                 newToneDataSet.Add(td.CloneAsWritable());
             result.toneDataSet.RestoreData(newToneDataSet);
 
-            result.speechDataSet = new SpeechDataSet();
-            result.speechDataSet.DataSetChanged += result.FireDataChanged;
             foreach (SpeechData sd in SpeechDataSet)
                 result.speechDataSet.Add(sd.CloneAsWritable());
 
-            result.mldDataSet = new MldDataSet();
-            result.mldDataSet.DataSetChanged += result.FireDataChanged;
             foreach (MLDData mData in MLDDataSet)
                 result.mldDataSet.Add(mData.CloneAsWritable());
 
-            result.sisiDataSet = new SisiDataSet();
-            result.sisiDataSet.DataSetChanged += result.FireDataChanged;
             foreach (SisiData sisid in SisiDataSet)
                 result.sisiDataSet.Add(sisid.CloneAsWritable());
 
-            result.weberDataSet = new WeberDataSet();
-            result.weberDataSet.DataSetChanged += result.FireDataChanged;
             foreach (WeberData wd in WeberDataSet)
                 result.weberDataSet.Add(wd.CloneAsWritable());
 
-            result.quicksinDataList = new QuickSinDataSet();
-            result.quicksinDataList.DataSetChanged += result.FireDataChanged;
             foreach (QuickSinData qd in QuickSinDataList)
                 result.quicksinDataList.Add((QuickSinData)qd.Clone());
 
