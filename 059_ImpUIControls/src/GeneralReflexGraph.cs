@@ -661,6 +661,9 @@ namespace ImpUIControls
             {
                 try
                 {
+                    chart1.MouseHover -= chart1_MouseHover;
+                    Controls.Remove(chart1);
+                    chart1.Dispose();
                     chart1 = null;
                 }
                 catch { }
