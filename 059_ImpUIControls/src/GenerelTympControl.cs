@@ -437,6 +437,7 @@ namespace ImpUIControls {
 				desiredPosition = (int)position.X;
 				newDesiredPressureAvailebel = true;
 
+				backgroundWorker_ManualtympSendPressure.DoWork -= manualtympSendPressure;
 				backgroundWorker_ManualtympSendPressure.DoWork += manualtympSendPressure;
 				if (!backgroundWorker_ManualtympSendPressure.IsBusy) {
 					backgroundWorker_ManualtympSendPressure.RunWorkerAsync();
@@ -549,6 +550,7 @@ namespace ImpUIControls {
 					// switch compensation off, so only one of these modes is active at a time.
 					ShowB(false);
 					ShowG(false);
+					compensate = volume * convertionRatioBetweenMlMmoh;
 				}
 
 				// The flag is set only after ShowB and ShowG run. Their calls to
@@ -673,6 +675,9 @@ namespace ImpUIControls {
 
 		public void UpdateGraph(List<TympanometryTestDataLine> testDataLines) {
 			DisposeAllCurves();
+			if (TestManager.Instance() != null) {
+				TestManager.Instance().newManualPressure += new NewManualPressureDelegate(GenerelTympControl_newManualPressure);
+			}
 
 			// The pressure marker state is read before ClearAll removes every marker, so its
 			// visibility can be restored afterwards.
@@ -1071,11 +1076,11 @@ namespace ImpUIControls {
 		}
 
 		public int GraphWidth {
-			get { return chart1.ClientRectangle.X; }
+			get { return chart1.ClientRectangle.Width; }
 		}
 
 		public int GraphHeight {
-			get { return chart1.ClientRectangle.Y; }
+			get { return chart1.ClientRectangle.Height; }
 		}
 
 		public bool ShowVolumeGraph {
@@ -1352,8 +1357,8 @@ namespace ImpUIControls {
 				bCurves.Clear();
 			}
 
-			// Each curve rebuild also unsubscribes from manual pressure events, which UpdateGraph
-			// triggers, including from SetManualMode.
+			// Each curve rebuild also unsubscribes from manual pressure events; UpdateGraph
+			// subscribes again right after its rebuild.
 			if (TestManager.Instance() != null) {
 				TestManager.Instance().newManualPressure -= new NewManualPressureDelegate(GenerelTympControl_newManualPressure);
 			}
