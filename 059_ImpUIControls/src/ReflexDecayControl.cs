@@ -825,6 +825,7 @@ namespace ImpUIControls
                         decayTemplateControlList.Add(tempControl);
                     }
                     ReSizeControl(numberOfGraph);
+                    base.ResumeLayout();
                 }
             }
             // test if associated with any current testtype, if so display this test
@@ -884,6 +885,7 @@ namespace ImpUIControls
                             decayTemplateControlList.Add(tempControl);
                         }
                         ReSizeControl(numberOfGraph);
+                        base.ResumeLayout();
                         UpdateCurves();
                         IsCreatedFirstTime = true;
                         return;
