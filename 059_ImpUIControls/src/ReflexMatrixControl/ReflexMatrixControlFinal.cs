@@ -1034,7 +1034,10 @@ namespace ImpUIControls.ReflexMatrixControl
                                 reflexMatrixControl1.TestID = testIndex;
                                 reflexMatrixControl1.DrawAsGraph = rs.ReflexAdvancedSettings.DisplayAsGraph;
 
-                                reflexMatrixControl1.DisplayPositive = rs.ReflexAdvancedSettings.DisplayPositive;
+                                if (deferoReflexDirection == 0)
+                                {
+                                    reflexMatrixControl1.DisplayPositive = rs.ReflexAdvancedSettings.DisplayPositive;
+                                }
                                 reflexMatrixControl1.DisplayAs_0_15 = rs.ReflexAdvancedSettings.DisplayAs_0_15; 
                                 reflexMatrixControl1.UseIntegrationInReflexDetection = rs.ReflexAdvancedSettings.UseIntegrationInReflexDetection;
                                 if(rs.ReflexAdvancedSettings.UseIntegrationInReflexDetection)
