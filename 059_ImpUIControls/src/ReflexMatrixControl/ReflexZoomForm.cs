@@ -181,6 +181,11 @@ namespace ImpUIControls.ReflexMatrixControl
                 // A clone is used so that later changes by the sender to the same object do not
                 // alter what is shown.
                 ReflexTestDataInfo rtd = ((ReflexTestDataInfo)obj).Clone();
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new Action<Object>(SendMessageToControls), new object[] { rtd });
+                    return;
+                }
                 // The first sample of a measurement resets the caption text, the ear colours and
                 // both data lists. Later samples only append to the lists.
                 if (rtd.IsFirstTime)
