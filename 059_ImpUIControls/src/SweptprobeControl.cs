@@ -201,6 +201,7 @@ namespace ImpUIControls
                 return;
 
 			currentTestIsRunning = true;
+			currentTestIndex = testIndex;
 
             // switch graph corr to correct ear
             selectedEar = logicManager.Earside;
@@ -274,8 +275,8 @@ namespace ImpUIControls
             // OnStartTest is running.
             if (subIndex != 1 ) return;
             runThisTest = true;
-            // The data line is picked with currentTestIndex, which is set only by Activate, and
-            // with the ear read in OnStartTest.
+            // The data line is picked with currentTestIndex, which is set by Activate and
+            // OnStartTest, and with the ear read in OnStartTest.
             currentDataLine = (((SweptProbeToneTestData)testDataManager.GetTestData(currentTestIndex)).
             GetTestDataLine(subIndex, selectedEar));
             // The curve is cleared only after the new data line is chosen, so OnDataReady appends
@@ -433,6 +434,8 @@ namespace ImpUIControls
             // The scale comes from the first associated swept probe test only.
             SweptProbeToneSettings sptSettings = 
                 (SweptProbeToneSettings)GetSettings(GetFirstTestIndex());
+            if (sptSettings == null)
+                return;
 
 			Axis xAxis = coordinateSystem.XAxis;
 			xAxis.ClearLabels();
