@@ -953,9 +953,9 @@ namespace ImpUIControls
             if (AssociatedTestsContains(testIndex))
             {
                 currentTestIndex = testIndex;
-                // This branch marks the control selected only when its fixed ear equals the
-                // selected ear. A control that follows the selected ear is not marked here.
-                if (selectedEar == earSide)
+                // This branch marks the control selected when its fixed ear equals the selected
+                // ear, or when it follows the selected ear.
+                if (selectedEar == earSide || earSide == EarSide.Undefined)
                 {
                     selected = true;
                     if (isManualMode)
