@@ -96,6 +96,8 @@ namespace ImpUIControls.WBT
                     }
             }
 
+            for (int c = panel1.Controls.Count - 1; c >= 0; c--)
+                panel1.Controls[c].Dispose();
             panel1.Controls.Clear();
 
 
@@ -172,6 +174,8 @@ namespace ImpUIControls.WBT
         /// </summary>
         internal void Clear()
         {
+            for (int c = panel1.Controls.Count - 1; c >= 0; c--)
+                panel1.Controls[c].Dispose();
             panel1.Controls.Clear();
         }
     }
