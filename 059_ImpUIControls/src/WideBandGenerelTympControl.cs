@@ -1173,7 +1173,7 @@ namespace ImpUIControls
             // The chart is cleared and rebuilt with an explicit z-order: the background sits
             // furthest back, the normative area and frame are next, the tracer at -10 follows, and
             // the frame is in front at 1.0.
-            DisposeAllCurves();
+            InitializeUsercontrol();
             chart1.ClearAll();
             volCurve.Dispose();
             volCurve.DataList.Clear();
@@ -1977,12 +1977,13 @@ namespace ImpUIControls
                 // Setting the property again pushes the current choice into the selected data
                 // matrix and sends the change event.
                 ShowCompensated = showCompensated;
-                if (tympControlNumber == 1)
-                    GetWideBandTympTestDataMatrix().TympFreq1 = tympFrequency;
-                if (tympControlNumber == 2)
-                    GetWideBandTympTestDataMatrix().TympFreq2 = tympFrequency;
-                if (tympControlNumber == 3)
-                    GetWideBandTympTestDataMatrix().TympFreq3 = tympFrequency;
+                WideBandTympTestDataMatrix selectedMatrix = GetWideBandTympTestDataMatrix();
+                if (selectedMatrix != null && tympControlNumber == 1)
+                    selectedMatrix.TympFreq1 = tympFrequency;
+                if (selectedMatrix != null && tympControlNumber == 2)
+                    selectedMatrix.TympFreq2 = tympFrequency;
+                if (selectedMatrix != null && tympControlNumber == 3)
+                    selectedMatrix.TympFreq3 = tympFrequency;
                 UpdateTympViewSettings();
             }
         }
