@@ -431,7 +431,7 @@ namespace ImpUIControls
             if (InvokeRequired)
             {
                 OnDataReadyDelegate delegOnDataReady = new OnDataReadyDelegate(OnDataReady);
-                BeginInvoke(delegOnDataReady, new object[] { data });
+                BeginInvoke(delegOnDataReady, new object[] { 0 });
                 return;
             }
             OnDataReady(0);
