@@ -154,19 +154,19 @@ namespace ImpUIControls
                 }
                 if (showTymp2)
                 {
-                    // The second graph always starts one slot in, so it sits in the second slot
-                    // whether or not the first graph is shown. The first graph is inset by the
+                    // The second graph sits in the second slot when the first graph is shown and
+                    // in the first slot otherwise. The first graph is inset by the
                     // border on its left edge but the others start right at their slot edge.
-                    tympControl2.Location = new System.Drawing.Point(graphWidth, border);
+                    tympControl2.Location = new System.Drawing.Point(showTymp1 ? graphWidth : 0, border);
 				    tympControl2.Size = new System.Drawing.Size(graphWidth - (2 * border), graphHeight - (2 * border));
                 }
                 if (showTymp3)
                 {
                     tympControl3.Size = new System.Drawing.Size(graphWidth - (2 * border), graphHeight - (2 * border));
-                    // When only two graphs are visible, the third takes the second slot. This is
-                    // right when the second graph is hidden; if the first is hidden instead, the
-                    // second and third graphs are both placed at one slot width and overlap.
-                    if (numberofGraphs == 2)
+                    // The third graph always takes the last visible slot.
+                    if (numberofGraphs == 1)
+                        tympControl3.Location = new System.Drawing.Point(0, border);
+                    else if (numberofGraphs == 2)
                         tympControl3.Location = new System.Drawing.Point(graphWidth, border);
                     else tympControl3.Location = new System.Drawing.Point(2 * graphWidth, border);
                 }
@@ -360,18 +360,14 @@ namespace ImpUIControls
 
 
 		/// <summary>
-		/// The clone shares the three graph instances with this panel instead of getting its own.
-		/// The graphs created by the new panel's constructor remain in its Controls collection
-		/// while its fields point to the shared ones.
+		/// The clone gets its own three graphs, created by the new panel's constructor, and
+		/// takes over this panel's ear side.
 		/// </summary>
 		public IDockingControl Clone()
 		{
 			return new WideBandTympTripleTympControl()
 			{
-				earSide = this.earSide,
-				tympControl1 = this.tympControl1,
-				tympControl2 = this.tympControl2,
-				tympControl3 = this.tympControl3,
+				EarSide = this.earSide,
 
 			};
 		}
