@@ -227,9 +227,14 @@ namespace ZenveNo.MiaDatabase
 				XmlElement settingsInfo = XmlHelper.AddElement(root, "Settings");
 
 				XmlDocument settingsDoc = new XmlDocument();
-				StreamReader sr = new StreamReader(settingsStream);
-				settingsStream.Position = 0;
-				string temp = sr.ReadToEnd();
+				Stream stream = Settings;
+				string temp = "";
+				if (stream != null)
+				{
+					StreamReader sr = new StreamReader(stream);
+					stream.Position = 0;
+					temp = sr.ReadToEnd();
+				}
 				// An empty settings stream gives an empty Settings element rather than a parse
 				// error.
 				if (temp == "")
@@ -391,7 +396,10 @@ namespace ZenveNo.MiaDatabase
 					break;
 				case 2:
 					settings.LoadXml(xmlData[0]);
-					values.LoadXml(xmlData[1]);
+					if (xmlData[1] == "")
+						values = null;
+					else
+						values.LoadXml(xmlData[1]);
 					break;
 				default:
 					this.moduleId = ModuleId.None;
