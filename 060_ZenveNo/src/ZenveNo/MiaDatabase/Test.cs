@@ -75,6 +75,7 @@ namespace ZenveNo.MiaDatabase
 
 			// The copy is checked for a compression header so that uncompressed legacy data is
 			// read as-is.
+			dataStream.SetLength(0);
 			MemoryStream temporaryData = new MemoryStream();
 			temporaryData.Write(miaTest.TestData, 0, miaTest.TestData.Length);
 			if (IsCompressed(temporaryData))
