@@ -61,7 +61,7 @@ namespace ZenveNo.MiaDatabase
 			// resolve there.
 			Environment.CurrentDirectory = Path.GetDirectoryName(this.GetType().Assembly.Location);
 
-			if (!this.initilized)
+			if (!this.initilized || this.mainForm == null)
 			{
 				this.uiCreated.Reset();
 				formThread = new Thread(new ThreadStart(this.ModuleThread));
