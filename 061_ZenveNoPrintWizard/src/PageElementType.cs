@@ -153,7 +153,7 @@ namespace ZenveNo.PrintWizard
 		/// The name of the header element
 		/// </summary>
 		/// <returns></returns>
-		public string ToString()
+		public override string ToString()
 		{
             return Name;
 		}
