@@ -79,9 +79,9 @@ namespace ZenveNo.PrintWizard
             ManagementObjectCollection col = searcher.Get();
             try
             {
-                // With no match this placeholder object is never null, so InvokeMethod still runs
-                // on it. Only a ManagementException from that call is caught.
-                ManagementObject usrPrinter = new ManagementObject();
+                // With no match this stays null, so InvokeMethod is skipped. Only a
+                // ManagementException from that call is caught.
+                ManagementObject usrPrinter = null;
                 // When several printers match, the last one returned is used.
                 foreach (ManagementObject printer in col)
                 {
@@ -108,7 +108,7 @@ namespace ZenveNo.PrintWizard
             ManagementObjectCollection col = searcher.Get();
             try
             {
-                ManagementObject usrPrinter = new ManagementObject();
+                ManagementObject usrPrinter = null;
                 foreach (ManagementObject printer in col)
                 {
                     usrPrinter = printer;
@@ -228,8 +228,8 @@ namespace ZenveNo.PrintWizard
         public delegate void Del<T>(T item1);
         public delegate void Del<T, U>(T item1, U item2);
         /// <summary>
-        /// Makes the PDF printer the default for the call, then restores the earlier default. If
-        /// del throws, the restore is skipped and the PDF printer stays default.
+        /// Makes the PDF printer the default for the call, then restores the earlier default, also
+        /// when del throws.
         /// </summary>
         public static void PDFPrint<T>(T value, Del<T> del)
         {
@@ -237,10 +237,16 @@ namespace ZenveNo.PrintWizard
             if (currDefaultPrinter != PDFPrinterName)
             {
                 SetDefaultPDFPrinter();
-                del(value);
-                // If the earlier default was empty because lookup failed, restoring it still
-                // queries WMI with an empty name, and LIKE '%' matches every printer.
-                SetDefaultPrinter(currDefaultPrinter);
+                try
+                {
+                    del(value);
+                }
+                finally
+                {
+                    // If the earlier default was empty because lookup failed, restoring it still
+                    // queries WMI with an empty name, and LIKE '%' matches every printer.
+                    SetDefaultPrinter(currDefaultPrinter);
+                }
             }
             else
             {
@@ -253,8 +259,14 @@ namespace ZenveNo.PrintWizard
             if (currDefaultPrinter != PDFPrinterName)
             {
                 SetDefaultPDFPrinter();
-                del(value1, value2);
-                SetDefaultPrinter(currDefaultPrinter);
+                try
+                {
+                    del(value1, value2);
+                }
+                finally
+                {
+                    SetDefaultPrinter(currDefaultPrinter);
+                }
             }
             else
             {
