@@ -5,6 +5,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.IO;
+using System.Windows.Threading;
 
 namespace ZenveNo.PrintWizard
 {
@@ -64,7 +65,7 @@ namespace ZenveNo.PrintWizard
       {
         TextRange range = new TextRange(richTextBox1.Document.ContentStart, richTextBox1.Document.ContentEnd);
         System.IO.MemoryStream fileStream = GetMemoryStreamFromString(Xaml);
-        range.Load(fileStream, System.Windows.DataFormats.Rtf);
+        range.Load(fileStream, Xaml.StartsWith("{\\rtf", StringComparison.Ordinal) ? System.Windows.DataFormats.Rtf : System.Windows.DataFormats.Text);
         // Text that does not start with an RTF header gets a default font, size and justification.
         // RTF keeps its own formatting.
         if (Xaml.Length > 5 && Xaml.Substring(0, 5) != "{\\rtf")
@@ -83,6 +84,7 @@ namespace ZenveNo.PrintWizard
       // Blocks until the Loaded event sets Ready, so rendering happens only after layout.
       do
       {
+        Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
       } while (!this.IsReady);
 
       buffer = GetImage();
@@ -98,6 +100,7 @@ namespace ZenveNo.PrintWizard
       StreamWriter writer = new StreamWriter(stream);
       writer.Write(s);
       writer.Flush();
+      stream.Position = 0;
       return stream;
     }
 
@@ -122,7 +125,10 @@ namespace ZenveNo.PrintWizard
       using (MemoryStream m = new MemoryStream())
       {
         encoder.Save(m);
-        return System.Drawing.Image.FromStream(m);
+        using (System.Drawing.Image img = System.Drawing.Image.FromStream(m))
+        {
+          return new System.Drawing.Bitmap(img);
+        }
       }
     }
 
