@@ -171,7 +171,7 @@ namespace ZenveNo.PrintWizard.Data
                 {
                     PageElement pe = pageElement;
                     XmlElement pageElementNode = XmlHelper.AddElement(pageElementsNode, "PageElement");
-                    pageElementNode.SetAttribute("Name", pageElementNode.Name);
+                    pageElementNode.SetAttribute("Name", pageElement.Name);
                     pageElementNode.SetAttribute("X", XmlConvert.ToString(pageElement.Location.X));
                     pageElementNode.SetAttribute("Y", XmlConvert.ToString(pageElement.Location.Y));
                     // Width and Height are converted to Int32 before being written, so any
@@ -244,9 +244,9 @@ namespace ZenveNo.PrintWizard.Data
                 XmlElement t = LoadTemplate(GetId(xmlElement));
                 if (t != null)
                 {
-                    // Only an OK result leads to the replace. The dialog offers Yes, No and
-                    // Cancel, so none of its buttons returns OK.
-                    if (MessageBox.Show(Properties.Resources.Overwrite, Properties.Resources.PrintWizard, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                    // Only a Yes answer leads to the replace. The dialog offers Yes, No and
+                    // Cancel, and No or Cancel keeps the existing template.
+                    if (MessageBox.Show(Properties.Resources.Overwrite, Properties.Resources.PrintWizard, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         XmlDocument xml = new XmlDocument();
                         string path = new Uri(t.BaseURI).LocalPath;
