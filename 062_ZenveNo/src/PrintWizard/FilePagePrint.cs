@@ -114,7 +114,7 @@ namespace ZenveNo.PrintWizard
                         // The element is captured first and then disposed, so the page collection
                         // is used up by this call.
                         pageElement.Dispose();
-                        Bitmap elementImage = Image.FromHbitmap(bmp.GetHbitmap());
+                        Bitmap elementImage = bmp;
                         // Example: X = 200 px at 96 dpi gives 0.93 * 200 / 96 + 0.3 = 2.2375 in,
                         // which is 161.1 pt.
                         XPoint posInGrid = new XPoint(XUnit.FromInch(pointX / bmp.HorizontalResolution + OffsetX).Point, XUnit.FromInch(pointY / bmp.VerticalResolution + OffsetY).Point);
