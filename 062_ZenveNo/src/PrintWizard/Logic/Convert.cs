@@ -128,7 +128,7 @@ namespace ZenveNo.PrintWizard.Logic
         /// <returns></returns>
         public static double ToInch100(double mm)
         {
-            return mm / 25.4 / 100d;
+            return mm / 25.4 * 100d;
         }
 
         /// <summary>
