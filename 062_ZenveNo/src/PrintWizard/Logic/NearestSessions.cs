@@ -5,9 +5,9 @@ using ZenveNo.DatabaseInterface;
 namespace ZenveNo.PrintWizard.Logic
 {
     /// <summary>
-    /// The difference is signed: sessionDate minus CreateDate. A session created after the
-    /// requested date gives a negative span and always wins over earlier ones, so "nearest" favours
-    /// the latest session rather than the closest one.
+    /// The difference is absolute: the span between sessionDate and CreateDate. A session created
+    /// before or after the requested date is compared by its distance alone, so "nearest" returns
+    /// the closest session.
     /// </summary>
     public class NearestSessions : ISessionSort
     {
@@ -26,7 +26,7 @@ namespace ZenveNo.PrintWizard.Logic
                 {
                     if(session.Module==module)
                     {
-                        TimeSpan ts = sessionDate.Value.Subtract(session.CreateDate);
+                        TimeSpan ts = sessionDate.Value.Subtract(session.CreateDate).Duration();
                         if(ts.Ticks<tsBest.Ticks)
                         {
                             nearestSession = session;
