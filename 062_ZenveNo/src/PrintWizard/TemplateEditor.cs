@@ -53,6 +53,11 @@ namespace ZenveNo.PrintWizard
         /// </summary>
         private readonly List<IPrintable> clipBoard;
 
+        /// <summary>
+        /// True while the lock button is updated to reflect the selection.
+        /// </summary>
+        private bool updatingLockButton;
+
         #region ctors
 
         /// <summary>
@@ -265,6 +270,8 @@ namespace ZenveNo.PrintWizard
         /// </summary>
         private void toolStripButtonLock_CheckedChanged(object sender, EventArgs e)
         {
+            if (updatingLockButton)
+                return;
             foreach (PageElement elem in designerForm.GetSelectedComponents())
             {
                 // This runs whenever Checked changes, including when code sets it, and applies
@@ -450,6 +457,7 @@ namespace ZenveNo.PrintWizard
             toolStripButtonSendToBack.Enabled = selected;
             toolStripButtonBringToFront.Enabled = selected;
             toolStripButtonLock.Enabled = selected;
+            updatingLockButton = true;
             if (selected)
             {
                 // if all are locked the lock button must have a locked appearance
@@ -472,6 +480,7 @@ namespace ZenveNo.PrintWizard
             {
                 toolStripButtonLock.Checked = false;
             }
+            updatingLockButton = false;
         }
 
         /// <summary>
@@ -886,7 +895,7 @@ namespace ZenveNo.PrintWizard
         private void DisplayPages()
         {
             // Remove current pages
-            if (tableLayoutPanel1.Controls.Count > 1)
+            while (tableLayoutPanel1.Controls.Count > 1)
             {
                 tableLayoutPanel1.Controls.RemoveAt(1);
             }
