@@ -383,6 +383,7 @@ namespace ZenveNo.PrintWizard.UI
                 {
                     double scale = this.Zoom / oldZoom;
                     container.Scale(new SizeF((float)scale * (dpiX / Logic.Scale.Dip), (float)scale * (dpiY / Logic.Scale.Dip)));
+                    oldZoom = this.Zoom;
                 }
                 // Set after Scale, because Scale also moves the Canvas even though its size stays
                 // fixed.
