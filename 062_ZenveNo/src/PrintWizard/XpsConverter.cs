@@ -140,7 +140,17 @@ namespace ZenveNo.PrintWizard
         {
             UpdateXps(flowDoc);
             // File.Move throws if the target file already exists.
-            File.Move(tempXpsPath + "\\" + tmpFilename, filepath + "\\" + filename + ".xps");
+            try
+            {
+                File.Move(tempXpsPath + "\\" + tmpFilename, filepath + "\\" + filename + ".xps");
+            }
+            finally
+            {
+                if (File.Exists(tempXpsPath + "\\" + tmpFilename))
+                {
+                    File.Delete(tempXpsPath + "\\" + tmpFilename);
+                }
+            }
         }
 
         private void UpdateXps(FlowDocument flowDoc)
