@@ -506,13 +506,14 @@ namespace ZALNERO.REM.SettingsData
 	    /// <summary>
 	    /// The base clone shares the percentile settings reference, so it is replaced with a
 	    /// separate copy and the clone subscribes its own handler. Otherwise edits on the clone
-	    /// would set TemporaryMode on the original. The ListOverlays list is not re-created here.
+	    /// would set TemporaryMode on the original. The ListOverlays list is copied as well.
 	    /// </summary>
 	    public override object Clone()
 	    {
             var setupClone = (TestSetupSpeechMap) base.Clone();
             setupClone.percentileAnalysisSettings = (PercentileAnalysisSettings)PercentileAnalysisSettings.Clone();
             setupClone.percentileAnalysisSettings.PropertyChanged += setupClone.PercentileAnalysisSettingsPropertyChanged;
+            setupClone.listOverlays = new List<Guid>(listOverlays);
             return setupClone;
 	    }
 
