@@ -53,7 +53,7 @@ namespace ZALNERO.REM.REMTestUIPrint
         private CoordinateSystem coordinateSystemRECD;
         private CoordinateSystem coordinateSystemResponse;
         private List<CoordinateSystem> usedCoord = new List<CoordinateSystem>();
-        private static readonly FilledCurveExtendedManager filledCurveManager = new FilledCurveExtendedManager();
+        private readonly FilledCurveExtendedManager filledCurveManager = new FilledCurveExtendedManager();
         private FilledCurve curveShading;
         private readonly List<LineCurve> listTargetCurve = new List<LineCurve>();
         private readonly List<TargetData> targetDataList = new List<TargetData>();
@@ -1567,8 +1567,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                 {
                     chart.Dispose();
                 }
-                // filledCurveManager is static and shared by every instance, so disposing one
-                // element disposes it for all of them.
+                // filledCurveManager belongs to this instance, so it is disposed with this
+                // element.
                 if (filledCurveManager != null)
                 {
                     filledCurveManager.Dispose();
