@@ -23,7 +23,6 @@ namespace ZALNERO.REM.REMTestUIPrint
         private readonly List<TestUI.TestUIVisibleSpeech> testUI = new List<TestUI.TestUIVisibleSpeech>();
         private CoordinateSystem coordinateSystem;
         private FilledCurve curveShading;
-        private Rectangle lastRect;
 
         /// <summary>
         /// Constructor
@@ -192,9 +191,6 @@ namespace ZALNERO.REM.REMTestUIPrint
             // The control takes the print rectangle's size before rendering.
             Size = new Size(rect.Width, rect.Height);
             chart.RenderForPrint(content, rect);
-            // The design render also records lastRect, so a later Print at the same size will not
-            // render again.
-            lastRect = rect;
         }
 
         /// <summary>
@@ -205,19 +201,8 @@ namespace ZALNERO.REM.REMTestUIPrint
         private void Print(Graphics content, Rectangle rect)
         {
             Size = new Size(rect.Width, rect.Height);
-            // An empty lastRect marks that nothing has been rendered yet.
-            if (lastRect.Height == 0 && lastRect.Width == 0)
-            {
-                chart.RenderForPrint(content, rect);
-                lastRect = rect;
-            }
-            // After the first branch sets lastRect, this check is false, so a first call renders
-            // only once. Only width and height are compared, not location.
-            if (lastRect.Height != rect.Height || lastRect.Width != rect.Width)
-            {
-                chart.RenderForPrint(content, rect);
-                lastRect = rect;
-            }
+            // Every call renders, since each call brings a new graphics to draw into.
+            chart.RenderForPrint(content, rect);
         }
 
         /// <summary>
