@@ -336,6 +336,11 @@ namespace ZALNERO.REM.TestUI
                     // reference curve is not redrawn.
                     if (((SpeechMapTest)testData).ReferenceData.Count > 0)
                         SmoothData(testData.SmoothingIndex, ((SpeechMapTest)testData).ReferenceData, ref smoothedDataRef);
+                    if (showAsHL)
+                    {
+                        curve.DataList = ConvertSPLtoHL(this.smoothedDataMeas);
+                        referenceCurve.DataList = ConvertSPLtoHL(this.smoothedDataRef);
+                    }
 
                     curve.Hidden = testData.HideCurve;
                     referenceCurve.Hidden = testData.HideCurve;
