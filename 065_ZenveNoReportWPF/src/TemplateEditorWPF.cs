@@ -545,6 +545,7 @@ namespace ZenveNo.ReportWPF
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            TextEditorUserControl.Now -= new TextEditorUserControl.TextWindowChanged(CheckIfTemplateChanged);
             // components owns the two context menus and the image list.
             if (disposing && (components != null))
             {
