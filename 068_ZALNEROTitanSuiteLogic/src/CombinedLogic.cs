@@ -223,7 +223,7 @@ namespace ZALNERO.Titan.Suite.Logic
             {
                 currentTestPointer = null;
                 OnModuleTestEnded(StopReason.NormalTermination);
-                CurrentTest = test;
+                CurrentTest = null;
                 Running = false;
                 return;
             }
