@@ -210,6 +210,10 @@ namespace ZALNERO.Titan.Suite.Logic
         public void UndoChanges()
         {
             ReadFromMaster();
+            if (UpdateAddButton != null)
+                UpdateAddButton.Invoke();
+            if (UpdateItemList != null)
+                UpdateItemList.Invoke();
         }
 
 
