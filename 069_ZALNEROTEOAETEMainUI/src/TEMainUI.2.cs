@@ -800,9 +800,9 @@ namespace ZALNERO.TEOAE.TEMainUI
             bool isReadOnlyReport = IsReadOnlyReport();
 
             string newReport;
-            // HTML content is recognised only when "<html" occurs after position 0. A report that
-            // starts with the tag at index 0 goes to the WPF template editor.
-            if (oldReport.ToLower().IndexOf("<html", 0) > 0)
+            // HTML content is recognised when "<html" occurs anywhere in the report, including
+            // position 0. Any other report goes to the WPF template editor.
+            if (oldReport.ToLower().IndexOf("<html", 0) >= 0)
             {
                 // Creation of a Smart-Report (Smart-Reports are HTML based)
                 using (EditorForm reportEditor = new EditorForm(null, oldReport, isReadOnlyReport, isReadOnlyReport))
