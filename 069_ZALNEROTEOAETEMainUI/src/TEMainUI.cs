@@ -808,14 +808,13 @@ namespace ZALNERO.TEOAE.TEMainUI
             this.testManager.DataManagerObj.SetSessions(sessions);
 
             // saving is raised while the session list and selection are rebuilt, so the handlers
-            // fired by that rebuild can ignore it. A return between here and the reset leaves the
-            // flag set.
+            // fired by that rebuild can ignore it. Every exit below clears the flag again.
             saving = true; //general flag for ignoring
 
             this.UpdateSessionCombo();
 
             ISession currentSession = suiteControl.Database.CurrentClient.CurrentSession;
-            if (currentSession == null) return;
+            if (currentSession == null) { saving = false; return; }
 
             if (this.suiteControl != null && this.suiteControl.Database.CurrentClient.CurrentSession != null &&
                 this.suiteControl.Database.CurrentClient.CurrentSession.Module == ModuleId.TEOAE)
