@@ -100,33 +100,33 @@ namespace ZALNERO.TEOAE.TESettingsUI
 
                 foreach (TETestData.TestLineSetting item in testsettings.TestLineData)
                 {
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 1000)
+                    TECommon.BandItem tempBand = GetDefaultCenterBand(item.CenterFrequency);
+
+                    if (tempBand != null && tempBand.center == 1000)
                     {
                         checkBoxCenter1000.Checked = true;
                     }
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 1500)
+                    if (tempBand != null && tempBand.center == 1500)
                     {
                         checkBoxCenter1500.Checked = true;
                     }
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 2000)
+                    if (tempBand != null && tempBand.center == 2000)
                     {
                         checkBoxCenter2000.Checked = true;
                     }
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 3000)
+                    if (tempBand != null && tempBand.center == 3000)
                     {
                         checkBoxCenter3000.Checked = true;
                     }
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 4000)
+                    if (tempBand != null && tempBand.center == 4000)
                     {
                         checkBoxCenter4000.Checked = true;
                     }
                     // The 5600 checkbox matches a center value of 5660.
-                    if (GetDefaultCenterBand(item.CenterFrequency).center == 5660)
+                    if (tempBand != null && tempBand.center == 5660)
                     {
                         checkBoxCenter5600.Checked = true;
                     }
-
-                    TECommon.BandItem tempBand = GetDefaultCenterBand(item.CenterFrequency);
 
                     // If a stored band has no matching default center band, loading switches to
                     // custom mode. The custom block below then rebuilds every band from
@@ -552,11 +552,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
 			{
 				pos = seconds;
 			}
-			else if (seconds < 60 * 29)
+			else if (seconds < 60 * 31)
 			{
 				// This is the inverse of GetSecondsFromSliderPos, truncated to whole minutes: 360
 				// s gives 6 + 118 = 124, and 150 s gives 120, which is shown as 2 min. Seconds
-				// below 120 map one to one, and 29 minutes or more give 149.
+				// below 120 map one to one, and 31 minutes or more give 149.
 				pos = seconds / 60 + 118;
 			}
 			else pos = 149;
