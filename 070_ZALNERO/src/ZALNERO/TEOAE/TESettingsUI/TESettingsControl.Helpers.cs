@@ -56,7 +56,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                         else
                             val = OctaveFrequencies.GetResolution(item.end, upper);
                     }
-                    else if (item.start < lower)
+                    else if (item.start <= lower)
                         val = OctaveFrequencies.GetResolution(lower, upper);
                     else
                         val = OctaveFrequencies.GetResolution(item.start, item.end);
