@@ -56,6 +56,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 {
                     ListViewItem item = new ListViewItem(pair1.Key.name, group);
                     item.Checked = pair1.Value;
+                    item.Tag = pair1.Key.guid;
                     protocolView.Items.Add(item);
                     // This list records every protocol that was shown, and okButton_Click looks up
                     // the GUIDs in it.
@@ -102,9 +103,9 @@ namespace ZALNERO.TEOAE.TESettingsUI
                     // find what protol that maps
                     foreach (ProtocolNameGUID pair in protocolNameGUIDs)
                     {
-                        // Items are matched by display name only. If two protocols share a name,
-                        // both resolve to the GUID of the first one in protocolNameGUIDs.
-                        if (pair.name == item.Text)
+                        // Items are matched by the GUID stored in their Tag, so protocols that
+                        // share a display name still resolve to their own GUID.
+                        if (pair.guid == item.Tag as string)
                         {
                             hiddenguids.Add(pair.guid);
                             break;
