@@ -115,6 +115,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                     // Rows 0 and 1 hold the title and column headers, so band rows start at index
                     // 2. Removing index 2 once per old item drops exactly the old band row styles.
                     tableLayoutPanel1.RowStyles.RemoveAt(2);
+                    c.Dispose();
                 }
                 // With 4 bands this gives 7 rows and a height of 85 + 4 * 30 = 205.
                 tableLayoutPanel1.RowCount = value.TestLineData.Count + 3;     // create new items, +3 for header, footer and 1 line column
