@@ -487,16 +487,6 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
             LicenseManager lm = LicenseManager.Instance();
-            if (tm.IsHistoric)
-            {
-                TestSettings ts = tm.DataManagerObj.LoadedSession.Tests[tm.CurrentTestIndex].Settings;
-            }
-            else
-            {
-                TestSettings ts = tm.DataManagerObj.CurrentSession.Tests[tm.CurrentTestIndex].Settings;
-            }
-
-
 
             if (!lm.FFTView)
             {
@@ -669,10 +659,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             }
 
             TestSettings ts = GetBandSetting();
-            ts.OctavBandView = octaveMode;
-            // Both bar views share the same settings object.
-            echoFFTBarViewRight.TestSettings = ts;
-            echoFFTBarViewLeft.TestSettings = ts;
+            if (ts != null)
+            {
+                ts.OctavBandView = octaveMode;
+                // Both bar views share the same settings object.
+                echoFFTBarViewRight.TestSettings = ts;
+                echoFFTBarViewLeft.TestSettings = ts;
+            }
 
             // Layout must come before UpdateBarView, because that method redraws only the columns
             // whose width is above zero.
