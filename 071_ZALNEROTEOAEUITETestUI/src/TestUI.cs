@@ -24,11 +24,10 @@ namespace ZALNERO.TEOAE.UI.TETestUI
         protected Point lastMousePosition;
 
         // Clamp chart min/maxs
-        protected double chartMinimumX { get { return CoordinateSystem.XAxis.Min; } }
-        protected double chartMaximumX { get { return CoordinateSystem.XAxis.Max; } }
+        protected double chartMinimumX { get { return 0.25; } }
+        protected double chartMaximumX { get { return 8; } }
         /// <summary>
-        /// The Y limits are fixed at -50 and 50, while the X limits follow whatever the X axis
-        /// currently shows.
+        /// The limits are fixed: X at the full EchoFFT range of 0.25 to 8, Y at -50 and 50.
         /// </summary>
         protected double chartMinimumY { get { return -50; } }
         protected double chartMaximumY { get { return 50; } }
