@@ -224,7 +224,7 @@ namespace TextEditor
                                                     x.ContentEnd.CompareTo(curCaret) == 1)
                                         .FirstOrDefault();
 
-                        if (block != null)
+                        if (block is Paragraph)
                         {
                             Paragraph p = (block as Paragraph);
                             Run run = new Run();
