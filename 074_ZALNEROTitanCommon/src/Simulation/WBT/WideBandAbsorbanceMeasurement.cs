@@ -142,8 +142,8 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
         public WideBandAbsorbanceMeasurement(SimulatedHardware hardware)
             : base(hardware)
         {
-            // Fills frequencies once per instance. It is built from the same resolution used for
-            // averaging in DoMeasurement.
+            // Fills frequencies at construction; OctaveResolution refills it when the resolution
+            // changes. It is built from the same resolution used for averaging in DoMeasurement.
             absFreqConverter.CalculateFrequenciesForOctaveAveraging(this.resolution, out this.frequencies);
         }
 
@@ -302,8 +302,12 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
         /// </summary>
         public int OctaveResolution
         {
-            get { return measuringTime; }
-            set { measuringTime = value; }
+            get { return resolution; }
+            set
+            {
+                resolution = value;
+                absFreqConverter.CalculateFrequenciesForOctaveAveraging(this.resolution, out this.frequencies);
+            }
         }
 
         /// <summary>
