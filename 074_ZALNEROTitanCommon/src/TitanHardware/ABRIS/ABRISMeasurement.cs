@@ -166,20 +166,21 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
                 eventReady.WaitOne();
                 lock (lockObject)
                 {
-                    if (eventType == EventType.TransducerChangeEvent)
+                    EventType currentEvent = eventType;
+                    eventType = EventType.Unknown;
+                    eventReady.Reset();
+                    if (currentEvent == EventType.TransducerChangeEvent)
                     {
                         onTransducerChangeEvent((TransducerType)param1, (TransducerType)param2, (string)param3,
                             (List<TransducerChoiceEnum>)param4, (int)param5);
                     }
-                    if (eventType == EventType.Boot)
+                    if (currentEvent == EventType.Boot)
                     {
                         // After boot without a pre-amp, this waits a second and then reads the
                         // transducers again.
                         Thread.Sleep(1000);
                         ReadTransducers(true);
                     }
-                    eventType = EventType.Unknown;
-                    eventReady.Reset();
                 }
             }
         }
@@ -1951,8 +1952,16 @@ Image img, int showpassrefer)
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    if (!commandLogMode)
+                    {
+                        StopMeasurement(false);
+                        if (onEndTest != null)
+                            onEndTest(new ABRISTestResult(), 3);
+                        if (onMessage != null)
+                            onMessage(ABRISMessageType.Error, ex.Message);
+                    }
                 }
             }
         }
