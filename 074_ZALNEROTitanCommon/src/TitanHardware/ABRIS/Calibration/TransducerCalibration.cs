@@ -212,6 +212,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
                 currentCalibrationLevel = referenceLevel - 20;
                 
             }
+            else
+            {
+                currentCalibrationLevel = calibrationLevel;
+            }
 
             var param = GetParametersOnOff(1);
 
