@@ -123,8 +123,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             #region ConfigurationLargeDiameter
             // BufferSize, BufferSizeEval, BufferNumber, analysis frequencies and FilterFile are
-            // assigned here and again by the small-diameter section, so the small-diameter values
-            // always win regardless of useLargeDiameter.
+            // assigned here and replaced by the small-diameter section unless useLargeDiameter
+            // is set.
             xmlElement = XmlHelper.SelectSingleNode(localSettingsXml.DocumentElement, "ConfigurationLargeDiameter");
             config.BufferSize = XmlHelper.ReadValue<int>(xmlElement, "LargeBufferSize", 2048);
             config.BufferSizeEval = XmlHelper.ReadValue<int>(xmlElement, "LargeEvalBufferSize", 1024);
@@ -138,17 +138,23 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
             #region ConfigurationSmallDiameter
 
-            // Runs unconditionally after the large-diameter block; its shared fields replace the
-            // large-diameter ones.
+            // Runs after the large-diameter block; its shared fields replace the large-diameter
+            // ones only when useLargeDiameter is false.
             xmlElement = XmlHelper.SelectSingleNode(localSettingsXml.DocumentElement, "ConfigurationSmallDiameter");
-            config.BufferSize = XmlHelper.ReadValue<int>(xmlElement, "SmallBufferSize", 2048);
-            config.BufferSizeEval = XmlHelper.ReadValue<int>(xmlElement, "SmallEvalBufferSize", 1024);
-            config.BufferNumber = XmlHelper.ReadValue<int>(xmlElement, "SmallBufferNumber", 16);
-            config.AnalysisFreqLow = XmlHelper.ReadValue<int>(xmlElement, "SmallAnalysisFrequencyLow", 226);
-            config.AnalysisFreqHi = XmlHelper.ReadValue<int>(xmlElement, "SmallAnalysisFrequencyHigh", 226);
+            if (!useLargeDiameter)
+            {
+                config.BufferSize = XmlHelper.ReadValue<int>(xmlElement, "SmallBufferSize", 2048);
+                config.BufferSizeEval = XmlHelper.ReadValue<int>(xmlElement, "SmallEvalBufferSize", 1024);
+                config.BufferNumber = XmlHelper.ReadValue<int>(xmlElement, "SmallBufferNumber", 16);
+                config.AnalysisFreqLow = XmlHelper.ReadValue<int>(xmlElement, "SmallAnalysisFrequencyLow", 226);
+                config.AnalysisFreqHi = XmlHelper.ReadValue<int>(xmlElement, "SmallAnalysisFrequencyHigh", 226);
+            }
             config.SmallStimFile1Name = XmlHelper.ReadValue<string>(xmlElement, "SmallChannel1StimulusFile", "");
             config.SmallStimFile2Name = XmlHelper.ReadValue<string>(xmlElement, "SmallChannel2StimulusFile", "");
-            config.FilterFile = XmlHelper.ReadValue<string>(xmlElement, "SmallDigitalFilter", "");
+            if (!useLargeDiameter)
+            {
+                config.FilterFile = XmlHelper.ReadValue<string>(xmlElement, "SmallDigitalFilter", "");
+            }
             
             // ixloLow and ixloHi come only from the small-diameter section and have no
             // large-diameter counterpart.
