@@ -185,6 +185,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 parameters.Write((bool)false);
                 comm.SendCommand(1841, ref parameters);
             }
+            this.comm = null;
         }
 
         protected override void ProcessHardwareMeasurement(BinaryReader reader, byte version) {
