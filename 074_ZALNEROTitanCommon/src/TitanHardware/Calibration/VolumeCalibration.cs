@@ -3,7 +3,7 @@ using System.IO;
 using ZenveNo.GeneralHardware.Impedance;
 using ZenveNo.GeneralHardware.Impedance.Calibration;
 using ZenveNo.StandardCommunication;
-using MeasurementInterface = ZenveNo.GeneralHardware.Impedance.Calibration.IPressureCalibration;
+using MeasurementInterface = ZenveNo.GeneralHardware.Impedance.Calibration.IVolumeCalibration;
 
 namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 {
