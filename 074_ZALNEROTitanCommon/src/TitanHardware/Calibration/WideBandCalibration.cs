@@ -114,13 +114,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
          }
          else {
             wbrCalibrator.AddData(waveFormData, longTube, largeDiameter);
-            // The tube-pair flags are updated only when a NewMeasurement handler is attached, so
-            // without a subscriber the calibration is never calculated.
-            if (NewMeasurement != null) {
+            // The tube-pair flags are updated whether or not a NewMeasurement handler is attached.
+            {
                // A calibration needs a long and a short tube for the same diameter, in either
                // order. Both flags are cleared afterwards so the next pair starts fresh.
                if (longTube == true && largeDiameter) {
-                  NewMeasurement("Long - large diameter - Measured");
+                  if (NewMeasurement != null) NewMeasurement("Long - large diameter - Measured");
                   longTubeLargeDiameterData = true;
                   if (shortTubeLargeDiameterData == true) {
                      MakeCalibration(true);
@@ -128,7 +127,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                      shortTubeLargeDiameterData = false;
                   }
                } else if (longTube == false && largeDiameter) {
-                  NewMeasurement("Short - large diameter - Measured");
+                  if (NewMeasurement != null) NewMeasurement("Short - large diameter - Measured");
                   shortTubeLargeDiameterData = true;
                   if (longTubeLargeDiameterData == true) {
                      MakeCalibration(true);
@@ -136,7 +135,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                      shortTubeLargeDiameterData = false;
                   }
                } else if (longTube == true && largeDiameter == false) {
-                  NewMeasurement("Long - small diameter - Measured");
+                  if (NewMeasurement != null) NewMeasurement("Long - small diameter - Measured");
                   longTubeSmallDiameterData = true;
                   if (shortTubeSmallDiameterData == true) {
                      MakeCalibration(false);
@@ -144,7 +143,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                      shortTubeSmallDiameterData = false;
                   }
                } else {
-                  NewMeasurement("Short - small diameter - Measured");
+                  if (NewMeasurement != null) NewMeasurement("Short - small diameter - Measured");
                   shortTubeSmallDiameterData = true;
                   if (longTubeSmallDiameterData == true) {
                      MakeCalibration(false);
@@ -285,8 +284,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
 
       /// <summary>Allows you to recalculate the reflectance calibration with the loosest chi error goal.</summary>
       public void PerformReflWinCalculation() {
-         // This always recalculates for the small diameter, whatever diameter was measured.
-         MakeCalibration(false);
+         // This recalculates for the currently selected diameter.
+         MakeCalibration(largeDiameter);
       }
 
       /// <summary>Set the largeDiameter variable.</summary>
