@@ -46,6 +46,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         {
             newMeasurementProvider = new BackgroundWorker();
             newMeasurementProviderDoWork = new DoWorkEventHandler(NewMeasurementProvider);
+            newMeasurementProvider.RunWorkerCompleted += NewMeasurementProviderCompleted;
             pressurePointList = new List<double>();
             impedancePointList = new List<double>();
             phasePointList = new List<double>();
@@ -310,6 +311,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             // Each event carries pressure, impedance in thousandths and phase. For example, an
             // impedance of 1250 becomes 1.25. The three lists are filled in parallel and must stay
             // the same length.
+            lock (pointListLock)
+            {
             pressurePointList.Add(parameters.ReadInt16());
             impedancePointList.Add((double)parameters.ReadInt16() / 1000);
             phasePointList.Add(parameters.ReadInt16());
@@ -319,22 +322,42 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
             // running.
             if (!newMeasurementProvider.IsBusy)
             {
+                newMeasurementProvider.DoWork -= newMeasurementProviderDoWork;
                 newMeasurementProvider.DoWork += newMeasurementProviderDoWork;
                 newMeasurementProvider.RunWorkerAsync();
+            }
             }
         }
 
         private void NewMeasurementProvider(object sender, DoWorkEventArgs e)
         {
-            while (phasePointList.Count > 0)
+            while (true)
             {
+                double pressure, impedance, phase;
+                lock (pointListLock)
+                {
+                    if (phasePointList.Count == 0)
+                        return;
+                    pressure = pressurePointList[0];
+                    impedance = impedancePointList[0];
+                    phase = phasePointList[0];
+                    pressurePointList.RemoveAt(0);
+                    impedancePointList.RemoveAt(0);
+                    phasePointList.RemoveAt(0);
+                }
+
                 // Fire the new measurement event for whatever is listening.
                 if (NewMeasurement != null)
-                    NewMeasurement(pressurePointList[0], impedancePointList[0], phasePointList[0]);
+                    NewMeasurement(pressure, impedance, phase);
+            }
+        }
 
-                pressurePointList.RemoveAt(0);
-                impedancePointList.RemoveAt(0);
-                phasePointList.RemoveAt(0);
+        private void NewMeasurementProviderCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            lock (pointListLock)
+            {
+                if (phasePointList.Count > 0 && !newMeasurementProvider.IsBusy)
+                    newMeasurementProvider.RunWorkerAsync();
             }
         }
 
@@ -388,6 +411,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance
         private readonly List<double> pressurePointList;
         private readonly List<double> impedancePointList;
         private readonly List<double> phasePointList;
+        private readonly object pointListLock = new object();
         #endregion Private Members
 
         public PressureValueType AfterMeasurementPressureType
