@@ -782,7 +782,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
 
         private void UnsubscribeEvents()
         {
-            TitanHardware.SetEventReceiver(hardware.Communication, Events.WideBandTympanometryData, null);
+            TitanHardware.SetEventReceiver(hardware.Communication, Events.WideBandTympanometryTmpData, null);
             TitanHardware.SetEventReceiver(hardware.Communication, Events.WideBandTympanometryDataPackage, null);
             TitanHardware.SetEventReceiver(hardware.Communication, Events.WideBandTympanometryTestDone, null);
             TitanHardware.SetEventReceiver(hardware.Communication, Events.DspStatusMode, null);
