@@ -590,9 +590,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
             Calibrating = false;
             if (SaveRawDataToFile)
             {
-                // The writer is flushed but kept open, so it stays usable until the next Start
-                // replaces it.
-                sWriter.Flush();
+                // The writer is flushed and closed, so the next Start can replace the file.
+                sWriter.Dispose();
             }
         }
 
