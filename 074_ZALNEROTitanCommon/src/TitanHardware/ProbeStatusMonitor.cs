@@ -275,7 +275,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
           SendStartCommand();
         }
-        InvokeProbeStatus(AuxiliaryProbeStatus.DetectingStimulus);
+        else
+        {
+          InvokeProbeStatus(AuxiliaryProbeStatus.DetectingStimulus);
+        }
       }
       else
       {
