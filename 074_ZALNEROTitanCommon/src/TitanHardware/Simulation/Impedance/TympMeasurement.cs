@@ -241,7 +241,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 while (interpolation[upHalfWidth] > result)
                 {
                     ++upHalfWidth;
-                    if (upHalfWidth >= startPressure || upHalfWidth >= stopPressure)
+                    if (upHalfWidth >= startPressure && upHalfWidth >= stopPressure)
                         break;
                 }
 
@@ -252,7 +252,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 while (interpolation[upHalfWidth] > result)
                 {
                     --upHalfWidth;
-                    if (upHalfWidth <= startPressure || upHalfWidth <= stopPressure)
+                    if (upHalfWidth <= startPressure && upHalfWidth <= stopPressure)
                         break;
                 }
                 // The width is the upper crossing minus the lower one.
