@@ -234,10 +234,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                 fs.Close();
             }
             // fill up undefined files
-            int lastFileNumber = fileList.Keys[fileList.Count - 1];
+            int lastFileNumber = fileList.Count > 0 ? fileList.Keys[fileList.Count - 1] : 0;
             // The card hands out ids in sequence, so every gap up to the highest id is counted as
             // a filler so later files keep their original ids.
-            for (int i = 3; i <= lastFileNumber; i++)
+            for (int i = 4; i <= lastFileNumber; i++)
             {
                 int x = 0;
                 string fileName;
@@ -248,9 +248,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
                     fs.Close();
                 }
                 else
+                {
                     fillerList.Add(i);
+                    x = hardware.WriteFile(emptyStream, i, FileType.Data);
+                }
 
-                // A gap leaves x at 0, so unless i is 0 a filler id also throws here.
+                // A gap is written as an empty filler file, which must also get the id i.
                 if (x != i)
                     throw new Exception("Hardware file did not get the expected index.");
             }
