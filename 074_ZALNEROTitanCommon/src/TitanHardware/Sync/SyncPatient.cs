@@ -254,9 +254,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
         public override int GetHashCode()
         {
-            // Mixes in metaData, so two clients with the same id but different metadata objects
-            // hash differently even though == calls them equal.
-            return guid.GetHashCode() ^ metaData.GetHashCode();
+            // Uses only the id, so two clients with the same id hash alike whatever their metadata.
+            return guid.GetHashCode();
         }
 
         public static bool operator !=(SyncPatient a, SyncPatient b)
