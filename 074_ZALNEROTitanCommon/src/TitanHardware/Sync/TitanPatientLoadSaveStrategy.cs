@@ -423,9 +423,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
 
                 foreach (int[] pair in metaData.SessionInfo)
                 {
-                    // Records match on the right file id only, and only the first match is
-                    // removed.
-                    if (pair[1] == session.RightFileId)
+                    // Records match on both the right and left file ids, and only the first match
+                    // is removed.
+                    if (pair[1] == session.RightFileId && pair[2] == session.LeftFileId)
                     {
                         metaData.SessionInfo.Remove(pair);
                         break;
