@@ -721,9 +721,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 
         public void DeActivate()
         {
-            // Nothing is undone when the device is already disconnected, so the event thread keeps
-            // waiting.
-            if (hardware == null || hardware.Communication.Connected == false)
+            // When the device is already disconnected only the device commands are skipped; the
+            // receivers are still removed and the event thread is still stopped.
+            if (hardware == null)
             {
                 return;
             }
@@ -736,8 +736,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             // The band-status receiver registered in Activate is not removed here.
             TitanHardware.RemoveEventReceiver(hardware.Communication, Events.ProbeShoulderBoxStatus);
 
-            TitanHardware h = (TitanHardware)hardware;
-            h.CalibrationSetup.Connect(h);
+            if (hardware.Communication.Connected)
+            {
+                TitanHardware h = (TitanHardware)hardware;
+                h.CalibrationSetup.Connect(h);
+            }
 
             // Clearing the flag before setting the signal lets the woken thread see false and
             // return.
@@ -887,7 +890,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
                 else if (StimulusType == ZenveNo.GeneralHardware.TEOAE.StimulusType.Linear)
                     param.Write<ushort>((ushort)4);
                 else if (StimulusType == ZenveNo.GeneralHardware.TEOAE.StimulusType.NonLinear)
-                    param.Write<ushort>((ushort)1);
+                    param.Write<ushort>((ushort)3);
                 else if (StimulusType == ZenveNo.GeneralHardware.TEOAE.StimulusType.Mixed)
                     param.Write<ushort>((ushort)5);
                 else
