@@ -81,7 +81,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                  // comes from a separate done event, and status-mode events are counted instead.
                  case TympType.Reversed:
                     TitanHardware.SetEventReceiver(comm, Events.TympPressureCompliance, Event_TympPressureCompliance);
-                    TitanHardware.SetEventReceiver(comm, Events.TympReversed, Event_ReversedTympDone);
+                    TitanHardware.SetEventReceiver(comm, Events.ReversedTympDone, Event_ReversedTympDone);
                     TitanHardware.SetEventReceiver(comm, Events.DspStatusMode, Event_ReversedTympStart);
                     break;
             }
@@ -133,7 +133,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
             pumpSpeed = (TympPumpSpeed)reader.ReadUInt16();
             startPressure = reader.ReadInt16();
             stopPressure = reader.ReadInt16();
-            tympType = (TympType)reader.ReadInt16();
+            TympType = (TympType)reader.ReadInt16();
             short volume = reader.ReadInt16();
             short pea = reader.ReadInt16();
             short peaPressure = reader.ReadInt16();
