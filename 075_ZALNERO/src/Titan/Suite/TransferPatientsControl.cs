@@ -265,7 +265,7 @@ namespace ZALNERO.Titan.Suite
                     // Answering No ends the whole removal. Patients removed earlier in this loop
                     // stay removed, and the later ones are kept.
                     if (dlgRes == DialogResult.No)
-                        return;
+                        break;
                 }
 
                 patientList.RemovePatient(patient);
