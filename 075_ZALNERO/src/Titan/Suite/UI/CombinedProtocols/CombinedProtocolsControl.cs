@@ -37,6 +37,7 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
 			// Index 0 is always this "Actual" entry; UpdateCombinedMode and OnCombinedModeChanged
 			// rely on it.
 			comboBoxHistorical.Items.Add(Properties.Resources.Actual);
+			comboBoxHistorical.SelectedIndex = 0;
 			comboBoxHistorical.SelectedIndexChanged += OnSelectedHistoricalChanged;
 			this.combinedLogic.CombinedProtocolsChanged += OnCombinedProtocolsChanged;
 	        this.combinedLogic.CurrentProtocolChanged += OnCurrentProtocolChanged;
