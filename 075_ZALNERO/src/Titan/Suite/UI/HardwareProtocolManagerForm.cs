@@ -85,7 +85,10 @@ namespace ZALNERO.Titan.Suite.UI
 			listHwProtocols.Items.Clear();
 			LoadModuleProtocols();
 			if (!hardware.Connected)
+			{
+				buttonApply.Enabled = false;
 				return;
+			}
 			combinedProtocols.Load();
 			ReadHwProtocols();
 			buttonApply.Enabled = false;
