@@ -189,6 +189,8 @@ namespace ZALNERO.Titan.Suite.UI
 
         private void LoadSessionList()
         {
+            var oldRowControls = this.tableLayoutPanelSyncList.Controls.Cast<Control>()
+                                     .Where(control => !this.headerControls.Contains(control)).ToArray();
             this.tableLayoutPanelSyncList.Controls.Clear();
             this.tableLayoutPanelSyncList.Controls.AddRange(this.headerControls);
 
@@ -249,6 +251,10 @@ namespace ZALNERO.Titan.Suite.UI
             }
 
             this.tableLayoutPanelSyncList.Controls.AddRange(controls.ToArray());
+            foreach (var control in oldRowControls)
+            {
+                control.Dispose();
+            }
 
             // First fill: copy defaults to all rows and remove to none. WinForms raises
             // CheckStateChanged only on a real change, so when the header already holds the wanted
