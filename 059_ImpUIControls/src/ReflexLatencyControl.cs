@@ -806,6 +806,7 @@ namespace ImpUIControls
                         latencyTemplateControlList.Add(tempControl);
                     }
                     ReSizeControl(numberOfGraph);
+                    base.ResumeLayout();
                 }
             }
             // test if associated with any current testtype, if so display this test
@@ -863,6 +864,7 @@ namespace ImpUIControls
                             latencyTemplateControlList.Add(tempControl);
                         }
                         ReSizeControl(numberOfGraph);
+                        base.ResumeLayout();
                         UpdateCurves();
                         IsCreatedFirstTime = true;
                         return;
