@@ -143,6 +143,22 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
+        /// The Nearest rule takes the module's session closest to the reference date, also when a
+        /// later session exists.
+        /// </summary>
+        [Fact]
+        public void NearestSessionIsTheClosestOne()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            var client = (Client)new SAInterface(Path.Combine(folder, "Database")).CurrentClient;
+            DateTime date = new DateTime(2024, 5, 10);
+            ISession before = client.NewSession("Tympanometry", ModuleId.IMP, date.AddDays(-1));
+            ISession after = client.NewSession("Tympanometry", ModuleId.IMP, date.AddDays(10));
+            Assert.Same(before, new ZenveNo.PrintWizard.Logic.NearestSessions().GetSession(new[] { after, before }, ModuleId.IMP, date));
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
         /// With no template chosen, PrintToFile opens the template selector; there one user template
         /// is hidden, one made a favourite and one deleted, and the selector is left with Cancel.
         /// </summary>
