@@ -159,6 +159,20 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
+        /// A zoom scales the page's elements once; a later change of the paper size leaves them.
+        /// </summary>
+        [Fact]
+        public void APageScalesItsElementsOncePerZoom()
+        {
+            var page = new ZenveNo.PrintWizard.UI.Page();
+            var element = new Label { Bounds = new System.Drawing.Rectangle(20, 20, 100, 50) };
+            page.DesignContainer.Controls.Add(element);
+            page.Zoom = 2;
+            page.SizeInDip = new System.Drawing.SizeF(600, 800);
+            Assert.Equal(new System.Drawing.Rectangle(40, 40, 200, 100), element.Bounds);
+        }
+
+        /// <summary>
         /// With no template chosen, PrintToFile opens the template selector; there one user template
         /// is hidden, one made a favourite and one deleted, and the selector is left with Cancel.
         /// </summary>
