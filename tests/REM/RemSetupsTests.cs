@@ -99,6 +99,15 @@ namespace Tests.REM
         }
 
         [Fact]
+        public void ACloneOfASpeechMapSetupHasItsOwnOverlays()
+        {
+            var setup = new TestSetupSpeechMap(REMTestType.SpeechMap) { ListOverlays = new List<Guid> { Guid.NewGuid() } };
+            var clone = (TestSetupSpeechMap)setup.Clone();
+            clone.ListOverlays.Clear();
+            Assert.Single(setup.ListOverlays);
+        }
+
+        [Fact]
         public void TheDefaultTargetSettingsOfAProtocolAreSavedInTheUserSettings()
         {
             string suite = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Evrovex", "Titan Suite");
