@@ -370,10 +370,9 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             string newReport;
 
-            // A report with HTML markup after the start opens in the legacy editor. Anything else
-            // opens in the WPF editor. A report that begins with "<html" at index 0 goes to the
-            // WPF editor.
-            if (report.ToLower().IndexOf("<html", 0) > 0)
+            // A report with HTML markup anywhere, including the start, opens in the legacy editor.
+            // Anything else opens in the WPF editor.
+            if (report.ToLower().IndexOf("<html", 0) >= 0)
             {
                 EditorForm editor = new EditorForm((XmlElement)null, report, isReadOnlyReport, isReadOnlyReport);
                 editor.ShowDialog();
