@@ -255,6 +255,29 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A test time of 30 minutes stands on the settings' slider as 30 minutes, not as
+        /// unlimited.
+        /// </summary>
+        [Fact]
+        public void ThirtyMinutesOfTestTimeShowInTheSettingsAsThirtyMinutes()
+        {
+            using (var host = new TeoaeHost())
+            {
+                TestSettings test = host.TestManager.DataManagerObj.CurrentSession.ProtocolSettings.Tests[0];
+                test.DurationAsSeconds = true;
+                test.TestDuration = 30 * 60;
+                int position = 0;
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(dialog =>
+                {
+                    position = Child<ZenveNo.UI.Slider>(dialog, "sliderMaxDurationTime").Value;
+                    Child<Button>(dialog, "buttonCancel").PerformClick();
+                });
+                UiPump.Click(host.Find<Control>("iconButtonTempSetup"));
+                Assert.Equal(148, position); // 2 to 30 minutes are 120 to 148; 149 is unlimited
+            }
+        }
+
+        /// <summary>
         /// Another protocol chosen in the protocol setup and the dialog cancelled: the main
         /// screen's box, its tests and the session are all that protocol.
         /// </summary>
