@@ -39,9 +39,9 @@ namespace Tests.Suite
 
         /// <summary>
         /// Records a tympanometry of the right ear at the time with the protocol, as a session of the
-        /// device client of that unique id.
+        /// device client of that unique id; each further time adds a session of the left ear alone.
         /// </summary>
-        public static void RecordTympanometry(Guid client, DateTime time, int protocolFileId)
+        public static void RecordTympanometry(Guid client, DateTime time, int protocolFileId, params DateTime[] leftEarTimes)
         {
             // The index entry of the client: 64 bytes of name, the client file, the session file,
             // the unique id and two reserved numbers.
@@ -60,6 +60,13 @@ namespace Tests.Suite
                 sessions.Write((directory << 16) | 2);   // right ear
                 sessions.Write(0);                       // no left ear
                 sessions.Write(protocolFileId & 0xFFFF);
+                for (int i = 0; i < leftEarTimes.Length; i++)
+                {
+                    sessions.Write(WriteRawDate(leftEarTimes[i]));
+                    sessions.Write(0);                           // no right ear
+                    sessions.Write((directory << 16) | (3 + i)); // left ear
+                    sessions.Write(protocolFileId & 0xFFFF);
+                }
             }
 
             using (BinaryWriter data = new BinaryWriter(File.Create(Path.Combine(clientFolder, "FIL00002.BIN"))))

@@ -387,6 +387,30 @@ namespace Tests.Suite
         }
 
         [Fact]
+        public void RemovingALeftEarSessionKeepsTheClientsOtherSessions()
+        {
+            var patients = suite.Logic.DeviceSync.PatientList;
+            patients.Load();
+            Guid bohr = Guid.NewGuid();
+            patients.NewPatient(bohr, "Niels", "Bohr", "", "", new DateTime(1962, 10, 7), "", "");
+            patients.Save();
+            DateTime right = new DateTime(2024, 8, 1, 8, 0, 0), left = right.AddHours(1), removed = right.AddHours(2);
+            Handheld.RecordTympanometry(bohr, right, Handheld.SendTympanometryProtocol(suite.Logic.DeviceSync, suite.Module(ModuleId.IMP)), left, removed);
+
+            patients.Load();
+            var patient = patients.Clients.Single(client => client.UniqueId == bohr);
+            patient.RemoveCombinedSessions(patient.CombinedSessions.Where(session => session.CreateDate == removed).ToList());
+
+            // The client leaves the device again, so the suite's other jobs do not meet it.
+            patients.Load();
+            patient = patients.Clients.Single(client => client.UniqueId == bohr);
+            var kept = patient.CombinedSessions.Select(session => session.CreateDate).ToList();
+            patients.RemovePatient(patient);
+            patients.Save();
+            Assert.Equal(new[] { right, left }, kept);
+        }
+
+        [Fact]
         public void HardwareProtocolsPutsAModuleProtocolOnTheDevice()
         {
             suite.Logic.CurrentModule = suite.Module(ModuleId.Titan);
