@@ -201,8 +201,8 @@ namespace ZALNERO.Titan.Suite.Logic
                 return;
             changed = false;
             master.Name = workingName;
-            // The master takes the working list itself, not a copy, so later edits here also
-            // change the master until the next ReadFromMaster.
+            // The Tests setter copies the working list, so later additions, removals and moves
+            // here do not change the master.
             master.Tests = workingProtocolList;
             master.PrintTempletId = printTempletId;
         }

@@ -114,7 +114,6 @@ namespace ZenveNo.PrintWizard
                         // The element is captured first and then disposed, so the page collection
                         // is used up by this call.
                         pageElement.Dispose();
-                        Bitmap elementImage = bmp;
                         // Example: X = 200 px at 96 dpi gives 0.93 * 200 / 96 + 0.3 = 2.2375 in,
                         // which is 161.1 pt.
                         XPoint posInGrid = new XPoint(XUnit.FromInch(pointX / bmp.HorizontalResolution + OffsetX).Point, XUnit.FromInch(pointY / bmp.VerticalResolution + OffsetY).Point);
@@ -123,7 +122,7 @@ namespace ZenveNo.PrintWizard
                         int width = System.Convert.ToInt32(bmp.Width * ScaleFactor);
                         int height = System.Convert.ToInt32(bmp.Height * ScaleFactor);
 
-                        Bitmap resized = ScaleImage(width, height, elementImage);
+                        Bitmap resized = ScaleImage(width, height, bmp);
                         // PDFsharp takes the bitmap as an image stream, here PNG.
                         MemoryStream png = new MemoryStream();
                         resized.Save(png, System.Drawing.Imaging.ImageFormat.Png);
