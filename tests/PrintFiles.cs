@@ -18,7 +18,7 @@ namespace Tests
             var data = new ProgramData(Path.Combine("Evrovex", "Print Wizard"));
             string templates = Path.Combine(data.Folder, "Templates");
             Directory.CreateDirectory(templates);
-            foreach (string file in Directory.GetFiles(Repo.Path("062_ZenveNo", "data", "Templates")))
+            foreach (string file in Directory.GetFiles(Repo.Path("data", "PrintWizard", "Templates")))
                 File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
             return data;
         }

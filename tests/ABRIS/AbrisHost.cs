@@ -82,7 +82,7 @@ namespace Tests.ABRIS
                 if (settingsPath == null)
                 {
                     string root = Path.Combine(Path.GetTempPath(), "abris-settings-" + Guid.NewGuid()) + "/";
-                    string data = Path.Combine(Repo.Path("027_ZALNEROABRISABRISTestData", "data"));
+                    string data = Path.Combine(Repo.Path("data", "ZALNERO.ABRIS.ABRISTestData"));
                     Directory.CreateDirectory(Path.Combine(root, "ABRIS"));
                     foreach (string file in Directory.GetFiles(data))
                     {

@@ -31,7 +31,7 @@ namespace Tests.AUD
                 try
                 {
                     Directory.CreateDirectory(Path.Combine(folder, "AUD"));
-                    File.Copy(Repo.Path("009_ZALNEROAUDSettingsData", "data", "UserSettings.xml"), Path.Combine(folder, "AUD", "UserSettings.xml"));
+                    File.Copy(Repo.Path("data", "ZALNERO.AUD.SettingsData", "UserSettings.xml"), Path.Combine(folder, "AUD", "UserSettings.xml"));
 
                     var first = new GeneralSettings();
                     Assert.True(first.LoadSettings(folder));

@@ -109,14 +109,14 @@ namespace Tests.DPOAE
         /// </summary>
         private static void Install(string folder)
         {
-            string settings = Repo("018_ZALNERODPOAEDataDPSettings", "data");
+            string settings = Repo("data", "ZALNERO.DPOAE.Data.DPSettings");
             File.WriteAllText(Path.Combine(folder, "FactorySettings.xml"),
                 File.ReadAllText(Path.Combine(settings, "FactorySettings.xml")).Replace("<MaxTestTime>80</MaxTestTime>", "<MaxTestTime>" + MaxTestTime + "</MaxTestTime>"));
             File.Copy(Path.Combine(settings, "UserSettings.xml"), Path.Combine(folder, "UserSettings.xml"));
             File.Copy(Path.Combine(settings, "DPOAESettings.xsd"), Path.Combine(folder, "DPOAESettings.xsd"));
-            Copy(Repo("017_ZALNERODPOAEDataDPNormData", "data", "NormData"), Path.Combine(folder, "NormData"));
-            Copy(Repo("022_ZALNERODPOAEDPUserGuide", "data", "GuideData"), Path.Combine(folder, "GuideData"));
-            Copy(Repo("074_ZALNEROTitanCommon", "data", "DPOAE", "Simulation"), Path.Combine(folder, "Simulation"));
+            Copy(Repo("data", "ZALNERO.DPOAE.Data.DPNormData", "NormData"), Path.Combine(folder, "NormData"));
+            Copy(Repo("data", "ZALNERO.DPOAE.DPUserGuide", "GuideData"), Path.Combine(folder, "GuideData"));
+            Copy(Repo("data", "ZALNERO.Titan.Common", "DPOAE", "Simulation"), Path.Combine(folder, "Simulation"));
         }
 
         private static void Copy(string from, string to)

@@ -15,8 +15,8 @@ namespace Tests.HIT
         {
             InstallPath = Path.Combine(Path.GetTempPath(), "hit-" + Guid.NewGuid());
             Directory.CreateDirectory(ModuleFolder);
-            foreach (string file in new[] { Repo.Path("033_ZALNEROHITTestData", "data", "FactorySettings.xml"), Repo.Path("033_ZALNEROHITTestData", "data", "HITData.xsd"),
-                                            Repo.Path("034_ZALNEROHITSettingsData", "data", "HITSettings.xsd"), Repo.Path("034_ZALNEROHITSettingsData", "data", "UserSettings.xml") })
+            foreach (string file in new[] { Repo.Path("data", "ZALNERO.HIT.TestData", "FactorySettings.xml"), Repo.Path("data", "ZALNERO.HIT.TestData", "HITData.xsd"),
+                                            Repo.Path("data", "ZALNERO.HIT.SettingsData", "HITSettings.xsd"), Repo.Path("data", "ZALNERO.HIT.SettingsData", "UserSettings.xml") })
             {
                 File.Copy(file, Path.Combine(ModuleFolder, Path.GetFileName(file)));
             }

@@ -98,7 +98,7 @@ namespace Tests.Impedance
                 {
                     string root = Path.Combine(Path.GetTempPath(), "imp-settings-" + Guid.NewGuid()) + "/";
                     Directory.CreateDirectory(Path.Combine(root, "Impedance"));
-                    File.Copy(Repo.Path("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"),
+                    File.Copy(Repo.Path("data", "ZALNERO.Titan.Suite.Impedance", "ImpFactorySettings.xml"),
                               Path.Combine(root, "Impedance", "ImpFactorySettings.xml"));
                     settingsPath = root;
                 }

@@ -301,7 +301,7 @@ namespace Tests.Impedance
             {
                 string templates = Path.Combine(print.Folder, "Templates");
                 Directory.CreateDirectory(templates);
-                foreach (string file in Directory.GetFiles(Repo.Path("062_ZenveNo", "data", "Templates")))
+                foreach (string file in Directory.GetFiles(Repo.Path("data", "PrintWizard", "Templates")))
                     File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
 
                 host.ChooseProtocol("Tympanometry");

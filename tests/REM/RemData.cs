@@ -20,7 +20,7 @@ namespace Tests.REM
             Directory.CreateDirectory(ModuleFolder);
             foreach (string file in new[] { "FactorySettings.xml", "REMSettings.xsd", "UserSettings.xml" })
             {
-                File.Copy(Repo.Path("063_ZALNEROREMSettingsData", "data", file), Path.Combine(ModuleFolder, file));
+                File.Copy(Repo.Path("data", "ZALNERO.REM.SettingsData", file), Path.Combine(ModuleFolder, file));
             }
         }
 
@@ -40,7 +40,7 @@ namespace Tests.REM
         public static ProtocolSetup FactoryProtocol()
         {
             var document = new XmlDocument();
-            document.Load(Repo.Path("063_ZALNEROREMSettingsData", "data", "FactorySettings.xml"));
+            document.Load(Repo.Path("data", "ZALNERO.REM.SettingsData", "FactorySettings.xml"));
             return new ProtocolSetup().LoadSettings(XmlHelper.SelectSingleNode(document.DocumentElement, "Protocol"), true);
         }
 

@@ -115,11 +115,11 @@ namespace Tests.REM
             {
                 foreach (string file in new[] { "FactorySettings.xml", "REMSettings.xsd" })
                 {
-                    File.Copy(Repo.Path("063_ZALNEROREMSettingsData", "data", file), Path.Combine(data.Folder, file));
+                    File.Copy(Repo.Path("data", "ZALNERO.REM.SettingsData", file), Path.Combine(data.Folder, file));
                 }
                 // The user's settings hold a copy of the factory protocol.
                 var user = new XmlDocument();
-                user.Load(Repo.Path("063_ZALNEROREMSettingsData", "data", "UserSettings.xml"));
+                user.Load(Repo.Path("data", "ZALNERO.REM.SettingsData", "UserSettings.xml"));
                 user.DocumentElement.AppendChild(user.ImportNode(ProtocolElement(RemData.FactoryProtocol()), true));
                 string userFile = Path.Combine(data.Folder, "UserSettings.xml");
                 user.Save(userFile);

@@ -35,7 +35,7 @@ namespace Tests.Suite
             if (!File.Exists(Path.Combine(impedance, "ImpFactorySettings.xml")))
             {
                 Directory.CreateDirectory(impedance);
-                File.Copy(Repo.Path("057_ZALNEROTitanSuiteImpedance", "data", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
+                File.Copy(Repo.Path("data", "ZALNERO.Titan.Suite.Impedance", "ImpFactorySettings.xml"), Path.Combine(impedance, "ImpFactorySettings.xml"));
             }
 
             // The mouse rests outside the window, as for the TEOAE module's own tests (see TeoaeHost).

@@ -23,7 +23,7 @@ namespace Tests.SymbolEditor
         {
             var data = new ProgramData(Path.Combine("Evrovex", "Common", "Symbols"));
             string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "..", "..", "..", "..", "032_ZenveNoSymbolEditor", "data", "Symbols"));
+                "..", "..", "..", "..", "data", "ZenveNo.SymbolEditor", "Symbols"));
             foreach (string file in Directory.GetFiles(shipped))
                 File.Copy(file, Path.Combine(data.Folder, Path.GetFileName(file)));
             // The manager is a singleton: it rescans the folder now holding the shipped set.

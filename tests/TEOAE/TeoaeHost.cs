@@ -165,11 +165,11 @@ namespace Tests.TEOAE
             string root = Path.Combine(Path.GetTempPath(), "teoae-settings-" + Guid.NewGuid()) + "/";
             string module = Path.Combine(root, "TEOAE");
             Directory.CreateDirectory(Path.Combine(module, "NormData"));
-            foreach (string file in Directory.GetFiles(Repo.Path("035_ZALNEROTEOAETETestData", "data")))
+            foreach (string file in Directory.GetFiles(Repo.Path("data", "ZALNERO.TEOAE.TETestData")))
             {
                 File.Copy(file, Path.Combine(module, Path.GetFileName(file)));
             }
-            foreach (string file in Directory.GetFiles(Repo.Path("042_ZALNEROTEOAE", "data", "NormData")))
+            foreach (string file in Directory.GetFiles(Repo.Path("data", "ZALNERO.TEOAE.TELogic", "NormData")))
             {
                 File.Copy(file, Path.Combine(module, "NormData", Path.GetFileName(file)));
             }
