@@ -275,11 +275,11 @@ namespace ZALNERO.TEOAE.TEMainUI
         {
             add
             {
-                this.d += value;
+                this.testEnded += value;
             }
             remove
             {
-                this.d -= value;
+                this.testEnded -= value;
             }
         }
 

@@ -39,7 +39,7 @@ namespace ZALNERO.TEOAE.TEMainUI
         private TESession overlaySession;
         private PrintToFileSettings printToFileSettings = new PrintToFileSettings();
         private readonly BackgroundWorker guidanceBackgroundWorker = new BackgroundWorker();
-        private TestEndedDelegate d;
+        private TestEndedDelegate testEnded;
 
         /// <summary>
         /// GUIDs of the protocols in the protocol combo box, in its order.
@@ -502,8 +502,8 @@ namespace ZALNERO.TEOAE.TEMainUI
                     iconButtonPrint.Enabled = true;
                     printPreviewToolStripMenuItem.Enabled = true;
                 }
-                if (d != null)
-                    d(StopReason.NormalTermination);
+                if (testEnded != null)
+                    testEnded(StopReason.NormalTermination);
             }
         }
 
