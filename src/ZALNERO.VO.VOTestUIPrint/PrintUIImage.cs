@@ -68,7 +68,7 @@ namespace ZALNERO.VO.VOTestUIPrint
                 {
                     // Only sessions of this module are kept. If several match, the last one
                     // overwrites the earlier ones.
-                    if (session != null && (int)session.Module == 720896)
+                    if (session != null && session.Module == ModuleId.VO)
                     {
                         this.sessionData = new SessionData(session);
                         sessionCount++;
