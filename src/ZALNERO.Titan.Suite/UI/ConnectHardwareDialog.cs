@@ -97,7 +97,7 @@ namespace ZALNERO.Titan.Suite.UI
             // Called directly so the search button and progress indicator reset without waiting
             // for the manager's event.
             btManager_DiscoverDone();
-            if (hardware.Connect((long)serial))
+            if (hardware.Connect(serial))
             {
                 lock (this)
                 {
