@@ -55,7 +55,7 @@ namespace TextEditor
             {
                 foreach (double x in fontsize)
                 {
-                    double d = (double)x;
+                    double d = x;
                     c.Items.Add(d);
                     SizeList.Add(d);
                 }
@@ -65,7 +65,7 @@ namespace TextEditor
                 SizeList.Sort((x, y) => x.CompareTo(y)); // we will sort the list of sizes, including the custom ones we have added.
                 foreach (double x in SizeList) //and then for each item in the size list
                 {
-                    double d = (double)x;
+                    double d = x;
                     c.Items.Add(d); // we will add it to the combobox.
                 }
             }
