@@ -34,15 +34,15 @@ namespace ZALNERO.TEOAE.TESettingsUI
             // result is 1250, while 1225 stays at 1200.
             int mod = sliderHiPass.Value % 50;
             double d = 1 * (double)sliderHiPass.Value / 50;
-            int v = (int)(d) * 50;
+            int cutOff = (int)(d) * 50;
 
             if (mod > 25)
-                v += 50;
+                cutOff += 50;
 
             // The rounded value is stored and shown, but the slider itself keeps its raw position.
-            testsettings.HiPassCutOff = v;
+            testsettings.HiPassCutOff = cutOff;
 
-            labelHiPass.Text = v.ToString(CultureInfo.InvariantCulture) + " " +
+            labelHiPass.Text = cutOff.ToString(CultureInfo.InvariantCulture) + " " +
                                     TEOAE.TESettingsUI.Properties.Resources.String_Hz;
 
             OnHasChanged(new PropertyChangedEventArgs("HiPassCutOff"));
