@@ -903,13 +903,13 @@ namespace ZALNERO.TEOAE.TEMainUI
         {
             if (this.InvokeRequired)
             {
-                MethodInvoker parm = delegate
+                MethodInvoker invoker = delegate
                 {
                     SetHardware(hardware);
                    
                 };
 
-                this.BeginInvoke(parm);
+                this.BeginInvoke(invoker);
                 return;
             }
 
