@@ -460,8 +460,7 @@ namespace ZALNERO.TEOAE.TEMainUI
 			TimeSpan s = TimeSpan.FromSeconds(seconds);
             // Only minutes and seconds are shown, so hours are dropped: 3725 seconds (1:02:05)
             // shows as "02:05".
-            string str = string.Format("{0}:{1}", s.Minutes.ToString().PadLeft(2, '0'), s.Seconds.ToString().PadLeft(2, '0'));
-            return str; 
+            return string.Format("{0}:{1}", s.Minutes.ToString().PadLeft(2, '0'), s.Seconds.ToString().PadLeft(2, '0'));
 		}
 
 		private void iconButtonTempSetup_Click(object sender, EventArgs e)
