@@ -570,8 +570,7 @@ namespace ZALNERO.TEOAE.TEMainUI
                 {
                     return true;
                 }
-                bool retval = base.ProcessCmdKey(ref msg, keyData);
-                return retval;
+                return base.ProcessCmdKey(ref msg, keyData);
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
