@@ -331,47 +331,47 @@ namespace ZALNERO.REM.REMTestUIPrint
             if (printSpeechBananaLeft)
             {
                 // min limit of filled curve
-                FilledCurve mincurveShading = chart.NewCurve<FilledCurve>();
-                mincurveShading.CoordinateSystem = coordinateSystemResponse;
-                mincurveShading.DataList2 = speechBananaDataListMaxLeft;
-                mincurveShading.DataList = speechBananaDataListMinLeft;
+                FilledCurve leftBananaShading = chart.NewCurve<FilledCurve>();
+                leftBananaShading.CoordinateSystem = coordinateSystemResponse;
+                leftBananaShading.DataList2 = speechBananaDataListMaxLeft;
+                leftBananaShading.DataList = speechBananaDataListMinLeft;
 
                 if (showReversedCoords)
                 {
-                    mincurveShading.DataList = sessionData.ConvertSPLtoHL(mincurveShading.DataList);
-                    mincurveShading.DataList2 = sessionData.ConvertSPLtoHL(mincurveShading.DataList2);
+                    leftBananaShading.DataList = sessionData.ConvertSPLtoHL(leftBananaShading.DataList);
+                    leftBananaShading.DataList2 = sessionData.ConvertSPLtoHL(leftBananaShading.DataList2);
                 }
-                mincurveShading.Color = Color.FromArgb(140, LightBlue);
+                leftBananaShading.Color = Color.FromArgb(140, LightBlue);
 
 
-                if (mincurveShading.DataList.Count > 0)
+                if (leftBananaShading.DataList.Count > 0)
                 {
                     // The layer value -2.1 keeps the banana behind the test and target curves but
                     // above the hearing-loss shading.
-                    chart.AddCurve(-2.1, mincurveShading);
+                    chart.AddCurve(-2.1, leftBananaShading);
                 }
             }
 
             if (printSpeechBananaRight)
             {
                 // min limit of filled curve
-                FilledCurve maxcurveShading = chart.NewCurve<FilledCurve>();
-                maxcurveShading.CoordinateSystem = coordinateSystemResponse;
+                FilledCurve rightBananaShading = chart.NewCurve<FilledCurve>();
+                rightBananaShading.CoordinateSystem = coordinateSystemResponse;
 
-                maxcurveShading.DataList2 = speechBananaDataListMaxRight;
-                maxcurveShading.DataList = speechBananaDataListMinRight;
+                rightBananaShading.DataList2 = speechBananaDataListMaxRight;
+                rightBananaShading.DataList = speechBananaDataListMinRight;
 
                 if (showReversedCoords)
                 {
-                    maxcurveShading.DataList = sessionData.ConvertSPLtoHL(maxcurveShading.DataList);
-                    maxcurveShading.DataList2 = sessionData.ConvertSPLtoHL(maxcurveShading.DataList2);
+                    rightBananaShading.DataList = sessionData.ConvertSPLtoHL(rightBananaShading.DataList);
+                    rightBananaShading.DataList2 = sessionData.ConvertSPLtoHL(rightBananaShading.DataList2);
                 }
 
-                maxcurveShading.Color = Color.FromArgb(140, LightBlue);
+                rightBananaShading.Color = Color.FromArgb(140, LightBlue);
 
-                if (maxcurveShading.DataList.Count > 0)
+                if (rightBananaShading.DataList.Count > 0)
                 {
-                    chart.AddCurve(-2.1, maxcurveShading);
+                    chart.AddCurve(-2.1, rightBananaShading);
                 }
             }
         }
