@@ -101,15 +101,15 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 tableLayoutPanel1.SuspendLayout();
                 // Items are collected first because removing from Controls while enumerating it
                 // would invalidate the enumerator.
-                List<Control> temp = new List<Control>();
+                List<Control> oldItems = new List<Control>();
                 foreach (Control c in tableLayoutPanel1.Controls)
                 {
                     if (c is BandSummaryItem)
                     {
-                        temp.Add(c);            // remove existing items
+                        oldItems.Add(c);            // remove existing items
                     }
                 }
-                foreach (Control c in temp)
+                foreach (Control c in oldItems)
                 {
                     tableLayoutPanel1.Controls.Remove(c);
                     // Rows 0 and 1 hold the title and column headers, so band rows start at index
