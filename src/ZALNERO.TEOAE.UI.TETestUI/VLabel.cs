@@ -67,13 +67,13 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             e.Graphics.DrawString(vtext, drawFont, drawBrush, drawPoint, stf);
             // MeasureString is called without the vertical format, so it measures the horizontal
             // layout; the two sides are swapped below for vertical text.
-            SizeF tmp = e.Graphics.MeasureString(vtext, drawFont);
-            float high = tmp.Height;
-            float wide = tmp.Width;
+            SizeF textSize = e.Graphics.MeasureString(vtext, drawFont);
+            float high = textSize.Height;
+            float wide = textSize.Width;
             if (direction == StringFormatFlags.DirectionVertical)
             {
-                high = tmp.Width;
-                wide = tmp.Height;
+                high = textSize.Width;
+                wide = textSize.Height;
             }
             // The control is resized from the measured text after each paint, with one extra pixel
             // of width, so its size follows VText rather than the size set in the constructor.
