@@ -189,10 +189,10 @@ namespace TextEditor
             foreach (XmlElement element in list)
             {
                 string name = XmlHelper.SelectSingleNode(element, "Name").InnerText;
-                ReportTemplate tmp = new ReportTemplate(name);
-                tmp.CurrentTemplate = Boolean.Parse(XmlHelper.SelectSingleNode(element, "IsDefault").InnerText);
-                tmp.Template = XmlHelper.Base64Decode(XmlHelper.SelectSingleNode(element, "Content").InnerText);
-                templates.Add(tmp);
+                ReportTemplate reportTemplate = new ReportTemplate(name);
+                reportTemplate.CurrentTemplate = Boolean.Parse(XmlHelper.SelectSingleNode(element, "IsDefault").InnerText);
+                reportTemplate.Template = XmlHelper.Base64Decode(XmlHelper.SelectSingleNode(element, "Content").InnerText);
+                templates.Add(reportTemplate);
             }
 
             return true;
@@ -213,11 +213,11 @@ namespace TextEditor
             foreach (XmlElement element in list)
             {
                 string name = XmlHelper.SelectSingleNode(element, "Name").InnerText;
-                ReportTemplate tmp = new ReportTemplate(name);
-                tmp.CurrentTemplate = Boolean.Parse(XmlHelper.SelectSingleNode(element, "IsDefault").InnerText);
-                tmp.Template = XmlHelper.Base64Decode(XmlHelper.SelectSingleNode(element, "Content").InnerText);
-                if(tmp.Template.ToLower().IndexOf("<html>")==-1)
-                   templates.Add(tmp);
+                ReportTemplate reportTemplate = new ReportTemplate(name);
+                reportTemplate.CurrentTemplate = Boolean.Parse(XmlHelper.SelectSingleNode(element, "IsDefault").InnerText);
+                reportTemplate.Template = XmlHelper.Base64Decode(XmlHelper.SelectSingleNode(element, "Content").InnerText);
+                if(reportTemplate.Template.ToLower().IndexOf("<html>")==-1)
+                   templates.Add(reportTemplate);
             }
             
             return true;
