@@ -380,8 +380,8 @@ namespace ZALNERO.Titan.Suite.UI.CombinedProtocols
           ModuleId moduleId = selection.ModuleId;
           foreach (MarkedListViewItem item in listCurrentProtocols.Items)
           {
-            Test tmp = item.Tag as Test;
-            item.Marked = (moduleId == tmp.ModuleId);
+            Test test = item.Tag as Test;
+            item.Marked = (moduleId == test.ModuleId);
           }
           listCurrentProtocols.Invalidate(true);
         }
