@@ -509,7 +509,7 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             int response = 0;
             int gain = 0;
-            int gain0 = 0;
+            int insertionGain = 0;
             int iog = 0;
             int uil = 0;
             int speechintelligessindex = 0;
@@ -555,10 +555,10 @@ namespace ZALNERO.REM.REMTestUIPrint
                                 }
                                 break;
                             case REMTestType.REIG:
-                                gain0++;
+                                insertionGain++;
                                 if (ElementSettings.TestIndexREIG != 0)
                                 {
-                                    if (ElementSettings.TestIndexREIG != gain0)
+                                    if (ElementSettings.TestIndexREIG != insertionGain)
                                     {
                                         skip = true;
                                     }
