@@ -52,15 +52,15 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 ListViewGroup group = new ListViewGroup(Dictionary[pair.Key]);
                 protocolView.Groups.Add(group);
 
-                foreach (KeyValuePair<ProtocolNameGUID, bool> pair1 in pair.Value)
+                foreach (KeyValuePair<ProtocolNameGUID, bool> protocolEntry in pair.Value)
                 {
-                    ListViewItem item = new ListViewItem(pair1.Key.name, group);
-                    item.Checked = pair1.Value;
-                    item.Tag = pair1.Key.guid;
+                    ListViewItem item = new ListViewItem(protocolEntry.Key.name, group);
+                    item.Checked = protocolEntry.Value;
+                    item.Tag = protocolEntry.Key.guid;
                     protocolView.Items.Add(item);
                     // This list records every protocol that was shown, and okButton_Click looks up
                     // the GUIDs in it.
-                    protocolNameGUIDs.Add(pair1.Key); // for our own reference
+                    protocolNameGUIDs.Add(protocolEntry.Key); // for our own reference
                 }
 
             }
