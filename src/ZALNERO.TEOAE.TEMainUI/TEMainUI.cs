@@ -513,8 +513,8 @@ namespace ZALNERO.TEOAE.TEMainUI
 
             p.Temporary = true;
 			SettingsDialog sd = new SettingsDialog(p, 0);
-			DialogResult res2 = sd.ShowDialog();
-			if (res2 == DialogResult.OK)
+			DialogResult settingsResult = sd.ShowDialog();
+			if (settingsResult == DialogResult.OK)
 			{
                 // An existing temporary protocol is replaced in place. Otherwise a new temporary
                 // protocol is added next to the permanent one.
