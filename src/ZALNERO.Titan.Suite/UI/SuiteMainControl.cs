@@ -517,20 +517,20 @@ namespace ZALNERO.Titan.Suite.UI
 
             try
             {
-                Version p = currentHardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IVersionInfo>().FirmwareVersion;
+                Version deviceFirmware = currentHardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IVersionInfo>().FirmwareVersion;
 
-                ZALNERO.Titan.Hardware.FirmwareUpdateTitan.FirmwareUpgrader firmware = new ZALNERO.Titan.Hardware.FirmwareUpdateTitan.FirmwareUpgrader(p);
-                Version v = firmware.GetFileFirmwareVersion();
+                ZALNERO.Titan.Hardware.FirmwareUpdateTitan.FirmwareUpgrader firmware = new ZALNERO.Titan.Hardware.FirmwareUpdateTitan.FirmwareUpgrader(deviceFirmware);
+                Version fileFirmware = firmware.GetFileFirmwareVersion();
                 DialogResult result = DialogResult.No;
                 // Upgrade and downgrade use the same prompt; only the text differs.
-                if (v > p)
+                if (fileFirmware > deviceFirmware)
                 {
-                    string str = string.Format(ZALNERO.Titan.Suite.UI.Properties.Resources.UpgradeFirmware, p, v);
+                    string str = string.Format(ZALNERO.Titan.Suite.UI.Properties.Resources.UpgradeFirmware, deviceFirmware, fileFirmware);
                     result = upgradeMessage.Show(str);
                 }
-                else if (v < p)//hardware is newer than software
+                else if (fileFirmware < deviceFirmware)//hardware is newer than software
                 {
-                    string str = string.Format(ZALNERO.Titan.Suite.UI.Properties.Resources.String_FirmwareDowngrade, p, v);
+                    string str = string.Format(ZALNERO.Titan.Suite.UI.Properties.Resources.String_FirmwareDowngrade, deviceFirmware, fileFirmware);
                     result = upgradeMessage.Show(str);
                 }
                 if (result == DialogResult.Yes)
