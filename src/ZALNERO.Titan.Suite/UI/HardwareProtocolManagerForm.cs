@@ -131,17 +131,17 @@ namespace ZALNERO.Titan.Suite.UI
 					ZenveNo.ModuleControlInterface.IModule module = dataProtocol.Module;
 					IProtocol protocol = cp.AddProtocol(module.ModuleId);
 					module.ModuleSync.GetProtocolSetup(dataProtocol.Name, protocol);
-					// ts walks only this module's test setups, while dataTestIndex is the test's
+					// setupIndex walks only this module's test setups, while dataTestIndex is the test's
 					// position across all modules. For tests from modules A, B, A, module A's
 					// setups 0 and 1 are added at positions 0 and 2.
-					int ts = 0;
+					int setupIndex = 0;
 					int dataTestIndex = 0;
 					foreach (Test dataTest in p.Tests)
 					{
 						if (dataTest.ModuleId == protocol.ModuleId)
 						{
-							cp.AddTest(protocol.TestSetups[ts], dataTestIndex);
-							ts++;
+							cp.AddTest(protocol.TestSetups[setupIndex], dataTestIndex);
+							setupIndex++;
 						}
 						dataTestIndex++;
 					}
