@@ -1078,12 +1078,12 @@ namespace ZALNERO.Titan.Suite.Logic
 
                 // PartialStream limits the read to the compressed block, which starts at the
                 // current position and is size bytes long. Position 0 is relative to that block.
-                Stream test = new PartialStream(st, st.Position, size);
-                test.Position = 0;
+                Stream compressedBlock = new PartialStream(st, st.Position, size);
+                compressedBlock.Position = 0;
                 XmlDocument doc = new XmlDocument();
                 MemoryStream mem = new MemoryStream();
                 ICompressor compressor = CompressorFactory.GetCompressor(CompressionMethod.Gzip);
-                compressor.Decompress(test, mem);
+                compressor.Decompress(compressedBlock, mem);
                 mem.Position = 0;
                 doc.Load(mem);
 
