@@ -78,8 +78,7 @@ namespace TitanConfiguration
             System.Reflection.Assembly thisAssemply = System.Reflection.Assembly.GetExecutingAssembly();
             System.Diagnostics.FileVersionInfo fvi = System.Diagnostics.FileVersionInfo.GetVersionInfo(thisAssemply.Location);
 
-            System.Version v = new System.Version(fvi.FileVersion);
-            return v; } }
+            return new System.Version(fvi.FileVersion); } }
 
         public System.Drawing.Icon SuiteIcon 
         {
