@@ -21,7 +21,7 @@ namespace ZenveNo.ReportWPF
     /// </summary>
     public class TemplateEditorWPF : Form
     {
-        TextEditorUserControl T;
+        TextEditorUserControl textEditor;
         ReportTemplates reportTemplates;
         private IContainer components;
         private ToolStrip toolStrip1;
@@ -64,12 +64,12 @@ namespace ZenveNo.ReportWPF
             //save passed over templates
             reportTemplates = R;
 
-            // T is taken from the host after the child is assigned, so T and elementHost1.Child
+            // textEditor is taken from the host after the child is assigned, so textEditor and elementHost1.Child
             // are the same editor instance.
-            T = (TextEditorUserControl)this.elementHost1.Child;
+            textEditor = (TextEditorUserControl)this.elementHost1.Child;
 
             // The editor stays hidden until a template is created, opened or imported.
-            T.Visibility = System.Windows.Visibility.Hidden;
+            textEditor.Visibility = System.Windows.Visibility.Hidden;
             txtTemplateName.Focus();
 
             btAddNewTemplate.ToolTipText = Resources.AddNewTemplate;
@@ -262,8 +262,8 @@ namespace ZenveNo.ReportWPF
                     if (Proceed)
                     {
                         SetStatusMessage(txtTemplateName.Text, true);
-                        T.ClearReportWindow();
-                        T.Visibility = System.Windows.Visibility.Visible;
+                        textEditor.ClearReportWindow();
+                        textEditor.Visibility = System.Windows.Visibility.Visible;
 
                         // The new template exists only in btSave.Tag. It joins reportTemplates
                         // when btSave_Click runs.
@@ -271,7 +271,7 @@ namespace ZenveNo.ReportWPF
                         // The box is cleared only after the name has been copied into the new
                         // template.
                         txtTemplateName.Text = "";
-                        T.Focus();
+                        textEditor.Focus();
                     }
 
                 }
@@ -300,7 +300,7 @@ namespace ZenveNo.ReportWPF
                 ReportTemplate RT = (ReportTemplate)btSave.Tag;
                 // The editor's current content is copied into the template before it is added to
                 // the collection.
-                RT.Template = T.GetReport();
+                RT.Template = textEditor.GetReport();
                 reportTemplates.Add(RT);
                 // Passing false hides btSave again and re-enables setting a default.
                 SetStatusMessage(RT.Name, false);
@@ -359,11 +359,11 @@ namespace ZenveNo.ReportWPF
                     // content.
                     if (Proceed)
                     {
-                        T.LoadReport(RT.Template, false);
+                        textEditor.LoadReport(RT.Template, false);
 
                         btSave.Tag = RT;
 
-                        T.Visibility = System.Windows.Visibility.Visible;
+                        textEditor.Visibility = System.Windows.Visibility.Visible;
                         // The status is set last, after loading and retagging, so the opened
                         // template is shown as saved.
                         SetStatusMessage(RT.Name, false);
@@ -442,7 +442,7 @@ namespace ZenveNo.ReportWPF
                     StreamWriter SW = new StreamWriter(FBD.SelectedPath + "\\" + RT.Name + ".iatemplate", false);
                     // The editor's current content is exported, including edits not yet saved to
                     // the template.
-                    SW.Write(T.GetReport());
+                    SW.Write(textEditor.GetReport());
                     SW.Close();
                     SW.Dispose();
                     ZenveNo.UI.MessageBox.Show(Resources.textTemplateExported);
@@ -484,12 +484,12 @@ namespace ZenveNo.ReportWPF
                 // A blank template named from the toolbar box is started before the file is
                 // chosen. If the file dialog is cancelled, this blank, unsaved template remains.
                 SetStatusMessage(txtTemplateName.Text, true);
-                T.ClearReportWindow();
-                T.Visibility = System.Windows.Visibility.Visible;
+                textEditor.ClearReportWindow();
+                textEditor.Visibility = System.Windows.Visibility.Visible;
 
                 btSave.Tag = new ReportTemplate(txtTemplateName.Text);
                 txtTemplateName.Text = "";
-                T.Focus();
+                textEditor.Focus();
             }
             else
             {
@@ -510,7 +510,7 @@ namespace ZenveNo.ReportWPF
                 {
                     FileInfo fInfo = new FileInfo(OFD.FileName);
                     StreamReader SR = new StreamReader(fInfo.FullName);
-                    T.LoadReport(SR.ReadToEnd(), false);
+                    textEditor.LoadReport(SR.ReadToEnd(), false);
                     SR.Close();
                     SR.Dispose();
                     // Strips the 11-character ".iatemplate" suffix. For example,
