@@ -170,25 +170,25 @@ namespace ZenveNo.ReportWPF
             // each new item has exactly one Click handler.
             contextMenuStrip1.Items.Clear();
 
-                ToolStripItem T;
+                ToolStripItem menuItem;
                 foreach (ReportTemplate Template in reportTemplates.Templates)
                 {
                     // The current template is marked with the first image of imageList1.
                     if (Template.CurrentTemplate)
                     {
-                        T = contextMenuStrip1.Items.Add(Template.Name, imageList1.Images[0]);
+                        menuItem = contextMenuStrip1.Items.Add(Template.Name, imageList1.Images[0]);
                     }
                     else
                     {
-                        T = contextMenuStrip1.Items.Add(Template.Name);
+                        menuItem = contextMenuStrip1.Items.Add(Template.Name);
                     }
 
-                    T.Tag = Template;
+                    menuItem.Tag = Template;
                     switch (A)
                     {
-                        case ActionMode.Edit: T.Click += new EventHandler(editTemplate); break;
-                        case ActionMode.Delete: T.Click += new EventHandler(deleteTemplate); break;
-                        case ActionMode.Default: T.Click += new EventHandler(defaultTemplate); break;
+                        case ActionMode.Edit: menuItem.Click += new EventHandler(editTemplate); break;
+                        case ActionMode.Delete: menuItem.Click += new EventHandler(deleteTemplate); break;
+                        case ActionMode.Default: menuItem.Click += new EventHandler(defaultTemplate); break;
                     }
                 }
        
