@@ -163,8 +163,8 @@ namespace ZenveNo.ReportWPF
         /// <summary>
         /// Load Templates into Context Menu
         /// </summary>
-        /// <param name="A"></param>
-        private void LoadTemplatesIntoContextMenu(ActionMode A)
+        /// <param name="mode"></param>
+        private void LoadTemplatesIntoContextMenu(ActionMode mode)
         {
             // Clearing drops the items built by earlier calls together with their handlers, so
             // each new item has exactly one Click handler.
@@ -184,7 +184,7 @@ namespace ZenveNo.ReportWPF
                     }
 
                     menuItem.Tag = Template;
-                    switch (A)
+                    switch (mode)
                     {
                         case ActionMode.Edit: menuItem.Click += new EventHandler(editTemplate); break;
                         case ActionMode.Delete: menuItem.Click += new EventHandler(deleteTemplate); break;
