@@ -35,7 +35,7 @@ namespace TextEditor
             get { return TextWindow; }
             set { TextWindow = value; }
         }
-        private FormCall F;
+        private FormCall showTemplateEditor;
         public System.Windows.Controls.ComboBox TemplateComboBox
         {
             get { return comboBoxTemplates; }
@@ -45,7 +45,7 @@ namespace TextEditor
             InitializeComponent();
             TextWindow.SetValue(Block.LineHeightProperty, 0.01);
             StartUpUI(TemplateEditor);
-            F = f;
+            showTemplateEditor = f;
             // Refills the template list whenever ReportTemplates raises its static now event.
             ReportTemplates.now += UpdateTemplateComboBox;
             TextWindow.SelectionChanged += TextWindow_LayoutUpdated;
@@ -227,7 +227,7 @@ namespace TextEditor
         private void btTemplateEditor_Click(object sender, RoutedEventArgs e)
         {
             // Hands the template list to the callback given in the constructor.
-            F(TemplateList);
+            showTemplateEditor(TemplateList);
         }
 
         /// <summary>
