@@ -202,11 +202,11 @@ namespace ZALNERO.REM.REMTestUIPrint
 
         private void DisplaySequenceDialog()
         {
-            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector S = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
+            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector selector = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
 
-            if (S.ShowDialog(this) == DialogResult.OK)
+            if (selector.ShowDialog(this) == DialogResult.OK)
             {
-                ElementSettings.InstanceId = S.Sequence;
+                ElementSettings.InstanceId = selector.Sequence;
                 SetData();
             }
         }

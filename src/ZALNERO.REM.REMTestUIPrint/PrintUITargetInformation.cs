@@ -181,12 +181,12 @@ namespace ZALNERO.REM.REMTestUIPrint
 
         private void DisplaySequenceDialog()
         {
-            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector S = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
+            ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector selector = new ZALNERO.HIT.HITTestUIPrint.UI.SequenceSelector() { Sequence = ElementSettings.InstanceId };
 
             // Only OK updates the instance number. Cancelling leaves it unchanged.
-            if (S.ShowDialog(this) == DialogResult.OK)
+            if (selector.ShowDialog(this) == DialogResult.OK)
             {
-                ElementSettings.InstanceId = S.Sequence;
+                ElementSettings.InstanceId = selector.Sequence;
                 SetData();
             }
         }
