@@ -1146,7 +1146,7 @@ namespace ZALNERO.TEOAE.UI.TETestUI
             // out.
             if (width < 2) { return; }
 
-            float receantage = 0f;
+            float responsePercentage = 0f;
             float clickpercentage = 0f;
 
             if (!this.dualView && this.earside == EarSide.Left)
@@ -1157,15 +1157,15 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                 Point pt2 = this.teChartClickResponceLeft.CoordinateSystem.ToScreen(new XYPoint(7, 0));
                 int circlewidhtpoint = pt2.X - this.teChartClickResponceLeft.CoordinateSystem.ToScreen(
                     new XYPoint(0, 0)).X;
-                receantage = 100f * (circlewidhtpoint + 49) / width;
-                clickpercentage = 100.0f - receantage;
+                responsePercentage = 100f * (circlewidhtpoint + 49) / width;
+                clickpercentage = 100.0f - responsePercentage;
             }
             else if (!this.dualView && this.earside == EarSide.Right)
             {
                 Point pt2 = this.teChartClickResponceRight.CoordinateSystem.ToScreen(new XYPoint(7, 0));
                 int circlewidhtpoint = pt2.X - this.teChartClickResponceRight.CoordinateSystem.ToScreen(new XYPoint(0, 0)).X;
-                receantage = 100f * (circlewidhtpoint + 49) / width;
-                clickpercentage = 100.0f - receantage;
+                responsePercentage = 100f * (circlewidhtpoint + 49) / width;
+                clickpercentage = 100.0f - responsePercentage;
             }
             else if (this.dualView)
             {
@@ -1173,38 +1173,38 @@ namespace ZALNERO.TEOAE.UI.TETestUI
                     .ToScreen(new XYPoint(7, 0));
                 int circlewidhtpoint = pt2.X - this.teChartClickResponceRight.CoordinateSystem
                     .ToScreen(new XYPoint(0, 0)).X;
-                receantage = 100f * (circlewidhtpoint + 49) / width;
-                clickpercentage = 100.0f - receantage;
+                responsePercentage = 100f * (circlewidhtpoint + 49) / width;
+                clickpercentage = 100.0f - responsePercentage;
             }
 
             // A negative mapped width, or one wider than the panel, would give a share below zero,
             // so the columns are left as they were.
-            if (receantage < 0 || clickpercentage < 0)  // somethings wrong... dont resize
+            if (responsePercentage < 0 || clickpercentage < 0)  // somethings wrong... dont resize
             { return; }
 
             if (!this.dualView && this.earside == EarSide.Left)
             {
                 this.tableLayoutPanelProbeView.ColumnStyles[0].Width = 0;
                 this.tableLayoutPanelProbeView.ColumnStyles[1].Width = 0;
-                this.tableLayoutPanelProbeView.ColumnStyles[2].Width = receantage;
+                this.tableLayoutPanelProbeView.ColumnStyles[2].Width = responsePercentage;
                 this.tableLayoutPanelProbeView.ColumnStyles[3].Width = clickpercentage;
             }
             else if (!this.dualView && this.earside == EarSide.Right)
             {
                 this.tableLayoutPanelProbeView.ColumnStyles[2].Width = 0;
                 this.tableLayoutPanelProbeView.ColumnStyles[3].Width = 0;
-                this.tableLayoutPanelProbeView.ColumnStyles[0].Width = receantage;
+                this.tableLayoutPanelProbeView.ColumnStyles[0].Width = responsePercentage;
                 this.tableLayoutPanelProbeView.ColumnStyles[1].Width = clickpercentage;
             }
             else if (this.dualView)
             {
                 // In dual view each ear uses two of the four columns, so both shares are halved to
                 // fill 100 percent across the two ears.
-                receantage /= 2.0f;
+                responsePercentage /= 2.0f;
                 clickpercentage /= 2.0f;
-                this.tableLayoutPanelProbeView.ColumnStyles[0].Width = receantage;
+                this.tableLayoutPanelProbeView.ColumnStyles[0].Width = responsePercentage;
                 this.tableLayoutPanelProbeView.ColumnStyles[1].Width = clickpercentage;
-                this.tableLayoutPanelProbeView.ColumnStyles[2].Width = receantage;
+                this.tableLayoutPanelProbeView.ColumnStyles[2].Width = responsePercentage;
                 this.tableLayoutPanelProbeView.ColumnStyles[3].Width = clickpercentage;
             }
             // Each extra pass measures the chart again after the column widths set by the previous
