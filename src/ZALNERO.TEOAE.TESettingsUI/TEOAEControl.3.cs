@@ -583,7 +583,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             }
             else
             {
-                testsettings.WaveReproducability = (int)sliderWave.Value;
+                testsettings.WaveReproducability = sliderWave.Value;
                 labelWave.Text = (sliderWave.Value.ToString() + "%");
 
             }
