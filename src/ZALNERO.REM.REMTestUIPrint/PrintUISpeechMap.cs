@@ -597,27 +597,27 @@ namespace ZALNERO.REM.REMTestUIPrint
 
             foreach (var target in targetlist)
             {
-                var tempchart = chartLeft;
-                var tempCoordSystem = coordinateSystemLeft;
+                var earChart = chartLeft;
+                var earCoordSystem = coordinateSystemLeft;
 
                 if (ElementSettings.EarSide == EarSide.Both)
                 {
                     if (target.EarSide == EarSide.Left)
                     {
-                        tempchart = chartLeft;
-                        tempCoordSystem = coordinateSystemLeft;
+                        earChart = chartLeft;
+                        earCoordSystem = coordinateSystemLeft;
                     }
                     else
                     {
-                        tempchart = chartRight;
-                        tempCoordSystem = coordinateSystemRight;
+                        earChart = chartRight;
+                        earCoordSystem = coordinateSystemRight;
                     }
                 }
 
-                var targetmarker = tempchart.NewCurve<LineCurve>();
-                targetmarker.CoordinateSystem = tempCoordSystem;
+                var targetmarker = earChart.NewCurve<LineCurve>();
+                targetmarker.CoordinateSystem = earCoordSystem;
                 targetmarker.CurveTextMarker.Font = new Font("Tahoma", 8, FontStyle.Regular, GraphicsUnit.Pixel);
-                tempchart.AddCurve(targetmarker);
+                earChart.AddCurve(targetmarker);
                 targetmarker.DataList = target.TargetDataList;
 
                 if (showReversedCoords)
@@ -918,19 +918,19 @@ namespace ZALNERO.REM.REMTestUIPrint
         /// </summary>
         private void CreateNewTestUIItem(ZALNERO.REM.TestData.TestData data, bool unaided, int printorder)
         {
-            var tempchart = chartLeft;
-            var tempCoordSystem = coordinateSystemLeft;
+            var earChart = chartLeft;
+            var earCoordSystem = coordinateSystemLeft;
 
             // data is dereferenced here before its null check below, so the placeholder path
             // reaches this line with a null test.
             if ((ElementSettings.EarSide == EarSide.Both) && (data.EarSide == EarSide.Right))
             {
-                tempchart = chartRight;
-                tempCoordSystem = coordinateSystemRight;
+                earChart = chartRight;
+                earCoordSystem = coordinateSystemRight;
             }
 
-            Curve line = tempchart.NewCurve<LineCurve>();
-            line.CoordinateSystem = tempCoordSystem;
+            Curve line = earChart.NewCurve<LineCurve>();
+            line.CoordinateSystem = earCoordSystem;
 
             if (data == null)
             {
@@ -956,10 +956,10 @@ namespace ZALNERO.REM.REMTestUIPrint
             // A line without points is not added to the chart.
             if (line.DataList.Count > 0)
             {
-                tempchart.AddCurve(line);
+                earChart.AddCurve(line);
             }
 
-            tempchart.UpdateUi();
+            earChart.UpdateUi();
             // Labels are fixed while the item is set up and freed after the chart has been
             // updated; this uses the last item added to testUI.
             testUI[testUI.Count - 1].MakeCurveLabelsMovable(true);
