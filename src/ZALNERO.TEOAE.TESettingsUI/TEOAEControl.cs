@@ -298,7 +298,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
         {
             // The two inner edge parameters are not used for center bands and are passed as -1.
             const int dummyParam = -1;
-            const int dummyASate = 6;
+            const int defaultSnr = 6;
             // Marks the band as every kind except a user-defined one, so default center bands are
             // never taken for custom bands.
             const BandInformation bandInfo = ~BandInformation.USER;
@@ -310,13 +310,13 @@ namespace ZALNERO.TEOAE.TESettingsUI
                     // value cannot be folded into the shared constant.
                     return new BandItem(840, 1189, dummyParam, dummyParam, 1000, 8, false, bandInfo);
                 case CenterBand._1500:
-                    return new BandItem(1189, 1682, dummyParam, dummyParam, 1500, dummyASate, false, bandInfo);
+                    return new BandItem(1189, 1682, dummyParam, dummyParam, 1500, defaultSnr, false, bandInfo);
                 case CenterBand._2000:
-                    return new BandItem(1682, 2379, dummyParam, dummyParam, 2000, dummyASate, false, bandInfo);
+                    return new BandItem(1682, 2379, dummyParam, dummyParam, 2000, defaultSnr, false, bandInfo);
                 case CenterBand._3000:
-                    return new BandItem(2379, 3365, dummyParam, dummyParam, 3000, dummyASate, false, bandInfo);
+                    return new BandItem(2379, 3365, dummyParam, dummyParam, 3000, defaultSnr, false, bandInfo);
                 case CenterBand._4000:
-                    return new BandItem(3365, 4759, dummyParam, dummyParam, 4000, dummyASate, false, bandInfo);
+                    return new BandItem(3365, 4759, dummyParam, dummyParam, 4000, defaultSnr, false, bandInfo);
 
                 default:
                     // Only the five listed center bands are supported; any other enum value is a
