@@ -416,12 +416,12 @@ namespace ZALNERO.TEOAE.TEMainUI
             this.sessionlistChanging = false;
         }
 
-        private Point ScreenToClient(Point ip)
+        private Point ScreenToClient(Point screenPoint)
         {
             // Subtracts the screen position of the client origin. Example: origin at screen
             // (100,200) and mouse at (150,260) gives (50,60).
-            Point p = base.PointToScreen(base.ClientRectangle.Location);
-            return new Point(ip.X - p.X, ip.Y - p.Y);
+            Point clientOrigin = base.PointToScreen(base.ClientRectangle.Location);
+            return new Point(screenPoint.X - clientOrigin.X, screenPoint.Y - clientOrigin.Y);
         }
 
         private void sessionListControl1_DragMouseDown(object sender, EventArgs e)
