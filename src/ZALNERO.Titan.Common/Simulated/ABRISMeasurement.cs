@@ -563,11 +563,11 @@ namespace ZALNERO.Titan.Common.Simulated
                         stim2HI = Convert.ToInt16(param[3]);
                         stim2LO = Convert.ToInt16(param[4]);
                     }
-                    int residual = (int)Convert.ToInt16(param[5]);
+                    int residual = Convert.ToInt16(param[5]);
 
                     // The recorded time is in tenths: 130 becomes 13, the first second at which
                     // GetPass can return 1.
-                    currentTime = (int)(time / 10);
+                    currentTime = time / 10;
 
                     // A left ear with a TAT035 reads the second stimulus fields. Without an ear
                     // side, both ears are reported, right first.
