@@ -91,7 +91,7 @@ namespace ZALNERO.Titan.Common.Simulated
         public void GetHardwareSetup(IStandardCommunication comm)
         {
             XmlDocument doc = XmlHelper.CreateDocument("Measurement");
-            XmlElement elem = (XmlElement)doc.DocumentElement;
+            XmlElement elem = doc.DocumentElement;
             elem.SetAttribute("Type", this.GetInterfaceType.FullName);
 
             // A real measurement of the same interface type is created, and every public
