@@ -92,7 +92,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 auxProbeMicrophoneGainMax = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Max").InnerText);
             }
 
-            var elements = ((System.Collections.IEnumerable)XmlHelper.SelectNodes(normDocument.DocumentElement, "Teoae/MicGain/DataSet")).OfType<XmlElement>();
+            var elements = XmlHelper.SelectNodes(normDocument.DocumentElement, "Teoae/MicGain/DataSet").OfType<XmlElement>();
 
             // ToDictionary throws on a repeated Signal. The fallback values passed to ReadValue
             // are 0 for Min and 100 for Max.
