@@ -137,11 +137,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             parameters.Write((short)this.channel);
             parameters.Write((short)this.level);
             parameters.Write((short)0);
-            parameters.Write((short)this.offset);
-            parameters.Write((float)this.gain);
+            parameters.Write(this.offset);
+            parameters.Write(this.gain);
             parameters.Write((short)1);
-            parameters.Write((short)this.distortionDacValue);
-            parameters.Write((bool)this.extendedRangeOn);
+            parameters.Write(this.distortionDacValue);
+            parameters.Write(this.extendedRangeOn);
             comm.SendCommand(1841, ref parameters);
             // The first two shorts of the reply are skipped.
             parameters.ReadInt16();
@@ -178,11 +178,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 parameters.Write((short)this.channel);
                 parameters.Write((short)this.level);
                 parameters.Write((short)0);
-                parameters.Write((short)this.offset);
-                parameters.Write((float)this.gain);
+                parameters.Write(this.offset);
+                parameters.Write(this.gain);
                 parameters.Write((short)0);
-                parameters.Write((short)this.distortionDacValue);
-                parameters.Write((bool)false);
+                parameters.Write(this.distortionDacValue);
+                parameters.Write(false);
                 comm.SendCommand(1841, ref parameters);
             }
             this.comm = null;
@@ -201,11 +201,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 parameters.Write((short)this.level);
                 // This field is 0 in Start and Stop, but 1 when only values are updated.
                 parameters.Write((short)1);
-                parameters.Write((short)this.offset);
-                parameters.Write((float)this.gain);
+                parameters.Write(this.offset);
+                parameters.Write(this.gain);
                 parameters.Write((short)1);
-                parameters.Write((short)this.distortionDacValue);
-                parameters.Write((bool)this.extendedRangeOn);
+                parameters.Write(this.distortionDacValue);
+                parameters.Write(this.extendedRangeOn);
                 comm.SendCommand(1841, ref parameters);
             }
         }
