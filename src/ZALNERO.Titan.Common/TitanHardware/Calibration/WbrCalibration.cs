@@ -760,7 +760,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             int nh1 = tubeData.nh;
 
             Complex[] r0e = new Complex[r0.Length];
-            Array.Copy(r0, r0e, (int)r0.Length);
+            Array.Copy(r0, r0e, r0.Length);
 
             // r0 is normalized by median filters bounded by the 125 Hz and higher octave bands.
             int nm1, nm2, nh;
@@ -820,7 +820,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 flogs2[k - kLo] = flogs[(int)k_vector[k - kLo]];
             }
 
-            for (k = 0; k < (int)nnC; k++)
+            for (k = 0; k < nnC; k++)
             {
                 r0e[k] = r0[k];
 
@@ -837,7 +837,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             }
 
             // the above calculation can make abs(r0) to be more than 1 -> We need to set the values to be less than or equal to 1:
-            for (k = 0; k < (int)nnC; k++)
+            for (k = 0; k < nnC; k++)
             {
                 // Rescales to unit magnitude while keeping the phase. Outside the band this and
                 // the 1.05 cap in AvgR0e are the only limits.
