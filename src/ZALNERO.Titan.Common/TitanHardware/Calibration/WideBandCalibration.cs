@@ -104,7 +104,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
          for (int t = 0; t < sizeOfDataArray; t++) {
             data.Read(tempReadBytes, 0, 4);
             int sampleData = BitConverter.ToInt32(tempReadBytes, 0);
-            waveFormData[t + startingIndex] = (double)sampleData;
+            waveFormData[t + startingIndex] = sampleData;
          }
          // Only after both halves have arrived is the waveform handed to the calibrator and the
          // measurement ended.
