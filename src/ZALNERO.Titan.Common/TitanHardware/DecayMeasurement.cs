@@ -263,9 +263,9 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 // Each data event carries five samples of time, impedance and pressure.
                 for (int i = 0; i < 5; ++i)
                 {
-                    int time = (int)parameters.ReadUInt16();
-                    double z = (short)parameters.ReadInt16();
-                    double p = (short)parameters.ReadInt16();
+                    int time = parameters.ReadUInt16();
+                    double z = parameters.ReadInt16();
+                    double p = parameters.ReadInt16();
 
                     // 32700 marks a sample with no value; it is skipped.
                     if ((short)z == 32700)
@@ -289,7 +289,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         private void Event_ReflexDecayDone(ushort command, Parameters parameters, System.IO.Stream data, int dataLength)
         {
             // The decay length is passed on as is, then the measurement ends with success.
-            double length = (short)parameters.ReadInt16();
+            double length = parameters.ReadInt16();
 
             if (NewMeasurement != null)
                 NewMeasurement(length);
@@ -298,7 +298,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         }
         private void Event_ReflexPresssureData(ushort command, Parameters parameters, System.IO.Stream data, int dataLength)
         {
-            double pressureLevel = (short)parameters.ReadInt16();
+            double pressureLevel = parameters.ReadInt16();
 
             if (ReflexPressureLevel != null)
                 ReflexPressureLevel(pressureLevel);
