@@ -84,13 +84,13 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 {
                     // A stored value of 2500 gives 2.5, and an admittance of 12 gives 120.
                     double frequency = (double)reader.ReadInt16() / 1000;
-                    int admittance = (int)reader.ReadInt16() * 10;
+                    int admittance = reader.ReadInt16() * 10;
 
                     NewMeasurement(admittance, frequency);
                 }
             }
 
-            MeasurementEnded((ErrorCode)ErrorCode.NoError);
+            MeasurementEnded(ErrorCode.NoError);
         }
 
         #endregion
@@ -119,12 +119,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
             {
                 // Each data event carries two samples, each as admittance then frequency. The
                 // stored format orders them frequency first.
-                int admittance = (int)parameters.ReadUInt16() * 10;
+                int admittance = parameters.ReadUInt16() * 10;
                 double frequency = (double)parameters.ReadInt16() / 1000;
 
                 NewMeasurement(admittance, frequency);
 
-                admittance = (int)parameters.ReadUInt16() * 10;
+                admittance = parameters.ReadUInt16() * 10;
                 frequency = (double)parameters.ReadInt16() / 1000;
 
                 NewMeasurement(admittance, frequency);
@@ -135,7 +135,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             // Status events stop being forwarded before the end of the test is reported.
             TitanHardware.SetEventReceiver(hardware.Communication, Events.DspStatusMode, null);
-            MeasurementEnded((ErrorCode)ErrorCode.NoError);
+            MeasurementEnded(ErrorCode.NoError);
         }
 
         void Event_Start(ushort command, Parameters parameters, Stream data, int dataLength)
