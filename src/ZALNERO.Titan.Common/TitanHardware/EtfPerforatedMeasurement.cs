@@ -87,8 +87,8 @@ namespace ZALNERO.Titan.Common.TitanHardware
                 for (int i = 0; i < count; i++)
                 {
                     // Unlike the patulous test, this value is used as-is with no division.
-                    double frequency = (double)reader.ReadInt16();
-                    int admittance = (int)reader.ReadInt16() * 10;
+                    double frequency = reader.ReadInt16();
+                    int admittance = reader.ReadInt16() * 10;
 
                     NewMeasurement(admittance, frequency);
                 }
@@ -108,7 +108,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     EustaticTubeClosed(admittance, pressure);
             }
 
-            MeasurementEnded((ErrorCode)ErrorCode.NoError);
+            MeasurementEnded(ErrorCode.NoError);
         }
 
         #endregion
@@ -166,12 +166,12 @@ namespace ZALNERO.Titan.Common.TitanHardware
         {
             if (NewMeasurement != null)
             {
-                int admittance = (int)parameters.ReadUInt16() * 10;
+                int admittance = parameters.ReadUInt16() * 10;
                 double grezPressure = parameters.ReadInt16();
 
                 NewMeasurement(admittance, grezPressure);
 
-                admittance = (int)parameters.ReadUInt16() * 10;
+                admittance = parameters.ReadUInt16() * 10;
                 grezPressure = parameters.ReadInt16();
 
                 NewMeasurement(admittance, grezPressure);
@@ -184,18 +184,18 @@ namespace ZALNERO.Titan.Common.TitanHardware
             // Admittance is read unsigned here but signed in stored results.
             for (int i = 0; i < 3; i++)
             {
-                int admittance = (int)parameters.ReadUInt16() * 10;
+                int admittance = parameters.ReadUInt16() * 10;
                 double pressure = parameters.ReadInt16();
                 if (EustaticTubeOpen != null && admittance != EtfNoData)
                     EustaticTubeOpen(admittance, pressure);
 
-                admittance = (int)parameters.ReadUInt16() * 10;
+                admittance = parameters.ReadUInt16() * 10;
                 pressure = parameters.ReadInt16();
                 if (EustaticTubeClosed != null && admittance != EtfNoData)
                     EustaticTubeClosed(admittance, pressure);
             }
 
-            MeasurementEnded((ErrorCode)ErrorCode.NoError);
+            MeasurementEnded(ErrorCode.NoError);
         }
 
         public bool TimeScaleWithPumping { get; set; }
