@@ -227,7 +227,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.Calibration
             StandardCommunication.Parameters p = new StandardCommunication.Parameters();
             p.Write((short)typeToSend);
             p.Write((short)Common.TitanHardware.Calibration.ImpedanceSetup.ToHardwareOutput(this.output));
-            p.Write((short)GetStimulusParameter());
+            p.Write(GetStimulusParameter());
             // The level is truncated to tenths of a dB, so 85.27 becomes 852.
             p.Write((short)(CalibrationLevel * 10d));
             return p; 
