@@ -312,7 +312,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae.Calibration
 			par.Write((short)0);
 			par.Write((short)0);
 			par.Write((short)(max * 10.0));
-			par.Write((short)onOffFlag);
+			par.Write(onOffFlag);
 
 			return par;
 		}
