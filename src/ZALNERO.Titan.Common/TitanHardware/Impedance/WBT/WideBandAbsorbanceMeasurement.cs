@@ -185,9 +185,9 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT {
         }
 
         private void Event_PressureStatus(ushort command, Parameters parameters, Stream data, int dataLength) {
-			double actualPressure = (double)parameters.ReadInt16();
+			double actualPressure = parameters.ReadInt16();
 			// The pressure target is kept so later frames can report their deviation from it.
-			desiredPressure = (double)parameters.ReadInt16();
+			desiredPressure = parameters.ReadInt16();
 
             if (ReflexPressureLevel != null) {
                 // Reports actual minus desired, so 50 actual against 100 desired gives -50.
