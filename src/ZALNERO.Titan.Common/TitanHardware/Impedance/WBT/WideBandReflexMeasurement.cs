@@ -231,7 +231,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             while (temp >= 1)
             {                
                 data.Read(this.packet8bit, 0, 1);
-                byte t = (byte)this.packet8bit[0];
+                byte t = this.packet8bit[0];
 
                 switch (this.absorbanceCounter)
                 {
@@ -421,7 +421,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             while (temp >= 4)
             {
                 data.Read(this.packet32bit, 0, 4);
-                Int32 t = (Int32)System.BitConverter.ToInt32(packet32bit, 0);
+                Int32 t = System.BitConverter.ToInt32(packet32bit, 0);
 
 
                 switch (this.absorbanceCounter)
@@ -475,11 +475,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 // The min and max values are each scaled by 1/10000, so a raw value of 12000
                 // becomes 1.2.
                 data.Read(this.packet16bit, 0, 2);
-                int t = (Int16)System.BitConverter.ToInt16(packet16bit, 0);
+                int t = System.BitConverter.ToInt16(packet16bit, 0);
                 this.waveDataMin[count] = (double)t/10000.0;                
                
                 data.Read(this.packet16bit, 0, 2);
-                t = (Int16)System.BitConverter.ToInt16(packet16bit, 0);
+                t = System.BitConverter.ToInt16(packet16bit, 0);
                 this.waveDataMax[count] = (double)t/10000.0;
                
                 temp -= 4;
