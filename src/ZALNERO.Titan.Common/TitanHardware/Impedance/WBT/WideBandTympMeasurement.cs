@@ -777,7 +777,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             base.Stop(comm);
             // Every stop, including one after a normal test-done event, reports the end with
             // MeasurementCanceled.
-            MeasurementEnded((ZenveNo.GeneralHardware.Impedance.ErrorCode)ErrorCode.MeasurementCanceled);
+            MeasurementEnded(ErrorCode.MeasurementCanceled);
         }
 
         private void UnsubscribeEvents()
