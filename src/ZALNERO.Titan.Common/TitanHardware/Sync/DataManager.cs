@@ -100,7 +100,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             // send format command
             ZenveNo.StandardCommunication.Parameters p = new ZenveNo.StandardCommunication.Parameters();
             p.Write((short)0);
-            p.Write((int)0x5555);
+            p.Write(0x5555);
             Stopwatch sw = new Stopwatch();
             hardware.Communication.SetEventReceiver((ushort)Events.FormateringFinished, new ZenveNo.StandardCommunication.NewEventDelegate(WaitForFormatToFinish));
             // The extra-time handler lets the command wait 25 s more for an acknowledge before
