@@ -88,7 +88,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             //Must be called AFTER GenerateXmlHeader or XML file will not contain required elements.
             MemoryStream xmlData = CompressXmlDocument(document);
 
-            DeviceSync device = (DeviceSync)fileStorage.Device;
+            DeviceSync device = fileStorage.Device;
             MemoryStream memStream = new MemoryStream();
             BinaryWriter writer = new BinaryWriter(memStream, Encoding.Unicode);
             writer.Write(ProtocolVersionNumber);
