@@ -1229,7 +1229,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
         {
             lock (lockObject)
             {
-                int result = (int)parameters.ReadInt16();
+                int result = parameters.ReadInt16();
                 if (result != eventProbeStatus)
                 {
                     eventProbeStatus = result;
