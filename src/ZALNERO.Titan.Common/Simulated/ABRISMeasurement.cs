@@ -409,9 +409,9 @@ namespace ZALNERO.Titan.Common.Simulated
                     onMessage(ABRISMessageType.ElectrodeCheck, "Probe check...");
                     ABRISProbeStatus status = ABRISProbeStatus.OK;
 
-                    int num = Convert.ToInt16(commands);
+                    int probeStatusCode = Convert.ToInt16(commands);
 
-                    switch (num)
+                    switch (probeStatusCode)
                     {
                         case 0: status = ABRISProbeStatus.NotConnectedHeadset | ABRISProbeStatus.NotConnectedProbe; break;
                         case 1: status = ABRISProbeStatus.NotConnectedProbe; break;
