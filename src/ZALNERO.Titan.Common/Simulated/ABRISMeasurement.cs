@@ -794,7 +794,7 @@ namespace ZALNERO.Titan.Common.Simulated
 
         private int[] Parameters(string com, int size)
         {
-            string result = "";
+            string valueText = "";
             int[] param = new int[size];
             int index = 0;
             // A value is stored only when a comma follows it, so the last value needs a trailing
@@ -805,11 +805,11 @@ namespace ZALNERO.Titan.Common.Simulated
                 string s = com.Substring(i, 1);
                 if (s == ",")
                 {
-                    param[index] = Convert.ToInt32(result);
+                    param[index] = Convert.ToInt32(valueText);
                     index++;
-                    result = "";
+                    valueText = "";
                 }
-                else result += s;
+                else valueText += s;
             }
             return param;
         }
