@@ -502,20 +502,20 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS
         {
             if (this.onMessage != null)
                 this.onMessage(ABRISMessageType.Update, "");
-            int x1 = 0, x2 = 0, x3 = 0;
+            int impedance1 = 0, impedance2 = 0, impedance3 = 0;
 
             //ReservedBoolCombined1-3
             int reserv1 = parameters.ReadInt16();
             int reserv2 = parameters.ReadInt16();
             int reserv3 = parameters.ReadInt16();
 
-            x1 = ElectrodeFactor(parameters.ReadInt16());
-            x2 = ElectrodeFactor(parameters.ReadInt16());
-            x3 = ElectrodeFactor(parameters.ReadInt16());
-            if (doLog) sWriter.WriteLine("ImpOK:" + reserv1 + "," + reserv2 + "," + reserv3 + "," + x1 + "," + x2 + "," + x3);
+            impedance1 = ElectrodeFactor(parameters.ReadInt16());
+            impedance2 = ElectrodeFactor(parameters.ReadInt16());
+            impedance3 = ElectrodeFactor(parameters.ReadInt16());
+            if (doLog) sWriter.WriteLine("ImpOK:" + reserv1 + "," + reserv2 + "," + reserv3 + "," + impedance1 + "," + impedance2 + "," + impedance3);
 
             if (this.onElectrodeCheck != null)
-                this.onElectrodeCheck(x1, x2, x3, -1, reserv1, reserv2, reserv3, -1);
+                this.onElectrodeCheck(impedance1, impedance2, impedance3, -1, reserv1, reserv2, reserv3, -1);
         }
 
         private void Event_ABRISElectrodesFallOFF(ushort command, Parameters parameters, Stream data, int dataLength)
