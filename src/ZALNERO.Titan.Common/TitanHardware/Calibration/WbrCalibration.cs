@@ -2734,37 +2734,37 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     idx[k] = idx1 + k;
                 }
 
-                double temp = 0;
+                double phaseSpeedSum = 0;
                 foreach (int id in idx)
                 {
                     // Phase speed per bin is 2π·f / Im(gamma). freq is indexed by position in the
                     // band, while gammaTube is indexed by bin number f[id].
-                    temp += ((2 * Math.PI) * freq[id]) / gammaTube[(int)f[id]].imaginary;
+                    phaseSpeedSum += ((2 * Math.PI) * freq[id]) / gammaTube[(int)f[id]].imaginary;
                 }
 
-                double temp2 = temp / idx.Length;
-                double temp3 = 360;
+                double phaseSpeed = phaseSpeedSum / idx.Length;
+                double maxLength = 360;
 
                 // Lag in samples for a round trip of 360 length units, which bounds the lag search
-                // for both tubes. With sRate 48000 and temp2 34000 it is 2·360·48000/34000 ≈
+                // for both tubes. With sRate 48000 and phaseSpeed 34000 it is 2·360·48000/34000 ≈
                 // 1016.5.
-                double temp6 = 2 * temp3 * sRate / temp2;
+                double maxLag = 2 * maxLength * sRate / phaseSpeed;
 
                 len = new double[2];
                 if (swTPlot < 10)
                 {
-                    double val1 = 3;
+                    double minLength = 3;
                     // Lag for a round trip of 3 units. The long tube's echo must come after 5
                     // times this lag, the short tube's after once this lag.
-                    double val2 = 2 * val1 * sRate / temp2;
+                    double minLag = 2 * minLength * sRate / phaseSpeed;
 
-                    double period1 = PeriodiciDetector(output.waveformTube1, 5 * val2, temp6, swTPlot);
-                    double period2 = PeriodiciDetector(output.waveformTube2, val2, temp6, swTPlot);
+                    double period1 = PeriodiciDetector(output.waveformTube1, 5 * minLag, maxLag, swTPlot);
+                    double period2 = PeriodiciDetector(output.waveformTube2, minLag, maxLag, swTPlot);
 
-                    // The period is a round trip, hence the half. Example: period 100, temp2 34000
+                    // The period is a round trip, hence the half. Example: period 100, phaseSpeed 34000
                     // and sRate 48000 give 0.5·34000·100/48000 ≈ 35.4.
-                    len[0] = (0.5 * temp2 * period1) / sRate;
-                    len[1] = (0.5 * temp2 * period2) / sRate;
+                    len[0] = (0.5 * phaseSpeed * period1) / sRate;
+                    len[1] = (0.5 * phaseSpeed * period2) / sRate;
 
                     retVal = true;
                 }
