@@ -225,10 +225,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                     break;
             }
           
-            int temp = dataLength;
+            int bytesLeft = dataLength;
             int count = 0;
            
-            while (temp >= 1)
+            while (bytesLeft >= 1)
             {                
                 data.Read(this.packet8bit, 0, 1);
                 byte t = this.packet8bit[0];
@@ -252,7 +252,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                         break;
                 } 
 
-                temp -= 1;               
+                bytesLeft -= 1;               
                 count += 1;
                                
              }
@@ -413,12 +413,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                         break;
             }
 
-            int temp = dataLength;
+            int bytesLeft = dataLength;
             int count = 0;
 
             // Samples are little-endian Int32 values read four bytes at a time. Any trailing bytes
             // fewer than four are not read.
-            while (temp >= 4)
+            while (bytesLeft >= 4)
             {
                 data.Read(this.packet32bit, 0, 4);
                 Int32 t = System.BitConverter.ToInt32(packet32bit, 0);
@@ -444,7 +444,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 }
                        
                 this.timeData[this.timeCounter] = t;
-                temp -= 4;
+                bytesLeft -= 4;
                 this.timeCounter += 1;
                 count += 1;
             }
@@ -467,10 +467,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 this.waveDataMax = new double[dataLength / 4];
             }
 
-            int temp = dataLength;
+            int bytesLeft = dataLength;
             int count = 0;
 
-            while (temp >= 4)
+            while (bytesLeft >= 4)
             {                
                 // The min and max values are each scaled by 1/10000, so a raw value of 12000
                 // becomes 1.2.
@@ -482,7 +482,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
                 t = System.BitConverter.ToInt16(packet16bit, 0);
                 this.waveDataMax[count] = (double)t/10000.0;
                
-                temp -= 4;
+                bytesLeft -= 4;
                 this.waveCounter += 1;
                 count += 1;
             }
