@@ -398,8 +398,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             for (int i = 0; i < 1024; i++)
             {
                 data.Read(buffer, 0, 4);
-                int val = BitConverter.ToInt32(buffer, 0);
-                result[i] = val;
+                result[i] = BitConverter.ToInt32(buffer, 0);
             }
             // Rise new raw click data event delegate
             if (NewRawClick != null)
@@ -446,8 +445,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             for (int i = 0; i < 1024; i++)
             {
                 data.Read(buffer, 0, 4);
-                int val = BitConverter.ToInt32(buffer, 0);
-                result[i] = val;
+                result[i] = BitConverter.ToInt32(buffer, 0);
             }
             // Rise new calibration click data event delegate
             if (NewCalibrationClickData != null)
