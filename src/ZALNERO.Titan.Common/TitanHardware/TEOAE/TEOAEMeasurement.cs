@@ -1370,7 +1370,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
             Parameters param;
 
             param = new Parameters();
-            hardware.Communication.SendCommand((ushort)2002, ref param);
+            hardware.Communication.SendCommand((ushort)Command.GetSerialNumber, ref param);
 
             probeserial = param.ReadUInt32();
             shoulderboxserial = param.ReadUInt32();
