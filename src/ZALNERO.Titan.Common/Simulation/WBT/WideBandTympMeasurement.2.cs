@@ -120,7 +120,7 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
             double[] frq;
             double[] src;
             int j;
-            WideBandAbsorbanceAndFrequencyConverter t;
+            WideBandAbsorbanceAndFrequencyConverter converter;
 
             WideBandTymp3DtValues wbt3Dt = new WideBandTymp3DtValues();
 
@@ -217,8 +217,8 @@ namespace ZALNERO.Titan.Common.Simulation.WBT
                     src[j] = simData[start, j];
                 }
 
-                t = new WideBandAbsorbanceAndFrequencyConverter();
-                t.CalculateFrequenciesForOctaveAveraging(24, out frq);
+                converter = new WideBandAbsorbanceAndFrequencyConverter();
+                converter.CalculateFrequenciesForOctaveAveraging(24, out frq);
 
                 // The first frequency bin is forced to 226 Hz, matching the lowest probe tone.
                 frq[0] = 226.0;
