@@ -130,11 +130,11 @@ namespace ZALNERO.Titan.Common.Simulation.WBT {
                                         - 100), (f * 100), phase, magnitude, L);
                     }
                 }
-                bool ss = false;
+                bool reflexDetected = false;
                 // This is only true for levels above 90, so with the default MaxLevel of 90 it is
                 // never set.
                 if ((L > 90)) {
-                    ss = true;
+                    reflexDetected = true;
                 }
                 // One full sine period over the 248 samples, with amplitude L * 0.05 - 3. That
                 // gives amplitude 1 at level 80. The period is slightly short of exactly 2π
@@ -167,7 +167,7 @@ namespace ZALNERO.Titan.Common.Simulation.WBT {
                 if ((this.endOfSubReflex != null)) {
                     // L / 70 is integer division. Levels 70 to 139 pass 1, and levels below 70
                     // pass 0.
-                    this.endOfSubReflex(ss, (L / 70), 0.1);
+                    this.endOfSubReflex(reflexDetected, (L / 70), 0.1);
                 }
             }
             // The flag is cleared under the same lock used by the event accessors, and this
