@@ -17,12 +17,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
 
         public PressureTest(IHardware hardware) : base(hardware)
         {
-            var ss = hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IProbeShoulderBoxStatus>();
-            ss.ProbeShoulderBoxStatusChanged += new ZenveNo.GeneralHardware.Auxiliary.ProbeShoulderBoxStatusChangedDelegate(calibrationSetup_ProbeShoulderBoxStatusChanged);
+            var probeShoulderBoxStatus = hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IProbeShoulderBoxStatus>();
+            probeShoulderBoxStatus.ProbeShoulderBoxStatusChanged += new ZenveNo.GeneralHardware.Auxiliary.ProbeShoulderBoxStatusChangedDelegate(calibrationSetup_ProbeShoulderBoxStatusChanged);
 
             // Sensor 2 is read when the shoulder box is on, sensor 1 otherwise; the handler below
             // keeps this current as the box is switched.
-            this.currentSensor = ss.ShoulderBoxStatus == ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxStatus.Disconnected ? 1 : 2;
+            this.currentSensor = probeShoulderBoxStatus.ShoulderBoxStatus == ZenveNo.GeneralHardware.Auxiliary.ShoulderBoxStatus.Disconnected ? 1 : 2;
 
             this.comm = hardware.Communication;
         }
