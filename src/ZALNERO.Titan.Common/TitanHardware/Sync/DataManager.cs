@@ -239,22 +239,22 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
             // a filler so later files keep their original ids.
             for (int i = 4; i <= lastFileNumber; i++)
             {
-                int x = 0;
+                int writtenFileId = 0;
                 string fileName;
                 if (fileList.TryGetValue(i, out fileName))
                 {
                     FileStream fs = new FileStream(fileName, FileMode.Open);
-                    x = hardware.WriteFile(fs, i, FileType.Data);
+                    writtenFileId = hardware.WriteFile(fs, i, FileType.Data);
                     fs.Close();
                 }
                 else
                 {
                     fillerList.Add(i);
-                    x = hardware.WriteFile(emptyStream, i, FileType.Data);
+                    writtenFileId = hardware.WriteFile(emptyStream, i, FileType.Data);
                 }
 
                 // A gap is written as an empty filler file, which must also get the id i.
-                if (x != i)
+                if (writtenFileId != i)
                     throw new Exception("Hardware file did not get the expected index.");
             }
             // delete all filler files
