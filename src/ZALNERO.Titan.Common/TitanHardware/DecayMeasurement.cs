@@ -268,7 +268,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
                     double p = parameters.ReadInt16();
 
                     // 32700 marks a sample with no value; it is skipped.
-                    if ((short)z == 32700)
+                    if ((short)z == NoData)
                         continue;
 
                     // Raw impedance is in thousandths, e.g. 1250 → 1.25.
