@@ -231,7 +231,7 @@ namespace ZALNERO.Titan.Common.TitanHardware {
 
 					// A measured value of 32700 marks an empty slot in the packet; such samples
 					// are skipped and never start the stimulus-off clock.
-					if (valueMeasured != 32700) {
+					if (valueMeasured != NoData) {
 						double value = valueMeasured / 1000.0;
 						// The first valid sample of a sub-reflex fixes when the stimulus goes off:
 						// its timestamp plus onTime. With onTime 500 and a first timestamp of
