@@ -256,7 +256,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 					double pressure = parameters.ReadInt16();
 					// All three fields are read before the skip, so the next sample still starts
 					// at the right offset.
-					if (admittanceValue == 32700) // invalid data flag
+					if (admittanceValue == NoData) // invalid data flag
 						continue;
 					// Raw admittance is in thousandths. For example, 1250 becomes 1.25.
 					double ballVolume = admittanceValue / 1000.0;
