@@ -300,7 +300,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             short value = parameters.ReadInt16();
             // 32700 is the device's marker for a value it could not determine and is mapped to NaN
             // rather than passed on as a number.
-            if (value == 32700)
+            if (value == NoData)
                 values.PeakPressure = Double.NaN;
             else
                 values.PeakPressure = value;
