@@ -640,7 +640,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
             }
             // A frame carrying command 0x9141 ends the measurement once its data has been handled,
             // so a final frame still reaches subscribers before Stop runs.
-            if (command == 0x9141)
+            if (command == (ushort)Events.WideBandAbsorbanceStop)
                 Stop(hardware.Communication);
         }
 
