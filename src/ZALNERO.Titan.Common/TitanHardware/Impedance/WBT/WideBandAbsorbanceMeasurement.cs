@@ -252,7 +252,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT {
 
 			// 37185 marks the final frame. It holds three more header fields and float values of 4
 			// bytes each; other frames carry one byte per value scaled to 0..1.
-			if(command == 37185) {
+			if(command == (ushort)Events.WideBandAbsorbanceStop) {
 				actualPressure = parameters.ReadInt16();	// Actual pressure				
 				calibrationAnswer = parameters.ReadInt16();
 				calibrationQuestion = parameters.ReadInt16();
@@ -300,7 +300,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT {
 				absorbanceCounter = 9;
 			}
 
-            if(command == 37185) {
+            if(command == (ushort)Events.WideBandAbsorbanceStop) {
                 // The final frame ends the test from inside the handler.
                 Stop(hardware.Communication);
             }
