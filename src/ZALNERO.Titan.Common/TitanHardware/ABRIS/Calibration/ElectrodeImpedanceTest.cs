@@ -76,12 +76,12 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
         {
             // The receiver is registered before the start command so the first reading is not
             // missed.
-            comm.SetEventReceiver(5318 , OnElectrodeImpCalib);
+            comm.SetEventReceiver((ushort)Events.ElectrodeImpCalib , OnElectrodeImpCalib);
             var param = new Parameters();
 
             // 1 switches reporting on; Stop sends 0 on the same command.
             param.Write((short) 1);
-            comm.SendCommand(1834 , ref param);
+            comm.SendCommand((ushort)Command.TestElectrodeImp , ref param);
         }
 
         protected override void Stop(IStandardCommunication comm)
@@ -92,7 +92,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
                 var param = new Parameters();
 
                 param.Write(( short ) 0);
-                comm.SendCommand(1834, ref  param);
+                comm.SendCommand((ushort)Command.TestElectrodeImp, ref  param);
 
             }      
         }
