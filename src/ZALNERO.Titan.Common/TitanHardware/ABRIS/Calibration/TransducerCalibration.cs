@@ -188,7 +188,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
                 // commands keep the default timeout.
                 comm.TimeoutHandler = delegate(System.Threading.WaitHandle handle) { return handle.WaitOne(2000); };
 
-                comm.SendCommand(1837, ref param);
+                comm.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref param);
 
                 comm.TimeoutHandler = null;
             }
@@ -220,7 +220,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             var param = GetParametersOnOff(1);
 
             comm.TimeoutHandler = delegate(System.Threading.WaitHandle handle) { return handle.WaitOne(2000); };
-            comm.SendCommand(1837, ref param);
+            comm.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref param);
             comm.TimeoutHandler = null;
 
             max = referenceLevel;
@@ -245,7 +245,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
             var param = GetParametersOnOff(1);
 
             comm.TimeoutHandler = delegate(System.Threading.WaitHandle handle) { return handle.WaitOne(2000); };
-            comm.SendCommand(1837, ref param);
+            comm.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref param);
             comm.TimeoutHandler = null;
 
             // The reply reuses the parameter block; the first two values are skipped and the next
@@ -283,7 +283,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.ABRIS.Calibration
 
             hardware.Communication.TimeoutHandler = delegate(System.Threading.WaitHandle handle) { return handle.WaitOne(2000); };
 
-            hardware.Communication.SendCommand(1837, ref param);
+            hardware.Communication.SendCommand((ushort)Command.SetAbrChirpClickLevelCalibration, ref param);
 
             hardware.Communication.TimeoutHandler = null;
         }
