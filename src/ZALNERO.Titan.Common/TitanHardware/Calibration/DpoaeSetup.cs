@@ -139,11 +139,11 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                 var start = GetStartParameters(output, type, info);
                 // Command 1836 is sent once per calibration entry and then once with the stop
                 // block, so the stop must come after all start blocks.
-                hardware.Communication.SendCommand(1836, ref start);
+                hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref start);
             }
 
             var stop = GetStopParameters(output);
-            hardware.Communication.SendCommand(1836, ref stop);
+            hardware.Communication.SendCommand((ushort)Command.SetDpPuretoneLevelCalibration, ref stop);
         }
 
         private static Parameters GetStartParameters(HwOutputTransducer output, HwTransducerType transducerType, CalibrationInfo calibrationInfo)
