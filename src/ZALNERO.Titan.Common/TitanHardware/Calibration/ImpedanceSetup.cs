@@ -185,7 +185,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
 
             // If no info matched, nothing is sent, so the device keeps its previous defaults.
             if (ok) {
-                hardware.Communication.SendCommand(1846, ref parameters);
+                hardware.Communication.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref parameters);
             }
         }
 
@@ -242,8 +242,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 // The handler is cleared afterwards. An exception from SendCommand leaves the
                 // short timeout in place.
                 comm.TimeoutHandler = (handle => handle.WaitOne(2000)); // Lower the timeout, to go faster if there's a communication problem
-                comm.SendCommand(1846, ref parameters);
-                comm.SendCommand(1846, ref measureParameters);
+                comm.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref parameters);
+                comm.SendCommand((ushort)Command.SetMaxAndHltosplLevelCalibrationValues, ref measureParameters);
                 comm.TimeoutHandler = null;
             }
         }
