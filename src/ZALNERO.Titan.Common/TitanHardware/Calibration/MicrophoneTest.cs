@@ -67,7 +67,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             parameters.Write((short)inputGain);
             parameters.Write((short)extendedRange);
             parameters.Write((short)minus20dbInputGain);
-            hardware.Communication.SendCommand(1859, ref parameters);
+            hardware.Communication.SendCommand((ushort)Command.SetInputToOutput, ref parameters);
             isRunning = true;
         }
 
@@ -80,7 +80,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             parameters.Write((short)channel);
             parameters.Write((short)dampning);
             parameters.Write((short)inputGain);
-            hardware.Communication.SendCommand(1859, ref parameters);
+            hardware.Communication.SendCommand((ushort)Command.SetInputToOutput, ref parameters);
             isRunning = false;
         }
 
@@ -97,7 +97,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
 		    set { 
                 Parameters parameters = new Parameters();
                 parameters.Write((short)value);
-                hardware.Communication.SendCommand(1869, ref parameters);
+                hardware.Communication.SendCommand((ushort)Command.SetCMSwitch, ref parameters);
             }
 	    }
 
