@@ -142,7 +142,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             parameters.Write((short)1);
             parameters.Write(this.distortionDacValue);
             parameters.Write(this.extendedRangeOn);
-            comm.SendCommand(1841, ref parameters);
+            comm.SendCommand((ushort)Command.SetAttenuatorCalibration, ref parameters);
             // The first two shorts of the reply are skipped.
             parameters.ReadInt16();
             parameters.ReadInt16();
@@ -183,7 +183,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 parameters.Write((short)0);
                 parameters.Write(this.distortionDacValue);
                 parameters.Write(false);
-                comm.SendCommand(1841, ref parameters);
+                comm.SendCommand((ushort)Command.SetAttenuatorCalibration, ref parameters);
             }
             this.comm = null;
         }
@@ -206,7 +206,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
                 parameters.Write((short)1);
                 parameters.Write(this.distortionDacValue);
                 parameters.Write(this.extendedRangeOn);
-                comm.SendCommand(1841, ref parameters);
+                comm.SendCommand((ushort)Command.SetAttenuatorCalibration, ref parameters);
             }
         }
     }
