@@ -69,7 +69,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
             Parameters parameters = new Parameters();
             parameters.Write((short)SensorType);
             parameters.Write((short)calibrationPressure);
-            comm.SendCommand(1848, ref parameters);
+            comm.SendCommand((ushort)Command.SetPressureCalibration, ref parameters);
 
             // The reply holds two skipped shorts, then right ear, left ear and Fo35 readings in
             // that order.
