@@ -28,7 +28,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance {
 		public void Connect() {
             // 4096 is the event code the device uses for a button push; this handler receives
             // every one of them.
-            hardware.Communication.SetEventReceiver(4096, Event_ShoulderBoxButtonPushed);
+            hardware.Communication.SetEventReceiver((ushort)Events.KeyPressed, Event_ShoulderBoxButtonPushed);
 		}
 
         private void Event_ShoulderBoxButtonPushed(ushort command, Parameters parameters, Stream data, int dataLength) {
