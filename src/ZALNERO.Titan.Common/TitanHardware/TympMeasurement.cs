@@ -32,7 +32,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
         public override int MeasurementId
         {
             // Fixed id for this measurement type, 0x20001.
-            get { return 131073; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.Tymp; }
         }
 
         public override Type GetInterfaceType
