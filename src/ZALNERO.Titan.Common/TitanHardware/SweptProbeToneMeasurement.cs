@@ -42,7 +42,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		public override int MeasurementId
 		{
-			get { return 131079; }
+			get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.SweptProbeTone; }
 		}
 
 		public override Type GetInterfaceType
