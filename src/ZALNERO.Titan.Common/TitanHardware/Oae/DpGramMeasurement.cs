@@ -119,7 +119,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         /// </summary>
         public override int MeasurementId
         {
-            get { return 196609; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.DpGram; }
         }
 
         /// <summary>
