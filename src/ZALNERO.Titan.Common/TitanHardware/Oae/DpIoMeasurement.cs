@@ -110,7 +110,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
         /// </summary>
         public override int MeasurementId
         {
-            get { return 196610; }
+            get { return (int)ZenveNo.GeneralHardware.Hardware.Measurements.DpIo; }
         }
 
         /// <summary>
