@@ -313,8 +313,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.DPOAE
         {
             if (val < -90 || sweepcounter[index] == 2) return GetDP(index);
             var wiggle = 1 + ((rand.NextDouble() - 0.5) / 2);
-            var retVal = Convert.ToInt16(val * wiggle);
-            return retVal;
+            return Convert.ToInt16(val * wiggle);
         }
 
         /// <summary>
