@@ -1382,8 +1382,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.TEOAE
 
             TitanHardware.SendCommand(hardware.Communication, Command.TeoaeProbeCheck, ref param); 
 
-            bool retval = param.Read<ushort>() == 1;
-            return retval;
+            return param.Read<ushort>() == 1;
         }
 
         /// <summary>
