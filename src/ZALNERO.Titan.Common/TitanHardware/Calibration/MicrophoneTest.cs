@@ -117,17 +117,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration {
         public int Minus20dbInputGain {
             get { return minus20dbInputGain; }
             set {
-                int value2;
+                int storedValue;
                 // The stored flag is inverted: passing 1 stores 0, and any other value stores 1.
                 // The getter returns the stored value, so reading it back does not echo what was
                 // set.
                 if (value == 1) {
-                    value2 = 0;
+                    storedValue = 0;
                 } else {
-                    value2 = 1;
+                    storedValue = 1;
                 }
-                if (minus20dbInputGain != value2) {
-                    minus20dbInputGain = value2;
+                if (minus20dbInputGain != storedValue) {
+                    minus20dbInputGain = storedValue;
                     if (isRunning) {
                         Start();
                     }
