@@ -3017,7 +3017,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
             gammaTube = new Complex[nn];
             zcTubes = new Complex[nn];
             // Lossless characteristic impedance: ρc divided by the cross-section area π·d²/4.
-            double val = rho0 * c / (Math.PI * Math.Pow(diamTube, 2) / 4);
+            double losslessImpedance = rho0 * c / (Math.PI * Math.Pow(diamTube, 2) / 4);
 
             for (k = 0; k <= nd2; k++)
             {
@@ -3026,7 +3026,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     gammaTube[k].real = 0;
                     gammaTube[k].imaginary = 0;
 
-                    zcTubes[k].real = val;
+                    zcTubes[k].real = losslessImpedance;
                     zcTubes[k].imaginary = 0;
                 }
                 else if (k < nd2)
@@ -3040,10 +3040,10 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                     gammaTube[nn - k].imaginary =
                         -2 * Math.PI * (1 + cTerm1[k]) * myFreqs[k] / c;
 
-                    zcTubes[k].real = val * (1 + rTerm1[k]);
-                    zcTubes[k].imaginary = val * (rTerm1[k] + iTerm2[k]);
-                    zcTubes[nn - k].real = val * (1 + rTerm1[k]);
-                    zcTubes[nn - k].imaginary = -val * (rTerm1[k] + iTerm2[k]);
+                    zcTubes[k].real = losslessImpedance * (1 + rTerm1[k]);
+                    zcTubes[k].imaginary = losslessImpedance * (rTerm1[k] + iTerm2[k]);
+                    zcTubes[nn - k].real = losslessImpedance * (1 + rTerm1[k]);
+                    zcTubes[nn - k].imaginary = -losslessImpedance * (rTerm1[k] + iTerm2[k]);
                 }
                 else if (k == nd2)
                 {
@@ -3052,7 +3052,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Calibration
                         2 * Math.PI * (cTerm1[k] + cTerm2[k]) * myFreqs[k] / c;
                     gammaTube[k].imaginary = 0;
 
-                    zcTubes[k].real = val * (1 + rTerm1[k]);
+                    zcTubes[k].real = losslessImpedance * (1 + rTerm1[k]);
                     zcTubes[k].imaginary = 0;
                 }
             }
