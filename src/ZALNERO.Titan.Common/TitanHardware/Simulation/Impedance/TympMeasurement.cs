@@ -229,7 +229,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
             if (ih != null)
             {
                 // find peak half-width
-                double temp = maxCompliance - (interpolation[peakPressure + 50.0] + interpolation[peakPressure - 50.0]) / 2.0;
+                double volumeGradient = maxCompliance - (interpolation[peakPressure + 50.0] + interpolation[peakPressure - 50.0]) / 2.0;
                 // This threshold lies halfway between the peak, divided back to the 226 Hz scale,
                 // and the ear volume. Example: a peak of 3.0, hfScale 1 and ear volume 1.4 give
                 // (3.0 - 1.4) / 2 + 1.4 = 2.2.
@@ -259,7 +259,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Simulation.Impedance
                 downHalfWidth -= upHalfWidth;
 
                 // The compliance is reported relative to the ear volume.
-                ih(peakPressure, maxCompliance - equivalentVolume, temp, downHalfWidth);
+                ih(peakPressure, maxCompliance - equivalentVolume, volumeGradient, downHalfWidth);
             }
 
             // running is cleared under the lock before MeasurementEnded is called.
