@@ -13,7 +13,7 @@ namespace ZALNERO.Titan.TitanMiaDatabase.Example
 {
     /// <summary>
     /// The host's part in running the suite as one of its modules, and no more. The database host
-    /// is the maker's and not here: this example loads the module by name as 078's loader does,
+    /// is the maker's and not here: this example loads the module by name as ZenveNo.MIA2.Adapter's loader does,
     /// hands it a shell and a small database in memory holding one client, opens it (the suite's
     /// window, for that client) and, when the user closes the window, closes it and prints the
     /// sessions that the suite saved for the client.
@@ -23,7 +23,7 @@ namespace ZALNERO.Titan.TitanMiaDatabase.Example
         [STAThread]
         private static void Main()
         {
-            // The host's part of the suite's own start (077 Program.cs), before any window is made.
+            // The host's part of the suite's own start (ZALNERO.Titan.Suite's Program.cs), before any window is made.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

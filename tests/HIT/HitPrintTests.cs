@@ -18,7 +18,7 @@ namespace Tests.HIT
 {
     /// <summary>
     /// A HIT session in the database printed to PDF through the print wizard's list of page
-    /// elements (044's PrintElements, registered in the wizard's factory).
+    /// elements (ZALNERO.HIT.HITTestUIPrint's PrintElements, registered in the wizard's factory).
     /// </summary>
     public class HitPrintTests
     {

@@ -12,7 +12,7 @@ using ZenveNo.XmlTools;
 namespace Tests.HIT
 {
     /// <summary>
-    /// The derived values of the HIT test results (033), computed from measurements made here.
+    /// The derived values of the HIT test results (ZALNERO.HIT.TestData), computed from measurements made here.
     /// </summary>
     public class HitResultsTests
     {

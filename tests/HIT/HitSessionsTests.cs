@@ -13,7 +13,7 @@ using ZALNERO.HIT.TestData;
 namespace Tests.HIT
 {
     /// <summary>
-    /// HIT's back end (033 MainData): the protocols of the factory and user settings, sessions in
+    /// HIT's back end (ZALNERO.HIT.TestData's MainData): the protocols of the factory and user settings, sessions in
     /// the database, and protocols exported to and imported from zip archives.
     /// </summary>
     public class HitSessionsTests

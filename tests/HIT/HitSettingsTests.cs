@@ -10,7 +10,7 @@ using ZALNERO.HIT.TestData;
 namespace Tests.HIT
 {
     /// <summary>
-    /// HIT protocols and their per-test setups (034) saved into the user settings and loaded back.
+    /// HIT protocols and their per-test setups (ZALNERO.HIT.SettingsData) saved into the user settings and loaded back.
     /// </summary>
     public class HitSettingsTests
     {

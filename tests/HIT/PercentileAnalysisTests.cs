@@ -9,7 +9,7 @@ using ZenveNo.HitRemCommon.PercentileAnalysis;
 namespace Tests.HIT
 {
     /// <summary>
-    /// The HIT/REM speech analysis (052): percentile curves of made spectra, the dynamic
+    /// The HIT/REM speech analysis (ZenveNo.HitRemCommon): percentile curves of made spectra, the dynamic
     /// compression ratio and gain derived from them, the frame merge, SPL to HL and smoothing.
     /// </summary>
     public class PercentileAnalysisTests

@@ -11,7 +11,7 @@ using ZenveNo.PrintWizard.UI;
 namespace Tests.Impedance
 {
     /// <summary>
-    /// The impedance print wizard's tympanogram element (058) printed as the wizard prints it.
+    /// The impedance print wizard's tympanogram element (ZALNERO.IMP.ImpTestUIPrint) printed as the wizard prints it.
     /// </summary>
     public class ImpPrintTests
     {

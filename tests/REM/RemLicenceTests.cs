@@ -5,7 +5,7 @@ using ZALNERO.REM.SettingsData;
 namespace Tests.REM
 {
     /// <summary>
-    /// The REM licence gate (063 GeneralSettings.HasLicense): the host grants the REM and the
+    /// The REM licence gate (ZALNERO.REM.SettingsData's GeneralSettings.HasLicense): the host grants the REM and the
     /// speech mapping (VSPM) licences through the settings; without them every REM test is
     /// refused.
     /// </summary>

@@ -15,7 +15,7 @@ namespace Tests.REM
 {
     /// <summary>
     /// A REM session in the database printed to PDF through the print wizard's list of page
-    /// elements (064's PrintElements, registered in the wizard's factory).
+    /// elements (ZALNERO.REM.REMTestUIPrint's PrintElements, registered in the wizard's factory).
     /// </summary>
     public class RemPrintTests
     {

@@ -14,8 +14,8 @@ using ZALNERO.REM.TestData;
 namespace Tests.REM
 {
     /// <summary>
-    /// REM's results (037) on curves made here: the gains derived from the responses, every
-    /// result type and the stored targets through a session in the database, and 040's frequency
+    /// REM's results (ZALNERO.REM.TestData) on curves made here: the gains derived from the responses, every
+    /// result type and the stored targets through a session in the database, and REMCommon's frequency
     /// grid, HL to SPL offsets, MLE table and overlays.
     /// </summary>
     public class RemResultsTests

@@ -13,7 +13,7 @@ using ZALNERO.REM.TestData;
 namespace Tests.REM
 {
     /// <summary>
-    /// REM's protocols (063): the test setups and the NAL-NL1 and DSL m[i/o] target parameters as
+    /// REM's protocols (ZALNERO.REM.SettingsData): the test setups and the NAL-NL1 and DSL m[i/o] target parameters as
     /// the settings files hold them, and the default target settings MainData saves.
     /// </summary>
     public class RemSetupsTests

@@ -7,7 +7,7 @@ using ZALNERO.VO.Common;
 namespace Tests.VO
 {
     /// <summary>
-    /// VO's settings and helpers (046).
+    /// VO's settings and helpers (ZALNERO.VO.Common).
     /// </summary>
     public class VOCommonTests
     {

@@ -14,7 +14,7 @@ namespace Tests.VO
 {
     /// <summary>
     /// A VO session in a standalone database printed through the print wizard with VO's page
-    /// elements on the template (079).
+    /// elements on the template (ZALNERO.VO.VOTestUIPrint).
     /// </summary>
     public class VOPrintTests
     {

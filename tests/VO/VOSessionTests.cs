@@ -11,7 +11,7 @@ using ZenveNo.GeneralSuiteAndModuleInterface;
 namespace Tests.VO
 {
     /// <summary>
-    /// Otoscopy sessions (024): images with their free-stroke annotations and rotation, and videos,
+    /// Otoscopy sessions (ZALNERO.VO.Data): images with their free-stroke annotations and rotation, and videos,
     /// saved into a session of a standalone database and read back.
     /// </summary>
     public class VOSessionTests
