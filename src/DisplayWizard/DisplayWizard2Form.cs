@@ -186,20 +186,20 @@ namespace DisplayWizard
                 // Boundaries below the item's top count toward its start row, and boundaries
                 // inside it count toward its span. In the example the item gets row 1 with a span
                 // of 1, because the loop stops at 300, its bottom.
-                foreach (int temp in rowStyles)
+                foreach (int boundary in rowStyles)
                 {
-                    if (control.Top > temp)
+                    if (control.Top > boundary)
                         top++;
-                    else if (control.Top + control.Height > temp)
+                    else if (control.Top + control.Height > boundary)
                         bottom++;
                     else
                         break;
                 }
-                foreach (int temp in columnStyles)
+                foreach (int boundary in columnStyles)
                 {
-                    if (control.Left > temp)
+                    if (control.Left > boundary)
                         left++;
-                    else if (control.Left + control.Width > temp)
+                    else if (control.Left + control.Width > boundary)
                         right++;
                     else
                         break;
@@ -209,10 +209,10 @@ namespace DisplayWizard
                 // Items leave setup mode here, because the view is being handed back as a finished
                 // layout.
                 item.SetupMode = false;
-                Control temp1 = item.Control;
-                view.Panel.Controls.Add(temp1, left, top);
-                view.Panel.SetColumnSpan(temp1, right);
-                view.Panel.SetRowSpan(temp1, bottom);
+                Control itemControl = item.Control;
+                view.Panel.Controls.Add(itemControl, left, top);
+                view.Panel.SetColumnSpan(itemControl, right);
+                view.Panel.SetRowSpan(itemControl, bottom);
 
             }
             return view;
