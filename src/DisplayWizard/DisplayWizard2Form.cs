@@ -231,13 +231,13 @@ namespace DisplayWizard
             // the item leaving the panel once it is moved onto the canvas.
             while (panel.Controls.Count > 0)
             {
-                IItem temp = (IItem)panel.Controls[0];
-                temp.SetAvailableTest(availebelTestList);
-                temp.SetupMode = true;
-                Control temp1 = temp.Control;
-                TableLayoutPanelCellPosition cellPosition = panel.GetCellPosition(temp1);
-                int columnSpan = panel.GetColumnSpan(temp1);
-                int rowSpan = panel.GetRowSpan(temp1);
+                IItem content = (IItem)panel.Controls[0];
+                content.SetAvailableTest(availebelTestList);
+                content.SetupMode = true;
+                Control itemControl = content.Control;
+                TableLayoutPanelCellPosition cellPosition = panel.GetCellPosition(itemControl);
+                int columnSpan = panel.GetColumnSpan(itemControl);
+                int rowSpan = panel.GetRowSpan(itemControl);
                 double x = 0;
                 double y = 0;
                 double height = 0;
@@ -278,7 +278,7 @@ namespace DisplayWizard
                 DisplayWizardItem item = new DisplayWizardItem(canvas);
                 canvas.ConstrainMove(item, point, new Point(point.X + size.Width, point.Y + size.Height));
 
-                item.Content = temp;
+                item.Content = content;
                 canvas.AddControl(item);
             }
         }
