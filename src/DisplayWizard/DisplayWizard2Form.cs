@@ -423,16 +423,16 @@ namespace DisplayWizard
         #region Button and event Handlers
         void AddItem(object sender, EventArgs e)
         {
-            DisplayWizardItem temp = new DisplayWizardItem((Canvas)this.tabControl1.SelectedTab);
-            IItem temp1 = controlFactory.CreateItem((Enum)((Control)sender).Tag);
-            temp1.SetAvailableTest(availebelTestList);
-            temp1.SetupMode = true;
-            temp.Content = temp1;
-            temp.DesiredSize = new Size(200, 200);
+            DisplayWizardItem item = new DisplayWizardItem((Canvas)this.tabControl1.SelectedTab);
+            IItem content = controlFactory.CreateItem((Enum)((Control)sender).Tag);
+            content.SetAvailableTest(availebelTestList);
+            content.SetupMode = true;
+            item.Content = content;
+            item.DesiredSize = new Size(200, 200);
             // A new item is centred in the tab control at 200 by 200.
-            temp.DesiredLocation = new Point((tabControl1.Size.Width - 200) / 2, (tabControl1.Size.Height - 200) / 2);
-            ((Canvas)this.tabControl1.SelectedTab).AddControl(temp);
-            temp.BringToFront();
+            item.DesiredLocation = new Point((tabControl1.Size.Width - 200) / 2, (tabControl1.Size.Height - 200) / 2);
+            ((Canvas)this.tabControl1.SelectedTab).AddControl(item);
+            item.BringToFront();
         }
 
         /// <summary>
