@@ -990,15 +990,15 @@ namespace ZALNERO.DPOAE.DPMainUI
         public System.Drawing.Color RemoveOverlay(int index)
         {
             System.Drawing.Color col = System.Drawing.Color.Black;
-            System.Drawing.Color temp = System.Drawing.Color.Black;
-            temp = chartLowerLeft.RemoveOverlay(index);
-            if (temp != System.Drawing.Color.Black){ col = temp; }
-            temp = chartLowerRight.RemoveOverlay(index);
-            if (temp != System.Drawing.Color.Black) { col = temp; }
-            temp = chartLowerRightAlternate.RemoveOverlay(index);
-            if (temp != System.Drawing.Color.Black) { col = temp; }
-            temp = chartLowerLeftAlternate.RemoveOverlay(index);
-            if (temp != System.Drawing.Color.Black) { col = temp; }
+            System.Drawing.Color removedColor = System.Drawing.Color.Black;
+            removedColor = chartLowerLeft.RemoveOverlay(index);
+            if (removedColor != System.Drawing.Color.Black){ col = removedColor; }
+            removedColor = chartLowerRight.RemoveOverlay(index);
+            if (removedColor != System.Drawing.Color.Black) { col = removedColor; }
+            removedColor = chartLowerRightAlternate.RemoveOverlay(index);
+            if (removedColor != System.Drawing.Color.Black) { col = removedColor; }
+            removedColor = chartLowerLeftAlternate.RemoveOverlay(index);
+            if (removedColor != System.Drawing.Color.Black) { col = removedColor; }
             return col;
         }
 
