@@ -704,8 +704,8 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             // Example: 12.4 s already recorded plus testtime 30 gives 42.4, which rounds to 42.
             // With MaxTestTime 60 the display counts down and shows 18 s left.
-            double res = CurrentTimeSpan.TotalSeconds + testtime;
-            int dbCurrentTimeSpan = (int)Math.Round(res, 0);
+            double elapsedSeconds = CurrentTimeSpan.TotalSeconds + testtime;
+            int dbCurrentTimeSpan = (int)Math.Round(elapsedSeconds, 0);
 
             if ((testManager.CurrentTest != null) && testManager.CurrentTest.IsRunning())
             {
