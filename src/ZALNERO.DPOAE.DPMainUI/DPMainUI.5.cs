@@ -699,13 +699,13 @@ namespace ZALNERO.DPOAE.DPMainUI
             var t = TestManager.Instance().CurrentTest;
             if (t == null) return;
             var p = data.Pressure;
-            var b = LogicManager.Instance().PeakPressure;
+            var peak = LogicManager.Instance().PeakPressure;
 
             // In peak mode the leak meter shows the pressure relative to the peak pressure. For
             // example, a pressure of 120 with a peak of 100 shows 20.
             if (t.TestSettings.CommonSettings.DpPressureType == EarPressureType.Peak)
             {
-                leakMeter1.Value = (int)(1.0 * p - b);
+                leakMeter1.Value = (int)(1.0 * p - peak);
             }
             else
             {
