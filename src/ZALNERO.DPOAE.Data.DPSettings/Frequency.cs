@@ -66,15 +66,15 @@ namespace ZALNERO.DPOAE.Data.DPSettings
 
         /// <summary>
         /// Straight line over log10 of frequency. Example: v1 -10 at 1000 Hz, v2 -20 at 10000 Hz,
-        /// fnew 3162 gives b -10, a 20, so -15. f1 equal to f2 divides by zero, and frequencies of
+        /// fnew 3162 gives slope -10, intercept 20, so -15. f1 equal to f2 divides by zero, and frequencies of
         /// 0 or less give a NaN or infinite logarithm.
         /// </summary>
         private int LogarithmicInterpolation(Int32 v1, Int32 v2, Int32 f1, Int32 f2, Int32 fnew)
         {
             //http://de.wikipedia.org/wiki/Logarithmische_Interpolation
-            double b = (v2 - v1) / (Math.Log10(f2) - Math.Log10(f1));
-            double a = (v1 - b * Math.Log10(f1));
-            return Convert.ToInt32(b * Math.Log10(fnew) + a);
+            double slope = (v2 - v1) / (Math.Log10(f2) - Math.Log10(f1));
+            double intercept = (v1 - slope * Math.Log10(f1));
+            return Convert.ToInt32(slope * Math.Log10(fnew) + intercept);
         }
        
         public int CompareTo(Frequency other)
