@@ -30,15 +30,15 @@ namespace ZALNERO.DPOAE.Data.DPSettings
         /// </summary>
         public List<XYPoint> SortXYPointList(IList<XYPoint> input)
         {
-            List<XYPoint> tmp = new List<XYPoint>(input);
+            List<XYPoint> remaining = new List<XYPoint>(input);
 
             List<XYPoint> result = new List<XYPoint>();
-            while (tmp.Count > 0)
+            while (remaining.Count > 0)
             {
                 // Start value: the first remaining point, so the chosen minimum is always an
-                // element of tmp and is removed from it on every pass.
-                XYPoint min = tmp[0];
-                foreach (XYPoint val in tmp)
+                // element of remaining and is removed from it on every pass.
+                XYPoint min = remaining[0];
+                foreach (XYPoint val in remaining)
                 {//finde das kleinste Element
                     if (val.X < min.X)
                     {
@@ -46,7 +46,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
                     }
                 };
                 result.Add(min);
-                tmp.Remove(min);
+                remaining.Remove(min);
             }
             return result;
         }
