@@ -90,11 +90,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         // This is the step in log10 space, and the point count includes both ends. For 100 to
         // 10000 with 3 points: min 2, max 4, step 1, giving 100, 1000, 10000. Inner values are
         // truncated to int.
-        double fGreen = ( max - min ) / ( (double)numericUpDownFrequencies.Value - 1 );
+        double logStep = ( max - min ) / ( (double)numericUpDownFrequencies.Value - 1 );
         GeneratedList.Add( start );
         for( int i = 1; i < numericUpDownFrequencies.Value - 1; i++ )
         {
-          var temp = (int)Math.Pow( 10, ( min + i * fGreen ) );
+          var temp = (int)Math.Pow( 10, ( min + i * logStep ) );
           GeneratedList.Add( temp );
         }
         GeneratedList.Add( stop );
