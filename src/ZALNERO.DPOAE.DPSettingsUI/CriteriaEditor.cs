@@ -65,10 +65,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             // click closes only with the left button.
             if (e != null && e.GetType() == typeof (MouseEventArgs))
             {
-                var v = e as MouseEventArgs;
-                if (v != null)
+                var mouseArgs = e as MouseEventArgs;
+                if (mouseArgs != null)
                 {
-                    if (v.Button != MouseButtons.Left)
+                    if (mouseArgs.Button != MouseButtons.Left)
                         return;
                 }
             }
