@@ -967,17 +967,17 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 		private string CreateTestName(string suggestion)
 		{
 			int count = 1;
-			bool flag = true;
+			bool duplicateFound = true;
 
-			while (flag)
+			while (duplicateFound)
 			{
-				flag = false; // We assume this is unique
+				duplicateFound = false; // We assume this is unique
 
 				foreach (TestSettings ts in selectedProtocol.Tests)
 				{
                     if(ts.TestName.ToLower() == (suggestion.ToLower() + (count > 1 ? " (" + count + ")" : "")))
 					{
-						flag = true; // We found a dupe!
+						duplicateFound = true; // We found a dupe!
 						break; // Break out
 					}
 				}			
