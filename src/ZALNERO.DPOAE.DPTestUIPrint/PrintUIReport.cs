@@ -76,9 +76,9 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                 this.dpSession.Settings.Add(session);
                 foreach (ITest test in this.dpSession.GetISession.Tests)
                 {
-                    bool flag = IsCompressed(test.Data);
+                    bool compressed = IsCompressed(test.Data);
                     StreamReader reader2;
-                    if (flag)
+                    if (compressed)
                     {
                         Stream s = new MemoryStream();
                         DecompressWithHeader(test.Data, s, Compressor);
