@@ -70,13 +70,13 @@ namespace ZALNERO.DPOAE.DPUserGuide
                 return;
             }
 
-            foreach (var obj in userGuide.Items)
+            foreach (var guideItem in userGuide.Items)
             {
                 var item = new UserGuideItemEdit
                 {
-                    Picture = obj.Picture,
-                    DisplayText = obj.Text,
-                    ShowItem = obj.Show,
+                    Picture = guideItem.Picture,
+                    DisplayText = guideItem.Text,
+                    ShowItem = guideItem.Show,
                     Margin = new Padding(0, 0, 10, 0)
                 };
 
