@@ -392,8 +392,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                 else
                     labelRect.Location = new PointF(bounds.X, (float)(noise.Location.Y + 1));
 
-                string str = (TeValue - NoiseValue).ToString(1);
-                float width = content.MeasureString(str, labelfont).Width;
+                string labelText = (TeValue - NoiseValue).ToString(1);
+                float width = content.MeasureString(labelText, labelfont).Width;
 
                 // The width rule matches the on-screen label, so a label hidden on screen is also
                 // left out of print.
@@ -405,7 +405,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                     labelRect.X += diff;
                     
                     if(showBarLabel)
-                        content.DrawString(str, labelfont, labelBrush, labelRect, drawFormat);
+                        content.DrawString(labelText, labelfont, labelBrush, labelRect, drawFormat);
 
                     // This forces an immediate repaint of the on-screen control in the middle of
                     // printing.
@@ -563,8 +563,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             {
                 double te = Math.Round(TeValue, 1);
                 double noise = Math.Round(NoiseValue, 1);
-                string str = (te - noise).ToString(1);
-                float width = g.MeasureString(str, labelfont).Width;
+                string labelText = (te - noise).ToString(1);
+                float width = g.MeasureString(labelText, labelfont).Width;
                 // The label is suppressed when the text does not fit beside the overlay strip.
                 // CanDrawLabel exposes this result to callers.
                 candrawlabel = (width <= this.Width - overlayWidth);
@@ -578,7 +578,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI
                     labelRect.X += diff;
 
                     if (showBarLabel)
-                        g.DrawString(str, labelfont, labelBrush, labelRect, drawFormat);
+                        g.DrawString(labelText, labelfont, labelBrush, labelRect, drawFormat);
                 }
             }
 
