@@ -30,23 +30,23 @@ namespace ZALNERO.VO.Data
         }
 
 
-        private Bitmap rotateImage(Bitmap b, float angle)
+        private Bitmap rotateImage(Bitmap source, float angle)
         {
             //create a new empty bitmap to hold rotated image
-            Bitmap returnBitmap = new Bitmap(b.Width, b.Height);
+            Bitmap returnBitmap = new Bitmap(source.Width, source.Height);
             //make a graphics object from the empty bitmap
             Graphics g = Graphics.FromImage(returnBitmap);
             //move rotation point to center of image
-            g.FillRectangle(Brushes.Black, 0, 0, b.Width, b.Height);
+            g.FillRectangle(Brushes.Black, 0, 0, source.Width, source.Height);
 
             // The image is rotated about its centre, for example (320, 240) for a 640x480 image.
-            g.TranslateTransform((float)b.Width / 2, (float)b.Height / 2);
+            g.TranslateTransform((float)source.Width / 2, (float)source.Height / 2);
             //rotate
             g.RotateTransform(angle);
             //move image back
-            g.TranslateTransform(-(float)b.Width / 2, -(float)b.Height / 2);
+            g.TranslateTransform(-(float)source.Width / 2, -(float)source.Height / 2);
             //draw passed in image onto graphics object
-            g.DrawImage(b, new Point(0, 0));
+            g.DrawImage(source, new Point(0, 0));
             //return rotated bitmap
             return returnBitmap;
         }
