@@ -189,13 +189,13 @@ namespace ZALNERO.ABRIS.ABRISTestData
         }
         #endregion
 
-        System.Drawing.Image GetImage(string str)
+        System.Drawing.Image GetImage(string base64Text)
         {
-            string str2 = XmlHelper.Base64Decode(str);
-            byte[] im = new byte[str2.Length];
-            for (int i = 0; i < str2.Length; i++)
+            string decodedText = XmlHelper.Base64Decode(base64Text);
+            byte[] im = new byte[decodedText.Length];
+            for (int i = 0; i < decodedText.Length; i++)
             {
-                im[i] = Convert.ToByte(str2[i]);
+                im[i] = Convert.ToByte(decodedText[i]);
             }
             MemoryStream ms = new MemoryStream(im);
             return System.Drawing.Image.FromStream(ms);
@@ -206,12 +206,12 @@ namespace ZALNERO.ABRIS.ABRISTestData
             im.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
             ms.Position = 0;
             byte[] result = ms.ToArray();
-            string str = "";
+            string binaryText = "";
             for (int i = 0; i < result.Length; i++)
             {
-                str += Convert.ToChar(result[i]);
+                binaryText += Convert.ToChar(result[i]);
             }
-            return XmlHelper.base64Encode( str);
+            return XmlHelper.base64Encode( binaryText);
         }
 
         /// <summary>
