@@ -71,25 +71,25 @@ namespace ZenveNo.SymbolEditor.Data
             get { return selectedSymbolList.Name; }
             set
             {
-                // temp can be replaced by another list's name when no file matches the requested
+                // listName can be replaced by another list's name when no file matches the requested
                 // one.
-                string temp = value;
-                if (symbolLists.ContainsKey(temp) == false)
+                string listName = value;
+                if (symbolLists.ContainsKey(listName) == false)
                 {
                     // A binary file is looked for first, then the older .iasym file. Either one
                     // registers the name through GetSymbolList.
-                    if (File.Exists(symbolPath + "\\" + temp + ".iasymbin"))
-                        GetSymbolList(temp);
+                    if (File.Exists(symbolPath + "\\" + listName + ".iasymbin"))
+                        GetSymbolList(listName);
                     else
                     {
-                        if (File.Exists(symbolPath + "\\" + temp + ".iasym"))
-                            GetSymbolList(temp);
+                        if (File.Exists(symbolPath + "\\" + listName + ".iasym"))
+                            GetSymbolList(listName);
                         else
                         {
                             // An unknown name falls back to the first entry the dictionary
                             // enumerates. The setter throws only when no list is loaded at all.
                             if (symbolLists.Count > 0)
-                                temp = symbolLists.FirstOrDefault().Key;
+                                listName = symbolLists.FirstOrDefault().Key;
                             else
                                 throw new System.ArgumentException("Unknown symbolList: " + value);
                         }
@@ -97,13 +97,13 @@ namespace ZenveNo.SymbolEditor.Data
                 }
                 // Load does nothing when the list is already loaded, so edits held in memory
                 // survive reselection.
-                symbolLists[temp].Load();
-                selectedSymbolList = symbolLists[temp];
+                symbolLists[listName].Load();
+                selectedSymbolList = symbolLists[listName];
 
                 // The choice is written to GlobalSelection.xml so the next construction restores
                 // it. The Selected element must exist; both constructor paths make sure it does.
                 XmlElement node = XmlHelper.SelectSingleNode(settings.DocumentElement, "/Settings/Selected");
-                node.InnerText = temp;
+                node.InnerText = listName;
                 string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
                 settings.Save(path + "\\Evrovex\\Common\\Symbols\\GlobalSelection.xml");
                 // Listeners are notified only after the selection has been saved.
