@@ -180,9 +180,9 @@ namespace DisplayWizard
             foreach (DisplayWizardItem control in canvas.GetControls())
             {
                 int top = 0;
-                int bottom = 0;
+                int rowSpan = 0;
                 int left = 0;
-                int right = 0;
+                int columnSpan = 0;
                 // Boundaries below the item's top count toward its start row, and boundaries
                 // inside it count toward its span. In the example the item gets row 1 with a span
                 // of 1, because the loop stops at 300, its bottom.
@@ -191,7 +191,7 @@ namespace DisplayWizard
                     if (control.Top > boundary)
                         top++;
                     else if (control.Top + control.Height > boundary)
-                        bottom++;
+                        rowSpan++;
                     else
                         break;
                 }
@@ -200,7 +200,7 @@ namespace DisplayWizard
                     if (control.Left > boundary)
                         left++;
                     else if (control.Left + control.Width > boundary)
-                        right++;
+                        columnSpan++;
                     else
                         break;
                 }
@@ -211,8 +211,8 @@ namespace DisplayWizard
                 item.SetupMode = false;
                 Control itemControl = item.Control;
                 view.Panel.Controls.Add(itemControl, left, top);
-                view.Panel.SetColumnSpan(itemControl, right);
-                view.Panel.SetRowSpan(itemControl, bottom);
+                view.Panel.SetColumnSpan(itemControl, columnSpan);
+                view.Panel.SetRowSpan(itemControl, rowSpan);
 
             }
             return view;
