@@ -94,8 +94,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         GeneratedList.Add( start );
         for( int i = 1; i < numericUpDownFrequencies.Value - 1; i++ )
         {
-          var temp = (int)Math.Pow( 10, ( min + i * logStep ) );
-          GeneratedList.Add( temp );
+          GeneratedList.Add( (int)Math.Pow( 10, ( min + i * logStep ) ) );
         }
         GeneratedList.Add( stop );
       }
