@@ -92,8 +92,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
                         reader2 = new StreamReader(test.Data);
                         test.Data.Position = 0L;
                     }
-                    string str = reader2.ReadToEnd();
-                    TestRecord record = Serializer<TestRecord>.LoadFromString(str, true);
+                    TestRecord record = Serializer<TestRecord>.LoadFromString(reader2.ReadToEnd(), true);
                     this.dpSession.Test.Add(record);
                 }
             }
