@@ -122,11 +122,11 @@ namespace ZALNERO.DPOAE.DPMainUI
 
                 // The original protocol takes precedence over the temporary edited copy. When none
                 // was remembered, the current combo box selection is used.
-                var p = logicManager.OriginalProtocol ?? (ProtocolSettings)comboBoxProtocols.SelectedItem;
+                var protocol = logicManager.OriginalProtocol ?? (ProtocolSettings)comboBoxProtocols.SelectedItem;
 
-                LogicManager.Instance().LoadProtocolToTestManager(p);
-                ProtocolSettingsCollection.Instance().SetProtocolSettings(p, EarSide.Left);
-                ProtocolSettingsCollection.Instance().SetProtocolSettings(p, EarSide.Right);
+                LogicManager.Instance().LoadProtocolToTestManager(protocol);
+                ProtocolSettingsCollection.Instance().SetProtocolSettings(protocol, EarSide.Left);
+                ProtocolSettingsCollection.Instance().SetProtocolSettings(protocol, EarSide.Right);
 
                 dpSessionManager.CreateTestRecords();
                 // The original is cleared only after it has been reloaded, so the next temporary
@@ -143,10 +143,10 @@ namespace ZALNERO.DPOAE.DPMainUI
                 logicManager.GetTestManager.Index = -1;
                 logicManager.GetTestManager.Index = 0;
 
-                p.Temporary = false;
+                protocol.Temporary = false;
                 dpSessionManager.SelectedSession.Settings[0].Settings.Temporary = false;
 
-                ProtocolSettingsCollection.Instance().GlobalProtocolSettings.IdOfLastSelectedProtocol = p.Id;
+                ProtocolSettingsCollection.Instance().GlobalProtocolSettings.IdOfLastSelectedProtocol = protocol.Id;
                 ProtocolSettingsCollection.Instance().Save();
             }
             finally
