@@ -515,7 +515,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             }
 
             // Remember the current point index
-            var pi = logicManager.GetTestManager.Index;
+            var pointIndex = logicManager.GetTestManager.Index;
 
             // Only the first temporary edit remembers the original, so repeated edits still lead
             // back to the same saved protocol.
@@ -572,7 +572,7 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             // restore the index position
             logicManager.GetTestManager.Index = -1;
-            logicManager.GetTestManager.Index = logicManager.GetTestManager.Count > pi ? pi : 0;
+            logicManager.GetTestManager.Index = logicManager.GetTestManager.Count > pointIndex ? pointIndex : 0;
 
             dpGraphs1.ShowResponse = currentProtocol.Tests[0].CommonSettings.ResponseVisible;
             dpGraphs1.ShowProbeCheck = currentProtocol.Tests[0].CommonSettings.ProbeCheckVisible;
