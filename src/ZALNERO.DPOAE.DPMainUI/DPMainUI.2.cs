@@ -43,18 +43,18 @@ namespace ZALNERO.DPOAE.DPMainUI
                 // A negative SelectedIndex (nothing selected) is clamped to 0, so the first
                 // session is used; an empty SessionList still throws.
                 var index = Math.Max(sessionListControl1.SelectedIndex, 0);
-                var s = dpSessionManager.SessionList[index];
-                var ss = s.GetISession;
+                var session = dpSessionManager.SessionList[index];
+                var mainSession = session.GetISession;
                 // A session without a database ISession gets one created and stored back, so later
                 // reads of this property return the same object instead of making a new one each
                 // time.
-                if (ss == null)
+                if (mainSession == null)
                 {
                     var eh = suiteControl.Database.GetInterface<IExportHelpers>();
                     // The name comes from SelectedSession, not from the session at index; the two
                     // differ when the list selection and the manager's selection disagree.
-                    ss = eh.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DPOAE);
-                    dpSessionManager.SaveISession(ss);
+                    mainSession = eh.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DPOAE);
+                    dpSessionManager.SaveISession(mainSession);
                 }
 
                 // The main session is always first in the result, followed by overlay sessions in
@@ -63,7 +63,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 {
                     SaveSessionColors();
                     var result = new List<ZenveNo.DatabaseInterface.ISession>();
-                    result.Add(ss);
+                    result.Add(mainSession);
                     foreach (var ps in overlaySessions)
                     {
                         var olSession = ps.session.GetISession;
@@ -80,7 +80,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                     return result;
                 }
                 else
-                    return new List<ZenveNo.DatabaseInterface.ISession>() { ss };
+                    return new List<ZenveNo.DatabaseInterface.ISession>() { mainSession };
             }
         }
 
