@@ -391,14 +391,14 @@ namespace ZALNERO.DPOAE.DPMainUI
             {
                 // A stored session is written back under its own platform and firmware values. The
                 // database values are swapped for the update and restored afterwards.
-                string platformTemp = session.GetISession.Platform;
-                string firmwareVersionTemp = session.GetISession.FirmwareVersion;
+                string sessionPlatform = session.GetISession.Platform;
+                string sessionFirmwareVersion = session.GetISession.FirmwareVersion;
 
-                string tempPlatform = suiteControl.Database.Platform;
-                string tempPlatformVersion = suiteControl.Database.PlatformVersion;
+                string databasePlatform = suiteControl.Database.Platform;
+                string databasePlatformVersion = suiteControl.Database.PlatformVersion;
 
-                suiteControl.Database.Platform = platformTemp;
-                suiteControl.Database.PlatformVersion = firmwareVersionTemp;
+                suiteControl.Database.Platform = sessionPlatform;
+                suiteControl.Database.PlatformVersion = sessionFirmwareVersion;
 
                 // The database is only written when the report text really changed.
                 if (session.Settings[0].Report != newReport)
@@ -407,8 +407,8 @@ namespace ZALNERO.DPOAE.DPMainUI
                     DpSessionManager.Instance().UpdateSession(session);
                 }
 
-                suiteControl.Database.Platform = tempPlatform;
-                suiteControl.Database.PlatformVersion = tempPlatformVersion;
+                suiteControl.Database.Platform = databasePlatform;
+                suiteControl.Database.PlatformVersion = databasePlatformVersion;
             }
             else
             {
