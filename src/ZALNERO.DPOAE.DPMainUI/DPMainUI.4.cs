@@ -798,9 +798,9 @@ namespace ZALNERO.DPOAE.DPMainUI
             // This is a one-shot timer. The info box is shown offset by 10 and 20 pixels from the
             // pointer, so it does not sit under the cursor.
             hoverTimer.Enabled = false;
-            var p = Control.MousePosition;
-            p.Offset(10, 20);
-            testInfo.Location = p;
+            var infoLocation = Control.MousePosition;
+            infoLocation.Offset(10, 20);
+            testInfo.Location = infoLocation;
             testInfo.Show();
         }
 
