@@ -545,18 +545,18 @@ namespace ZALNERO.DPOAE.DPMainUI
 
             foreach (TestRecord record in dpSessionManager.SelectedSession.Test)
             {
-                var tr = new TestSettings();
-                tr.TestName = record.TestName;
+                var testSettings = new TestSettings();
+                testSettings.TestName = record.TestName;
                 // If no related data is found, take first item from the data list
                 if (record.Data.Count == 1)  // Only one item, take the lot
                 {
-                    tr.CommonSettings = record.Data[0].Settings;
+                    testSettings.CommonSettings = record.Data[0].Settings;
                 }
                 else
                 {
-                    tr.CommonSettings = record.Data[0].Measured.Earside == side ? record.Data[0].Settings : record.Data[1].Settings;
+                    testSettings.CommonSettings = record.Data[0].Measured.Earside == side ? record.Data[0].Settings : record.Data[1].Settings;
                 }
-                protocolSettings.Tests.Add(tr);
+                protocolSettings.Tests.Add(testSettings);
             }
 
             return protocolSettings;
