@@ -378,16 +378,16 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 }
             }
 
-            string tempName = selectedProtocol.Name;
+            string exportName = selectedProtocol.Name;
             bool readOnly = selectedProtocol.ReadOnly;
 
             try
 			{
-                if(!PathMethods.IsValidFilename(tempName))
+                if(!PathMethods.IsValidFilename(exportName))
 				{
                     // Falls back to the Guid as 32 hex digits without hyphens when the name is not
                     // usable as a file name.
-                    tempName = selectedProtocol.Guid.ToString("N");
+                    exportName = selectedProtocol.Guid.ToString("N");
 				}
 
                 // ReadOnly is set only for the written file; the finally block restores the
@@ -404,7 +404,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 				sfd.OverwritePrompt = true;
                 sfd.Filter = String.Format("{0} (*.dp)|*.dp", Properties.Resources.DpFiles);
 				sfd.AddExtension = true;
-                sfd.FileName = tempName;
+                sfd.FileName = exportName;
 				sfd.ValidateNames = true;
 
 				if (sfd.ShowDialog(this) != DialogResult.OK)
@@ -432,7 +432,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
 			catch
             {
-                MessageBox.Show(this, Properties.Resources.ErrorSavingFile + tempName, DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, Properties.Resources.ErrorSavingFile + exportName, DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
             finally
             {
