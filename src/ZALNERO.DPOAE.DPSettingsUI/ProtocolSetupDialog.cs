@@ -474,7 +474,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 return;
             }
 
-            string tempTemplateContent;
+            string templateContent;
             ProtocolSettings ps;
 
             try
@@ -485,12 +485,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                 // ignored.
                 string[] protocolContent = Regex.Split(content, separator);
 
-                tempTemplateContent = protocolContent.Length > 1 ? protocolContent[1] : "";
+                templateContent = protocolContent.Length > 1 ? protocolContent[1] : "";
 
-                string tempProtocolContent = protocolContent[0];
+                string protocolText = protocolContent[0];
 
 
-				ps = Serializer<ProtocolSettings>.LoadFromString(tempProtocolContent);
+				ps = Serializer<ProtocolSettings>.LoadFromString(protocolText);
 				if (ps == null)
 				{
 					return;
@@ -534,9 +534,9 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
             // Add the template
             IPrintWizard pr = LogicManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
-            if (pr != null && tempTemplateContent.Length > 0)
+            if (pr != null && templateContent.Length > 0)
             {
-                pr.AddTemplate(tempTemplateContent);
+                pr.AddTemplate(templateContent);
             }
 			IsDirty = true;
 			UpdateLayout();
