@@ -1205,11 +1205,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             {
                 // leaveOpen is true, so closing the gzip stream writes its trailer without closing
                 // fs; the outer using closes the file.
-                using (GZipStream sw = new GZipStream(fs, CompressionMode.Compress, true))
+                using (GZipStream gzip = new GZipStream(fs, CompressionMode.Compress, true))
                 {
-                    sw.Write(data, 0, data.Length);
-                    sw.Flush();
-                    sw.Close();
+                    gzip.Write(data, 0, data.Length);
+                    gzip.Flush();
+                    gzip.Close();
                 }
             }
         }
@@ -1218,13 +1218,13 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             using (Stream fs = File.OpenRead(fileName))
             {
-                using (GZipStream sw = new GZipStream(fs, CompressionMode.Decompress))
+                using (GZipStream gzip = new GZipStream(fs, CompressionMode.Decompress))
                 {
                     // StreamReader defaults to UTF-8, matching the encoding used by Compress.
-                    using (StreamReader sr = new StreamReader(sw))
+                    using (StreamReader sr = new StreamReader(gzip))
                     {
                         String text = sr.ReadToEnd();
-                        sw.Close();
+                        gzip.Close();
                         return text;
                     }
                 }
