@@ -171,10 +171,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             level = new Level {Value = newLevel};
 
             // add level only if it is not in the list already
-            foreach (Level tmpLevel in levels)
+            foreach (Level existingLevel in levels)
             {
                 // A duplicate returns quietly: the typed text stays and no change is reported.
-                if (tmpLevel.Equals(newLevel))
+                if (existingLevel.Equals(newLevel))
                 {
                     return;
                 }
