@@ -314,15 +314,15 @@ namespace ZenveNo.SymbolEditor.Editor
             if ((CurrentObject != null) && (CurrentObject.SVGType() == "Ellipse") && IsEditingX)
             {
                 SVGEllipse ELL = (SVGEllipse)CurrentObject;
-                double a = ELL.Width / 2.0;
-                ELL.Width = XYValue + (PReal.X + (int)Math.Round(a) - Value) + OverValue;
+                double halfWidth = ELL.Width / 2.0;
+                ELL.Width = XYValue + (PReal.X + (int)Math.Round(halfWidth) - Value) + OverValue;
                 Notify(CurrentObject);
             }
             if ((CurrentObject != null) && (CurrentObject.SVGType() == "Ellipse") && IsEditingY)
             {
                 SVGEllipse ELL = (SVGEllipse)CurrentObject;
-                double a = ELL.Height / 2.0;
-                ELL.Height = XYValue + (PReal.Y + (int)Math.Round(a) - Value) + OverValue;
+                double halfHeight = ELL.Height / 2.0;
+                ELL.Height = XYValue + (PReal.Y + (int)Math.Round(halfHeight) - Value) + OverValue;
                 Notify(CurrentObject);
             }
             if ((isDrawing) && (CurrentObject != null) && (IsTracking))
