@@ -242,7 +242,7 @@ namespace ZenveNo.SymbolEditor.Data
             // The argument order sets the order of the characters in the key. All eight helpers
             // run before CreateKey checks the type. An unlisted conduction, ear side or test type
             // therefore throws even for MLD and Weber keys, which ignore most fields.
-            var tempKey = CreateKey(
+            return CreateKey(
                 GetParaType(thresholdInfo),
                 GetParaWeber(thresholdInfo),
                 GetParaTrans(thresholdInfo),
@@ -251,7 +251,6 @@ namespace ZenveNo.SymbolEditor.Data
                 GetParaMasked(thresholdInfo),
                 GetParaAided(thresholdInfo),
                 GetParaHeard(thresholdInfo));
-            return tempKey;
         }
 
         /// <summary>
