@@ -137,12 +137,12 @@ namespace DisplayWizard
                 // Settings are applied before the control is placed in the panel.
                 item.SettingsFromXml(itemXml); // getting settings of item
 
-                int r = Convert.ToInt32(XmlHelper.SelectSingleNode(itemXml, "RowPosition").InnerText);
-                int c = Convert.ToInt32(XmlHelper.SelectSingleNode(itemXml, "ColumnPosition").InnerText);
+                int row = Convert.ToInt32(XmlHelper.SelectSingleNode(itemXml, "RowPosition").InnerText);
+                int column = Convert.ToInt32(XmlHelper.SelectSingleNode(itemXml, "ColumnPosition").InnerText);
 
                 // TableLayoutPanel.Controls.Add takes column before row, the reverse of the stored
                 // order.
-                view.Panel.Controls.Add(item.Control, c, r);
+                view.Panel.Controls.Add(item.Control, column, row);
                 // Spans are set after the control is added, since they apply to a control already
                 // in the panel.
                 view.Panel.SetRowSpan(item.Control, Convert.ToInt32(XmlHelper.SelectSingleNode(itemXml, "RowSpan").InnerText));
