@@ -33,8 +33,7 @@ namespace ZALNERO.DPOAE.Data.DPSettings
         {
             get
             {
-                var r = XmlHelper.Base64Decode(ReportBase64);
-                return r;
+                return XmlHelper.Base64Decode(ReportBase64);
             }
             set { ReportBase64 = XmlHelper.base64Encode(value); }
         }
