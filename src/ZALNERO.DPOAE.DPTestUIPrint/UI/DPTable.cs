@@ -137,7 +137,7 @@ namespace ZALNERO.DPOAE.DPTestUIPrint.UI
 
             // Rows 0 and 1 hold the title panel (row span 2) and row 2 the headers, so data starts
             // at row 3.
-            var r = 3;
+            var row = 3;
             foreach (var specs_points in Rows)
             {
                 j = 0;
@@ -206,11 +206,11 @@ namespace ZALNERO.DPOAE.DPTestUIPrint.UI
 
                     }
 
-                    tableLayoutPanel1.Controls.Add(cell, j++, r);
+                    tableLayoutPanel1.Controls.Add(cell, j++, row);
                 }
 
                 tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-                r++;
+                row++;
             }
 
             tableLayoutPanel1.ResumeLayout(true);
