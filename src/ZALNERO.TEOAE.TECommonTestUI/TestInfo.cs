@@ -62,12 +62,12 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             label2RejectedValue.Text = rejected.ToString();
             // Ratio uses the rounded values so shown figures agree: 12.34 and 3.26 give 12.3, 3.3
             // and 9.0, not 9.1.
-            double l = Math.Round(level, 1);
-            double n = Math.Round(resNoise, 1);
-            double r = Math.Round(l - n, 1);
-            label2SNRValue.Text = Extensions.DoubleExtension.ToString(r, 1);
-            label2TEValue.Text = Extensions.DoubleExtension.ToString(l, 1);
-            label2NoiselValue.Text = Extensions.DoubleExtension.ToString(n, 1);
+            double roundedLevel = Math.Round(level, 1);
+            double roundedNoise = Math.Round(resNoise, 1);
+            double roundedRatio = Math.Round(roundedLevel - roundedNoise, 1);
+            label2SNRValue.Text = Extensions.DoubleExtension.ToString(roundedRatio, 1);
+            label2TEValue.Text = Extensions.DoubleExtension.ToString(roundedLevel, 1);
+            label2NoiselValue.Text = Extensions.DoubleExtension.ToString(roundedNoise, 1);
             label2TimeValue.Text = time.ToString();
             label2ReasonValue.Text = reason;
         }
