@@ -928,12 +928,12 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			}
 
 
-			Brush b = new LinearGradientBrush(csRect, Color.Transparent, Color.FromArgb(30, bgColor), 90);
+			Brush gradientBrush = new LinearGradientBrush(csRect, Color.Transparent, Color.FromArgb(30, bgColor), 90);
 
 			var graphPath = new GraphicsPath();
 			graphPath.AddRectangle(csRect);
-			g.FillPath(b, graphPath);
-			b.Dispose();
+			g.FillPath(gradientBrush, graphPath);
+			gradientBrush.Dispose();
 		}
 
 		private void DrawGrid(Graphics g, Rectangle offSetRect) {
