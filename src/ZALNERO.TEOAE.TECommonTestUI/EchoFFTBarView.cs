@@ -987,7 +987,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			if (g == null) {
 				return;
 			}
-			Brush b = new Pen(Color.Black).Brush;
+			Brush textBrush = new Pen(Color.Black).Brush;
 
 			var sf = new StringFormat();
 			int interval = (yMax - yMin)/6;
@@ -1011,15 +1011,15 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				sf.FormatFlags = StringFormatFlags.DirectionRightToLeft;
 				var p = new Point(29, (int) (csRect.Bottom - 10 + 2 - i*intervalHelper));
 				p.Offset(offSetRect.Location);
-				g.DrawString(s, labelFont, b, p.X, p.Y, sf);
+				g.DrawString(s, labelFont, textBrush, p.X, p.Y, sf);
 			}
 
 			//draw unit
 			var p1 = new Point(csRect.Left + 7, csRect.Top + 9);
 			p1.Offset(offSetRect.Location);
-			g.DrawString(Resources.Str_DPSPL, labelFont, b, p1);
+			g.DrawString(Resources.Str_DPSPL, labelFont, textBrush, p1);
 
-			b.Dispose();
+			textBrush.Dispose();
 		}
 
 		/// <summary>
@@ -1053,7 +1053,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				return;
 			}
 			int yForHz = -1;
-			Brush b = new Pen(Color.Black).Brush;
+			Brush textBrush = new Pen(Color.Black).Brush;
 
 			if (curveview != EchoViewType.Basic) {
 				// writes Hz and kHz with values
@@ -1074,7 +1074,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					float fs = mSS.Width;
 					p.X -= (int) (fs/2.0);
 					p.Offset(offSetRect.Location);
-					g.DrawString(s, labelFont, b, p);
+					g.DrawString(s, labelFont, textBrush, p);
 				}
 			} else {
 				// simple view
@@ -1109,7 +1109,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 						var p1 = new Point((int) posX, (int) posY);
 						p1.Offset(offSetRect.Location);
 						yForHz = p1.Y + 5;
-						g.DrawString(s, labelFont, b, p1.X, yForHz, sf);
+						g.DrawString(s, labelFont, textBrush, p1.X, yForHz, sf);
 					}
 				}
 			}
@@ -1132,8 +1132,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			p2.Offset(offSetRect.Location);
 
 			string kHzString = Resources.Str_kHz;
-			g.DrawString(kHzString, labelFont, b, p2);
-			b.Dispose();
+			g.DrawString(kHzString, labelFont, textBrush, p2);
+			textBrush.Dispose();
 		}
 
 		/// <summary>
