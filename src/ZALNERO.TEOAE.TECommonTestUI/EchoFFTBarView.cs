@@ -1190,7 +1190,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				return;
 			}
 
-			Brush b1 = new SolidBrush(Color.White);
+			Brush whiteBrush = new SolidBrush(Color.White);
 			for (int i = 0; i < Controls.Count; i++) {
 				var t = (TEBar) Controls[i];
 				bool pass = t.Pass;
@@ -1207,7 +1207,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				// While clear is set, the checkmark area is painted white without an icon.
 				if (pass || clear) {
 					var r = new Rectangle(p.X, p.Y, 15, 15);
-					g.FillRectangle(b1, r);
+					g.FillRectangle(whiteBrush, r);
 
 					if (!clear) {
 						if (ViewType == EchoViewType.Advanced) {
