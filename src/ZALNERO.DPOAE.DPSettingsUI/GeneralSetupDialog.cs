@@ -108,21 +108,21 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             EnumWrapper<NormCategory>.SetResourceManager(
                 Properties.Resources.ResourceManager);
 
-            var tempEnumWrapper = new EnumWrapper<NormCategory>(
+            var categoryItem = new EnumWrapper<NormCategory>(
                 NormCategory.Male);
-            this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
+            this.comboBoxSelectedNormCategory.Items.Add(categoryItem);
 
-            tempEnumWrapper = new EnumWrapper<NormCategory>(
+            categoryItem = new EnumWrapper<NormCategory>(
                 NormCategory.Female);
-            this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
+            this.comboBoxSelectedNormCategory.Items.Add(categoryItem);
 
-            tempEnumWrapper = new EnumWrapper<NormCategory>(
+            categoryItem = new EnumWrapper<NormCategory>(
                 NormCategory.Newborn);
-            this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
+            this.comboBoxSelectedNormCategory.Items.Add(categoryItem);
 
-            tempEnumWrapper = new EnumWrapper<NormCategory>(
+            categoryItem = new EnumWrapper<NormCategory>(
                 NormCategory.None);
-            this.comboBoxSelectedNormCategory.Items.Add(tempEnumWrapper);
+            this.comboBoxSelectedNormCategory.Items.Add(categoryItem);
 
             // The indices must follow the order the four items were added above. Any category
             // other than the first three selects the PTA entry.
