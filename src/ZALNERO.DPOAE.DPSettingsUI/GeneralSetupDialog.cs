@@ -227,10 +227,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             // The cast assumes every item in the list is an EnumWrapper<NormCategory>, as the
             // constructor adds.
-            var tempEnumWrapper = (EnumWrapper<NormCategory>)
+            var selectedCategory = (EnumWrapper<NormCategory>)
                 this.comboBoxSelectedNormCategory.SelectedItem;
             LogicManager.Instance().SelectedNormCategory =
-                tempEnumWrapper.Value;
+                selectedCategory.Value;
             this.OnPropertyChanged(new PropertyChangedEventArgs("NormCategory"));
         }
 
