@@ -217,11 +217,11 @@ namespace ZALNERO.ABRIS.ABRISTestData
         /// <summary>
         /// Rebuilds both tables with new objects on each call, so entries handed out earlier are no
         /// longer in the tables. NoTransducer must stay in the last slot because GetTransducerObj
-        /// falls back to that index. The loop bound 8 has to match NoOfTransducers.
+        /// falls back to that index.
         /// </summary>
         private void LoadTransducers()
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < NoOfTransducers; i++)
             {
                 leftTransducers[i] = new TransducerObject();
                 rightTransducers[i] = new TransducerObject();
