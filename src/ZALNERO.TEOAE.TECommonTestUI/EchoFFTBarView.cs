@@ -941,7 +941,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			double interval = (double) csRect.Height/6;
 			// The six horizontal intervals match the seven y labels. i starts at 1 because the
 			// bottom line is the x axis.
-			for (int i = 1; i < 7; i++) {
+			for (int i = 1; i < NLabels; i++) {
 				var p1 = new Point(csRect.Left + 1, (int) (csRect.Bottom - 1*(i*interval)));
 				p1.Offset(offSetRect.Location);
 				var p2 = new Point(csRect.Right - 1, (int) (csRect.Bottom - 1*(i*interval)));
@@ -992,7 +992,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			var sf = new StringFormat();
 			int interval = (yMax - yMin)/6;
 			double intervalHelper = (double) (csRect.Height - 1)/6;
-			for (int i = 0; i < 7; i++) {
+			for (int i = 0; i < NLabels; i++) {
 				// The labels follow the zoom window. interval is (yMax - yMin) / 6 = 10, so the
 				// seven labels are YMinStart + 10*zoomLevel + 0, 10, …, 60.
 				int tInterval = 10*zoomLevel + (YMinStart + (i*interval));
