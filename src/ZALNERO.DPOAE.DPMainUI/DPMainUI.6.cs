@@ -615,10 +615,10 @@ namespace ZALNERO.DPOAE.DPMainUI
         /// Subtracts the client origin's screen position. Screen (500,300) with the origin at
         /// (400,200) gives (100,100).
         /// </summary>
-        private Point ScreenToClient(Point ip)
+        private Point ScreenToClient(Point screenPoint)
         {
             var topleft = PointToScreen(ClientRectangle.Location);
-            return new Point(ip.X - topleft.X, ip.Y - topleft.Y);
+            return new Point(screenPoint.X - topleft.X, screenPoint.Y - topleft.Y);
         }
 
         #region IModule Members
