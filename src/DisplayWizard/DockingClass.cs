@@ -100,12 +100,12 @@ namespace DisplayWizard
             
         }
         
-        private void dockingManager_ContentHidden(Content c, EventArgs cea)
+        private void dockingManager_ContentHidden(Content hiddenContent, EventArgs cea)
         {
             // The loop breaks right after Remove because changing the collection while enumerating
             // it is not allowed to continue.
             foreach(Content cd in dockingManager.Contents)
-                if(cd.Equals(c))
+                if(cd.Equals(hiddenContent))
                 {
                     dockingManager.Contents.Remove(cd);
                     break;
