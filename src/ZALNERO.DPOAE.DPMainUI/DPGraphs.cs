@@ -945,35 +945,35 @@ namespace ZALNERO.DPOAE.DPMainUI
                 {
                     break;
                 }
-                CommonSettings s1; CommonSettings s2;
+                CommonSettings rightChartSettings; CommonSettings leftChartSettings;
                 if (tr.Data.Count == 1)
                 {
-                    s2 = s1 = tr.Data[0].Settings;
+                    leftChartSettings = rightChartSettings = tr.Data[0].Settings;
                 }
                 else
                 {
-                    s1 = tr.Data[0].Settings;
-                    s2 = tr.Data[1].Settings;
+                    rightChartSettings = tr.Data[0].Settings;
+                    leftChartSettings = tr.Data[1].Settings;
                 }
 
                 foreach(RecordedData rd in tr.Data)
                 {  
-                    if (cts.TestType == TestType.DPGram && cts.IsComparable(s1))
+                    if (cts.TestType == TestType.DPGram && cts.IsComparable(rightChartSettings))
                     {
                         chartLowerRight.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPGram && cts.IsComparable(s2))
+                    if (cts.TestType == TestType.DPGram && cts.IsComparable(leftChartSettings))
                     {
                         chartLowerLeft.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPIO && cts.IsComparable(s1))
+                    if (cts.TestType == TestType.DPIO && cts.IsComparable(rightChartSettings))
                     {
                         chartLowerRightAlternate.AddOverlay(rd, col, index);
                         foundIt = true;
                     }
-                    if (cts.TestType == TestType.DPIO && cts.IsComparable(s2))
+                    if (cts.TestType == TestType.DPIO && cts.IsComparable(leftChartSettings))
                     {
                         chartLowerLeftAlternate.AddOverlay(rd, col, index);
                         foundIt = true;
