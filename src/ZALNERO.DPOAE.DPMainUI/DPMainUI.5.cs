@@ -696,20 +696,20 @@ namespace ZALNERO.DPOAE.DPMainUI
 
         void CurrentTestOnDataReady(TestData data)
         {
-            var t = TestManager.Instance().CurrentTest;
-            if (t == null) return;
-            var p = data.Pressure;
+            var currentTest = TestManager.Instance().CurrentTest;
+            if (currentTest == null) return;
+            var pressure = data.Pressure;
             var peak = LogicManager.Instance().PeakPressure;
 
             // In peak mode the leak meter shows the pressure relative to the peak pressure. For
             // example, a pressure of 120 with a peak of 100 shows 20.
-            if (t.TestSettings.CommonSettings.DpPressureType == EarPressureType.Peak)
+            if (currentTest.TestSettings.CommonSettings.DpPressureType == EarPressureType.Peak)
             {
-                leakMeter1.Value = (int)(1.0 * p - peak);
+                leakMeter1.Value = (int)(1.0 * pressure - peak);
             }
             else
             {
-                leakMeter1.Value = p;
+                leakMeter1.Value = pressure;
             }
         }
 
