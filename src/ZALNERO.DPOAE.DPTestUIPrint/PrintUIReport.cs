@@ -134,27 +134,27 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
 
                 #region Wait
 
-                var t = new System.Windows.Forms.Timer { Interval = 100 };
+                var waitTimer = new System.Windows.Forms.Timer { Interval = 100 };
                 var counter = 0;
                 wait = true;
 
-                t.Tick += (s, ee) =>
+                waitTimer.Tick += (s, ee) =>
                     {
                         // The timer stops itself before checking and re-arms only while still
                         // waiting, so the cap counts whole intervals.
-                        t.Enabled = false;
+                        waitTimer.Enabled = false;
                         counter += 100;
                         // Gives up after 5000 ms, i.e. 50 ticks of 100 ms, if DocumentCompleted
                         // has not cleared wait by then.
                         if (wait && counter < 5000) // 5 seconds
                         {
-                            t.Enabled = true;
+                            waitTimer.Enabled = true;
                             return;
                         }
                         wait = false;
                     };
                 browser.DocumentText = xReport;
-                t.Enabled = true;
+                waitTimer.Enabled = true;
                 // DocumentText loads asynchronously. This loop pumps messages so that both
                 // DocumentCompleted and the timer tick can run on this thread; without DoEvents
                 // neither would fire and wait would never clear.
