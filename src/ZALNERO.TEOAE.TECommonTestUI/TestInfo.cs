@@ -42,15 +42,15 @@ namespace ZALNERO.TEOAE.TECommonTestUI
             {
                 // Each show restarts fully transparent; opacity then rises 0.05 per 10 ms tick.
                 Opacity = 0;
-                Timer t = new Timer() { Interval = 10, Enabled = true };
-                t.Tick += delegate
+                Timer fadeTimer = new Timer() { Interval = 10, Enabled = true };
+                fadeTimer.Tick += delegate
                 {
                     // Re-enabled only while Opacity is at most 0.9, so fading stops near 0.95
                     // after about 19 ticks.
-                    t.Enabled = false;
+                    fadeTimer.Enabled = false;
                     Opacity += 0.05;
                     if (Opacity <= 0.9)
-                        t.Enabled = true;
+                        fadeTimer.Enabled = true;
                 };
             }
             base.OnVisibleChanged(e);
