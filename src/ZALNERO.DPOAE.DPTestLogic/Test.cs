@@ -487,9 +487,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
         /// </summary>
         private static bool ContainsDelegate ( IEnumerable<Delegate> list, Delegate value )
         {
-            foreach ( var e in list )
+            foreach ( var handler in list )
             {
-                if ( e.Equals ( value ) )
+                if ( handler.Equals ( value ) )
                     return true;
             }
             return false;
