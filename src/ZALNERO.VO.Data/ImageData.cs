@@ -142,13 +142,13 @@ namespace ZALNERO.VO.Data
         public int CompareTo(object obj)
         {
             // Throws if obj is not an ImageData; this orders by creation time.
-            ImageData id = (ImageData)obj;
-            if (this.CreatedDateTime == id.CreatedDateTime)
+            ImageData other = (ImageData)obj;
+            if (this.CreatedDateTime == other.CreatedDateTime)
             {
                 return 0;
             }
             else
-                return System.Collections.Comparer.Default.Compare(this.CreatedDateTime, id.CreatedDateTime);
+                return System.Collections.Comparer.Default.Compare(this.CreatedDateTime, other.CreatedDateTime);
         }
 
         #endregion
