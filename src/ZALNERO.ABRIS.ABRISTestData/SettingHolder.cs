@@ -327,17 +327,17 @@ namespace ZALNERO.ABRIS.ABRISTestData
         {
             SortedList<RegionCode, SortedList<ProtocolNameGUID, bool>> dict = new SortedList<RegionCode, SortedList<ProtocolNameGUID, bool>>();
 
-            List<ProtocolSettings> l = new List<ProtocolSettings>();
+            List<ProtocolSettings> allProtocols = new List<ProtocolSettings>();
             foreach (ProtocolSettings ps in factoryProtocolSettings)
             {
-                l.Add(ps);
+                allProtocols.Add(ps);
             }            
             foreach (ProtocolSettings ps in userProtocolSettings)
             {
-                l.Add(ps);
+                allProtocols.Add(ps);
             }
             
-            foreach (ProtocolSettings ps in l)
+            foreach (ProtocolSettings ps in allProtocols)
             {
                 // Inner lists are keyed by ProtocolNameGUID, which compares names only. Two
                 // protocols with the same testname in one region therefore make Add throw
