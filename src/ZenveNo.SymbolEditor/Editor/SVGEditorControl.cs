@@ -107,48 +107,48 @@ namespace ZenveNo.SymbolEditor.Editor
                     if (item.GetType() == typeof(SVGEllipse))
                     {
                         var ellipse = (SVGEllipse)item;
-                        var e = new SVGEllipse();
-                        e.Border = System.Drawing.Color.FromArgb(ellipse.Border.ToArgb());
-                        e.BorderWidth = ellipse.BorderWidth;
-                        e.Fill = System.Drawing.Color.FromArgb(ellipse.Fill.ToArgb());
-                        e.Height = ellipse.Height;
-                        e.PointCenter = new System.Drawing.Point(ellipse.PointCenter.X, ellipse.PointCenter.Y);
-                        e.Width = ellipse.Width;
-                        e.ObjectLayer = ellipse.ObjectLayer;
-                        ObjectList.Add(e);
+                        var ellipseCopy = new SVGEllipse();
+                        ellipseCopy.Border = System.Drawing.Color.FromArgb(ellipse.Border.ToArgb());
+                        ellipseCopy.BorderWidth = ellipse.BorderWidth;
+                        ellipseCopy.Fill = System.Drawing.Color.FromArgb(ellipse.Fill.ToArgb());
+                        ellipseCopy.Height = ellipse.Height;
+                        ellipseCopy.PointCenter = new System.Drawing.Point(ellipse.PointCenter.X, ellipse.PointCenter.Y);
+                        ellipseCopy.Width = ellipse.Width;
+                        ellipseCopy.ObjectLayer = ellipse.ObjectLayer;
+                        ObjectList.Add(ellipseCopy);
                     }
 
                     if (item.GetType() == typeof(SVGLine))
                     {
                         var line = (SVGLine)item;
-                        var l = new SVGLine();
-                        l.Border = System.Drawing.Color.FromArgb(line.Border.ToArgb());
-                        l.BorderWidth = line.BorderWidth;
-                        l.ObjectLayer = line.ObjectLayer;
+                        var lineCopy = new SVGLine();
+                        lineCopy.Border = System.Drawing.Color.FromArgb(line.Border.ToArgb());
+                        lineCopy.BorderWidth = line.BorderWidth;
+                        lineCopy.ObjectLayer = line.ObjectLayer;
 
-                        l.PointList = new List<System.Drawing.Point>();
+                        lineCopy.PointList = new List<System.Drawing.Point>();
                         foreach (System.Drawing.Point p in line.PointList)
                         {
-                            l.PointList.Add(new System.Drawing.Point(p.X, p.Y));
+                            lineCopy.PointList.Add(new System.Drawing.Point(p.X, p.Y));
                         }
-                        ObjectList.Add(l);
+                        ObjectList.Add(lineCopy);
                     }
 
                     if (item.GetType() == typeof(SVGPolygon))
                     {
                         var poly = (SVGPolygon)item;
-                        var p = new SVGPolygon();
-                        p.Border = System.Drawing.Color.FromArgb(poly.Border.ToArgb());
-                        p.BorderWidth = poly.BorderWidth;
-                        p.ObjectLayer = poly.ObjectLayer;
-                        p.Fill = System.Drawing.Color.FromArgb(poly.Fill.ToArgb());
+                        var polygonCopy = new SVGPolygon();
+                        polygonCopy.Border = System.Drawing.Color.FromArgb(poly.Border.ToArgb());
+                        polygonCopy.BorderWidth = poly.BorderWidth;
+                        polygonCopy.ObjectLayer = poly.ObjectLayer;
+                        polygonCopy.Fill = System.Drawing.Color.FromArgb(poly.Fill.ToArgb());
 
-                        p.PointList = new List<System.Drawing.Point>();
-                        foreach (System.Drawing.Point s in poly.PointList)
+                        polygonCopy.PointList = new List<System.Drawing.Point>();
+                        foreach (System.Drawing.Point point in poly.PointList)
                         {
-                            p.PointList.Add(new System.Drawing.Point(s.X, s.Y));
+                            polygonCopy.PointList.Add(new System.Drawing.Point(point.X, point.Y));
                         }
-                        ObjectList.Add(p);
+                        ObjectList.Add(polygonCopy);
                     }
 	            }
             }
