@@ -1071,8 +1071,8 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 					var p = new Point(xp, csRect.Bottom + 5);
 					string s = ToString(0.001*x, decimals);
 					var mSS = g.MeasureString(s, labelFont);
-					float fs = mSS.Width;
-					p.X -= (int) (fs/2.0);
+					float textWidth = mSS.Width;
+					p.X -= (int) (textWidth/2.0);
 					p.Offset(offSetRect.Location);
 					g.DrawString(s, labelFont, textBrush, p);
 				}
@@ -1093,14 +1093,14 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				for (int i = 0; i < ts.TestLineData.Count; i++) {
 					string s = ts.TestLineData[i].LineName;
 					var ms = g.MeasureString(s, labelFont);
-					float fs = ms.Width;
-					float lx = (float) (widths[i] - fs)/2;
+					float textWidth = ms.Width;
+					float lx = (float) (widths[i] - textWidth)/2;
 					Point p = startPoints[i];
 					float posX = p.X + lx;
 					float posY = csRect.Bottom;
 
 					sf.FormatFlags = StringFormatFlags.NoWrap;
-					if (fs > widths[i]) {
+					if (textWidth > widths[i]) {
 						posX = startPoints[i].X + (widths[i])/2 - 5;
 						sf.FormatFlags = StringFormatFlags.DirectionVertical;
 					}
