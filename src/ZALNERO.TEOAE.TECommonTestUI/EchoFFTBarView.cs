@@ -1116,16 +1116,16 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 
 			//Draw the unit "kHz" at the end.
 			var size = g.MeasureString(Resources.Str_kHz, labelFont);
-			var ap = (int) size.Width;
-			var ah = (int) g.MeasureString(Resources.Str_kHz, labelFont).Height;
+			var unitWidth = (int) size.Width;
+			var unitHeight = (int) g.MeasureString(Resources.Str_kHz, labelFont).Height;
 
 			int width = csRect.Right;
 
 			//If the number to show is not placed below y Axis
 			// then show it on the right.
 			if (yForHz == -1) {
-				yForHz = csRect.Bottom - (ah + 6);
-				width = csRect.Right - (ap + 5);
+				yForHz = csRect.Bottom - (unitHeight + 6);
+				width = csRect.Right - (unitWidth + 5);
 			}
 
 			var p2 = new Point(width, yForHz);
