@@ -246,14 +246,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             {
                 // This assumes listBoxFrequencies sits exactly three parents below a
                 // DPGramControl. A different nesting makes this cast throw.
-                Control c = control.Parent.Parent.Parent;
-                ((DPGramControl)c).EnableListView = enabled;
+                ((DPGramControl)control.Parent.Parent.Parent).EnableListView = enabled;
                 return;
             }
             if (control.Name == "listBoxLevels")
             {
-                Control c = control.Parent.Parent.Parent;
-                ((DPIOControl)c).EnableListView = enabled;
+                ((DPIOControl)control.Parent.Parent.Parent).EnableListView = enabled;
                 return;
             }
 
