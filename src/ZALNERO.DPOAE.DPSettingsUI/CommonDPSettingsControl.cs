@@ -254,11 +254,11 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             IsDirty = true;
 
 
-            StopCondition sc = 0;
-            sc |= checkBoxDPFound.Checked ? StopCondition.DPFound : 0;
-            sc |= checkBoxResidualNoise.Checked ? StopCondition.ResidualNoise : 0;
+            StopCondition stopCondition = 0;
+            stopCondition |= checkBoxDPFound.Checked ? StopCondition.DPFound : 0;
+            stopCondition |= checkBoxResidualNoise.Checked ? StopCondition.ResidualNoise : 0;
 
-            this.currentSettings.CommonSettings.StopCondition = sc;
+            this.currentSettings.CommonSettings.StopCondition = stopCondition;
 
             this.currentSettings.CommonSettings.EnablePassRefer = checkBoxPassRefer.Checked;
             this.currentSettings.CommonSettings.MaxTestTime = CalcTimeout().Value;
