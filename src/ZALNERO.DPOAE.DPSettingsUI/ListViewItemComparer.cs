@@ -13,13 +13,13 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         {
             // Both cells must hold integer text; a non-numeric cell throws FormatException, and an
             // empty cell throws as well.
-            int value = Convert.ToInt32(((ListViewItem)x).SubItems[0].Text);
-            int value2 = Convert.ToInt32(((ListViewItem)y).SubItems[0].Text);
-            if (value > value2)
+            int xValue = Convert.ToInt32(((ListViewItem)x).SubItems[0].Text);
+            int yValue = Convert.ToInt32(((ListViewItem)y).SubItems[0].Text);
+            if (xValue > yValue)
             {
                 return 1;
             }
-            if (value == value2)
+            if (xValue == yValue)
             {
                 return 0;
             }
