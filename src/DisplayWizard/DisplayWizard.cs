@@ -62,15 +62,15 @@ namespace DisplayWizard
             TableLayoutControlCollection controls = this.panel.Controls;
             // Every control in the panel must implement IDockingControl, or this cast throws
             // InvalidCastException.
-            foreach (IDockingControl d in controls)
+            foreach (IDockingControl dockingControl in controls)
             {
                 // The clone is placed at the source's cell, with the same spans, so the copied
                 // grid matches the original.
-                TableLayoutPanelCellPosition pos = this.panel.GetCellPosition((Control)d);
-                Control newControl = (Control)d.Clone();
+                TableLayoutPanelCellPosition pos = this.panel.GetCellPosition((Control)dockingControl);
+                Control newControl = (Control)dockingControl.Clone();
                 ret.panel.Controls.Add(newControl, pos.Column, pos.Row);
-                ret.panel.SetColumnSpan(newControl, this.panel.GetColumnSpan((Control)d));
-                ret.panel.SetRowSpan(newControl, this.panel.GetRowSpan((Control)d));
+                ret.panel.SetColumnSpan(newControl, this.panel.GetColumnSpan((Control)dockingControl));
+                ret.panel.SetRowSpan(newControl, this.panel.GetRowSpan((Control)dockingControl));
             }
             return ret;
         }
