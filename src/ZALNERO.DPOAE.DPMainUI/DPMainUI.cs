@@ -468,10 +468,10 @@ namespace ZALNERO.DPOAE.DPMainUI
             tm.NormDataGuid = Properties.Settings.Default.SelectedNormDataSetGuid;
             // A null result means no norm data set is available; the graphs and the print copy are
             // then left unchanged.
-            var pnc = tm.GetNormData(string.Empty);
-            if (pnc != null)
+            var normData = tm.GetNormData(string.Empty);
+            if (normData != null)
             {
-                dpGraphs1.NormData = pnc;
+                dpGraphs1.NormData = normData;
 
                 // save in general location for printing
                 var generalPath = Path.Combine(
@@ -480,7 +480,7 @@ namespace ZALNERO.DPOAE.DPMainUI
                 if (!Directory.Exists(generalPath)) Directory.CreateDirectory(generalPath);
                 // The current norm data set is overwritten on each start so printing uses the set
                 // currently selected.
-                pnc.Save(generalPath + @"CurrentPrintSet.xml");
+                normData.Save(generalPath + @"CurrentPrintSet.xml");
 
                 // copy xsd file for validation
 
