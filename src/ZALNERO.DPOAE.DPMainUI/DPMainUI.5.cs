@@ -56,13 +56,13 @@ namespace ZALNERO.DPOAE.DPMainUI
                 {
                     try
                     {
-                        var db = suiteControl.Database.GetInterface<IExportHelpers>();
+                        var exportHelpers = suiteControl.Database.GetInterface<IExportHelpers>();
                         // A new database session is created and filled from the session manager,
                         // and then that session is exported. The exported data is therefore what
                         // is currently held in memory.
-                        var session = db.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DPOAE);
+                        var session = exportHelpers.NewSession(dpSessionManager.SelectedSession.ProtocolName, ModuleId.DPOAE);
                         DpSessionManager.Instance().SaveISession(session);
-                        var stream = db.ExportCurrentSession(session);
+                        var stream = exportHelpers.ExportCurrentSession(session);
 
                         using (var f = new FileStream(saveFileDialog.FileName, FileMode.Create))
                         {
