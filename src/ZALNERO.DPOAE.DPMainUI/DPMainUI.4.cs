@@ -603,13 +603,13 @@ namespace ZALNERO.DPOAE.DPMainUI
                     if (testsContainData && !ManuallyAddedPoints)
                     {
                         startButton1.Enabled = false;
-                        var res =
+                        var answer =
                             MessageBox.Show(this,
                                 Resources.TestsContainingDataMessage,
                                 DPStatic.MessageCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation,
                                 MessageBoxDefaultButton.Button1);
                         startButton1.Enabled = true;
-                        if (res == DialogResult.Cancel)
+                        if (answer == DialogResult.Cancel)
                         {
                             return;
                         }
