@@ -76,10 +76,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         }
         private void controls_Validated(object sender, EventArgs e)
         {
-            var s = sender as Control;
+            var control = sender as Control;
             // The name raised is the control's Name, such as "numericUpDownStability", not the
             // property name, so listeners must match it.
-            OnPropertyChanged(new PropertyChangedEventArgs(s.Name));
+            OnPropertyChanged(new PropertyChangedEventArgs(control.Name));
         }
         #endregion
     }
