@@ -111,9 +111,9 @@ namespace ZALNERO.DPOAE.DPTestUIPrint
             GraphicsState state = g.Save();
             Rectangle bounds = new Rectangle(Point.Empty, control.Size);
             g.IntersectClip(bounds);
-            var e = new PaintEventArgs(g, bounds);
-            InvokePaintBackground(control, e);
-            InvokePaint(control, e);
+            var paintArgs = new PaintEventArgs(g, bounds);
+            InvokePaintBackground(control, paintArgs);
+            InvokePaint(control, paintArgs);
             g.Restore(state);
 
             for (int i = control.Controls.Count - 1; i >= 0; i--)
