@@ -749,19 +749,19 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 			if (g == null) {
 				return;
 			}
-			var p = new Pen(Color.Black);
+			var axisPen = new Pen(Color.Black);
 
 			var p1 = new Point(csRect.Left, csRect.Bottom);
 			p1.Offset(offSetRect.Location);
 			var p2 = new Point(csRect.Right, csRect.Bottom);
 			p2.Offset(offSetRect.Location);
-			g.DrawLine(p, p1.X, p1.Y, p2.X, p2.Y);
+			g.DrawLine(axisPen, p1.X, p1.Y, p2.X, p2.Y);
 
 			var p3 = new Point(csRect.Left, csRect.Bottom);
 			p3.Offset(offSetRect.Location);
 			var p4 = new Point(csRect.Left, csRect.Top);
 			p4.Offset(offSetRect.Location);
-			g.DrawLine(p, p3.X, p3.Y, p4.X, p4.Y);
+			g.DrawLine(axisPen, p3.X, p3.Y, p4.X, p4.Y);
 
 			Brush bbgColor = new Pen(bgColor).Brush;
 			// A printed title is always black. On screen it uses the ear colour.
@@ -797,7 +797,7 @@ namespace ZALNERO.TEOAE.TECommonTestUI {
 				g.DrawImage(earIcon, earIconLeft_mir, titleP.Y, 24, 24);
 			}
 
-			p.Dispose();
+			axisPen.Dispose();
 			bbgColor.Dispose();
 			if (curveview == EchoViewType.Advanced) {
 				DrawYAxisLabels(g, offSetRect);
