@@ -153,7 +153,7 @@ namespace ZALNERO.HIT.TestData
 			else if (Settings.SignalOutput == SignalOutputTypes.mAm)
 			{
 				// In this output mode InputLevel holds tenths, so 316 prints as 31.6.
-				level = ((double)((double)this.InputLevel / 10)).ToString("F1")
+				level = ((double)this.InputLevel / 10).ToString("F1")
                         + " " + Resource.textMilliAmperePrMeter;
 			}
 			else
