@@ -111,18 +111,18 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
             // the same source.
             if (UseGlobalSettings || localSettings == null)
             {
-                var array = new string[Settings.Default.SelectedClientFields.Count];
+                var globalFields = new string[Settings.Default.SelectedClientFields.Count];
 
-                Settings.Default.SelectedClientFields.CopyTo(array, 0);
+                Settings.Default.SelectedClientFields.CopyTo(globalFields, 0);
 
-                return new List<string>(array);
+                return new List<string>(globalFields);
             }
 
-            var array2 = new string[localSettings.SelectedClientFields.Count];
+            var localFields = new string[localSettings.SelectedClientFields.Count];
 
-            localSettings.SelectedClientFields.CopyTo(array2, 0);
+            localSettings.SelectedClientFields.CopyTo(localFields, 0);
 
-            return new List<string>(array2);
+            return new List<string>(localFields);
         }
 
         /// <summary>
