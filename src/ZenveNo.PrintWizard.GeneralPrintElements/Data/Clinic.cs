@@ -135,18 +135,18 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
         {
 			if (UseGlobalSettings || localSettings == null)
             {
-                var array = new string[Settings.Default.SelectedClinicFields.Count];
+                var globalFields = new string[Settings.Default.SelectedClinicFields.Count];
 
-                Settings.Default.SelectedClinicFields.CopyTo(array, 0);
+                Settings.Default.SelectedClinicFields.CopyTo(globalFields, 0);
 
-                return new List<string>(array);
+                return new List<string>(globalFields);
             }
 
-            var array2 = new string[localSettings.SelectedClinicFields.Count];
+            var localFields = new string[localSettings.SelectedClinicFields.Count];
 
-            localSettings.SelectedClinicFields.CopyTo(array2, 0);
+            localSettings.SelectedClinicFields.CopyTo(localFields, 0);
 
-            return new List<string>(array2);
+            return new List<string>(localFields);
         }
 
         public static string GetValue(object sender, string propertyName)
