@@ -1327,7 +1327,7 @@ namespace ZALNERO.TEOAE.TELogic
 
         public ISession CreateSession(string name)
         {
-            return suiteControl.Database.CurrentClient.NewSession(name, (ModuleId)0x30000, DateTime.Now);
+            return suiteControl.Database.CurrentClient.NewSession(name, ModuleId.TEOAE, DateTime.Now);
         }
 
         /// <summary>
@@ -1342,7 +1342,7 @@ namespace ZALNERO.TEOAE.TELogic
       
             }
 
-            ISession session = suiteControl.Database.CurrentClient.NewSession(TEConstants.sessionPreName + dataManager.CurrentSession.ProtocolSettings.Name, (ModuleId)0x30000, DateTime.Now);
+            ISession session = suiteControl.Database.CurrentClient.NewSession(TEConstants.sessionPreName + dataManager.CurrentSession.ProtocolSettings.Name, ModuleId.TEOAE, DateTime.Now);
            SaveCurrentSession(session, true);            
         }
 
@@ -1537,7 +1537,7 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         public void PrepareSyncData(ZenveNo.GeneralHardware.DeviceSync.ISession session)
         {
-            if ((int)session.ModuleId != 0x30000) return; // not for me.
+            if (session.ModuleId != ModuleId.TEOAE) return; // not for me.
 
             XmlElement settings = XmlHelper.SelectSingleNode(session.Setup, "Protocol");
             XmlElement data = XmlHelper.SelectSingleNode(settings, "Protocol");
