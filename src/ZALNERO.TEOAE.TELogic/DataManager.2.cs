@@ -69,7 +69,7 @@ namespace ZALNERO.TEOAE.TELogic
         {
             // Fetches the most recent stored session of this module for the current client. When
             // none exists, or it has no setup, only the calc settings below are refreshed.
-            ISession session = TestManager.Instance().SuiteControl.Database.CurrentClient.LoadLastSession((ModuleId)0x30000, DateTime.Now);
+            ISession session = TestManager.Instance().SuiteControl.Database.CurrentClient.LoadLastSession(ModuleId.TEOAE, DateTime.Now);
             if (session != null && session.Setup != null)
             {
                 XmlElement sessionSetup = XmlHelper.SelectSingleNode(session.Setup, "SessionSetup");
