@@ -113,78 +113,78 @@ namespace REMCommon
         /// </summary>
         public static double DefaultMaxValue(MeasurementGroup group)
         {
-            int temp = 0;
+            int maxValue = 0;
 
             switch (group)
             {
                 case MeasurementGroup.Gain:
-                    temp = 100;
+                    maxValue = 100;
                     break;
                 case MeasurementGroup.InputOutput:
-                    temp = 130;
+                    maxValue = 130;
                     break;
                 case MeasurementGroup.RECD:
-                    temp = 50;
+                    maxValue = 50;
                     break;
                 case MeasurementGroup.Response:
-                    temp = 130;
+                    maxValue = 130;
                     break;
                 case MeasurementGroup.ResponseGainInputOutput:
-                    temp = 130;
+                    maxValue = 130;
                     break;
                 case MeasurementGroup.VisibleSpeech:
-                    temp = 130;
+                    maxValue = 130;
                     break;
                 case MeasurementGroup.SpeechMap:
-                    temp = 150;
+                    maxValue = 150;
                     break;
                 case MeasurementGroup.OpenFit:
-                    temp = 130;
+                    maxValue = 130;
                     break;
                 default:
-                    temp = 0;
+                    maxValue = 0;
                     break;
             }
 
-            return temp;
+            return maxValue;
         }
 
         public static double DefaultMinValue(MeasurementGroup group)
         {
-            int temp = 0;
+            int minValue = 0;
 
             switch (group)
             {
                 case MeasurementGroup.Gain:
-                    temp = -10;
+                    minValue = -10;
                     break;
                 case MeasurementGroup.InputOutput:
-                    temp = 20;
+                    minValue = 20;
                     break;
                 case MeasurementGroup.RECD:
-                    temp = -60;
+                    minValue = -60;
                     break;
                 case MeasurementGroup.Response:
-                    temp = 20;
+                    minValue = 20;
                     break;
                 case MeasurementGroup.ResponseGainInputOutput:
-                    temp = 20;
+                    minValue = 20;
                     break;
                 case MeasurementGroup.VisibleSpeech:
-                    temp = 0;
+                    minValue = 0;
                     break;
                 case MeasurementGroup.SpeechMap:
-                    temp = 0;
+                    minValue = 0;
                     break;
                 case MeasurementGroup.OpenFit:
-                    temp = 20;
+                    minValue = 20;
                     break;
                 default:
-                    temp = 0;
+                    minValue = 0;
                     break;
             }
 
-            return temp;
+            return minValue;
         }
 
         /// <summary>
