@@ -205,32 +205,32 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
                 if (control is StringField)
                 {
                     StringField sfield = (StringField)control;
-                    System.Windows.Forms.Label l = sfield.Field;
+                    System.Windows.Forms.Label fieldLabel = sfield.Field;
                     // Each position is built from the label's offset inside its field, plus the
                     // field's offset in the panel, plus the print origin.
-                    Point p = l.Location;
+                    Point p = fieldLabel.Location;
                     p.Offset(sfield.Location);
                     p.Offset(bounds.Location);
                     // The field name is drawn in bold and the value in the regular TextFont,
                     // matching the fonts set in AddFields.
-                    Shapes.DrawText(g, new System.Drawing.Rectangle(p, l.Size), l.Text, new Font(TextFont, FontStyle.Bold), l.TextAlign, l.ForeColor, format);
+                    Shapes.DrawText(g, new System.Drawing.Rectangle(p, fieldLabel.Size), fieldLabel.Text, new Font(TextFont, FontStyle.Bold), fieldLabel.TextAlign, fieldLabel.ForeColor, format);
 
-                    System.Windows.Forms.Label l2 = sfield.Value;
-                    p = l2.Location;
+                    System.Windows.Forms.Label fieldValue = sfield.Value;
+                    p = fieldValue.Location;
                     p.Offset(sfield.Location);
                     p.Offset(bounds.Location);
-                    Shapes.DrawText(g, new System.Drawing.Rectangle(p, l2.Size), l2.Text, TextFont, l2.TextAlign, l2.ForeColor, format);
+                    Shapes.DrawText(g, new System.Drawing.Rectangle(p, fieldValue.Size), fieldValue.Text, TextFont, fieldValue.TextAlign, fieldValue.ForeColor, format);
                 }
                 else if (control is ImageField)
                 {
                     ImageField ifield = (ImageField)control;
-                    System.Windows.Forms.PictureBox p = ifield.Field;
-                    Point p2 = p.Location;
+                    System.Windows.Forms.PictureBox pictureBox = ifield.Field;
+                    Point p2 = pictureBox.Location;
                     p2.Offset(ifield.Location);
                     p2.Offset(bounds.Location);
                     // The picture is drawn at the PictureBox size, so its scaling follows that
                     // control rather than the image.
-                    g.DrawImage(p.Image, new Rectangle(p2, p.Size));
+                    g.DrawImage(pictureBox.Image, new Rectangle(p2, pictureBox.Size));
                 }
             }
         }
