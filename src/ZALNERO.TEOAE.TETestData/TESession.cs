@@ -294,8 +294,7 @@ namespace ZALNERO.TEOAE.TETestData
 
         public TESession Copy()
         {
-            TESession newsess = new TESession( this, false );
-            return newsess;
+            return new TESession( this, false );
         }
 
 
