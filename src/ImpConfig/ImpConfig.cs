@@ -13,8 +13,7 @@ public static class ImpConfig
     {
         // Configuration must be assigned first, or reading SuiteName throws; the title becomes
         // "<SuiteName> - IMP".
-        DialogResult dlgResult = ZenveNo.UI.MessageBox.Show(message, Configuration.SuiteName + " - IMP", buttons, icon);
-        return dlgResult;
+        return ZenveNo.UI.MessageBox.Show(message, Configuration.SuiteName + " - IMP", buttons, icon);
     }
 }
 }
