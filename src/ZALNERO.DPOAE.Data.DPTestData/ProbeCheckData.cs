@@ -61,8 +61,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 		public object Clone()
 		{
 			// The copy is shallow: DataSet, Settings and the lines are shared with the original.
-			ProbeCheckData dpTestLine = MemberwiseClone() as ProbeCheckData;
-			return dpTestLine;
+			return MemberwiseClone() as ProbeCheckData;
 		}
 
         /// <summary>
