@@ -154,8 +154,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
             else
                 ci = Thread.CurrentThread.CurrentCulture;
             // The clock is read at print time, so every print or redraw shows a new time.
-            string formattedDateString = System.DateTime.Now.ToString(formatString, ci);
-            return formattedDateString;
+            return System.DateTime.Now.ToString(formatString, ci);
         }
 
         private void DisplaySetup()
