@@ -71,9 +71,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
 		{
 			// MemberwiseClone is shallow: the clone shares the same DataSet list, Settings and
 			// test lines as the original.
-			var theClone = MemberwiseClone() as DPTestData;
-
-			return theClone;
+			return MemberwiseClone() as DPTestData;
 		}
 
         /// <summary>
