@@ -204,9 +204,7 @@ namespace ZALNERO.HIT.TestData
                     return printOrder.ToString();
                 }
 
-                string handle = Resource.textFrequency + " " + ((TestSetupSingleFrequency)testSetup).Frequency.ToString() + " " + Resource.textHz;
-
-                return handle;
+                return Resource.textFrequency + " " + ((TestSetupSingleFrequency)testSetup).Frequency.ToString() + " " + Resource.textHz;
             }
         }
     }
