@@ -153,9 +153,7 @@ namespace ZALNERO.HIT.TestData
 					return printOrder.ToString();
 				}
 
-				string handle = Resource.textInput + ": " + this.InputLevel.ToString() + " " + Resource.textDB + "\n";
-
-				return handle;
+				return Resource.textInput + ": " + this.InputLevel.ToString() + " " + Resource.textDB + "\n";
 			}
 		}
 
