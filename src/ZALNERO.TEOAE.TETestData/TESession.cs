@@ -631,9 +631,7 @@ namespace ZALNERO.TEOAE.TETestData
 
             double centerf = Math.Round( (double)( centerFreq ) / ( 1000 ), 4 );
 
-            string centerfs = centerf.ToString( TEConstants.bandSummaryDecimals );
-
-            return centerfs;
+            return centerf.ToString( TEConstants.bandSummaryDecimals );
         }
 
 
