@@ -237,9 +237,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
             // Bitmap built from it.
             var stream = new MemoryStream(bytes);
 
-            var bitMap = new Bitmap(stream);
-
-            return bitMap;
+            return new Bitmap(stream);
         }
     }
 }
