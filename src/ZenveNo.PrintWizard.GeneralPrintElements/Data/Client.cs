@@ -135,9 +135,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements.Data
 
             char[] chArray = { (char)16 };
 
-            string[] strArray = str.Split(chArray);
-
-            return strArray;
+            return str.Split(chArray);
         }
 
         /// <summary>
