@@ -320,9 +320,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
         /// Maps a frequency in Hz to a kHz axis label, e.g. 11200 becomes "11.2". Any frequency not
         /// listed gets an empty label. The cast to int truncates fractional input.
         /// </summary>
-        protected static string GetFrequencyLabel(double p)
+        protected static string GetFrequencyLabel(double frequency)
         {
-            switch ((int)p)
+            switch ((int)frequency)
             {
                 case 125:
                     return ".125";
