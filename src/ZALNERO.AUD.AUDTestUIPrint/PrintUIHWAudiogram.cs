@@ -377,10 +377,10 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             return false;
         }
 
-        protected static string GetFrequencyLabel(double p)
+        protected static string GetFrequencyLabel(double frequency)
         {
             // The cast truncates, and any value not in the fixed list gets an empty label.
-            switch ((int)p)
+            switch ((int)frequency)
             {
                 case 125:
                     return ".125";
