@@ -385,11 +385,11 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             else return false;
         }
 
-        protected static string GetFrequencyLabel(double p)
+        protected static string GetFrequencyLabel(double frequency)
         {
             // The value is truncated to int before matching, and labels are in kHz, e.g. 1500
             // gives "1.5". Any frequency not listed gives an empty label.
-            switch ((int)p)
+            switch ((int)frequency)
             {
                 case 125:
                     return ".125";
