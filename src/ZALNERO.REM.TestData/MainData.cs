@@ -246,8 +246,8 @@ namespace ZALNERO.REM.TestData
         /// </summary>
         public bool CheckFileForExport(string filename, string[] filesToCompare)
         {
-            string tempPath = this.generalSettings.ICRAFileFolder;
-            if (System.IO.File.Exists(tempPath + @"\" + filename))
+            string icraFileFolder = this.generalSettings.ICRAFileFolder;
+            if (System.IO.File.Exists(icraFileFolder + @"\" + filename))
             {
                 return false;
             }
