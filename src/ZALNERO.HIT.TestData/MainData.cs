@@ -504,7 +504,7 @@ namespace ZALNERO.HIT.TestData
             // settings file. Slots that are never filled stay null
             // and are passed to ZipFiles as is.
             string[] filesToExport = new String[protocol.Tests.Count * 2 + 2];
-            int tmpCount = 0;
+            int fileCount = 0;
             foreach (TestSetup ts in protocol.Tests)
             {
                 if (ts.TestType != HITTestTypes.Undefined)
@@ -515,8 +515,8 @@ namespace ZALNERO.HIT.TestData
                     {
                         if (this.CheckFileForExport(Path.GetFileName(this.generalSettings.SoundFileFolder + "\\" + ts.SoundFileName + ".wav"), filesToExport))
                         {
-                            filesToExport[tmpCount] = this.generalSettings.SoundFileFolder + "\\" + ts.SoundFileName + ".wav";
-                            tmpCount++;
+                            filesToExport[fileCount] = this.generalSettings.SoundFileFolder + "\\" + ts.SoundFileName + ".wav";
+                            fileCount++;
                         }
                     }
 
@@ -524,8 +524,8 @@ namespace ZALNERO.HIT.TestData
                     // exported.
                     if (ts.MediaPath != null && ts.MediaPath.Length > 4)
                     {
-                        filesToExport[tmpCount] = ts.MediaPath;
-                        tmpCount++;
+                        filesToExport[fileCount] = ts.MediaPath;
+                        fileCount++;
                     }
 
                 }
@@ -537,14 +537,14 @@ namespace ZALNERO.HIT.TestData
                 System.IO.StreamWriter sw = System.IO.File.CreateText(this.applicationDataPath + "\\PrintTemplateExported.xml");
                 sw.Write(printtemplate);
                 sw.Close();
-                filesToExport[tmpCount] = this.applicationDataPath + "\\PrintTemplateExported.xml";
-                tmpCount++;
+                filesToExport[fileCount] = this.applicationDataPath + "\\PrintTemplateExported.xml";
+                fileCount++;
             }
 
             // The temporary XML files are written next to the settings and deleted once the
             // archive has been built.
             dataDoc.Save(this.applicationDataPath + "\\HITExported.xml");
-            filesToExport[tmpCount] = this.applicationDataPath + "\\HITExported.xml";
+            filesToExport[fileCount] = this.applicationDataPath + "\\HITExported.xml";
 
             REMCommon.ZipUtil.ZipFiles(filesToExport, archiveFileName);
             System.IO.File.Delete(this.applicationDataPath + "\\HITExported.xml");
