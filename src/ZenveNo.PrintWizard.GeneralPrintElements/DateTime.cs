@@ -159,25 +159,25 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 
         private void DisplaySetup()
         {
-            DateSetup ftf = new DateSetup();
+            DateSetup setup = new DateSetup();
             // Wrap is hidden in the dialog, but its stored value is still passed in and read back.
-            ftf.EnableTextWrap = false;
-            ftf.TextFont = (ElementSettings.Font != null) ? Serializer.ToFont(ElementSettings.Font) : Fonts.Normal;
-            ftf.FitToSize = ElementSettings.FitToSize;
-            ftf.TextWrap = ElementSettings.Wrap;
-            ftf.CultureInfo = ElementSettings.CultureInfo;
-            ftf.UseCurrentCulture = ElementSettings.UseCurrentCulture;
-            ftf.Format = ElementSettings.DateTimeFormat;
+            setup.EnableTextWrap = false;
+            setup.TextFont = (ElementSettings.Font != null) ? Serializer.ToFont(ElementSettings.Font) : Fonts.Normal;
+            setup.FitToSize = ElementSettings.FitToSize;
+            setup.TextWrap = ElementSettings.Wrap;
+            setup.CultureInfo = ElementSettings.CultureInfo;
+            setup.UseCurrentCulture = ElementSettings.UseCurrentCulture;
+            setup.Format = ElementSettings.DateTimeFormat;
 
-            if (ftf.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (setup.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                ElementSettings.Font = Serializer.ToString(ftf.TextFont);
-                ElementSettings.FitToSize = ftf.FitToSize;
-                ElementSettings.Wrap = ftf.TextWrap;
-                ElementSettings.UseCurrentCulture = ftf.UseCurrentCulture;
-                TextFont = ftf.TextFont;
-                ElementSettings.DateTimeFormat = ftf.Format;
-                ElementSettings.CultureInfo = ftf.CultureInfo;
+                ElementSettings.Font = Serializer.ToString(setup.TextFont);
+                ElementSettings.FitToSize = setup.FitToSize;
+                ElementSettings.Wrap = setup.TextWrap;
+                ElementSettings.UseCurrentCulture = setup.UseCurrentCulture;
+                TextFont = setup.TextFont;
+                ElementSettings.DateTimeFormat = setup.Format;
+                ElementSettings.CultureInfo = setup.CultureInfo;
                 SetData();
             }
         }
