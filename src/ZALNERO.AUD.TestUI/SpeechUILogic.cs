@@ -463,10 +463,10 @@ namespace ZALNERO.AUD.TestUI
             curvePoints.Clear();
             for (int i = 0; i < lineArray.Count; i++)
             {
-                ListCurvePoints tmp = new ListCurvePoints();
-                tmp.CurvePoints[0].X = lineArray[i].MoveTo.Frequency;
-                tmp.CurvePoints[1].X = lineArray[i].LineTo.Frequency;
-                curvePoints.Add(tmp);
+                ListCurvePoints segmentPoints = new ListCurvePoints();
+                segmentPoints.CurvePoints[0].X = lineArray[i].MoveTo.Frequency;
+                segmentPoints.CurvePoints[1].X = lineArray[i].LineTo.Frequency;
+                curvePoints.Add(segmentPoints);
             }
 
             lineArray.Convert(10);
