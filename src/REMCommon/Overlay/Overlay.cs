@@ -250,8 +250,8 @@ namespace REMCommon.Overlay
                     break;
                 case Type.Image:
                     // Base64 text back to the PNG bytes written by GetAsXML, then to a bitmap.
-                    byte[] b = Convert.FromBase64CharArray(content.ToCharArray(), 0, content.Length);
-                    MemoryStream ms = new MemoryStream(b);
+                    byte[] bytes = Convert.FromBase64CharArray(content.ToCharArray(), 0, content.Length);
+                    MemoryStream ms = new MemoryStream(bytes);
                     // GDI+ needs the source stream open for as long as the bitmap is used, so ms
                     // is neither disposed nor reused here.
                     bitmap = (Bitmap)System.Drawing.Image.FromStream(ms);
