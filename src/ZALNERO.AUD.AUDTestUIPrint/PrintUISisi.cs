@@ -240,9 +240,9 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 					}
 					else
 					{
-						var b = new Rectangle(point, lab.Size);
-						b.Inflate(lab.Margin.Left, lab.Margin.Left);
-						content.DrawRectangle(Pens.LightGray, b);
+						var border = new Rectangle(point, lab.Size);
+						border.Inflate(lab.Margin.Left, lab.Margin.Left);
+						content.DrawRectangle(Pens.LightGray, border);
 					}
 
                     // Family and size come from this control's font; the text is bold if either
