@@ -127,19 +127,19 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements {
             string[] lines = aText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string line;
             Brush brush;
-            string text = "";
+            string lineBreaks = "";
             foreach (var l in lines) {
                 brush = l.StartsWith("\t") ? Brushes.Gray : Brushes.Black;
                 // Each line is drawn into the same rectangle, prefixed by one CRLF for every line
                 // before it, so it lands on its own row and can have its own brush. For example,
                 // the third line is drawn as "\r\n\r\n" plus its text. A leading tab marks a
                 // repeated module; it is stripped and the line drawn gray.
-                line = text + (brush == Brushes.Gray ? l.Substring(1, l.Length - 1) : l);
+                line = lineBreaks + (brush == Brushes.Gray ? l.Substring(1, l.Length - 1) : l);
                 //
                 // Draw on the graphic area given (could be both design and print)
                 //
                 content.DrawString(line, tempFont, brush, new RectangleF(elementBounds.X + 5, elementBounds.Y, elementBounds.Width, elementBounds.Height), format);
-                text += "\r\n";
+                lineBreaks += "\r\n";
             }
 
             if (ElementSettings.Border) {
