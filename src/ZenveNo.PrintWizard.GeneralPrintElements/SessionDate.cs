@@ -92,7 +92,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 			// Splitting on "\r\n" leaves an empty last element, because GetText ends every entry
 			// with a line break. It draws nothing.
 			var lines = @str.Split(new[] { "\r\n" }, StringSplitOptions.None);
-			var text = "";
+			var lineBreaks = "";
 			foreach (var line in lines)
 			{
 				// getting data from string extended to represent TAB ('\t') instead of real tabbing
@@ -100,11 +100,11 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
 				// Gray lines drop their leading tab before drawing. The accumulated "\r\n" prefix
 				// pushes each line down to its own row, since every line is drawn separately into
 				// the same rectangle.
-				var shownLine = text + (color == Brushes.Gray ? line.Substring(1, line.Length - 1) : line);
+				var shownLine = lineBreaks + (color == Brushes.Gray ? line.Substring(1, line.Length - 1) : line);
 				content.DrawString(shownLine, font, color, rect, format);
 				// The prefix grows by one line break per entry, so line n is drawn after n empty
 				// lines and keeps its vertical position while getting its own brush.
-				text += "\r\n";
+				lineBreaks += "\r\n";
 			}
 			if (ElementSettings.Border)
 				DrawBorder(content, rect);
