@@ -196,7 +196,7 @@ namespace ZALNERO.HIT.TestData
                 // RMS of the preCnt samples just before the midpoint, which is the settled
                 // high-level plateau.
                 squaredSum = 0;
-                for (i = half - (int)preCnt ; i < half; i++)
+                for (i = half - preCnt ; i < half; i++)
                     if (MeasurementData.Count > i)
                         squaredSum = squaredSum + MeasurementData[i].Y * MeasurementData[i].Y;
 
