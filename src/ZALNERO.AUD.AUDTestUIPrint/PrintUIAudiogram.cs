@@ -203,7 +203,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
 
 			// Rotates the graphics and adjusts rect by reference before any drawing, so everything
 			// after this, including the border, uses the rotated frame.
-			Shapes.Rotate( content, ref rect, (int)ElementSettings.Rotation );
+			Shapes.Rotate( content, ref rect, ElementSettings.Rotation );
 
 			// Initialize so that proper brushes are available for Graph.
 			InitializeGraph();
