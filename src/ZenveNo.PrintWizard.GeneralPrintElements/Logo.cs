@@ -49,7 +49,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
                             // into the bitmap.
                             if (PrintSettings != null)
                             {
-                                image = ToBitmap((string) PrintSettings);
+                                image = ToBitmap(PrintSettings);
                             }
                             break;
                     }
@@ -140,7 +140,7 @@ namespace ZenveNo.PrintWizard.GeneralPrintElements
         {
             if (PrintSettings != null)
             {
-                image = ToBitmap((string) PrintSettings);
+                image = ToBitmap(PrintSettings);
             }
         }
 
