@@ -39,7 +39,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 setupButton.Enabled = false;
                 radioAuto.Enabled = false;
                 radioManual.Enabled = false;
-                //fixESMC-582
                 ReportButton.Enabled = false;
                 jumptoActual.Enabled = false;
                 saveAndExitButton.Enabled = false;
@@ -63,7 +62,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 setupButton.Enabled = true;
                 radioAuto.Enabled = false;
                 radioManual.Enabled = false;
-                //fixESMC-582
                 ReportButton.Enabled = true;
                 if (this.logicManager.ViewState == TitanViewState.PreviewView)
                 {
@@ -108,7 +106,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 EnabledSaveButton(true);
                 this.printButton.Enabled = true;
                 setupButton.Enabled = true;
-                //fixESMC-582
                 ReportButton.Enabled = true;
                 jumptoActual.Enabled = false;
                 saveAndExitButton.Enabled = true;
@@ -437,9 +434,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             this.toolTip1.SetToolTip(this.setupButton, Properties.Resources.str_TemporarySetup);
             this.toolTip1.SetToolTip(this.jumptoActual, Properties.Resources.str_GotoCurrentsession);
             this.toolTip1.SetToolTip(this.saveAndExitButton, Properties.Resources.str_SaveAndExit);
-            this.toolTip1.SetToolTip(this.protocolComboBox, Properties.Resources.str_ToolTipProtocolList);//issue 1429
+            this.toolTip1.SetToolTip(this.protocolComboBox, Properties.Resources.str_ToolTipProtocolList);
             this.toolTip1.SetToolTip(this.sessionComboBox, Properties.Resources.str_HistoricalList);
-            //fixESMC-491
             this.toolTip1.SetToolTip(this.earSelectionButton, Properties.Resources.str_ChangeEar);
             toolTip1.SetToolTip(this.startButton, Properties.Resources.str_StartTheMeasurement);
             toolTip1.SetToolTip(this.viewButton, Properties.Resources.str_ToggleSingelCombiScreen);
@@ -524,7 +520,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             fromSaveAndExitClickEvent = true;
 
-            //issue 2461
             if (isManualSelected)
                 logicManager.StopAllTests();
 
@@ -595,7 +590,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                                     {
                                         (manualControlList[this.currentSettingsIndex] as ManualTympSettings).OnSpaceClick();
                                     }
-                                    //fix issue1240
                                     //Select show the error when doing a space click and you have selected manuall teste
                                     return true;//tympsetting is handling
                                 }
@@ -770,7 +764,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             // both stay in step.
                             earSettings.CurrentEarSide = EarSide.Left;
                             this.ChangeEarSideUpdateUIElements(null);
-                            //fixESMC-585
                             if (this.isManualSelected)
                             {
                                 if (0 <= this.currentSettingsIndex && this.currentSettingsIndex < typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
@@ -787,7 +780,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         {
                             earSettings.CurrentEarSide = EarSide.Right;
                             this.ChangeEarSideUpdateUIElements(null);
-                            //fixESMC-585
                             if (this.isManualSelected)
                             {
                                 if (0 <= this.currentSettingsIndex && this.currentSettingsIndex < typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
@@ -844,7 +836,6 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                     case System.Windows.Forms.Keys.P:
                         {
-                            //issue 2461
                             if (this.logicManager.ViewState == TitanViewState.EditView && this.logicManager.ManualMode && 0 <= this.currentSettingsIndex && this.currentSettingsIndex < typeList.Count && typeList[this.currentSettingsIndex] == TestType.Tympanometry)
                             {
                                 if (0 < this.manualControlList.Count && this.manualControlList[this.currentSettingsIndex] is ManualTympSettings)
