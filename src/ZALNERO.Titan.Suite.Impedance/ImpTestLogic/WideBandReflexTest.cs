@@ -248,7 +248,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if ((endTS - stepTS != 0) && numberOfSample != 0)
             {
                 nStepTS =
-                    (double)((endTS - stepTS) / numberOfSample);
+                    (endTS - stepTS) / numberOfSample;
             }
 
             // Each sample adds two points with the same x, first the minimum and then the maximum,
@@ -577,7 +577,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if ((endTS - stepTS != 0) && numberOfSample != 0)
             {
                 nStepTS =
-                    (double)((endTS - stepTS) / numberOfSample);
+                    (endTS - stepTS) / numberOfSample;
             }
 
             for (int i = 0; i < reflexData.Length; i++)
@@ -1318,7 +1318,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if ((endTS - stepTS != 0) && numberOfSample != 0)
             {
                 nStepTS =
-                    (double)((endTS - stepTS) / numberOfSample);
+                    (endTS - stepTS) / numberOfSample;
             }
             for (int i = 0; i < minimumSignalStrength.Length; i++)
             {
@@ -1368,7 +1368,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if ((endTS - stepTS != 0) && numberOfSample != 0)
             {
                 nStepTS =
-                    (double)((endTS - stepTS) / numberOfSample);
+                    (endTS - stepTS) / numberOfSample;
             }
 
             for (int i = 0; i < reflexData.Length; i++)
@@ -1572,7 +1572,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
 
             if ((endTS - stepTS != 0) && numberOfSample != 0)
-                nStepTS = (double)((endTS - stepTS) / numberOfSample);
+                nStepTS = (endTS - stepTS) / numberOfSample;
 
             for (int i = 0; i < minimumSignalStrength.Length; i++)
             {
@@ -1651,7 +1651,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
 
             if ((endTS - stepTS != 0) && numberOfSample != 0)
-                nStepTS = (double)((endTS - stepTS) / numberOfSample);
+                nStepTS = (endTS - stepTS) / numberOfSample;
 
             for (int i = 0; i < reflexData.Length; i++)
             {
