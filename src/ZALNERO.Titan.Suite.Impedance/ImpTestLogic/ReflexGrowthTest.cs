@@ -526,14 +526,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             isFirstTime = false;
             if (this.EarSide == EarSide.Left)
             {
-                ((ReflexTestDataLine)reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, (double)impedance));
+                ((ReflexTestDataLine)reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, impedance));
             }
             else
             {
-                ((ReflexTestDataLine)reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, (double)impedance));
+                ((ReflexTestDataLine)reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, impedance));
             }
 
-            rtdi.SetReflexXYPoint(time, (double)impedance);
+            rtdi.SetReflexXYPoint(time, impedance);
             
             // Only samples in the first 750 time units also add a point to the stimulus trace,
             // which marks the stimulus span on the curve.
@@ -1376,9 +1376,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
             }
 
-            manualRTDL.ResultData.AddXYPoint(new XYPoint(time, (double)impedance));
+            manualRTDL.ResultData.AddXYPoint(new XYPoint(time, impedance));
             ReflexTestDataInfo rtdi = new ReflexTestDataInfo();
-            rtdi.SetReflexXYPoint(time, (double)impedance);
+            rtdi.SetReflexXYPoint(time, impedance);
             rtdi.Earside = manualEarSide;
             rtdi.Row = manualRow;
             rtdi.Col = manualCol;
@@ -1548,11 +1548,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
             if (this.EarSide == EarSide.Left)
             {
-                ((ReflexTestDataLine)reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, (double)impedance));
+                ((ReflexTestDataLine)reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, impedance));
             }
             else
             {
-                ((ReflexTestDataLine)reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, (double)impedance));
+                ((ReflexTestDataLine)reflexMatrixDataRight.GetTestData(measurementCounter, ColIndex).GetLastDataLine()).ResultData.AddXYPoint(new XYPoint(time, impedance));
             }
 
             if (time <= 750)
