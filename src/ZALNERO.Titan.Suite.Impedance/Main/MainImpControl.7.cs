@@ -553,8 +553,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
 
                 //sending key to button class (for example)
-                bool v = base.ProcessCmdKey(ref msg, keyData);
-                return v;
+                return base.ProcessCmdKey(ref msg, keyData);
             }
             return base.ProcessCmdKey(ref msg, keyData);
         }
