@@ -396,11 +396,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             this.sessionComboBox.Items.Add(ImpConfig.ImpConfig.Configuration.SessionDate(current.CreateDate));
                         }
 
-                        string b;
+                        string sessionDate;
                         if (currentSession != null && 0 < this.sessionComboBox.Items.Count && currentSession.Module == ModuleId.IMP)
                         {
-                            b = ImpConfig.ImpConfig.Configuration.SessionDate(currentSession.CreateDate);
-                            int num = this.sessionComboBox.Items.IndexOf(b);
+                            sessionDate = ImpConfig.ImpConfig.Configuration.SessionDate(currentSession.CreateDate);
+                            int num = this.sessionComboBox.Items.IndexOf(sessionDate);
                             if (num != -1)
                             {
                                 this.sessionComboBox.SelectedIndex = num;
