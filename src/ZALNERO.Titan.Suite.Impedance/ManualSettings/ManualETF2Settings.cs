@@ -30,16 +30,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             int steppart = (int)Math.Floor(slider1.Value / 50.0);
             int steppart1 = steppart * 50;
             int steppart2 = steppart1 + 50;
-            int temp = 0;
+            int startPressure = 0;
             if ((steppart2 - slider1.Value) > (slider1.Value - steppart1))
             {
-                temp = steppart1;
+                startPressure = steppart1;
             }
             else
             {
-                temp = steppart2;
+                startPressure = steppart2;
             }
-            this.label2.Text = temp.ToString();
+            this.label2.Text = startPressure.ToString();
             // Repaints the label at once while the slider is dragged.
             label2.Update();
 
@@ -47,7 +47,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ManualSettings
             if (subSettings == null)
                 return;
             ETF2Settings etf2Settings = (ETF2Settings)subSettings;
-            etf2Settings.StartPressure = temp;
+            etf2Settings.StartPressure = startPressure;
 
 
 
