@@ -620,8 +620,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             protocolComboBox.SelectedIndex = i;
 
 
-            List<TestSettings> tmp = null;
-            tmp = currentSettings.TestsList;
+            List<TestSettings> testsList = null;
+            testsList = currentSettings.TestsList;
 
             runInCombinedView = currentSettings.runTestInCombinedView;
             endWithCombinedView = currentSettings.endWithCombinedView;
@@ -637,12 +637,12 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // Consecutive tests sharing one panel are handled once; only a change of panel
             // triggers a new check.
             TableLayoutPanel rememberTestPanel = null;
-            for (i = 0; i < tmp.Count; i++)
+            for (i = 0; i < testsList.Count; i++)
             {
-                if (tmp[i].testView.Panel.Equals(rememberTestPanel) == false)
+                if (testsList[i].testView.Panel.Equals(rememberTestPanel) == false)
                 {
-                    CheckForEmptyControl(tmp[i].testView.Panel, tmp[i].Testtype);
-                    if (tmp[i].testView.Panel.Controls.Count == 0)
+                    CheckForEmptyControl(testsList[i].testView.Panel, testsList[i].Testtype);
+                    if (testsList[i].testView.Panel.Controls.Count == 0)
                     {
                         bool notDefault = false;
                         foreach (TestView view in testViews)
@@ -658,22 +658,22 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                         if (notDefault == false)
                         {
-                            AddDefaultView(tmp, i);
+                            AddDefaultView(testsList, i);
                         }
                     }
                     else
                     {
-                        testViews.Add(tmp[i].testView);
+                        testViews.Add(testsList[i].testView);
                     }
-                    rememberTestPanel = tmp[i].testView.Panel;
+                    rememberTestPanel = testsList[i].testView.Panel;
                 }
             }
 
             // One entry per test type listed here is added to manualControlList; Labials adds null
             // so later disposal and lookup skip it.
-            for (i = 0; i < tmp.Count; i++)
+            for (i = 0; i < testsList.Count; i++)
             {
-                switch (tmp[i].Testtype)
+                switch (testsList[i].Testtype)
                 {
                     case TestType.Tympanometry:
                         {
@@ -744,7 +744,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         }
                 }
 
-                typeList.Add(tmp[i].Testtype);
+                typeList.Add(testsList[i].Testtype);
             }
 
 
@@ -762,9 +762,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 autoRun = true;
             }
 
-            for (i = 0; i < tmp.Count; ++i)
+            for (i = 0; i < testsList.Count; ++i)
             {
-                AddTestEntry(tmp[i].TestName, tmp[i].AutoRun, i).Checked = autoRun;
+                AddTestEntry(testsList[i].TestName, testsList[i].AutoRun, i).Checked = autoRun;
             }
             panel1.ResumeLayout();
 
