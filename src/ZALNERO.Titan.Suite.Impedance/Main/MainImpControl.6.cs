@@ -459,18 +459,18 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus),TestType.ReflexDecay,name);
 
                 icloseDialog = dlg;
-                string str;
+                string description;
                 // A value of 1 shows the reflex-not-found text and 2 the level-too-high text; any
                 // other value leaves the description unset.
                 if (value == 1)
                 {
-                    str = Resources.str_ReflexNotFound;
-                    dlg.SetDescription(str);
+                    description = Resources.str_ReflexNotFound;
+                    dlg.SetDescription(description);
                 }
                 else if (value == 2)
                 {
-                    str = Resources.str_ReflexLevelTooHigh;
-                    dlg.SetDescription(str);
+                    description = Resources.str_ReflexLevelTooHigh;
+                    dlg.SetDescription(description);
                 }
                 DialogResult result = dlg.ShowDialog();
                 // Only OK passes the chosen level on to the logic manager, tagged
@@ -507,16 +507,16 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus), TestType.ReflexLatency,name);
 
                 icloseDialog = dlg;
-                string str;
+                string description;
                 if (value == 1)
                 {
-                    str = Resources.str_ReflexNotFound;
-                    dlg.SetDescription(str);
+                    description = Resources.str_ReflexNotFound;
+                    dlg.SetDescription(description);
                 }
                 else if (value == 2)
                 {
-                    str = Resources.str_ReflexLevelTooHigh;
-                    dlg.SetDescription(str);
+                    description = Resources.str_ReflexLevelTooHigh;
+                    dlg.SetDescription(description);
                 }
 
             DialogResult result = dlg.ShowDialog();
