@@ -489,7 +489,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             {
                 // The latency branch uses the same ManualReflexDecayTestInfo and description as
                 // decay.
-                var reflexdecaysettings = (ReflexLatencySettings)testSettings;
+                var reflexlatencysettings = (ReflexLatencySettings)testSettings;
                 int currentIntensitylLevel = -1;
                 if (subindex == -1)
                 {
@@ -497,14 +497,14 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 if (subindex != -1)
                 {
-                    currentIntensitylLevel = LogicManager.Instance().GetDetectedReflex(logicManager.Earside, reflexdecaysettings.SubReflexSettingsList[subindex].Output,
-                                                                                reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria._90_PercentConfidenceLimit, 5, 80);
+                    currentIntensitylLevel = LogicManager.Instance().GetDetectedReflex(logicManager.Earside, reflexlatencysettings.SubReflexSettingsList[subindex].Output,
+                                                                                reflexlatencysettings.SubReflexSettingsList[subindex].Stimulus, TestStopCriteria._90_PercentConfidenceLimit, 5, 80);
                 }
 
                 string name =
-                    StimulusDictionary.GetStimulusText(reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus);
+                    StimulusDictionary.GetStimulusText(reflexlatencysettings.SubReflexSettingsList[subindex].Stimulus);
 
-                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexdecaysettings.SubReflexSettingsList[subindex].Output, reflexdecaysettings.SubReflexSettingsList[subindex].Stimulus), TestType.ReflexLatency,name);
+                var dlg = new ReflexIntensitySelectionDialog(currentIntensitylLevel, StimulusDictionary.GetMaxLevel(reflexlatencysettings.SubReflexSettingsList[subindex].Output, reflexlatencysettings.SubReflexSettingsList[subindex].Stimulus), TestType.ReflexLatency,name);
 
                 icloseDialog = dlg;
                 string description;
