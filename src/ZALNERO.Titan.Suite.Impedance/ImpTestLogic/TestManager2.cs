@@ -273,11 +273,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 					pIface = suiteControl.GetInterface<ZenveNo.GeneralSuiteAndModuleInterface.IMP.IPressureData>();
 					if (pIface != null)
 					{
-						double v = pIface.MiddleEarPressure(EarSide);
+						double middleEarPressure = pIface.MiddleEarPressure(EarSide);
 
-						if (!Double.IsNaN(v))
+						if (!Double.IsNaN(middleEarPressure))
 						{
-							npres = v;
+							npres = middleEarPressure;
 						}
 					}
 
