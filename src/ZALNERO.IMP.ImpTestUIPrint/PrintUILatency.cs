@@ -92,8 +92,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint {
 						else if(reflexlatencytestdataline.ResultData!=null&&reflexlatencytestdataline.ResultData.DataList.Count==0) {
 							reflexlatencytestdataline.earSide=ElementSettings.EarSide;
 						}
-						var tmp = new PrintUILatencySubGraph(reflexlatencytestdataline,settings.DisplayPositive,settings.DisplayAs_0_15);
-						subGraphList.Add(tmp);
+						subGraphList.Add(new PrintUILatencySubGraph(reflexlatencytestdataline,settings.DisplayPositive,settings.DisplayAs_0_15));
 					}
 				}
 			}
