@@ -220,9 +220,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                         // In label mode each cell is rasterised through DrawToBitmap, because the
                         // label is not parented to a visible surface. Controls were cleared above,
                         // so it cannot paint itself onto dc.
-                        Bitmap b = new Bitmap(graphWidh - 2, graphHeight - 2);
-                        label.DrawToBitmap(b, new Rectangle(0, 0, graphWidh - 2, graphHeight - 2));
-                        dc.DrawImage(b, new RectangleF(label.Location.X, label.Location.Y, label.Size.Width, label.Size.Height));
+                        Bitmap labelBitmap = new Bitmap(graphWidh - 2, graphHeight - 2);
+                        label.DrawToBitmap(labelBitmap, new Rectangle(0, 0, graphWidh - 2, graphHeight - 2));
+                        dc.DrawImage(labelBitmap, new RectangleF(label.Location.X, label.Location.Y, label.Size.Width, label.Size.Height));
                     }
 
                     curveCanvasLocationPoint.X = curveCanvasLocationPoint.X + graphWidh;
