@@ -406,10 +406,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
         private ListViewItem CreateTestListViewItem(string itemName, DWTestType testType, bool check)
         {
-            ListViewItem temp = new ListViewItem(itemName, FindIconIndex(testType));
-            temp.Tag = this.tagTestTypeDictionary[testType];
-            temp.Checked = check;
-            return temp;
+            ListViewItem item = new ListViewItem(itemName, FindIconIndex(testType));
+            item.Tag = this.tagTestTypeDictionary[testType];
+            item.Checked = check;
+            return item;
         }
 
         // Handles the presses of the remove test button. It removes the test from the current
@@ -700,10 +700,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         /// </summary>
         private void AddListViewItem(string itemName, DWTestType testType, int ImageIndex, bool check)
         {
-            ListViewItem temp = new ListViewItem(itemName, ImageIndex);
-            temp.Tag = this.tagTestTypeDictionary[testType];
-            temp.Checked = check;
-            this.selectedListView.Items.Add(temp);
+            ListViewItem item = new ListViewItem(itemName, ImageIndex);
+            item.Tag = this.tagTestTypeDictionary[testType];
+            item.Checked = check;
+            this.selectedListView.Items.Add(item);
         }
         
         // Occurs when the display wizard button is pressed
@@ -893,7 +893,7 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     List<int> rows = new List<int>();
                     List<int> columnSpans = new List<int>();
                     List<int> rowSpans = new List<int>();
-                    List<UserControl> temp = new List<UserControl>();
+                    List<UserControl> newControls = new List<UserControl>();
                     foreach (UserControl uc in controls)
                     {
                         // Cells and spans are read before Controls.Clear, which drops them. For
@@ -905,16 +905,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         columnSpans.Add(display.GetColumnSpan(uc));
                         rowSpans.Add(display.GetRowSpan(uc));
                         UserControl tucUc = this.CreateFromTestSettings(uc);
-                        temp.Add(tucUc);
+                        newControls.Add(tucUc);
                     }
 
                     display.Controls.Clear();
-                    for (int i = 0; i < temp.Count; i++)
+                    for (int i = 0; i < newControls.Count; i++)
                     {
-                        display.Controls.Add(temp[i], columns[i], rows[i]);
-                        display.SetRowSpan(temp[i], rowSpans[i]);
-                        display.SetColumnSpan(temp[i], columnSpans[i]);
-                        temp[i].Dock = DockStyle.Fill;
+                        display.Controls.Add(newControls[i], columns[i], rows[i]);
+                        display.SetRowSpan(newControls[i], rowSpans[i]);
+                        display.SetColumnSpan(newControls[i], columnSpans[i]);
+                        newControls[i].Dock = DockStyle.Fill;
                     }
                 }
             }
@@ -1529,8 +1529,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // Strips the 7-character ".iaTIMP" extension, so "C:\x\Std.iaTIMP" gives the staging
             // file "C:\x\Std.xml" next to the archive. The archive and the XML inside it therefore
             // share a base name, which ImportProtocol depends on.
-            string temp = fileName.Remove( fileName.Length - 7, 7 );
-            string file = temp + ".xml";
+            string basePath = fileName.Remove( fileName.Length - 7, 7 );
+            string file = basePath + ".xml";
             try
             {
                 doc.Save( file );
@@ -1710,11 +1710,11 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 
                 doc.Load( filePath );
 
-                XmlNodeList temp = doc.DocumentElement.ChildNodes;
+                XmlNodeList childNodes = doc.DocumentElement.ChildNodes;
                 // If the file holds several Protocol nodes, the last one wins. Each load gets
                 // IsNew and a fresh GUID, so it does not keep the GUID of the protocol it was
                 // exported from.
-                foreach ( XmlNode n in temp )
+                foreach ( XmlNode n in childNodes )
                 {
                     if ( n.Name == "Protocol" )
                     {
@@ -1753,9 +1753,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 // rather than overwriting it.
                 foreach (string file1 in  Directory.GetFiles(importDirectory))
                 {
-                    string temp1 = folder1 + file1.Substring( file1.LastIndexOf( "\\" ) );
-                    if ( !File.Exists( temp1 ) )
-                        File.Move( file1, temp1 );
+                    string targetFile = folder1 + file1.Substring( file1.LastIndexOf( "\\" ) );
+                    if ( !File.Exists( targetFile ) )
+                        File.Move( file1, targetFile );
                     else
                         File.Delete( file1 );
                 }
