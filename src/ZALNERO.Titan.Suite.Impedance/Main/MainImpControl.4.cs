@@ -348,11 +348,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // name is no longer in the combo, the index stays -1 and nothing loads.
                 this.ReadProtocolCombo();
                 string lastProtocolName = this.settingsHolder.GetLastProtocolName();
-                int num = this.protocolComboBox.FindStringExact(lastProtocolName);
-                this.protocolComboBox.SelectedIndex = num;
+                int protocolIndex = this.protocolComboBox.FindStringExact(lastProtocolName);
+                this.protocolComboBox.SelectedIndex = protocolIndex;
                 try
                 {
-                    if (num > -1)
+                    if (protocolIndex > -1)
                     {
                         this.logicManager.LoadSelectedProtocol(lastProtocolName);
                     }
@@ -400,10 +400,10 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                         if (currentSession != null && 0 < this.sessionComboBox.Items.Count && currentSession.Module == ModuleId.IMP)
                         {
                             sessionDate = ImpConfig.ImpConfig.Configuration.SessionDate(currentSession.CreateDate);
-                            int num = this.sessionComboBox.Items.IndexOf(sessionDate);
-                            if (num != -1)
+                            int sessionIndex = this.sessionComboBox.Items.IndexOf(sessionDate);
+                            if (sessionIndex != -1)
                             {
-                                this.sessionComboBox.SelectedIndex = num;
+                                this.sessionComboBox.SelectedIndex = sessionIndex;
                             }
                             else
                             {
@@ -667,7 +667,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             // progress during the whole switch.
             loadingSessionDone = false;
             ZenveNo.UI.ComboBox comboBox = (ZenveNo.UI.ComboBox)sender;
-            int num = comboBox.SelectedIndex;
+            int selectedIndex = comboBox.SelectedIndex;
             if (radioManual.Checked)
             {
                 logicManager.StopAllTests();
@@ -684,7 +684,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     return;
                 }
                 // Restores the chosen index, in case changing the radio moved the combo.
-                sessionComboBox.SelectedIndex = num;
+                sessionComboBox.SelectedIndex = selectedIndex;
             }
 
             if (comboBox.SelectedIndex == 0)
@@ -944,14 +944,14 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 // still exists. Otherwise everything is reset and the first protocol is selected,
                 // if there is one.
                 this.ReadProtocolCombo();
-                int num = -1;
+                int protocolIndex = -1;
                 if (this.currentSettings != null)
                 {
-                    num = this.protocolComboBox.FindStringExact(this.currentSettings.name);
+                    protocolIndex = this.protocolComboBox.FindStringExact(this.currentSettings.name);
                 }
-                if (num >= 0 && this.currentSettings.name != "")
+                if (protocolIndex >= 0 && this.currentSettings.name != "")
                 {
-                    this.protocolComboBox.SelectedIndex = num;
+                    this.protocolComboBox.SelectedIndex = protocolIndex;
                 }
                 else
                 {
