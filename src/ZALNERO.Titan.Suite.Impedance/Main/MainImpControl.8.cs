@@ -298,8 +298,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 )
             {
                 PauseTestDialog ptd = new PauseTestDialog(
-                    ((ZALNERO.Titan.Suite.Impedance.ImpSettingsData.PauseSettings)(object)test).MediaPath
-                    , ((ZALNERO.Titan.Suite.Impedance.ImpSettingsData.PauseSettings)(object)test).Comment
+                    ((ZALNERO.Titan.Suite.Impedance.ImpSettingsData.PauseSettings)test).MediaPath
+                    , ((ZALNERO.Titan.Suite.Impedance.ImpSettingsData.PauseSettings)test).Comment
                     );
 
                 // Held while the modal pause dialog is open so it can be closed from elsewhere;
