@@ -45,14 +45,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 linePen = new Pen(Color.Blue, 1);
             }
 
-            // c is the label's index in Controls. The designer adds curve3, curve2 and curve1 in
+            // labelIndex is the label's index in Controls. The designer adds curve3, curve2 and curve1 in
             // that order, so curve 3 gets the dotted line, curve 2 the dashed line and curve 1 the
             // solid line.
-            int c = 0;
+            int labelIndex = 0;
             // Every child control must be a Label, or this cast throws.
             foreach (Label l in Controls)
             {
-                switch (c)
+                switch (labelIndex)
                 {
                     case 0:
                         linePen.DashStyle = DashStyle.Custom;
@@ -83,7 +83,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 content.DrawLine(linePen, labelUpperLeft.X + 10, labelUpperLeft.Y + l.Height + 10,
                     labelUpperLeft.X + l.Width - 10, labelUpperLeft.Y + l.Height + 10);
 
-                c++;
+                labelIndex++;
             }
         }
 
