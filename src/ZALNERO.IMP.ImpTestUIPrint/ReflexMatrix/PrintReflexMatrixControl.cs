@@ -625,28 +625,28 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
             // The stimulus curve shares the reflex axes. Its data is filled per cell in
             // UpdateReflexCurves.
-            ZenveNo.IaGraph.LineCurve c2 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
-            c2.CoordinateSystem = graph.NewCoordinateSystem();
-            c2.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
-            c2.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
-            c2.Color = System.Drawing.Color.Black;
-            c2.LineWidth = 2f;
-            this.stimulusMatrix.AddCurve(c2, ro, co);
-            graph.AddCurve(c2);
+            ZenveNo.IaGraph.LineCurve stimulusCurve = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
+            stimulusCurve.CoordinateSystem = graph.NewCoordinateSystem();
+            stimulusCurve.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
+            stimulusCurve.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
+            stimulusCurve.Color = System.Drawing.Color.Black;
+            stimulusCurve.LineWidth = 2f;
+            this.stimulusMatrix.AddCurve(stimulusCurve, ro, co);
+            graph.AddCurve(stimulusCurve);
 
-            ZenveNo.IaGraph.LineCurve c3 = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
-            c3.CoordinateSystem = graph.NewCoordinateSystem();
-            c3.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
-            c3.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
-            c3.Color = System.Drawing.Color.Gray;
-            c3.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
-            c3.LineWidth = 1f;
-            graph.AddCurve(c3);
+            ZenveNo.IaGraph.LineCurve zeroLineCurve = graph.NewCurve<ZenveNo.IaGraph.LineCurve>();
+            zeroLineCurve.CoordinateSystem = graph.NewCoordinateSystem();
+            zeroLineCurve.CoordinateSystem.XAxis = c.CoordinateSystem.XAxis;
+            zeroLineCurve.CoordinateSystem.YAxis = c.CoordinateSystem.YAxis;
+            zeroLineCurve.Color = System.Drawing.Color.Gray;
+            zeroLineCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
+            zeroLineCurve.LineWidth = 1f;
+            graph.AddCurve(zeroLineCurve);
             List<XYPoint> f2 = new List<XYPoint>();
             // This dotted line marks zero deflection across the full 0–1500 ms span.
             f2.Add(new XYPoint(0, 0));
             f2.Add(new XYPoint(1500, 0));
-            c3.DataList = f2;
+            zeroLineCurve.DataList = f2;
 
             graph.ShowCoordinateSystems = false;
             graph.TitleText = "";
