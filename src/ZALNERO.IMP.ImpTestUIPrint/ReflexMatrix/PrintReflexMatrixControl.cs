@@ -204,11 +204,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
                     if (this.drawAsGraph)
                     {
-                        ZenveNo.IaGraph.Chart c = GraphMatrix.GetGraphControl(ro, co);
+                        ZenveNo.IaGraph.Chart chart = GraphMatrix.GetGraphControl(ro, co);
                         // The chart is refreshed first so that the size and axis visibility set
                         // just above are applied before it is rendered into the print graphics.
                         GraphMatrix.GetGraphControl(ro, co).Refresh();
-                        c.RenderForPrint(dc, new Rectangle(c.Location.X, c.Location.Y, c.Size.Width, c.Size.Height));
+                        chart.RenderForPrint(dc, new Rectangle(chart.Location.X, chart.Location.Y, chart.Size.Width, chart.Size.Height));
                     }
                     else
                     {
