@@ -167,7 +167,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                             {
                                 ShowAutoManualControls(true, true);
 
-                                leftTableLayoutPanel.RowStyles[1].Height = 30;
+                                leftTableLayoutPanel.RowStyles[1].Height = manualGroupBoxHeight;
                             }
                         }
 
@@ -482,7 +482,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 				manualTableLayoutPanel.Controls.RemoveAt(4);
 			}
 
-			leftTableLayoutPanel.RowStyles[1].Height = 30;
+			leftTableLayoutPanel.RowStyles[1].Height = manualGroupBoxHeight;
 
 			TestSettings settings = logicManager.GetTestSettings(currentSettingsIndex);
 
@@ -499,7 +499,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 				else
 				{
 					manualTableLayoutPanel.RowStyles[1].Height = 0;
-					leftTableLayoutPanel.RowStyles[1].Height = 30;                   
+					leftTableLayoutPanel.RowStyles[1].Height = manualGroupBoxHeight;                   
 				}
 			}
 

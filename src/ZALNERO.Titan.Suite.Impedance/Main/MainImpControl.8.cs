@@ -329,7 +329,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 }
                 else
                 {
-                    this.leftTableLayoutPanel.RowStyles[1].Height = 30; 
+                    this.leftTableLayoutPanel.RowStyles[1].Height = manualGroupBoxHeight; 
                 }  
                 SetCombinedViewButton(false);
             }
@@ -381,7 +381,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 else
                 {
                     ShowAutoManualControls(true, true);
-                    this.leftTableLayoutPanel.RowStyles[1].Height = 30;
+                    this.leftTableLayoutPanel.RowStyles[1].Height = manualGroupBoxHeight;
                 }
         }
         #endregion
