@@ -565,7 +565,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             tsl[associatedTest].testView.Panel.RowStyles.Clear();
             UserControl uc = null;
             UserControl up = null;
-            UserControl aw = null;
+            UserControl sweptProbeControl = null;
             switch (tsl[associatedTest].Testtype)
             {
                 case TestType.Tympanometry:
@@ -620,9 +620,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     // control spanning both columns below.
                     uc = new IMPUI.TympControl(TestType.SweptProbeTone, EarSide.Undefined){ControlHeaderTitle = "Pre",IsSPTPreTymp = true};
                     up = new IMPUI.TympControl(TestType.SweptProbeTone, EarSide.Undefined){ControlHeaderTitle = "Post", IsSPTPreTymp =  false};
-                    aw = new IMPUI.SweptProbeControl();
+                    sweptProbeControl = new IMPUI.SweptProbeControl();
                     uc.Dock = DockStyle.Fill;
-                    aw.Dock = DockStyle.Fill;
+                    sweptProbeControl.Dock = DockStyle.Fill;
                     up.Dock = DockStyle.Fill;
                     tsl[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
                     tsl[associatedTest].testView.Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
@@ -630,8 +630,8 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                     tsl[associatedTest].testView.Panel.RowStyles.Add(new RowStyle(SizeType.Percent, 50F));
                     tsl[associatedTest].testView.Panel.Controls.Add(uc, 0, 0);
                     tsl[associatedTest].testView.Panel.Controls.Add(up, 1, 0);
-                    tsl[associatedTest].testView.Panel.Controls.Add(aw, 0, 1);
-                    tsl[associatedTest].testView.Panel.SetColumnSpan(aw, 2);
+                    tsl[associatedTest].testView.Panel.Controls.Add(sweptProbeControl, 0, 1);
+                    tsl[associatedTest].testView.Panel.SetColumnSpan(sweptProbeControl, 2);
                     break;
                 case TestType.WideBandAbsorbance:
                     uc = new IMPUI.WideBandAbsorbanceControl();
@@ -665,11 +665,11 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
                 	testObs.Subscribe(observer);
                 
                 }
-                if (aw != null)
+                if (sweptProbeControl != null)
                 {
-                	var titanUc = (IMPUI.TitanUserControl) aw;
+                	var titanUc = (IMPUI.TitanUserControl) sweptProbeControl;
                 	titanUc.AssociateWithTest(associatedTest);
-                	testObs.Subscribe((ISessionObserver)aw);
+                	testObs.Subscribe((ISessionObserver)sweptProbeControl);
                 }
                 if (up != null)
                 {
