@@ -437,9 +437,9 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 					if (LogicManager.Instance().IsDirty == true || (TestDataManager.Instance().HasData() == true &&
 						logicManager.ViewState == TitanViewState.EditView))
 					{
-						DialogResult retur = ImpConstants.IMPMessageBox(this, Properties.Resources.str_SaveAllDataBeforeSwithcingBack, 
+						DialogResult answer = ImpConstants.IMPMessageBox(this, Properties.Resources.str_SaveAllDataBeforeSwithcingBack, 
 							MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
-						switch (retur)
+						switch (answer)
 						{
 							case DialogResult.Cancel:
 								// Cancel restores manual mode; setting radioManual raises its
