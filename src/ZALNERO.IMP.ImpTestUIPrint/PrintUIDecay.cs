@@ -110,16 +110,16 @@ namespace ZALNERO.IMP.ImpTestUIPrint
             else
             {
                 this.testData = testDataList[this.chartTestDataIndex - 1];
-                ReflexMatrixData tempList = testData.GetReflexMatrixData(this.ElementSettings.EarSide);
+                ReflexMatrixData reflexMatrixData = testData.GetReflexMatrixData(this.ElementSettings.EarSide);
 
-                List<List<XYPointList>> testConditionList = tempList.GetMatrixDataList(this.ElementSettings.EarSide, true);
-                ReflexDecaySettings reflexDecaySettings = (ReflexDecaySettings)tempList.GetTestSettings();
+                List<List<XYPointList>> testConditionList = reflexMatrixData.GetMatrixDataList(this.ElementSettings.EarSide, true);
+                ReflexDecaySettings reflexDecaySettings = (ReflexDecaySettings)reflexMatrixData.GetTestSettings();
 
                 if (testConditionList != null)
                 {
                     for (int i = 0; i < testConditionList.Count; i++)
                     {
-                        ReflexDecayTestDataLine tempLine = (ReflexDecayTestDataLine)tempList.GetTestData(i, 0).GetLastDataLine();
+                        ReflexDecayTestDataLine tempLine = (ReflexDecayTestDataLine)reflexMatrixData.GetTestData(i, 0).GetLastDataLine();
 
                         //Look for testData validation.
                         if (tempLine == null)
@@ -136,7 +136,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                             }
                         }
 
-                        ReflexDecaySettings tempReflexDecaySettings = (ReflexDecaySettings)tempList.GetTestSettings();
+                        ReflexDecaySettings tempReflexDecaySettings = (ReflexDecaySettings)reflexMatrixData.GetTestSettings();
 
                         PrintUIDecaySubGraph subGraph = new PrintUIDecaySubGraph(tempLine, tempReflexDecaySettings.TestDuration,
                             reflexDecaySettings.DisplayPositive, reflexDecaySettings.DisplayAs_0_15);
