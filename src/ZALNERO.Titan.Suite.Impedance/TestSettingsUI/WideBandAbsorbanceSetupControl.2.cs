@@ -251,8 +251,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             // even when the user cancels.
             string currentDir = Directory.GetCurrentDirectory();
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-            DialogResult tdr = folderBrowserDialog.ShowDialog();
-            if (tdr == DialogResult.OK)
+            DialogResult result = folderBrowserDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 this.textBoxDirectory.Text = folderBrowserDialog.SelectedPath;
                 settingsChanged = true;
