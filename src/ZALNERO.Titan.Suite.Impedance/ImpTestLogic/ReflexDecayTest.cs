@@ -711,20 +711,20 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
 
             // hwMeas must already exist here; nothing on this path creates it.
-            ManualReflexDecayTestInfo milito = (ManualReflexDecayTestInfo)obj;
+            ManualReflexDecayTestInfo manualInfo = (ManualReflexDecayTestInfo)obj;
             hwMeas.SetPressureBeforeMeasuring = true;
             hwMeas.TestPressure = testSettings.TestPressure;
 
-            if (milito.Description == "SetNewIntensity")
+            if (manualInfo.Description == "SetNewIntensity")
             {
-                this.manualReflexLevel = milito.ReflexValue;
+                this.manualReflexLevel = manualInfo.ReflexValue;
                 hwMeas.AutomaticLevelSearch = false;
-                hwMeas.Level = milito.ReflexValue;
+                hwMeas.Level = manualInfo.ReflexValue;
             }
-            else if (milito.Description == "SettingsChanged")
+            else if (manualInfo.Description == "SettingsChanged")
             {
-                testSettings.TestDuration = milito.TestDuration;
-                hwMeas.Duration = milito.TestDuration * 1000;
+                testSettings.TestDuration = manualInfo.TestDuration;
+                hwMeas.Duration = manualInfo.TestDuration * 1000;
                 testObserver.SettingsChanged(testIndex, 0);
             }
         }
