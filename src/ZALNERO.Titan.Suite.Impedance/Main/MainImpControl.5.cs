@@ -1033,7 +1033,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             manual.ClearControlList();
 
-            TestSettings t = logicManager.GetTestSettings(currentSettingsIndex);
+            TestSettings testSettings = logicManager.GetTestSettings(currentSettingsIndex);
 
             manual.CurrentIndex = currentSettingsIndex;
 
@@ -1042,7 +1042,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
             if (manualTableLayoutPanel.Controls.Count > 4)
                 manualTableLayoutPanel.Controls.RemoveAt(4);
 
-            LoadLeakMeterControlInManualMode(t.Testtype);
+            LoadLeakMeterControlInManualMode(testSettings.Testtype);
 
             manualTableLayoutPanel.Controls.Add(control, 0, 2);
             manualTableLayoutPanel.SetColumnSpan(control, 3);
@@ -1054,7 +1054,7 @@ namespace ZALNERO.Titan.Suite.Impedance.Main
 
             // The test's view controls are registered with the manual control so manual settings
             // reach them.
-            foreach (Control con in t.testView.Panel.Controls)
+            foreach (Control con in testSettings.testView.Panel.Controls)
             {
                 manual.AddControl((TitanUserControl)con);
             }
