@@ -44,7 +44,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         /// </summary>
         public void DrawLabels(Graphics content, Rectangle bounds)
         {            
-            Point d;            
+            Point labelLocation;            
 
             // Every child control must be a ZenveNo.UI.Label, because the foreach casts each one
             // and any other control type would throw.
@@ -53,14 +53,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 // Position is the label's offset plus this control's location plus the report
                 // bounds. For example, a label at (10,5), this control at (100,200) and bounds at
                 // (50,0) give (160,205).
-                d = l.Location;
-                d.Offset(Location);
-                d.Offset(bounds.Location);
+                labelLocation = l.Location;
+                labelLocation.Offset(Location);
+                labelLocation.Offset(bounds.Location);
                 // The labels are drawn as text onto the given Graphics, reusing each label's font,
                 // alignment and colour.
                 Shapes.DrawText
                     ( content
-                    , new Rectangle(d, l.Size)
+                    , new Rectangle(labelLocation, l.Size)
                     , l.Text
                     , l.Font
                     , l.TextAlign
