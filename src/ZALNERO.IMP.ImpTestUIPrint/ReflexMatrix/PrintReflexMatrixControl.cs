@@ -571,8 +571,8 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
 
             reflexMatrix.AddCurve(c, ro, co);
 
-            List<XYPoint> f = new List<XYPoint>();
-            c.DataList = f;
+            List<XYPoint> reflexPoints = new List<XYPoint>();
+            c.DataList = reflexPoints;
 
             // The mean text exists only when ShowMeanNumberOnGraph was set before InitMatrix,
             // because textCurveMatrix is only created then.
@@ -642,11 +642,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
             zeroLineCurve.LineStyle = ZenveNo.IaGraph.LineStyle.Dotted;
             zeroLineCurve.LineWidth = 1f;
             graph.AddCurve(zeroLineCurve);
-            List<XYPoint> f2 = new List<XYPoint>();
+            List<XYPoint> zeroLinePoints = new List<XYPoint>();
             // This dotted line marks zero deflection across the full 0–1500 ms span.
-            f2.Add(new XYPoint(0, 0));
-            f2.Add(new XYPoint(1500, 0));
-            zeroLineCurve.DataList = f2;
+            zeroLinePoints.Add(new XYPoint(0, 0));
+            zeroLinePoints.Add(new XYPoint(1500, 0));
+            zeroLineCurve.DataList = zeroLinePoints;
 
             graph.ShowCoordinateSystems = false;
             graph.TitleText = "";
