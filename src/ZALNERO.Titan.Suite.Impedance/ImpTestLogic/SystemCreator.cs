@@ -172,7 +172,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 ProtocolSettings pSettings = ProtocolSettingsHolder.Instance().GetProtocolSettings(protocolName);
                 pSettings.name = protocolName;
 
-                Test t;
+                Test test;
                 List<IMeasurement> list = null;
                 DeviceSync.ITestSetup testSetup;
 
@@ -189,16 +189,16 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                         firstTestInProtocol = false;
                     }
                     // A TestType of NoTest makes CreateTest return null, and the calls that follow
-                    // on t would then throw.
-                    t = TestManager.CreateTest(aTestSetting.Testtype);
-                    t.SetTestSettings(aTestSetting.Clone());
-                    t.Hardware = hardware;
-                    t.TestID = i;
-                    t.TestObserver = TestObserver.Instance();
+                    // on test would then throw.
+                    test = TestManager.CreateTest(aTestSetting.Testtype);
+                    test.SetTestSettings(aTestSetting.Clone());
+                    test.Hardware = hardware;
+                    test.TestID = i;
+                    test.TestObserver = TestObserver.Instance();
 
                     // The argument is false here and true in PrepareSyncData, which builds the
                     // same lists for the running session.
-                    list = t.InitHardwareMeasurements(false);
+                    list = test.InitHardwareMeasurements(false);
                     testSetup = protocol.AddTest((int)aTestSetting.Testtype);
                     // Pause tests and tests with no measurement list are registered with an empty
                     // array, so every test still gets a setup entry.
@@ -210,12 +210,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     {
                         // The list is copied into an array because SetHardwareMeasurements takes
                         // an array.
-                        IMeasurement[] m = new IMeasurement[list.Count];
+                        IMeasurement[] measurements = new IMeasurement[list.Count];
                         for (int y = 0; y < list.Count; y++)
                         {
-                            m[y] = list[y];
+                            measurements[y] = list[y];
                         }
-                        testSetup.SetHardwareMeasurements(m);
+                        testSetup.SetHardwareMeasurements(measurements);
                     }
                     else
                     {
@@ -287,12 +287,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 }
                 else
                 {
-                    IMeasurement[] m = new IMeasurement[list.Count];
+                    IMeasurement[] measurements = new IMeasurement[list.Count];
                     for (int x = 0; x < list.Count; x++)
                     {
-                        m[x] = list[x];
+                        measurements[x] = list[x];
                     }
-                    session.TestData[i].SetHardwareMeasurements(m);
+                    session.TestData[i].SetHardwareMeasurements(measurements);
                 }
                 ++i;
             }
