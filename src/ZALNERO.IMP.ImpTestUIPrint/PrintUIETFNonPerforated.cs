@@ -266,9 +266,9 @@ namespace ZALNERO.IMP.ImpTestUIPrint
 
     private void ResizeGraph(object sender, EventArgs e)
     {
-      Size tmpSize = this.Size;
-      tmpSize.Height -= 40;
-      this.chart.Size = tmpSize;
+      Size chartSize = this.Size;
+      chartSize.Height -= 40;
+      this.chart.Size = chartSize;
 
       int printAreaWidth = this.Width;
       int printAreaHeight = this.Height - 35;
@@ -339,14 +339,14 @@ namespace ZALNERO.IMP.ImpTestUIPrint
     {
       LineCurve yCurve = chart.NewCurve<LineCurve>();
       yCurve.LineStyle = lineStyle;
-      List<XYPoint> tmpList = new List<XYPoint>();
+      List<XYPoint> yPoints = new List<XYPoint>();
       ResultData resultData = testDataLine.ResultData;
       for (int i = 0; i < resultData.DataList.Count; i++)
       {
-        tmpList.Add(new XYPoint(resultData.GetX(i), resultData.GetY(i)));
+        yPoints.Add(new XYPoint(resultData.GetX(i), resultData.GetY(i)));
         maxYvalue = Math.Max(maxYvalue, resultData.GetY(i));
       }
-      yCurve.DataList = tmpList;
+      yCurve.DataList = yPoints;
       yCurve.CoordinateSystem = coordinateSystem;
       if (ElementSettings.EarSide == EarSide.Right)
         yCurve.Color = Color.Red;
