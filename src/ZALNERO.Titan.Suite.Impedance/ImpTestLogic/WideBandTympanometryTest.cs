@@ -529,7 +529,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
                 int records = res.Pressures.Count;
                 int absorbanceResolution = res.Frequencies.Count;
-                Object oValue;
+                Object softwareVersion;
                 try
                 {
                     // If the registry key or value is missing, OpenSubKey returns null and the
@@ -537,13 +537,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     // failing the save.
                     Microsoft.Win32.RegistryKey kSubKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
                       String.Format("SOFTWARE\\ZALNERO\\{0}\\", ImpCommon.ImpConstants.SuiteName));
-                    oValue = kSubKey.GetValue("InstallVersion");
+                    softwareVersion = kSubKey.GetValue("InstallVersion");
                 }
                 catch
                 {
-                    oValue = "Debug";
+                    softwareVersion = "Debug";
                 }
-                sw.WriteLine(fileName + ".SOFTWARE_VERSION = " + "'" + oValue.ToString() + "';");
+                sw.WriteLine(fileName + ".SOFTWARE_VERSION = " + "'" + softwareVersion.ToString() + "';");
                 Age age = LogicManager.Instance().GetClientAge();
                 sw.WriteLine(fileName + ".CLIENT_BIRTH_YEAR = " + age.DateOfBirth.Year.ToString() + ";");
                 sw.WriteLine(fileName + ".CLIENT_BIRTH_MONTH = " + age.DateOfBirth.Month.ToString() + ";");
