@@ -354,9 +354,9 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
 
         void hwMeas_ReflexStart(double level, double pressure)
         {
-            StimulusLevelMessage slm = new StimulusLevelMessage();
-            slm.StimulusLevel = level;
-            testObserver.SendMessageToControl(slm);
+            StimulusLevelMessage message = new StimulusLevelMessage();
+            message.StimulusLevel = level;
+            testObserver.SendMessageToControl(message);
 
             // After a not-found or too-high stop the previous curve is kept for the repeat, so the
             // display is only cleared on a normal start.
