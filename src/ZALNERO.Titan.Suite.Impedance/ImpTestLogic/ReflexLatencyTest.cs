@@ -821,7 +821,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             // Returns 0 instead of -1 when nothing is found or no row is active.
             if (this.measurementCounter != -1)
             {
-                int res = LogicManager.Instance().GetDetectedReflex(
+                int threshold = LogicManager.Instance().GetDetectedReflex(
                     this.earSide,
                     this.testSettings.SubReflexSettingsList[this.measurementCounter].Output,
                     this.testSettings.SubReflexSettingsList[this.measurementCounter].Stimulus,
@@ -829,8 +829,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                     5,
                     80);
 
-                if (res != -1)
-                    return res;
+                if (threshold != -1)
+                    return threshold;
                 else
                     return 0;
             }
