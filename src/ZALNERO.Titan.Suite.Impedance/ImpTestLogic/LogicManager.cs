@@ -1434,13 +1434,13 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         private void PrepareSyncDataSystem( ZenveNo.GeneralHardware.DeviceSync.ISession session )
         {
             XmlElement elem = XmlHelper.SelectSingleNode( session.Setup, "Protocol" );
-            ProtocolSettings tempSet = new ProtocolSettings();
+            ProtocolSettings protocolSettings = new ProtocolSettings();
 
-            tempSet.LoadFromXML( elem );
+            protocolSettings.LoadFromXML( elem );
 
-            currentSettings = tempSet;
+            currentSettings = protocolSettings;
 
-            currentProtocolName = tempSet.name;
+            currentProtocolName = protocolSettings.name;
 
             earSide = ConvertSuiteEarSideToImpEarSide( session.Side );
             // The test system is built for one ear only, so a session for both ears starts on the
@@ -1450,7 +1450,7 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 earSide = EarSide.Left;
             }
 
-            systemCreator.CreateSystem( ref tempSet , ref testManager , ref testDataManager );
+            systemCreator.CreateSystem( ref protocolSettings , ref testManager , ref testDataManager );
             testManager.EarSide = earSide;
 
             if( con!=null )
