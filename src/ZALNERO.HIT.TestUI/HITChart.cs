@@ -52,7 +52,7 @@ namespace ZALNERO.HIT.TestUI
         /// <summary>
         /// value in the input level scroll bar
         /// </summary>
-        private int inputlevelValue = (int)(70);
+        private int inputlevelValue = 70;
         /// <summary>
         /// Represents the locked axis of the test
         /// </summary>
