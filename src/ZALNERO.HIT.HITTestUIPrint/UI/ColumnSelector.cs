@@ -83,7 +83,7 @@ namespace ZALNERO.HIT.HITTestUIPrint.UI
             foreach (System.Collections.Generic.KeyValuePair<
                 ZALNERO.HIT.HITCommon.HITPrintTable, ZenveNo.UI.CheckBox> check in checkBoxes)
             {
-                ((System.Windows.Forms.CheckBox)check.Value).Checked = 
+                check.Value.Checked = 
                     ((columns & check.Key) == 0) ? false : true;
             }
         }
@@ -99,7 +99,7 @@ namespace ZALNERO.HIT.HITTestUIPrint.UI
             foreach (System.Collections.Generic.KeyValuePair<
                 HITCommon.HITPrintTable, ZenveNo.UI.CheckBox> check in checkBoxes)
             {
-                if (((System.Windows.Forms.CheckBox)check.Value).Checked == true)
+                if (check.Value.Checked == true)
                 {
                     // Each ticked box ORs in its own flag. For example, two ticked boxes give the
                     // union of their two flags.
