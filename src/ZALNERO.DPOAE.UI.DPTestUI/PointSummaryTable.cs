@@ -160,7 +160,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // Filtering happens before marshalling, so ignored data never posts to the UI thread.
             // Only the first data-set entry for this table's ear counts; calibration, rejected and
             // probe-check data are skipped.
-            if (data.DataSet[0] == null || data.EarSide != side || data.Calibrating || data.Rejected || (((object)data) is ProbeCheckData)) return;
+            if (data.DataSet[0] == null || data.EarSide != side || data.Calibrating || data.Rejected || (data is ProbeCheckData)) return;
             // DataReady can arrive off the UI thread. The call re-enters through BeginInvoke
             // without waiting, and the filter runs again there.
             if (InvokeRequired) 
