@@ -702,8 +702,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             int bottomRightY = (int)(screenCursor.Y + ((maxBottomRight.Y - screenCursor.Y) * (1.0f + this.zoomLevels - this.zoomLevel) / this.zoomLevels));
 
             // convert from screen to XYPoints
-            XYPoint topLeft = this.CoordinateSystem.FromScreen(new Point((int)topLeftX, (int)topLeftY));
-            XYPoint bottomRight = this.CoordinateSystem.FromScreen(new Point((int)bottomRightX, (int)bottomRightY));
+            XYPoint topLeft = this.CoordinateSystem.FromScreen(new Point(topLeftX, topLeftY));
+            XYPoint bottomRight = this.CoordinateSystem.FromScreen(new Point(bottomRightX, bottomRightY));
 
             // get new bounds into coordinate system
             topLeftX = (int)topLeft.X;
