@@ -428,7 +428,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             }
 
             // Sorting puts the points in frequency order so the connecting line does not zigzag.
-            curve.DataList = (IList<XYPoint>)settings.SortXYPointList(curve.DataList);
+            curve.DataList = settings.SortXYPointList(curve.DataList);
             Chart.AddCurve(curve);
             LineCurve noiseCurve = Chart.NewCurve<LineCurve>();
             noiseCurve.Color = col;
@@ -444,7 +444,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                 noiseCurve.DataList.Add(noisePoint);
             }
 
-            noiseCurve.DataList = (IList<XYPoint>)settings.SortXYPointList(noiseCurve.DataList);
+            noiseCurve.DataList = settings.SortXYPointList(noiseCurve.DataList);
             Chart.AddCurve(noiseCurve);
 
             // The five overlay lists are kept in step: entry i in each list belongs to the same
