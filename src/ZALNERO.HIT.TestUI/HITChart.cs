@@ -378,14 +378,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
                             
                             // In a reversed system the labels are built from max to min, and in a
                             // normal one from min to max. This keeps the text running in the
@@ -408,14 +408,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
                             
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, max, min));
                         }
@@ -436,14 +436,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
                             
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, min, max));
                         }
@@ -461,14 +461,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
                             
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, min, max));
                         }
@@ -558,14 +558,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
 
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, axisMax, axisMin));
 
@@ -585,14 +585,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
 
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, axisMax, axisMin));
                         }
@@ -613,14 +613,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
 
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, axisMin, axisMax));
                         }
@@ -638,14 +638,14 @@ namespace ZALNERO.HIT.TestUI
                             if (this.showExtraGridLines == true)
                             {
                                 coord.YAxis.SetAutoGrid(11,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     2f);
                                 coord.YAxis.SetAutoGrid(55,
-                                    (LineStyle)(-1),
+                                    LineStyle.Continuous,
                                     1f);
                             }
                             else
-                                coord.YAxis.SetAutoGrid(11, (LineStyle)(-1));
+                                coord.YAxis.SetAutoGrid(11, LineStyle.Continuous);
 
                             coord.YAxis.AddMultipleLabels(1, YaxisDefines.GetRange(testType, axisMin, axisMax));
                         }
