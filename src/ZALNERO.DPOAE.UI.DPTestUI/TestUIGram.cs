@@ -408,7 +408,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
             PointsCurve curve = Chart.NewCurve<PointsCurve>();
             curve.LineColor = col;
-            curve.LineStyle = unchecked((LineStyle)(-1));
+            curve.LineStyle = LineStyle.Continuous;
             curve.LineVisible = true;
             curve.Color = col;
             curve.PointSize = 4;
@@ -432,7 +432,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             Chart.AddCurve(curve);
             LineCurve noiseCurve = Chart.NewCurve<LineCurve>();
             noiseCurve.Color = col;
-            noiseCurve.LineStyle = (LineStyle)0x0F0F0F0F;
+            noiseCurve.LineStyle = LineStyle.Dashed;
             noiseCurve.LineWidth = 1;
             noiseCurve.CoordinateSystem = CoordinateSystem;
 
@@ -737,7 +737,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // create the line for the measured dpgram level
             dpAboveCurve = Chart.NewCurve<PointsCurve>();
             dpAboveCurve.LineColor = GetCurveColor(EarSide);
-            dpAboveCurve.LineStyle = unchecked((LineStyle)(-1));
+            dpAboveCurve.LineStyle = LineStyle.Continuous;
             dpAboveCurve.LineVisible = true;
             dpAboveCurve.Color = dpAboveCurve.LineColor;
             dpAboveCurve.PointSize = 4;
@@ -830,7 +830,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             // minimum measurable level in the test
             minimumLevelCurve = Chart.NewCurve<LineCurve>();
             minimumLevelCurve.Color = Color.FromArgb(64, 64, 64);
-            minimumLevelCurve.LineStyle = (LineStyle)0x0F0F0F0F;
+            minimumLevelCurve.LineStyle = LineStyle.Dashed;
             minimumLevelCurve.LineWidth = 1;
             minimumLevelCurve.CoordinateSystem = CoordinateSystem;
 
@@ -981,7 +981,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
                     // the label positions
                     CoordinateSystem.XAxis.AddCustomLabel(rounded, Math.Round(i / 1000f, 1).ToString());
                 }
-                CoordinateSystem.XAxis.AddGridLines(unchecked((LineStyle)(-1)), grid.ToArray());
+                CoordinateSystem.XAxis.AddGridLines(LineStyle.Continuous, grid.ToArray());
             }
             // Keeps the pass/refer icon in the top right corner after the range changes.
             passReferMarker.Position = new XYPoint(CoordinateSystem.XAxis.Max, CoordinateSystem.YAxis.Max);
@@ -1012,7 +1012,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             CoordinateSystem.XAxis.AddCustomLabel(6000, "6");
             CoordinateSystem.XAxis.AddCustomLabel(8000, "8");
             CoordinateSystem.XAxis.AddCustomLabel(10000, "10");
-            CoordinateSystem.XAxis.SetAutoGrid(chartMinimumX, chartMaximumX, chartMaximumX / 1000, unchecked((LineStyle)(-1)));
+            CoordinateSystem.XAxis.SetAutoGrid(chartMinimumX, chartMaximumX, chartMaximumX / 1000, LineStyle.Continuous);
 
             // The Y axis is fixed at -40 to 40 dB SPL in 8 steps; UpdateYAxis does nothing, so
             // zooming never changes it.
