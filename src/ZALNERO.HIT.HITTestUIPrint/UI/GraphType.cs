@@ -18,7 +18,7 @@ namespace ZALNERO.HIT.HITTestUIPrint.UI
 		/// Starts with no bits set, so no test is selected until TestTypes is set or a box is
 		/// checked.
 		/// </summary>
-		private ZALNERO.HIT.HITCommon.HITTestTypes testTypes = (ZALNERO.HIT.HITCommon.HITTestTypes)0;
+		private ZALNERO.HIT.HITCommon.HITTestTypes testTypes = ZALNERO.HIT.HITCommon.HITTestTypes.Undefined;
 		private EarSide earSide = EarSide.Left;
 		private bool showLimits = false;
 
