@@ -243,7 +243,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
                 if (rd.waverepro >= test.Settings.WaveReproducability)
                 {
                     lblCriteriaResponseReproducibility.AutoSize = false;
-                    lblCriteriaResponseReproducibility.Image = (Bitmap)Resources.Check_White_10x10;
+                    lblCriteriaResponseReproducibility.Image = Resources.Check_White_10x10;
                     lblCriteriaResponseReproducibility.Text = "";
                 }
                 else
@@ -267,7 +267,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             {
                 if (rd.accepted >= test.Settings.MinSweepCount)
                 {
-                    lblCriteriaAccptedSweeps.Image = (Bitmap)Resources.Check_White_10x10;
+                    lblCriteriaAccptedSweeps.Image = Resources.Check_White_10x10;
                     lblCriteriaAccptedSweeps.Text = "";
                 }
                 else
@@ -291,7 +291,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             {
                 if (rd.totalOAEResponse >= test.Settings.MinTotalOAE)
                 {
-                    lblCriteriaTotalOAE.Image = (Bitmap)Resources.Check_White_10x10;
+                    lblCriteriaTotalOAE.Image = Resources.Check_White_10x10;
                     lblCriteriaTotalOAE.Text = "";
                 }
                 else
@@ -317,7 +317,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
                 // and 2 passed, the cell shows "(3)".
                 if (passCount >= test.Settings.MinNumberBandsToPass)
                 {
-                    lblCriteriaPasses.Image = (Bitmap)Resources.Check_White_10x10;
+                    lblCriteriaPasses.Image = Resources.Check_White_10x10;
                     lblCriteriaPasses.Text = "";
                 }
                 else
