@@ -119,7 +119,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint.UI
             if (index > session.Tests.Count || index < 1) return;
 
             Color barColor;
-            TETest test = (TETest)session.Tests[index - 1];
+            TETest test = session.Tests[index - 1];
             if (side == EarSide.Right)
             {
                 barColor = Color.FromArgb(174, 27, 27); //Red
