@@ -140,9 +140,9 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis
                     foreach (int index in indexList)
                     {
                         double referenceDataValue =
-                            (double) percentileAnalysisData.DataReference.RawData[index][j + referenceRawDataFirstIndex];
+                            percentileAnalysisData.DataReference.RawData[index][j + referenceRawDataFirstIndex];
                         double measurementDataValue =
-                            (double) percentileAnalysisData.DataMeasurement.
+                            percentileAnalysisData.DataMeasurement.
                                                             RawData[index][j + referenceRawDataFirstIndex];
 
                         sum += measurementDataValue - referenceDataValue;
