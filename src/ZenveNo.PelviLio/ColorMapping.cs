@@ -263,7 +263,7 @@ namespace ZenveNo.PelviLio
 
             int stride = wb.BackBufferStride;
 
-            int asdf = 0;
+            int row = 0;
 
             // The byte buffer is kept between calls and refilled only after the colours change.
             // Otherwise the earlier bytes are written again.
@@ -272,11 +272,11 @@ namespace ZenveNo.PelviLio
                 //Cycle through all bytes, change them to be suitable for 
                 foreach (Color c in Enumerable.Reverse(mappedColors))
                 {
-                    reversedColorBytes[asdf * stride] = c.B;
-                    reversedColorBytes[asdf * stride + 1] = c.G;
-                    reversedColorBytes[asdf * stride + 2] = c.R;
+                    reversedColorBytes[row * stride] = c.B;
+                    reversedColorBytes[row * stride + 1] = c.G;
+                    reversedColorBytes[row * stride + 2] = c.R;
 
-                    asdf++;
+                    row++;
                 }
             }
 
