@@ -54,28 +54,28 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
         private static void DrawShadow(Graphics g, Size size)
         {
-            Rectangle b = new Rectangle(new Point(0, 0), size);
-            b.Inflate(10, 4);
-            b.Offset(14, 8);
-            Shapes.DrawRectangle(g, b, Corners.All, 5, Color.FromArgb(60, Color.Black));
+            Rectangle bounds = new Rectangle(new Point(0, 0), size);
+            bounds.Inflate(10, 4);
+            bounds.Offset(14, 8);
+            Shapes.DrawRectangle(g, bounds, Corners.All, 5, Color.FromArgb(60, Color.Black));
         }
 
         private static void DrawBackground(Graphics g, Size size, Color color)
         {
-            Rectangle b = new Rectangle(new Point(0, 0), size);
-            b.Inflate(10, 4);
-            b.Offset(10, 4);
+            Rectangle bounds = new Rectangle(new Point(0, 0), size);
+            bounds.Inflate(10, 4);
+            bounds.Offset(10, 4);
             // The gradient ends 30 darker per channel, mirrored below zero: 60,200,60 becomes
             // 30,170,30 and 255,190,0 becomes 225,160,30.
-            Shapes.DrawGradientRectangle(g, b, 5, color, Color.FromArgb(System.Math.Abs(color.R - 30), System.Math.Abs(color.G - 30), System.Math.Abs(color.B - 30)), 90);
-            Shapes.DrawMediumReflex(g, b, 5, Color.FromArgb(30, Color.White), Color.Transparent, -90);
+            Shapes.DrawGradientRectangle(g, bounds, 5, color, Color.FromArgb(System.Math.Abs(color.R - 30), System.Math.Abs(color.G - 30), System.Math.Abs(color.B - 30)), 90);
+            Shapes.DrawMediumReflex(g, bounds, 5, Color.FromArgb(30, Color.White), Color.Transparent, -90);
         }
 
         private static void DrawText(Graphics g, Size size, string text)
         {
-            Rectangle b = new Rectangle(new Point(0, 0), size);
-            b.Offset(9, 3);
-            TextRenderer.DrawText(g, text, font, b, Color.White, flags);
+            Rectangle bounds = new Rectangle(new Point(0, 0), size);
+            bounds.Offset(9, 3);
+            TextRenderer.DrawText(g, text, font, bounds, Color.White, flags);
         }
     }
 }
