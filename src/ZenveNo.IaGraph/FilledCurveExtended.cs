@@ -522,13 +522,13 @@ namespace ZenveNo.IaGraph
             float bmax = 0;
             for (int i = 0; i < curveTopPoints.Length; i++)
             {
-                float b = CalcIntersectionX0(curveTopPoints[i], tiltedSlope);
-                if (b > bmax)
-                    bmax = b;
+                float topIntercept = CalcIntersectionX0(curveTopPoints[i], tiltedSlope);
+                if (topIntercept > bmax)
+                    bmax = topIntercept;
 
-                float b2 = CalcIntersectionX0(curveBottomPoints[i], tiltedSlope);
-                if (b2 < bmin)
-                    bmin = b2;
+                float bottomIntercept = CalcIntersectionX0(curveBottomPoints[i], tiltedSlope);
+                if (bottomIntercept < bmin)
+                    bmin = bottomIntercept;
             }
             bmin = (float)Math.Floor(bmin);
 
