@@ -534,9 +534,9 @@ namespace ZenveNo.IaGraph
 
             // Spacing along the intercept that keeps the perpendicular gap equal to distance, e.g.
             // slope 1 and distance 10 gives about 14.14.
-            float distance2 = distance / (float)Math.Cos(Math.Atan(tiltedSlope));
+            float interceptStep = distance / (float)Math.Cos(Math.Atan(tiltedSlope));
             List<LinePiece> linePiecesList = new List<LinePiece>();
-            for (float b = bmin; b <= bmax; b += distance2)
+            for (float b = bmin; b <= bmax; b += interceptStep)
             {
                 IEnumerable<LinePiece> list = GetLinePieces(tiltedSlope, b);
                 linePiecesList.AddRange(list);
