@@ -179,15 +179,15 @@ namespace ZenveNo.PelviLio
                 for( int step = 0; step < steps; step++ )
                 {
                     double pow10 = Math.Pow(10.0, (double) (dec_min + step));
-                    double tmp = pow10;
-                    if (min <= tmp && tmp <= max)
-                        AddLabel(tmp);
+                    double labelValue = pow10;
+                    if (min <= labelValue && labelValue <= max)
+                        AddLabel(labelValue);
 
                     for( int odd = 1; odd < intervals; odd++ )
                     {
-                        tmp = pow10 + odd * pow10;
-                        if (min <= tmp && tmp <= max)
-                            AddLabel(tmp);
+                        labelValue = pow10 + odd * pow10;
+                        if (min <= labelValue && labelValue <= max)
+                            AddLabel(labelValue);
                     }
                 }
 
