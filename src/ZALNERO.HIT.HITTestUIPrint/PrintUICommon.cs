@@ -287,7 +287,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
             bool inputOutputTest = false;
             bool attackTest = false;
             bool batteryCurrentTest = false;
-            bool test4 = false;        
+            bool distortionTest = false;        
 			
 			TestDataList.Clear();
 
@@ -366,13 +366,13 @@ namespace ZALNERO.HIT.HITTestUIPrint
 							}
 						}
 
-                        if (!test4)
+                        if (!distortionTest)
                         {
                             if (t.Settings.TestType == HITTestTypes.HarmonicDistortion || t.Settings.TestType == HITTestTypes.CoilHarmonicDistortion)
                             {
                                 minCoordinateSystemDistortionValue = dataset.MinimumChartIntensity;
                                 maxCoordinateSystemDistortionValue = dataset.MaximumChartIntensity;
-                                test4 = true;
+                                distortionTest = true;
                             }
                         }
 
