@@ -285,7 +285,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 
             bool frequencyTest = false;
             bool inputOutputTest = false;
-            bool attackTest = false;
+            bool intermodulationTest = false;
             bool batteryCurrentTest = false;
             bool distortionTest = false;        
 			
@@ -386,13 +386,13 @@ namespace ZALNERO.HIT.HITTestUIPrint
                             }
                         }
 
-                        if (!attackTest)
+                        if (!intermodulationTest)
                         {
                             if (t.Settings.TestType == HITTestTypes.IntermodulationDistortion)
                             {
                                 minCoordinateSystemIntermodulationDistortionValue = dataset.MinimumChartIntensity;
                                 maxCoordinateSystemIntermodulationDistortionValue = dataset.MaximumChartIntensity;
-                                attackTest = true;
+                                intermodulationTest = true;
                             }
                         }
                         
