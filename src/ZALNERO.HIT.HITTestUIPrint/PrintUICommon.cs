@@ -284,7 +284,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 				return;
 
             bool frequencyTest = false;
-            bool inputOutputTest = false;
+            bool gainTest = false;
             bool intermodulationTest = false;
             bool batteryCurrentTest = false;
             bool distortionTest = false;        
@@ -352,7 +352,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
 							}
 						}
                         
-                        if (!inputOutputTest)
+                        if (!gainTest)
 						{
                             if (t.Settings.TestType == HITTestTypes.GainCurve ||
                               t.Settings.TestType == HITTestTypes.ReferenceTestGain || t.Settings.TestType == HITTestTypes.FullOnGain ||
@@ -362,7 +362,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                                 maxCoordinateSystemGainValue = dataset.MaximumChartIntensity;
                                 minCoordinateSystemInputNoiseValue = dataset.MinimumChartIntensity;
                                 maxCoordinateSystemInputNoiseValue = dataset.MaximumChartIntensity;
-                                inputOutputTest = true;
+                                gainTest = true;
 							}
 						}
 
