@@ -356,13 +356,13 @@ namespace ZenveNo.PelviLio
         for (int x = 0; x < yLength - 1; x++)
         {
           int index = x + y * xLength;
-          var vertex1 = new Triangle(index, index + 1, index + xLength);
-          vertex1.Transform(chart, positions);
-          triangles.Add(vertex1);
+          var triangle1 = new Triangle(index, index + 1, index + xLength);
+          triangle1.Transform(chart, positions);
+          triangles.Add(triangle1);
 
-          var vertex2 = new Triangle(index + 1, index + xLength, index + xLength + 1);
-          vertex2.Transform(chart, positions);
-          triangles.Add(vertex2);
+          var triangle2 = new Triangle(index + 1, index + xLength, index + xLength + 1);
+          triangle2.Transform(chart, positions);
+          triangles.Add(triangle2);
         }
 
       triangles.Sort();
