@@ -152,7 +152,7 @@ namespace ZenveNo.PelviLio
                 // floating-point error on later keys.
                 double step = (max - min) / intervals;
 
-                for (int step2 = 0; step2 <= intervals; step2++)
+                for (int labelIndex = 0; labelIndex <= intervals; labelIndex++)
                 {
                     AddLabel(intervalStart);
                     intervalStart += step;
