@@ -386,10 +386,10 @@ namespace ZenveNo.PelviLio
                 }
                 foreach (KeyValuePair<double, TextLabel> label in axesLabels)
                 {
-                    var z2 = label.Value.Position;
+                    var labelPosition = label.Value.Position;
                     // The grid line starts from the label's current position, which was set in the
                     // loop above. That loop must therefore run first.
-                    Point3D tempPoint = new Point3D(z2.X, label.Value.Position.Y, label.Value.Position.Z);
+                    Point3D tempPoint = new Point3D(labelPosition.X, label.Value.Position.Y, label.Value.Position.Z);
                     if (Vmode != VievingMode.LookingDown)
                     {
                         DrawGridlines(AxisYXZ.ZAxis, tempPoint);
