@@ -189,8 +189,7 @@ namespace ZenveNo.IaGraph
         {
             // Adds transparency to the colour sum, so a more transparent colour counts as
             // brighter than an opaque one of the same shade.
-            float scale = (255 - color.A + color.R + color.G + color.B) / 1020F;
-            return scale;
+            return (255 - color.A + color.R + color.G + color.B) / 1020F;
         }
 
         private void AddTriangle(GraphicsPath path, PointF[] points, int i1, int i2, int i3)
