@@ -304,8 +304,7 @@ namespace ZenveNo.IaGraph
 				double y = yAxis.CalculateUnitLength(yAxisLength);
 				// With an unlocked axis the length is zero; what CalculateUnitLength returns for
 				// zero decides this result.
-				double ret = y / x;
-				return ret;
+				return y / x;
 			}
 		}
 	}
