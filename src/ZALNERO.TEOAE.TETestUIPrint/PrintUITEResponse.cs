@@ -354,18 +354,18 @@ namespace ZALNERO.TEOAE.TETestUIPrint
                 lineCurveResponse.DataList = dataList;
                 lineCurveResponse.DataList2 = dataList2;
 
-                var dataList1 = new List<XYPoint>();
-                var dataList22 = new List<XYPoint>();
+                var noiseDataList = new List<XYPoint>();
+                var noiseDataList2 = new List<XYPoint>();
                 if (teChartFFTResponce.EarSide == EarSide.Right)
                 {
-                    ConvertToFilledList(test.RightNoiseData, ref dataList1, ref dataList22);
+                    ConvertToFilledList(test.RightNoiseData, ref noiseDataList, ref noiseDataList2);
                 }
                 else
                 {
-                    ConvertToFilledList(test.LeftNoiseData, ref dataList1, ref dataList22);
+                    ConvertToFilledList(test.LeftNoiseData, ref noiseDataList, ref noiseDataList2);
                 }
-                lineCurveNoise.DataList = dataList1;
-                lineCurveNoise.DataList2 = dataList22;
+                lineCurveNoise.DataList = noiseDataList;
+                lineCurveNoise.DataList2 = noiseDataList2;
 
                 teChartFFTResponce.AddCurve(lineCurveResponse);
                 teChartFFTResponce.AddCurve(lineCurveNoise);
