@@ -113,7 +113,7 @@ namespace ZenveNo.HitRemCommon
             // the window that many entries on each side.
             int index1 = GetIndexForFrequency(Convert.ToInt32(data[0].X));
             int index2 = GetIndexForFrequency(Convert.ToInt32(data[data.Count - 1].X));
-            int indexnew1 = Convert.ToInt32(freqtable[Math.Min(index2 + smoothingfactorP, freqtable.Length - 1)]);
+            int windowEndFrequency = Convert.ToInt32(freqtable[Math.Min(index2 + smoothingfactorP, freqtable.Length - 1)]);
             int indexnew2;
             if ((index1 - smoothingfactorP - 1) < 0)
             {
@@ -126,7 +126,7 @@ namespace ZenveNo.HitRemCommon
 
             // The buffer holds one value per 1 Hz step, from the lower window edge up to the upper
             // one.
-            double[] linInterpolatedData = new double[indexnew1 - indexnew2];
+            double[] linInterpolatedData = new double[windowEndFrequency - indexnew2];
 
             double realX = 0;
             int dataIndex = 0;
@@ -138,7 +138,7 @@ namespace ZenveNo.HitRemCommon
 
             int j;
 
-            for (j = 0; j < (indexnew1 - indexnew2); j++)
+            for (j = 0; j < (windowEndFrequency - indexnew2); j++)
             {
                 if ((dataIndex + 1) >= data.Count)
                 {
