@@ -96,10 +96,10 @@ namespace ZenveNo.HitRemCommon
             return freqtable.Length;
         }
 
-        private static int WindowOffset(int tableIndex, int indexnew2)
+        private static int WindowOffset(int tableIndex, int windowStartFrequency)
         {
             tableIndex = Math.Max(0, Math.Min(tableIndex, freqtable.Length - 1));
-            return Math.Max(Convert.ToInt32(freqtable[tableIndex]) - indexnew2, 0);
+            return Math.Max(Convert.ToInt32(freqtable[tableIndex]) - windowStartFrequency, 0);
         }
 
         private static void EriksholmSmoothing(int smoothingfactorP, List<XYPoint> data, List<XYPoint> newData)
@@ -114,19 +114,19 @@ namespace ZenveNo.HitRemCommon
             int index1 = GetIndexForFrequency(Convert.ToInt32(data[0].X));
             int index2 = GetIndexForFrequency(Convert.ToInt32(data[data.Count - 1].X));
             int windowEndFrequency = Convert.ToInt32(freqtable[Math.Min(index2 + smoothingfactorP, freqtable.Length - 1)]);
-            int indexnew2;
+            int windowStartFrequency;
             if ((index1 - smoothingfactorP - 1) < 0)
             {
-                indexnew2 = Convert.ToInt32(freqtable[index1]);
+                windowStartFrequency = Convert.ToInt32(freqtable[index1]);
             }
             else
             {
-                indexnew2 = Convert.ToInt32(freqtable[index1 - smoothingfactorP - 1]);
+                windowStartFrequency = Convert.ToInt32(freqtable[index1 - smoothingfactorP - 1]);
             }
 
             // The buffer holds one value per 1 Hz step, from the lower window edge up to the upper
             // one.
-            double[] linInterpolatedData = new double[windowEndFrequency - indexnew2];
+            double[] linInterpolatedData = new double[windowEndFrequency - windowStartFrequency];
 
             double realX = 0;
             int dataIndex = 0;
@@ -138,7 +138,7 @@ namespace ZenveNo.HitRemCommon
 
             int j;
 
-            for (j = 0; j < (windowEndFrequency - indexnew2); j++)
+            for (j = 0; j < (windowEndFrequency - windowStartFrequency); j++)
             {
                 if ((dataIndex + 1) >= data.Count)
                 {
@@ -148,12 +148,12 @@ namespace ZenveNo.HitRemCommon
                 {
                     // Linear interpolation between the two data points that bracket the current
                     // frequency. Past the last point, the last Y is repeated.
-                    linInterpolatedData[j] = ((interpolationY2 - interpolationY1) * (indexnew2 + j - interpolationX1) / (interpolationX2 - interpolationX1)) + interpolationY1;
+                    linInterpolatedData[j] = ((interpolationY2 - interpolationY1) * (windowStartFrequency + j - interpolationX1) / (interpolationX2 - interpolationX1)) + interpolationY1;
                 }
-                if ((dataIndex + 1) < data.Count && (indexnew2 + j) >= interpolationX2)
+                if ((dataIndex + 1) < data.Count && (windowStartFrequency + j) >= interpolationX2)
                 {
                     dataIndex++;
-                    realX = indexnew2 + j - 1;
+                    realX = windowStartFrequency + j - 1;
                     interpolationY1 = interpolationY2;
                     interpolationX1 = interpolationX2;
                     if (dataIndex + 1 < data.Count)
@@ -169,8 +169,8 @@ namespace ZenveNo.HitRemCommon
 
             // This reads freqtable at index1 minus factor minus 1; positions outside the table are
             // clamped to its ends and offsets below the buffer start are clamped to zero.
-            int startIndex = WindowOffset(index1 - smoothingfactorP - 1, indexnew2);
-            int stopIndex = WindowOffset(index1 + smoothingfactorP - 1, indexnew2);
+            int startIndex = WindowOffset(index1 - smoothingfactorP - 1, windowStartFrequency);
+            int stopIndex = WindowOffset(index1 + smoothingfactorP - 1, windowStartFrequency);
 
             int i;
             for (i = startIndex; i < stopIndex; i++)
@@ -186,16 +186,16 @@ namespace ZenveNo.HitRemCommon
             {
                 double removeSum = 0.0;
                 double addSum = 0.0;
-                startIndex = WindowOffset(i - smoothingfactorP - 1, indexnew2);
-                stopIndex = WindowOffset(i - smoothingfactorP, indexnew2);
+                startIndex = WindowOffset(i - smoothingfactorP - 1, windowStartFrequency);
+                stopIndex = WindowOffset(i - smoothingfactorP, windowStartFrequency);
 
                 for (j = startIndex; j < stopIndex; j++)
                 {
                     removeSum += linInterpolatedData[j];
                     smoothCount--;
                 }
-                startIndex = WindowOffset(i - 1 + smoothingfactorP, indexnew2);
-                stopIndex = WindowOffset(i + smoothingfactorP, indexnew2);
+                startIndex = WindowOffset(i - 1 + smoothingfactorP, windowStartFrequency);
+                stopIndex = WindowOffset(i + smoothingfactorP, windowStartFrequency);
                 for (j = startIndex; j < stopIndex; j++)
                 {
                     addSum += linInterpolatedData[j];
