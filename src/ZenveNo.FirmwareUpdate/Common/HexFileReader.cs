@@ -22,7 +22,7 @@ namespace ZenveNo.FirmwareUpdate.Common
         /// <returns></returns>
         internal List<HexLine> ReadHexFile(Stream data, uint lowerAddressLimit, uint higherAddressLimit, out uint lowestAddress, out uint highestAddress)
         {
-            var l = new List<HexLine>();
+            var lines = new List<HexLine>();
             // Starts inverted so the first accepted record sets both bounds; with no accepted
             // record lowestAddress stays uint.MaxValue and highestAddress 0.
             lowestAddress = uint.MaxValue;
@@ -67,7 +67,7 @@ namespace ZenveNo.FirmwareUpdate.Common
                                 lowestAddress = address;
 
                             HexLine h = new HexLine((int)size, address, data);
-                            l.Add(h);
+                            lines.Add(h);
                         }
                         break;
                     // Type 1 is the end-of-file record and stops reading.
@@ -80,7 +80,7 @@ namespace ZenveNo.FirmwareUpdate.Common
                         break;
                 }
             }
-            return l;
+            return lines;
         }
 
         /// <summary>
