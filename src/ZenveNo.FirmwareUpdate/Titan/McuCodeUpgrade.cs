@@ -125,7 +125,7 @@ namespace ZenveNo.FirmwareUpdate.Titan
         private MemoryStream ReadHexFile(Stream data, uint offset)
         {
             uint lowestAddress, highestAddress;
-            var l = hexFileReader.ReadHexFile(data, offset, offset + 0x01000000, out lowestAddress, out highestAddress);
+            var lines = hexFileReader.ReadHexFile(data, offset, offset + 0x01000000, out lowestAddress, out highestAddress);
             // Length runs from the window start, not the lowest address, so image offsets equal
             // address minus window start.
             var length = (int)(highestAddress - offset);
@@ -138,10 +138,10 @@ namespace ZenveNo.FirmwareUpdate.Titan
             // Gaps between records are filled with 0xFF.
             for (int i = 0; i < length; i++)
                 buffer[i] = 0xFF;
-            foreach (var l1 in l)
+            foreach (var line in lines)
             {
-                var destI = (int)(l1.Address - offset);
-                System.Array.Copy(l1.Data, 0, buffer, destI, l1.Data.Length);
+                var destI = (int)(line.Address - offset);
+                System.Array.Copy(line.Data, 0, buffer, destI, line.Data.Length);
             }
             ret.Flush();
             return ret;
