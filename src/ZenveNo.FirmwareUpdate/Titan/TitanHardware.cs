@@ -476,16 +476,16 @@ namespace ZenveNo.FirmwareUpdate.Titan
             var hwv = hardwareFirmwareVersion.Major;
             var fwv = mcuUpgrade.FileFirmwareVersion.Minor;
 
-            byte s1m1 = 0;
-            ushort s1d1 = 0;
-            ushort s1t1 = 0;
+            byte dspVer = 0;
+            ushort dspDate = 0;
+            ushort dspTime = 0;
 
             foreach (var dsp in dspUpgrades)
             {
-                GetVersionNumber(dsp, ref s1m1, ref s1d1, ref s1t1);
+                GetVersionNumber(dsp, ref dspVer, ref dspDate, ref dspTime);
             }
-            fileDspVersion = new Version(hwv, s1m1, s1d1, s1t1);
-            fileFirmwareVersion = new Version(hwv, fwv, s1m1);
+            fileDspVersion = new Version(hwv, dspVer, dspDate, dspTime);
+            fileFirmwareVersion = new Version(hwv, fwv, dspVer);
         }
 
         public event Action<double> ProgressChanged = delegate { };
