@@ -141,10 +141,9 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                 {
                     foreach (double value in rawDataOfEar)
                     {
-                        double d = value;
-                        if (d > max)
+                        if (value > max)
                         {
-                            max = d;
+                            max = value;
                         }
                     }
                 }
