@@ -336,8 +336,7 @@ namespace ZenveNo.HitRemCommon.PercentileAnalysis.UI
                 }
                 foreach (double position in positions)
                 {
-                    double d = position;
-                    axis.AddCustomLabel(d, d.ToString());
+                    axis.AddCustomLabel(position, position.ToString());
                 }
                 axis.AddCustomLabel(coordinateSystem.XAxis.Max, max + " " + Resource.textTime);
                 axis.LabelFormat = "0";                
