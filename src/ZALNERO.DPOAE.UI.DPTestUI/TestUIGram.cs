@@ -600,8 +600,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
             foreach (DPTestLine line in dpLines)
             {
-                DPTestLine testLine = line;
-                Frequency currFrequency = settings.CommonSettings.Frequencies.Find(f => f.Guid == testLine.FrequencyGuid);
+                Frequency currFrequency = settings.CommonSettings.Frequencies.Find(f => f.Guid == line.FrequencyGuid);
                 AddPasses(line, currFrequency);
             }
 
@@ -755,9 +754,8 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             Frequency currFrequency;
             foreach (DPTestLine line in dpLines)
             {
-                DPTestLine testLine = line;
                 // Unlike AddLine, a frequency that cannot be found is not skipped here.
-                currFrequency = settings.CommonSettings.Frequencies.Find(f => f.Guid == testLine.FrequencyGuid);
+                currFrequency = settings.CommonSettings.Frequencies.Find(f => f.Guid == line.FrequencyGuid);
                 XYPoint noisePoint = new XYPoint(currFrequency.Value, line.Noise);
                 XYPoint dpPoint = new XYPoint(currFrequency.Value, line.DpLevel);
                 dpAboveCurve.DataList.Add(dpPoint);
