@@ -105,8 +105,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 				// A 20x20 pixel box centred on the cursor: a point counts as hit when its screen
 				// position lies within 10 pixels on each axis.
 				var screenBoundary = new Rectangle(e.X - 10, e.Y - 10, 20, 20);
-				DPTestLine testLine = line;
-				var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+				var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 				var xyPoint = new XYPoint(level.Value, line.DpLevel);
 					
 				// Every line inside the box is selected in turn, so with overlapping points the
@@ -148,8 +147,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 			hovering = false;
 			foreach (DPTestLine line in dpLines)
 			{
-				DPTestLine testLine = line;
-				var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+				var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 				var mesPoint = new XYPoint(level.Value, line.DpLevel);
 				var screenBoundary = new Rectangle(e.X - 10, e.Y - 10, 20, 20);
 				// The !hovering test makes the first line in list order win when two points fall
@@ -267,8 +265,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 
 		private void AddLine(DPTestLine dpLine)
 		{
-			DPTestLine testLine = dpLine;
-			var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+			var level = settings.CommonSettings.Levels.Find(l => l.Guid == dpLine.LevelGuid);
 			// A line whose level GUID is not among the current settings' levels has no X position,
 			// so it is dropped without being stored.
 			if (level == null)
@@ -584,8 +581,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 			// add points for each level point
 			foreach (var line in dpLines)
 			{
-				DPTestLine testLine = line;
-				var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+				var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 				AddPasses(line, level);
 			}
 
@@ -610,8 +606,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 			foreach (var line in dpLines)
 			{
 				// Need the level object to get the corresponding y point.
-				DPTestLine testLine = line;
-				var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+				var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 				var noisePoint = new XYPoint(level.Value, line.Noise);
 				var dpPoint = new XYPoint(level.Value, line.DpLevel);
 
@@ -688,8 +683,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
             foreach (var line in dpLines)
             {
                 // Need the level object to get the corresponding y point.
-                DPTestLine testLine = line;
-                var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+                var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
                 var noisePoint = new XYPoint(level.Value, line.Noise);
                 var dpPoint = new XYPoint(level.Value, line.DpLevel);
 
@@ -850,8 +844,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 				// selected, IndexOf gives -1 and the first line is chosen.
 				if (dpLines.IndexOf(SelectedLine) + 1 == dpLines.IndexOf(line))
 				{
-					DPTestLine testLine = line;
-					var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+					var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 					var argPoint = new XYPoint(level.Value, line.DpLevel);
 
 					dpAboveMarker.Position = argPoint;
@@ -880,8 +873,7 @@ namespace ZALNERO.DPOAE.UI.DPTestUI
 				// there is no match and nothing changes.
 				if (dpLines.IndexOf(SelectedLine) - 1 == dpLines.IndexOf(line))
 				{
-					DPTestLine testLine = line;
-					var level = settings.CommonSettings.Levels.Find(l => l.Guid == testLine.LevelGuid);
+					var level = settings.CommonSettings.Levels.Find(l => l.Guid == line.LevelGuid);
 					var argPoint = new XYPoint(level.Value, line.DpLevel);
 
 					dpAboveMarker.Position = argPoint;
