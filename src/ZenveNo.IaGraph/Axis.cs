@@ -1142,8 +1142,7 @@ namespace ZenveNo.IaGraph
                 if (ticks[i].VectorPosition.X <= 0)
                     return;
 
-                Rectangle m0 = ticks[i].MeasureString;
-                Int32 m0x = m0.Width;
+                Int32 m0x = ticks[i].MeasureString.Width;
                 Int32 m1x = ticks[i + 1].MeasureString.Width;
                 Int32 c0 = (Int32) ticks[i].VectorPosition.X;
                 Int32 c1 = (Int32) ticks[i + 1].VectorPosition.X;
