@@ -246,8 +246,8 @@ namespace ZALNERO.TEOAE.TETestUIPrint
             elementSettings = (PrintSettings)Serializer.XmlDeserialize(printSettings, typeof(PrintSettings));
             if (elementSettings.Font != null)
             {
-                System.ComponentModel.TypeConverter c = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font));
-                this.Font = (Font)c.ConvertFromString(elementSettings.Font);
+                System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font));
+                this.Font = (Font)converter.ConvertFromString(elementSettings.Font);
             }
         }
 
