@@ -261,8 +261,7 @@ namespace ZALNERO.TEOAE.TETestUIPrint
 		{
 			foreach (Control sub in c.Controls)
 			{
-				Point l = sub.Location;
-				Point p = new Point(l.X + parent.X, sub.Location.Y + parent.Y);
+				Point p = new Point(sub.Location.X + parent.X, sub.Location.Y + parent.Y);
 
 				if (typeof(ZenveNo.UI.Label) == sub.GetType())
 				{
