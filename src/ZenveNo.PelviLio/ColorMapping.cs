@@ -94,12 +94,12 @@ namespace ZenveNo.PelviLio
         /// </summary>
         private void CalculatePositionCache()
         {
-            for (int a = 0; a < positionCache.Length; a++)
+            for (int index = 0; index < positionCache.Length; index++)
             {
-                double x = a % 64;
-                double y = a / 64;
+                double x = index % 64;
+                double y = index / 64;
 
-                positionCache[a] = new Point(x / 64, y / 64);
+                positionCache[index] = new Point(x / 64, y / 64);
             }
         }
 
