@@ -308,10 +308,10 @@ namespace ZALNERO.HIT.HITTestUIPrint
             RenderPoint.Offset(rect.Location);
             if (isHtml)
             {
-                using (Bitmap b = new Bitmap(rect.Width, rect.Height, content))
+                using (Bitmap bitmap = new Bitmap(rect.Width, rect.Height, content))
                 {
-                    browser.DrawToBitmap(b, browser.ClientRectangle);
-                    content.DrawImage(b, new Rectangle(RenderPoint, browser.Size));
+                    browser.DrawToBitmap(bitmap, browser.ClientRectangle);
+                    content.DrawImage(bitmap, new Rectangle(RenderPoint, browser.Size));
                 }
             }
             else
