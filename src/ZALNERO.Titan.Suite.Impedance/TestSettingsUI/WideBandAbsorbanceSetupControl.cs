@@ -1,255 +1,300 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using System.IO;
+
+using ZALNERO.Titan.Suite.Impedance.ImpSettingsData;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+
 namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
 {
-    partial class WideBandAbsorbanceSetupControl
+    public partial class WideBandAbsorbanceSetupControl : Common_controls.IAUserControl, SetupFormInterface
     {
-        /// <summary> 
-        /// Required designer variable.
+        /// <summary>
+        /// Stays false while the constructor fills the controls, so loading stored values neither
+        /// raises TestPropertyChangedEvent nor sets settingsChanged.
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
+        bool doneInitializing = false;
+        bool settingsChanged = false;
 
-        /// <summary> 
-        /// Clean up any resources being used.
+        private     WideBandAbsorbanceSettings wbaSettings;
+
+        SettingsDialog parentControl = null;
+        /// <summary>
+        /// Order matters here. The normative item must exist before SetupUserInterface selects
+        /// index 0, and wbaSettings must be set before either setup call. The cast throws if
+        /// tSettings is another settings type.
         /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            // components stays null unless the designer adds non-visual components, so the check
-            // is needed before disposing it.
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            // The base class disposes the child controls in Controls, which covers every field
-            // created in InitializeComponent.
-            base.Dispose(disposing);
+        public WideBandAbsorbanceSetupControl(TestSettings tSettings, SettingsDialog settingsDialog)
+        {            
+            InitializeComponent();
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            parentControl = settingsDialog;
+
+            this.BackColor = System.Drawing.Color.Transparent;
+
+            InitializeUIElements();
+            wbaSettings = (WideBandAbsorbanceSettings)tSettings;
+            SetupUserInterface();
+            InitializeAgeSelector();
+
+            // Set last so that every programmatic change above is ignored by PropertyChanged.
+            doneInitializing = true;
         }
-
-        #region Component Designer generated code
-
-        /// <summary> 
-        /// Required method for Designer support - do not modify 
-        /// the contents of this method with the code editor.
-        /// </summary>
-        private void InitializeComponent()
-        {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WideBandAbsorbanceSetupControl));
-            this.nameOfSelectedTestLabel = new ZenveNo.UI.Label();
-            this.nameOfSelectedTestTextBox = new ZenveNo.UI.TextBox();
-            this.groupBoxAnalysis = new ZenveNo.UI.GroupBox();
-            this.comboBoxDefaultAge = new ZenveNo.UI.ComboBox();
-            this.labeldefaultAge = new ZenveNo.UI.Label();
-            this.buttonBrowse = new ZenveNo.UI.Button();
-            this.textBoxDirectory = new ZenveNo.UI.TextBox();
-            this.label1 = new ZenveNo.UI.Label();
-            this.checkBoxSaveAbsCurve = new ZenveNo.UI.CheckBox();
-            this.groupBoxNormativeData = new ZenveNo.UI.GroupBox();
-            this.checkBoxShowWBAExamples = new ZenveNo.UI.CheckBox();
-            this.checkBoxcheckBoxShowNormDataFor_5_95_Range = new ZenveNo.UI.CheckBox();
-            this.checkBoxShowNormDataFor_10_90_Range = new ZenveNo.UI.CheckBox();
-            this.comboBoxNormativeData = new ZenveNo.UI.ComboBox();
-            this.labelNormativeData = new ZenveNo.UI.Label();
-            this.checkBoxRunTestAtPeakPressure = new ZenveNo.UI.CheckBox();
-            this.tableLayoutPanel1 = new ZenveNo.UI.TableLayoutPanel();
-            this.groupBoxAnalysis.SuspendLayout();
-            this.groupBoxNormativeData.SuspendLayout();
-            this.tableLayoutPanel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // nameOfSelectedTestLabel
-            // 
-            resources.ApplyResources(this.nameOfSelectedTestLabel, "nameOfSelectedTestLabel");
-            this.nameOfSelectedTestLabel.Name = "nameOfSelectedTestLabel";
-            this.nameOfSelectedTestLabel.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-            this.nameOfSelectedTestLabel.Trim = false;
-            // 
-            // nameOfSelectedTestTextBox
-            // 
-            this.nameOfSelectedTestTextBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
-            this.nameOfSelectedTestTextBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.None;
-            resources.ApplyResources(this.nameOfSelectedTestTextBox, "nameOfSelectedTestTextBox");
-            this.nameOfSelectedTestTextBox.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
-            this.nameOfSelectedTestTextBox.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.nameOfSelectedTestTextBox.Name = "nameOfSelectedTestTextBox";
-            this.nameOfSelectedTestTextBox.TextBackColor = System.Drawing.SystemColors.Window;
-            this.nameOfSelectedTestTextBox.TextChanged += new System.EventHandler(this.nameOfSelectedTestTextBox_TextChanged);
-            // 
-            // groupBoxAnalysis
-            // 
-            this.groupBoxAnalysis.CaptionFormat = ZenveNo.UI.Wrap.Normal;
-            this.groupBoxAnalysis.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.groupBoxAnalysis.Controls.Add(this.comboBoxDefaultAge);
-            this.groupBoxAnalysis.Controls.Add(this.labeldefaultAge);
-            this.groupBoxAnalysis.Controls.Add(this.buttonBrowse);
-            this.groupBoxAnalysis.Controls.Add(this.textBoxDirectory);
-            this.groupBoxAnalysis.Controls.Add(this.label1);
-            this.groupBoxAnalysis.Controls.Add(this.checkBoxSaveAbsCurve);
-            this.groupBoxAnalysis.Controls.Add(this.groupBoxNormativeData);
-            this.groupBoxAnalysis.Controls.Add(this.checkBoxRunTestAtPeakPressure);
-            resources.ApplyResources(this.groupBoxAnalysis, "groupBoxAnalysis");
-            this.groupBoxAnalysis.Name = "groupBoxAnalysis";
-            this.groupBoxAnalysis.TabStop = false;
-            this.groupBoxAnalysis.Enter += new System.EventHandler(this.groupBoxAnalysis_Enter);
-            // 
-            // comboBoxDefaultAge
-            // 
-            this.comboBoxDefaultAge.BackColor = System.Drawing.SystemColors.Control;
-            this.comboBoxDefaultAge.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-            resources.ApplyResources(this.comboBoxDefaultAge, "comboBoxDefaultAge");
-            this.comboBoxDefaultAge.FormattingEnabled = true;
-            this.comboBoxDefaultAge.Name = "comboBoxDefaultAge";
-            this.comboBoxDefaultAge.SelectedIndexChanged += new System.EventHandler(this.checkBoxShowWBAExamples_CheckedChanged);
-            this.comboBoxDefaultAge.SelectionChangeCommitted += new System.EventHandler(this.comboBoxDefaultAge_SelectionChangeCommitted);
-            // 
-            // labeldefaultAge
-            // 
-            resources.ApplyResources(this.labeldefaultAge, "labeldefaultAge");
-            this.labeldefaultAge.Name = "labeldefaultAge";
-            this.labeldefaultAge.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-            this.labeldefaultAge.Trim = false;
-            // 
-            // buttonBrowse
-            // 
-            this.buttonBrowse.ImageTransparentColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(this.buttonBrowse, "buttonBrowse");
-            this.buttonBrowse.Name = "buttonBrowse";
-            this.buttonBrowse.Click += new System.EventHandler(this.buttonBrowse_Click);
-            // 
-            // textBoxDirectory
-            // 
-            this.textBoxDirectory.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.None;
-            this.textBoxDirectory.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.None;
-            resources.ApplyResources(this.textBoxDirectory, "textBoxDirectory");
-            this.textBoxDirectory.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
-            this.textBoxDirectory.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.textBoxDirectory.Name = "textBoxDirectory";
-            this.textBoxDirectory.TextBackColor = System.Drawing.SystemColors.Window;
-            this.textBoxDirectory.TextChanged += new System.EventHandler(this.textBoxDirectory_TextChanged);
-            // 
-            // label1
-            // 
-            resources.ApplyResources(this.label1, "label1");
-            this.label1.Name = "label1";
-            this.label1.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-            this.label1.Trim = false;
-            // 
-            // checkBoxSaveAbsCurve
-            // 
-            resources.ApplyResources(this.checkBoxSaveAbsCurve, "checkBoxSaveAbsCurve");
-            this.checkBoxSaveAbsCurve.ForeColor = System.Drawing.Color.White;
-            this.checkBoxSaveAbsCurve.Name = "checkBoxSaveAbsCurve";
-            this.checkBoxSaveAbsCurve.UseVisualStyleBackColor = true;
-            this.checkBoxSaveAbsCurve.CheckedChanged += new System.EventHandler(this.checkBoxSaveAbsCurve_CheckedChanged);
-            // 
-            // groupBoxNormativeData
-            // 
-            this.groupBoxNormativeData.CaptionFormat = ZenveNo.UI.Wrap.Normal;
-            this.groupBoxNormativeData.CaptionTextAlign = System.Windows.Forms.HorizontalAlignment.Left;
-            this.groupBoxNormativeData.Controls.Add(this.checkBoxShowWBAExamples);
-            this.groupBoxNormativeData.Controls.Add(this.checkBoxcheckBoxShowNormDataFor_5_95_Range);
-            this.groupBoxNormativeData.Controls.Add(this.checkBoxShowNormDataFor_10_90_Range);
-            this.groupBoxNormativeData.Controls.Add(this.comboBoxNormativeData);
-            this.groupBoxNormativeData.Controls.Add(this.labelNormativeData);
-            resources.ApplyResources(this.groupBoxNormativeData, "groupBoxNormativeData");
-            this.groupBoxNormativeData.Name = "groupBoxNormativeData";
-            this.groupBoxNormativeData.TabStop = false;
-            this.groupBoxNormativeData.Enter += new System.EventHandler(this.groupBoxNormativeData_Enter);
-            // 
-            // checkBoxShowWBAExamples
-            // 
-            resources.ApplyResources(this.checkBoxShowWBAExamples, "checkBoxShowWBAExamples");
-            this.checkBoxShowWBAExamples.ForeColor = System.Drawing.Color.White;
-            this.checkBoxShowWBAExamples.Name = "checkBoxShowWBAExamples";
-            this.checkBoxShowWBAExamples.UseVisualStyleBackColor = true;
-            this.checkBoxShowWBAExamples.CheckedChanged += new System.EventHandler(this.checkBoxShowWBAExamples_CheckedChanged);
-            // 
-            // checkBoxcheckBoxShowNormDataFor_5_95_Range
-            // 
-            resources.ApplyResources(this.checkBoxcheckBoxShowNormDataFor_5_95_Range, "checkBoxcheckBoxShowNormDataFor_5_95_Range");
-            this.checkBoxcheckBoxShowNormDataFor_5_95_Range.ForeColor = System.Drawing.Color.White;
-            this.checkBoxcheckBoxShowNormDataFor_5_95_Range.Name = "checkBoxcheckBoxShowNormDataFor_5_95_Range";
-            this.checkBoxcheckBoxShowNormDataFor_5_95_Range.UseVisualStyleBackColor = true;
-            this.checkBoxcheckBoxShowNormDataFor_5_95_Range.CheckedChanged += new System.EventHandler(this.checkBoxcheckBoxShowNormDataFor_5_95_Range_CheckedChanged);
-            // 
-            // checkBoxShowNormDataFor_10_90_Range
-            // 
-            resources.ApplyResources(this.checkBoxShowNormDataFor_10_90_Range, "checkBoxShowNormDataFor_10_90_Range");
-            this.checkBoxShowNormDataFor_10_90_Range.ForeColor = System.Drawing.Color.White;
-            this.checkBoxShowNormDataFor_10_90_Range.Name = "checkBoxShowNormDataFor_10_90_Range";
-            this.checkBoxShowNormDataFor_10_90_Range.UseVisualStyleBackColor = true;
-            this.checkBoxShowNormDataFor_10_90_Range.CheckedChanged += new System.EventHandler(this.checkBoxShowNormDataFor_10_90_Range_CheckedChanged);
-            // 
-            // comboBoxNormativeData
-            // 
-            this.comboBoxNormativeData.BackColor = System.Drawing.SystemColors.Control;
-            this.comboBoxNormativeData.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-            resources.ApplyResources(this.comboBoxNormativeData, "comboBoxNormativeData");
-            this.comboBoxNormativeData.FormattingEnabled = true;
-            this.comboBoxNormativeData.Name = "comboBoxNormativeData";
-            this.comboBoxNormativeData.SelectionChangeCommitted += new System.EventHandler(this.comboBoxNormativeData_SelectionChangeCommitted);
-            // 
-            // labelNormativeData
-            // 
-            resources.ApplyResources(this.labelNormativeData, "labelNormativeData");
-            this.labelNormativeData.Name = "labelNormativeData";
-            this.labelNormativeData.RequiredIndicatorAlign = System.Drawing.ContentAlignment.TopRight;
-            this.labelNormativeData.Trim = false;
-            // 
-            // checkBoxRunTestAtPeakPressure
-            // 
-            resources.ApplyResources(this.checkBoxRunTestAtPeakPressure, "checkBoxRunTestAtPeakPressure");
-            this.checkBoxRunTestAtPeakPressure.ForeColor = System.Drawing.Color.White;
-            this.checkBoxRunTestAtPeakPressure.Name = "checkBoxRunTestAtPeakPressure";
-            this.checkBoxRunTestAtPeakPressure.UseVisualStyleBackColor = true;
-            this.checkBoxRunTestAtPeakPressure.CheckedChanged += new System.EventHandler(this.checkBoxRunTestAtPeakPressure_CheckedChanged);
-            // 
-            // tableLayoutPanel1
-            // 
-            resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
-            this.tableLayoutPanel1.Controls.Add(this.nameOfSelectedTestLabel, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.nameOfSelectedTestTextBox, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.groupBoxAnalysis, 0, 2);
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            // 
-            // WideBandAbsorbanceSetupControl
-            // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.BackColor = System.Drawing.Color.Maroon;
-            this.Controls.Add(this.tableLayoutPanel1);
-            resources.ApplyResources(this, "$this");
-            this.Name = "WideBandAbsorbanceSetupControl";
-            this.groupBoxAnalysis.ResumeLayout(false);
-            this.groupBoxAnalysis.PerformLayout();
-            this.groupBoxNormativeData.ResumeLayout(false);
-            this.groupBoxNormativeData.PerformLayout();
-            this.tableLayoutPanel1.ResumeLayout(false);
-            this.tableLayoutPanel1.PerformLayout();
-            this.ResumeLayout(false);
-
-        }
-
-        #endregion
 
         /// <summary>
-        /// ApplyResources looks up resources by the string passed to it, which matches each field
-        /// name. Renaming a field means renaming its resource keys as well.
+        /// Clearing first keeps repeated calls from adding duplicate items. If no key matches the
+        /// stored category, nothing is selected.
         /// </summary>
-        private ZenveNo.UI.Label nameOfSelectedTestLabel;
-        private ZenveNo.UI.TextBox nameOfSelectedTestTextBox;
-        private ZenveNo.UI.GroupBox groupBoxAnalysis;
-        private ZenveNo.UI.TableLayoutPanel tableLayoutPanel1;
-       
-        private ZenveNo.UI.CheckBox checkBoxRunTestAtPeakPressure;
-        private ZenveNo.UI.GroupBox groupBoxNormativeData;
-        private ZenveNo.UI.CheckBox checkBoxcheckBoxShowNormDataFor_5_95_Range;
-        private ZenveNo.UI.CheckBox checkBoxShowNormDataFor_10_90_Range;
-        private ZenveNo.UI.ComboBox comboBoxNormativeData;
-        private ZenveNo.UI.Label labelNormativeData;
-        private ZenveNo.UI.CheckBox checkBoxSaveAbsCurve;
-        private ZenveNo.UI.TextBox textBoxDirectory;
-        private ZenveNo.UI.Label label1;
-        private ZenveNo.UI.Button buttonBrowse;
-        private ZenveNo.UI.ComboBox comboBoxDefaultAge;
-        private ZenveNo.UI.Label labeldefaultAge;
-        private ZenveNo.UI.CheckBox checkBoxShowWBAExamples;
+        private void InitializeAgeSelector()
+        {
+            comboBoxDefaultAge.Items.Clear();
+            foreach (KeyValuePair<AgeCategory, string> kvp in WBTAgeGroupDictionary.GetDictionary())
+            {
+                comboBoxDefaultAge.Items.Add(kvp.Value);
+                if (kvp.Key == wbaSettings.AgeCategory)
+                {
+                    comboBoxDefaultAge.SelectedItem = kvp.Value;
+                }
+            }
+        }
+
+        private void InitializeUIElements()
+        {
+            comboBoxNormativeData.Items.Add(Properties.Resources.LiuSanfordNorms);
+        }
+
+        private void pCtrl_PredictorControlChanged()
+        {
+            PropertyChanged();
+        }
+
+        private void SetupUserInterface()
+        {
+            this.nameOfSelectedTestTextBox.Text = wbaSettings.TestName;
+
+            this.checkBoxRunTestAtPeakPressure.Checked = wbaSettings.RunTestAtPeakPressure;
+
+            // Relies on InitializeUIElements having added the single item, otherwise index 0 is
+            // out of range.
+            this.comboBoxNormativeData.SelectedIndex = 0; // to be safe. There is only one option right now.
+            this.checkBoxShowNormDataFor_10_90_Range.Checked = wbaSettings.ShowNormDataFor_10_To_90_Percent_Range;
+            this.checkBoxcheckBoxShowNormDataFor_5_95_Range.Checked = wbaSettings.ShowNormDataFor_5_To_95_Percent_Range;
+            this.checkBoxShowWBAExamples.Checked = wbaSettings.ShowWBAExamples;
+
+            this.checkBoxSaveAbsCurve.Checked = wbaSettings.SaveAbsorbanceCurve;
+            this.textBoxDirectory.Text = wbaSettings.SaveDirectory;
+
+        }
+
+
+        /// <summary>
+        /// Copies every control back into wbaSettings and always reports success.
+        /// </summary>
+        public bool Save()
+        {
+            wbaSettings.TestName = nameOfSelectedTestTextBox.Text;
+            
+            wbaSettings.RunTestAtPeakPressure = checkBoxRunTestAtPeakPressure.Checked;
+
+            // The frequency range is fixed at 226 to 8000 whatever the panel shows.
+            wbaSettings.StartFrequency = 226;  // Hardcoded.
+            wbaSettings.StopFrequency = 8000;
+                                                
+            wbaSettings.NormDataSetName = comboBoxNormativeData.SelectedItem.ToString();
+            wbaSettings.ShowNormDataFor_10_To_90_Percent_Range = checkBoxShowNormDataFor_10_90_Range.Checked;
+            wbaSettings.ShowNormDataFor_5_To_95_Percent_Range = checkBoxcheckBoxShowNormDataFor_5_95_Range.Checked;
+
+            wbaSettings.ShowWBAExamples = checkBoxShowWBAExamples.Checked;
+
+            wbaSettings.SaveAbsorbanceCurve = checkBoxSaveAbsCurve.Checked;
+            wbaSettings.SaveDirectory = textBoxDirectory.Text;
+
+            // The items are the dictionary's display strings, so the selected text maps back to
+            // its AgeCategory.
+            wbaSettings.AgeCategory = WBTAgeGroupDictionary.GetAgeCategoryEnum(comboBoxDefaultAge.SelectedItem.ToString());
+
+            wbaSettings.SettingsJustChanged = true;
+
+            return true;
+
+        }
+        /// <summary>
+        /// Becomes true on the first change after construction and is never reset here.
+        /// </summary>
+        public bool ControlChanged()
+        {
+            return settingsChanged;
+        }
+
+        public void SetReadOnly(bool isReadOnly)
+        {
+            // Disabling the control also disables all of its child controls.
+            Enabled = !isReadOnly;
+        }
+
+        private void PropertyChanged()
+        {
+            if (doneInitializing == false)
+                return;
+            if (TestPropertyChangedEvent != null)
+                TestPropertyChangedEvent(this, null);
+            settingsChanged = true;
+        }
+
+        #region IImpedanceTest Members
+        public event EventHandler TestPropertyChangedEvent;
+
+        private NameChangedDelegate nameChangedDelegate;
+        /// <summary>
+        /// Explicit accessors keep a private delegate that the text box handler can invoke
+        /// directly. Combine and Remove both accept a null delegate.
+        /// </summary>
+        public event NameChangedDelegate NameChanged
+        {
+            add { nameChangedDelegate = (NameChangedDelegate)Delegate.Combine(nameChangedDelegate, value); }
+
+            remove { nameChangedDelegate = (NameChangedDelegate)Delegate.Remove(nameChangedDelegate, value); }
+        }
+
+        private void groupBoxAnalysis_Enter(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Listeners receive the name on every edit, not only on save.
+        /// </summary>
+        private void nameOfSelectedTestTextBox_TextChanged(object sender, EventArgs e)
+        {
+            if (nameChangedDelegate != null)
+            {
+                nameChangedDelegate(nameOfSelectedTestTextBox.Text);
+            }
+
+            PropertyChanged();
+        }
+
+        private void stopFrequencySelectorScrollBar_Scroll(object sender, ScrollEventArgs e)
+        {
+            int minWidth = 0;
+            if (e.NewValue < minWidth)
+            {
+                e.NewValue = minWidth;
+                stopFrequencySelectorScrollBar_Scroll(sender, e);
+            }
+            else if (sender != null)
+            {
+                PropertyChanged();
+            }
+        }
+
+        private void startFrequencySelectorScrollBar_Scroll(object sender, ScrollEventArgs e)
+        {
+            int minWidth = 0;
+            if (e.NewValue > minWidth)
+            {
+                e.NewValue = minWidth;
+                startFrequencySelectorScrollBar_Scroll(sender, e);
+            }
+            else if (sender != null)
+            {
+                PropertyChanged();
+            }
+        }
+
+     
+        private void checkBoxRunTestAtPeakPressure_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+
+        private void checkBoxShowNormDataFor_10_90_Range_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void checkBoxcheckBoxShowNormDataFor_5_95_Range_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void comboBoxNormativeData_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+
+
+        private void checkBoxSaveAbsCurve_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void groupBoxNormativeData_Enter(object sender, EventArgs e)
+        {
+
+        }
+
+        private void buttonBrowse_Click(object sender, EventArgs e)
+        {
+            // Only non-left mouse clicks are ignored. Keyboard activation passes plain EventArgs
+            // and still opens the dialog.
+            if (e != null && e.GetType() == typeof(MouseEventArgs) && ((MouseEventArgs)e).Button != MouseButtons.Left)
+                return;
+            // The dialog can change the process working directory, so it is saved and restored
+            // even when the user cancels.
+            string currentDir = Directory.GetCurrentDirectory();
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            DialogResult result = folderBrowserDialog.ShowDialog();
+            if (result == DialogResult.OK)
+            {
+                this.textBoxDirectory.Text = folderBrowserDialog.SelectedPath;
+                settingsChanged = true;
+            }
+
+            Directory.SetCurrentDirectory(currentDir);
+        }
+
+        private void radioButtonYoungAgeCategory_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void comboBoxDefaultAge_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// SelectionChangeCommitted fires only for user picks, so a programmatic selection has to
+        /// report the change itself.
+        /// </summary>
+        public void SetDefaultAge(string p)
+        {
+            this.comboBoxDefaultAge.SelectedItem = p;
+            PropertyChanged();
+        }
+
+        private void checkBoxShowWBAExamples_CheckedChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void comboBoxDefaultAge_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+
+        private void textBoxDirectory_TextChanged(object sender, EventArgs e)
+        {
+            PropertyChanged();
+        }
+        #endregion
     }
 }
