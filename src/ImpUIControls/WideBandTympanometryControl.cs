@@ -69,8 +69,8 @@ namespace ImpUIControls
             {
                 this.tymp3DGraphControl = new WideBandTymp3DGraphControl();
                 this.tymp3DGraphControl.ParentControl = this;
-                ((Control)this.tymp3DGraphControl).Dock = System.Windows.Forms.DockStyle.Fill;
-                ((Control)this.panel3DTymp).Controls.Add(((Control)this.tymp3DGraphControl));
+                this.tymp3DGraphControl.Dock = System.Windows.Forms.DockStyle.Fill;
+                this.panel3DTymp.Controls.Add(this.tymp3DGraphControl);
             }
             catch (TypeLoadException)
             {
@@ -79,11 +79,11 @@ namespace ImpUIControls
 
             this.absorbanceControl = new WideBandTympDualAbsorbanceControl();
             this.absorbanceControl.ParentControl = this;
-            ((Control)this.absorbanceControl).Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tabPageAbsorbances.Controls.Add(((Control)this.absorbanceControl));
+            this.absorbanceControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabPageAbsorbances.Controls.Add(this.absorbanceControl);
 
             this.tripleTympControl = new WideBandTympTripleTympControl();
-            ((Control)this.tripleTympControl).Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tripleTympControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabPageTympanograms.Controls.Add(tripleTympControl);
         }
 
@@ -141,9 +141,9 @@ namespace ImpUIControls
             // this.ContextMenuStrip.
             this.ContextMenuStrip = this.contextMenuStrip1;
             if (this.tymp3DGraphControl != null)
-                ((Control)this.tymp3DGraphControl).ContextMenuStrip = this.contextMenuStrip1;
-            ((Control)this.tripleTympControl).ContextMenuStrip = this.contextMenuStrip1;
-            ((Control)this.absorbanceControl).ContextMenuStrip = this.contextMenuStrip1;
+                this.tymp3DGraphControl.ContextMenuStrip = this.contextMenuStrip1;
+            this.tripleTympControl.ContextMenuStrip = this.contextMenuStrip1;
+            this.absorbanceControl.ContextMenuStrip = this.contextMenuStrip1;
 
             // Removes whatever the designer or an earlier load put in the menu, so repeated loads
             // do not duplicate items. The three ear items are re-added first, then a separator,
