@@ -782,12 +782,12 @@ namespace ImpUIControls {
 			ResultData ad = testDataLine.ResultData;
 			for (int i = 0; i < ad.DataList.Count; i++) {
 				if (showCompensated) {
-					list.Add(new XYPoint((double)ad.GetX(i), (double)ad.GetY(i) - compensate));
+					list.Add(new XYPoint(ad.GetX(i), ad.GetY(i) - compensate));
 					if (ad.GetY(i) - compensate > maxY && autoZoom) {
 						ZoomRatio *= 2;
 					}
 				} else {
-					list.Add(new XYPoint((double)ad.GetX(i), (double)ad.GetY(i)));
+					list.Add(new XYPoint(ad.GetX(i), ad.GetY(i)));
 					if (ad.GetY(i) > maxY && autoZoom) {
 						ZoomRatio *= 2;
 					}
@@ -825,9 +825,9 @@ namespace ImpUIControls {
 			ResultData ad = testDataLine.ResultData;
 			for (int i = 0; i < ad.DataList.Count; i++) {
 				if (showCompensated) {
-					list.Add(new XYPoint((double)ad.GetX(i), ((double)ad.GetY(i) - compensate) * Math.Cos((double)ad.GetPhase(i) * (Math.PI / 180))));
+					list.Add(new XYPoint(ad.GetX(i), (ad.GetY(i) - compensate) * Math.Cos(ad.GetPhase(i) * (Math.PI / 180))));
 				} else {
-					list.Add(new XYPoint((double)ad.GetX(i), (double)ad.GetY(i) * Math.Cos((double)ad.GetPhase(i) * (Math.PI / 180))));
+					list.Add(new XYPoint(ad.GetX(i), ad.GetY(i) * Math.Cos(ad.GetPhase(i) * (Math.PI / 180))));
 				}
 
 			}
@@ -864,9 +864,9 @@ namespace ImpUIControls {
 			ResultData ad = testDataLine.ResultData;
 			for (int i = 0; i < ad.DataList.Count; i++) {
 				if (showCompensated) {
-					list.Add(new XYPoint((double)ad.GetX(i), ((double)ad.GetY(i) - compensate) * Math.Sin((double)ad.GetPhase(i) * (Math.PI / 180))));
+					list.Add(new XYPoint(ad.GetX(i), (ad.GetY(i) - compensate) * Math.Sin(ad.GetPhase(i) * (Math.PI / 180))));
 				} else {
-					list.Add(new XYPoint((double)ad.GetX(i), (double)ad.GetY(i) * Math.Sin((double)ad.GetPhase(i) * (Math.PI / 180))));
+					list.Add(new XYPoint(ad.GetX(i), ad.GetY(i) * Math.Sin(ad.GetPhase(i) * (Math.PI / 180))));
 				}
 
 			}
