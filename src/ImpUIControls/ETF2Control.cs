@@ -247,7 +247,7 @@ namespace ImpUIControls
 
                 // Only the newest sample is appended. Samples that arrive between UI callbacks are
                 // not plotted live, but ReloadData later redraws the full list.
-                XYPoint p2 = new XYPoint((double)currentDataLine.ResultData.GetLastX(), (double)currentDataLine.ResultData.GetLastY());
+                XYPoint p2 = new XYPoint(currentDataLine.ResultData.GetLastX(), currentDataLine.ResultData.GetLastY());
                 lineCurve.DataList.Add(p2);
                 chart1.UpdateUi();
 
