@@ -2687,7 +2687,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                     ChangeSelectedControl();
 
-                    UpdateReflexControlTitle((Control)selectedControl);
+                    UpdateReflexControlTitle(selectedControl);
                 }
             }
             else if (e.KeyCode == Keys.Left)
@@ -2721,7 +2721,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                     ChangeSelectedControl();
 
-                    UpdateReflexControlTitle((Control)selectedControl);
+                    UpdateReflexControlTitle(selectedControl);
                 }
             }
             else if (e.KeyCode == Keys.Up)
@@ -2759,7 +2759,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                         ChangeSelectedControl();
 
-                        UpdateReflexControlTitle((Control)selectedControl);
+                        UpdateReflexControlTitle(selectedControl);
                     }
 
                 }
@@ -2801,7 +2801,7 @@ namespace ImpUIControls.ReflexMatrixControl
 
                         ChangeSelectedControl();
 
-                        UpdateReflexControlTitle((Control)selectedControl);
+                        UpdateReflexControlTitle(selectedControl);
                     }
 
                 }
@@ -3298,7 +3298,7 @@ namespace ImpUIControls.ReflexMatrixControl
             }
             else if (e.Button == MouseButtons.Right)
             {
-                ShowContextMenu((object)sender, true);
+                ShowContextMenu(sender, true);
             }
             else
             {
