@@ -58,7 +58,7 @@ namespace ZenveNo.PrintWizard.UI
                         (Component as PageElement).Invalidate();
                         break;
                     case WM_MOUSEMOVE:
-                        (Component as PageElement).Suspend = (m.WParam == new System.IntPtr((int)(1)));
+                        (Component as PageElement).Suspend = (m.WParam == new System.IntPtr(1));
                         (Component as PageElement).Invalidate();
                         break;
                     default:
