@@ -3250,10 +3250,10 @@ namespace ImpUIControls.ReflexMatrixControl
                         newToolStripMenuItem.BackColor = highlightMenuItemColor;
                     }
                     newToolStripMenuItem.Click += new EventHandler(LeveltoolStripMenuItem_Click);
-                    int num5 = newLevelList[y];
+                    int level = newLevelList[y];
                     // Multiples of 5 are bolded and inserted at the top in reverse order of
                     // addition. The other levels are appended below them.
-                    if ((num5 % 5) == 0)
+                    if ((level % 5) == 0)
                     {
                         newToolStripMenuItem.Font = new Drawing.Font(newToolStripMenuItem.Font.FontFamily,
                                                                      newToolStripMenuItem.Font.Size,
