@@ -3565,13 +3565,13 @@ namespace ImpUIControls.ReflexMatrixControl
         {
             // levelLabelList[currentColumnIndex] is read before the range check below, so
             // currentColumnIndex must already be valid when this handler runs.
-            string nn = string.Format(Properties.Resources.DeleteColumnQuestion, 
+            string question = string.Format(Properties.Resources.DeleteColumnQuestion, 
                 levelLabelList[currentColumnIndex].Text + Properties.Resources.dB);
 
             DialogResult result;
             result = ImpConstants.IMPMessageBox(
                 this,
-                nn, 
+                question, 
                 MessageBoxButtons.YesNo, 
                 MessageBoxIcon.Question);
 
@@ -3821,12 +3821,12 @@ namespace ImpUIControls.ReflexMatrixControl
         {
             // StimulusLabelList[currentRowIndex] is read before the range check below, so
             // currentRowIndex must already be valid here.
-            string nn = string.Format(Properties.Resources.DeleteRowQuestion, StimulusLabelList[currentRowIndex].Text);
+            string question = string.Format(Properties.Resources.DeleteRowQuestion, StimulusLabelList[currentRowIndex].Text);
 
             DialogResult result;
             result = ImpConstants.IMPMessageBox(
                 this,
-                nn, 
+                question, 
                 MessageBoxButtons.YesNo, 
                 MessageBoxIcon.Question);
 
