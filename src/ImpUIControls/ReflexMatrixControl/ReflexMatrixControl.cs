@@ -3727,8 +3727,8 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <param name="e"></param>
         private void addIpsiToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string tt = ((ToolStripMenuItem)sender).Text.ToString();
-            Stimulus newStimulus = StimulusDictionary.GetStimulusEnum(tt);
+            string stimulusText = ((ToolStripMenuItem)sender).Text.ToString();
+            Stimulus newStimulus = StimulusDictionary.GetStimulusEnum(stimulusText);
 
             this.AddStimulus(newStimulus, Output.Ipsi);
             UpdateCursor();
@@ -3741,8 +3741,8 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <param name="e"></param>
         private void addContraToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string tt = ((ToolStripMenuItem)sender).Text.ToString();
-            Stimulus newStimulus = StimulusDictionary.GetStimulusEnum(tt);
+            string stimulusText = ((ToolStripMenuItem)sender).Text.ToString();
+            Stimulus newStimulus = StimulusDictionary.GetStimulusEnum(stimulusText);
 
             this.AddStimulus(newStimulus, Output.Contra);
             UpdateCursor();
