@@ -1614,8 +1614,7 @@ namespace ImpUIControls.ReflexMatrixControl
             }
 
             reflexMatrix.AddCurve(lineCurve, ro, co);
-            List<XYPoint> ar = new List<XYPoint>();
-            lineCurve.DataList = ar;
+            lineCurve.DataList = new List<XYPoint>();
 
 
             LineCurve stimulusCurve = g.NewCurve<LineCurve>();
