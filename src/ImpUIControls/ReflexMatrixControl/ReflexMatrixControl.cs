@@ -1676,11 +1676,11 @@ namespace ImpUIControls.ReflexMatrixControl
             zeroLine.LineWidth = 1.0f;
             g.AddCurve(zeroLine);
             ListOfZeroCurve.Add(zeroLine);
-            List<XYPoint> ar1 = new List<XYPoint>();
+            List<XYPoint> zeroLinePoints = new List<XYPoint>();
             // The zero line is a fixed horizontal line across the whole 0..1500 X range.
-            ar1.Add(new XYPoint(0, 0));
-            ar1.Add(new XYPoint(1500, 0));
-            zeroLine.DataList = ar1;
+            zeroLinePoints.Add(new XYPoint(0, 0));
+            zeroLinePoints.Add(new XYPoint(1500, 0));
+            zeroLine.DataList = zeroLinePoints;
 
 
             FilledCurve dimCurve = null;
