@@ -398,18 +398,18 @@ namespace ImpUIControls
 		private void SetGraphArea()
 		{
 			// Find the max value of the display area
-			int temp = 30;	// duration of tubapressure test
+			int duration = 30;	// duration of tubapressure test
 			TestSettings ts = logicManager.GetTestSettings(GetFirstTubaIndex());
 			ETF3Settings etf3Set = (ETF3Settings) ts;
 			if(etf3Set != null)
-				temp = etf3Set.TestDuration;
+				duration = etf3Set.TestDuration;
 
 			// The axes are rebuilt only when the duration changes. testDuration starts at 0, so
 			// the first call with a non-zero duration always builds them.
-			if(temp == testDuration)	// duration has not changed
+			if(duration == testDuration)	// duration has not changed
 				return;
 
-			testDuration = temp;
+			testDuration = duration;
 		
 			// set the size of the graphical area
 			int minorGridStep = testDuration/5 + 1;
