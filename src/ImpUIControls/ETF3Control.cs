@@ -345,11 +345,11 @@ namespace ImpUIControls
 			// fetch test data
 			selectedEar = logicManager.Earside;
 
-			EarSide temp;
+			EarSide lineEar;
 			if(earSide == EarSide.Undefined)
-				temp = selectedEar;
+				lineEar = selectedEar;
 			else
-				temp = earSide;
+				lineEar = earSide;
 			
 			currentDataLine = null;
 			TestData td = testDataManager.GetTestData(currentTestIndex);
@@ -357,7 +357,7 @@ namespace ImpUIControls
 			// When several lines share the ear, the last one in the list wins.
 			for(int i=0; i < tdls.Count; i++)
 			{
-				if(temp == tdls[i].earSide)
+				if(lineEar == tdls[i].earSide)
 					currentDataLine = tdls[i];
 			}
 
