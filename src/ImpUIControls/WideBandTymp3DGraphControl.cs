@@ -1606,16 +1606,16 @@ namespace ImpUIControls
             // The title and ear icon are centred as a pair, with the left-ear icon before the
             // title and the right-ear icon after it. Example: width 600, label 80 and icon 24 give
             // 248, so a left ear puts the icon at 248 and the label at 272.
-            int tmp = (Width - labelTestName1.Width - panelEar1.Width) / 2;
+            int pairLeft = (Width - labelTestName1.Width - panelEar1.Width) / 2;
             switch (earSide)
             {
                 case EarSide.Left:
-                    panelEar1.Left = tmp;
-                    labelTestName1.Left = tmp + panelEar1.Width;
+                    panelEar1.Left = pairLeft;
+                    labelTestName1.Left = pairLeft + panelEar1.Width;
                     break;
                 case EarSide.Right:
-                    panelEar1.Left = tmp + labelTestName1.Width;
-                    labelTestName1.Left = tmp;
+                    panelEar1.Left = pairLeft + labelTestName1.Width;
+                    labelTestName1.Left = pairLeft;
                     break;
                 case EarSide.Both:
                     // With Both, only the title is centred. The icon goes after it but is hidden
