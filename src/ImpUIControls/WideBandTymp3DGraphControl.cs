@@ -1517,10 +1517,10 @@ namespace ImpUIControls
 
             // The chart keeps a 5:4 aspect ratio, centred in the panel. Example: a 608 x 398 panel
             // gives 1.25 * 398 = 497 < 608, so the chart is 497 x 397 at offset (55, 0).
-            int tmpWidth = (panel3d.Width < panel3d.Height * 1.25 ? panel3d.Width :
+            int chartWidth = (panel3d.Width < panel3d.Height * 1.25 ? panel3d.Width :
                 (int)(panel3d.Height * 1.25));
-            chart3dControl1.Size = new System.Drawing.Size(tmpWidth, (int)(tmpWidth / 1.25));
-            chart3dControl1.Location = new System.Drawing.Point((panel3d.Width - tmpWidth) / 2, (panel3d.Height - (int)(tmpWidth / 1.25)) / 2);
+            chart3dControl1.Size = new System.Drawing.Size(chartWidth, (int)(chartWidth / 1.25));
+            chart3dControl1.Location = new System.Drawing.Point((panel3d.Width - chartWidth) / 2, (panel3d.Height - (int)(chartWidth / 1.25)) / 2);
 
             // Values sit in the right third of the panel, the frequency controls on the left and
             // the pressure controls in the middle third.
