@@ -304,8 +304,7 @@ namespace ImpUIControls
                     if (associateAll)
                         AssociateWithTest(index);
 
-                    string tmp = ImpUIControls.Properties.Resources.StringShowFrom + " " + item.testName;
-                    ToolStripMenuItem showMenu = new ToolStripMenuItem(tmp);
+                    ToolStripMenuItem showMenu = new ToolStripMenuItem(ImpUIControls.Properties.Resources.StringShowFrom + " " + item.testName);
                     showMenu.CheckOnClick = true;
                     showMenu.Checked = false;
                     if (AssociatedTestsContains(index))
