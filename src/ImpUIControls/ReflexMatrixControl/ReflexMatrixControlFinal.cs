@@ -1721,10 +1721,10 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         foreach (int i in AssociatedTests)
                         {
-                            TestSettings temp = LogicManager.Instance().GetTestSettings(i);
-                            if (temp != null)
+                            TestSettings testSettings = LogicManager.Instance().GetTestSettings(i);
+                            if (testSettings != null)
                             {
-                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
+                                if (testSettings.Testtype == TestType.ReflexThreshold || testSettings.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
@@ -1772,10 +1772,10 @@ namespace ImpUIControls.ReflexMatrixControl
                     {
                         foreach (int i in AssociatedTests)
                         {
-                            TestSettings temp = LogicManager.Instance().GetTestSettings(i);
-                            if (temp != null)
+                            TestSettings testSettings = LogicManager.Instance().GetTestSettings(i);
+                            if (testSettings != null)
                             {
-                                if (temp.Testtype == TestType.ReflexThreshold || temp.Testtype == TestType.ReflexGrowth)
+                                if (testSettings.Testtype == TestType.ReflexThreshold || testSettings.Testtype == TestType.ReflexGrowth)
                                 {
                                     indexMatrix++;
                                 }
