@@ -1127,8 +1127,7 @@ namespace ImpUIControls.ReflexMatrixControl
             // the result of Clone rather than the object passed in.
             if (obj.ToString() == "ReflexGrowth")
             {
-                ReflexTestDataInfo temp = (ReflexTestDataInfo)obj;
-                reflexMatrixControl1.SendMessageToControls(temp.Clone());
+                reflexMatrixControl1.SendMessageToControls(((ReflexTestDataInfo)obj).Clone());
             }
             // A wide band reflex cell's curves are in the test data when it is reported: the
             // matrix is drawn again from there.
