@@ -228,20 +228,20 @@ namespace ZenveNo.MiaDatabase
 
 				XmlDocument settingsDoc = new XmlDocument();
 				Stream stream = Settings;
-				string temp = "";
+				string settingsXml = "";
 				if (stream != null)
 				{
 					StreamReader sr = new StreamReader(stream);
 					stream.Position = 0;
-					temp = sr.ReadToEnd();
+					settingsXml = sr.ReadToEnd();
 				}
 				// An empty settings stream gives an empty Settings element rather than a parse
 				// error.
-				if (temp == "")
+				if (settingsXml == "")
 					settingsInfo.InnerXml = "";
 				else
 				{
-					settingsDoc.LoadXml(temp);
+					settingsDoc.LoadXml(settingsXml);
 					settingsInfo.InnerXml = settingsDoc.DocumentElement.InnerXml;
 				}
 
