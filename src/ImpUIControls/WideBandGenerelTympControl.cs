@@ -2469,7 +2469,7 @@ namespace ImpUIControls
             contextMenuStrip1.Items.Add(toolStripSeparator3);
             contextMenuStrip1.Items.Add(showCompensatedToolStripMenuItem);
             InitializeContextMenu();
-            var temp = new ToolStripSeparator();
+            var separator = new ToolStripSeparator();
             TestDataManager manager = TestDataManager.Instance();
             TestData testData = manager.GetTestData(currentTestIndex);
             if (testData == null)
@@ -2478,7 +2478,7 @@ namespace ImpUIControls
                 ((WideBandTympanometryTestData) testData).GetWideBandTestDataLine(earSide);
             if (list.Count > 1)
             {
-                contextMenuStrip1.Items.Add(temp);
+                contextMenuStrip1.Items.Add(separator);
                 int nr = 1;
                 foreach (WideBandTympTestDataMatrix matrix in list)
                 {
