@@ -2385,17 +2385,17 @@ namespace ImpUIControls
             {
                 if (settings is WBTTripleTympControlSettings)
                 {
-                    var temp = (WBTTripleTympControlSettings) settings;
-                    showLeft = temp.showLeft;
-                    showRight = temp.showRight;
-                    showSelectedEar = temp.showSelectedEar;
+                    var tripleTympSettings = (WBTTripleTympControlSettings) settings;
+                    showLeft = tripleTympSettings.showLeft;
+                    showRight = tripleTympSettings.showRight;
+                    showSelectedEar = tripleTympSettings.showSelectedEar;
                 }
                 else if (settings is WideBandTympanometryControlSettings)
                 {
-                    var temp = (WideBandTympanometryControlSettings) settings;
-                    showLeft = temp.showLeft;
-                    showRight = temp.showRight;
-                    showSelectedEar = temp.showSelectedEar;
+                    var tympanometrySettings = (WideBandTympanometryControlSettings) settings;
+                    showLeft = tympanometrySettings.showLeft;
+                    showRight = tympanometrySettings.showRight;
+                    showSelectedEar = tympanometrySettings.showSelectedEar;
                 }
             }
             catch (Exception)
