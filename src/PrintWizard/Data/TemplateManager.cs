@@ -49,8 +49,8 @@ namespace ZenveNo.PrintWizard.Data
             xml.LoadXml(Properties.Resources.GlobalTemplates);
             foreach (XmlElement templateNode in XmlHelper.SelectNodes(xml.DocumentElement, "Template"))
                 {
-                string t = templateNode.GetAttribute("Hidden");
-                    if (t.Length > 0 && bool.Parse(t))
+                string hidden = templateNode.GetAttribute("Hidden");
+                    if (hidden.Length > 0 && bool.Parse(hidden))
                         continue;
                     yield return templateNode;
                 }
@@ -67,8 +67,8 @@ namespace ZenveNo.PrintWizard.Data
                         xml.Load(file.FullName);
                         foreach (XmlElement templateNode in XmlHelper.SelectNodes(xml.DocumentElement, "Template"))
                         {
-                        string t = templateNode.GetAttribute("Hidden");
-                        if (t.Length > 0 && bool.Parse(t))
+                        string hidden = templateNode.GetAttribute("Hidden");
+                        if (hidden.Length > 0 && bool.Parse(hidden))
                         continue;
                         yield return templateNode;
                         }
