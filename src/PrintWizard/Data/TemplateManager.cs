@@ -241,15 +241,15 @@ namespace ZenveNo.PrintWizard.Data
             XmlNodeList templateNodes = LoadTemplates(file);
             foreach (XmlElement xmlElement in templateNodes)
             {
-                XmlElement t = LoadTemplate(GetId(xmlElement));
-                if (t != null)
+                XmlElement existingTemplate = LoadTemplate(GetId(xmlElement));
+                if (existingTemplate != null)
                 {
                     // Only a Yes answer leads to the replace. The dialog offers Yes, No and
                     // Cancel, and No or Cancel keeps the existing template.
                     if (MessageBox.Show(Properties.Resources.Overwrite, Properties.Resources.PrintWizard, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         XmlDocument xml = new XmlDocument();
-                        string path = new Uri(t.BaseURI).LocalPath;
+                        string path = new Uri(existingTemplate.BaseURI).LocalPath;
                         xml.Load(path);
                         XmlNode importNode = xml.ImportNode(xmlElement, true);
                         if (xml.DocumentElement != null)
