@@ -401,16 +401,16 @@ namespace ZenveNo.PrintWizard.Logic
 					father.BackColor2 = Color.White;
 				}
 
-				using ( Bitmap t = new Bitmap( p.Width, p.Height ) )
+				using ( Bitmap pageImage = new Bitmap( p.Width, p.Height ) )
 				{
-					p.DrawToBitmap( t, p.ClientRectangle );
+					p.DrawToBitmap( pageImage, p.ClientRectangle );
 					// Generate the thumbnail.
 					using ( Bitmap _icon = new Bitmap( p.Width / 5, p.Height / 5 ) )
 					{
 						using ( Graphics g = Graphics.FromImage( _icon ) )
 						{
 							g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-							g.DrawImage( t, new Rectangle( 0, 0, _icon.Width, _icon.Height ), new Rectangle( 0, 0, t.Width, t.Height ), GraphicsUnit.Pixel );
+							g.DrawImage( pageImage, new Rectangle( 0, 0, _icon.Width, _icon.Height ), new Rectangle( 0, 0, pageImage.Width, pageImage.Height ), GraphicsUnit.Pixel );
 						}
 						// A clone is kept because _icon is disposed when the using block ends.
 						icon = ( Bitmap ) _icon.Clone( );
