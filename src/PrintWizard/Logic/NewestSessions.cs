@@ -17,18 +17,18 @@ namespace ZenveNo.PrintWizard.Logic
         {
             if (sessions == null || module == ModuleId.None)
                 return null;
-            TimeSpan ts0 = TimeSpan.MaxValue;
+            TimeSpan shortestAge = TimeSpan.MaxValue;
             DateTime now = DateTime.Now;
             ISession nearest = null;
             foreach (ISession session in sessions)
             {
                 if(session.Module==module)
                 {
-                    TimeSpan ts1 = now.Subtract(session.CreateDate);
-                    if (ts1.Ticks < ts0.Ticks)
+                    TimeSpan age = now.Subtract(session.CreateDate);
+                    if (age.Ticks < shortestAge.Ticks)
                     {
                         nearest = session;
-                        ts0 = ts1;
+                        shortestAge = age;
                     }
                 } 
             }
