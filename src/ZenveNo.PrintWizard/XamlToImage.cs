@@ -29,7 +29,7 @@ namespace ZenveNo.PrintWizard
     double FactorY = 1;
 
     int aHeight, aWidth;
-    System.Windows.Media.PixelFormat P;
+    System.Windows.Media.PixelFormat pixelFormat;
     /// <summary>
     /// Renders the given text off-screen and returns the bitmap through buffer before the
     /// constructor returns. Height and width are in 96-dpi units.
@@ -58,7 +58,7 @@ namespace ZenveNo.PrintWizard
       this.Width = aWidth = (int)(width * FactorX);
       DpiX = dpiX;
       DpiY = dpiY;
-      this.P = p;
+      this.pixelFormat = p;
 
       richTextBox1.Loaded += this.ReadyNow;
       if (Xaml != null && Xaml != "")
@@ -135,7 +135,7 @@ namespace ZenveNo.PrintWizard
     public void GetImage(string filename)
     {
       // File output uses the pixel format passed to the constructor.
-      RenderTargetBitmap renderTarget = new RenderTargetBitmap(aWidth, aHeight, DpiX, DpiY, P);
+      RenderTargetBitmap renderTarget = new RenderTargetBitmap(aWidth, aHeight, DpiX, DpiY, pixelFormat);
       renderTarget.Render(richTextBox1);
 
       string destination = filename;
