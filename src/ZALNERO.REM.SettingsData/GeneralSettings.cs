@@ -448,18 +448,18 @@ namespace ZALNERO.REM.SettingsData
 
             if (XmlHelper.SelectSingleNode(element, "Size") == null)
             {
-                XmlElement xmlLocation = XmlHelper.AddElement(element, "Size");
-                XmlHelper.AddElement(xmlLocation, "X", XmlConvert.ToString(onTopModeSize.X));
-                XmlHelper.AddElement(xmlLocation, "Y", XmlConvert.ToString(onTopModeSize.Y));
+                XmlElement xmlSize = XmlHelper.AddElement(element, "Size");
+                XmlHelper.AddElement(xmlSize, "X", XmlConvert.ToString(onTopModeSize.X));
+                XmlHelper.AddElement(xmlSize, "Y", XmlConvert.ToString(onTopModeSize.Y));
             }
             else
             {
-                XmlElement xmlLocation = XmlHelper.SelectSingleNode(element, "Size");
+                XmlElement xmlSize = XmlHelper.SelectSingleNode(element, "Size");
                 // As with Location, the old X and Y are removed before the current size is
                 // written.
-                xmlLocation.RemoveAll();
-                XmlHelper.AddElement(xmlLocation, "X", XmlConvert.ToString(onTopModeSize.X));
-                XmlHelper.AddElement(xmlLocation, "Y", XmlConvert.ToString(onTopModeSize.Y));
+                xmlSize.RemoveAll();
+                XmlHelper.AddElement(xmlSize, "X", XmlConvert.ToString(onTopModeSize.X));
+                XmlHelper.AddElement(xmlSize, "Y", XmlConvert.ToString(onTopModeSize.Y));
             }
 
             SaveREMSettingsFile(xmlDoc);
