@@ -1061,22 +1061,22 @@ namespace ZALNERO.REM.SettingsData
                     if (XmlHelper.SelectSingleNode(settingsHead,
                                                    "OnTopModeWindowPosition/Size") != null)
                     {
-                        XmlElement location =
+                        XmlElement sizeElement =
                             XmlHelper.SelectSingleNode(settingsHead,
                                                        "OnTopModeWindowPosition/Size");
-                        var loc = new XYPoint
+                        var size = new XYPoint
                                       {
                                           X =
                                               Double.Parse(
-                                                  XmlHelper.SelectSingleNode(location, "X").InnerText,
+                                                  XmlHelper.SelectSingleNode(sizeElement, "X").InnerText,
                                                   CultureInfo.InvariantCulture),
                                           Y =
                                               Double.Parse(
-                                                  XmlHelper.SelectSingleNode(location, "Y").InnerText,
+                                                  XmlHelper.SelectSingleNode(sizeElement, "Y").InnerText,
                                                   CultureInfo.InvariantCulture)
                                       };
 
-                        onTopModeSize = loc;
+                        onTopModeSize = size;
 
                         sizeNodeExists = true;
                     }
