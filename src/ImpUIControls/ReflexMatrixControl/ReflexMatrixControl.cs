@@ -3424,12 +3424,12 @@ namespace ImpUIControls.ReflexMatrixControl
                         {
                             return;
                         }
-                        string str = rtlf.Pressure.ToString();
-                        string strUse = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(rtlf.ProbeToneFrequency);
+                        string pressureText = rtlf.Pressure.ToString();
+                        string probeToneText = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(rtlf.ProbeToneFrequency);
 
                         if (UpdateMainGraphTitleEvent != null)
                         {
-                            UpdateMainGraphTitleEvent(str, strUse);
+                            UpdateMainGraphTitleEvent(pressureText, probeToneText);
                         }
                     }
                 }
