@@ -3054,27 +3054,27 @@ namespace ImpUIControls.ReflexMatrixControl
                 b.Size = new System.Drawing.Size(29, 13);
                 if (y < outputList.Count)
                 {
-                    string str;
+                    string smallFormatText;
                     if (outputList[y] == Output.Ipsi)
                     {
-                        str = StimulusDictionary.GetStimulusText(stimulusEnumList[y])
+                        smallFormatText = StimulusDictionary.GetStimulusText(stimulusEnumList[y])
                             + OutputDictionary.GetOutputTextAsSmallFormat(Output.Ipsi);
                         b.Text = StimulusDictionary.GetStimulusText(stimulusEnumList[y]) + " " + strIpsi;
                         StimulusLabelListNormalFormat.Add(StimulusDictionary.GetStimulusText(stimulusEnumList[y]) + " " + strIpsi);
-                        StimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(str));
+                        StimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(smallFormatText));
                         toolTip1.SetToolTip(b, b.Text);
                     }
                     else
                     {
-                        str = StimulusDictionary.GetStimulusText(stimulusEnumList[y])
+                        smallFormatText = StimulusDictionary.GetStimulusText(stimulusEnumList[y])
                             + OutputDictionary.GetOutputTextAsSmallFormat(Output.Contra);
-                        if (0 <= str.IndexOf(' '))
+                        if (0 <= smallFormatText.IndexOf(' '))
                         {
-                            str.Remove(str.IndexOf(' '));
+                            smallFormatText.Remove(smallFormatText.IndexOf(' '));
                         }
                         b.Text = StimulusDictionary.GetStimulusText(stimulusEnumList[y]) + " " + strContra;
                         StimulusLabelListNormalFormat.Add(StimulusDictionary.GetStimulusText(stimulusEnumList[y]) + " " + strContra);
-                        StimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(str));
+                        StimulusLabelListSmallFormat.Add(RemoveAllEmptySpace(smallFormatText));
                         b.BackColor = Colors.LightYellow;
                         ContraToolTip.SetToolTip(b, b.Text);
                     }
