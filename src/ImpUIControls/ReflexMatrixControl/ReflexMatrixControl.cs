@@ -3447,8 +3447,8 @@ namespace ImpUIControls.ReflexMatrixControl
             }
             else
             {
-                Control o = (Control)sender;
-                this.contextMenuStrip1.Show(this.PointToScreen(new Drawing.Point(o.Location.X, o.Location.Y)));
+                Control control = (Control)sender;
+                this.contextMenuStrip1.Show(this.PointToScreen(new Drawing.Point(control.Location.X, control.Location.Y)));
             }
         }
 
