@@ -779,11 +779,11 @@ namespace ImpUIControls
             // Rows in panel1 are labelHeight apart and rows in panel5 are slabelHeight apart. Row
             // 2 (labelLines = 2) sits at y = 48 in panel1 and y = 28 in panel5.
             int labelY = labelLines * labelHeight;
-            Corners c, d;
+            Corners leftCorners, rightCorners;
             if (labelLines == 0)
             {
-                c = Corners.TopLeft | Corners.BottomLeft;
-                d = Corners.TopRight | Corners.BottomRight;		// erste Messung  -> bunte Ecken
+                leftCorners = Corners.TopLeft | Corners.BottomLeft;
+                rightCorners = Corners.TopRight | Corners.BottomRight;		// erste Messung  -> bunte Ecken
             }
 			else
 			{
@@ -808,18 +808,18 @@ namespace ImpUIControls
                 }
                 // Every row after the first gets rounded bottom corners only, because it is the
                 // lowest row for now.
-                c = Corners.BottomLeft;		// dadurch alle gerundet weiß
-                d = Corners.BottomRight;			// alle weiß
+                leftCorners = Corners.BottomLeft;		// dadurch alle gerundet weiß
+                rightCorners = Corners.BottomRight;			// alle weiß
 			}
-            ZenveNo.UI.Label lb0 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, c);
+            ZenveNo.UI.Label lb0 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, leftCorners);
             ZenveNo.UI.Label lb1, lb2;
             lb1 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.None);
-            lb2 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, d);
+            lb2 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, rightCorners);
 
-            ZenveNo.UI.Label lb3 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, c);
+            ZenveNo.UI.Label lb3 = CreateLabel("# " + position.ToString(), System.Drawing.ContentAlignment.MiddleRight, leftCorners);
             ZenveNo.UI.Label lb4, lb5;
             lb4 = CreateLabel(value1.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, Corners.None);
-            lb5 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, d);
+            lb5 = CreateLabel(value2.ToString() + " " + strDaPa, System.Drawing.ContentAlignment.MiddleRight, rightCorners);
 
             int labelY2 = labelLines * slabelHeight;
             lb0.Bounds = new Rectangle(sideMargin, labelY, labelWidth, labelHeight);
