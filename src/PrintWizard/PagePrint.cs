@@ -135,13 +135,13 @@ namespace ZenveNo.PrintWizard
 
 			// Landscape paper (width greater than height) later makes each element print rotated
 			// by -90 degrees.
-			bool gtr = settingsCache.Bounds.Width > settingsCache.Bounds.Height;
-			bool pgtr = settingsCache.PrintableArea.Width > settingsCache.PrintableArea.Height;
+			bool isLandscape = settingsCache.Bounds.Width > settingsCache.Bounds.Height;
+			bool printableAreaIsLandscape = settingsCache.PrintableArea.Width > settingsCache.PrintableArea.Height;
 
 			// The rotation check is just to take account of the amount of space lost using auto-rotation of the page
 
-			float p1 = (settingsCache.PrintableArea.Height - settingsCache.HardMarginY) / (pgtr ? pageToPrint.Width : pageToPrint.Height);
-			float p2 = (settingsCache.PrintableArea.Width - settingsCache.HardMarginX) / (pgtr ? pageToPrint.Height : pageToPrint.Width);
+			float p1 = (settingsCache.PrintableArea.Height - settingsCache.HardMarginY) / (printableAreaIsLandscape ? pageToPrint.Width : pageToPrint.Height);
+			float p2 = (settingsCache.PrintableArea.Width - settingsCache.HardMarginX) / (printableAreaIsLandscape ? pageToPrint.Height : pageToPrint.Width);
 
 			pageToPrint.Zoom = p1 < p2 ? p1 : p2;
 
@@ -189,7 +189,7 @@ namespace ZenveNo.PrintWizard
 							currElement.PrintBounds = bounds2;
 
 							// Set up portrait printing if page size is landscape or viceversa
-							if (gtr)
+							if (isLandscape)
 							{
 								//Moved setclips functions after the transformations because they operate over the coordinate system as well
 							   	scaledG.TranslateTransform(0, 0);
