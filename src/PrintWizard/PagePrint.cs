@@ -140,10 +140,10 @@ namespace ZenveNo.PrintWizard
 
 			// The rotation check is just to take account of the amount of space lost using auto-rotation of the page
 
-			float p1 = (settingsCache.PrintableArea.Height - settingsCache.HardMarginY) / (printableAreaIsLandscape ? pageToPrint.Width : pageToPrint.Height);
-			float p2 = (settingsCache.PrintableArea.Width - settingsCache.HardMarginX) / (printableAreaIsLandscape ? pageToPrint.Height : pageToPrint.Width);
+			float zoomToHeight = (settingsCache.PrintableArea.Height - settingsCache.HardMarginY) / (printableAreaIsLandscape ? pageToPrint.Width : pageToPrint.Height);
+			float zoomToWidth = (settingsCache.PrintableArea.Width - settingsCache.HardMarginX) / (printableAreaIsLandscape ? pageToPrint.Height : pageToPrint.Width);
 
-			pageToPrint.Zoom = p1 < p2 ? p1 : p2;
+			pageToPrint.Zoom = zoomToHeight < zoomToWidth ? zoomToHeight : zoomToWidth;
 
 			Point loc;
 
