@@ -177,8 +177,8 @@ namespace ZenveNo.PrintWizard.UI
         /// Readonly and fixed at 96, so every dpi / Dip factor here is 1 and only Zoom changes the
         /// pixel size.
         /// </summary>
-        readonly float dpiX = 96;    // screen X DPI Resolution 
-        readonly float dpiY = 96;    // screen Y DPI Resolution 
+        readonly float dpiX = defaultScreenResolution;    // screen X DPI Resolution 
+        readonly float dpiY = defaultScreenResolution;    // screen Y DPI Resolution 
 
         [Description("The actual size of the Page in device independent pixels (1/96 inch.)")]
         [Category("Layout")]
