@@ -31,9 +31,9 @@ namespace ZenveNo.PrintWizard.UI
             if (Component is PageElement)
             {
                 IPrintable element = (Component as PageElement).Element;
-                string str = element.PrintSettings;
+                string oldPrintSettings = element.PrintSettings;
                 element.PrintType = element.GetPrintTypes[(sender as ToolStripItem).Name];
-                if (str != element.PrintSettings) (Component as PageElement).IsDirty = true;
+                if (oldPrintSettings != element.PrintSettings) (Component as PageElement).IsDirty = true;
                 (Component as PageElement).Invalidate(true);
             }
         }
