@@ -317,8 +317,8 @@ namespace ZenveNo.PrintWizard
             };
             if (open.ShowDialog() == DialogResult.OK)
             {
-                System.IO.TextReader var = System.IO.File.OpenText(open.FileName);
-                string xml = var.ReadToEnd();
+                System.IO.TextReader reader = System.IO.File.OpenText(open.FileName);
+                string xml = reader.ReadToEnd();
                 AddTemplate(xml);
             }
         }
