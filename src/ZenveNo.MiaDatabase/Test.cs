@@ -94,16 +94,16 @@ namespace ZenveNo.MiaDatabase
 		private static void CompressWithHeader(Stream uncompressedData, Stream outputStream, ICompressor compressor)
 		{
 			CompressionMethod comp = CompressionMethod.IconCompressor;
-			MemoryStream minst = new MemoryStream();
+			MemoryStream compressedStream = new MemoryStream();
 			uncompressedData.Position = 0;
-			compressor.Compress(uncompressedData, minst);
-			minst.Position = 0;
+			compressor.Compress(uncompressedData, compressedStream);
+			compressedStream.Position = 0;
 
 			BinaryWriter write = new BinaryWriter(outputStream);
-			write.Write((int)minst.Length + 12); //Compressed length.
+			write.Write((int)compressedStream.Length + 12); //Compressed length.
 			write.Write((int)comp);		//Decompression method.
 			write.Write((int)uncompressedData.Length);	//Decompressed length.
-			write.Write(minst.GetBuffer(), 0, (int)minst.Length);
+			write.Write(compressedStream.GetBuffer(), 0, (int)compressedStream.Length);
 		}
 
 		private static void DecompressWithHeader(Stream compressedData, Stream outputStream, ICompressor compressor)
