@@ -3003,15 +3003,15 @@ namespace ImpUIControls
                         shortString = ImpUIControls.Properties.Resources._1000_Hz;
                         break;
                     case WBTSingleTympFrequency.ResonanceFrequency:
-                        String res = resonanceFrequency.ToString();
+                        String resonanceText = resonanceFrequency.ToString();
                         if (double.IsNaN(resonanceFrequency))
-                            res = "-";
+                            resonanceText = "-";
                         largeString = String.Format(
                             ImpUIControls.Properties.Resources.stringResonanceFrequency,
-                            res);
+                            resonanceText);
                         normalString = String.Format(
                             ImpUIControls.Properties.Resources.stringResonanceFrequencyShort,
-                            res);
+                            resonanceText);
                         shortString = ImpUIControls.Properties.Resources.StringResonanceFrequencyVeryShort;
                         break;
                     case WBTSingleTympFrequency.WBTAdultAbsorbance:
