@@ -335,9 +335,9 @@ namespace ImpUIControls {
 				// While the pointer is outside the chart, the drag marker follows the measured
 				// pressure so it starts from the current value when the operator takes it.
 				if (!isSelected && isManualMode) {
-					XYPoint temp = bottomMarker.Position;
-					temp.X = x;
-					bottomMarker.Position = temp;
+					XYPoint markerPosition = bottomMarker.Position;
+					markerPosition.X = x;
+					bottomMarker.Position = markerPosition;
 				}
 				chart1.UpdateUi();
 			}
