@@ -337,9 +337,9 @@ namespace ZALNERO.REM.SettingsData
                 {
                     percentileAnalysisFromFullMeasurement = Boolean.Parse(XmlHelper.ReadValue(parent, "PercentileAnalysisFromFullMeasurement", "false"));
                 }
-                XmlNodeList xmlNode1 = XmlHelper.SelectNodes(parent, "PercentileAnalysis/*");
+                XmlNodeList percentileNodes = XmlHelper.SelectNodes(parent, "PercentileAnalysis/*");
                 List<int> percentiles = new List<int>();
-                foreach (XmlElement element in xmlNode1)
+                foreach (XmlElement element in percentileNodes)
                 {
                     percentiles.Add(Int32.Parse(element.InnerText));
                 }
@@ -375,11 +375,11 @@ namespace ZALNERO.REM.SettingsData
             }
             else
             {
-                XmlNodeList xmlNode1 = XmlHelper.SelectNodes(parent, "ListOverlayGuids/*");
-                if (xmlNode1 != null)
+                XmlNodeList overlayGuidNodes = XmlHelper.SelectNodes(parent, "ListOverlayGuids/*");
+                if (overlayGuidNodes != null)
                 {
                     listOverlays.Clear();
-                    foreach (XmlElement element in xmlNode1)
+                    foreach (XmlElement element in overlayGuidNodes)
                     {
                         // new Guid throws FormatException on text that is not a GUID.
                         guid = new Guid(element.InnerText);
