@@ -1132,10 +1132,10 @@ namespace ImpUIControls
                           1);
             axis.AxisPlacement = Placement.Floating;
             axis.UnitTextPosition = UnitTextPlacement.OutsideCoordinate;
-            Axis axis2 = volCurve.CoordinateSystem.XAxis;
-            axis2.Min = -600;
-            axis2.Max = 450;
-            axis2.AxisPlacement = Placement.Floating;
+            Axis volumeXAxis = volCurve.CoordinateSystem.XAxis;
+            volumeXAxis.Min = -600;
+            volumeXAxis.Max = 450;
+            volumeXAxis.AxisPlacement = Placement.Floating;
 
             int dV = 3;
             axis.AddLabels(0,
