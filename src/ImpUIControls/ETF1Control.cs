@@ -394,8 +394,7 @@ namespace ImpUIControls
 
         public Size GetDefaultSize()
         {
-            Size theSize = new Size(50, 50);
-            return theSize;
+            return new Size(50, 50);
         }
 
         /// <summary>
