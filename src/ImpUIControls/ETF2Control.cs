@@ -91,8 +91,7 @@ namespace ImpUIControls
         /// <returns></returns>
         public Size GetDefaultSize()
         {
-            Size s = new Size(50, 100);
-            return s;
+            return new Size(50, 100);
         }
 
         /// <summary>
