@@ -111,8 +111,7 @@ namespace ImpUIControls
 
 		public Size GetDefaultSize()
 		{
-			Size s = new Size(50,100);
-			return s;
+			return new Size(50,100);
 		}
 
 		public void LoadedByDisplayWizard(List<TestEntry> testes)
