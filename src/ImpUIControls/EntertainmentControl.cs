@@ -113,8 +113,7 @@ namespace ImpUIControls
         /// <returns>A panel 50 px wide and 100 px high</returns>
         public Size GetDefaultSize()
         {
-            Size s = new Size(50, 100);
-            return s;
+            return new Size(50, 100);
         }
 
         /// <summary>
