@@ -123,8 +123,7 @@ namespace ImpUIControls
 
         public Size GetDefaultSize()
         {
-            Size defaultSize = new Size(50, 100);
-            return defaultSize;
+            return new Size(50, 100);
         }
 
         public DockStyle GetDockStyle()
