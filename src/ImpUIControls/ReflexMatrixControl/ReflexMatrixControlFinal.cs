@@ -1490,8 +1490,7 @@ namespace ImpUIControls.ReflexMatrixControl
         /// <returns>default size</returns>
         public Size GetDefaultSize()
         {
-            Size s = new Size(100, 40);
-            return s;
+            return new Size(100, 40);
         }
 
         /// <summary>
