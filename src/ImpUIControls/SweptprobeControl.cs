@@ -108,8 +108,7 @@ namespace ImpUIControls
 		/// <returns></returns>
 		public System.Drawing.Size GetDefaultSize()
 		{
-            Size defSize = new System.Drawing.Size(50, 100);
-            return defSize;
+            return new System.Drawing.Size(50, 100);
 		}
 
         public DockStyle GetDockStyle()
