@@ -1080,8 +1080,7 @@ namespace ImpUIControls
         /// </summary>
         public Size GetDefaultSize()
         {
-            Size defaultSize = new Size(40, 40);
-            return defaultSize;
+            return new Size(40, 40);
         }
 
         /// <summary>
