@@ -274,8 +274,7 @@ namespace ImpUIControls
 
         public Size GetDefaultSize()
         {
-            Size size = new Size(50, 50);
-            return size;
+            return new Size(50, 50);
         }
 
         public void LoadedByDisplayWizard(List<TestEntry> testes)
