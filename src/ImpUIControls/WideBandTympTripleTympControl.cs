@@ -218,8 +218,7 @@ namespace ImpUIControls
 
 		public Size GetDefaultSize()
 		{
-           Size size = new Size(100, 100);
-            return size;
+            return new Size(100, 100);
 		}
 
 		public void LoadedByDisplayWizard(List<TestEntry> testes)
