@@ -117,8 +117,7 @@ namespace ImpUIControls
         {
             // This is only a starting allocation. The docked sub-views fill whatever space is
             // given.
-            Size size = new Size(50, 50);
-            return size;
+            return new Size(50, 50);
         }
 
         /// <summary>
