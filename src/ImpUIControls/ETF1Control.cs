@@ -436,8 +436,7 @@ namespace ImpUIControls
                     {
                         this.AssociateWithTest(index);
                     }
-                    string s = Properties.Resources.StringShowFrom + " " + te.testName;
-                    ToolStripMenuItem i = new ToolStripMenuItem(s);
+                    ToolStripMenuItem i = new ToolStripMenuItem(Properties.Resources.StringShowFrom + " " + te.testName);
                     i.CheckOnClick = true;
                     i.Checked = false;
                     if (this.AssociatedTestsContains(index))
