@@ -156,8 +156,7 @@ namespace ImpUIControls
 				{
 					if(setDefault)
 						AssociateWithTest(i);
-					string s = Resources.StringShowFrom + " " + te.testName;
-					ToolStripMenuItem miTest = new ToolStripMenuItem(s);
+					ToolStripMenuItem miTest = new ToolStripMenuItem(Resources.StringShowFrom + " " + te.testName);
 					miTest.CheckOnClick = true;
 					miTest.Checked = false;
 					if(AssociatedTestsContains(i))
