@@ -2945,8 +2945,7 @@ namespace ImpUIControls.ReflexMatrixControl
                             {
                                 meanValueOfReflexArea = rtlf.MeanOfArea;
                                 probeToneFrequency = rtlf.ProbeToneFrequency;
-                                double pres = rtlf.Pressure;
-                                pressure = pres.ToString();
+                                pressure = rtlf.Pressure.ToString();
                                 probeToneFreq = ProbeToneFrequencyDictionary.GetProbeToneFrequencyText(rtlf.ProbeToneFrequency);
                             }
                         }
