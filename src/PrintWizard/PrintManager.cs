@@ -272,8 +272,7 @@ namespace ZenveNo.PrintWizard
                         // Prints with the dialog's default printer settings and never shows the
                         // dialog.
                         case PrintMode.SilentPrint:
-                            PrintDialog dlg = new PrintDialog {Document = print};
-                            using (PrintDialog printDialog = dlg)
+                            using (PrintDialog printDialog = new PrintDialog {Document = print})
                             {
                                 printDialog.Document.PrinterSettings = printDialog.PrinterSettings;
                                 printDialog.Document.Print();
