@@ -315,8 +315,7 @@ namespace ZenveNo.PrintWizard.Data
                     childControl = contrl;
                     foreach (var pageElement in GetControls(childControl))
                     {
-                        PageElement pe = pageElement;
-                        yield return pe;
+                        yield return pageElement;
                     }
                 }
             }
