@@ -2273,18 +2273,18 @@ namespace ImpUIControls.ReflexMatrixControl
 
                     for (int i = 0; i < StimulusLabelList.Count; ++i)
                     {
-                        int xx = graphHeight * i;
-                        int yy = 0;
-                        StimulusLabelList[i].Location = new Drawing.Point(yy, xx + 2);
+                        int labelY = graphHeight * i;
+                        int labelX = 0;
+                        StimulusLabelList[i].Location = new Drawing.Point(labelX, labelY + 2);
                         StimulusLabelList[i].Size = new Drawing.Size(stimulusLabelWidth - 3, graphHeight - 3);
                         StimulusLabelList[i].TextAlign = Drawing.ContentAlignment.MiddleCenter;
                         panel1.Controls.Add(StimulusLabelList[i]);
                     }
                     for (int i = 0; i < levelLabelList.Count; ++i)
                     {
-                        int xx = graphHeight * GraphMatrix.GetNumberOfRows();
-                        int yy = stimulusLabelWidth + i * graphWidth;
-                        levelLabelList[i].Location = new Drawing.Point(yy, xx + 2);
+                        int labelY = graphHeight * GraphMatrix.GetNumberOfRows();
+                        int labelX = stimulusLabelWidth + i * graphWidth;
+                        levelLabelList[i].Location = new Drawing.Point(labelX, labelY + 2);
                         levelLabelList[i].Size = new Drawing.Size(graphWidth - 3, buttonFontSize - 3);
                         levelLabelList[i].TextAlign = Drawing.ContentAlignment.MiddleCenter;
                         panel1.Controls.Add(levelLabelList[i]);
