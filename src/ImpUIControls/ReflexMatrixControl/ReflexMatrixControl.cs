@@ -4094,17 +4094,17 @@ namespace ImpUIControls.ReflexMatrixControl
             {
                 // On vertical scroll, the level captions are pinned 25 pixels above the bottom of
                 // the panel's client area, so they stay visible under the scrolled grid.
-                int yy = panel1.ClientRectangle.Height - 25;
+                int labelY = panel1.ClientRectangle.Height - 25;
                 for (int i = 0; i < levelLabelList.Count; ++i)
                 {
                     if (i == 0)
                     {
-                        levelLabelList[0].Location = new Drawing.Point(levelLabelList[0].Location.X, yy);
+                        levelLabelList[0].Location = new Drawing.Point(levelLabelList[0].Location.X, labelY);
                         levelLabelList[0].BringToFront();
                     }
                     else
                     {
-                        levelLabelList[i].Location = new Drawing.Point(levelLabelList[i].Location.X, yy);
+                        levelLabelList[i].Location = new Drawing.Point(levelLabelList[i].Location.X, labelY);
                         levelLabelList[i].BringToFront();
                     }
                 }
