@@ -163,14 +163,14 @@ namespace ImpUIControls
                 // Each sample keeps a fixed aspect ratio of 1.34 times the usable height, where
                 // the usable height is the control height minus 28. For h=128 this gives 134 px.
                 int contWidth = (int)(1.34 * (h - 28));
-                int value1 = 0;
+                int stripLeft = 0;
                 if (ds <= 0)
                 {
-                    value1 = (int)(hscrollExampleVal * ds);
+                    stripLeft = (int)(hscrollExampleVal * ds);
                 }
                 else
                 {
-                    value1 = (int)(hscrollExampleVal * ds);
+                    stripLeft = (int)(hscrollExampleVal * ds);
                 }
                 // Below 35 px there is no room for the scroll bar under the pictures, so it is
                 // hidden. Its size is still updated below.
@@ -184,15 +184,15 @@ namespace ImpUIControls
                     hScrollBar1.Location = new Point(4, h - 16);
                 }
                 hScrollBar1.Size = new Size(w - 8, 12);
-                this.picture1.Location = new Point(value1, 0);
-                // Samples sit edge to edge, with the i-th one at value1 + i*contWidth, so the
+                this.picture1.Location = new Point(stripLeft, 0);
+                // Samples sit edge to edge, with the i-th one at stripLeft + i*contWidth, so the
                 // strip scrolls as one piece.
-                this.picture2.Location = new Point(value1 + contWidth, 0);
-                this.picture3.Location = new Point(value1 + 2 * contWidth, 0);
-                this.picture4.Location = new Point(value1 + 3 * contWidth, 0);
-                this.picture5.Location = new Point(value1 + 4 * contWidth, 0);
-                this.picture6.Location = new Point(value1 + 5 * contWidth, 0);
-                this.picture7.Location = new Point(value1 + 6 * contWidth, 0);
+                this.picture2.Location = new Point(stripLeft + contWidth, 0);
+                this.picture3.Location = new Point(stripLeft + 2 * contWidth, 0);
+                this.picture4.Location = new Point(stripLeft + 3 * contWidth, 0);
+                this.picture5.Location = new Point(stripLeft + 4 * contWidth, 0);
+                this.picture6.Location = new Point(stripLeft + 5 * contWidth, 0);
+                this.picture7.Location = new Point(stripLeft + 6 * contWidth, 0);
                 // Every sample fills the full panel height, and only its width follows the aspect
                 // ratio.
                 this.picture1.Size = new Size(contWidth, panelPictures.Height);
