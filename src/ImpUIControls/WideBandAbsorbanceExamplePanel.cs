@@ -283,25 +283,25 @@ namespace ImpUIControls
             hscrollExampleVal = (double)hScrollBar1.Value / (double)(hScrollBar1.Maximum);
             double ds = panelPictures.Width - (numberOfGraphs * 1.34 * (h - 28));
             int contWidth = (int)(1.34 * (h - 28));
-            int value1 = 0;
+            int stripLeft = 0;
             if (ds <= 0)
             {
-                value1 = (int)(hscrollExampleVal * ds);
+                stripLeft = (int)(hscrollExampleVal * ds);
             }
             else
             {
-                value1 = (int)(hscrollExampleVal * ds);
+                stripLeft = (int)(hscrollExampleVal * ds);
             }
             // Math.Max keeps the scroll bar at least 30 px from the top even on a short control.
             this.hScrollBar1.Location = new Point(4, Math.Max(h - 16, 30));
             this.hScrollBar1.Size = new Size(w - 8, 12);
-            this.picture1.Location = new Point(value1, 0);
-            this.picture2.Location = new Point(value1 + contWidth, 0);
-            this.picture3.Location = new Point(value1 + 2 * contWidth, 0);
-            this.picture4.Location = new Point(value1 + 3 * contWidth, 0);
-            this.picture5.Location = new Point(value1 + 4 * contWidth, 0);
-            this.picture6.Location = new Point(value1 + 5 * contWidth, 0);
-            this.picture7.Location = new Point(value1 + 6 * contWidth, 0);
+            this.picture1.Location = new Point(stripLeft, 0);
+            this.picture2.Location = new Point(stripLeft + contWidth, 0);
+            this.picture3.Location = new Point(stripLeft + 2 * contWidth, 0);
+            this.picture4.Location = new Point(stripLeft + 3 * contWidth, 0);
+            this.picture5.Location = new Point(stripLeft + 4 * contWidth, 0);
+            this.picture6.Location = new Point(stripLeft + 5 * contWidth, 0);
+            this.picture7.Location = new Point(stripLeft + 6 * contWidth, 0);
         }
 
         #region Mouse Events
