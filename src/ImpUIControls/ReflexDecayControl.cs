@@ -377,10 +377,10 @@ namespace ImpUIControls
             if (LogicManager.Instance().GetTestSettings(testIndex).Testtype != TestType.ReflexDecay)
                 return;
 
-            int newt = ((ReflexDecaySettings)LogicManager.Instance().GetTestSettings(testIndex)).TestDuration;
+            int duration = ((ReflexDecaySettings)LogicManager.Instance().GetTestSettings(testIndex)).TestDuration;
             foreach (DecayTemplateControl control in decayTemplateControlList)
             {
-                control.OnSettingsChanged(newt);
+                control.OnSettingsChanged(duration);
             }
        }
         #endregion
