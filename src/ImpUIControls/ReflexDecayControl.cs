@@ -906,10 +906,10 @@ namespace ImpUIControls
         {
             if (isManual || this.intTestID == -1)
                 return;
-            int newt = ((ReflexDecaySettings)LogicManager.Instance().GetTestSettings(intTestID)).TestDuration;
+            int duration = ((ReflexDecaySettings)LogicManager.Instance().GetTestSettings(intTestID)).TestDuration;
             foreach (DecayTemplateControl control in decayTemplateControlList)
             {
-                control.OnSettingsChanged(newt);
+                control.OnSettingsChanged(duration);
             }
         }
 
