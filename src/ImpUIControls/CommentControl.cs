@@ -187,7 +187,7 @@ namespace ImpUIControls
         {
             // Only these unmodified keys are routed through dialog-key handling. A key with a
             // modifier such as Shift+A does not match and takes the normal path.
-            var func = keyData == Keys.Space ||
+            var isDialogKey = keyData == Keys.Space ||
                        keyData == Keys.Enter ||
                        keyData == Keys.A ||
                        keyData == Keys.M ||
@@ -196,7 +196,7 @@ namespace ImpUIControls
                        keyData == Keys.T ||
                        keyData == Keys.P;
 
-            if (func) 
+            if (isDialogKey) 
                 return ProcessDialogKey(keyData);
             return base.ProcessCmdKey(ref msg, keyData);
         }
