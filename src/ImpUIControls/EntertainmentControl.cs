@@ -318,7 +318,7 @@ namespace ImpUIControls
 
         static string FileName(string path)
         {
-            string s = "";
+            string name = "";
             // This walks backwards and stops at the first separator, so only the last path segment
             // is kept. For example, "C:\Movies\clip.wmv" gives "clip.wmv". A path with no
             // separator is returned whole, and an empty path gives an empty string.
@@ -327,9 +327,9 @@ namespace ImpUIControls
                 // Both backslash and forward slash count as separators, so both kinds of path
                 // work.
                 if (path[i] == '\\' | path[i] == '/') break;
-                s = path[i] + s;
+                name = path[i] + name;
             }
-            return s;
+            return name;
         }
 
         private void iconButton1_Click(object sender, EventArgs e)
