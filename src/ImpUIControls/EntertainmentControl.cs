@@ -138,9 +138,7 @@ namespace ImpUIControls
         {
             // The clone is a fresh control. The chosen file is not copied across; callers transfer
             // it through the settings methods.
-            EntertainmentControl ntc = new EntertainmentControl();
-
-            return ntc;
+            return new EntertainmentControl();
         }
 
         // ISessionObserver
