@@ -827,10 +827,10 @@ namespace ImpUIControls.ReflexMatrixControl
                         // The mean is shown with two decimals in the current thread's culture. For
                         // example, 0.1234 is shown as "0.12", or "0,12" where a comma is the
                         // decimal separator.
-                        string m = String.Format(culture, "{0:0.00}", rtd.MeanOfArea);
+                        string meanText = String.Format(culture, "{0:0.00}", rtd.MeanOfArea);
                         if (0 < textCurve.TextLabels.Count)
                         {
-                            textCurve.TextLabels[0] = m;
+                            textCurve.TextLabels[0] = meanText;
                         }
                     }
                 }
