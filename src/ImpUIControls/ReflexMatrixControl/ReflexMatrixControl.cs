@@ -1065,10 +1065,10 @@ namespace ImpUIControls.ReflexMatrixControl
                                     if (rtd != null && rtd.MeanOfArea != -1)
                                     {
                                         CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-                                        string m = String.Format(culture, "{0:0.00}", rtd.MeanOfArea);
+                                        string meanText = String.Format(culture, "{0:0.00}", rtd.MeanOfArea);
                                         if (0 < textCurve.TextLabels.Count)
                                         {
-                                            textCurve.TextLabels[0] = m;
+                                            textCurve.TextLabels[0] = meanText;
                                         }
                                     }
                                     else
