@@ -436,17 +436,17 @@ namespace ImpUIControls
                     {
                         this.AssociateWithTest(index);
                     }
-                    ToolStripMenuItem i = new ToolStripMenuItem(Properties.Resources.StringShowFrom + " " + te.testName);
-                    i.CheckOnClick = true;
-                    i.Checked = false;
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(Properties.Resources.StringShowFrom + " " + te.testName);
+                    menuItem.CheckOnClick = true;
+                    menuItem.Checked = false;
                     if (this.AssociatedTestsContains(index))
                     {
-                        i.Checked = true;
+                        menuItem.Checked = true;
                     }
-                    i.MergeIndex = 101 + index;
-                    i.Tag = index;
-                    this.ContextMenuStrip.Items.Add(i);                    
-                    i.Click += new System.EventHandler(this.DWAssociateTest_Click);
+                    menuItem.MergeIndex = 101 + index;
+                    menuItem.Tag = index;
+                    this.ContextMenuStrip.Items.Add(menuItem);                    
+                    menuItem.Click += new System.EventHandler(this.DWAssociateTest_Click);
 
 
                 }
