@@ -377,9 +377,9 @@ namespace ZenveNo.MiaDatabase
 			XmlDocument values = new XmlDocument();
 			// GetBuffer can return more bytes than were written, and the extra bytes are zeros.
 			// The Trim removes them.
-			string str = Encoding.UTF8.GetString(testStream.GetBuffer());
+			string bufferText = Encoding.UTF8.GetString(testStream.GetBuffer());
 
-			string trimmed = str.Trim('\0');
+			string trimmed = bufferText.Trim('\0');
 			string[] xmlData;
 			// OmusTest data separates its parts by line breaks. Other modules use "@%", and with
 			// "@%" an empty part still counts, so "a@%" gives two parts.
