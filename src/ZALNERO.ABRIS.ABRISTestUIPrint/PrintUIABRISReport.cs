@@ -89,7 +89,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
             if (currentSessions != null)
             {
                 foreach (ISession session in currentSessions)
-                    if ((int)session.Module == 655360)
+                    if (session.Module == ModuleId.ABRIS)
                         abrisSession = new ABRISTestData.Session(session);
             }
             if (abrisSession != null)

@@ -399,7 +399,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
             {
                 foreach (var isession in Isessions)
                 {
-                    if ((int)isession.Module == 655360)
+                    if (isession.Module == ZenveNo.DatabaseInterface.ModuleId.ABRIS)
                     {
                         var abrDataOutputXml = new System.Xml.XmlDocument();
                         abrDataOutputXml.XmlResolver = null;

@@ -81,7 +81,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
                     // Only sessions whose module value is 655360 are read. Each test replaces
                     // abrisSession, so the last test of the last matching session is the one
                     // displayed.
-                    if ((int)session.Module == 655360)
+                    if (session.Module == ModuleId.ABRIS)
                     {
                         XmlDocument xmldoc = new XmlDocument();
                         foreach (ITest test in session.Tests)
