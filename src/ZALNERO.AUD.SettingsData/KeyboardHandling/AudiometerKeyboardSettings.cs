@@ -63,9 +63,9 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
                 var key = (Key)System.Enum.Parse(typeof(Key), node.GetAttribute("name"));
                 // Dictionary.Add throws if the same key name appears twice in the XML.
                 keyMap.Add(key, new List<Command>());
-                foreach (XmlElement tmp2 in XmlHelper.SelectNodes(node, "Command"))
+                foreach (XmlElement commandNode in XmlHelper.SelectNodes(node, "Command"))
                 {
-                    var command = new Command(tmp2);
+                    var command = new Command(commandNode);
                     keyMap[key].Add(command);
                     // Loaded commands get the same subscriptions as those added through
                     // AddCommand, so changing their iterator lists raises SettingsChanged.
