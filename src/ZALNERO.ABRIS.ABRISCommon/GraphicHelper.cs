@@ -32,24 +32,24 @@ namespace ZALNERO.ABRIS.ABRISCommon
 			Point lmp=mpd.LeftOrMastoidPos;
 
 			// Ground
-			Point simpleX00 = new Point( mgp.X-off, mpd.GroundPos.Y-off );
+			Point groundBoxCorner = new Point( mgp.X-off, mpd.GroundPos.Y-off );
 			if( mgp.X >= 0 && mpd.GroundPos.Y >= 0 )
 			{
-				Shapes.DrawX( g, new Rectangle( simpleX00, new Size(d,d) ), Colors.LightYellow );
+				Shapes.DrawX( g, new Rectangle( groundBoxCorner, new Size(d,d) ), Colors.LightYellow );
 			}
 
 			// Left
-			Point simpleX10 = new Point( lmp.X-off, mpd.LeftOrMastoidPos.Y-off );
+			Point leftBoxCorner = new Point( lmp.X-off, mpd.LeftOrMastoidPos.Y-off );
 			if( lmp.X >= 0 && mpd.LeftOrMastoidPos.Y >= 0 )
 			{
-				Shapes.DrawX( g, new Rectangle( simpleX10, new Size(d,d) ), Colors.LightYellow );
+				Shapes.DrawX( g, new Rectangle( leftBoxCorner, new Size(d,d) ), Colors.LightYellow );
 			}
 
 			// Right
-			Point simpleX20 = new Point( mpd.RightPos.X-off, mpd.RightPos.Y-off );
+			Point rightBoxCorner = new Point( mpd.RightPos.X-off, mpd.RightPos.Y-off );
 			if( mpd.RightPos.X >= 0 && mpd.RightPos.Y >= 0 )
 			{
-				Shapes.DrawX( g, new Rectangle( simpleX20, new Size(d,d) ), Colors.LightYellow );
+				Shapes.DrawX( g, new Rectangle( rightBoxCorner, new Size(d,d) ), Colors.LightYellow );
 			}
 		}
 
