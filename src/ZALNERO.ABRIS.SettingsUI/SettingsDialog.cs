@@ -816,8 +816,8 @@ namespace ZALNERO.ABRIS.SettingsUI
                 {
                     // Timeouts are stored in seconds and shown in whole minutes, e.g. 90 s shows
                     // as "1 min".
-                    int t = currentProtocol.TimeoutChoices[i] / 60;
-                    string timeChoice = t.ToString(CultureInfo.InvariantCulture) + Resources.String_min;
+                    int minutes = currentProtocol.TimeoutChoices[i] / 60;
+                    string timeChoice = minutes.ToString(CultureInfo.InvariantCulture) + Resources.String_min;
                     comboBoxTimeLimit.Items.Add(timeChoice);
                 }
             }
