@@ -924,10 +924,10 @@ namespace ZALNERO.ABRIS.SettingsUI
             int l2 = l / 2;
             int x, y;
 
-            Pen p1 = new Pen(Color.Red, 1F);
-            Pen p2 = new Pen(Color.Blue, 1F);
-            Pen p3 = new Pen(Color.White, 1F);
-            Pen p4 = new Pen(Color.Black, 1F);
+            Pen redPen = new Pen(Color.Red, 1F);
+            Pen bluePen = new Pen(Color.Blue, 1F);
+            Pen whitePen = new Pen(Color.White, 1F);
+            Pen blackPen = new Pen(Color.Black, 1F);
             Point[] points, points2, points3, points4;
 
 
@@ -945,7 +945,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 					new Point(x + l , y),
 				};
 
-                g.FillClosedCurve(p3.Brush, points, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
+                g.FillClosedCurve(whitePen.Brush, points, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
             }
 
             if (mpd.GroundPos.X > 0 && mpd.GroundPos.Y > 0)
@@ -963,7 +963,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 				};
 
 
-                g.FillClosedCurve(p1.Brush, points2, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
+                g.FillClosedCurve(redPen.Brush, points2, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
             }
 
             if (mpd.LeftOrMastoidPos.X > 0 && mpd.LeftOrMastoidPos.Y > 0)
@@ -980,7 +980,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 					new Point(x + l , y),
 				};
 
-                g.FillClosedCurve(p2.Brush, points3, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
+                g.FillClosedCurve(bluePen.Brush, points3, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
             }
             if (mpd.RightPos.X > 0 && mpd.RightPos.Y > 0)
              {
@@ -996,7 +996,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 					new Point(x + l , y),
 				};
 
-                 g.FillClosedCurve(p4.Brush, points4, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
+                 g.FillClosedCurve(blackPen.Brush, points4, System.Drawing.Drawing2D.FillMode.Winding, 1.0F);
              }
 		}
 
