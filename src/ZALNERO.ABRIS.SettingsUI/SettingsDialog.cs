@@ -1451,8 +1451,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             // The frequency is taken from the first character of the item text, read as kHz, so "4
             // kHz" gives 4000. A first character that is not a digit makes Convert.ToInt16 throw.
             string nd = new string(cb.SelectedItem.ToString()[0], 1);
-            int i = 1000 * Convert.ToInt16(nd);
-            return i;
+            return 1000 * Convert.ToInt16(nd);
         }
 
         //!--------------------------------------------------------------------------
