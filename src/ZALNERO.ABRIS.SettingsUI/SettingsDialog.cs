@@ -1459,7 +1459,7 @@ namespace ZALNERO.ABRIS.SettingsUI
         private void SetNBFreq(int index, int freq, bool reload)
         {
             // Calculate index to set
-            int f = freq / 1000;
+            int kiloHertz = freq / 1000;
 
             ComboBox cb = comboBoxNB1;
             if (index == 2)
@@ -1469,8 +1469,8 @@ namespace ZALNERO.ABRIS.SettingsUI
             {
 
                 string nd = new string(cb.Items[i].ToString()[0], 1);
-                int j = Convert.ToInt16(nd);
-                if (f == j)
+                int itemKiloHertz = Convert.ToInt16(nd);
+                if (kiloHertz == itemKiloHertz)
                 {
                     // The discard flags make the combo handler update only its label, so a
                     // programmatic selection does not reload the other combo or mark the protocol
