@@ -268,23 +268,23 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
         /// </summary>
         private double GetTestTime(EarSide side)
         {
-            double temp;
+            double testTime;
 
             if (side == EarSide.Right)
             {
-                temp = abrisSession.DataRightHi[abrisSession.DataRightHi.Count - 1].X;
+                testTime = abrisSession.DataRightHi[abrisSession.DataRightHi.Count - 1].X;
             }
             else if (side == EarSide.Left)
             {
-                temp = abrisSession.DataLeftHi[abrisSession.DataLeftHi.Count - 1].X;
+                testTime = abrisSession.DataLeftHi[abrisSession.DataLeftHi.Count - 1].X;
             }
             else
             {
                 throw new Exception("Invalid parameter : EarSide=Both");
             }
 
-            if (temp <= 1) temp = 0;
-            return temp;
+            if (testTime <= 1) testTime = 0;
+            return testTime;
         }
         #endregion
 
