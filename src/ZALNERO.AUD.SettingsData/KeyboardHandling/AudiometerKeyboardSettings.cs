@@ -41,17 +41,17 @@ namespace ZALNERO.AUD.SettingsData.KeyboardHandling
         {
             keyMap.Clear();
 
-            XmlElement tmp = XmlHelper.SelectSingleNode(root, "AudiometerKeyboardSettings");
+            XmlElement settingsNode = XmlHelper.SelectSingleNode(root, "AudiometerKeyboardSettings");
             // A missing settings element means nothing was saved yet, so the defaults for the
             // current testType are built instead. An element with no Key children leaves the map
             // empty rather than defaulted.
-            if (tmp == null)
+            if (settingsNode == null)
             {
                 SetupDefault();
                 return;
             }
 
-            XmlNodeList xmlNodeList = XmlHelper.SelectNodes(tmp, "Key");
+            XmlNodeList xmlNodeList = XmlHelper.SelectNodes(settingsNode, "Key");
             if (xmlNodeList == null)
             {
                 return;
