@@ -140,7 +140,7 @@ namespace ZALNERO.AUD.AUDUIControls
             od.ShowDialog();
 
             //Load image
-            var tmp = pictureBoxSample.Image;
+            var previousImage = pictureBoxSample.Image;
             // If the file cannot be loaded, including after a cancelled dialog, the previous
             // picture is restored and no change is raised.
             try
@@ -151,7 +151,7 @@ namespace ZALNERO.AUD.AUDUIControls
             }
             catch ( Exception )
             {
-                pictureBoxSample.Image = tmp;
+                pictureBoxSample.Image = previousImage;
             }
         }
 
