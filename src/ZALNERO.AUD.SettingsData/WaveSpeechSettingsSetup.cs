@@ -64,15 +64,15 @@ namespace ZALNERO.AUD.SettingsData
             SecondsWaitForAnswar = Int32.Parse(XmlHelper.SelectSingleNode(parent, "SecondsWaitForAnswar").InnerText);
             SecondsBeforePlayingNextWord = Int32.Parse(XmlHelper.SelectSingleNode(parent, "SecondsBeforePlayingNextWord").InnerText);
 
-            XmlElement tmp = XmlHelper.SelectSingleNode(parent, "DefaultSpeechType");
+            XmlElement optionalNode = XmlHelper.SelectSingleNode(parent, "DefaultSpeechType");
             // The two default speech types are optional, so files without them keep the
             // constructor defaults.
-            if (tmp != null)
-                DefaultSpeechType = (WaveSpeechType)Enum.Parse(typeof(WaveSpeechType), tmp.InnerText, false);
+            if (optionalNode != null)
+                DefaultSpeechType = (WaveSpeechType)Enum.Parse(typeof(WaveSpeechType), optionalNode.InnerText, false);
 
-            tmp = XmlHelper.SelectSingleNode(parent, "DefaultSpeechSyllabicType");
-            if (tmp != null)
-                DefaultSpeechSyllabicType = (WaveSpeechSyllabicTypes)Enum.Parse(typeof(WaveSpeechSyllabicTypes), tmp.InnerText, false);
+            optionalNode = XmlHelper.SelectSingleNode(parent, "DefaultSpeechSyllabicType");
+            if (optionalNode != null)
+                DefaultSpeechSyllabicType = (WaveSpeechSyllabicTypes)Enum.Parse(typeof(WaveSpeechSyllabicTypes), optionalNode.InnerText, false);
 
             IsAnswerCorrectIfAnswerTimeIsExceeded = Boolean.Parse(XmlHelper.SelectSingleNode(parent, "IsAnswerCorrectIfAnswerTimeIsExceeded").InnerText);
         }
