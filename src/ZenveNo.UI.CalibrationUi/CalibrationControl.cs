@@ -9,7 +9,7 @@ namespace ZenveNo.UI.CalibrationUi
    {
       // ReSharper disable ProtectedMemberInNonInheritableType
       protected IGeneralHardware hardware;
-      protected IMeasurement an;
+      protected IMeasurement activeMeasurement;
       // ReSharper restore ProtectedMemberInNonInheritableType
 
       #region Ctor
@@ -26,7 +26,7 @@ namespace ZenveNo.UI.CalibrationUi
       {
          this.hardware = hardware;
          T measurement = hardware.CreateMeasurement<T>();
-         an = measurement;
+         activeMeasurement = measurement;
          return measurement;
       }
 
@@ -36,10 +36,10 @@ namespace ZenveNo.UI.CalibrationUi
       public virtual void Deactivate()
       {
          hardware = null;
-         if (an != null)
+         if (activeMeasurement != null)
          {
-            an.Stop();
-            an = null;
+            activeMeasurement.Stop();
+            activeMeasurement = null;
          }
       }
 

@@ -68,7 +68,7 @@ namespace ZALNERO.Titan.CalibrationTitan.Miscellaneous
         /// </summary>
         public void Activate(IGeneralHardware hardware)
         {
-            this.an = null;
+            this.activeMeasurement = null;
             this.hardware = hardware;
             this.dataManager = hardware.GetInterface<IDataManagement>();
             this.realTimeClock = hardware.GetInterface<IRealTimeClock>();
