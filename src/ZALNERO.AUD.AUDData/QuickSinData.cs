@@ -58,8 +58,8 @@ namespace ZALNERO.AUD.AUDData
 
                 int count = 0;
                 double total = 0;
-                IEnumerable<QuickSinTrack> x = tracks.Where(t => !t.Name.Contains("Practice")).Where(t => t.SNR != int.MinValue);
-                foreach (QuickSinTrack qt in x)
+                IEnumerable<QuickSinTrack> tracksWithSnr = tracks.Where(t => !t.Name.Contains("Practice")).Where(t => t.SNR != int.MinValue);
+                foreach (QuickSinTrack qt in tracksWithSnr)
                 {
                     total += qt.SNR;
                     count++;
@@ -104,8 +104,8 @@ namespace ZALNERO.AUD.AUDData
 
                 int count = 0;
                 double total = 0;
-                IEnumerable<QuickSinTrack> x = tracks.Where(t => !t.Name.Contains("Practice")).Where(t => t.SNRAIDED != int.MinValue);
-                foreach (QuickSinTrack qt in x)
+                IEnumerable<QuickSinTrack> tracksWithAidedSnr = tracks.Where(t => !t.Name.Contains("Practice")).Where(t => t.SNRAIDED != int.MinValue);
+                foreach (QuickSinTrack qt in tracksWithAidedSnr)
                 {
                     total += qt.SNRAIDED;
                     count++;
