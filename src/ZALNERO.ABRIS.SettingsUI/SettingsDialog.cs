@@ -1369,8 +1369,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 				strValue = strValue.Substring(2, strValue.Length - 2);
 				strValue = strValue.Substring(0, strValue.Length - 3);
 
-	            double rn = Convert.ToDouble(strValue, CultureInfo.InvariantCulture);
-                currentProtocol.rejectionLevel = rn;
+                currentProtocol.rejectionLevel = Convert.ToDouble(strValue, CultureInfo.InvariantCulture);
             }
 
             // Without the license, weighting is always stored as off.
