@@ -1697,9 +1697,9 @@ namespace ZALNERO.ABRIS.SettingsUI
 			{
 				nameChanged = false;
 
-				string tmpStr = Resources.String_ChangeProtocolname1 + "\"" + currentProtocol.testname.Trim() +
+				string renameQuestion = Resources.String_ChangeProtocolname1 + "\"" + currentProtocol.testname.Trim() +
 							  "\"" + Resources.String_ChangeProtocolname2 + "\"" + tmpName.Trim() + "\"? ";
-				DialogResult res = ABRISMessage.Show(this, tmpStr, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				DialogResult res = ABRISMessage.Show(this, renameQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				// On No, the previously loaded protocol is selected again and nothing is saved.
 				if (res == DialogResult.No)
 				{
