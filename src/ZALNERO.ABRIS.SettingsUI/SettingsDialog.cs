@@ -1102,7 +1102,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 			// Control changes made while loading must not mark the protocol dirty. The previous
 			// flag is restored at the end, so during construction the dialog stays in loading mode
 			// until the constructor finishes.
-			bool tmpIsLoading = isLoading;
+			bool wasLoading = isLoading;
 	        isLoading = true;
 			tmpName = currentProtocol.testname;
 
@@ -1306,7 +1306,7 @@ namespace ZALNERO.ABRIS.SettingsUI
             ReadOnly(currentProtocol.isReadOnly);
             #endregion
 
-            isLoading = tmpIsLoading;
+            isLoading = wasLoading;
 		}
 
 		//!--------------------------------------------------------------------------
