@@ -55,7 +55,7 @@ namespace ZALNERO.ABRIS.SettingsUI
         /// <summary>
         /// The name typed by the user. It is applied to the protocol only on save.
         /// </summary>
-        private string tmpName = "";
+        private string pendingName = "";
         private List<ProtocolSettings> protocols;
 
         private SettingHolder settingHolder;
@@ -1104,7 +1104,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 			// until the constructor finishes.
 			bool wasLoading = isLoading;
 	        isLoading = true;
-			tmpName = currentProtocol.testname;
+			pendingName = currentProtocol.testname;
 
             //Integer value for general purpose.
             int i = 0;
@@ -1677,8 +1677,8 @@ namespace ZALNERO.ABRIS.SettingsUI
 		{
 			// The name saved is the one in the box, also after it was typed back to the stored name
 			// and after a refused rename put the old name back.
-			tmpName = testComboBox.Text.Trim();
-			nameChanged = currentProtocol.testname.Trim() != tmpName;
+			pendingName = testComboBox.Text.Trim();
+			nameChanged = currentProtocol.testname.Trim() != pendingName;
 
 			// With nothing pending, the save succeeds without writing anything.
 			if (!isDirty && !nameChanged && !protocolDeleted)
@@ -1693,12 +1693,12 @@ namespace ZALNERO.ABRIS.SettingsUI
 			}
 
 			// Chagne of name confirm asking
-			if (currentProtocol.isNew == false && nameChanged == true && currentProtocol.testname.Trim() != tmpName.Trim())
+			if (currentProtocol.isNew == false && nameChanged == true && currentProtocol.testname.Trim() != pendingName.Trim())
 			{
 				nameChanged = false;
 
 				string renameQuestion = Resources.String_ChangeProtocolname1 + "\"" + currentProtocol.testname.Trim() +
-							  "\"" + Resources.String_ChangeProtocolname2 + "\"" + tmpName.Trim() + "\"? ";
+							  "\"" + Resources.String_ChangeProtocolname2 + "\"" + pendingName.Trim() + "\"? ";
 				DialogResult res = ABRISMessage.Show(this, renameQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				// On No, the previously loaded protocol is selected again and nothing is saved.
 				if (res == DialogResult.No)
@@ -1714,14 +1714,14 @@ namespace ZALNERO.ABRIS.SettingsUI
             // protocol does not clash with itself.
             foreach (ProtocolSettings p in settingHolder.GetProtocols())
             {
-                if (p.testname == tmpName.Trim() && p.GUID != currentProtocol.GUID)
+                if (p.testname == pendingName.Trim() && p.GUID != currentProtocol.GUID)
                 {
                     ABRISMessage.Show(this, Resources.String_ProtocolExist, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     testComboBox.Focus();
                     return false;
                 }
             }
-			currentProtocol.testname = tmpName;
+			currentProtocol.testname = pendingName;
 
 			// Additions and removals made in the dialog are applied to settingHolder before the
 			// current protocol is written.
@@ -1731,7 +1731,7 @@ namespace ZALNERO.ABRIS.SettingsUI
 			{
 				if (isDirty || nameChanged || currentProtocol.isNew)
 				{
-					if (!WriteToSettings(tmpName.Trim()))
+					if (!WriteToSettings(pendingName.Trim()))
                         return false;
 				}
 			}
@@ -2195,12 +2195,12 @@ namespace ZALNERO.ABRIS.SettingsUI
 
         private void testComboBox_TextUpdate(object sender, EventArgs e)
         {
-            // TextUpdate fires only on user typing. The new name is kept in tmpName, and the
+            // TextUpdate fires only on user typing. The new name is kept in pendingName, and the
             // protocol's name changes only on save.
             if (currentProtocol.testname.Trim() != testComboBox.Text.Trim())
             {
 
-                tmpName = testComboBox.Text.Trim();
+                pendingName = testComboBox.Text.Trim();
                 nameChanged = true;
                 PropertyChanged(null, null);
             }
