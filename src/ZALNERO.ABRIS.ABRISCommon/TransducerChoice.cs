@@ -163,12 +163,12 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		{
 			if( parent != null )
 			{
-				int tmpX, tmpY;
+				int parentCentreX, parentCentreY;
 				// Puts the dialog's top-left corner, not its centre, at the centre of the parent.
-				tmpX = parent.Location.X + (parent.Width / 2);
-				tmpY = parent.Location.Y + (parent.Height / 2);
+				parentCentreX = parent.Location.X + (parent.Width / 2);
+				parentCentreY = parent.Location.Y + (parent.Height / 2);
 		
-				Location = new Point( tmpX, tmpY );
+				Location = new Point( parentCentreX, parentCentreY );
 			}
 		}
 		
