@@ -410,8 +410,8 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
                             // The stream may have been read before. Its position is reset before
                             // ReadToEnd so the whole document is read from the start.
                             itest.Data.Position = 0;
-                            string tmpString = sr.ReadToEnd();
-                            abrDataOutputXml.LoadXml(tmpString);
+                            string xmlText = sr.ReadToEnd();
+                            abrDataOutputXml.LoadXml(xmlText);
                             Session s = new Session();
                             s.LoadFromXML(abrDataOutputXml.DocumentElement);
 
@@ -419,8 +419,8 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
                             protocolXml.XmlResolver = null;
                             sr = new System.IO.StreamReader(isession.Settings);
                             isession.Settings.Position = 0;
-                            tmpString = sr.ReadToEnd();
-                            protocolXml.LoadXml(tmpString);
+                            xmlText = sr.ReadToEnd();
+                            protocolXml.LoadXml(xmlText);
                             System.Xml.XmlElement settingsElem = XmlHelper.SelectSingleNode(protocolXml.DocumentElement, "Settings");
                             // The protocol comes from the session's Settings stream, not from the
                             // test data. It is loaded after the results so the session carries
