@@ -333,9 +333,9 @@ namespace ZALNERO.AUD.AUDData
             {
                 if (tonePointSubMeasurementNode.Name == "SubMeasurement")
                 {
-                    foreach (XmlElement tmpNode in tonePointSubMeasurementNode)
+                    foreach (XmlElement valueNode in tonePointSubMeasurementNode)
                     {
-                        subMeasurement.Add(double.Parse(tmpNode.InnerText, cu));
+                        subMeasurement.Add(double.Parse(valueNode.InnerText, cu));
                     }
                 }
             }
