@@ -156,14 +156,14 @@ namespace ZALNERO.AUD.SettingsData
 
         internal SpeechBananaSetup Clone()
         {
-            SpeechBananaSetup tmp = new SpeechBananaSetup();
+            SpeechBananaSetup clone = new SpeechBananaSetup();
             // The clone shares the two point arrays with this object and does not copy them.
-            tmp.SetSpeechBananValues(this.GetSpeechBananaValuesTop, this.GetSpeechBananaValuesBottom);
-            tmp.ShowSpeechBanana = this.ShowSpeechBanana;
+            clone.SetSpeechBananValues(this.GetSpeechBananaValuesTop, this.GetSpeechBananaValuesBottom);
+            clone.ShowSpeechBanana = this.ShowSpeechBanana;
             // Setting this on the new object fires its event, which has no handlers yet.
-            tmp.ShowSpeechBananaGUI = this.ShowSpeechBananaGUI;
+            clone.ShowSpeechBananaGUI = this.ShowSpeechBananaGUI;
 
-            return tmp;
+            return clone;
         }
     }
 }
