@@ -549,9 +549,9 @@ namespace ZALNERO.AUD.AUDData
                 // Returns a new list without points whose unmasked status is Undefined. Adding to the
                 // returned list does not change the stored curve, but its points are the same
                 // objects.
-                var tmpCurve = new ToneCurve();
-                tmpCurve.AddRange(curve.Where(Q => Q.UmaskedThresholdStatus != ThresholdStatus.Undefined).ToList());
-                return tmpCurve;                
+                var definedCurve = new ToneCurve();
+                definedCurve.AddRange(curve.Where(Q => Q.UmaskedThresholdStatus != ThresholdStatus.Undefined).ToList());
+                return definedCurve;                
             }
         }        
     }
