@@ -31,8 +31,8 @@ namespace ZenveNo.UI.CalibrationUi.Hardware
             instructionText = instructionsControl.Text;
             // Must follow InitializeComponent, which sets this Tag to an empty string; the level
             // handler unboxes Tag as int and would throw on a string.
-            radioButton60db.Tag = (int)-60;
-            radioButton0db.Tag = (int)0;
+            radioButton60db.Tag = -60;
+            radioButton0db.Tag = 0;
             levels = new List<RadioButton>();
             levels.Add(radioButton0db);
             levels.Add(radioButton60db);
