@@ -235,7 +235,7 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint.PrintControls
         /// </summary>
         private string GetElectrodeImpStr(int imp)
         {
-            if (imp == 0 || imp == 32700) return "-";
+            if (imp == 0 || imp == ABRISConstants.ABRISNULL) return "-";
             string impStr = string.Format(CultureInfo.InvariantCulture, "{0:0}", 0.001 * imp);
             impStr += " " + Properties.Resources.Str_Ohm;
             return impStr;
