@@ -130,19 +130,19 @@ namespace ZALNERO.Titan.CalibrationTitan
 			catch (IOException)
 			{
 				var builder = new StringBuilder(Properties.Resources.ErrorSavingFailed);
-				var cs = calibrationManager.ErrorCodeSave;
+				var errorCodes = calibrationManager.ErrorCodeSave;
 
-				if ((cs & ErrorCodeSave.Probe) > 0)
+				if ((errorCodes & ErrorCodeSave.Probe) > 0)
 				{
 					builder.AppendLine(Properties.Resources.ErrorCodeSave_Probe);
 				}
 
-				if ((cs & ErrorCodeSave.ShoulderBox) > 0)
+				if ((errorCodes & ErrorCodeSave.ShoulderBox) > 0)
 				{
 					builder.AppendLine(Properties.Resources.ErrorCodeSave_ShoulderBox);
 				}
 
-				if ((cs & ErrorCodeSave.Cable) > 0)
+				if ((errorCodes & ErrorCodeSave.Cable) > 0)
 				{
 					builder.AppendLine(Properties.Resources.ErrorCodeSave_Cable);
 				}
