@@ -15,7 +15,7 @@ namespace ZALNERO.AUD.AUDData
     /// </summary>
     public class TestDataSet : ICloneable
     {
-        private DataChangedDelegate dl;
+        private DataChangedDelegate dataChangedHandlers;
 
         private ToneDecayData toneDecayData = new ToneDecayData(false);
         private ToneDataSet toneDataSet = new ToneDataSet();
@@ -45,8 +45,8 @@ namespace ZALNERO.AUD.AUDData
         void FireDataChanged()
         {
             // With no subscribers, a change is silently ignored.
-            if (dl != null)
-                dl();
+            if (dataChangedHandlers != null)
+                dataChangedHandlers();
         }
 
         #region -- Data Objects --
@@ -715,14 +715,14 @@ namespace ZALNERO.AUD.AUDData
 
         public event DataChangedDelegate DataChanged
         {
-            // Handlers are kept in dl, which FireDataChanged invokes for every change in a
+            // Handlers are kept in dataChangedHandlers, which FireDataChanged invokes for every change in a
             // contained set.
-            add => this.dl = (DataChangedDelegate)Delegate.Combine(this.dl, value);
-            remove => this.dl = (DataChangedDelegate)Delegate.Remove(this.dl, value);
+            add => this.dataChangedHandlers = (DataChangedDelegate)Delegate.Combine(this.dataChangedHandlers, value);
+            remove => this.dataChangedHandlers = (DataChangedDelegate)Delegate.Remove(this.dataChangedHandlers, value);
         }
 
         /// <summary>
-        /// This leaves this object's DataChanged subscribers in dl untouched.
+        /// This leaves this object's DataChanged subscribers in dataChangedHandlers untouched.
         /// </summary>
         public void ResetEvets()
         {
