@@ -63,11 +63,11 @@ namespace ZALNERO.AUD.AUDData
 
         public event DataChangedDelegate ReportHasChanged
         {
-            add { de += value; }
-            remove { de -= value; }
+            add { reportChangedHandlers += value; }
+            remove { reportChangedHandlers -= value; }
         }
 
-        private DataChangedDelegate de;
+        private DataChangedDelegate reportChangedHandlers;
 
         /// <summary>
         /// The getter and setter both call EnsureLoaded first, so a value set before loading is not
@@ -179,7 +179,7 @@ namespace ZALNERO.AUD.AUDData
         {
             get { EnsureLoaded(); return report; }
             // Listeners are raised on every assignment, even when the text has not changed.
-            set { EnsureLoaded(); report = value;  if (de != null) de(); }
+            set { EnsureLoaded(); report = value;  if (reportChangedHandlers != null) reportChangedHandlers(); }
         }
 
         public bool IsCurrentSession
@@ -512,7 +512,7 @@ namespace ZALNERO.AUD.AUDData
 
         public void ResetEvents()
         {
-            de = null;
+            reportChangedHandlers = null;
             // Detaches the report listeners and the ones on the test data set, for example before
             // the session is handed to a new owner.
             this.testDataSet.ResetEvets();
