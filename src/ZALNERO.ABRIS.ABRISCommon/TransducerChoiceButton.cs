@@ -10,7 +10,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
 	/// </summary>
 	public class TransducerChoiceButton : UserControl
 	{
-		private int cindex = -1;
+		private int choiceIndex = -1;
 		
 		public TransducerChoiceButton( string txt, int index )
 		{
@@ -21,7 +21,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
 			label1.BackColor = Color.Gray;
 
 			label1.Text = txt;
-			cindex = index;
+			choiceIndex = index;
 		}
 		
 		
@@ -30,7 +30,7 @@ namespace ZALNERO.ABRIS.ABRISCommon
 		
 		public int Index
 		{
-			get { return cindex; }
+			get { return choiceIndex; }
 		}
 		
 			
