@@ -238,7 +238,7 @@ namespace ZALNERO.AUD.AUDData
 		/// <returns><code>True</code> if the point was succesfully found and removed<code>false</code> otherwise</returns>
 		public bool DeleteThreshold(double frequency, double intensity)
 		{
-			bool retvar = false;
+			bool found = false;
 			for (int i = 0; i < curve.Count; i++)
 			{
 				TonePoint toneP = curve[i];
@@ -265,11 +265,11 @@ namespace ZALNERO.AUD.AUDData
 						if (thresholdChanged != null)
 							thresholdChanged(this, ToneDataChangeType.Changed, toneP);
 					}
-					retvar = true;
+					found = true;
 					break;
 				}
 			}
-			return retvar;
+			return found;
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace ZALNERO.AUD.AUDData
 		/// </summary>
 		public bool DeleteThreshold(double frequency, double intensity, bool masked)
 		{
-			bool retvar = false;
+			bool found = false;
 			for (int i = 0; i < curve.Count; i++)
 			{
 				TonePoint toneP = curve[i];
@@ -316,11 +316,11 @@ namespace ZALNERO.AUD.AUDData
 								thresholdChanged(this, ToneDataChangeType.Removed, toneP);
 						}
 					}
-					retvar = true;
+					found = true;
 					break;
 				}
 			}
-			return retvar;
+			return found;
 		}
 
 		/// <summary>
