@@ -505,7 +505,7 @@ namespace ZALNERO.AUD.AUDData
 
 				// The curve must hold only AutoPoint items, because SaveData casts each entry to
 				// AutoPoint.
-				curve.Add((TonePoint)tp);
+				curve.Add(tp);
 			}
 		}
 
