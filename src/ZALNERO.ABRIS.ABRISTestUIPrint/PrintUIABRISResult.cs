@@ -303,11 +303,11 @@ namespace ZALNERO.ABRIS.ABRISTestUIPrint
                     SizeF size = new SizeF(g.MeasureString(lcl.Text, lcl.Font));
                     // Horizontal centring, for example: a box 100 px wide with text 40 px wide
                     // gives an x offset of 30.
-                    PointF p1t = new PointF((float)(r.Width * 0.5 - size.Width * 0.5), 5);
-                    Point p1 = new Point((int)p1t.X, (int)p1t.Y);
-                    Rectangle rect1 = new Rectangle(r.Location, r.Size);
-                    rect1.Offset(p1);
-                    g.DrawString(lcl.Text, lcl.Font, new SolidBrush(Color.White), rect1);
+                    PointF exactTextOffset = new PointF((float)(r.Width * 0.5 - size.Width * 0.5), 5);
+                    Point textOffset = new Point((int)exactTextOffset.X, (int)exactTextOffset.Y);
+                    Rectangle textRect = new Rectangle(r.Location, r.Size);
+                    textRect.Offset(textOffset);
+                    g.DrawString(lcl.Text, lcl.Font, new SolidBrush(Color.White), textRect);
                 }
             }
         }
