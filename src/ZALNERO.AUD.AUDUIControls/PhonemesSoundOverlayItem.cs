@@ -184,15 +184,13 @@ namespace ZALNERO.AUD.AUDUIControls
         {
             // The stream stays open because GDI+ may read from it while the image lives.
             var ms = new MemoryStream( byteArrayIn );
-            var returnImage = Image.FromStream( ms );
-            return returnImage;
+            return Image.FromStream( ms );
         }
 
         private string ImageToBase64( Image image )
         {
             var imageBytes = ImageToByteArray( image );
-            var imgString = Convert.ToBase64String( imageBytes );
-            return imgString;
+            return Convert.ToBase64String( imageBytes );
         }
 
         public static Image Base64ToImage( string image )
@@ -203,8 +201,7 @@ namespace ZALNERO.AUD.AUDUIControls
             }
 
             var imageBytes = Convert.FromBase64CharArray( image.ToCharArray(), 0, image.Length );
-            var returnImage = ByteArrayToImage( imageBytes );
-            return returnImage;
+            return ByteArrayToImage( imageBytes );
         }
 
         private void PictureBox1Click( object sender, EventArgs e )
