@@ -296,8 +296,7 @@ namespace ZALNERO.AUD.AUDData
 		/// </summary>
 		public virtual object Clone()
 		{
-			var newTonePoint = this.MemberwiseClone() as TonePoint;
-			return newTonePoint;
+			return this.MemberwiseClone() as TonePoint;
 		}
 
 		#endregion ICloneable Members
