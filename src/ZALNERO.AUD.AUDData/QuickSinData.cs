@@ -168,8 +168,7 @@ namespace ZALNERO.AUD.AUDData
         /// </summary>
         public object Clone()
         {
-            QuickSinData qs = MemberwiseClone() as QuickSinData;
-            return qs;
+            return MemberwiseClone() as QuickSinData;
         }
 
 
