@@ -89,8 +89,7 @@ namespace ZALNERO.AUD.AUDData
         {
             // All fields are value types, so a memberwise copy is fully independent of the
             // original.
-            SisiData clone = this.MemberwiseClone() as SisiData;
-            return clone;
+            return this.MemberwiseClone() as SisiData;
         }
 
         internal SisiData CloneAsWritable()
