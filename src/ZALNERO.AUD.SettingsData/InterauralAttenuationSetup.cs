@@ -517,8 +517,7 @@ namespace ZALNERO.AUD.SettingsData
         /// </summary>
         public object Clone()
         {
-            InterauralAttenuationSetup cloneInterauralAttenuationSetup = this.MemberwiseClone() as InterauralAttenuationSetup;
-            return cloneInterauralAttenuationSetup;
+            return this.MemberwiseClone() as InterauralAttenuationSetup;
         }
 
     }
