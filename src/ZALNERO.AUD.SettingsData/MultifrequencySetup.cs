@@ -107,8 +107,7 @@ namespace ZALNERO.AUD.SettingsData
         public object Clone()
         {
             // A shallow copy is enough because every field is a value type.
-            MultifrequencySetup obj = this.MemberwiseClone() as MultifrequencySetup;         
-            return obj;
+            return this.MemberwiseClone() as MultifrequencySetup;
         }
 
         #endregion
