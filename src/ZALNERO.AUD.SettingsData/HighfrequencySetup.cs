@@ -18,8 +18,7 @@ namespace ZALNERO.AUD.SettingsData
 
         public object Clone()
         {
-            HighfrequencySetup obj = MemberwiseClone() as HighfrequencySetup;           
-            return obj;
+            return MemberwiseClone() as HighfrequencySetup;
         }
 
         #endregion
