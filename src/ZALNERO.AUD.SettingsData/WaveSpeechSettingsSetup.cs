@@ -104,8 +104,7 @@ namespace ZALNERO.AUD.SettingsData
         {
             // A memberwise copy is enough because every field is a value type or an immutable
             // string.
-            WaveSpeechSettingsSetup res = this.MemberwiseClone() as WaveSpeechSettingsSetup;
-            return res;
+            return this.MemberwiseClone() as WaveSpeechSettingsSetup;
         }
 
         #endregion
