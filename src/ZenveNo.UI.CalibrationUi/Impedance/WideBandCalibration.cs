@@ -78,7 +78,7 @@ namespace ZenveNo.UI.CalibrationUi.Impedance
 				BeginInvoke(new EndMeasurementDelegate(measurement_EndMeasurement), errorCode);
 				return;
 			}
-			if (errorCode != 0)
+			if (errorCode != (int)ZenveNo.GeneralHardware.Impedance.ErrorCode.NoError)
 			{
 				listBoxMessages.Items.Add("The measurement failed.");
 				return;
