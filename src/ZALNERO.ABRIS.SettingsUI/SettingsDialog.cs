@@ -1841,12 +1841,12 @@ namespace ZALNERO.ABRIS.SettingsUI
 		{
             try
             {
-                XmlDocument mydata = XmlHelper.CreateDocument("ABRISImport");
+                XmlDocument importDocument = XmlHelper.CreateDocument("ABRISImport");
                 // External resources referenced by the imported file are not resolved.
-                mydata.XmlResolver = null;
-                mydata.Load(ImportFileDialog.FileName);
+                importDocument.XmlResolver = null;
+                importDocument.Load(ImportFileDialog.FileName);
                 ProtocolSettings ps = new ProtocolSettings();
-                XmlElement protocolElement = (XmlElement)mydata.DocumentElement.GetElementsByTagName("Protocol")[0];
+                XmlElement protocolElement = (XmlElement)importDocument.DocumentElement.GetElementsByTagName("Protocol")[0];
                 ps.LoadFromXML(protocolElement);
                 ps.isNew = true;
                 // A new GUID keeps the import from colliding with an existing protocol.
@@ -1857,7 +1857,7 @@ namespace ZALNERO.ABRIS.SettingsUI
                 // still lets the protocol import. Texts of 10 characters or fewer are not added.
                 try
                 {
-                    XmlElement templateElement = (XmlElement)mydata.DocumentElement.GetElementsByTagName("PrintTemplate")[0];
+                    XmlElement templateElement = (XmlElement)importDocument.DocumentElement.GetElementsByTagName("PrintTemplate")[0];
                     printTemplate = templateElement.InnerText;
 
                     IPrintWizard printWizard = TestManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
@@ -1933,8 +1933,8 @@ namespace ZALNERO.ABRIS.SettingsUI
 
             if (ExportFileDialog.ShowDialog() == DialogResult.OK)
             {
-                XmlDocument mydata = XmlHelper.CreateDocument("ABRISExport");
-                p.SaveToXML(mydata.DocumentElement);
+                XmlDocument exportDocument = XmlHelper.CreateDocument("ABRISExport");
+                p.SaveToXML(exportDocument.DocumentElement);
 
                 IPrintWizard printWizard = TestManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
                 string printTemplate = "";
@@ -1942,9 +1942,9 @@ namespace ZALNERO.ABRIS.SettingsUI
                     printTemplate = printWizard.GetTemplate(p.printTemplateID);
 
                 if (printTemplate != "")
-                    XmlHelper.AddElement(mydata.DocumentElement, "PrintTemplate", printTemplate);
+                    XmlHelper.AddElement(exportDocument.DocumentElement, "PrintTemplate", printTemplate);
 
-                mydata.Save(ExportFileDialog.FileName);
+                exportDocument.Save(ExportFileDialog.FileName);
             }
             p.isReadOnly = wasReadOnly;
         }
