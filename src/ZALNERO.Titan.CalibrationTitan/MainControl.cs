@@ -119,9 +119,9 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		public void Save()
 		{
-			var spl = new ZenveNo.UI.Splash(mainForm, ZenveNo.UI.CalibrationUi.Properties.Resources.SavingCalibration);
+			var splash = new ZenveNo.UI.Splash(mainForm, ZenveNo.UI.CalibrationUi.Properties.Resources.SavingCalibration);
 
-			spl.Show();
+			splash.Show();
 
 			try
 			{
@@ -147,7 +147,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 					builder.AppendLine(Properties.Resources.ErrorCodeSave_Cable);
 				}
 
-				spl.Close();
+				splash.Close();
 
 				var r = ZenveNo.UI.MessageBox.Show(builder.ToString(), Properties.Resources.ErrorSaving, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
 
@@ -159,7 +159,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 				return;
 			}
 
-			spl.Close();
+			splash.Close();
 
 			ZenveNo.UI.MessageBox.Show(ZenveNo.UI.CalibrationUi.Properties.Resources.ValuesWrittenSuccessfully, ZenveNo.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
 		}
