@@ -4,7 +4,7 @@ using System.Linq;
 namespace Tests
 {
     /// <summary>
-    /// The files of the source tree the tests read (the parts' shipped data).
+    /// The files of the source tree the tests read (the shipped data under data/).
     /// </summary>
     internal static class Repo
     {

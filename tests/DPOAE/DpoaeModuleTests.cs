@@ -764,7 +764,7 @@ namespace Tests.DPOAE
             {
                 string templates = Path.Combine(printWizard.Folder, "Templates");
                 Directory.CreateDirectory(templates);
-                foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "data", "PrintWizard", "Templates")))
+                foreach (string file in Directory.GetFiles(Repo.Path("data", "PrintWizard", "Templates")))
                     File.Copy(file, Path.Combine(templates, Path.GetFileName(file)));
                 Assert.True(module.Ui(() => module.Suite.GetInterface<IPrintWizard>().AddTemplate(PrintTemplate(templateId))));
 

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -22,8 +21,7 @@ namespace Tests.SymbolEditor
         private static ProgramData InstallShippedSymbols()
         {
             var data = new ProgramData(Path.Combine("Evrovex", "Common", "Symbols"));
-            string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "..", "..", "..", "..", "data", "ZenveNo.SymbolEditor", "Symbols"));
+            string shipped = Repo.Path("data", "ZenveNo.SymbolEditor", "Symbols");
             foreach (string file in Directory.GetFiles(shipped))
                 File.Copy(file, Path.Combine(data.Folder, Path.GetFileName(file)));
             // The manager is a singleton: it rescans the folder now holding the shipped set.
