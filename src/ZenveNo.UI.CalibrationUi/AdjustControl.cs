@@ -24,7 +24,6 @@ namespace ZenveNo.UI.CalibrationUi
             UpdateScale();
             sliderAdjust.TabStop = false;
             vScrollBar.TabStop = false;
-            sliderAdjust.ValueChanged += sliderAdjust_ValueChanged;
         }
 
         double scale = 1;

@@ -47,6 +47,18 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void AnAdjusterReportsEachChangeOnce()
+        {
+            using (var control = new AdjustControl())
+            {
+                int changes = 0;
+                control.ValueChanged += (s, e) => changes++;
+                control.Value = 30;
+                Assert.Equal(1, changes);
+            }
+        }
+
+        [Fact]
         public void HardwareGroupCalibratesTheOutputs()
         {
             using (Data())
