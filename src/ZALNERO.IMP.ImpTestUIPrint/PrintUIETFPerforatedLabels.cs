@@ -71,6 +71,7 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         {
             // Resetting Height makes the next AddLabel start at the top row.
             Height = 0;
+            labelCount = 1;
             Controls.Clear();
         }
 
@@ -108,7 +109,6 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 Controls[index + 1].Left = labelLeft + 40;
                 Controls[index + 2].Left = labelLeft + 80;
             }
-            labelCount = 1;
         }
     }
 }

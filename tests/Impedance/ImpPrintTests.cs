@@ -72,6 +72,19 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// Each row of the ETF perforated header is numbered in turn.
+        /// </summary>
+        [Fact]
+        public void TheRowsOfThePerforatedHeaderAreNumberedInTurn()
+        {
+            var labels = new PrintUIETFPerforatedLabels { Width = 320 };
+            labels.AddLabel(100, -50);
+            labels.AddLabel(double.NaN, -20);
+            labels.AddLabel(80, double.NaN);
+            Assert.Equal(new[] { "#1", "#2", "#3" }, Enumerable.Range(0, 3).Select(row => labels.Controls[row * 3].Text));
+        }
+
+        /// <summary>
         /// The reflex element of the ear, built from the client's sessions and printed on the bitmap.
         /// </summary>
         private static PrintUIReflex Printed(ImpModuleHost host, EarSide ear, Bitmap bitmap)
