@@ -289,11 +289,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 if (this.Width < 200)
                 {
                     // Show the short text, if it's requested
-                    this.decayLabel.Text = Properties.Resources.DecayTextShort + ": " + this.DecayValue + " " + this.DecayUnit;
+                    this.decayLabel.Text = Properties.Resources.LatencyValueTestShort + ": " + this.DecayValue + " " + this.DecayUnit;
                 }
                 else
                 {
-                    this.decayLabel.Text = Properties.Resources.DecayText + ": " + this.DecayValue + " " + this.DecayUnit;
+                    this.decayLabel.Text = Properties.Resources.LatencyValueText + ": " + this.DecayValue + " " + this.DecayUnit;
                 }
             }
         }
@@ -313,11 +313,11 @@ namespace ZALNERO.IMP.ImpTestUIPrint
                 if (this.Width < 200)
                 {
                     // Show the short text, if it's requested
-                    this.decayLabel.Text = Properties.Resources.DecayTextShort + ": " + this.DecayValue + " " + this.decayUnit;
+                    this.decayLabel.Text = Properties.Resources.LatencyValueTestShort + ": " + this.DecayValue + " " + this.decayUnit;
                 }
                 else
                 {
-                    this.decayLabel.Text = Properties.Resources.DecayText + ": " + this.DecayValue + " " + this.DecayUnit;
+                    this.decayLabel.Text = Properties.Resources.LatencyValueText + ": " + this.DecayValue + " " + this.DecayUnit;
                 }
             }
         }

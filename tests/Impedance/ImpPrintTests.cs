@@ -72,6 +72,18 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// The latency caption stays on the latency sub graph's value label once the value is set.
+        /// </summary>
+        [Fact]
+        public void TheLatencyValueLabelIsCaptionedLatency()
+        {
+            var labels = new PrintUILatencySubGraphLabels();
+            labels.DecayValue = "12";
+            labels.DecayUnit = "ms";
+            Assert.Equal("Latency: 12 ms", labels.Controls["decayLabel"].Text);
+        }
+
+        /// <summary>
         /// Each row of the ETF perforated header is numbered in turn.
         /// </summary>
         [Fact]
