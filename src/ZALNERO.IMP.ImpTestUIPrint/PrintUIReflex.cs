@@ -369,18 +369,18 @@ namespace ZALNERO.IMP.ImpTestUIPrint
         }
 
         /// <summary>
-        /// Only IMP sessions are read. The list is cleared for each IMP session, so when several
-        /// are passed only the last one's tests remain.
+        /// Only IMP sessions are read. The list is cleared once, so the tests of all the IMP
+        /// sessions passed are kept, in session order.
         /// </summary>
         private void PopulateSessions(IEnumerable<ISession> Isessions)
         {
             if (Isessions != null)
             {
+                testDataList.Clear();
                 foreach (ISession session in Isessions)
                 {
                     if (session.Module == ModuleId.IMP)
                     {
-                        testDataList.Clear();
                         XmlDocument document = new XmlDocument();
                         // A null XmlResolver stops the parser from fetching external entities or
                         // DTDs referenced by the stored test XML.

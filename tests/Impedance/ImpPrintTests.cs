@@ -72,6 +72,33 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// The wizard hands the element every session chosen: the reflex test of each of two saved
+        /// Diagnostic sessions can be printed, the second one as Index 2.
+        /// </summary>
+        [Fact]
+        public void TheReflexMatrixOfEachOfTwoSavedSessionsPrints()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                for (int run = 0; run < 2; run++)
+                {
+                    host.ChooseProtocol("Diagnostic");
+                    host.RunProtocol(120000);
+                    host.Click("saveButton");
+                }
+                Assert.Equal(2, host.Client.GetSessions(ModuleId.IMP).Count());
+
+                using (var bitmap = new Bitmap(705, 300))
+                {
+                    Printed(host, EarSide.Right, bitmap, 2);
+                    int pass = Color.FromArgb(192, 235, 192).ToArgb();
+                    Assert.True(Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass), "the second session's reflex is not printed");
+                }
+            }
+        }
+
+        /// <summary>
         /// The latency caption stays on the latency sub graph's value label once the value is set.
         /// </summary>
         [Fact]
@@ -99,10 +126,10 @@ namespace Tests.Impedance
         /// <summary>
         /// The reflex element of the ear, built from the client's sessions and printed on the bitmap.
         /// </summary>
-        private static PrintUIReflex Printed(ImpModuleHost host, EarSide ear, Bitmap bitmap)
+        private static PrintUIReflex Printed(ImpModuleHost host, EarSide ear, Bitmap bitmap, int index = 1)
         {
             var element = new PrintUIReflex(host.Client.GetSessions(ModuleId.IMP));
-            element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = ear, Index = 1, Border = true });
+            element.PrintSettings = ZenveNo.UI.Logic.Serializer.XmlSerialize(new ZALNERO.IMP.ImpTestUIPrint.Data.PrintSettings { EarSide = ear, Index = index, Border = true });
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.Clear(Color.White);
