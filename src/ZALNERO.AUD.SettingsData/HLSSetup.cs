@@ -252,9 +252,9 @@ namespace ZALNERO.AUD.SettingsData
                         }
                     case OutputChannel.HfHlsRight:
                         {
-                            // The old right equalized earphone becomes FF1, not an ear
-                            // channel.
-                            hlsDefaultHeadset = OutputChannel.FF1;
+                            // The old right equalized earphone becomes the right ear, as the
+                            // left one becomes the left ear.
+                            hlsDefaultHeadset = OutputChannel.Right;
                             break;
                         }
                     case OutputChannel.HF_HLS_Sockets:

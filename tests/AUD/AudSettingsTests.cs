@@ -86,5 +86,21 @@ namespace Tests.AUD
             // The saved bands are the edited ones, and the overlay draws them once read back.
             Assert.Equal(before + 1, loaded.ToneSettings.ClassificationsAreasList.setupData.Count);
         }
+
+        [Fact]
+        public void AnOlderHlsSetupWithTheRightEqualizedEarphoneLoadsAsTheRightEar()
+        {
+            // An older file names the headset under "HlsDefaultHeadset" and has no "DefaultOutput".
+            XmlDocument document = XmlHelper.CreateDocument("HLS");
+            new HLSSetup().GetSettingsAsXml(document.DocumentElement);
+            XmlElement output = XmlHelper.SelectSingleNode(document.DocumentElement, "DefaultOutput");
+            document.DocumentElement.RemoveChild(output);
+            XmlHelper.AddElement(document.DocumentElement, "HlsDefaultHeadset", OutputChannel.HfHlsRight.ToString());
+
+            var loaded = new HLSSetup();
+            loaded.LoadSettings(document.DocumentElement);
+
+            Assert.Equal(OutputChannel.Right, loaded.HlsDefaultHeadset);
+        }
     }
 }
