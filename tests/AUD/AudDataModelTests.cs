@@ -139,6 +139,26 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// A test for both ears that starts after the table got its set shows its masking levels
+        /// in each ear's table, as one that was in the set already does.
+        /// </summary>
+        [Fact]
+        public void TheMaskingTableShowsToneDataForBothEarsAddedToItsSet()
+        {
+            var tones = new ToneDataSet();
+            using (var table = new ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable { EarSide = EarSide.Right, AvailableFrequencies = new[] { 2000, 4000 } })
+            {
+                table.ToneDataSet = tones;
+                var both = new ToneData(EarSide.Both, THCondidtion.Unaided, ConductionTypes.FF, SubMeasurementTypes.HL, false);
+                both.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "FF", ConductionTypes.FF));
+                tones.Add(both);
+
+                var texts = ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable.GetControls(table).Select(c => c.Text).ToList();
+                Assert.Contains("60", texts);
+            }
+        }
+
+        /// <summary>
         /// A speech point at a half-decibel level is saved and read back.
         /// </summary>
         [Fact]

@@ -381,9 +381,9 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                 return;
             }
 
-            // Here only an exact ear match is loaded, whereas the ToneDataSet setter also accepts
-            // Both. The change handler is attached for every tone data regardless of ear.
-            if (toneData.Earside == earSide)
+            // As in the ToneDataSet setter, this ear's data and data for both ears are loaded.
+            // The change handler is attached for every tone data regardless of ear.
+            if (toneData.Earside == earSide || toneData.Earside == EarSide.Both)
             {
                 AddToneData(toneData);
             }
