@@ -44,8 +44,8 @@ namespace ZALNERO.AUD.TestUI
                         break;
                 case ThresholdStatus.HeardRight:
                         earside = EarSide.Both;
-                        conditionAided = THCondidtion.Aided;
-                        status = ThresholdStatus.Heard;
+                        conditionAided = THCondidtion.Unaided;
+                        status = ThresholdStatus.HeardRight;
                         break;
                 case ThresholdStatus.NoReaction:
                         earside = EarSide.Both;

@@ -159,6 +159,20 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// A Weber point heard to the right is described for its symbol as unaided and heard
+        /// right, as the centre and left points are with their own status.
+        /// </summary>
+        [Fact]
+        public void AWeberPointHeardRightIsDescribedAsUnaidedWeberRight()
+        {
+            var weber = new WeberData(false);
+            var right = new ZALNERO.AUD.TestUI.WeberThresholdInformation(weber, new WeberPoint(500, 30, ThresholdStatus.HeardRight, InputTypes.Tone));
+
+            Assert.Equal(THCondidtion.Unaided, right.IsAided);
+            Assert.Equal(ThresholdStatus.HeardRight, right.HeardStatus);
+        }
+
+        /// <summary>
         /// A speech point at a half-decibel level is saved and read back.
         /// </summary>
         [Fact]
