@@ -918,8 +918,13 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                 double ph = NormSRTValue(singleNormCurveFF.DataList);
                 double mu = NormSRTValue(multiNormCurveFF.DataList);
 
+                // Only free-field tests take the free-field norm, as in GetSRTValue.
                 foreach (var item in speechUILogicList)
                 {
+                    if (((SpeechData)item.Data).Conduction != ConductionTypes.FF)
+                    {
+                        continue;
+                    }
                     item.NormSingleSRTValue = ph;
                     item.NormMultiSRTValue = mu;
                 }
@@ -998,7 +1003,8 @@ namespace ZALNERO.AUD.AUDTestUIPrint
             UpdateCurves();
 
             // This second pass fills the norm curves again and writes their SRT values into every
-            // SpeechUILogic created above.
+            // SpeechUILogic created above; the free-field values then replace the phone ones in
+            // the free-field tests.
             PopulatePhoneNormCurves();
             PopulateFFNormCurves();
 
