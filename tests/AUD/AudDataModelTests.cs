@@ -153,8 +153,12 @@ namespace Tests.AUD
                 both.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "FF", ConductionTypes.FF));
                 tones.Add(both);
 
+                // A masked threshold found later in the test shows as well.
+                both.AddThreshold(new TonePoint(4000, 75, 55, ThresholdStatus.Heard, "FF", ConductionTypes.FF));
+
                 var texts = ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable.GetControls(table).Select(c => c.Text).ToList();
                 Assert.Contains("60", texts);
+                Assert.Contains("55", texts);
             }
         }
 

@@ -401,9 +401,10 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                 return;
             }
 
-            // For tone data belonging to another ear, only an ear change matters. That row's
-            // labels are dropped and the method returns without recalculating row visibility.
-            if (earSide != sender.Earside)
+            // For tone data belonging to another ear, and not to both, only an ear change matters.
+            // That row's labels are dropped and the method returns without recalculating row
+            // visibility.
+            if (earSide != sender.Earside && sender.Earside != EarSide.Both)
             {
                 if (changeType != ToneDataChangeType.Earside)
                 {
