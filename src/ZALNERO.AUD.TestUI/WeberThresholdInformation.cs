@@ -50,7 +50,7 @@ namespace ZALNERO.AUD.TestUI
                 case ThresholdStatus.NoReaction:
                         earside = EarSide.Both;
                         conditionAided = THCondidtion.Unaided;
-                        status = ThresholdStatus.Heard;
+                        status = ThresholdStatus.NoReaction;
                         break;
                 case ThresholdStatus.NotHeard:
                         earside = EarSide.Left;

@@ -174,6 +174,10 @@ namespace Tests.AUD
 
             Assert.Equal(THCondidtion.Unaided, right.IsAided);
             Assert.Equal(ThresholdStatus.HeardRight, right.HeardStatus);
+
+            // A point without reaction keeps its status, which has a Weber symbol of its own.
+            var none = new ZALNERO.AUD.TestUI.WeberThresholdInformation(weber, new WeberPoint(500, 30, ThresholdStatus.NoReaction, InputTypes.Tone));
+            Assert.Equal(ThresholdStatus.NoReaction, none.HeardStatus);
         }
 
         /// <summary>
