@@ -75,8 +75,8 @@ namespace DisplayWizard
 
         /// <summary>
         /// Measures the usable area by docking a throwaway panel and reading its size. A panel
-        /// docked left spans the full height, so only its width is used. A panel docked bottom
-        /// spans the full width, so only its height is used.
+        /// docked left spans the full height, so only its height is used. A panel docked bottom
+        /// spans the full width, so only its width is used.
         /// </summary>
         public Size GetDisplaySize()
         {
@@ -86,14 +86,14 @@ namespace DisplayWizard
             Size value = new Size();
             // Contents[0] is read as the panel just added, so the collection is expected to hold
             // nothing else at this point.
-            value.Width = dockingManager.Contents[0].Control.Bounds.Width;
+            value.Height = dockingManager.Contents[0].Control.Bounds.Height;
             // Clear removes every content, not only the probe panel, so any docked panels are gone
             // once this method returns.
             dockingManager.Contents.Clear();
             
             Content dockContent2 = dockingManager.Contents.Add(new Panel());
             dockingManager.AddContentWithState(dockContent2, State.DockBottom);
-            value.Height = dockingManager.Contents[0].Control.Bounds.Height;
+            value.Width = dockingManager.Contents[0].Control.Bounds.Width;
             dockingManager.Contents.Clear();
             
             return value;

@@ -365,6 +365,18 @@ namespace Tests.Impedance
             }
         }
 
+        /// <summary>
+        /// The display wizard measures a display's docking area, not the panel that it docks there
+        /// to measure it.
+        /// </summary>
+        [Fact]
+        public void TheDisplaySizeIsTheDockingArea()
+        {
+            var display = new DisplayWizard.DockingClass();
+            display.tabControl.Size = new System.Drawing.Size(640, 480);
+            Assert.Equal(display.toolStripContainer.ContentPanel.ClientSize, display.GetDisplaySize());
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             foreach (Control c in parent.Controls)
