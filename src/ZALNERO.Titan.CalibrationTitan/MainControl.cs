@@ -79,9 +79,9 @@ namespace ZALNERO.Titan.CalibrationTitan
 				if (localSettings != null)
 				{
 					var pw = XmlTools.XmlHelper.SelectSingleNode(localSettings.Root, "Calibration/Password");
-					passwordCode = pw == null ? 0 : XmlConvert.ToInt32(pw.InnerText);
+					passwordCode = pw == null ? "0" : pw.InnerText;
 
-					if (passwordCode != 0)
+					if (passwordCode != "0")
 					{
 						var pf = new PromptPasswordForm(passwordCode);
 
@@ -389,9 +389,9 @@ namespace ZALNERO.Titan.CalibrationTitan
 			{
 				var ns = pw.NewPassword;
 				var elm = XmlTools.XmlHelper.AutoGetElement(localSettings.Root, "Calibration/Password");
-				elm.InnerText = ns == "" ? "0" : XmlConvert.ToString(ns.GetHashCode());
+				elm.InnerText = ns == "" ? "0" : PromptPasswordForm.PasswordCode(ns);
 				localSettings.Save();
-				passwordCode = XmlConvert.ToInt32(elm.InnerText);
+				passwordCode = elm.InnerText;
 			}
 		}
 
@@ -458,7 +458,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 		private readonly string lastCalibrationDateText;
 		private readonly string nextCalibrationDateText;
 		private ILocalSettings localSettings;
-		private int passwordCode;
+		private string passwordCode = "0";
 
 		#endregion 
 

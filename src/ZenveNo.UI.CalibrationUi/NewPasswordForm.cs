@@ -6,9 +6,9 @@ namespace ZenveNo.UI.CalibrationUi
 {
 	public partial class NewPasswordForm : GradientForm
 	{
-		private readonly int passwordCode;
+		private readonly string passwordCode;
 
-		public NewPasswordForm(int passwordCode)
+		public NewPasswordForm(string passwordCode)
 		{
 			this.passwordCode = passwordCode;
 
@@ -22,7 +22,7 @@ namespace ZenveNo.UI.CalibrationUi
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			var oldPassword = textBoxOldPassword.Text.GetHashCode();
+			var oldPassword = textBoxOldPassword.Text;
 
 			if(!PromptPasswordForm.PasswordOk(passwordCode, oldPassword))
 				DialogResult = DialogResult.None;

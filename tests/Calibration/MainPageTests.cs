@@ -184,6 +184,25 @@ namespace Tests.Calibration
             }
         }
 
+        [Fact]
+        public void ThePasswordIsNotKeptAsItsHashCode()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                SetPassword(program, "", "secret");
+                try
+                {
+                    var settings = Get<ILocalSettings>(program.Main, "localSettings");
+                    Assert.NotEqual(XmlConvert.ToString("secret".GetHashCode()), settings.Root.SelectSingleNode("Calibration/Password").InnerText);
+                }
+                finally
+                {
+                    SetPassword(program, "secret", "");
+                }
+            }
+        }
+
         /// <summary>
         /// Changes the password through the main page's dialog; false when the dialog refused the
         /// old password and stayed open (it is then cancelled), null when it closed on the refusal.
