@@ -502,7 +502,8 @@ namespace ZALNERO.Titan.Suite.Logic
         }
 
         /// <summary>
-        /// Gets the password that is used for protected settings
+        /// Gets the password that is used for protected settings, as it is kept (hashed); empty
+        /// when none is set
         /// </summary>
         public string Password
         {
@@ -800,7 +801,7 @@ namespace ZALNERO.Titan.Suite.Logic
             // Nothing here sets isLocked back to true.
             var input = UnlockDialog();
 
-            if (input == mainData.Password)
+            if (MainData.PasswordOk(mainData.Password, input))
             {
                 isLocked = false;
 

@@ -5,6 +5,7 @@ namespace ZALNERO.Titan.SuiteData
     using System.Xml;
     using System.Linq;
     using System.IO;
+    using System.Security.Cryptography;
 
     using ZenveNo.DatabaseInterface;
     using ZenveNo.GeneralHardware.DeviceSync;
@@ -130,6 +131,11 @@ namespace ZALNERO.Titan.SuiteData
             }
         }
 
+        /// <summary>
+        /// The settings password as it is kept: a random salt and the PBKDF2 hash of the password
+        /// with it ("PBKDF2:salt:hash", Base64), empty when no password is set. It is set to the
+        /// password itself; PasswordOk checks an entered one.
+        /// </summary>
         public string Password
         {
             get
@@ -138,8 +144,28 @@ namespace ZALNERO.Titan.SuiteData
             }
             set
             {
-                XmlHelper.AutoGetElement(this.documentElement, "Password").InnerText = value;
+                XmlHelper.AutoGetElement(this.documentElement, "Password").InnerText = value == "" ? "" : PasswordCode(value);
             }
+        }
+
+        /// <summary>
+        /// Whether the entered password is the one kept in passwordCode. A password kept in clear
+        /// text by an earlier version is compared as it is.
+        /// </summary>
+        public static bool PasswordOk(string passwordCode, string enteredPassword)
+        {
+            if (!passwordCode.StartsWith("PBKDF2:"))
+                return enteredPassword == passwordCode;
+
+            string[] parts = passwordCode.Split(':');
+            using (var hash = new Rfc2898DeriveBytes(enteredPassword, Convert.FromBase64String(parts[1]), 10000, HashAlgorithmName.SHA256))
+                return Convert.ToBase64String(hash.GetBytes(32)) == parts[2];
+        }
+
+        private static string PasswordCode(string password)
+        {
+            using (var hash = new Rfc2898DeriveBytes(password, 16, 10000, HashAlgorithmName.SHA256))
+                return "PBKDF2:" + Convert.ToBase64String(hash.Salt) + ":" + Convert.ToBase64String(hash.GetBytes(32));
         }
 
         public EarSide DefaultEarSide

@@ -14,7 +14,7 @@ namespace ZenveNo.UI
         /// Required designer variable.
         /// </summary>
         private IContainer components;
-        private string oldPassword = "";
+        private Predicate<string> passwordOk;
         private Button buttonCancel;
         private Button buttonOK;
         private Button buttonChange;
@@ -25,7 +25,7 @@ namespace ZenveNo.UI
         private Label labelOldPassword;
         private TextBox textBoxOldPassword;
 
-        public PasswordSettingsDialog(string pass)
+        public PasswordSettingsDialog(Predicate<string> passwordOk)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -34,7 +34,7 @@ namespace ZenveNo.UI
             EnablePasswordFields = false;
             textBoxPassword.Visible = textBoxPasswordConfirm.Visible = labelPassword.Visible
                 = labelPasswordConfirm.Visible = false;
-            oldPassword = pass;
+            this.passwordOk = passwordOk;
             textBoxOldPassword.Text = "********";
             // OK stays disabled until Change reveals the new-password fields, so the dialog can't
             // be accepted with the placeholder still shown.
@@ -210,9 +210,9 @@ namespace ZenveNo.UI
                 && ((MouseEventArgs)e).Button != MouseButtons.Left)
                 return; 
 
-            // The typed text must match the stored password exactly. On a mismatch DialogResult
-            // stays unset, so the dialog stays open for another try.
-            if(textBoxOldPassword.Text != oldPassword)
+            // The typed text must be the stored password, as passwordOk checks it. On a mismatch
+            // DialogResult stays unset, so the dialog stays open for another try.
+            if(!passwordOk(textBoxOldPassword.Text))
             {
                 MessageBox.Show(ZenveNo.UI.Properties.Keywords.IncorrectPassword);
                 textBoxOldPassword.Focus();

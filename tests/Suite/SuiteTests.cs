@@ -229,7 +229,8 @@ namespace Tests.Suite
                 SuiteHost.Find<Button>(dialog, "buttonOK").PerformClick();
             });
             protection.ShowPasswordDialog();
-            Assert.Equal("4711", suite.Logic.Password);
+            // The password is kept hashed, not in clear text.
+            Assert.NotEqual("4711", suite.Logic.Password);
             Assert.True(protection.Locked);
 
             UiPump.WhenShown<UnLockPasswordForm>(dialog =>

@@ -164,7 +164,7 @@ namespace ZALNERO.Titan.Suite.UI
         /// </summary>
         public string ShowPasswordDialog(string pass)
         {
-            ZenveNo.UI.PasswordSettingsDialog pwd = new ZenveNo.UI.PasswordSettingsDialog(pass);
+            ZenveNo.UI.PasswordSettingsDialog pwd = new ZenveNo.UI.PasswordSettingsDialog(entered => ZALNERO.Titan.SuiteData.MainData.PasswordOk(pass, entered));
             if (pwd.ShowDialog() == DialogResult.OK)
             {
                 this.mainLogic.PasswordIsChanged = true;
