@@ -248,6 +248,30 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void EtfNonPerforatedRunWritesItsFirstStepIntoTheFirstTympanogram()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            {
+                ZenveNo.GeneralHardware.IGeneralHardware hardware = ZALNERO.Titan.Common.TitanHardware.TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                Test test = TestManager.CreateTest(TestType.Etf1);
+                test.Hardware = hardware;
+                test.TestObserver = ZALNERO.Titan.Suite.Impedance.TestObserver.Instance();
+                test.SetTestSettings(new ETF1Settings());
+                var data = new ETF1TestData();
+                test.SetTestData(data);
+                test.InitTest();
+
+                // An earlier run was left on the second step.
+                test.SubIndex = 1;
+                test.RunTest();
+                UiPump.WaitFor(() => !test.IsRunning(), 20000);
+                Assert.True(data.RightTympTestDataLineList[0].ResultData.Count > 10);
+                Assert.Equal(0, data.RightTympTestDataLineList[1].ResultData.Count);
+            }
+        }
+
+        [Fact]
         public void PauseStopsTheProtocolUntilTheUserGoesOn()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

@@ -125,15 +125,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         public override void RunTest()
         {   
             IsStopped = false;
+            InitMeasurement();
             
             // The data line must be chosen before events arrive, since every handler writes into
-            // testDataLine.
+            // testDataLine, and after InitMeasurement has set subIndex back to step 0.
             if(earSide == EarSide.Left)
                 testDataLine = ((ETF1TestData)testData).LeftTympTestDataLineList[subIndex];
             else
                 testDataLine = ((ETF1TestData)testData).RightTympTestDataLineList[subIndex];
-      
-            InitMeasurement();
 
             ETF1TestData testDataETF = (ETF1TestData)testData;
             // The ear's existing lines are cleared before the run so that old points are not mixed
