@@ -272,6 +272,21 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void WidebandReflexReplaySetsUpEachRowWithItsOwnStimulus()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            {
+                ZenveNo.GeneralHardware.IGeneralHardware hardware = ZALNERO.Titan.Common.TitanHardware.TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                var test = new WideBandReflexTest { Hardware = hardware };
+                // Rows of 500, 1000 and 2000 Hz and broadband noise.
+                test.SetTestSettings(new WideBandReflexSettings());
+                var rows = test.InitHardwareMeasurements(true).Cast<ZenveNo.GeneralHardware.Impedance.WBT.IWideBandReflexMeasurement>();
+                Assert.Equal(new[] { 500, 1000, 2000, 0 }, rows.Select(m => m.StimulusFrequency));
+            }
+        }
+
+        [Fact]
         public void PauseStopsTheProtocolUntilTheUserGoesOn()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

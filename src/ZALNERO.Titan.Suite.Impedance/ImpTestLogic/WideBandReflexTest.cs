@@ -305,35 +305,35 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 _hwMeas.NewReflexStart += new ReflexStartDelegate(ReflexStartFromSyncData);
                 _hwMeas.EndOfSubReflex += new EndOfSubReflexDelegate(EndOfSubReflexFromSyncData);
 
-                _hwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
+                _hwMeas.StimulusFrequency = StimulusDictionary.GetStimulusAsInt(testSettings.SubReflexSettingsList[i].Stimulus);
                 _hwMeas.AutoStart = testSettings.AutoRun;
 
                 if (earSide == EarSide.Left)
                 {
                     if (!testSettings.IsReflexGrowthMode)
                     {
-                        _hwMeas.StartLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                        _hwMeas.MaxLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                        _hwMeas.StartLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
+                        _hwMeas.MaxLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
                         _hwMeas.LevelStep = 0;
                     }
                     else
                     {
-                        _hwMeas.StartLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
-                        _hwMeas.MaxLevel = leftTestSettings.SubReflexSettingsList[measurementCounter].StopLevel;
+                        _hwMeas.StartLevel = leftTestSettings.SubReflexSettingsList[i].StartLevel;
+                        _hwMeas.MaxLevel = leftTestSettings.SubReflexSettingsList[i].StopLevel;
                         _hwMeas.LevelStep = testSettings.LevelIncrease;
                     }
                 }
                 else // (earSide == EarSide.Right)
                 {
-                    _hwMeas.StartLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                    _hwMeas.StartLevel = rightTestSettings.SubReflexSettingsList[i].StartLevel;
                     if (!testSettings.IsReflexGrowthMode)
                     {
-                        _hwMeas.MaxLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StartLevel;
+                        _hwMeas.MaxLevel = rightTestSettings.SubReflexSettingsList[i].StartLevel;
                         _hwMeas.LevelStep = 0;
                     }
                     else
                     {
-                        _hwMeas.MaxLevel = rightTestSettings.SubReflexSettingsList[measurementCounter].StopLevel;
+                        _hwMeas.MaxLevel = rightTestSettings.SubReflexSettingsList[i].StopLevel;
                         _hwMeas.LevelStep = testSettings.LevelIncrease;
                     }
                 }
@@ -345,10 +345,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 {
                     _hwMeas.ReflexType = ZenveNo.GeneralHardware.Impedance.WBT.ReflexType.Ipsi;
                 }
-                _hwMeas.Output = ConvertOutputToHWEnum(testSettings.SubReflexSettingsList[measurementCounter].Output);
+                _hwMeas.Output = ConvertOutputToHWEnum(testSettings.SubReflexSettingsList[i].Output);
                 _hwMeas.StartMode = ConvertStopModeHWEnum(testSettings.Stopcriteria);
                 _hwMeas.StopMode = ConvertStopModeHWEnum(testSettings.Stopcriteria);
-                _hwMeas.SignalType = ConvertStimulusTypeToWBRhwEnum(testSettings.SubReflexSettingsList[measurementCounter].Stimulus);
+                _hwMeas.SignalType = ConvertStimulusTypeToWBRhwEnum(testSettings.SubReflexSettingsList[i].Stimulus);
 
                 if (testSettings.AgeCategory == AgeCategory.Infant7m24m
 
