@@ -248,6 +248,24 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void SymmetricScalingLeavesTheGraphViewSetting()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Reflex growth");
+                var matrix = host.Module.Controls.Find("reflexMatrixControl1", true).OfType<ImpUIControls.ReflexMatrixControl.ReflexMatrixControl>().First(m => m.Visible);
+                var symmetric = (System.Windows.Forms.ToolStripMenuItem)typeof(ImpUIControls.ReflexMatrixControl.ReflexMatrixControl)
+                    .GetField("symmetricScalingToolStripMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(matrix);
+
+                // Symmetric scaling on and off again: the graph view stays the stored view.
+                symmetric.PerformClick();
+                symmetric.PerformClick();
+                Assert.True(((StandardReflexSettings)LogicManager.Instance().GetTestSettings(0)).ReflexAdvancedSettings.DisplayAsGraph);
+            }
+        }
+
+        [Fact]
         public void EtfNonPerforatedRunWritesItsFirstStepIntoTheFirstTympanogram()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

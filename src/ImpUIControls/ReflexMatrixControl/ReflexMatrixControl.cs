@@ -4408,7 +4408,7 @@ namespace ImpUIControls.ReflexMatrixControl
         private void symmetricScalingToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.displaySymmetric = !this.displaySymmetric;
-            ((StandardReflexSettings)LogicManager.Instance().GetTestSettings(testIDint)).ReflexAdvancedSettings.DisplayAsGraph = displaySymmetric;
+            ((StandardReflexSettings)LogicManager.Instance().GetTestSettings(testIDint)).ReflexAdvancedSettings.DisplayAsGraph = drawAsGraph;
             this.UpdateReflexCurves();
 
             if (this.zoomForm != null)
