@@ -69,10 +69,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                force
                )
             {
+                // A control set here takes its children with it.
                 control.Enabled = enabled;
+                return;
             }
 
-            if (control.HasChildren && control.Enabled != enabled)
+            if (control.HasChildren)
             {
                 foreach (Control cc in control.Controls)
                     EnableControls(cc, enabled, false);

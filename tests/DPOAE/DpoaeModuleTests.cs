@@ -906,5 +906,24 @@ namespace Tests.DPOAE
             });
             Assert.Equal(1.15, ratio);
         }
+
+        /// <summary>
+        /// The common settings disabled and enabled again take input again.
+        /// </summary>
+        [Fact]
+        public void CommonSettingsEnabledAgainTakeInput()
+        {
+            bool enabled = module.Ui(() =>
+            {
+                using (var control = new CommonDPSettingsControl())
+                {
+                    control.Enabled = false;
+                    control.Enabled = true;
+                    return ((Control)typeof(CommonDPSettingsControl).GetField("tabPageStopCriteria", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(control)).Enabled;
+                }
+            });
+            Assert.True(enabled);
+        }
     }
 }
