@@ -11,8 +11,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
     public class TestPoint : ICloneable
     {
         /// <summary>
-        /// Clone returns a DPTestLine, not a TestPoint, so callers must cast the result to
-        /// DPTestLine; every field listed here is copied by value.
+        /// Clone returns a TestPoint; every field listed here is copied by value.
         /// </summary>
         [XmlElement("DPFound")]
         public bool DPFound
@@ -80,7 +79,7 @@ namespace ZALNERO.DPOAE.Data.DPTestData
         /// </summary>
         public object Clone()
         {
-            return new DPTestLine()
+            return new TestPoint()
             {
                 DPFound = DPFound,
                 DpFrequency = DpFrequency,

@@ -925,5 +925,16 @@ namespace Tests.DPOAE
             });
             Assert.True(enabled);
         }
+
+        /// <summary>
+        /// A test point's clone is a test point with the same values.
+        /// </summary>
+        [Fact]
+        public void TestPointCloneIsAPointWithItsValues()
+        {
+            var copy = (TestPoint)new TestPoint { DpFrequency = 2000, Noise = -10 }.Clone();
+            Assert.Equal(2000, copy.DpFrequency);
+            Assert.Equal(-10, copy.Noise);
+        }
     }
 }
