@@ -560,12 +560,14 @@ namespace ZALNERO.TEOAE.TESettingsUI
                     return false;
 
                 // Discarding means reloading the local list from the store. With currentProtocol
-                // null, UpdateProtocolList restores lastProtocolName on the matching entry. If the
-                // current GUID is gone, as for an unsaved new protocol, it falls back to the first
-                // protocol.
+                // null, UpdateProtocolList restores lastProtocolName on the matching entry, and the
+                // stored protocol is then loaded again. If the current GUID is gone, as for an
+                // unsaved new protocol, it falls back to the first protocol.
                 ReLoadProtocols();
                 currentProtocol = null;
                 UpdateProtocolList(false);
+                if (currentProtocol == null)
+                    LoadProtocol(currentGuid);
                 IsDirty = false;
             }
             return true;

@@ -305,6 +305,43 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A protocol edited in the protocol setup, then New with the edit discarded and a copy
+        /// asked for: the copy is made of the stored protocol.
+        /// </summary>
+        [Fact]
+        public void NewAfterADiscardedEditCopiesTheStoredProtocol()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                string copy = null;
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(settings =>
+                    {
+                        Child<ZenveNo.UI.Slider>(settings, "sliderStimulusLevel").Value = 75;
+                        Child<Button>(settings, "buttonOK").PerformClick();
+                    });
+                    Child<Button>(dialog, "settingsButton").PerformClick();
+                    foreach (string answer in new[] { "OK", "Yes" })
+                        UiPump.WhenShown(f => f.GetType().Name.Contains("MessageBox") && f.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == answer),
+                            f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick());
+                    try
+                    {
+                        Child<Button>(dialog, "newButton").PerformClick();
+                        copy = Child<ComboBox>(dialog, "selectedProtocolComboBox").Text;
+                    }
+                    catch (NullReferenceException)
+                    {
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Equal("Diagnostic (copy)", copy);
+            }
+        }
+
+        /// <summary>
         /// The norm data set of the module's NormData folder shows in the response view for the
         /// client's category (a newborn here), the setup dialog keeps the chosen set, and the
         /// set and its limits are left for printing in the common data folder.
