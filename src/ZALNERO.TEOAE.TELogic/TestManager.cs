@@ -1055,8 +1055,8 @@ namespace ZALNERO.TEOAE.TELogic
         /// </summary>
         public void UpdateTestsToRun(int index, bool run)
         {
-            // Also guards the index into testsToRun. A negative testsToRunIndex would throw here.
-            if (testsToRunIndex < testsToRun.Count && index <= testsToRun[testsToRunIndex]) return;
+            // Also guards the index into testsToRun: before any start no test runs, so nothing is ignored.
+            if (testsToRunIndex >= 0 && testsToRunIndex < testsToRun.Count && index <= testsToRun[testsToRunIndex]) return;
 
             if (testsToRun.Contains(index) && !run)
             {

@@ -342,6 +342,23 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// Tests ticked to run before any test was started are taken into the queue.
+        /// </summary>
+        [Fact]
+        public void TestsTickedBeforeAnyStartAreQueued()
+        {
+            using (var host = new TeoaeHost())
+            {
+                // The test manager outlives the hosts: it is put back to a start with no test run.
+                typeof(TestManager).GetField("testsToRunIndex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(host.TestManager, -1);
+                host.TestManager.UpdateTestsToRun(1, true);
+                host.TestManager.UpdateTestsToRun(0, true);
+                Assert.True(host.TestManager.HasMoreTestsToRun());
+            }
+        }
+
+        /// <summary>
         /// The norm data set of the module's NormData folder shows in the response view for the
         /// client's category (a newborn here), the setup dialog keeps the chosen set, and the
         /// set and its limits are left for printing in the common data folder.
