@@ -5,7 +5,6 @@ namespace ZALNERO.Titan.SuiteData
     using System.Xml;
     using System.Linq;
     using System.IO;
-    using System.Security.Cryptography;
 
     using ZenveNo.DatabaseInterface;
     using ZenveNo.GeneralHardware.DeviceSync;
@@ -149,23 +148,20 @@ namespace ZALNERO.Titan.SuiteData
         }
 
         /// <summary>
-        /// Whether the entered password is the one kept in passwordCode. A password kept in clear
-        /// text by an earlier version is compared as it is.
+        /// Whether the entered password is the one kept in passwordCode, hashed as the calibration
+        /// password is. A password kept in clear text by an earlier version is compared as it is.
         /// </summary>
         public static bool PasswordOk(string passwordCode, string enteredPassword)
         {
             if (!passwordCode.StartsWith("PBKDF2:"))
                 return enteredPassword == passwordCode;
 
-            string[] parts = passwordCode.Split(':');
-            using (var hash = new Rfc2898DeriveBytes(enteredPassword, Convert.FromBase64String(parts[1]), 10000, HashAlgorithmName.SHA256))
-                return Convert.ToBase64String(hash.GetBytes(32)) == parts[2];
+            return ZenveNo.UI.CalibrationUi.PromptPasswordForm.PasswordOk(passwordCode.Substring("PBKDF2:".Length), enteredPassword);
         }
 
         private static string PasswordCode(string password)
         {
-            using (var hash = new Rfc2898DeriveBytes(password, 16, 10000, HashAlgorithmName.SHA256))
-                return "PBKDF2:" + Convert.ToBase64String(hash.Salt) + ":" + Convert.ToBase64String(hash.GetBytes(32));
+            return "PBKDF2:" + ZenveNo.UI.CalibrationUi.PromptPasswordForm.PasswordCode(password);
         }
 
         public EarSide DefaultEarSide
