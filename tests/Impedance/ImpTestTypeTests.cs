@@ -274,6 +274,8 @@ namespace Tests.Impedance
                 hardware.Connect(0);
                 Test test = TestManager.CreateTest(TestType.Etf1);
                 test.Hardware = hardware;
+                // The observer outlives the hosts: the controls of earlier tests' hosts are gone.
+                ZALNERO.Titan.Suite.Impedance.TestObserver.Instance().Clean();
                 test.TestObserver = ZALNERO.Titan.Suite.Impedance.TestObserver.Instance();
                 test.SetTestSettings(new ETF1Settings());
                 var data = new ETF1TestData();
