@@ -186,9 +186,9 @@ namespace ZenveNo.UI.CalibrationUi
 
         internal void ClearFixedData(int size)
         {
-            curve.DataList = fixedPoints;
             if(fixedPoints.Length != size)
                 fixedPoints = new XYPoint[size];
+            curve.DataList = fixedPoints;
 
             curve.DataChanged();
         }

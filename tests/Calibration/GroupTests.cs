@@ -59,6 +59,21 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void TheFirstSpectrumIsShownOnTheGraph()
+        {
+            using (var graph = new ZenveNo.UI.CalibrationUi.Graph())
+            {
+                Call(graph, "ClearFixedData", 3);
+                for (int i = 0; i < 3; i++)
+                {
+                    Call(graph, "SetXPoint", i, i * 100.0);
+                    Call(graph, "SetYPoint", i, 10.0 + i);
+                }
+                Assert.Equal(new[] { 10.0, 11.0, 12.0 }, Get<ZenveNo.IaGraph.LineCurve>(graph, "curve").DataList.Select(p => p.Y));
+            }
+        }
+
+        [Fact]
         public void HardwareGroupCalibratesTheOutputs()
         {
             using (Data())
