@@ -73,6 +73,37 @@ namespace Tests.Calibration
             }
         }
 
+        /// <summary>
+        /// A keyboard whose calibration fails, as on a lost connection.
+        /// </summary>
+        private class FailingKeyboard : ZenveNo.GeneralHardware.Audiometer.IAudiometerKeyboard
+        {
+            public event ZenveNo.GeneralHardware.Audiometer.KeyChangeEvent KeyDown { add { } remove { } }
+
+            public event ZenveNo.GeneralHardware.Audiometer.KeyChangeEvent KeyUp { add { } remove { } }
+
+            public void Calibrate()
+            {
+                throw new IOException("The keyboard does not answer.");
+            }
+        }
+
+        [Fact]
+        public void AFailedKeyboardCalibrationIsShown()
+        {
+            using (var page = new ZenveNo.UI.CalibrationUi.Test.PatientResponseKeyboardTest())
+            {
+                typeof(ZenveNo.UI.CalibrationUi.Test.PatientResponseKeyboardTest)
+                    .GetField("keyboard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(page, new FailingKeyboard());
+                var shown = new List<string>();
+                using (AnswerMessageBox("OK", shown))
+                    Call(page, "buttonCalibrate_Click", null, EventArgs.Empty);
+                Assert.Single(shown);
+                Assert.Contains("The keyboard does not answer.", shown[0]);
+            }
+        }
+
         [Fact]
         public void HardwareGroupCalibratesTheOutputs()
         {

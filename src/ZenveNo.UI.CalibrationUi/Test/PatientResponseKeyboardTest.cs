@@ -277,12 +277,12 @@ namespace ZenveNo.UI.CalibrationUi.Test
         {
             try
             {
-                // Any exception from calibration is discarded, so the screen shows no result
-                // either way.
+                // A failed calibration is shown with its reason; a successful one shows nothing.
                 this.keyboard.Calibrate();
             }
-            catch (System.Exception)
+            catch (System.Exception exception)
             {
+                MessageBox.Show(exception.Message, Resources.Warning);
             }
         }
     }
