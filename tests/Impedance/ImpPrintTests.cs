@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZALNERO.IMP.ImpTestUIPrint;
+using ZALNERO.Titan.Suite.Impedance.Enums;
+using ZALNERO.Titan.Suite.Impedance.ImpTestData;
 using ZenveNo.DatabaseInterface;
 using ZenveNo.GeneralSuiteAndModuleInterface;
 using ZenveNo.PrintWizard.UI;
@@ -95,6 +98,44 @@ namespace Tests.Impedance
                     int pass = Color.FromArgb(192, 235, 192).ToArgb();
                     Assert.True(Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass), "the second session's reflex is not printed");
                 }
+            }
+        }
+
+        /// <summary>
+        /// The reflex matrix printed again after its threshold was taken back shows the cell
+        /// without the pass colour.
+        /// </summary>
+        [Fact]
+        public void AReflexCellNoLongerMarkedPrintsWithoutThePassColour()
+        {
+            var data = new ReflexTestData(TestType.ReflexThreshold);
+            ReflexMatrixData matrixData = data.GetReflexMatrixData(EarSide.Right);
+            matrixData.InitNewMatrix(1, 1, new List<int> { 90 }, new List<Stimulus> { Stimulus.Hz1000 }, new List<Output> { Output.Ipsi }, ProbeToneFrequency.F226, 0);
+            matrixData.GetTestData(0, 0).AddTestDataLine(new ReflexTestDataLine { earSide = EarSide.Right, IsReflexThreshold = true });
+
+            using (var control = new ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix.PrintReflexMatrixControl { EarSide = EarSide.Right })
+            using (var bitmap = new Bitmap(400, 300))
+            {
+                control.SetLevelList(matrixData.GetColumnsLevelList());
+                control.SetOutputList(matrixData.GetRowsOutputList());
+                control.SetStimulusEnumList(matrixData.GetRowsStimulusList());
+                control.InitMatrix(1, 1);
+                int pass = Color.FromArgb(192, 235, 192).ToArgb();
+                Func<bool> printsPass = () =>
+                {
+                    control.UpdateReflexCurves(data);
+                    control.UpdateCurves();
+                    using (Graphics graphics = Graphics.FromImage(bitmap))
+                    {
+                        graphics.Clear(Color.White);
+                        control.DrawMatrix(graphics, new Rectangle(0, 0, bitmap.Width, bitmap.Height), Point.Empty);
+                    }
+                    return Enumerable.Range(0, bitmap.Width * bitmap.Height).Any(i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == pass);
+                };
+                Assert.True(printsPass(), "the threshold cell is not drawn in the pass colour");
+
+                matrixData.RemoveReflexDetected(EarSide.Right, 0, 0);
+                Assert.False(printsPass(), "the cell keeps the pass colour");
             }
         }
 

@@ -799,15 +799,18 @@ namespace ZALNERO.IMP.ImpTestUIPrint.ReflexMatrix
                             this.labelMatrix.GetLabelControl(ro, co).Refresh();
                         }
                         
-                        // Cells with a detected reflex get the light green PassColor background.
-                        // No branch sets the background back to white, so the highlight remains on
-                        // later updates.
+                        // Cells with a detected reflex get the light green PassColor background;
+                        // the others get the white GraphColor back.
                         if (reflexDetectedMatrix[ro][co] == Titan.Suite.Impedance.Enums.ReflexLabalMode.reflex)
                         {
                             if (this.GraphMatrix.GetGraphControl(ro,co)!=null)
                             {
                                 this.GraphMatrix.GetGraphControl(ro, co).BackColor = PassColor;
                             }
+                        }
+                        else if (this.GraphMatrix.GetGraphControl(ro, co) != null)
+                        {
+                            this.GraphMatrix.GetGraphControl(ro, co).BackColor = GraphColor;
                         }
                     }
                 }
