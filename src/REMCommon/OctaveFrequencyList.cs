@@ -163,8 +163,8 @@ namespace REMCommon
         /// <returns></returns>
         public int GetNearestFrequencyIndex(int freq, octaveStep step)
         {
-            // Walks stride positions counted from index 0. With step 8, 1010 gives index 96 (1000)
-            // and 1100 gives index 104 (1250).
+            // Walks stride positions counted from index 0. With step 8, 1010 and 1100 give index 96
+            // (1000), and 1250 gives index 104.
             for (int i = 0; i < frequencyList.Length; i += (int)step)
             {
                 // Check for exact value:
@@ -173,7 +173,7 @@ namespace REMCommon
                     return i;
                 }
                 // Check for less than next step:
-                if (frequencyList[i + 1] > freq)
+                if (frequencyList[i + (int)step] > freq)
                 {
                     return i;
                 }

@@ -150,6 +150,14 @@ namespace Tests.REM
         }
 
         [Fact]
+        public void AThirdOctaveStepFindsTheGridEntryBelowAFrequencyBetweenTwoSteps()
+        {
+            // 1031 Hz lies between the third-octave entries 1000 Hz (index 96) and 1250 Hz (104).
+            var grid = new OctaveFrequencyList();
+            Assert.Equal(96, grid.GetNearestFrequencyIndex(1031, OctaveFrequencyList.octaveStep.STEP_3_OCT));
+        }
+
+        [Fact]
         public void TheFactoryOverlaysAndTheUsersImportedOnesAreKeptApart()
         {
             using (var data = new RemData())
