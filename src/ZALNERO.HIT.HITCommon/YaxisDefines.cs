@@ -414,15 +414,15 @@ namespace ZALNERO.HIT.HITCommon
         }
 
         /// <summary>
-        /// For a span of 11, returns every integer from min to max inclusive: 0 to 11 gives 12
-        /// values. Otherwise returns the slice of the intensity grid between the two bounds
-        /// inclusive. Min 40 and max 150 covers indices 10 to 21, which is 12 values.
+        /// For a span of 11, or for Delay, returns every integer from min to max inclusive: 0 to 11
+        /// gives 12 values. Otherwise returns the slice of the intensity grid between the two
+        /// bounds inclusive. Min 40 and max 150 covers indices 10 to 21, which is 12 values.
         /// </summary>
         public static double[] GetRange(HITTestTypes testtype, double min, double max)
         {
             double[] range;
 
-            if ((max - min) == 11)
+            if ((max - min) == 11 || testtype == HITTestTypes.Delay)
             {
                 IList<double> tempList = new List<double>();
                 if (max > min)

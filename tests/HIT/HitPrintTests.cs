@@ -139,6 +139,14 @@ namespace Tests.HIT
         }
 
         [Fact]
+        public void TheDelayAxisRangeHoldsEveryMillisecondOfItsDefaultLimits()
+        {
+            double min = YaxisDefines.DefaultMinValue(HITTestTypes.Delay);
+            double max = YaxisDefines.DefaultMaxValue(HITTestTypes.Delay);
+            Assert.Equal(Enumerable.Range(0, 23).Select(v => (double)v), YaxisDefines.GetRange(HITTestTypes.Delay, min, max));
+        }
+
+        [Fact]
         public void TheGraphElementDrawsTheCurvesOfBothEarsWhenBothAreChosen()
         {
             using (var data = new HitData())
