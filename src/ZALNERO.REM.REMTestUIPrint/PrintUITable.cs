@@ -100,6 +100,7 @@ namespace ZALNERO.REM.REMTestUIPrint
                     new PageElementType(formatText, Properties.Resources.FormatText, false),                    
                     new PageElementType(toggleBorder, Properties.Resources.Border, false),
                     new PageElementType(rotateText, Properties.Resources.Rotate, false),
+                    new PageElementType(sequence, Properties.Resources.SelectSequence, false),
                 });
 
             base.PrintType = this.GetPrintTypes[0];            

@@ -89,6 +89,15 @@ namespace Tests.REM
             }
         }
 
+        [Fact]
+        public void TheTableElementMenuOffersItsSequence()
+        {
+            using (IPrintable table = new PrintElements().Create(typeof(PrintUITable), true))
+            {
+                Assert.Contains(table.GetPrintTypes, t => t.Name == "Sequence");
+            }
+        }
+
         /// <summary>
         /// The wizard creates elements without sessions for its lists and editor: every element
         /// the list offers is created that way too (the visible speech element was missing).
