@@ -67,7 +67,8 @@ namespace ZALNERO.REM.REMTestUIPrint
                                         new PageElementType(defaultType,Properties.Resources.REMTargetInformation,true),
                                         new PageElementType(formatText, Properties.Resources.FormatText,false),
                                         new PageElementType(toggleBorder,Properties.Resources.Border,false), 
-                                        new PageElementType(rotateText, Properties.Resources.Rotate,false) 
+                                        new PageElementType(rotateText, Properties.Resources.Rotate,false),
+                                        new PageElementType(sequence, Properties.Resources.SelectSequence,false) 
                                    }
             );
             #endregion
