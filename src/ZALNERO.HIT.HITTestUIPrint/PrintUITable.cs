@@ -109,6 +109,7 @@ namespace ZALNERO.HIT.HITTestUIPrint
                     new PageElementType(PrintUITable.formatText, Resources.FormatText),
                     new PageElementType(PrintUITable.toggleBorder, Resources.ToggleBorder),
                     new PageElementType(PrintUITable.rotateText, Resources.Rotate),
+                    new PageElementType(PrintUITable.sequence, Resources.SelectSequence),
                     });
             base.PrintType = this.GetPrintTypes[0];
         }
