@@ -77,7 +77,8 @@ namespace ZALNERO.HIT.HITTestUIPrint
                                                                  new PageElementType(selectColumns, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.SelectColumns, false),
                                                                  new PageElementType(formatText, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.FormatText, false),   
                                                                  new PageElementType(toggleBorder, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.ToggleBorder, false),
-                                                                 new PageElementType(rotateText, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.Rotate, false)});
+                                                                 new PageElementType(rotateText, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.Rotate, false),
+                                                                 new PageElementType(sequence, ZALNERO.HIT.HITTestUIPrint.Properties.Resources.SelectSequence, false)});
             // The first type, defaultType, is the initial print type.
             base.PrintType = base.GetPrintTypes[0];
             // These defaults hold until GetData replaces ElementSettings from serialized settings.
