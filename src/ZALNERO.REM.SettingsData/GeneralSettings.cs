@@ -360,6 +360,17 @@ namespace ZALNERO.REM.SettingsData
         }
 
         /// <summary>
+        /// The install path given to LoadSettings. The module's own files are in its Rem folder.
+        /// </summary>
+        public string ApplicationDataPath
+        {
+            get
+            {
+                return applicationDataPath;
+            }
+        }
+
+        /// <summary>
         /// Auto calculation is always reported as unsupported.
         /// </summary>
         public bool SupportAutoCalculation

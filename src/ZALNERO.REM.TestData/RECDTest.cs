@@ -536,7 +536,7 @@ namespace ZALNERO.REM.TestData
             try
             {
                 //Open the standard curve file based on azimuth angle.
-                standardCurveSource.Load(@"c:\temp\RECDStandardCurves.xml");
+                standardCurveSource.Load(ZALNERO.REM.SettingsData.GeneralSettings.Instance.ApplicationDataPath + @"\Rem\RECDStandardCurves.xml");
 
                 //Find out which standard curve needs to be loaded.
                 if (standardCurve.AzimuthAngle == AzimuthAngle.Zero)

@@ -184,6 +184,23 @@ namespace Tests.REM
         }
 
         [Fact]
+        public void AnRECDStandardCurveIsReadFromTheModuleFolder()
+        {
+            using (var data = new RemData())
+            {
+                GeneralSettings.Instance.LoadSettings(data.InstallPath);
+                File.WriteAllText(Path.Combine(data.ModuleFolder, "RECDStandardCurves.xml"),
+                    "<REURStandardCurves><Standard Name=\"Oticon\"><Curve Angle=\"0\"><Age AgeInterval=\"Adult\">"
+                    + "<Point><Frequency>1000</Frequency><Level>5.5</Level></Point></Age></Curve></Standard></REURStandardCurves>");
+                ProtocolSetup protocol = RemData.FactoryProtocol();
+                var recd = new RECDTest(protocol.Tests[RemData.IndexOf(protocol, REMTestType.RECD)], EarSide.Right, 65, false);
+
+                recd.LoadStandardCurve(new StandardCurve(EarSide.Right, ZenveNo.FittingPrescription.AzimuthAngle.Zero, ZenveNo.FittingPrescription.Age.Adult, false));
+                Assert.Equal(new[] { new XYPoint(1000, 5.5) }, recd.MeasurementData);
+            }
+        }
+
+        [Fact]
         public void AManualGainPassedBackFromItsEditListIsKept()
         {
             ProtocolSetup protocol = RemData.FactoryProtocol();
