@@ -92,7 +92,7 @@ namespace ZALNERO.REM.TestData
             document.XmlResolver = null;
             try
             {
-                document.Load("c:\\temp\\REURStandardCurves.xml");
+                document.Load(GeneralSettings.Instance.ApplicationDataPath + "\\Rem\\REURStandardCurves.xml");
                 if (standardCurve.AzimuthAngle == AzimuthAngle.Zero)
                     angle = "0";
                 else if (standardCurve.AzimuthAngle == AzimuthAngle.FortyFive)
