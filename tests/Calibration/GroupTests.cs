@@ -304,5 +304,25 @@ namespace Tests.Calibration
                 Assert.Equal("Electrode 1: 0", Get<Label>(electrodes, "label1").Text);
             }
         }
+
+        [Fact]
+        public void ElectrodeTestStopsWhileTheShoulderBoxIsOff()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                var page = program.Show<ElectrodeImpedanceTest>();
+                var electrodes = Get<ZenveNo.GeneralHardware.ABRIS.Calibration.IElectrodeImpedanceTest>(page, "measurement");
+
+                Call(page, "Setup_ProbeShoulderBoxStatusChanged", true, false);
+                Assert.False(electrodes.Running, "stopped");
+                Assert.False(page.Enabled, "disabled");
+
+                Call(page, "Setup_ProbeShoulderBoxStatusChanged", true, true);
+                Assert.True(electrodes.Running, "started again");
+                Assert.True(page.Enabled, "enabled again");
+            }
+        }
     }
 }

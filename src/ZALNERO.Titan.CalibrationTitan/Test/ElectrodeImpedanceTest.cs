@@ -78,9 +78,13 @@ namespace ZALNERO.Titan.CalibrationTitan.Test {
         ProbeShoulderBoxStatusChangedDelegate nested=Setup_ProbeShoulderBoxStatusChanged;
         BeginInvoke(nested, probeStatusOn, shoulderBoxStatusOn);
       } else {
-        Enabled=true;
+        // The electrodes are read through the shoulder box (the ABR preamplifier); without one the
+        // page is disabled and the measurement stopped.
+        Enabled=shoulderBoxStatusOn;
         // Status events can repeat, so Start is skipped while already running.
-        if(!measurement.Running)
+        if(!shoulderBoxStatusOn)
+          measurement.Stop();
+        else if(!measurement.Running)
           measurement.Start();
       }
     }
