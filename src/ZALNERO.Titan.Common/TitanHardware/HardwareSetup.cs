@@ -185,6 +185,14 @@ namespace ZALNERO.Titan.Common.TitanHardware
                         altitude = (byte)value;
                         break;
 
+                    case "MCUVersion":
+                        MCUVersion = (string)value;
+                        break;
+
+                    case "DSPVersion":
+                        DSPVersion = (string)value;
+                        break;
+
                     case "HardwareVersion":
                         hardwareVersion = (string)value;
                         break;
