@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 using ZALNERO.Titan.Common.TitanHardware;
 using ZenveNo.GeneralHardware;
 using ZenveNo.GeneralHardware.Impedance.WBT;
+using ZenveNo.StandardCommunication;
 
 namespace Tests.Device
 {
@@ -43,6 +46,29 @@ namespace Tests.Device
                 Assert.Equal(107, absorbanceBands);
                 Assert.Equal(-9, peaks[226]);
             }
+        }
+
+        [Fact]
+        public void DeviceWideBandReflexRaisesTheLevelOncePerReflexStep()
+        {
+            // The device's packets as it sends them: one reflex step is five time-domain blocks
+            // (512 samples) each followed by its absorbance block; then two wave sweeps start.
+            IGeneralHardware hardware = TitanHwCreator.CreateHardware(PcConnectionType.PcControlled);
+            var reflex = hardware.CreateMeasurement<IWideBandReflexMeasurement>();
+            var levels = new List<int>();
+            reflex.NewMeasuredSignal += (start, end, minimum, maximum, level) => levels.Add(level);
+            System.Action<string, int> packet = (handler, length) => reflex.GetType()
+                .GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(reflex, new object[] { (ushort)0, new Parameters(), new MemoryStream(new byte[length]), length });
+            for (int block = 0; block < 5; block++)
+            {
+                packet("Event_TimeDomainData", 2048);
+                packet("Event_AbsFrequencyDomain", 160);
+            }
+            packet("Event_WaveAcquisition", 400);
+            packet("Event_WaveAcquisition", 400);
+
+            Assert.Equal(new[] { 5, 5 }, levels);
         }
     }
 }

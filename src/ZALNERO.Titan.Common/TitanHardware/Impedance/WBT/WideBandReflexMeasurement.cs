@@ -494,14 +494,15 @@ namespace ZALNERO.Titan.Common.TitanHardware.Impedance.WBT
            
             // The level rises by levelStep only while it stays at or below maxLevel. With start
             // 80, step 5 and max 90, the level goes 80, 85, 90 and then stays at 90.
-            // changeCurrentLevel is never cleared here, so every later packet with offset 0 tries
-            // to step again.
+            // changeCurrentLevel is cleared here, so the level steps once per reflex step, on the
+            // first packet with offset 0.
             if (this.changeCurrentLevel && this.waveOffset == 0)
             {
                 if ((this.currentLevel + this.levelStep) <= this.maxLevel)
                 {
                     this.currentLevel = this.currentLevel + this.levelStep;
                 }
+                this.changeCurrentLevel = false;
             }
 
             if (this.newMeasuredSignalHandler != null)
