@@ -38,5 +38,20 @@ namespace Tests.Device
                 Assert.False(monitor.IsRunning);
             }
         }
+
+        [Fact]
+        public void ProbeLedIsSwitchedOnFlashingAndOffWithoutAColour()
+        {
+            using (new ProgramData(Simulation.DataFolder))
+            {
+                IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+                hardware.Connect(0);
+                var led = hardware.GetInterface<ILedControl>();
+
+                Assert.Null(Record.Exception(() => led.SetSingleDiode(0, LedState.On)));
+                Assert.Null(Record.Exception(() => led.SetSingleDiode(0, LedState.Flashing)));
+                Assert.Null(Record.Exception(() => led.SetSingleDiode(0, LedState.Off)));
+            }
+        }
     }
 }

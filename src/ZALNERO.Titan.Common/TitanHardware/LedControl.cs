@@ -70,8 +70,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 
 		public void SetSingleDiode(int index, LedState value)
 		{
-			// Colour code 0 matches none of the known colours, so a non-Off state here reaches the
-			// NotSupportedException in GetHardwareColor; only LedState.Off passes.
+			// Colour code 0 names no colour, so the diode keeps its current colour.
 			this.SetSingleColoredDiode(index, value, 0);
 		}
 
@@ -128,7 +127,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 		}
 
 		/// <summary>
-		/// These ARGB values are the only colour codes GetHardwareColor accepts.
+		/// These ARGB values are the only colours GetHardwareColor accepts; code 0 names none.
 		/// </summary>
 		public System.Collections.Generic.IEnumerable<int> SupportedColors
 		{
@@ -151,6 +150,10 @@ namespace ZALNERO.Titan.Common.TitanHardware
 			if (value == LedState.Off || colorCode == Color.Black.ToArgb())
 			{
 				return DiodeColor.Off;
+			}
+			if (colorCode == 0)
+			{
+				return DiodeColor.CurrentColor;
 			}
 			if (colorCode == Color.Green.ToArgb())
 			{
@@ -181,7 +184,7 @@ namespace ZALNERO.Titan.Common.TitanHardware
 				return DiodeColor.Yellow;
 			}
 
-			// Any colour code outside SupportedColors ends here.
+			// Any other colour code outside SupportedColors ends here.
 			throw new NotSupportedException();
 		}
 	}
