@@ -43,5 +43,20 @@ namespace Tests.Device
                 Assert.Equal((int)TestStatusType.ShutDownShown, endStatus);
             }
         }
+
+        [Fact]
+        public void DeviceLimitAtATableFrequencyIsThatFrequencysLimit()
+        {
+            using (new ProgramData(Simulation.DataFolder))
+            {
+                IGeneralHardware hardware = TitanHwCreator.CreateSimulatedHardware();
+                IDPSpecs specs = hardware.GetInterface<IDeviceSpecs>().GetSpecifications<IDPSpecs>();
+                var getMaximal = specs.GetType().GetMethod("GetMaximal");
+
+                Assert.Equal(65, getMaximal.Invoke(specs, new object[] { 125, 1 }));
+                Assert.Equal(80, getMaximal.Invoke(specs, new object[] { 1000, 1 }));
+                Assert.Equal(65, getMaximal.Invoke(specs, new object[] { 8000, 2 }));
+            }
+        }
     }
 }

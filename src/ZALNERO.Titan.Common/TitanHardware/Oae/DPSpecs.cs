@@ -30,8 +30,8 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 
         /// <summary>
         /// Returns 0 outside 125 to 10000 Hz. Otherwise it returns the entry of the last table
-        /// frequency that is strictly below the given one. For example 1000 gives the 750 entry
-        /// (80), and 125 gives 0. Any channel other than 1 uses the channel 2 table.
+        /// frequency at or below the given one. For example 1000 gives the 1000 entry (80), 125
+        /// gives 65 and 8000 gives 65. Any channel other than 1 uses the channel 2 table.
         /// </summary>
         public int GetMaximal(int frequency, int channel)
         {
@@ -41,7 +41,7 @@ namespace ZALNERO.Titan.Common.TitanHardware.Oae
 
             for (var i = 0; i < maximalFrequencies.Length; i++)
             {
-                if (frequency > maximalFrequencies[i])
+                if (frequency >= maximalFrequencies[i])
                     maximal = (channel == 1) ? channel1Maximals[i] : channel2Maximals[i];
             }
             return maximal;
