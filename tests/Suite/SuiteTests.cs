@@ -435,6 +435,20 @@ namespace Tests.Suite
         }
 
         [Fact]
+        public void NewDeviceProtocolHoldsAProtocolOfItsFirstModule()
+        {
+            var protocols = suite.Logic.DeviceSync.CombinedProtocolList;
+            protocols.Load();
+            var combined = protocols.NewCombinedProtocol("Screening", ModuleId.IMP);
+            var empty = protocols.NewCombinedProtocol("Empty", ModuleId.None);
+            // Nothing is saved: the device's list is read back as it was.
+            protocols.Load();
+
+            Assert.Equal(ModuleId.IMP, Assert.Single(combined.Protocols).ModuleId);
+            Assert.Empty(empty.Protocols);
+        }
+
+        [Fact]
         public void SetTimeOnHardwareSetsTheDevicesClockWhenItConnects()
         {
             var clock = suite.Logic.Hardware.GetInterface<ZenveNo.GeneralHardware.Auxiliary.IRealTimeClock>();

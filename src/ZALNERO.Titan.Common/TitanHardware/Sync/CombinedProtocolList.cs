@@ -85,13 +85,17 @@ namespace ZALNERO.Titan.Common.TitanHardware.Sync
         /// assigns it a new free slot.
         /// </summary>
         /// <param name="name">Name for the protocol.</param>
-        /// <param name="module">First module id.</param>
+        /// <param name="module">First module id; ModuleId.None adds no protocol.</param>
         /// <returns>New combined protocol.</returns>
         /// <remarks>If name is already taken, the existing protocol is replaced and
         /// kept as removed.</remarks>
         public ICombinedProtocol NewCombinedProtocol(string name, ModuleId module)
         {
             var protocol = new CombinedProtocol(name);
+            if (module != ModuleId.None)
+            {
+                protocol.AddProtocol(module);
+            }
 
             // IndexOf matches by name, so an existing protocol with the same name is found here.
             int idx = this.protocols.IndexOf(protocol);
