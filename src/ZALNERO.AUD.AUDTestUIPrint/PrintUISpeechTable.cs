@@ -459,7 +459,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     //Assing the string to the table
                     table[5 + 7 * index] = tableS;
                     //Assign the WRlist to the table
-                    table[6 + 7 * index] = data.Curve.First().WordList;
+                    table[6 + 7 * index] = data.Curve.FirstOrDefault()?.WordList;
 
                     index++;
                 }
@@ -650,7 +650,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     //Assing the string to the table
                     table[4 + 6 * index] = tableS;
 
-                    table[5 + 6 * index] = data.Curve.First().WordList;
+                    table[5 + 6 * index] = data.Curve.FirstOrDefault()?.WordList;
 
                     index++;
                 }
@@ -937,7 +937,7 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                     }
                 }
 
-                if (data.Curve.First().IntensityCh2 != int.MinValue)
+                if (data.Curve.Count() != 0 && data.Curve.First().IntensityCh2 != int.MinValue)
                 {
                     if (data.DualChannelCh2)
                     {

@@ -143,5 +143,50 @@ namespace Tests.AUD
                     Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// A word recognition test whose only point was deleted keeps its row in the table, with
+        /// the point's cells left empty.
+        /// </summary>
+        [Fact]
+        public void TheSpeechTableShowsATestWhoseOnlyPointWasDeleted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "aud-table-" + Guid.NewGuid());
+            try
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                var client = (Client)database.CurrentClient;
+                Session session = AudDataModelTests.NewSession();
+                var speech = new SpeechData(EarSide.Right, EarSide.Right, EarSide.Undefined, (Ch2EarSide)(-1), THCondidtion.Unaided,
+                    ConductionTypes.AC, ConductionTypes.None, SpeechMeasurementTypes.WR1, SubMeasurementTypes.HL, false);
+                speech.AddThreshold(new SpeechPoint(60, int.MinValue, 88, 25, ThresholdStatus.Heard));
+                Assert.True(speech.DeleteThreshold(60, 88));
+                session.TestDataSet.SpeechDataSet.Add(speech);
+                ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
+                session.Save(stored);
+                stored.Save();
+
+                using (var table = new ZALNERO.AUD.AUDTestUIPrint.PrintUISpeechTable(client.GetSessions(ModuleId.AUD)))
+                {
+                    var cells = new System.Collections.Generic.List<string>();
+                    var pending = new System.Collections.Generic.Stack<System.Windows.Forms.Control>();
+                    pending.Push(table);
+                    while (pending.Count > 0)
+                        foreach (System.Windows.Forms.Control child in pending.Pop().Controls)
+                        {
+                            cells.Add(child.Text);
+                            pending.Push(child);
+                        }
+                    int row = cells.IndexOf("WR1");
+                    Assert.True(row > 0);
+                    Assert.Equal(new[] { "", "", "" }, cells.Skip(row + 1).Take(3).ToArray());
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }
