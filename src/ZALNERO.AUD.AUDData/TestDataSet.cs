@@ -651,8 +651,8 @@ namespace ZALNERO.AUD.AUDData
             // The constructor's sets are filled rather than replaced, so they keep the
             // subscriptions that raise DataChanged.
 
-            // Each entry is copied through its own Clone, so the result does not hold the source's
-            // entry objects.
+            // Each entry is copied, through its own Clone where it has one, so the result does not
+            // hold the source's entry objects.
             foreach (ToneData td in ToneDataSet)
                 result.toneDataSet.Add((ToneData)td.Clone());
 
@@ -670,6 +670,18 @@ namespace ZALNERO.AUD.AUDData
 
             foreach (QuickSinData qd in QuickSinDataList)
                 result.quicksinDataList.Add((QuickSinData)qd.Clone());
+
+            foreach (ToneDecayPoint tdp in toneDecayData.GetList())
+            {
+                result.toneDecayData.AddValueType(tdp.Frequency, EarSide.Left, tdp.Left);
+                result.toneDecayData.AddValueType(tdp.Frequency, EarSide.Right, tdp.Right);
+            }
+
+            foreach (HoertechOldenburgerData hd in HoertechOldenburgerDataSet.DataSet)
+                result.hoertechOldenburgerDataSet.DataSet.Add(new HoertechOldenburgerData(hd.ReadOnly) { Blob = hd.Blob });
+
+            foreach (AutoData ad in HughsonWestlakeDataSet)
+                result.hughsonWestlakeDataSet.Add((AutoData)ad.Clone());
 
             return result;
         } // end clone

@@ -181,6 +181,29 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// A copy of a session's results holds its Hughson-Westlake, Oldenburger sentence and tone
+        /// decay results as well.
+        /// </summary>
+        [Fact]
+        public void ACopyOfTheResultsKeepsTheHughsonWestlakeOldenburgerAndToneDecayResults()
+        {
+            var data = new TestDataSet();
+            var auto = new AutoData(EarSide.Right, THCondidtion.Unaided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+            auto.AddThreshold(new TonePoint(1000, 35, int.MinValue, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+            data.HughsonWestlakeDataSet.Add(auto);
+            data.HoertechOldenburgerDataSet.DataSet.Add(new HoertechOldenburgerData(false) { Blob = new System.Xml.Linq.XElement("Result", "-7.1") });
+            data.ToneDecayData.AddValueType(1000, EarSide.Left, 15);
+
+            var copy = (TestDataSet)data.Clone();
+
+            Assert.Equal(35, copy.HughsonWestlakeDataSet.Single().FindThreshold(1000).UnmaskedIntensity);
+            Assert.Equal("-7.1", copy.HoertechOldenburgerDataSet.DataSet.Single().Blob.Value);
+            ToneDecayPoint decay = copy.ToneDecayData.GetList().Single();
+            Assert.Equal(15, decay.Left);
+            Assert.Equal(int.MinValue, decay.Right);
+        }
+
+        /// <summary>
         /// A speech point at a half-decibel level is saved and read back.
         /// </summary>
         [Fact]
