@@ -712,6 +712,15 @@ namespace ZALNERO.AUD.AUDData
             foreach (QuickSinData qd in QuickSinDataList)
                 result.quicksinDataList.Add((QuickSinData)qd.Clone());
 
+            foreach (ToneDecayPoint tdp in toneDecayData.GetList())
+            {
+                result.toneDecayData.AddValueType(tdp.Frequency, EarSide.Left, tdp.Left);
+                result.toneDecayData.AddValueType(tdp.Frequency, EarSide.Right, tdp.Right);
+            }
+
+            foreach (HoertechOldenburgerData hd in HoertechOldenburgerDataSet.DataSet)
+                result.hoertechOldenburgerDataSet.DataSet.Add(new HoertechOldenburgerData(false) { Blob = hd.Blob });
+
             // This goes through the property setter, so RestoreData runs on the existing instance
             // and the field keeps its event subscription.
             result.HughsonWestlakeDataSet = new AutoDataSet();

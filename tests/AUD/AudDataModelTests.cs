@@ -201,6 +201,11 @@ namespace Tests.AUD
             ToneDecayPoint decay = copy.ToneDecayData.GetList().Single();
             Assert.Equal(15, decay.Left);
             Assert.Equal(int.MinValue, decay.Right);
+
+            // A writable copy holds them as well.
+            TestDataSet writable = data.CloneAsWritable();
+            Assert.Equal("-7.1", writable.HoertechOldenburgerDataSet.DataSet.Single().Blob.Value);
+            Assert.Equal(15, writable.ToneDecayData.GetList().Single().Left);
         }
 
         /// <summary>
