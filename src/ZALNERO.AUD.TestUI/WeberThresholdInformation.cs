@@ -53,7 +53,7 @@ namespace ZALNERO.AUD.TestUI
                         status = ThresholdStatus.NoReaction;
                         break;
                 case ThresholdStatus.NotHeard:
-                        earside = EarSide.Left;
+                        earside = EarSide.Both;
                         conditionAided = THCondidtion.Unaided;
                         status = ThresholdStatus.Heard;
                         break;

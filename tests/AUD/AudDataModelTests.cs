@@ -209,6 +209,17 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// A Weber point not heard is described for both ears, as every other Weber point is.
+        /// </summary>
+        [Fact]
+        public void AWeberPointNotHeardIsDescribedForBothEars()
+        {
+            var info = new ZALNERO.AUD.TestUI.WeberThresholdInformation(new WeberData(false), new WeberPoint(500, 30, ThresholdStatus.NotHeard, InputTypes.Tone));
+
+            Assert.Equal(EarSide.Both, info.EarSide);
+        }
+
+        /// <summary>
         /// A speech point at a half-decibel level is saved and read back.
         /// </summary>
         [Fact]
