@@ -57,7 +57,7 @@ namespace ZenveNo.MiaDatabase
 
 		/// <summary>
 		/// Loads an existing session. If the stored settings cannot be read or converted, Module
-		/// ends up as None, and then the create date and name keep their defaults.
+		/// ends up as None; the create date and name are still read, so that Save writes them back.
 		/// </summary>
 		public Session(MiaDatabaseAdapter mainDatabase, Client client, int sessionId, bool convertData) :
 			this(mainDatabase, client, ModuleId.None)
@@ -73,14 +73,11 @@ namespace ZenveNo.MiaDatabase
 			this.miaSession.Id = sessionId;
 			this.miaSession.Load();
 			LoadXml();
-			if (moduleId != ModuleId.None)
-			{
-				// An unparsable date leaves the field at DateTime.MinValue, because TryParse
-				// writes its default on failure.
-				DateTime.TryParse(miaSession.CreateDate, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out this.createDate);
-				DateTime.TryParse(miaSession.UpdateDate, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out this.lastModifiedDate);
-				this.name = miaSession.SessionName;
-			}
+			// An unparsable date leaves the field at DateTime.MinValue, because TryParse
+			// writes its default on failure.
+			DateTime.TryParse(miaSession.CreateDate, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out this.createDate);
+			DateTime.TryParse(miaSession.UpdateDate, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out this.lastModifiedDate);
+			this.name = miaSession.SessionName;
 		}
 
 		private Session(MiaDatabaseAdapter mainDatabase, Client client, ModuleId moduleId)
@@ -211,8 +208,8 @@ namespace ZenveNo.MiaDatabase
 
 		/// <summary>
 		/// For a known module, the settings are written as a Session element with Platform, Module
-		/// and Settings children. For Module None, the description and settings are cleared
-		/// instead.
+		/// and Settings children. For Module None, the description is cleared instead and the
+		/// stored settings are kept as loaded.
 		/// </summary>
 		private void SaveXml()
 		{
@@ -250,7 +247,6 @@ namespace ZenveNo.MiaDatabase
 			else
 			{
 				miaSession.SessionDescription = null;
-				miaSession.SessionSettings = null;
 			}
 		}
 

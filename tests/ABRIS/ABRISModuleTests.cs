@@ -456,6 +456,26 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
+        /// In an outside database host, a stored session of a module that the suite does not know
+        /// keeps its create date, name and settings when it is saved again.
+        /// </summary>
+        [Fact]
+        public void SessionOfAnUnknownModuleKeepsItsDateNameAndSettingsWhenSaved()
+        {
+            var records = new ZALNERO.Titan.TitanMiaDatabase.Example.Host(new ZALNERO.Titan.TitanMiaDatabase.Example.ClientRecord { Id = 1, FirstName = "Ada", LastName = "Example", BirthDate = "05/17/1990" });
+            const string settings = "<Session><Platform FirmwareVersion=\"1.0\">Titan</Platform><Module Version=\"1.0\">Otoscope</Module><Settings /></Session>";
+            records.Sessions.Add(new ZALNERO.Titan.TitanMiaDatabase.Example.SessionRecord { Host = records, Id = records.NewId(), ClientId = 1,
+                CreateDate = "05/10/2024 10:30:00", UpdateDate = "05/10/2024 10:30:00", SessionName = "Otoscopy", SessionSettings = settings });
+
+            new ZenveNo.MiaDatabase.MiaDatabaseAdapter(records).CurrentClient.GetSessions(ModuleId.Invalid).Single().Save();
+
+            var stored = records.Sessions.Single();
+            Assert.Equal("05/10/2024 10:30:00", stored.CreateDate);
+            Assert.Equal("Otoscopy", stored.SessionName);
+            Assert.Equal(settings, stored.SessionSettings);
+        }
+
+        /// <summary>
         /// A test stopped by hand is incomplete; the simulation's next test (the referring
         /// recording) shows REFER in the refer colour.
         /// </summary>
