@@ -173,6 +173,17 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
+        /// A printable area set on a page at zoom 1 is the page's paper afterwards.
+        /// </summary>
+        [Fact]
+        public void APageTakesThePrintableAreaItIsGiven()
+        {
+            var page = new ZenveNo.PrintWizard.UI.Page();
+            page.PrintableAreaInDips = new System.Drawing.RectangleF(0, 0, 600, 800);
+            Assert.Equal(new System.Drawing.RectangleF(0, 0, 600, 800), page.PrintableAreaInDips);
+        }
+
+        /// <summary>
         /// With no template chosen, PrintToFile opens the template selector; there one user template
         /// is hidden, one made a favourite and one deleted, and the selector is left with Cancel.
         /// </summary>

@@ -264,7 +264,7 @@ namespace ZenveNo.PrintWizard.UI
             {
                 if (paper != value)
                 {
-                    paper = value;
+                    sizeInDips = value.Size;
                     CalcValues();
                     NotifyPropertyChange("PrintableArea");
                     Invalidate();
