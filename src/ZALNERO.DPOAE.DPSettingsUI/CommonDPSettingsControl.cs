@@ -392,7 +392,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
 
             if (settings.CommonSettings.RunInLoops) // if loops true, disable point test time
             {
-                sliderMaxTestTime.Value = settings.CommonSettings.MaxTestTime == 0 ? 149 : settings.CommonSettings.MaxTestTime;
+                sliderMaxTestTime.Value = settings.CommonSettings.MaxTestTime == 0 ? 149 : SecondsToTimeSet(settings.CommonSettings.MaxTestTime).Value;
                 sliderMaxPointTestTime.Value = 61;
             }
             else
@@ -519,6 +519,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
         /// <summary>
         /// Builds the label text for a stored time. 120 seconds and above show as whole minutes,
         /// rounded down, and 0 or less shows as unlimited. Example: 330 seconds shows 5 minutes.
+        /// Value is the matching total-time slider position (see CalcTimeout): 5 minutes is 123.
         /// </summary>
         private TimeSet SecondsToTimeSet(int seconds)
         {
@@ -526,7 +527,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             if(seconds >= 120)
             {
                 set.DisplayValue = (int)(seconds / 60);
-                set.Value = set.DisplayValue + 120;
+                set.Value = set.DisplayValue + 118;
                 set.Seconds = false;
                 set.Unlimited = false;
             }

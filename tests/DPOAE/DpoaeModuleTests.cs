@@ -927,6 +927,30 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// A test run in loops for 5 minutes, opened in the common settings: changing another
+        /// setting keeps the 5 minutes.
+        /// </summary>
+        [Fact]
+        public void CommonSettingsKeepTheTotalTimeOfALoopedTest()
+        {
+            int seconds = module.Ui(() =>
+            {
+                using (var control = new CommonDPSettingsControl())
+                {
+                    var settings = new TestSettings(TestType.DPGram);
+                    settings.CommonSettings.RunInLoops = true;
+                    settings.CommonSettings.MaxTestTime = 300;
+                    control.SetValues(settings);
+                    var probeCheck = (CheckBox)typeof(CommonDPSettingsControl).GetField("checkBoxProbeCheck", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(control);
+                    probeCheck.Checked = !probeCheck.Checked;
+                    return settings.CommonSettings.MaxTestTime;
+                }
+            });
+            Assert.Equal(300, seconds);
+        }
+
+        /// <summary>
         /// A test point's clone is a test point with the same values.
         /// </summary>
         [Fact]
