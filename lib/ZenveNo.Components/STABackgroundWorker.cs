@@ -16,10 +16,16 @@ namespace ZenveNo.Components
         public event RunWorkerCompletedEventHandler RunWorkerCompleted;
 
         /// <summary>
+        /// True from RunWorkerAsync until DoWork has returned.
+        /// </summary>
+        public bool IsBusy { get; private set; }
+
+        /// <summary>
         /// Starts DoWork on a new STA thread.
         /// </summary>
         public void RunWorkerAsync()
         {
+            IsBusy = true;
             AsyncOperation operation = AsyncOperationManager.CreateOperation(null);
             Thread thread = new Thread(delegate()
             {
@@ -40,6 +46,7 @@ namespace ZenveNo.Components
 
                 RunWorkerCompletedEventArgs completedArgs = new RunWorkerCompletedEventArgs(
                     error == null && !doWorkArgs.Cancel ? doWorkArgs.Result : null, error, doWorkArgs.Cancel);
+                IsBusy = false;
                 operation.PostOperationCompleted(delegate(object state)
                 {
                     RunWorkerCompletedEventHandler completed = RunWorkerCompleted;

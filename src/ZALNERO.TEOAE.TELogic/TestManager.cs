@@ -482,7 +482,13 @@ namespace ZALNERO.TEOAE.TELogic
 
         void bulkBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            bulkThreadRunning = false;
+            // Activate may have come while the loop was ending after DeActivate: it left the start
+            // to this point, unless a worker started since runs already.
+            if (bulkThreadRunning && !bulkBackgroundWorker.IsBusy)
+            {
+                bulkReady.Reset();
+                bulkBackgroundWorker.RunWorkerAsync();
+            }
         }
    
         /// <summary>
@@ -1173,9 +1179,11 @@ namespace ZALNERO.TEOAE.TELogic
             {
                 bulkThreadRunning = true;
                 // Reset before starting so a signal left over from DeActivate doesn't wake the new
-                // worker loop at once.
+                // worker loop at once. A worker still busy from before DeActivate runs on; one
+                // that is already leaving is started again when it has completed.
                 bulkReady.Reset();
-                bulkBackgroundWorker.RunWorkerAsync();
+                if (!bulkBackgroundWorker.IsBusy)
+                    bulkBackgroundWorker.RunWorkerAsync();
             }
 
             // hardware must be set whenever teMeasurement is set. The probe status is reset to not

@@ -100,6 +100,27 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// The tab left and opened again at once, before the module's packet worker has ended: a
+        /// screening still takes the emission and passes.
+        /// </summary>
+        [Fact]
+        public void ScreeningPassesAfterTheTabIsLeftAndOpenedAgainAtOnce()
+        {
+            using (var host = new TeoaeHost())
+            {
+                IModule module = (IModule)((Control)host.Module).Tag;
+                Assert.True(module.RequestDeactivate());
+                module.Activate();
+                UiPump.Pump(300);
+                SelectProtocol(host, "Screening");
+                Timed(host, 8);
+                Start(host);
+                WaitForEnd(host);
+                Assert.Equal(ScreenerStatus.Pass, host.TestManager.DataManagerObj.CurrentSession.Tests[0].GetScreenerResult(EarSide.Right));
+            }
+        }
+
+        /// <summary>
         /// Five screenings in a row, the ears alternating and the same ear repeated, each stopped
         /// by its own band criteria: the simulation's ears with and without an emission pass and
         /// refer in turn. A protocol change then saves the session and the box names the new
