@@ -58,6 +58,23 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// The texts of the table's cells, each row's cells in order.
+        /// </summary>
+        private static System.Collections.Generic.List<string> Cells(System.Windows.Forms.Control table)
+        {
+            var cells = new System.Collections.Generic.List<string>();
+            var pending = new System.Collections.Generic.Stack<System.Windows.Forms.Control>();
+            pending.Push(table);
+            while (pending.Count > 0)
+                foreach (System.Windows.Forms.Control child in pending.Pop().Controls)
+                {
+                    cells.Add(child.Text);
+                    pending.Push(child);
+                }
+            return cells;
+        }
+
+        /// <summary>
         /// Prints the element's template for the client's AUD sessions to a PDF and gives its ink.
         /// </summary>
         private static int PrintToPdf(Type element)
@@ -122,15 +139,7 @@ namespace Tests.AUD
                 Client client = SaveSession(new SAInterface(Path.Combine(folder, "Database")));
                 using (var table = new ZALNERO.AUD.AUDTestUIPrint.PrintUISpeechTable(client.GetSessions(ModuleId.AUD)))
                 {
-                    var cells = new System.Collections.Generic.List<string>();
-                    var pending = new System.Collections.Generic.Stack<System.Windows.Forms.Control>();
-                    pending.Push(table);
-                    while (pending.Count > 0)
-                        foreach (System.Windows.Forms.Control child in pending.Pop().Controls)
-                        {
-                            cells.Add(child.Text);
-                            pending.Push(child);
-                        }
+                    var cells = Cells(table);
                     int row = cells.IndexOf("WR1");
                     Assert.True(row > 0);
                     // Transducer, WR, intensity, masking, score: the row's cells follow in order.
@@ -168,15 +177,7 @@ namespace Tests.AUD
 
                 using (var table = new ZALNERO.AUD.AUDTestUIPrint.PrintUISpeechTable(client.GetSessions(ModuleId.AUD)))
                 {
-                    var cells = new System.Collections.Generic.List<string>();
-                    var pending = new System.Collections.Generic.Stack<System.Windows.Forms.Control>();
-                    pending.Push(table);
-                    while (pending.Count > 0)
-                        foreach (System.Windows.Forms.Control child in pending.Pop().Controls)
-                        {
-                            cells.Add(child.Text);
-                            pending.Push(child);
-                        }
+                    var cells = Cells(table);
                     int row = cells.IndexOf("WR1");
                     Assert.True(row > 0);
                     Assert.Equal(new[] { "", "", "" }, cells.Skip(row + 1).Take(3).ToArray());
