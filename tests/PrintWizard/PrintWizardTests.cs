@@ -370,5 +370,24 @@ namespace Tests.PrintWizard
                 Assert.NotNull(shown);
             }
         }
+
+        /// <summary>
+        /// A template of the built-in type that the print wizard does not hold yet, added as a
+        /// module adds the print template of an imported protocol, is stored in the user templates
+        /// file.
+        /// </summary>
+        [Fact]
+        public void ANewTemplateOfTheBuiltInTypeIsAddedToTheUserTemplates()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            string id = Guid.NewGuid().ToString();
+            using (var data = PrintFiles.InstallTemplates())
+            {
+                IPrintWizard wizard = OpenWizard(folder);
+                Assert.True(wizard.AddTemplate(UserTemplates(id, "Imported built-in one").Replace("Type=\"0\"", "Type=\"1\"")));
+                Assert.Contains(id, File.ReadAllText(Path.Combine(data.Folder, "Templates", "User.xml")));
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }

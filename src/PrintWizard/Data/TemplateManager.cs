@@ -261,8 +261,6 @@ namespace ZenveNo.PrintWizard.Data
                 Template.TemplateType type =
                     (Template.TemplateType) XmlConvert.ToInt32(xmlElement.GetAttribute("Type"));
                 XmlDocument templateDoc = new XmlDocument();
-                // For the Global type, GetXmlPath returns resource text rather than a file path,
-                // so Load would be given XML content as a path.
                 templateDoc.Load(GetXmlPath(type));
                 XmlNode templateNode = templateDoc.ImportNode(xmlElement, true);
                 if (templateDoc.DocumentElement != null)
@@ -377,8 +375,8 @@ namespace ZenveNo.PrintWizard.Data
         }
 
         /// <summary>
-        /// Global templates map to the embedded resource content. Special maps to Special.xml.
-        /// Every other type falls through to User.xml.
+        /// The embedded global templates cannot be written, so Global templates map to User.xml.
+        /// Special maps to Special.xml. Every other type falls through to User.xml.
         /// </summary>
         public static string GetXmlPath(Template.TemplateType type)
         {
@@ -387,7 +385,7 @@ namespace ZenveNo.PrintWizard.Data
             switch (type)
             {
                 case Template.TemplateType.Global:
-                    path = ZenveNo.PrintWizard.Properties.Resources.GlobalTemplates;
+                    path += @"\User.xml";
                     break;
                 case Template.TemplateType.Special:
                     path += @"\Special.xml";
