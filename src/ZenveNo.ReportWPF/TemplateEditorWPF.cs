@@ -482,7 +482,8 @@ namespace ZenveNo.ReportWPF
             if (Proceed)
             {
                 // A blank template named from the toolbar box is started before the file is
-                // chosen. If the file dialog is cancelled, this blank, unsaved template remains.
+                // chosen. If the file dialog is cancelled, this blank, unsaved template remains
+                // unless its name is empty or taken, which the add path rejects.
                 SetStatusMessage(txtTemplateName.Text, true);
                 textEditor.ClearReportWindow();
                 textEditor.Visibility = System.Windows.Visibility.Visible;
@@ -528,6 +529,13 @@ namespace ZenveNo.ReportWPF
                     // Any read failure is reported with the folder-rights message.
                     ZenveNo.UI.MessageBox.Show(Resources.textNoRightsToFolder);
                 }
+            }
+            else if (((ReportTemplate)btSave.Tag).Name == "" || reportTemplates.Contains(((ReportTemplate)btSave.Tag).Name))
+            {
+                // Saved, it would add an empty-named template or blank out the existing one.
+                btSave.Tag = null;
+                SetStatusMessage("", false);
+                textEditor.Visibility = System.Windows.Visibility.Hidden;
             }
         }
 
