@@ -389,5 +389,26 @@ namespace Tests.PrintWizard
             }
             Directory.Delete(folder, true);
         }
+
+        /// <summary>
+        /// A built-in template added again, as a module adds the print template of a protocol it
+        /// exported, leaves the built-in template as it is, whatever "Overwrite?" is answered.
+        /// </summary>
+        [Fact]
+        public void ABuiltInTemplateAddedAgainIsKept()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pw-" + Guid.NewGuid());
+            using (PrintFiles.InstallTemplates())
+            {
+                IPrintWizard wizard = OpenWizard(folder);
+                string builtIn = wizard.GetTemplate("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001");
+                using (UiPump.AnswerMessageBox("Yes"))
+                {
+                    Assert.True(wizard.AddTemplate(builtIn));
+                }
+                Assert.Equal(builtIn, wizard.GetTemplate("3d0b8f7e-6b4b-4f43-9a55-3c1e0a000001"));
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }

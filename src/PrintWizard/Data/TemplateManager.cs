@@ -233,7 +233,8 @@ namespace ZenveNo.PrintWizard.Data
         }
 
         /// <summary>
-        /// If an imported template's Id already exists, the user is asked whether to overwrite it.
+        /// If an imported template's Id already exists in a templates file, the user is asked
+        /// whether to overwrite it.
         /// New templates are appended to the file chosen by their Type.
         /// </summary>
         public static void SaveTemplate(FileInfo file)
@@ -245,8 +246,9 @@ namespace ZenveNo.PrintWizard.Data
                 if (existingTemplate != null)
                 {
                     // Only a Yes answer leads to the replace. The dialog offers Yes, No and
-                    // Cancel, and No or Cancel keeps the existing template.
-                    if (MessageBox.Show(Properties.Resources.Overwrite, Properties.Resources.PrintWizard, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
+                    // Cancel, and No or Cancel keeps the existing template. A built-in template
+                    // has no file to replace it in and is kept without asking.
+                    if (existingTemplate.BaseURI.Length > 0 && MessageBox.Show(Properties.Resources.Overwrite, Properties.Resources.PrintWizard, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         XmlDocument xml = new XmlDocument();
                         string path = new Uri(existingTemplate.BaseURI).LocalPath;
