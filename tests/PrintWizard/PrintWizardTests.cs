@@ -350,6 +350,20 @@ namespace Tests.PrintWizard
         }
 
         /// <summary>
+        /// An element placed on a page that is already zoomed draws at the page's zoom.
+        /// </summary>
+        [Fact]
+        public void AnElementAddedToAZoomedPageTakesThePagesZoom()
+        {
+            var page = new ZenveNo.PrintWizard.UI.Page();
+            page.Zoom = 1.5;
+            var element = new ZenveNo.PrintWizard.UI.PageElement();
+            page.DesignContainer.Controls.Add(element);
+            Assert.Equal(1.5, element.ScaleX);
+            Assert.Equal(1.5, element.ScaleY);
+        }
+
+        /// <summary>
         /// PrintShell, the print wizard's own program, opens the wizard (its template selection,
         /// or the message that no printer is installed) and ends when it is closed.
         /// </summary>

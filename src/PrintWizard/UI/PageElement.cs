@@ -189,7 +189,12 @@ namespace ZenveNo.PrintWizard.UI
                 else
                     parent = parent.Parent;
             if(parent is Page)
+            {
                 ((Page)parent).PageChanged += new SizeChangedEventHandler(PageElement_PageChanged);
+                // The page may already be zoomed; its zoom is taken now, not at its next change.
+                scaleX = ((Page)parent).Zoom;
+                scaleY = ((Page)parent).Zoom;
+            }
             base.OnParentChanged(e);
         }
         protected override void OnPaint(PaintEventArgs e)
