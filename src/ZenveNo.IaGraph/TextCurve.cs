@@ -243,6 +243,8 @@ namespace ZenveNo.IaGraph
 					// a color the caller set.
 					color = Color.Black;
 				}
+				// UpdateUi copies the color to the frame, so the next render must run it.
+				uiChanged = true;
 
 				if ((value & TextBoxStyle.Fill) == 0) {
 					textBoxProperties.FillColor = Color.Empty;

@@ -53,6 +53,50 @@ namespace Tests.Graph
         }
 
         [Fact]
+        public void ATextCurveShownOnScreenLosesItsFrameWhenTheStyleDropsIt()
+        {
+            using (var chart = new Chart())
+            using (var bitmap = new Bitmap(400, 300))
+            {
+                chart.Size = bitmap.Size;
+                CoordinateSystem coordinateSystem = chart.NewCoordinateSystem();
+                coordinateSystem.XAxis.Min = 0;
+                coordinateSystem.XAxis.Max = 10;
+                coordinateSystem.YAxis.Min = 0;
+                coordinateSystem.YAxis.Max = 100;
+
+                // A red frame around a label in the middle of the plot, shown once on the screen.
+                TextCurve curve = chart.NewCurve<TextCurve>();
+                curve.CoordinateSystem = coordinateSystem;
+                curve.Color = Color.Red;
+                curve.TextBoxStyle = TextBoxStyle.Frame | TextBoxStyle.Fill;
+                curve.TextLabels.Add("Label");
+                curve.DataList = new List<XYPoint> { new XYPoint(5, 50) };
+                chart.AddCurve(curve);
+                chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                Assert.True(RedPixels(bitmap) > 0, "the frame is not drawn");
+
+                // The frame is turned off: the next screen render draws no frame.
+                curve.TextBoxStyle = TextBoxStyle.Fill;
+                chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+                Assert.Equal(0, RedPixels(bitmap));
+            }
+        }
+
+        private static int RedPixels(Bitmap bitmap)
+        {
+            int count = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                {
+                    Color color = bitmap.GetPixel(x, y);
+                    if (color.R > 200 && color.G < 100 && color.B < 100)
+                        count++;
+                }
+            return count;
+        }
+
+        [Fact]
         public void RenderForPrintAfterPaddingOffAndMoreLabelsDoesNotThrow()
         {
             using (var chart = new Chart())
