@@ -276,6 +276,8 @@ namespace ZenveNo.IaGraph
 					// Re-enabling the frame restores black only when the color was empty.
 					color = Color.Black;
 				}
+				// UpdateUi copies the color to the frame, so the next render must run it.
+				uiChanged = true;
 
 				if ((value & TextBoxStyle.Fill) == 0) {
 					textBoxProperties.FillColor = Color.Empty;
