@@ -71,6 +71,8 @@ namespace ZenveNo.IaGraph
             {
                 if ((value & TextBoxStyle.Frame) == 0) color = Color.Empty;
                 else if (color == Color.Empty) color = Color.Black;
+                // UpdateUi copies the color to the frame, so the next render must run it.
+                uiChanged = true;
                 if ((value & TextBoxStyle.Fill) == 0) textBoxProperties.FillColor = Color.Empty;
                 else if (textBoxProperties.FillColor == Color.Empty) textBoxProperties.FillColor = Color.White;
                 if ((value & TextBoxStyle.Shadow) == 0) textBoxProperties.ShadowColor = Color.Empty;
