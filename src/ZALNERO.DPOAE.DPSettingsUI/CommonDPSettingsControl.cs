@@ -436,7 +436,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                     fi.ResidualNoiseEnabled = (settings.CommonSettings.StopCondition & StopCondition.ResidualNoise) == 0 ? false : true;
                 }
                 numericUpDownNumberOfPasses.Maximum = settings.CommonSettings.Frequencies.Count;
-                numericUpDownNumberOfPasses.Value = settings.CommonSettings.MinPasses;
+                numericUpDownNumberOfPasses.Value = Math.Max(numericUpDownNumberOfPasses.Minimum, Math.Min(settings.CommonSettings.MinPasses, numericUpDownNumberOfPasses.Maximum));
             }
             else
             {

@@ -951,6 +951,29 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// A DP-gram test of three frequencies stored with five minimum passes, opened in the
+        /// common settings, shows three passes.
+        /// </summary>
+        [Fact]
+        public void CommonSettingsShowNoMorePassesThanFrequencies()
+        {
+            decimal passes = module.Ui(() =>
+            {
+                using (var control = new CommonDPSettingsControl())
+                {
+                    var settings = new TestSettings(TestType.DPGram);
+                    foreach (int hz in new[] { 1000, 2000, 4000 })
+                        settings.CommonSettings.Frequencies.Add(new Frequency { Value = hz });
+                    settings.CommonSettings.MinPasses = 5;
+                    control.SetValues(settings);
+                    return ((NumericUpDown)typeof(CommonDPSettingsControl).GetField("numericUpDownNumberOfPasses", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(control)).Value;
+                }
+            });
+            Assert.Equal(3m, passes);
+        }
+
+        /// <summary>
         /// A test point's clone is a test point with the same values.
         /// </summary>
         [Fact]
