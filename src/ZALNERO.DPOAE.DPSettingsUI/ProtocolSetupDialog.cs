@@ -665,6 +665,12 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             }
 
             IPrintWizard interf = LogicManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
+            // Without a print wizard there is no template to choose; export and import skip the
+            // template alike.
+            if (interf == null)
+            {
+                return;
+            }
 
             // squirrel away old ID in case the user cancels the PW
             string id = selectedProtocol.GeneralProtocolSettings.PrintTemplateID;

@@ -515,6 +515,64 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// In a suite without a print wizard, the print wizard button of the protocol setup,
+        /// pressed on a new copy of the DP-gram protocol (where it is enabled), leaves the copy's
+        /// template as it was and the setup open.
+        /// </summary>
+        [Fact]
+        public void PrintWizardButtonWithoutAPrintWizardKeepsTheTemplate()
+        {
+            SelectProtocol(DpGram);
+            ISuite suite = module.Ui(() => LogicManager.Instance().SuiteControl);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the protocol setup opens");
+            ProtocolSetupDialog dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single());
+
+            // Yes to the copy, and to losing it on Cancel.
+            module.Answer = "Yes";
+            try
+            {
+                module.Ui(() => Press(DialogControl<Control>(dialog, "newButton")));
+                string template = module.Ui(() => dialog.SelectedProtocol.GeneralProtocolSettings.PrintTemplateID);
+                module.Ui(() =>
+                {
+                    LogicManager.Instance().SuiteControl = new SuiteWithoutPrintWizard(module.Database);
+                    Control button = DialogControl<Control>(dialog, "printWizardButton");
+                    Assert.True(button.Enabled);
+                    Press(button);
+                });
+                Assert.Equal(template, module.Ui(() => dialog.SelectedProtocol.GeneralProtocolSettings.PrintTemplateID));
+                Assert.True(module.Ui(() => dialog.Visible));
+            }
+            finally
+            {
+                module.Ui(() =>
+                {
+                    LogicManager.Instance().SuiteControl = suite;
+                    Press(DialogControl<Control>(dialog, "buttonCancel"));
+                });
+                module.Answer = "No";
+            }
+            DpoaeModule.WaitFor(() => !module.Ui(() => dialog.Visible), 10, "the protocol setup closes");
+        }
+
+        /// <summary>
+        /// The suite as a host whose print wizard is not available.
+        /// </summary>
+        private sealed class SuiteWithoutPrintWizard : HostSuite
+        {
+            public SuiteWithoutPrintWizard(IDatabase database)
+                : base(database, Path.GetTempPath, null)
+            {
+            }
+
+            public override T GetInterface<T>()
+            {
+                return typeof(T) == typeof(IPrintWizard) ? null : base.GetInterface<T>();
+            }
+        }
+
+        /// <summary>
         /// A stop criterion changed in the temporary setup (the DP-gram run in loops, on the common
         /// settings' stop criteria tab in view) and confirmed is what the test runs with, in a
         /// temporary "*" copy that the screen lists and chooses and the session records as
