@@ -1278,9 +1278,10 @@ namespace ZALNERO.DPOAE.DPSettingsUI
                     }
 
                 }
-                if (newIndex < -1)
+                if (newIndex > -1)
                 {
                     selectedProtocolComboBox.SelectedIndex = newIndex;
+                    selectedProtocol = (ProtocolSettings)selectedProtocolComboBox.SelectedItem;
                 }
                 isDirty = false;
                 deletedProtocol = false;

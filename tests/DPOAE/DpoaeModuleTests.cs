@@ -557,6 +557,43 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// In the protocol setup, DP-I/O picked while the screen runs the DP-gram and its test
+        /// unticked, then New with the change dropped (OK) and a copy asked for (Yes): the copy
+        /// is one of DP-I/O.
+        /// </summary>
+        [Fact]
+        public void NewAfterADroppedChangeCopiesTheShownProtocol()
+        {
+            SelectProtocol(DpGram);
+            module.Click("protocolSetupToolStripMenuItem");
+            DpoaeModule.WaitFor(() => module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Any()), 10, "the protocol setup opens");
+            ProtocolSetupDialog dialog = module.Ui(() => Application.OpenForms.OfType<ProtocolSetupDialog>().Single());
+
+            // OK to dropping the change, Yes to the copy, and to losing it on Cancel.
+            module.Answer = "Yes";
+            try
+            {
+                module.Ui(() =>
+                {
+                    ComboBox box = dialog.selectedProtocolComboBox;
+                    Impedance.ImpModuleHost.Choose(box, box.FindStringExact(DpIo));
+                    DialogControl<ListView>(dialog, "selectedListView").Items[0].Checked = false;
+                    Press(DialogControl<Control>(dialog, "newButton"));
+                });
+                ProtocolSettings copy = module.Ui(() => dialog.SelectedProtocol);
+                Assert.True(copy.IsNew);
+                Assert.StartsWith(DpIo, copy.Name);
+                Assert.Equal(TestType.DPIO, copy.Tests.Single().CommonSettings.TestType);
+            }
+            finally
+            {
+                module.Ui(() => Press(DialogControl<Control>(dialog, "buttonCancel")));
+                module.Answer = "No";
+            }
+            DpoaeModule.WaitFor(() => !module.Ui(() => dialog.Visible), 10, "the protocol setup closes");
+        }
+
+        /// <summary>
         /// The suite as a host whose print wizard is not available.
         /// </summary>
         private sealed class SuiteWithoutPrintWizard : HostSuite
