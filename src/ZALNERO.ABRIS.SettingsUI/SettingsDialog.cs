@@ -2074,6 +2074,10 @@ namespace ZALNERO.ABRIS.SettingsUI
 
 
             IPrintWizard printWizard = TestManager.Instance().SuiteControl.GetInterface<IPrintWizard>();
+            // Without a print wizard there is no template to choose; export and import skip the
+            // template alike.
+            if (printWizard == null)
+                return;
             printWizard.TemplateId = currentProtocol.printTemplateID;
             printWizard.Print(PrintMode.SelectTemplate);
 
