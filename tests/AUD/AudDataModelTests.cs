@@ -163,6 +163,34 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// Masking levels of a test moved to the other ear no longer show in this ear's table when
+        /// a masked threshold of this ear at their frequency is deleted.
+        /// </summary>
+        [Fact]
+        public void TheMaskingTableShowsNoLevelOfATestMovedToTheOtherEar()
+        {
+            var tones = new ToneDataSet();
+            using (var table = new ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable { EarSide = EarSide.Right, AvailableFrequencies = new[] { 2000 } })
+            {
+                table.ToneDataSet = tones;
+                var unaided = new ToneData(EarSide.Right, THCondidtion.Unaided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+                unaided.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                tones.Add(unaided);
+                var aided = new ToneData(EarSide.Right, THCondidtion.Aided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+                aided.AddThreshold(new TonePoint(2000, 65, 55, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                tones.Add(aided);
+
+                aided.Earside = EarSide.Left;
+                // The right ear's masked threshold is measured again and then deleted.
+                unaided.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                unaided.DeleteThreshold(2000, 70, true);
+
+                var texts = ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable.GetControls(table).Select(c => c.Text).ToList();
+                Assert.DoesNotContain("55", texts);
+            }
+        }
+
+        /// <summary>
         /// A Weber point heard to the right is described for its symbol as unaided and heard
         /// right, as the centre and left points are with their own status.
         /// </summary>

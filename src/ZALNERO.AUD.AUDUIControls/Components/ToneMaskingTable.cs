@@ -411,6 +411,11 @@ namespace ZALNERO.AUD.AUDUIControls.Components
                     return;
                 }
 
+                if (toneDataes.ContainsKey(sender.Conduction))
+                {
+                    toneDataes[sender.Conduction].Remove(sender);
+                }
+
                 maskingsValuesList[sender.Conduction].Clear();                
                 GetPannel(sender.Conduction).Controls.Clear();                              
 
