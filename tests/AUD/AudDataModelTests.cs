@@ -191,6 +191,32 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// When one test of an ear is moved to the other ear, the masking levels of the ear's other
+        /// tests of the same conduction stay in its table.
+        /// </summary>
+        [Fact]
+        public void TheMaskingTableKeepsTheLevelsOfTheEarsOtherTestsWhenOneMovesToTheOtherEar()
+        {
+            var tones = new ToneDataSet();
+            using (var table = new ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable { EarSide = EarSide.Right, AvailableFrequencies = new[] { 2000, 4000 } })
+            {
+                table.ToneDataSet = tones;
+                var unaided = new ToneData(EarSide.Right, THCondidtion.Unaided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+                unaided.AddThreshold(new TonePoint(2000, 70, 60, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                tones.Add(unaided);
+                var aided = new ToneData(EarSide.Right, THCondidtion.Aided, ConductionTypes.AC, SubMeasurementTypes.HL, false);
+                aided.AddThreshold(new TonePoint(4000, 65, 55, ThresholdStatus.Heard, "TDH39", ConductionTypes.AC));
+                tones.Add(aided);
+
+                aided.Earside = EarSide.Left;
+
+                var texts = ZALNERO.AUD.AUDUIControls.Components.ToneMaskingTable.GetControls(table).Select(c => c.Text).ToList();
+                Assert.Contains("60", texts);
+                Assert.DoesNotContain("55", texts);
+            }
+        }
+
+        /// <summary>
         /// A Weber point heard to the right is described for its symbol as unaided and heard
         /// right, as the centre and left points are with their own status.
         /// </summary>

@@ -402,8 +402,8 @@ namespace ZALNERO.AUD.AUDUIControls.Components
             }
 
             // For tone data belonging to another ear, and not to both, only an ear change matters.
-            // That row's labels are dropped and the method returns without recalculating row
-            // visibility.
+            // That row's labels are rebuilt from the tone data left in it and the method returns
+            // without recalculating row visibility.
             if (earSide != sender.Earside && sender.Earside != EarSide.Both)
             {
                 if (changeType != ToneDataChangeType.Earside)
@@ -418,6 +418,17 @@ namespace ZALNERO.AUD.AUDUIControls.Components
 
                 maskingsValuesList[sender.Conduction].Clear();                
                 GetPannel(sender.Conduction).Controls.Clear();                              
+
+                if (toneDataes.ContainsKey(sender.Conduction))
+                {
+                    foreach (var toneData in toneDataes[sender.Conduction])
+                    {
+                        foreach (var point in AvailableFrequencies.Select(availebelFrequency => toneData.Curve.GetTonePoint(availebelFrequency)).Where(point => point != null && point.HasMaskedThreshold))
+                        {
+                            AddTonePoint(point, sender.Conduction);
+                        }
+                    }
+                }
 
                 return;
             }
