@@ -309,20 +309,6 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                         //The intensity normally cant have a decimal but to make sure that it loses the decimal when displaying lets convert
                         string intensity = curve.Intensity.ToString();
 
-                        if (curve.Status == ThresholdStatus.CouldNotTest)
-                        {
-                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
-                        }
-
-                        else if (curve.Status == ThresholdStatus.NoReaction)
-                        {
-                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textNoResponse;
-                        }
-                        else if(curve.Status == ThresholdStatus.DidNotTest)
-                        {
-                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
-                        }
-
                         //If the test was Bin are we need to display more then 1 value so we just modify the string
                         if (data.EarSide == EarSide.Both)
                         {
@@ -419,6 +405,20 @@ namespace ZALNERO.AUD.AUDTestUIPrint
                             }
 
                             intensity = plus1 + "\n" + plus2;
+                        }
+
+                        if (curve.Status == ThresholdStatus.CouldNotTest)
+                        {
+                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
+                        }
+
+                        else if (curve.Status == ThresholdStatus.NoReaction)
+                        {
+                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textNoResponse;
+                        }
+                        else if(curve.Status == ThresholdStatus.DidNotTest)
+                        {
+                            intensity = ZALNERO.AUD.AUDTestUIPrint.Properties.Resources.textCouldNotTest;
                         }
 
                         // This one masking value always shows the legacy-instrument text. It also

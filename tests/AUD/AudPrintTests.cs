@@ -189,5 +189,41 @@ namespace Tests.AUD
                     Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// A binaural word recognition test without response shows "No response" in its intensity
+        /// cell, as the threshold table does, not the levels of its two channels.
+        /// </summary>
+        [Fact]
+        public void TheSpeechTableShowsNoResponseForABinauralTestWithoutResponse()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "aud-table-" + Guid.NewGuid());
+            try
+            {
+                var database = new SAInterface(Path.Combine(folder, "Database"));
+                var client = (Client)database.CurrentClient;
+                Session session = AudDataModelTests.NewSession();
+                var speech = new SpeechData(EarSide.Both, EarSide.Right, EarSide.Left, (Ch2EarSide)(-1), THCondidtion.Unaided,
+                    ConductionTypes.AC, ConductionTypes.AC, SpeechMeasurementTypes.WR1, SubMeasurementTypes.HL, false);
+                speech.AddThreshold(new SpeechPoint(60, int.MinValue, 0, 25, ThresholdStatus.NoReaction) { IntensityCh1 = 60, IntensityCh2 = 60 });
+                session.TestDataSet.SpeechDataSet.Add(speech);
+                ISession stored = client.NewSession(session.Protocol.ProtocolName, ModuleId.AUD, DateTime.Now);
+                session.Save(stored);
+                stored.Save();
+
+                using (var table = new ZALNERO.AUD.AUDTestUIPrint.PrintUISpeechTable(client.GetSessions(ModuleId.AUD)))
+                {
+                    var cells = Cells(table);
+                    int row = cells.IndexOf("WR1");
+                    Assert.True(row > 0);
+                    Assert.Equal("No response", cells[row + 1]);
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }
