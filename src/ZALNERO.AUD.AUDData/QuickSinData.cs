@@ -194,7 +194,7 @@ namespace ZALNERO.AUD.AUDData
 
         /// <summary>
         /// Reads the Track elements under measuredElement whose parent's Earside matches this ear.
-        /// Tracks are appended to any already present. They are not subscribed to SnrChanged and
+        /// Tracks are appended to any already present. They are subscribed to SnrChanged but
         /// raise no QuickSinTrackAdded. A missing Name element ends loading silently and keeps the
         /// tracks read so far.
         /// </summary>
@@ -210,6 +210,7 @@ namespace ZALNERO.AUD.AUDData
                     string trackName = XmlHelper.SelectSingleNode((XmlElement)trackNode, "Name").InnerText;
                     QuickSinTrack track = new QuickSinTrack(trackName);
                     track.LoadData((XmlElement)trackNode);
+                    track.SnrChanged += DataTrackSnrChanged;
                     this.tracks.Add(track);
                 }
             }

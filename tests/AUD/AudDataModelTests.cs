@@ -217,6 +217,34 @@ namespace Tests.AUD
         }
 
         /// <summary>
+        /// A score changed on a speech-in-noise track read from a saved session reports the ear's
+        /// new SNR loss, as it does on a track measured in this session.
+        /// </summary>
+        [Fact]
+        public void AScoreChangedOnALoadedSpeechInNoiseTrackReportsTheNewSnr()
+        {
+            var data = new TestDataSet();
+            QuickSinData quickSin = data.GetQuickSinData(EarSide.Right);
+            int[] scores = { 5, 5, 4, 3, 2, 1 };
+            for (int i = 0; i < scores.Length; i++)
+                quickSin.Add("List 1", new QuickSinSentence("Sentence" + i + ".wav", scores[i], false));
+            var xml = new System.Xml.XmlDocument();
+            xml.LoadXml("<AUD/>");
+            data.SaveQuickSinData(xml);
+
+            var back = new TestDataSet();
+            back.LoadQuickSinData((System.Xml.XmlElement)xml.SelectSingleNode("AUD/Data/RecordedData"));
+            QuickSinData loaded = back.GetQuickSinData(EarSide.Right);
+            double reported = int.MinValue;
+            loaded.SnrChanged += (snr, snrAided) => reported = snr;
+
+            // The first sentence is scored 4 instead of 5: 25.5 - 19.
+            loaded.Add("List 1", new QuickSinSentence("Sentence0.wav", 4, false));
+            Assert.Equal(6.5, loaded.SNR, 6);
+            Assert.Equal(6.5, reported, 6);
+        }
+
+        /// <summary>
         /// A Weber point heard to the right is described for its symbol as unaided and heard
         /// right, as the centre and left points are with their own status.
         /// </summary>
