@@ -347,6 +347,40 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// An auto-run box cleared in test setup stays cleared after the test's settings were
+        /// shown (and closed with Cancel).
+        /// </summary>
+        [Fact]
+        public void AnAutoRunBoxClearedInTestSetupStaysClearedAfterTheSettingsAreShown()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Diagnostic");
+                bool[] shown = null;
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            ListView tests = Named<ListView>(dialog, "selectedListView");
+                            tests.Items[1].Checked = false;
+                            ClickOn(Named<Control>(dialog, "settingsButton"));
+                            shown = tests.Items.Cast<ListViewItem>().Select(test => test.Checked).ToArray();
+                            dialog.DialogResult = DialogResult.Cancel;
+                        }));
+                    else
+                        dialog.DialogResult = DialogResult.Cancel;
+                };
+
+                host.MenuClick("testSetupToolStripMenuItem");
+
+                Assert.Contains(host.Dialogs, d => d.StartsWith("SettingsDialog"));
+                Assert.Equal(new[] { true, false, true, true }, shown);
+            }
+        }
+
+        /// <summary>
         /// A click on the empty area of test setup's list clears the selection but leaves the
         /// editor shown; a name typed there then renames the shown test's row.
         /// </summary>

@@ -388,6 +388,10 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             if (selectedListView.SelectedIndices.Count > 0)
                 index = selectedListView.SelectedIndices[0];
 
+            // The check boxes are taken into AutoRun first, so the rebuilt list below keeps them.
+            for (int i = 0; i < selectedListView.Items.Count; i++)
+                this.currentProtocol.TestsList[i].AutoRun = selectedListView.Items[i].Checked;
+
             SettingsDialog setupDialogTest = new SettingsDialog(currentProtocol, index, this.currentProtocolName, testState, false);
 
             DialogResult result = setupDialogTest.ShowDialog();
