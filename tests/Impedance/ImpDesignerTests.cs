@@ -381,6 +381,47 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// A protocol whose read-only export (Yes) was cancelled in the Save dialog stays editable:
+        /// a test added to it afterwards is saved with it, and it is not saved read-only.
+        /// </summary>
+        [Fact]
+        public void AProtocolWhoseReadOnlyExportWasCancelledIsSavedEditable()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Tympanometry");
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // An applied copy, exported read-only with the Save dialog cancelled;
+                            // then Reflex is added and the protocol saved with OK.
+                            ComboBox protocol = Named<ComboBox>(dialog, "testComboBox");
+                            ClickOn(Named<Control>(dialog, "newButton"));
+                            ClickOn(Named<Control>(dialog, "applyButton"));
+                            ImpModuleHost.Choose(protocol, protocol.FindStringExact("Tympanometry- copy"));
+                            UiPump.WhenShown(d => d.GetType().FullName.Contains("CommonDialog"), d => d.DialogResult = DialogResult.Cancel);
+                            ClickOn(Named<Control>(dialog, "exportButton"));
+                            foreach (ListViewItem test in Named<ListView>(dialog, "testSelectionListView").Items)
+                                test.Selected = test.Text == "Reflex";
+                            ClickOn(Named<Control>(dialog, "addButton"));
+                            ClickOn(Named<Control>(dialog, "okButton"));
+                        }));
+                    else if (!dialog.GetType().FullName.Contains("CommonDialog"))
+                        dialog.DialogResult = DialogResult.Yes;
+                };
+
+                host.MenuClick("testSetupToolStripMenuItem");
+
+                ProtocolSettings saved = ProtocolSettingsHolder.Instance().GetProtocolSettings("Tympanometry- copy");
+                Assert.Equal(2, saved.TestsList.Count);
+                Assert.False(saved.ReadOnly);
+            }
+        }
+
+        /// <summary>
         /// A click on the empty area of test setup's list clears the selection but leaves the
         /// editor shown; a name typed there then renames the shown test's row.
         /// </summary>

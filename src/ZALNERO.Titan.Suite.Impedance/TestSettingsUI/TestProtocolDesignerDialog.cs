@@ -1446,6 +1446,9 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
         // Export the selected protocol to a file.
         private void exportButton_Click(object sender, EventArgs e)
         {
+            // The read-only flag is set just for the export and put back however the export ends
+            // (done, cancelled or failed).
+            bool wasReadOnly = this.currentProtocol.ReadOnly;
             // Any exception from the prompts, the print wizard or packaging ends in one generic
             // message.
             try
@@ -1462,10 +1465,6 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                 }
                 if (!CheckForValideName(this.testComboBox.Text.Trim()))
                     return;
-
-                // The read-only flag is set just for the export and put back once ExportProtocol
-                // returns.
-                bool wasReadOnly = this.currentProtocol.ReadOnly;
 
                 string message =  Properties.Resources.CanOnly_ImportedIntoVersion + "\n\n" + Properties.Resources.TurnInto_readOnlyQuestion;
 
@@ -1507,15 +1506,16 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                     printTemplateString = PrintWizard.GetTemplate( settingsHolder.CurrentProtocolSettings.PrintTempletId );
 
                     this.ExportProtocol( this.ExportFileDialog.FileName, name, printTemplateString );
-
-
-                    this.currentProtocol.ReadOnly = wasReadOnly;
                 }
             }
             catch
             {
                 ImpCommon.ImpConstants.IMPMessageBox(this, Properties.Resources.CanNotExportTheProtocol,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            finally
+            {
+                this.currentProtocol.ReadOnly = wasReadOnly;
             }
         }
 
