@@ -421,6 +421,62 @@ namespace Tests.Impedance
             }
         }
 
+        private const string TemplateId = "9b4e2c71-5d3a-4f08-b6e1-2a7c9d0f3e58";
+
+        /// <summary>
+        /// A protocol exported from test setup carries its own print template, also when another
+        /// protocol was saved after it.
+        /// </summary>
+        [Fact]
+        public void AnExportedProtocolCarriesItsOwnPrintTemplate()
+        {
+            using (PrintFiles.InstallTemplates())
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                Assert.True(host.Suite.GetInterface<ZenveNo.PrintWizard.IPrintWizard>().AddTemplate(
+                    "<Templates xmlns=\"uuid:ee2fbfd9-47a5-4dc8-a9eb-42d9995802ab\" Version=\"1\">"
+                    + "<Template Id=\"" + TemplateId + "\" Name=\"Diagnostic report\" Type=\"0\" Readonly=\"false\"><Image></Image><Pages>"
+                    + "<Page Name=\"Page\" Zoom=\"1\" Width=\"793.92\" Height=\"1122.24\"><Margin Left=\"40\" Top=\"40\" Right=\"40\" Bottom=\"40\" /><PageElements>"
+                    + "</PageElements></Page></Pages></Template></Templates>"));
+                // Diagnostic prints on that template, as chosen with the designer's print wizard button.
+                ProtocolSettingsHolder.Instance().GetProtocolSettings("Diagnostic").PrintTempletId = TemplateId;
+                host.ChooseProtocol("Diagnostic");
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "imp-export-" + Guid.NewGuid() + ".iaTIMP");
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // Applied copies of Diagnostic, then of Tympanometry; the Diagnostic copy is exported.
+                            ComboBox protocol = Named<ComboBox>(dialog, "testComboBox");
+                            ClickOn(Named<Control>(dialog, "newButton"));
+                            ClickOn(Named<Control>(dialog, "applyButton"));
+                            ImpModuleHost.Choose(protocol, protocol.FindStringExact("Tympanometry"));
+                            ClickOn(Named<Control>(dialog, "newButton"));
+                            ClickOn(Named<Control>(dialog, "applyButton"));
+                            ImpModuleHost.Choose(protocol, protocol.FindStringExact("Diagnostic- copy"));
+                            UiPump.AnswerFileDialog(file);
+                            ClickOn(Named<Control>(dialog, "exportButton"));
+                            ClickOn(Named<Control>(dialog, "okButton"));
+                        }));
+                    else if (!dialog.GetType().FullName.Contains("CommonDialog"))
+                        dialog.DialogResult = DialogResult.Yes;
+                };
+
+                host.MenuClick("testSetupToolStripMenuItem");
+
+                string unzipped = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "imp-unzipped-" + Guid.NewGuid());
+                System.IO.Directory.CreateDirectory(unzipped);
+                Assert.True(REMCommon.ZipUtil.UnZipFile(file, unzipped));
+                var exported = new System.Xml.XmlDocument();
+                exported.Load(System.IO.Path.Combine(unzipped, System.IO.Path.GetFileNameWithoutExtension(file) + ".xml"));
+                Assert.Contains(TemplateId, exported.DocumentElement["Protocol"]["PrintTemplate"].InnerText);
+                System.IO.File.Delete(file);
+                System.IO.Directory.Delete(unzipped, true);
+            }
+        }
+
         /// <summary>
         /// A click on the empty area of test setup's list clears the selection but leaves the
         /// editor shown; a name typed there then renames the shown test's row.

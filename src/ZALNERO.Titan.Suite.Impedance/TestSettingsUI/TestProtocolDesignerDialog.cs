@@ -1501,9 +1501,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
                         return;
                     string printTemplateString = "";
 
-                    // The template comes from the holder's current protocol settings, not from
-                    // currentProtocol.
-                    printTemplateString = PrintWizard.GetTemplate( settingsHolder.CurrentProtocolSettings.PrintTempletId );
+                    // The template is the exported protocol's own.
+                    printTemplateString = PrintWizard.GetTemplate( currentProtocol.PrintTempletId );
 
                     this.ExportProtocol( this.ExportFileDialog.FileName, name, printTemplateString );
                 }
