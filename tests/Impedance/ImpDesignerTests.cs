@@ -478,6 +478,37 @@ namespace Tests.Impedance
         }
 
         /// <summary>
+        /// An auto-run box cleared in test setup, with nothing else changed, is saved with OK.
+        /// </summary>
+        [Fact]
+        public void AnAutoRunBoxClearedInTestSetupIsSavedWithOk()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                host.ChooseProtocol("Diagnostic");
+                host.AnswerDialog = dialog =>
+                {
+                    if (dialog is ZALNERO.Titan.Suite.Impedance.TestSettingsUI.TestProtocolDesignerDialog)
+                        dialog.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            // An applied copy of Diagnostic, its second box then cleared and OK.
+                            ClickOn(Named<Control>(dialog, "newButton"));
+                            ClickOn(Named<Control>(dialog, "applyButton"));
+                            Named<ListView>(dialog, "selectedListView").Items[1].Checked = false;
+                            ClickOn(Named<Control>(dialog, "okButton"));
+                        }));
+                    else
+                        dialog.DialogResult = DialogResult.Yes;
+                };
+
+                host.MenuClick("testSetupToolStripMenuItem");
+
+                Assert.Equal(new[] { true, false, true, true }, ProtocolSettingsHolder.Instance().GetProtocolSettings("Diagnostic- copy").TestsList.Select(test => test.AutoRun));
+            }
+        }
+
+        /// <summary>
         /// A click on the empty area of test setup's list clears the selection but leaves the
         /// editor shown; a name typed there then renames the shown test's row.
         /// </summary>

@@ -1053,8 +1053,8 @@ namespace ZALNERO.Titan.Suite.Impedance.TestSettingsUI
             }
             
             // With nothing changed and nothing deleted, OK and Apply succeed without writing
-            // anything.
-            if(!isDirty && !this.protocolDeleted)
+            // anything. A check box that differs from its test's AutoRun is a change.
+            if(!isDirty && !this.protocolDeleted && this.selectedListView.Items.Cast<ListViewItem>().Select(item => item.Checked).SequenceEqual(this.currentProtocol.TestsList.Select(test => test.AutoRun)))
                 return true;
 
             // Any combined view in the layout forces the display branch below, so it is rewritten
