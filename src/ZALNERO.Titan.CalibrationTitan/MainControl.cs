@@ -248,11 +248,14 @@ namespace ZALNERO.Titan.CalibrationTitan
 					connected = false;
 				}
 
-				var versionInformation = hardware.GetInterface<IHardwareSetup>();
-				versionInformation.Load();
+				if (connected)
+				{
+					var versionInformation = hardware.GetInterface<IHardwareSetup>();
+					versionInformation.Load();
 
-				labelHardwareVersion.Text = string.Format(hardwareVersionString, versionInformation["HardwareVersion"]);
-				labelFirmwareVersion.Text = string.Format(firmwareVersionString, versionInformation["FirmwareVersion"]);
+					labelHardwareVersion.Text = string.Format(hardwareVersionString, versionInformation["HardwareVersion"]);
+					labelFirmwareVersion.Text = string.Format(firmwareVersionString, versionInformation["FirmwareVersion"]);
+				}
 			}
 			else
 			{

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 using ZenveNo.GeneralHardware;
+using ZenveNo.GeneralHardware.Auxiliary;
 using ZenveNo.GeneralHardware.HardwareCalibration;
 using ZenveNo.UI.CalibrationUi;
 using static Tests.Calibration.CalibrationProgram;
@@ -40,6 +41,20 @@ namespace Tests.Calibration
                 Assert.Equal("Next calibration: " + new DateTime(1981, 1, 1).ToLongDateString(), Get<Label>(program.Main, "labelNextCalibrationDate").Text);
                 Assert.False(Get<Button>(program.Main, "buttonConnect").Enabled);
                 Assert.True(Get<Button>(program.Main, "buttonWriteHw").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ADeviceWhoseDspDoesNotBootInCalibrationModeIsLeftDisconnected()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                var shown = ConnectToADeviceWhoseDspDoesNotBoot(program);
+
+                Assert.Contains("did not boot in calibration mode", Assert.Single(shown));
+                Assert.True(Get<Button>(program.Main, "buttonConnect").Enabled);
+                Assert.False(Get<Button>(program.Main, "buttonWriteHw").Enabled);
             }
         }
 
@@ -233,6 +248,55 @@ namespace Tests.Calibration
         private static void Enter(Form form, string field, string text)
         {
             Get<TextBox>(form, field).Text = text;
+        }
+
+        /// <summary>
+        /// Connects to the USB stand-in's device, whose DSP does not boot in calibration mode, and
+        /// returns the messages shown.
+        /// </summary>
+        private static List<string> ConnectToADeviceWhoseDspDoesNotBoot(CalibrationProgram program)
+        {
+            string setting = ZenveNo.UsbCommunication.UsbCommunication.StandInDevice;
+            string old = Environment.GetEnvironmentVariable(setting);
+            try
+            {
+                Environment.SetEnvironmentVariable(setting, "3");
+                SetField(program.Main, "calibrationManager", new FailingCalibrationManager());
+                var shown = new List<string>();
+                AnswerMessageBox("OK", shown);
+                Call(program.Main, "buttonConnect_Click", null, EventArgs.Empty);
+                return shown;
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(setting, old);
+            }
+        }
+
+        private static void SetField(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        /// <summary>
+        /// The calibration of a device whose DSP does not boot in calibration mode.
+        /// </summary>
+        private sealed class FailingCalibrationManager : ICalibrationManager
+        {
+            public void SetCalibrationMode(bool calibrationModeOn)
+            {
+                throw new DspNotBootedException("Calibration Mode");
+            }
+
+            public void Reload()
+            {
+            }
+
+            public void Save()
+            {
+            }
+
+            public ErrorCodeSave ErrorCodeSave { get; set; }
         }
     }
 }
