@@ -256,6 +256,10 @@ namespace ZALNERO.Titan.CalibrationTitan
 					labelHardwareVersion.Text = string.Format(hardwareVersionString, versionInformation["HardwareVersion"]);
 					labelFirmwareVersion.Text = string.Format(firmwareVersionString, versionInformation["FirmwareVersion"]);
 				}
+				else
+				{
+					mainForm.ConnectionLost();
+				}
 			}
 			else
 			{

@@ -59,6 +59,19 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void AfterTheDspDidNotBootTheProgramShowsItIsDisconnected()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                ConnectToADeviceWhoseDspDoesNotBoot(program);
+
+                Assert.EndsWith("Disconnected", program.Form.Text);
+                Assert.Equal("Probe: no hardware", Get<Label>(program.Form, "labelProbe").Text);
+            }
+        }
+
+        [Fact]
         public void WritingTheCalibrationDatesItAndReadingShowsTheDate()
         {
             using (Data())
