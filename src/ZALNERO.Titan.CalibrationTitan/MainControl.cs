@@ -117,7 +117,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		public event ValuesChangedDelegate ValuesChanged;
 
-		public void Save()
+		public bool Save()
 		{
 			var splash = new ZenveNo.UI.Splash(mainForm, ZenveNo.UI.CalibrationUi.Properties.Resources.SavingCalibration);
 
@@ -153,15 +153,17 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 				if (r == DialogResult.Retry)
 				{
-					Save();
+					return Save();
 				}
 
-				return;
+				return false;
 			}
 
 			splash.Close();
 
 			ZenveNo.UI.MessageBox.Show(ZenveNo.UI.CalibrationUi.Properties.Resources.ValuesWrittenSuccessfully, ZenveNo.UI.CalibrationUi.Properties.Resources.OperationSucceeded);
+
+			return true;
 		}
 
 		public void Reload()
@@ -328,8 +330,10 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		private void buttonWriteHw_Click(object sender, EventArgs e)
 		{
-			Save();
-			mainForm.ValuesSaved();
+			if (Save())
+			{
+				mainForm.ValuesSaved();
+			}
 		}
 
 		private void buttonReadHw_Click(object sender, EventArgs e)

@@ -92,6 +92,25 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void AWriteThatFailsAndIsCancelledKeepsTheValuesChanged()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Get<TextBox>(program.Main, "textBoxContact").Text = "Service desk";
+                SetField(program.Main, "calibrationManager", new FailingCalibrationManager());
+                var shown = new List<string>();
+
+                AnswerMessageBox("Cancel", shown);
+                Call(program.Main, "buttonWriteHw_Click", null, EventArgs.Empty);
+
+                Assert.Contains("Probe", Assert.Single(shown));
+                Assert.StartsWith("Calibration* - ", program.Form.Text);
+            }
+        }
+
+        [Fact]
         public void ExportedCalFileImportsAgain()
         {
             using (var data = Data())
@@ -292,7 +311,8 @@ namespace Tests.Calibration
         }
 
         /// <summary>
-        /// The calibration of a device whose DSP does not boot in calibration mode.
+        /// The calibration of a device that fails: its DSP does not boot in calibration mode and
+        /// the probe's values are not saved.
         /// </summary>
         private sealed class FailingCalibrationManager : ICalibrationManager
         {
@@ -307,6 +327,8 @@ namespace Tests.Calibration
 
             public void Save()
             {
+                ErrorCodeSave = ErrorCodeSave.Probe;
+                throw new IOException("Error saving data: " + ErrorCodeSave);
             }
 
             public ErrorCodeSave ErrorCodeSave { get; set; }
