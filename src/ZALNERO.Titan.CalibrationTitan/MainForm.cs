@@ -361,7 +361,12 @@ namespace ZALNERO.Titan.CalibrationTitan
                 {
                     case DialogResult.Yes: // Yes / Save...
                         // Save...
-                        SaveCalibration();
+                        if (!SaveCalibration())
+                        {
+                            // A save that failed keeps the form open, as Cancel does.
+                            result = DialogResult.Cancel;
+                            goto case DialogResult.Cancel;
+                        }
 
                         valuesChanged = false;
                         break;
@@ -389,7 +394,10 @@ namespace ZALNERO.Titan.CalibrationTitan
         {
             if (valuesChanged)
             {
-                SaveCalibration();
+                if (!SaveCalibration())
+                {
+                    return;
+                }
             }
 
             // Cleared even without a save, so the prompt in FormClosing is skipped.
@@ -404,7 +412,10 @@ namespace ZALNERO.Titan.CalibrationTitan
         {
 	        if (valuesChanged)
             {
-                SaveCalibration();
+                if (!SaveCalibration())
+                {
+                    return;
+                }
             }
 
 			valuesChanged = false;
@@ -414,9 +425,10 @@ namespace ZALNERO.Titan.CalibrationTitan
 
         /// <summary>
         /// The page is deactivated during the save and reactivated on the same hardware. Load
-        /// selects the main page, so a page is always current afterwards.
+        /// selects the main page, so a page is always current afterwards. Returns whether the values
+        /// were written.
         /// </summary>
-        private void SaveCalibration()
+        private bool SaveCalibration()
         {
             var tempCalibrationControl = currentCalibrationControl;
             
@@ -426,10 +438,12 @@ namespace ZALNERO.Titan.CalibrationTitan
                 currentCalibrationControl = null;
             }
 
-            mainControl.Save();
+            var saved = mainControl.Save();
 
             currentCalibrationControl = tempCalibrationControl;
             currentCalibrationControl.Activate(hardware);
+
+            return saved;
         }
 
         private void SetupLogging()

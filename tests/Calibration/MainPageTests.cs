@@ -111,6 +111,31 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void SaveAndOkWhoseWriteFailsAndIsCancelledKeepTheValuesChangedAndTheProgramOpen()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                Get<TextBox>(program.Main, "textBoxContact").Text = "Service desk";
+                var shown = new List<string>();
+
+                SetField(program.Main, "calibrationManager", new FailingCalibrationManager());
+                AnswerMessageBox("Cancel", shown);
+                Call(program.Form, "buttonSave_Click", null, EventArgs.Empty);
+                Assert.StartsWith("Calibration* - ", program.Form.Text);
+
+                SetField(program.Main, "calibrationManager", new FailingCalibrationManager());
+                AnswerMessageBox("Cancel", shown);
+                Call(program.Form, "buttonOK_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.True(program.Form.Visible);
+                Assert.StartsWith("Calibration* - ", program.Form.Text);
+                Assert.Equal(2, shown.Count);
+            }
+        }
+
+        [Fact]
         public void ExportedCalFileImportsAgain()
         {
             using (var data = Data())
