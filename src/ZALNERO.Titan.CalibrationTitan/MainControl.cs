@@ -166,7 +166,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 			return true;
 		}
 
-		public void Reload()
+		public bool Reload()
 		{
 			try
 			{
@@ -175,7 +175,11 @@ namespace ZALNERO.Titan.CalibrationTitan
 			catch(CommandFailedException)
 			{
 				ZenveNo.UI.MessageBox.Show(Properties.Resources.ErrorReloadMessage, Properties.Resources.ErrorReloadHeading);
+
+				return false;
 			}
+
+			return true;
 		}
 
 		public override string ToString()
@@ -338,9 +342,7 @@ namespace ZALNERO.Titan.CalibrationTitan
 
 		private void buttonReadHw_Click(object sender, EventArgs e)
 		{
-			Reload();
-
-			if (hardware.Connected)
+			if (Reload() && hardware.Connected)
 			{
 				ReadValues();
 

@@ -136,6 +136,31 @@ namespace Tests.Calibration
         }
 
         [Fact]
+        public void AReadThatFailsIsNotReportedAsRead()
+        {
+            using (Data())
+            using (var program = new CalibrationProgram())
+            {
+                program.ConnectSimulatedHardware();
+                SetField(program.Main, "calibrationManager", new FailingCalibrationManager());
+                var shown = new List<string>();
+                System.Windows.Forms.Timer next = null;
+
+                // Each box is answered, and a box after it too.
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f =>
+                {
+                    shown.Add(MessageText(f));
+                    Press(f, "OK");
+                    next = AnswerMessageBox("OK", shown);
+                });
+                Call(program.Main, "buttonReadHw_Click", null, EventArgs.Empty);
+                next.Dispose();
+
+                Assert.DoesNotContain("The calibration values were read from the device.", Assert.Single(shown));
+            }
+        }
+
+        [Fact]
         public void ExportedCalFileImportsAgain()
         {
             using (var data = Data())
@@ -336,8 +361,8 @@ namespace Tests.Calibration
         }
 
         /// <summary>
-        /// The calibration of a device that fails: its DSP does not boot in calibration mode and
-        /// the probe's values are not saved.
+        /// The calibration of a device that fails: its DSP does not boot in calibration mode, the
+        /// probe's values are not saved and the values are not read.
         /// </summary>
         private sealed class FailingCalibrationManager : ICalibrationManager
         {
@@ -348,6 +373,7 @@ namespace Tests.Calibration
 
             public void Reload()
             {
+                throw new ZenveNo.StandardCommunication.CommandFailedException(0, 1);
             }
 
             public void Save()
