@@ -248,6 +248,41 @@ namespace Tests.Impedance
         }
 
         [Fact]
+        public void WidebandReflexGrowthWithARowOffTheLevelStepsRunsTheOtherRows()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new ImpModuleHost())
+            {
+                // The user's copy of the wideband reflex protocol in 10 dB steps, its second row
+                // starting at 75 dB: that row plays 75, 85 and 95 dB, between the columns 70, 80
+                // and 90 dB.
+                ProtocolSettingsHolder holder = ProtocolSettingsHolder.Instance();
+                ProtocolSettings copy = holder.GetProtocolSettings("Wideband reflex").Clone();
+                copy.name = "Wideband reflex in 10 dB steps";
+                copy.GUID = System.Guid.NewGuid().ToString();
+                copy.FactorySetting = false;
+                copy.ReadOnly = false;
+                ((WideBandReflexSettings)copy.TestsList[0]).LevelIncrease = 10;
+                ((WideBandReflexSettings)copy.TestsList[0]).SubReflexSettingsList[1].StartLevel = 75;
+                holder.AddProtocol(copy);
+                LogicManager.Instance().LoadSelectedProtocol(copy.name);
+                UiPump.WaitFor(() => false, 300);
+
+                host.RunProtocol(60000);
+
+                ReflexMatrixData matrix = Data<WideBandReflexTestData>(0).GetReflexMatrixData(EarSide.Right);
+                Assert.Equal(new[] { 70, 80, 90 }, matrix.GetColumnsLevelList());
+                foreach (int row in new[] { 0, 2, 3 })
+                    for (int col = 0; col < 3; col++)
+                    {
+                        var line = (WideBandReflexTestDataLine)matrix.GetTestData(row, col).GetLastDataLine();
+                        Assert.True(line.ResultData.Count > 0);
+                        Assert.Equal(ReflexLabalMode.noReflex, line.ReflexDetected);
+                    }
+            }
+        }
+
+        [Fact]
         public void SymmetricScalingLeavesTheGraphViewSetting()
         {
             using (new ProgramData(Device.Simulation.DataFolder))

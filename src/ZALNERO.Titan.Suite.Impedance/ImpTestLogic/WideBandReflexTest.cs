@@ -213,10 +213,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 return;
 
             // A level of 0 keeps the column from the previous packet. A level missing from
-            // levelList sets ColIndex to -1.
+            // levelList sets ColIndex to -1, and the packet is dropped, as it has no cell.
             if (stimulusLevel != 0)
             {
                 ColIndex = levelList.IndexOf(Convert.ToInt32(stimulusLevel));
+            }
+            if (ColIndex == -1)
+            {
+                return;
             }
 
 
