@@ -482,6 +482,12 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
                 LogicManager.Instance().AddDetectedReflex(detectedReflexInfo);
             }
 
+            // A level missing from levelList has no cell to label.
+            if (ColIndex == -1)
+            {
+                return;
+            }
+
             if (EarSide == EarSide.Left)
             {
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
