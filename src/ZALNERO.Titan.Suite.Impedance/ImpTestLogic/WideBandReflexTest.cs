@@ -557,9 +557,14 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (isManualMode)
                 return;
 
+            // A level missing from levelList has no cell, and its result is dropped.
             if (stimulusLevel != 0)
             {
                 ColIndex = levelList.IndexOf(Convert.ToInt32(stimulusLevel));
+            }
+            if (ColIndex == -1)
+            {
+                return;
             }
 
             double stepTS = (double)startTime;
