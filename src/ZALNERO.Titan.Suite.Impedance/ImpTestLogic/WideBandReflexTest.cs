@@ -1567,8 +1567,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             if (isManualMode)
                 return;
 
+            // A level missing from levelList has no cell, and the packet is dropped.
             if (stimulusLevel != 0)
                 ColIndex = levelList.IndexOf(Convert.ToInt32(stimulusLevel));
+            if (ColIndex == -1)
+                return;
 
             double stepTS = (double)startTime;
             double endTS = (double)endtime;
@@ -1634,6 +1637,10 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
             else
                 rlm = ReflexLabalMode.reflex;
 
+            // A level missing from levelList has no cell to label.
+            if (ColIndex == -1)
+                return;
+
             if (EarSide == EarSide.Left)
                 (reflexMatrixDataLeft.GetTestData(measurementCounter, ColIndex).GetLastDataLine() as WideBandReflexTestDataLine).ReflexDetected = rlm;
             else
@@ -1646,8 +1653,11 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             if (measurementCounter == -1)
                 measurementCounter = 0;
+            // A level missing from levelList has no cell, and the result is dropped.
             if (stimulusLevel != 0)
                 ColIndex = levelList.IndexOf(Convert.ToInt32(stimulusLevel));
+            if (ColIndex == -1)
+                return;
 
             double stepTS = (double)startTime;
             double endTS = (double)endTime;
