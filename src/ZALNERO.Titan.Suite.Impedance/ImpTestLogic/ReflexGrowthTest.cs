@@ -1498,6 +1498,8 @@ namespace ZALNERO.Titan.Suite.Impedance.ImpTestLogic
         {
             ReflexLabalMode reflex = ReflexLabalMode.undifined;
             if (measurementCounter == -1) measurementCounter = 0;
+            // As in the live handler, a level not in levelList (column -1) has no cell.
+            if (ColIndex == -1) return;
 
 
             if (!reflexDetected)
