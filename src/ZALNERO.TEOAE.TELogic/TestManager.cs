@@ -546,12 +546,12 @@ namespace ZALNERO.TEOAE.TELogic
                     ScreenerStatus res = DoEvaluate();
                     if (onBulkData != null) onBulkData(currentTestIndex);
 
-                    // A refer result ends the measurement early. The code is remembered so the
-                    // end-test handler can report it.
+                    // A refer result ends the measurement early. The code is remembered before the
+                    // stop, as the instrument may raise the end test at once, so the end-test
+                    // handler can report it.
                     if (res == ScreenerStatus.Refer)
                     {
                         testStatus = TestStatus.Stopped;
-                        teMeasurement.Stop();
 
                         if (res == ScreenerStatus.Refer)
                         {
@@ -561,6 +561,7 @@ namespace ZALNERO.TEOAE.TELogic
                         {
                             passresult = 0x08000;
                         }
+                        teMeasurement.Stop();
                     }
                     bulkReady.Reset();
                 }
