@@ -1673,9 +1673,10 @@ namespace ZALNERO.TEOAE.TELogic
                 hwMeas.TEView = ViewMode.CAD;
             }           
 
-            // Band criteria are always added to teMeasurement, not to hwMeas. The <= lets through
-            // one band more than HHUBandLimit.
-            for (int i = 0; i < ts.TestLineData.Count && i <= TEConstants.HHUBandLimit; i++)
+            // Band criteria are added only when hwMeas is the live measurement: GetProtocolSetup
+            // adds a protocol test's own (SNR in tenths). The <= lets through one band more than
+            // HHUBandLimit.
+            for (int i = 0; hwMeas == teMeasurement && i < ts.TestLineData.Count && i <= TEConstants.HHUBandLimit; i++)
             {
                 TestLineSetting line = ts.TestLineData[i];
                 TEBandSettings teSet = new TEBandSettings();

@@ -686,6 +686,38 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// Putting a protocol on the device gives each of its tests' measurements their bands and
+        /// leaves the bands of the module's own measurement as they were.
+        /// </summary>
+        [Fact]
+        public void AProtocolPutOnTheDeviceLeavesTheBandsOfTheModulesMeasurement()
+        {
+            using (new ProgramData(Device.Simulation.DataFolder))
+            using (var host = new TeoaeHost())
+            {
+                IModule module = (IModule)host.Module.Tag;
+                Func<object, string, object> field = (o, name) => o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+                Func<object, List<ZenveNo.GeneralHardware.TEOAE.TEBandSettings>> bands = m => (List<ZenveNo.GeneralHardware.TEOAE.TEBandSettings>)field(m, "bandSettings");
+                object live = field(host.TestManager, "teMeasurement");
+                var before = bands(live).ToList();
+
+                ZenveNo.GeneralHardware.DeviceSync.ICombinedProtocolList protocols = host.Hardware.GetInterface<ZenveNo.GeneralHardware.DeviceSync.IDeviceSync>().CombinedProtocolList;
+                protocols.Load();
+                ZenveNo.GeneralHardware.DeviceSync.IProtocol protocol = protocols.NewCombinedProtocol("Screening and Diagnostic", ZenveNo.DatabaseInterface.ModuleId.None)
+                    .AddProtocol(ZenveNo.DatabaseInterface.ModuleId.TEOAE);
+                module.ModuleSync.GetProtocolSetup("Screening and Diagnostic", protocol);
+
+                ProtocolSettings settings = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic");
+                for (int i = 0; i < settings.Tests.Count; i++)
+                {
+                    object measurement = ((ZenveNo.GeneralHardware.IMeasurement[])field(protocol.TestSetups[i], "measurements")).Single();
+                    Assert.Equal(settings.Tests[i].TestLineData.Count, bands(measurement).Count);
+                }
+                Assert.Equal(before, bands(live));
+            }
+        }
+
+        /// <summary>
         /// Back from a stored session, the current session's tests and protocol hold the same
         /// settings again: the peak pressure chosen then is what the test is run with.
         /// </summary>
