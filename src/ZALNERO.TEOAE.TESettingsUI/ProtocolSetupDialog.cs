@@ -617,6 +617,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 currentProtocol.Tests.RemoveAt(selectedIndex);
                 currentProtocol.Tests.Insert(selectedIndex - 1, currData);
             }
+            IsDirty = true;
         }
 
         private void downButton_Click(object sender, EventArgs e)

@@ -363,6 +363,38 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A test of a user protocol moved up in the protocol setup, and nothing else changed: OK
+        /// stores the protocol with its tests in the new order.
+        /// </summary>
+        [Fact]
+        public void ATestMovedUpInTheProtocolSetupIsStoredInItsNewPlace()
+        {
+            using (var host = new TeoaeHost())
+            {
+                ProtocolSettings mine = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic").Copy;
+                mine.GUID = Guid.NewGuid().ToString();
+                mine.Name = "Mine";
+                host.TestManager.SettingHolderObj.AddProtocol(mine);
+                Assert.Equal(new[] { "Screening", "Diagnostic" }, mine.Tests.Select(t => t.Name));
+
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    ComboBox chosen = Child<ComboBox>(dialog, "selectedProtocolComboBox");
+                    chosen.SelectedIndex = chosen.Items.IndexOf("Mine");
+                    Child<ListView>(dialog, "selectedListView").Items[1].Selected = true;
+                    Child<Button>(dialog, "upButton").PerformClick();
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                    if (dialog.DialogResult != DialogResult.OK)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Equal(new[] { "Diagnostic", "Screening" }, host.TestManager.SettingHolderObj.GetFirstProtocol("Mine").Tests.Select(t => t.Name));
+            }
+        }
+
+        /// <summary>
         /// Tests ticked to run before any test was started are taken into the queue.
         /// </summary>
         [Fact]
