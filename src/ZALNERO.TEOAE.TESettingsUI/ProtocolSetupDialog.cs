@@ -645,6 +645,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 currentProtocol.Tests.RemoveAt(selectedIndex);
                 currentProtocol.Tests.Insert(selectedIndex + 1, currData);
             }
+            IsDirty = true;
 
             selectedListView.Focus();
         }
