@@ -114,8 +114,9 @@ namespace ZALNERO.TEOAE.TESettingsUI
             }
 
             // SettingsDialog edits currentProtocol in place, so a copy is kept for Cancel. A saved
-            // protocol is then reloaded from the store. A new one exists only in memory, so the
-            // copy is all there is.
+            // protocol without earlier unsaved edits is then reloaded from the store. A new one
+            // exists only in memory, and the store lacks those edits, so there the copy is all
+            // there is.
             ProtocolSettings prevProtocol = currentProtocol.Copy;
 
             Cursor = Cursors.WaitCursor;
@@ -129,7 +130,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
             {
                 currentProtocol = prevProtocol;
 
-                if (!currentProtocol.IsNew)
+                if (!currentProtocol.IsNew && !isDirty)
                     LoadProtocol(currentGuid);
             }
 

@@ -395,6 +395,41 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A test of a user protocol removed in the protocol setup, then a test's settings opened
+        /// and cancelled: OK stores the protocol without the removed test.
+        /// </summary>
+        [Fact]
+        public void ARemovedTestStaysRemovedAfterTheSettingsAreCancelled()
+        {
+            using (var host = new TeoaeHost())
+            {
+                ProtocolSettings mine = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic").Copy;
+                mine.GUID = Guid.NewGuid().ToString();
+                mine.Name = "Mine";
+                host.TestManager.SettingHolderObj.AddProtocol(mine);
+
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    ComboBox chosen = Child<ComboBox>(dialog, "selectedProtocolComboBox");
+                    chosen.SelectedIndex = chosen.Items.IndexOf("Mine");
+                    ListView tests = Child<ListView>(dialog, "selectedListView");
+                    tests.Items[1].Selected = true;
+                    Child<Button>(dialog, "removeTestButton").PerformClick();
+                    tests.Items[0].Selected = true;
+                    UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(settings => Child<Button>(settings, "buttonCancel").PerformClick());
+                    Child<Button>(dialog, "settingsButton").PerformClick();
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                    if (dialog.DialogResult != DialogResult.OK)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Equal(new[] { "Screening" }, host.TestManager.SettingHolderObj.GetFirstProtocol("Mine").Tests.Select(t => t.Name));
+            }
+        }
+
+        /// <summary>
         /// Tests ticked to run before any test was started are taken into the queue.
         /// </summary>
         [Fact]
