@@ -128,6 +128,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 IsDirty = settingsDlg.IsDirty;
             else if (result == DialogResult.Cancel)
             {
+                // A new protocol is the local list's own entry, which AttemptSave stores, so the
+                // entry is put back to the copy too.
+                int index = protocols.IndexOf(currentProtocol);
+                if (index >= 0)
+                    protocols[index] = prevProtocol;
                 currentProtocol = prevProtocol;
 
                 if (!currentProtocol.IsNew && !isDirty)

@@ -430,6 +430,38 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A new copy of a protocol made in the protocol setup, a test's settings changed and
+        /// cancelled, then OK: the copy is stored without the cancelled change.
+        /// </summary>
+        [Fact]
+        public void ACancelledSettingsChangeOfANewProtocolIsNotStored()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                int level = host.TestManager.SettingHolderObj.GetFirstProtocol("Diagnostic").Tests[0].StimulusLevel;
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    UiPump.AnswerMessageBox("Yes");
+                    Child<Button>(dialog, "newButton").PerformClick();
+                    UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(settings =>
+                    {
+                        Child<ZenveNo.UI.Slider>(settings, "sliderStimulusLevel").Value = level - 5;
+                        Child<Button>(settings, "buttonCancel").PerformClick();
+                    });
+                    Child<Button>(dialog, "settingsButton").PerformClick();
+                    Child<Button>(dialog, "buttonOk").PerformClick();
+                    if (dialog.DialogResult != DialogResult.OK)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Equal(level, host.TestManager.SettingHolderObj.GetFirstProtocol("Diagnostic (copy)").Tests[0].StimulusLevel);
+            }
+        }
+
+        /// <summary>
         /// Tests ticked to run before any test was started are taken into the queue.
         /// </summary>
         [Fact]
