@@ -376,6 +376,9 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 return;
 
             IPrintWizard PW = tm.SuiteControl.GetInterface<IPrintWizard>();
+            // Without a print wizard there is no template to choose, and the template stays.
+            if (PW == null)
+                return;
             // backup old print template
             string oldPrintTemplateGuid = currentProtocol.printTemplateID;
 
