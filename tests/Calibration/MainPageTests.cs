@@ -45,7 +45,7 @@ namespace Tests.Calibration
         }
 
         [Fact]
-        public void ADeviceWhoseDspDoesNotBootInCalibrationModeIsLeftDisconnected()
+        public void ADeviceWhoseDspDoesNotBootInCalibrationModeIsLeftAndShownDisconnected()
         {
             using (Data())
             using (var program = new CalibrationProgram())
@@ -55,17 +55,6 @@ namespace Tests.Calibration
                 Assert.Contains("did not boot in calibration mode", Assert.Single(shown));
                 Assert.True(Get<Button>(program.Main, "buttonConnect").Enabled);
                 Assert.False(Get<Button>(program.Main, "buttonWriteHw").Enabled);
-            }
-        }
-
-        [Fact]
-        public void AfterTheDspDidNotBootTheProgramShowsItIsDisconnected()
-        {
-            using (Data())
-            using (var program = new CalibrationProgram())
-            {
-                ConnectToADeviceWhoseDspDoesNotBoot(program);
-
                 Assert.EndsWith("Disconnected", program.Form.Text);
                 Assert.Equal("Probe: no hardware", Get<Label>(program.Form, "labelProbe").Text);
             }

@@ -226,6 +226,11 @@ namespace Tests.TEOAE
             IModule module = Module;
             module.RequestDeactivate();
             module.Close();
+            // The packet worker ends with its host, so the next host's Activate starts one of its
+            // own, whose completion reaches that host's thread.
+            var worker = (ZenveNo.Components.STABackgroundWorker)typeof(ZALNERO.TEOAE.TELogic.TestManager).GetField("bulkBackgroundWorker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(TestManager);
+            for (int i = 0; i < 250 && worker.IsBusy; i++)
+                Thread.Sleep(20);
             form.Close();
             form.Dispose();
             if (Hardware != null)
