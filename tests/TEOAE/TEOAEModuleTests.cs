@@ -371,10 +371,7 @@ namespace Tests.TEOAE
         {
             using (var host = new TeoaeHost())
             {
-                ProtocolSettings mine = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic").Copy;
-                mine.GUID = Guid.NewGuid().ToString();
-                mine.Name = "Mine";
-                host.TestManager.SettingHolderObj.AddProtocol(mine);
+                ProtocolSettings mine = AddUserProtocol(host);
                 Assert.Equal(new[] { "Screening", "Diagnostic" }, mine.Tests.Select(t => t.Name));
 
                 UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
@@ -383,11 +380,7 @@ namespace Tests.TEOAE
                     chosen.SelectedIndex = chosen.Items.IndexOf("Mine");
                     Child<ListView>(dialog, "selectedListView").Items[1].Selected = true;
                     Child<Button>(dialog, "upButton").PerformClick();
-                    Child<Button>(dialog, "buttonOk").PerformClick();
-                    if (dialog.DialogResult != DialogResult.OK)
-                    {
-                        dialog.DialogResult = DialogResult.Cancel;
-                    }
+                    PressOk(dialog);
                 });
                 host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
                 Assert.Equal(new[] { "Diagnostic", "Screening" }, host.TestManager.SettingHolderObj.GetFirstProtocol("Mine").Tests.Select(t => t.Name));
@@ -403,10 +396,7 @@ namespace Tests.TEOAE
         {
             using (var host = new TeoaeHost())
             {
-                ProtocolSettings mine = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic").Copy;
-                mine.GUID = Guid.NewGuid().ToString();
-                mine.Name = "Mine";
-                host.TestManager.SettingHolderObj.AddProtocol(mine);
+                AddUserProtocol(host);
 
                 UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
                 {
@@ -418,11 +408,7 @@ namespace Tests.TEOAE
                     tests.Items[0].Selected = true;
                     UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.SettingsDialog>(settings => Child<Button>(settings, "buttonCancel").PerformClick());
                     Child<Button>(dialog, "settingsButton").PerformClick();
-                    Child<Button>(dialog, "buttonOk").PerformClick();
-                    if (dialog.DialogResult != DialogResult.OK)
-                    {
-                        dialog.DialogResult = DialogResult.Cancel;
-                    }
+                    PressOk(dialog);
                 });
                 host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
                 Assert.Equal(new[] { "Screening" }, host.TestManager.SettingHolderObj.GetFirstProtocol("Mine").Tests.Select(t => t.Name));
@@ -450,14 +436,35 @@ namespace Tests.TEOAE
                         Child<Button>(settings, "buttonCancel").PerformClick();
                     });
                     Child<Button>(dialog, "settingsButton").PerformClick();
-                    Child<Button>(dialog, "buttonOk").PerformClick();
-                    if (dialog.DialogResult != DialogResult.OK)
-                    {
-                        dialog.DialogResult = DialogResult.Cancel;
-                    }
+                    PressOk(dialog);
                 });
                 host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
                 Assert.Equal(level, host.TestManager.SettingHolderObj.GetFirstProtocol("Diagnostic (copy)").Tests[0].StimulusLevel);
+            }
+        }
+
+        /// <summary>
+        /// A copy of the factory protocol "Screening and Diagnostic" (Screening, Diagnostic), stored
+        /// as the user protocol "Mine".
+        /// </summary>
+        private static ProtocolSettings AddUserProtocol(TeoaeHost host)
+        {
+            ProtocolSettings mine = host.TestManager.SettingHolderObj.GetFirstProtocol("Screening and Diagnostic").Copy;
+            mine.GUID = Guid.NewGuid().ToString();
+            mine.Name = "Mine";
+            host.TestManager.SettingHolderObj.AddProtocol(mine);
+            return mine;
+        }
+
+        /// <summary>
+        /// OK in the protocol setup; a setup that OK does not close is cancelled.
+        /// </summary>
+        private static void PressOk(Form dialog)
+        {
+            Child<Button>(dialog, "buttonOk").PerformClick();
+            if (dialog.DialogResult != DialogResult.OK)
+            {
+                dialog.DialogResult = DialogResult.Cancel;
             }
         }
 
