@@ -654,8 +654,7 @@ namespace ImpUIControls {
 				compensate = value * convertionRatioBetweenMlMmoh;
 			}
 
-			// A hidden volume graph still takes a zero value, so setting ShowVolumeGraph to false
-			// clears the bar.
+			// A hidden volume graph still takes a zero value.
 			if (value > 0 && !showVolumeGraph) {
 				return;
 			}
@@ -1088,7 +1087,7 @@ namespace ImpUIControls {
 			set {
 				showVolumeGraph = value;
 				if (!value) {
-					SetEarVolume(0, EarSide.Right);
+					volCurve.DataList.Clear();
 				}
 
 				chart1.UpdateUi();

@@ -341,5 +341,25 @@ namespace Tests.Impedance
                 Assert.Equal("-350", panel.Controls.Find("label2", true).First().Text);
             }
         }
+
+        /// <summary>
+        /// Hiding the tympanogram's volume bar leaves the ear volume it was given: the normative
+        /// box stays raised by 1.2 ml.
+        /// </summary>
+        [Fact]
+        public void HidingTheVolumeGraphKeepsTheNormativeBoxOnTheEarVolume()
+        {
+            using (var graph = new ImpUIControls.GenerelTympControl())
+            {
+                graph.setPropeFrequency(226);
+                graph.SetNormativeBox(-100, 50, 0.3, 1.5);
+                graph.SetEarVolume(1.2, EarSide.Right);
+                graph.ShowVolumeGraph = false;
+                var frame = (ZenveNo.IaGraph.LineCurve)typeof(ImpUIControls.GenerelTympControl)
+                    .GetField("normativeFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
+                Assert.Equal(5, frame.DataList.Count);
+                Assert.Equal(2.7, frame.DataList[0].Y, 6);
+            }
+        }
     }
 }
