@@ -656,6 +656,7 @@ namespace ImpUIControls {
 
 			// A hidden volume graph still takes a zero value.
 			if (value > 0 && !showVolumeGraph) {
+				SetupNormativeBox();
 				return;
 			}
 

@@ -361,5 +361,24 @@ namespace Tests.Impedance
                 Assert.Equal(2.7, frame.DataList[0].Y, 6);
             }
         }
+
+        /// <summary>
+        /// An ear volume given while the volume bar is hidden still raises the normative box.
+        /// </summary>
+        [Fact]
+        public void EarVolumeGivenWithTheVolumeGraphHiddenRaisesTheNormativeBox()
+        {
+            using (var graph = new ImpUIControls.GenerelTympControl())
+            {
+                graph.ShowVolumeGraph = false;
+                graph.setPropeFrequency(226);
+                graph.SetNormativeBox(-100, 50, 0.3, 1.5);
+                graph.SetEarVolume(1.2, EarSide.Right);
+                var frame = (ZenveNo.IaGraph.LineCurve)typeof(ImpUIControls.GenerelTympControl)
+                    .GetField("normativeFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
+                Assert.Equal(5, frame.DataList.Count);
+                Assert.Equal(2.7, frame.DataList[0].Y, 6);
+            }
+        }
     }
 }
