@@ -438,6 +438,25 @@ namespace Tests.ABRIS
         }
 
         /// <summary>
+        /// Leaving the tab and coming straight back, while the simulation still waits in its
+        /// electrode check, keeps the check going, and the next test runs to its end.
+        /// </summary>
+        [Fact]
+        public void QuickReturnToTheTabKeepsTheCheckForTheNextTest()
+        {
+            using (var host = new AbrisHost(prepare: tm => Ready(tm, TransducerChoiceEnum.EARMUFFIN)))
+            {
+                IModule module = (IModule)host.Module;
+                Assert.True(module.RequestDeactivate());
+                module.Activate();
+
+                SelectProtocol(host, "Click 35 dB nHL");
+                RunTest(host, "Right");
+                Assert.Equal("PASS", host.Find<Label>("labelRightResult").Text);
+            }
+        }
+
+        /// <summary>
         /// In an outside database host, whose sessions read their tests when loaded, a saved
         /// session shows its result again from the session list.
         /// </summary>

@@ -21,6 +21,7 @@ namespace ZALNERO.Titan.Common.Simulated
 
         private EarSide earside;
         private bool runningRawData;
+        private bool restartRawData;
         private bool runningTest;
         private double rejectionlevel;
         private double attenuatorfactor = 1;
@@ -54,6 +55,7 @@ namespace ZALNERO.Titan.Common.Simulated
         public ABRISMeasurement(SimulatedHardware hardware)
         {
             backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
+            backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
             backgroundWorker.WorkerSupportsCancellation = true;
             NextSimulation();
 
@@ -284,9 +286,17 @@ namespace ZALNERO.Titan.Common.Simulated
                 onMessage(ABRISMessageType.Running, "");
             }
             runningRawData = true;
-            // RunWorkerAsync throws if the worker is still busy, so StopRawData must end the loop
-            // before this is called again.
-            backgroundWorker.RunWorkerAsync();
+            // A worker still busy after StopRawData either goes on with its loop or, if it has
+            // left it, is started again when it completes.
+            if (backgroundWorker.IsBusy) restartRawData = true;
+            else backgroundWorker.RunWorkerAsync();
+        }
+
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            bool restart = restartRawData && runningRawData;
+            restartRawData = false;
+            if (restart) backgroundWorker.RunWorkerAsync();
         }
 
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
