@@ -382,8 +382,7 @@ namespace ZALNERO.DPOAE.DPSettingsUI
             checkBoxResponse.Checked = currentSettings.CommonSettings.ResponseVisible;
 
             // Single-point tests cannot use the basic view.
-            if (settings.CommonSettings.TestType == TestType.DPIO)
-                radioButtonBasicView.Enabled = false;
+            radioButtonBasicView.Enabled = settings.CommonSettings.TestType != TestType.DPIO;
 
             if (settings.CommonSettings.AdvancedView)
                 radioButtonAdvancedView.Checked = true;

@@ -1069,6 +1069,26 @@ namespace Tests.DPOAE
         }
 
         /// <summary>
+        /// The common settings loaded with a DP-I/O test and then with a DP-gram test offer the
+        /// basic view again.
+        /// </summary>
+        [Fact]
+        public void CommonSettingsOfferTheBasicViewAgainAfterADpIo()
+        {
+            bool enabled = module.Ui(() =>
+            {
+                using (var control = new CommonDPSettingsControl())
+                {
+                    control.SetValues(new TestSettings(TestType.DPIO));
+                    control.SetValues(new TestSettings(TestType.DPGram));
+                    return ((Control)typeof(CommonDPSettingsControl).GetField("radioButtonBasicView", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .GetValue(control)).Enabled;
+                }
+            });
+            Assert.True(enabled);
+        }
+
+        /// <summary>
         /// A test point's clone is a test point with the same values.
         /// </summary>
         [Fact]
