@@ -961,10 +961,10 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 upButton.Enabled = downButton.Enabled = false;
                 removeTestButton.Enabled = false;
             }
-            // Adding tests is allowed for non-factory protocols when a test type is selected, and
+            // Adding tests is allowed when a test type is selected, for non-factory protocols and
             // always for a new protocol.
-            if ((testSelectionListView.SelectedIndices.Count > 0 &&
-                protocols.Count > 0 && protocolType != ProtocolType.Factory) || isNew)
+            if (testSelectionListView.SelectedIndices.Count > 0 &&
+                ((protocols.Count > 0 && protocolType != ProtocolType.Factory) || isNew))
             {
                 addButton.Enabled = true;
             }

@@ -444,6 +444,39 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A new empty protocol in the protocol setup and the test type list left without a
+        /// selection: Add adds no test and throws nothing.
+        /// </summary>
+        [Fact]
+        public void AddWithNoTestTypeSelectedAddsNothingToANewProtocol()
+        {
+            using (var host = new TeoaeHost())
+            {
+                Exception thrown = null;
+                int tests = -1;
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    UiPump.AnswerMessageBox("No");
+                    Child<Button>(dialog, "newButton").PerformClick();
+                    Child<ListView>(dialog, "testSelectionListView").Items[0].Selected = false;
+                    try
+                    {
+                        Child<Button>(dialog, "addButton").PerformClick();
+                    }
+                    catch (Exception e)
+                    {
+                        thrown = e;
+                    }
+                    tests = Child<ListView>(dialog, "selectedListView").Items.Count;
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Null(thrown);
+                Assert.Equal(0, tests);
+            }
+        }
+
+        /// <summary>
         /// A copy of the factory protocol "Screening and Diagnostic" (Screening, Diagnostic), stored
         /// as the user protocol "Mine".
         /// </summary>
