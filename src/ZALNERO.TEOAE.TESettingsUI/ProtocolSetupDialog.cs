@@ -984,6 +984,11 @@ namespace ZALNERO.TEOAE.TESettingsUI
 
         private bool ValidateCurrentProtocol()
         {
+            // With every protocol deleted there is no name to check, and AttemptSave stores the
+            // deletion.
+            if (selectedProtocolComboBox.Items.Count == 0)
+                return true;
+
             if (selectedProtocolComboBox.Text.Trim().Length == 0)
             {
                 TEMessageBox.Show(this, TESettingsUI.Properties.Resources.EmptyText,
