@@ -682,8 +682,8 @@ namespace ZALNERO.TEOAE.TESettingsUI
             if (!IsValidFilename(fileName))
                 fileName = currentProtocol.GUID;
 
-            // Written to currentProtocol before the file dialog opens and without marking the
-            // dialog dirty. The flag therefore stays set even if the file dialog is cancelled.
+            // Set on currentProtocol for the written file only, and put back once the export ends.
+            bool wasReadOnly = currentProtocol.isReadOnly;
             if (TEMessageBox.Show(this, TESettingsUI.Properties.Resources.String_saveAsReadOnly,
                  MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 currentProtocol.isReadOnly = true;
@@ -702,6 +702,7 @@ namespace ZALNERO.TEOAE.TESettingsUI
                 currentProtocol.SaveToXML(xDoc.DocumentElement);
                 xDoc.Save(exportFileDialog.FileName);
             }
+            currentProtocol.isReadOnly = wasReadOnly;
         }
 
         private void buttonApply_Click(object sender, EventArgs e)

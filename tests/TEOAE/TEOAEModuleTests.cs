@@ -388,6 +388,36 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A user protocol exported read-only, then a test moved up and OK: the file is read-only,
+        /// the stored protocol stays editable.
+        /// </summary>
+        [Fact]
+        public void AProtocolExportedReadOnlyIsStoredEditable()
+        {
+            using (var host = new TeoaeHost())
+            {
+                AddUserProtocol(host).isReadOnly = false;
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".teprotocol");
+
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    ComboBox chosen = Child<ComboBox>(dialog, "selectedProtocolComboBox");
+                    chosen.SelectedIndex = chosen.Items.IndexOf("Mine");
+                    UiPump.AnswerMessageBox("Yes");
+                    UiPump.AnswerFileDialog(file);
+                    Child<Button>(dialog, "exportButton").PerformClick();
+                    Child<ListView>(dialog, "selectedListView").Items[1].Selected = true;
+                    Child<Button>(dialog, "upButton").PerformClick();
+                    PressOk(dialog);
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Contains("<ReadOnly>true</ReadOnly>", File.ReadAllText(file));
+                Assert.False(host.TestManager.SettingHolderObj.GetFirstProtocol("Mine").isReadOnly);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
         /// A test of a user protocol removed in the protocol setup, then a test's settings opened
         /// and cancelled: OK stores the protocol without the removed test.
         /// </summary>
