@@ -197,9 +197,10 @@ namespace ZALNERO.TEOAE.TELogic
         /// <summary>
         /// Writes protocol, restore points, ear sides and test data into the database session
         /// object, then saves it. When persist is false the session is marked temporary and the
-        /// tracking metadata is not written.
+        /// tracking metadata is not written. Returns false when nothing was saved; a database error
+        /// is reported.
         /// </summary>
-        public void SaveSession(ISession session, Session activeSession, bool persist, MiaDatabase.MetaData metaData)
+        public bool SaveSession(ISession session, Session activeSession, bool persist, MiaDatabase.MetaData metaData)
         {
             GeneralSettings generalSetup = TestManager.Instance().SettingHolderObj.GeneralSettings;
             ProtocolSettings protocolSetup = TestManager.Instance().SettingHolderObj.CurrentProtocol;
@@ -207,7 +208,7 @@ namespace ZALNERO.TEOAE.TELogic
             // session throws at this point.
             if (activeSession.Tests.Count <= 0)
             {
-                return;
+                return false;
             }
 
             if (activeSession != null && session != null)
@@ -259,17 +260,18 @@ namespace ZALNERO.TEOAE.TELogic
             session.IsTemp = !persist;
             try
             {
-                // Any database exception is swallowed, so the caller is never told whether the
-                // save succeeded.
                 TestManager.Instance().SuiteControl.Database.CurrentClient.SaveObject(session);
                 if (persist)
                 {
                     TestManager.Instance().SuiteControl.Database.CurrentClient.SaveObject(metaData);
                 }
             }
-            catch (Exception)
+            catch (Exception err)
             {
+                MessageHandler.Instance().Report(Properties.Resources.String_UnableToSave, err);
+                return false;
             }
+            return true;
         }
     }
 }
