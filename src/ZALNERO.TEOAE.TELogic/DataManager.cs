@@ -322,7 +322,8 @@ namespace ZALNERO.TEOAE.TELogic
         /// <param name="isession"><see cref="ZenveNo.DatabaseInterface.ISession"/></param>
         /// <param name="tesession"><see cref="IA.TEOAE.TETestData.TESession"/></param>
         /// <param name="persist"></param>
-        public void SaveSession(ISession isession, TESession tesession, bool persist, MetaData tracking)
+        /// <returns>false when the session could not be saved (the failure is reported)</returns>
+        public bool SaveSession(ISession isession, TESession tesession, bool persist, MetaData tracking)
         {
             try
             {
@@ -367,11 +368,13 @@ namespace ZALNERO.TEOAE.TELogic
                 {
                     isession.Save();
                 }
+                return true;
             }
             catch (Exception err)
             {
                 //presenation: inform about problem
                 MessageHandler.Instance().Report(Resources.String_UnableToSave, err);
+                return false;
             }
         }
 

@@ -1343,7 +1343,7 @@ namespace ZALNERO.TEOAE.TELogic
         /// In historic mode the last stored session is first restored into the loaded session
         /// before the live session is saved under a new name.
         /// </summary>
-        public void SaveCurrentSession()
+        public bool SaveCurrentSession()
         {
             if (isHistoric)
             {
@@ -1352,14 +1352,14 @@ namespace ZALNERO.TEOAE.TELogic
             }
 
             ISession session = suiteControl.Database.CurrentClient.NewSession(TEConstants.sessionPreName + dataManager.CurrentSession.ProtocolSettings.Name, ModuleId.TEOAE, DateTime.Now);
-           SaveCurrentSession(session, true);            
+           return SaveCurrentSession(session, true);            
         }
 
         /// <summary>
         /// Stamps every tracking result with device name, serial and firmware. When the hardware
         /// query fails the fields stay empty and saving carries on.
         /// </summary>
-        public void SaveCurrentSession(ISession session, bool persist)
+        public bool SaveCurrentSession(ISession session, bool persist)
         {
             MiaDatabase.MetaData md = dataManager.GetTracking();
             string fw = "";
@@ -1389,7 +1389,7 @@ namespace ZALNERO.TEOAE.TELogic
                 r.SoftwareVersion = "TEOAE " + fw;
                 r.Time = session.CreateDate.ToUniversalTime();
             }
-            dataManager.SaveSession(session, dataManager.CurrentSession, persist, md);
+            return dataManager.SaveSession(session, dataManager.CurrentSession, persist, md);
         }  
 
         /// <summary>

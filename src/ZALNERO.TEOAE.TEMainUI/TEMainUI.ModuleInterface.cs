@@ -351,7 +351,10 @@ namespace ZALNERO.TEOAE.TEMainUI
             try
             {
                 updateAfterSaveOrStartup = true;
-                testManager.SaveCurrentSession();
+                if (!testManager.SaveCurrentSession())
+                {
+                    return;
+                }
                 Clear();
                 UpdateProtocolCombo(true);
                 // After a save, the first session in the list is selected.

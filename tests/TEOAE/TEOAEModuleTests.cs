@@ -699,6 +699,62 @@ namespace Tests.TEOAE
             }
         }
 
+        /// <summary>
+        /// The host's database, whose sessions fail to be stored (as on a full disk).
+        /// </summary>
+        internal sealed class FailingStore : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            private readonly object target;
+
+            private FailingStore(object target, Type type) : base(type) { this.target = target; }
+
+            public static T Wrap<T>(T target) { return (T)new FailingStore(target, typeof(T)).GetTransparentProxy(); }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
+                if (target is ZenveNo.DatabaseInterface.ISession && call.MethodName == "Save")
+                {
+                    return new System.Runtime.Remoting.Messaging.ReturnMessage(new IOException("There is not enough space on the disk."), call);
+                }
+                object result = call.MethodBase.Invoke(target, call.Args);
+                if (result is ZenveNo.DatabaseInterface.IClient) result = Wrap((ZenveNo.DatabaseInterface.IClient)result);
+                if (result is ZenveNo.DatabaseInterface.ISession) result = Wrap((ZenveNo.DatabaseInterface.ISession)result);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+
+            /// <summary>
+            /// From now on the suite's database fails to store a session.
+            /// </summary>
+            public static void Fail(HostSuite suite)
+            {
+                typeof(HostSuite).GetProperty("Database").SetValue(suite, Wrap(suite.Database));
+            }
+        }
+
+        /// <summary>
+        /// A session the database fails to store keeps its measurement on the screen, to be saved
+        /// again.
+        /// </summary>
+        [Fact]
+        public void FailedSaveKeepsTheMeasurement()
+        {
+            using (var host = new TeoaeHost())
+            {
+                SelectProtocol(host, "Diagnostic");
+                Timed(host, 3);
+                Start(host);
+                WaitForEnd(host);
+                FailingStore.Fail(host.Suite);
+                UiPump.AnswerMessageBox("OK");
+                UiPump.Click(host.Find<Control>("iconButtonSave"));
+                UiPump.Pump(300);
+
+                Assert.True(host.TestManager.DataManagerObj.CurrentSession.HasData(EarSide.Both));
+                Assert.True(host.Find<Button>("iconButtonSave").Enabled);
+            }
+        }
+
         private const string TemplateId = "6e2d4c81-3b5a-4f97-a0c8-5d1e7f9b2a64";
 
         /// <summary>
