@@ -101,18 +101,19 @@ namespace ZALNERO.DPOAE.DPMainUI
             {
                 var protocolName = ((ProtocolSettings)comboBoxProtocols.SelectedItem).Name;
 
-                // A session without data returns here, before the protocol list and test records
-                // are reset.
+                // A session without data, or one not saved, returns here, before the protocol list
+                // and test records are reset.
+                bool saved = false;
                 if (dpSessionManager.SelectedSession.HasData())
                 {
                     using (splash = new Splash(this, Properties.Resources.Saving))
                     {
                         splash.Show();
-                        SaveSession();
+                        saved = SaveSession();
                         splash.Close();
                     }
                 }
-                else return;
+                if (!saved) return;
 
                 // After saving, the combo box goes back to the standard protocols and the original
                 // protocol is reselected in place of a temporary "*" copy.
@@ -435,19 +436,19 @@ namespace ZALNERO.DPOAE.DPMainUI
 
 
 
-        // Save the given session to the database
-        private void SaveSession()
+        // Save the given session to the database; false when it was not saved
+        private bool SaveSession()
         {
             // After connection was lost, is not allowed to save data
             if (!changingToSimuliation && logicManager.IsSimulated)
             {
-                return;
+                return false;
             }
 
             if (!dpSessionManager.IsSelectedCurrent())
             {
                 MessageBox.Show(this, Properties.Resources.OnlyCurrentSessionCanBeSaved, DPStatic.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
+                return false;
             }
             // The general settings are overwritten with fixed default acquisition values before
             // storing. This means what is saved always carries these values, whatever the protocol
@@ -462,7 +463,10 @@ namespace ZALNERO.DPOAE.DPMainUI
             dpSessionManager.SelectedSession.Settings[0].Settings.MaxLevel = DpSettingsDefaultValues.MaxLevel;
             dpSessionManager.SelectedSession.Settings[0].Settings.BinWidth = DpSettingsDefaultValues.BinWidth;
 
-            dpSessionManager.SaveSession();
+            if (!dpSessionManager.SaveSession())
+            {
+                return false;
+            }
 
             UpdateSessionCombo();
 
@@ -477,6 +481,7 @@ namespace ZALNERO.DPOAE.DPMainUI
             UpdateTestButtonsForHasDataChecked();
 
             UpdateSessionListCheckboxes(true);
+            return true;
         }
 
 

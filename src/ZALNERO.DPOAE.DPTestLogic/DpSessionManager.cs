@@ -362,17 +362,19 @@ namespace ZALNERO.DPOAE.DPTestLogic
         #region Database
 
         /// <summary>
-        /// Stores the current session with the suite's current client, created now.
+        /// Stores the current session with the suite's current client, created now; false when it
+        /// could not be stored.
         /// </summary>
-        public void SaveSession()
+        public bool SaveSession()
         {
-            SaveSession(DateTime.Now, LogicManager.Instance().SuiteControl.Database.CurrentClient);
+            return SaveSession(DateTime.Now, LogicManager.Instance().SuiteControl.Database.CurrentClient);
         }
 
         /// <summary>
-        /// Stores the current session with the client under the given creation date.
+        /// Stores the current session with the client under the given creation date; false when it
+        /// could not be stored (SaveError is raised).
         /// </summary>
-        public void SaveSession(DateTime createDate, IClient client)
+        public bool SaveSession(DateTime createDate, IClient client)
         {
             Session session = CurrentSession;
             try
@@ -387,7 +389,9 @@ namespace ZALNERO.DPOAE.DPTestLogic
                 {
                     SaveError(this, EventArgs.Empty);
                 }
+                return false;
             }
+            return true;
         }
 
         /// <summary>
