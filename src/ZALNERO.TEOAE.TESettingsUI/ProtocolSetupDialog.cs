@@ -700,7 +700,15 @@ namespace ZALNERO.TEOAE.TESettingsUI
             {
                 XmlDocument xDoc = XmlHelper.CreateDocument("TEOAEExport");
                 currentProtocol.SaveToXML(xDoc.DocumentElement);
-                xDoc.Save(exportFileDialog.FileName);
+                try
+                {
+                    xDoc.Save(exportFileDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    TEMessageBox.Show(this, TESettingsUI.Properties.Resources.String_ErrorSavingFile,
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
             currentProtocol.isReadOnly = wasReadOnly;
         }

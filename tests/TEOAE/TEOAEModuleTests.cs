@@ -418,6 +418,45 @@ namespace Tests.TEOAE
         }
 
         /// <summary>
+        /// A protocol exported into a folder that does not exist: the failure is shown and the
+        /// protocol setup goes on.
+        /// </summary>
+        [Fact]
+        public void AnExportThatCannotBeWrittenIsReported()
+        {
+            using (var host = new TeoaeHost())
+            {
+                AddUserProtocol(host);
+                Exception thrown = null;
+                bool reported = false;
+                UiPump.WhenShown<ZALNERO.TEOAE.TESettingsUI.ProtocolSetupDialog>(dialog =>
+                {
+                    ComboBox chosen = Child<ComboBox>(dialog, "selectedProtocolComboBox");
+                    chosen.SelectedIndex = chosen.Items.IndexOf("Mine");
+                    UiPump.AnswerMessageBox("No");
+                    UiPump.AnswerFileDialog(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "Mine.teprotocol"));
+                    UiPump.WhenShown(f => f.GetType().Name.Contains("MessageBox") && f.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == "OK"), f =>
+                    {
+                        reported = true;
+                        f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "OK").PerformClick();
+                    });
+                    try
+                    {
+                        Child<Button>(dialog, "exportButton").PerformClick();
+                    }
+                    catch (Exception e)
+                    {
+                        thrown = e;
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.MenuItem("Menu", "Setup", "Protocol setup").PerformClick();
+                Assert.Null(thrown);
+                Assert.True(reported);
+            }
+        }
+
+        /// <summary>
         /// A test of a user protocol removed in the protocol setup, then a test's settings opened
         /// and cancelled: OK stores the protocol without the removed test.
         /// </summary>
