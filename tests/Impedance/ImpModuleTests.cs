@@ -355,8 +355,7 @@ namespace Tests.Impedance
                 graph.SetNormativeBox(-100, 50, 0.3, 1.5);
                 graph.SetEarVolume(1.2, EarSide.Right);
                 graph.ShowVolumeGraph = false;
-                var frame = (ZenveNo.IaGraph.LineCurve)typeof(ImpUIControls.GenerelTympControl)
-                    .GetField("normativeFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
+                var frame = NormativeFrame(graph);
                 Assert.Equal(5, frame.DataList.Count);
                 Assert.Equal(2.7, frame.DataList[0].Y, 6);
             }
@@ -374,11 +373,16 @@ namespace Tests.Impedance
                 graph.setPropeFrequency(226);
                 graph.SetNormativeBox(-100, 50, 0.3, 1.5);
                 graph.SetEarVolume(1.2, EarSide.Right);
-                var frame = (ZenveNo.IaGraph.LineCurve)typeof(ImpUIControls.GenerelTympControl)
-                    .GetField("normativeFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
+                var frame = NormativeFrame(graph);
                 Assert.Equal(5, frame.DataList.Count);
                 Assert.Equal(2.7, frame.DataList[0].Y, 6);
             }
+        }
+
+        private static ZenveNo.IaGraph.LineCurve NormativeFrame(ImpUIControls.GenerelTympControl graph)
+        {
+            return (ZenveNo.IaGraph.LineCurve)typeof(ImpUIControls.GenerelTympControl)
+                .GetField("normativeFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(graph);
         }
     }
 }

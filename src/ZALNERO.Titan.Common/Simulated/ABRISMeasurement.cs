@@ -294,9 +294,8 @@ namespace ZALNERO.Titan.Common.Simulated
 
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            bool restart = restartRawData && runningRawData;
+            if (restartRawData && runningRawData) backgroundWorker.RunWorkerAsync();
             restartRawData = false;
-            if (restart) backgroundWorker.RunWorkerAsync();
         }
 
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
